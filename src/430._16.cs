@@ -1,0 +1,53 @@
+using System;
+
+/// <summary>
+/// Statement made of two expressions: emits Head, a separator token, Tail, then a closing token.
+/// </summary>
+internal class ExpressionPair : CodeNode
+{
+    internal DataType Head;
+    internal DataType Tail;
+
+    internal ExpressionPair() { }
+
+    internal ExpressionPair(DataType head, DataType tail) { Head = head; Tail = tail; }
+
+    internal override ElementKind Type { get { return ElementKind.ExpressionPair; } }
+
+    //------------------------------------------------------//
+    // Methods
+    //------------------------------------------------------//
+
+    internal override void EmitBody(CodeWriter _writer)
+    {
+        _writer._3();
+        Head.Emit(_writer);
+
+        _writer._1(SyntaxTokens.SyntaxToken28);
+
+        Tail.Emit(_writer);
+
+        _writer._1(SyntaxTokens.SyntaxToken19);
+    }
+
+    internal override void SerializeBody(Writer _writer)
+    {
+        // DeserializeBody reads Head before Tail, so this order must stay the same.
+        Head.Serialize(_writer);
+
+        Tail.Serialize(_writer);
+    }
+
+    internal override void DeserializeBody(ByteReader _reader)
+    {
+        Head = NodeFactory._2(_reader);
+
+        Tail = NodeFactory._2(_reader);
+    }
+
+    internal _450 Assign()
+    {
+        _450 _ret = new _450(Head, Tail);
+        return _ret;
+    }
+}

@@ -1,0 +1,48 @@
+/// <summary>
+/// Turns a pair whose Tail is a call on a two-element composite tagged jm or jn into Head += or -=
+/// that composite's second element.
+/// </summary>
+internal class IntrinsicRewriter
+{
+    internal static void Run()
+    {
+        Run(CacheRegistry.Pending);
+    }
+
+    private static void Run(System.Collections.ArrayList nodes)
+    {
+        for (int index = 0; index < nodes.Count; index++)
+        {
+            CodeNode node = nodes[index] as CodeNode;
+
+            ExpressionPair pair = node as ExpressionPair;
+            if (pair != null)
+            {
+                _172 call = pair.Tail as _172;
+                if (call != null)
+                {
+                    CompositeValue value = call._1 as CompositeValue;
+                    if (value != null && value.Tag == AppGlobals.Session.jm && value.Elements.Length == 2)
+                    {
+                        // Elements[0] is dropped. The slot is replaced in place, so the indexes of
+                        // later nodes do not shift.
+                        nodes[index] = new BinaryNode(pair.Head, value.Elements[1], BinaryOperator.AddAssign);
+                    }
+                    else if (value != null && value.Tag == AppGlobals.Session.jn && value.Elements.Length == 2)
+                    {
+                        nodes[index] = new BinaryNode(pair.Head, value.Elements[1], BinaryOperator.SubtractAssign);
+                    }
+                }
+            }
+            else
+            {
+                // Only non-pair nodes are descended into.
+                System.Collections.ArrayList children = node.ChildNodes;
+                if (children != null)
+                {
+                    Run(children);
+                }
+            }
+        }
+    }
+}

@@ -1,0 +1,10 @@
+internal partial class NodeTreeRunner
+{
+    /// <summary>
+    /// Starts at the pending roots, passing null and false as the start state.
+    /// </summary>
+    internal static void RunAll()
+    {
+        RunAll(CacheRegistry.Pending, null, false);
+    }
+}

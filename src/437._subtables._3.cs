@@ -1,0 +1,42 @@
+internal class ShortRecordTable : RecordBase
+{
+    internal ShortRecordTable(ModuleContext context) : base(context) { }
+
+    internal override BlockKind Kind
+    {
+        get { return BlockKind.ShortRecords; }
+    }
+
+    /// <summary>
+    /// Each record is a 4-byte key plus a signed 16-bit code, 6 bytes in all, matching ComputeSize.
+    /// </summary>
+    internal override void ReadEntries(ByteReader _r)
+    {
+        for (int position = 0; position < Count; position++)
+        {
+            ShortRecordTable.ShortRecord record = new ShortRecordTable.ShortRecord();
+
+            record.Key = _r.ReadUInt32();
+
+            record.Code = _r.ReadInt16();
+
+            Entries.Add(record);
+        }
+    }
+
+    internal override void ComputeSize()
+    {
+        ComputedSize =
+            // unsigned payload size
+        4 +
+
+                // short
+            2;
+    }
+
+    internal class ShortRecord
+    {
+        internal uint Key;
+        internal short Code;
+    }
+}

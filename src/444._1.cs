@@ -1,0 +1,32 @@
+internal class ToggleViewCommand : AlwaysEnabledCommand
+{
+    private bool visible;
+
+    /// <summary>
+    /// Only resets the flag and check mark. The two controls keep their current Visible state.
+    /// </summary>
+    internal override void Reset()
+    {
+        visible = true;
+        SetChecked(visible);
+    }
+
+    /// <summary>
+    /// The two controls are always shown or hidden together.
+    /// </summary>
+    internal override void Execute(object parameter)
+    {
+        visible = !visible;
+        SetChecked(visible);
+        if (visible)
+        {
+            Resources2.MainForm._3.Visible = true;
+            Resources2.MainForm.bhw.Visible = true;
+        }
+        else
+        {
+            Resources2.MainForm._3.Visible = false;
+            Resources2.MainForm.bhw.Visible = false;
+        }
+    }
+}

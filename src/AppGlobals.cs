@@ -1,0 +1,37 @@
+internal class AppGlobals {
+    internal static ModuleContext2 Project;
+    internal static StringTable Options;
+    internal static EntryTable2 Session;
+    internal static FlagHolder Workspace;
+    internal static TreeItem ActiveView;
+    internal static EntryTable.EntryRecord Layout;
+    internal static TableBuilder.MethodEntry Renderer;
+    internal static TextBuilderList CurrentLine;
+    /// <summary>
+    /// Caches the project's tables in statics. Commands that read Options, Session or Workspace
+    /// depend on this having run.
+    /// </summary>
+    internal static void SetProject(ModuleContext2 project) {
+        Project = project;
+        Options = project.stringTable;
+        Session = project.options;
+        Workspace = project.changeTracker;
+        ResourceTable.LoadTables(project.symbols);
+        CommandHub.Begin(project);
+    }
+    internal static void SetActiveView(TreeItem item) {
+        ActiveView = item;
+        // Switching views reloads the item's project, updates the status bar, then re-evaluates
+        // every command.
+        SetProject(item.Scope);
+        StatusBarUpdater.UpdateStatus(item);
+        CommandBase.ExecuteAll();
+    }
+    internal static void SetActiveEntry(EntryTable.EntryRecord entry) {
+        Layout = entry;
+        // Renderer is the method entry that owns the selected entry.
+        Renderer = MemberNameCache.FindOwner(entry);
+    }
+    public AppGlobals() {
+    }
+}

@@ -1,0 +1,95 @@
+using System.Collections;
+
+internal partial class ArgumentReader
+{
+  #region internal
+
+  #endregion
+
+  #region private
+  /// <summary>
+  /// Reads one value per field of the record at the address. The field count must come from a _235,
+  /// otherwise _80 is thrown.
+  /// </summary>
+  static DataType ReadFields(AddressExpression x, Layout.w y)
+  {
+    cwt = AppGlobals.sp._2(x.Address);
+    _235 fieldInfo = x.Inner as _235;
+    if (fieldInfo == null)
+      throw new _80();
+    int cFields = fieldInfo._1;
+    DataType[] fields = new DataType [cFields];
+    for (int fieldNum = 0; fieldNum < cFields; fieldNum ++)
+      fields[fieldNum] = _1();
+    return new _176(x.Address, fields);
+  }
+
+  /// <summary>
+  /// Reads rowCount times columnCount values in row-major order. For 2 rows of 3 columns that is 6
+  /// reads, with each row stored as its own array.
+  /// </summary>
+  static DataType ReadRows(_204 source, Layout.w y)
+  {
+    cwt = source._1;
+    _235 rowInfo = source.xe as _235;
+    if (rowInfo == null)
+      throw new _80();
+    int rowCount = rowInfo._1;
+    _235 columnInfo = source._2 as _235;
+    if (columnInfo == null)
+      throw new _80();
+    int columnCount = columnInfo._1;
+    ArrayList rows = new ArrayList ();
+    for (int row = 0; row < rowCount; row ++)
+    {
+      DataType [] values = new DataType[columnCount];
+      for (int column = 0; column < columnCount; column ++)
+        values[column] = _1();
+      rows.Add(values);
+    }
+    return new CallSiteType(source._1, source.xd, rows);
+    }
+
+  /// <summary>
+  /// Reads a big-endian integer of one, two or four bytes, chosen by the top bits of the first
+  /// byte. 0x05 gives 5. 0x81 0x02 gives (1&lt;&lt;8)+2 = 258. 0xC0 0x00 0x01 0x00 gives 256.
+  /// </summary>
+  static int ReadCompressedInt()
+  {
+    byte first;
+    int value;
+    first = reader.ReadByte();
+    if ((first & 128) == 0)
+    {
+      value = first;
+    }
+    else
+    {
+      byte second;
+      second = reader.ReadByte();
+      if ((first & 64) == 0)
+      {
+        // In the two-byte form the top two bits are masked off, leaving 14 bits, so the largest
+        // value is 16383.
+        first &= 63;
+        value = (first << 8) + second;
+      }
+      else
+      {
+        byte third;
+        byte fourth;
+        third = reader.ReadByte();
+        fourth = reader.ReadByte();
+        // In the four-byte form three bits are masked off, leaving 29 bits, so the result stays
+        // positive.
+        first &= 31;
+        value = (first << 24) + (second << 16) + (third << 8) + fourth;
+      }
+    }
+    return value;
+  }
+
+  static ByteReader reader = new ByteReader ();
+  
+  #endregion
+}

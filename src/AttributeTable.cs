@@ -1,0 +1,47 @@
+partial class AttributeTable : ResourceTable
+{
+    internal AttributeTable(RecordContext context) : base(context) {}
+
+    /// <summary>
+    /// Entry 0 is a placeholder and is skipped. The written count is Count - 1, and the fields go
+    /// out in the order ReadTable reads them.
+    /// </summary>
+    internal override void WriteTable(Writer writer)
+    {
+        writer.Write(this.entries.Count - 1);
+        for (int i = 1; i < this.entries.Count; ++i)
+        {
+            AttributeTable.AttributeEntry entry = this.entries[i] as AttributeTable.AttributeEntry;
+            writer.Write(entry.Index);
+            writer.Write(entry.Kind);
+            writer.Write(entry.Offset);
+            writer.Write(entry.Level);
+            writer.Write(entry.IsExported);
+        }
+    }
+
+    internal override void ReadTable(InputStream input)
+    {
+        // Entries are appended after the placeholder. The read order must match WriteTable field
+        // for field.
+        int count = input.ReadInt32();
+        for (int i = 0; i < count; ++i)
+        {
+            AttributeTable.AttributeEntry entry = new AttributeTable.AttributeEntry();
+            entry.Index = input.ReadInt32();
+            entry.Kind = input.ReadByte();
+            entry.Offset = input.ReadInt32();
+            entry.Level = input.ReadByte();
+            entry.IsExported = input.ReadBoolean();
+            this.entries.Add(entry);
+        }
+    }
+
+    internal partial class AttributeEntry
+    {
+        internal int Index;
+        internal int Offset;
+        internal byte Level;
+        internal bool IsExported;
+    }
+}

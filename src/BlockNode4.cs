@@ -1,0 +1,92 @@
+using System;
+using System.Collections;
+
+/// <summary>
+/// Statement list node that holds its children in order. It is always a locked branch.
+/// </summary>
+internal class BlockNode4 : CodeNode
+{
+  internal BlockNode4()
+  {
+  }
+  internal override ElementKind Type
+  {
+    get {return ElementKind.SequentialStatementList;}
+  }
+  internal override bool IsBranch
+  {
+    get {return true;}
+  }
+  internal override bool IsLocked
+  {
+    get {return true;}
+  }
+  internal override ArrayList ChildNodes
+  {
+    get {return items;}
+  }
+  /// <summary>
+  /// The list is created on the first child, so a node that never gets a child keeps items null.
+  /// </summary>
+  internal override void AddSubNode(CodeNode element)
+  {
+    if (items == null)
+      items = new ArrayList ();
+    items.Add(element);
+  }
+  internal override void EmitBody(CodeWriter result)
+  {
+    result._2(Keywords._143);
+    result._1(SyntaxTokens.SyntaxToken10);
+    result._1(Keywords._122);
+    result._1(SyntaxTokens.SyntaxToken12);
+    result._2(SyntaxTokens.SyntaxToken04);
+    // Indentation goes up for the children and comes back down before the closing token. The
+    // closing token is emitted even when the list is empty.
+    result.sj ++;
+    if (items != null)
+    {
+      for (int i = 0; i < items.Count; i ++)
+      {
+        CodeNode e = (CodeNode) items[i];
+        e.Emit(result);
+      }
+    }
+    result.sj --;
+    result._2(SyntaxTokens.SyntaxToken06);
+  }
+  internal override void SerializeBody(Writer aw)
+  {
+    // A flag byte of 1 means a ushort count and the children follow. A flag of 0 means a null
+    // list. Counts above 65535 are truncated by the cast.
+    if (items != null)
+    {
+      aw.Write(((byte)1));
+      aw.Write((ushort)items.Count);
+      for (int i = 0; i < items.Count; i ++)
+      {
+        CodeNode e = (CodeNode) items[i];
+        e.Serialize(aw);
+      }
+    }
+    else
+      aw.Write(((byte)0));
+  }
+  internal override void DeserializeBody(ByteReader r)
+  {
+    byte flag;
+    flag = r.ReadByte();
+    // Any flag other than 1 leaves items null, which matches the 0 written for an empty node.
+    if (flag == 1)
+    {
+      items = new ArrayList ();
+      int count = r.ReadUInt16();
+      for (int i = 0; i < count; i ++)
+      {
+        CodeNode e = NodeFactory._1(r);
+        items.Add(e);
+      }
+    }
+  }
+  private ArrayList items;
+}

@@ -1,0 +1,61 @@
+using System;
+using System.Drawing;
+using System.Drawing.Drawing2D;
+using System.Windows.Forms;
+
+/// <summary>
+/// Hosts the tree view inside a two-pixel sunken 3D border.
+/// </summary>
+internal class BorderedPanel : Control
+{
+	private ContextMenuTreeView tree;
+
+	internal BorderedPanel(ContextMenuTreeView x)
+	{
+		InitializeStyles();
+		base.ResizeRedraw = true;
+		Dock = DockStyle.Fill;
+		tree = x;
+		base.Controls.Add(x);
+	}
+
+	private void InitializeStyles()
+	{
+		SetStyle(ControlStyles.UserPaint, true);
+		SetStyle(ControlStyles.AllPaintingInWmPaint, true);
+		SetStyle(ControlStyles.DoubleBuffer, true);
+		SetStyle(ControlStyles.Opaque, false);
+		SetStyle(ControlStyles.ResizeRedraw, true);
+		SetStyle(ControlStyles.Selectable, false);
+		SetStyle(ControlStyles.UserMouse, false);
+		SetStyle(ControlStyles.SupportsTransparentBackColor, true);
+	}
+
+	protected override void OnResize(EventArgs x)
+	{
+		base.OnResize(x);
+		// Insets the tree two pixels on every side so the drawn border stays visible.
+		tree.Left = base.Left + 2;
+		tree.Top = base.Top + 2;
+		tree.Width = base.Width - 4;
+		tree.Height = base.Height - 4;
+		Invalidate();
+	}
+
+	protected override void OnPaint(PaintEventArgs x)
+	{
+		Graphics graphics = x.Graphics;
+		graphics.SmoothingMode = SmoothingMode.HighSpeed;
+		graphics.PageUnit = GraphicsUnit.Pixel;
+		ControlPaint.DrawBorder3D(graphics, base.DisplayRectangle, Border3DStyle.Sunken);
+		base.OnPaint(x);
+	}
+
+	/// <summary>
+	/// Left empty on purpose to avoid flicker: painting is double buffered and OnPaint draws
+	/// everything.
+	/// </summary>
+	protected override void OnPaintBackground(PaintEventArgs x)
+	{
+	}
+}

@@ -1,0 +1,60 @@
+using System;
+
+internal partial class BoxedValueNode : CodeNode
+{
+  internal BoxedValueNode()
+  {
+  }
+  /// <summary>
+  /// kind is stored in cwr, which is written and read as a single byte.
+  /// </summary>
+  internal BoxedValueNode(uint flags, DataType value, _426 kind)
+  {
+    Flags = flags;
+    operand = value;
+    cwr = kind;
+  }
+  internal override ElementKind Type
+  {
+    get {return ElementKind.CaseInformation;}
+  }
+  internal override void EmitBody(CodeWriter writer)
+  {
+    writer._3();
+    SessionState._10(writer, Flags);
+    BinaryNode._1(writer, cwr);
+    operand.Emit(writer);
+    writer._1(SyntaxTokens.SyntaxToken19);
+  }
+  internal override void SerializeBody(Writer aw)
+  {
+    aw.Write(Flags);
+    operand.Serialize(aw);
+    aw.Write(cwr);
+  }
+  /// <summary>
+  /// Fields are read in the order SerializeBody writes them: flags, operand, then the kind byte.
+  /// Both methods must change together.
+  /// </summary>
+  internal override void DeserializeBody(ByteReader r)
+  {
+    Flags = r.ReadUInt32();
+    operand = NodeFactory._2(r);
+    cwr = r.ReadByte();
+  }
+
+
+  /// <summary>
+  /// The operand is rebound with the decode state for Flags, then passed through DecodeState._2,
+  /// and normalized last. The node itself is returned unchanged.
+  /// </summary>
+  internal override CodeNode Normalize()
+  {
+    operand = operand.Rebind(DecodeState._4(Flags));
+    operand = DecodeState._2(operand);
+    operand = operand.NormalizeFinal();
+    return this;
+  }
+  internal uint Flags;
+  internal DataType operand;
+}

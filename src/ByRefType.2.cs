@@ -1,0 +1,83 @@
+using System;
+using System.Windows.Forms;
+
+/// <summary>
+/// By-reference type wrapper. IsReference is always true.
+/// </summary>
+internal class ByRefType : DataType
+{
+    /// <summary>
+    /// Expression being indirected.
+    /// </summary>
+    internal DataType Element;
+	internal uint TokenValue;
+
+    internal ByRefType ()
+    {
+    }
+
+    /// <summary>
+    /// Public constructor providing initial values.
+    /// </summary>
+    internal ByRefType (
+        DataType   element ,
+        uint       token  ) 
+    {
+        // The element passes through MemberNameCache with the token before it is stored. It may
+        // not be the same object the caller passed in.
+        Element = MemberNameCache._1( element , token );
+        TokenValue = token;
+    }
+    
+    internal override NodeKind Type 
+    {
+        get{ return NodeKind._4; }     
+    }
+
+    internal override bool IsReference { get { return true; } }
+
+    /// <summary>
+    /// Writes expression text form.
+    /// </summary>
+    internal override void Emit (
+        CodeWriter  writer)
+    {
+        this.Element.Emit( writer );
+
+        // The element is written before the marker and the token, so the reference suffix follows
+        // the type text.
+        writer._1( SyntaxTokens.SyntaxToken13 );       
+        SessionState._5( writer , TokenValue );
+    }
+
+    /// <summary>
+    /// Writes binary form.
+    /// </summary>
+    internal override void SerializeBody (
+        Writer  outbuf)
+    {
+        // Serialization writes the element first, then a 4-byte token. DeserializeBody must read
+        // back in the same order.
+        this.Element.Serialize (outbuf);
+        outbuf.Write(TokenValue);
+    }
+
+    /// <summary>
+    /// Initializes from binary form.
+    /// </summary>
+    internal override void DeserializeBody (
+        ByteReader   stream)
+    {
+        this.Element = NodeFactory._2(stream);
+        TokenValue = stream.ReadUInt32();
+    }
+    
+    /// <summary>
+    /// Only the element is normalized. The token stays as it is.
+    /// </summary>
+    internal override DataType Normalize ()
+    {
+        this.Element = this.Element.Normalize();
+        return this;
+    }
+}

@@ -1,0 +1,47 @@
+/// <summary>
+/// Row 0 is kept as a placeholder: WriteTable skips it and writes the count without it.
+/// </summary>
+class ByteBlobTable : ResourceTable
+{
+	internal ByteBlobTable( RecordContext context ) : base( context ) { }
+
+	internal int Add( byte[] y )
+	{
+		var bw = new ByteBlobTable.ByteBlobEntry();
+		bw.Data = y;
+		entries.Add( bw );
+		return entries.Count - 1;
+	}
+
+	internal override void WriteTable( Writer x )
+	{
+		// ReadTable adds no placeholder, so the caller must put entry 0 in first for indexes to
+		// line up.
+		x.Write( entries.Count - 1 );
+		for( int n = 1; n < entries.Count; n++ )
+		{
+			ByteBlobTable.ByteBlobEntry entry = entries[n] as ByteBlobTable.ByteBlobEntry;
+			// Lengths are written as ushort, so data longer than 65535 bytes does not come back
+			// intact.
+			x.Write( ( ushort ) entry.Data.Length );
+			x.Write( entry.Data );
+		}
+	}
+
+	internal override void ReadTable( InputStream x )
+	{
+		int count = x.ReadInt32();
+		for( int n = 0; n < count; n++ )
+		{
+			var entry = new ByteBlobTable.ByteBlobEntry();
+			int length = x.ReadUInt16();
+			entry.Data = x.ReadBytes( length );
+			entries.Add( entry );
+		}
+	}
+
+	internal class ByteBlobEntry
+	{
+		internal byte[] Data;
+	}
+}

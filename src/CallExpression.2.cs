@@ -1,0 +1,121 @@
+using System;
+
+internal partial class CallExpression : CodeNode
+{
+	internal uint Id;
+	internal DataType[] Arguments;
+
+	internal CallExpression()
+	{
+	}
+
+	internal CallExpression(uint x, DataType[] y, ExpressionFlags z)
+	{
+		// Id is stored after conversion, not as passed.
+		Id = Converter._1(x);
+
+		Arguments = y;
+		bxg = z;
+	}
+
+	internal override ElementKind Type
+	{
+		get
+		{
+			return ElementKind.CIL_OpCode;
+		}
+	}
+
+	/// <summary>
+	/// All arguments but the last sit between SyntaxToken08 and SyntaxToken09, separated by
+	/// SyntaxToken15. The last follows the bxg text. Example: with three arguments, a0 and a1 go
+	/// inside and a2 comes after.
+	/// </summary>
+	internal override void EmitBody(CodeWriter x)
+	{
+		x._3();
+		SessionState._1(x, Id);
+		x._1(SyntaxTokens.SyntaxToken08);
+
+		if (Arguments != null)
+		{
+			for (int i = 0; i < Arguments.Length - 1; i++)
+			{
+				if (i > 0)
+					x._1(SyntaxTokens.SyntaxToken15);
+
+				Arguments[i].Emit(x);
+			}
+		}
+
+		x._1(SyntaxTokens.SyntaxToken09);
+		BinaryNode._1(x, bxg);
+
+		if (Arguments != null)
+			Arguments[Arguments.Length - 1].Emit(x);
+
+		x._1(SyntaxTokens.SyntaxToken19);
+	}
+
+	internal override void SerializeBody(Writer x)
+	{
+		x.Write(Id);
+
+		// A flag byte tells null apart from a present array. The length is a ushort, so at most
+		// 65535 arguments round-trip.
+		if (Arguments == null)
+		{
+			x.Write((byte)0);
+		}
+		else
+		{
+			x.Write((byte)1);
+			x.Write((ushort)Arguments.Length);
+			for (int i = 0; i < Arguments.Length; i++)
+				Arguments[i].Serialize(x);
+		}
+
+		x.Write(bxg);
+	}
+
+	internal override void DeserializeBody(ByteReader x)
+	{
+		Id = x.ReadUInt32();
+
+		byte hasArguments = x.ReadByte();
+
+		// Any flag other than 1 leaves Arguments null.
+		if (hasArguments == 1)
+		{
+			int n = x.ReadUInt16();
+
+			Arguments = new DataType[n];
+
+			for (int i = 0; i < n; i++)
+			{
+				Arguments[i] = NodeFactory._2(x);
+			}
+		}
+
+		bxg = x.ReadByte();
+	}
+
+	/// <summary>
+	/// Each argument is rebound to its position in the signature from Id. Arguments must be
+	/// non-null here.
+	/// </summary>
+	internal override CodeNode Normalize()
+	{
+		int signature = DecodeState._3(Id);
+		BlockKind kind = DecodeState.cww;
+
+		for (int i = 0; i < Arguments.Length; i++)
+		{
+			DataType arg = Arguments[i].Rebind(DecodeState._1(kind, signature, i));
+			arg = DecodeState._2(arg);
+			Arguments[i] = arg.NormalizeFinal();
+		}
+
+		return this;
+	}
+}

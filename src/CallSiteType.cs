@@ -1,0 +1,146 @@
+using System;
+using System.Windows.Forms;
+using System.Collections;
+
+internal partial class CallSiteType : DataType
+{
+    /// <summary>
+    /// Method index.
+    /// </summary>
+    internal int methodIndex;
+    /// <summary>
+    /// ArrayList of DataType[] of Method Parameters
+    /// </summary>
+    internal ArrayList parameterLists;
+
+    internal CallSiteType()
+    {}
+
+    /// <summary>
+    /// Public constructor providing initial values.
+    /// </summary>
+    internal CallSiteType (
+        Token        token  ,
+        int          index  ,
+        ArrayList    parameters )
+    {
+        // _1 holds the token. It is written in full by SerializeBody but read back by
+        // DeserializeBody as a single byte.
+        this._1  = token;
+        methodIndex = index;
+        parameterLists = parameters;
+    }
+    
+    internal override NodeKind Type 
+    {
+        get{ return NodeKind._11; }     
+    }
+
+    /// <summary>
+    /// Writes expression text form.
+    /// </summary>
+    internal override void Emit( CodeWriter writer )
+    {
+        writer._1(Keywords._76);
+        Flags._1( writer , this._1 , methodIndex );
+
+        writer._1( SyntaxTokens.SyntaxToken08 );
+        writer._1( SyntaxTokens.SyntaxToken14 );
+        writer._1( SyntaxTokens.SyntaxToken09 );
+        writer._1( KnownNames.NoneValue );
+        writer._1( SyntaxTokens.SyntaxToken05 );
+
+        // spacing...
+        int prevIndentSpacing = writer._5()._2() + 1;
+
+        // for commas
+        int max = parameterLists.Count - 1;
+
+        // print each param list w/ commas separating
+        for (int i=0; i<parameterLists.Count ; i++)
+        {
+            writer._4( prevIndentSpacing );       // set indent
+
+            writer._1( SyntaxTokens.SyntaxToken04 );
+            DataType[] parList = parameterLists[i] as DataType[];
+
+            // commas separate parms
+            for (int p=0; p<parList.Length ; p++)
+            {
+                if (p > 0)
+                    writer._1( SyntaxTokens.SyntaxToken15 );
+
+                parList[p].Emit( writer );
+            }
+
+            writer._1( SyntaxTokens.SyntaxToken06 );
+
+            if (i < max)
+                writer._1( SyntaxTokens.SyntaxToken14 );
+        }
+
+        // After the lists, indentation returns to two columns less than the list indent, before
+        // the closing token.
+        writer._4( prevIndentSpacing - 2 );
+        writer._1( SyntaxTokens.SyntaxToken06 );
+    }
+
+    /// <summary>
+    /// Writes binary form.
+    /// </summary>
+    internal override void SerializeBody( Writer outbuf )
+    {
+        outbuf.Write( this._1 );
+        outbuf.Write( methodIndex );
+        // Layout: the token, the index, a ushort list count, then one ushort parameter count
+        // shared by all lists. The count is taken from the first list.
+        outbuf.Write( (ushort) parameterLists.Count );
+        // With no lists, a zero parameter count is still written, so the reader always finds two
+        // ushorts.
+        if (parameterLists.Count == 0)
+            outbuf.Write( (ushort) 0 );
+
+        for (int i=0; i<parameterLists.Count ; i++)
+        {
+            DataType[] parList = parameterLists[i] as DataType[];
+            // Only the first list's length is stored. Every list is assumed to have the same
+            // parameter count when read back.
+            if (i == 0)
+                outbuf.Write( (ushort) parList.Length );
+
+            for (int p=0; p<parList.Length ; p++)
+                parList[p].Serialize( outbuf );
+        }
+    }
+
+    /// <summary>
+    /// Initializes from binary form.
+    /// </summary>
+    internal override void DeserializeBody( ByteReader stream )
+    {
+        this._1 = stream.ReadByte();
+        methodIndex = stream.ReadInt32();
+        int listCount = stream.ReadUInt16();
+        // The parameter count read here applies to every list. For example, 2 lists of 3
+        // parameters each read 6 nodes.
+        int paramCount = stream.ReadUInt16();
+
+        parameterLists = new ArrayList();
+        for (int i=0; i<listCount ; i++)
+        {
+            DataType[] parList = new DataType[paramCount];
+            for (int p=0; p<paramCount ; p++)
+                parList[p] = NodeFactory._2( stream );
+
+            parameterLists.Add( parList );
+        }
+    }
+
+    /// <summary>
+    /// Call sites are left unnormalized. Their parameter lists stay exactly as given.
+    /// </summary>
+    internal override DataType Normalize ()
+    {
+        return this;
+    }
+}

@@ -1,0 +1,128 @@
+using System;
+using System.Runtime.InteropServices;
+
+/// <summary>
+/// Wraps the Win32 system caret; only one exists per thread, which is why the created flag is
+/// static.
+/// </summary>
+internal class CaretController
+{
+	[DllImport("User32.dll")]
+	private static extern bool CreateCaret(IntPtr hWnd, int hBitmap, int width, int height);
+
+	[DllImport("User32.dll")]
+	private static extern bool SetCaretPos(int x, int y);
+
+	[DllImport("User32.dll")]
+	private static extern bool DestroyCaret();
+
+	[DllImport("User32.dll")]
+	private static extern bool ShowCaret(IntPtr hWnd);
+
+	[DllImport("User32.dll")]
+	private static extern bool HideCaret(IntPtr hWnd);
+
+	private GridView grid;
+
+	private IntPtr handle;
+
+	private FontMetrics metrics;
+
+	private GridLayout layout;
+
+	private EditorView view;
+
+	private static bool caretCreated = false;
+
+	private bool firstResume = true;
+
+	internal CaretController(GridView x)
+	{
+		grid = x;
+		handle = x.Handle;
+	}
+
+	internal void Attach()
+	{
+		metrics = grid.Metrics;
+		layout = grid.Layout;
+		view = grid.Model;
+	}
+
+	internal void CreateCaretIfNeeded()
+	{
+		if (!caretCreated)
+		{
+			metrics.MeasureFont(grid.CreateGraphics());
+			// Width is one character and height 2 pixels, giving an underline caret.
+			caretCreated = CreateCaret(handle, 0, (int)Math.Round((double)layout.charWidth), 2);
+			ShowNative();
+		}
+	}
+
+	internal void Resume()
+	{
+		CreateCaretIfNeeded();
+		// The first resume only creates the caret; later ones move it to the stored position.
+		if (!firstResume)
+		{
+			PlaceAtCaret();
+		}
+		firstResume = false;
+	}
+
+	internal void DestroyIfCreated()
+	{
+		if (caretCreated)
+		{
+			caretCreated = false;
+			HideCaret(handle);
+			DestroyCaret();
+		}
+	}
+
+	internal void PlaceAtCaret()
+	{
+		PlaceAt(view.CaretColumn, view.CaretRow);
+	}
+
+	internal void PlaceAt(int x, int y)
+	{
+		try
+		{
+			if (!caretCreated)
+			{
+				CreateCaretIfNeeded();
+			}
+			if (caretCreated)
+			{
+				int num = x - view.FirstColumn;
+				int num2 = y - view.FirstRow;
+				// Converts cell to pixels: 5 pixels of inset minus 1, and the bottom of the row
+				// minus the caret height.
+				int x2 = layout.headerRect.Left + (int)Math.Round((double)((float)num * layout.charWidth)) + 5 - 1;
+				int y2 = layout.headerRect.Top + (num2 + 1) * layout.rowHeight - 2;
+				bool flag = SetCaretPos(x2, y2);
+				// If positioning fails the caret is dropped, so the next call creates it again.
+				if (!flag)
+				{
+					DestroyCaret();
+					caretCreated = false;
+				}
+			}
+		}
+		catch
+		{
+		}
+	}
+
+	internal void ShowNative()
+	{
+		ShowCaret(handle);
+	}
+
+	internal void HideNative()
+	{
+		HideCaret(handle);
+	}
+}

@@ -1,0 +1,41 @@
+using System;
+
+internal class CharConstant : DataType
+{
+	internal int Value;
+
+	internal CharConstant()
+	{
+	}
+
+	internal CharConstant(int x)
+	{
+		Value = x;
+	}
+
+	internal override NodeKind Type
+	{
+		get
+		{
+			return NodeKind.CIL_Ldc_I4;
+		}
+	}
+
+	/// <summary>
+	/// The char cast keeps only the low 16 bits, so 0x10041 renders the same as 0x41.
+	/// </summary>
+	internal override void Emit(CodeWriter x)
+	{
+		x._1(CharHelper._1((char)Value));
+	}
+
+	internal override void SerializeBody(Writer x)
+	{
+		x.Write(Value);
+	}
+
+	internal override void DeserializeBody(ByteReader x)
+	{
+		Value = x.ReadInt32();
+	}
+}

@@ -1,0 +1,10 @@
+/// <summary>
+/// Class name that renames through the tree item.
+/// </summary>
+internal class ClassNameSegment : NamedSegment
+{
+	internal ClassNameSegment(TreeItem x)
+		: base(x)
+	{
+	}
+}

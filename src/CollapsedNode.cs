@@ -1,0 +1,93 @@
+internal class CollapsedNode : CodeNode {
+    internal DataType expression;
+    private System.Collections.ArrayList subNodes;
+    /// <summary>
+    /// Braces are written by default; they are turned off only when this flag is cleared.
+    /// </summary>
+    internal bool hasBraces= true;
+    internal CollapsedNode() {
+    }
+    internal CollapsedNode(DataType x) {
+	this.expression = x;
+    }
+    internal override ElementKind Type {
+	get {
+	    return ElementKind.Collapsed;
+	}
+    }
+    // Return a list of all child nodes
+    internal override System.Collections.ArrayList ChildNodes {
+	get {
+	    return this.subNodes;
+	}
+    }
+    // Add a child
+    internal override void AddSubNode(CodeNode x) {
+	if (this.subNodes == null) {
+	    this.subNodes = new System.Collections.ArrayList();
+	}
+	this.subNodes.Add(x);
+    }
+    internal override void EmitBody(CodeWriter x) {
+	x.WriteLine(Keywords.Keyword33);
+	x.Write(Keywords.Keyword56);
+	x.Write(SyntaxTokens.SyntaxToken10);
+	this.expression.Emit(x);
+	x.Write(SyntaxTokens.SyntaxToken12);
+	// With hasBraces false, the child nodes are still indented but are not wrapped in braces.
+	if (this.hasBraces) {
+	    x.WriteLine(SyntaxTokens.SyntaxToken04);
+	}
+	if (this.subNodes != null) {
+	    x.Indent++;
+	    for (int y=0; y< this.subNodes.Count; y++) {
+		CodeNode @as = this.subNodes[y] as CodeNode;
+		@as.Emit(x);
+	    }
+	    x.Indent--;
+	}
+	if (this.hasBraces) {
+	    x.WriteLine(SyntaxTokens.SyntaxToken06);
+	}
+    }
+    // Serialize
+    internal override void SerializeBody(Writer x) {
+	this.expression.Serialize(x);
+	x.Write(this.hasBraces);
+	if (this.subNodes != null) {
+	    // The byte 1 or 0 marks whether a child list exists, so a null list and an empty list stay
+	    // different after a round trip.
+	    x.Write((byte)1);
+	    // The child count is written as 16 bits, so lists longer than 65535 would not read back
+	    // correctly.
+	    x.Write((ushort)this.subNodes.Count);
+	    for (int y=0; y< this.subNodes.Count; y++) {
+		CodeNode @as = this.subNodes[y] as CodeNode;
+		@as.Serialize(x);
+	    }
+	} else {
+	    x.Write((byte)0);
+	}
+    }
+    // Deserialize
+    internal override void DeserializeBody(ByteReader x) {
+	this.expression = NodeFactory.ReadDataType(x);
+	this.hasBraces = x.ReadBool();
+	byte y = x.ReadByte();
+	// Any byte other than 1 leaves subNodes null.
+	if (y == 1) {
+	    this.subNodes = new System.Collections.ArrayList();
+	    for (int @as = x.ReadUInt16(), by = 0; by < @as; by++) {
+		CodeNode @do = NodeFactory.ReadNode(x);
+		this.subNodes.Add(@do);
+	    }
+	}
+    }
+    internal override CodeNode Normalize() {
+	// The expression is rebound, then simplified, then finalized, in that order.
+	this.expression = this.expression.Rebind(15);
+	this.expression = DecodeState.Simplify(this.expression);
+	this.expression = this.expression.NormalizeFinal();
+	return this;
+    }
+}

@@ -1,0 +1,101 @@
+using System.Collections;
+using System.Windows.Forms;
+
+/// <summary>
+/// Static front for the tab and queue machinery. Begin must run before AddItem, AddNode or
+/// AttachControl, because they read the factory it sets.
+/// </summary>
+internal class CommandHub {
+    private static ItemFactory factory;
+
+    internal static bool IsEmpty() {
+        return TreeNavigator2.cby.Nodes.Count == 0;
+    }
+
+    internal static void ClearPending() {
+        Tabs.Initialize();
+    }
+
+    internal static void Enqueue(ModuleContext2 context) {
+        Queue._2(context);
+    }
+
+    internal static void Remove(ModuleContext2 context) {
+        Queue._3(context);
+    }
+
+    internal static void Begin(ModuleContext2 context) {
+        factory = Queue._1(context);
+    }
+
+    internal static void AddItem(TreeItem item, CodeWriter writer) {
+        Group group = factory.Get(item);
+        Item entry = new Item(writer._1(), item, group);
+        writer.sl.Add(entry);
+        group._1(entry);
+    }
+
+    /// <summary>
+    /// The page receives the entry as pending. The entry is also recorded on the writer, but only
+    /// when the writer keeps a list.
+    /// </summary>
+    internal static void AddNode(CodeWriter writer, TreeItem item, string title, Options options) {
+        Group group = factory.Get(item);
+        CodeTabPage page = Tabs.AddDecompiledPage(writer, item, title, Mode.Code, options);
+        Item entry = new Item(0, item, group, page);
+        if (writer.sl != null) {
+            writer.sl.Add(entry);
+        }
+        group._1(entry);
+        page.AddPending(entry);
+    }
+
+    /// <summary>
+    /// Pending items on the new page are flushed before the writer's entries are added, so that
+    /// only those entries remain pending.
+    /// </summary>
+    internal static void AddNodeWithFlags(CodeWriter writer, TreeItem item, string title, Mode mode, Options options) {
+        CodeTabPage page = Tabs.AddDecompiledPage(writer, item, title, mode, options);
+        if (DisplayOptions.SameWindow || DisplayOptions.AutoDecompile) page.FlushPending();
+        if (writer.sl != null) {
+            ArrayList items = writer.sl;
+            for (int i = 0; i < items.Count; i++) {
+                Item entry = items[i] as Item;
+                entry.extra = page;
+                page.AddPending(entry);
+            }
+        }
+    }
+
+    internal static void AttachControl(Control control, string title) {
+        Group group = factory.Get(AppGlobals.sn);
+        CodeTabPage page = Tabs.AddControlPage(control, AppGlobals.sn, title, Mode.Control);
+        Item entry = new Item(0, AppGlobals.sn, group, page);
+        group._1(entry);
+        page.AddPending(entry);
+    }
+
+    /// <summary>
+    /// The cache flag for AppGlobals.sr makes ItemCommand33 run at most once for that item, and
+    /// never while the tree is empty.
+    /// </summary>
+    internal static void Commit() {
+        if (!IsEmpty()) {
+            if (!factory.Cache._1(AppGlobals.sr, false)) {
+                CommandBase.ItemCommand33.Run();
+                factory.Cache._1(AppGlobals.sr, true);
+            }
+        }
+    }
+
+    internal static bool HasPending() {
+        return Queue._1();
+    }
+
+    internal static bool Contains(ModuleContext2 context) {
+        return Queue._4(context);
+    }
+
+    internal static EventQueue Queue = new EventQueue();
+    internal static TabPanelManager Tabs = new TabPanelManager();
+}

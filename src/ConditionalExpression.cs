@@ -1,0 +1,80 @@
+/// <summary>
+/// Ternary expression; the constructor takes the true branch before the false one.
+/// </summary>
+internal class ConditionalExpression : DataType
+{
+    internal DataType condition;
+    internal DataType whenFalse;
+    internal DataType whenTrue;
+    private bool inline;
+
+    internal ConditionalExpression()
+    {
+    }
+
+    internal ConditionalExpression(DataType test, DataType second, DataType first)
+    {
+        condition = test;
+        // The third argument is stored as whenFalse but emitted right after the condition, in the
+        // first branch position.
+        whenFalse = first;
+        whenTrue = second;
+    }
+
+    internal override NodeKind Type
+    {
+        get
+        {
+            return NodeKind.Conditional;
+        }
+    }
+
+    internal override bool IsReference
+    {
+        get
+        {
+            return true;
+        }
+    }
+
+    internal override void Emit(CodeWriter writer)
+    {
+        // Brackets are written unless the expression was normalized as a final result.
+        if (!inline)
+        {
+            writer.Append(SyntaxTokens.SyntaxToken10);
+        }
+        this.condition.Emit(writer);
+        writer.Append(SyntaxTokens.SyntaxToken58);
+        whenFalse.Emit(writer);
+        writer.Append(SyntaxTokens.SyntaxToken18);
+        this.whenTrue.Emit(writer);
+        if (!inline)
+        {
+            writer.Append(SyntaxTokens.SyntaxToken12);
+        }
+    }
+
+    internal override void SerializeBody(Writer writer)
+    {
+        this.condition.Serialize(writer);
+        whenFalse.Serialize(writer);
+        whenTrue.Serialize(writer);
+        writer.Write(inline);
+    }
+
+    internal override void DeserializeBody(ByteReader reader)
+    {
+        this.condition = NodeFactory.ReadDataType(reader);
+        whenFalse = NodeFactory.ReadDataType(reader);
+        whenTrue = NodeFactory.ReadDataType(reader);
+        inline = reader.ReadBool();
+    }
+
+    internal override DataType NormalizeFinal()
+    {
+        // Set before normalizing so the emitted text needs no surrounding brackets.
+        inline = true;
+        return Normalize();
+    }
+}

@@ -1,0 +1,119 @@
+using System;
+using System.Collections;
+
+/// <summary>
+/// Scope node holding an optional child list and, when it differs from the project default, a
+/// position suffix.
+/// </summary>
+internal class ContainerNode : CodeNode
+{
+	internal uint Position;
+
+	internal bool HasExtra;
+
+	internal ushort ExtraValue;
+
+	private ArrayList children;
+
+	internal ContainerNode()
+	{
+	}
+
+	internal override ElementKind Type
+	{
+		get
+		{
+			return ElementKind.Container;
+		}
+	}
+
+	internal override ArrayList ChildNodes
+	{
+		get
+		{
+			return children;
+		}
+	}
+
+	internal override void AddSubNode(CodeNode x)
+	{
+		if (children == null)
+		{
+			children = new ArrayList();
+		}
+		children.Add(x);
+	}
+
+	internal override void EmitBody(CodeWriter x)
+	{
+		x.WriteLine(Keywords.Scope);
+		if (Position != AppGlobals.Project.DefaultPosition)
+		{
+			x.Write(SyntaxTokens.SyntaxToken10);
+			SessionState.WritePosition(x, Position);
+			if (HasExtra)
+			{
+				x.Write(KnownNames.NoneValue);
+				x.Write(new ItemNameSegment(Constants.ExtraPrefix + ExtraValue));
+			}
+			x.Write(SyntaxTokens.SyntaxToken12);
+		}
+		x.WriteLine(SyntaxTokens.SyntaxToken04);
+		if (children != null)
+		{
+			x.Indent++;
+			for (int i = 0; i < children.Count; i++)
+			{
+				CodeNode node = children[i] as CodeNode;
+				node.Emit(x);
+			}
+			x.Indent--;
+		}
+		x.WriteLine(SyntaxTokens.SyntaxToken06);
+	}
+
+	internal override void SerializeBody(Writer x)
+	{
+		x.Write(Position);
+		// Layout: position, extra flag byte, extra value, a byte saying whether children follow,
+		// then a 16-bit count and the children. The reader must use this same order.
+		byte value = (byte)(HasExtra ? 1 : 0);
+		x.Write(value);
+		x.Write(ExtraValue);
+		if (children != null)
+		{
+			x.Write((byte)1);
+			// The count is written as 16 bits, so more than 65535 children would be cut short on
+			// reload.
+			x.Write((ushort)children.Count);
+			for (int i = 0; i < children.Count; i++)
+			{
+				CodeNode x2 = children[i] as CodeNode;
+				x2.Serialize(x);
+			}
+			return;
+		}
+		// A zero byte means no children, and the list stays null after reading, distinct from an
+		// empty list.
+		x.Write((byte)0);
+	}
+
+	internal override void DeserializeBody(ByteReader x)
+	{
+		Position = x.ReadUInt32();
+		byte b = x.ReadByte();
+		HasExtra = (b == 1);
+		ExtraValue = x.ReadUInt16();
+		b = x.ReadByte();
+		if (b == 1)
+		{
+			children = new ArrayList();
+			ushort num = x.ReadUInt16();
+			for (int i = 0; i < num; i++)
+			{
+				CodeNode x2 = NodeFactory.ReadNode(x);
+				children.Add(x2);
+			}
+		}
+	}
+}

@@ -1,0 +1,108 @@
+internal class ContainerNode2 : CodeNode {
+	internal DataType Content;
+
+	private System.Collections.ArrayList childNodes;
+
+	internal ContainerNode2() {
+	}
+
+	internal ContainerNode2(DataType content) {
+		this.Content = content;
+	}
+
+	internal override ElementKind Type {
+		get {
+			return ElementKind.DoWhile;
+		}
+	}
+
+	internal override bool IsBranch {
+		get {
+			return true;
+		}
+	}
+
+	internal override bool IsLocked {
+		get {
+			return true;
+		}
+	}
+
+	internal override System.Collections.ArrayList ChildNodes {
+		get {
+			return this.childNodes;
+		}
+	}
+
+	internal override void AddSubNode(CodeNode node) {
+		if (this.childNodes == null) {
+			this.childNodes = new System.Collections.ArrayList();
+		}
+		this.childNodes.Add((object)node);
+	}
+
+	/// <summary>
+	/// Prints the loop body first and the condition after it, ending with the closing token; a null
+	/// child list prints an empty body.
+	/// </summary>
+	internal override void EmitBody(CodeWriter writer) {
+		writer._2((IEmitItem)Keywords._29);
+		writer._2((IEmitItem)SyntaxTokens.SyntaxToken04);
+		if (this.childNodes != null) {
+			// Indent depth is raised only around the children and restored afterwards, so it stays
+			// balanced.
+			writer.sj += 1;
+			for (int index = 0; index < this.childNodes.Count; index++) {
+				CodeNode child = this.childNodes[index] as CodeNode;
+				child.Emit(writer);
+			}
+			writer.sj -= 1;
+		}
+		writer._2((IEmitItem)SyntaxTokens.SyntaxToken07);
+		writer._1((IEmitItem)Keywords._143);
+		writer._1((IEmitItem)SyntaxTokens.SyntaxToken10);
+		this.Content.Emit(writer);
+		writer._1((IEmitItem)SyntaxTokens.SyntaxToken12);
+		writer._1((IEmitItem)SyntaxTokens.SyntaxToken19);
+	}
+
+	/// <summary>
+	/// Layout: content, then a marker byte (1 = children follow with a 16-bit count, 0 = none). A
+	/// list longer than 65535 would have its count truncated.
+	/// </summary>
+	internal override void SerializeBody(Writer writer) {
+		this.Content.Serialize(writer);
+		if (this.childNodes != null) {
+			writer.Write((byte)1);
+			writer.Write((ushort)this.childNodes.Count);
+			for (int index = 0; index < this.childNodes.Count; index++) {
+				CodeNode child = this.childNodes[index] as CodeNode;
+				child.Serialize(writer);
+			}
+			return;
+		}
+		writer.Write((byte)0);
+	}
+
+	internal override void DeserializeBody(ByteReader reader) {
+		this.Content = NodeFactory._2(reader);
+		byte hasChildren = reader.ReadByte();
+		// Any marker other than 1 leaves the child list null, matching the writer's 0 case.
+		if (hasChildren == 1) {
+			this.childNodes = new System.Collections.ArrayList();
+			for (int count = reader.ReadUInt16(), index = 0; index < count; index++) {
+				CodeNode child = NodeFactory._1(reader);
+				this.childNodes.Add((object)child);
+			}
+		}
+	}
+
+	/// <summary>
+	/// Rewrites only the condition; the child nodes are left unchanged.
+	/// </summary>
+	internal override CodeNode Normalize() {
+		this.Content = DecodeState._2(this.Content);
+		this.Content = this.Content.NormalizeFinal();
+		return this;
+	}
+}

@@ -1,0 +1,36 @@
+/// <summary>
+/// Tree node for a field. It is a leaf that cannot expand and can be dragged, and FieldEmitter
+/// writes its entry.
+/// </summary>
+internal class ContentBlock : DefinitionNode {
+    internal override NodeKind2 Kind {
+        get {
+            return NodeKind2.Field;
+        }
+    }
+    internal override int ImageIndex {
+        get {
+            return Icons.ImageIndex5;
+        }
+    }
+    internal override bool IsExpandable {
+        get {
+            return false;
+        }
+    }
+    internal override bool IsDraggable {
+        get {
+            return true;
+        }
+    }
+    internal override bool IsReference {
+        get {
+            return false;
+        }
+    }
+    internal override void EmitEntry(CodeWriter writer) {
+        FieldEmitter.Emit(this, writer, this.Definition);
+    }
+    public ContentBlock() {
+    }
+}

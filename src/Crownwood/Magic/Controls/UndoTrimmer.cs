@@ -1,0 +1,1821 @@
+using System;
+using System.Collections;
+using System.Drawing;
+using System.Drawing.Design;
+using System.Drawing.Text;
+using System.Windows.Forms;
+using System.IO;
+using System.ComponentModel.Design;
+
+/// <summary>
+/// Cuts the auto-element stack back so the entry for the node on top of the frame stack becomes the
+/// last one kept.
+/// </summary>
+class UndoTrimmer
+{
+	static void TrimToCurrent()
+	{
+		// Needs at least one frame: locals_index must be 1 or more.
+		CodeNode current = FrameStack.locals[FrameStack.locals_index - 1].Node;
+
+		// Is the element in the parenting tree automatically
+		int count = NodeSelection.auto_element_count - 1;
+		// Searches from the top down. If the node is absent, count ends at -1 and the stack is
+		// emptied.
+		while ((count >= 0) && (NodeSelection.auto_element_stack[count].node != current))
+			count--;
+
+		// Find the total number of parent elements
+		NodeSelection.auto_element_count = count + 1;
+	}
+
+	/// <summary>
+	/// Scans below the top entry for a node whose stamp is past the limit and drops everything
+	/// above it. The found entry itself is kept.
+	/// </summary>
+	static bool TrimNested()
+	{
+		CodeNode current = FrameStack.locals[FrameStack.locals_index - 1].Node;
+		// The limit moves with the stack depth. For example, Counter 100 with 5 entries gives 105.
+		int limit = SharedState.Counter + NodeSelection.auto_element_count;
+
+		// Update all automatically added elements for containment
+		for (int index = NodeSelection.auto_element_count - 2; index >= 0; index--)
+		{
+			// Get the current candidate and check for enough indent
+			SelectionEntry candidate = NodeSelection.auto_element_stack[index];
+			if ((candidate.node.stamp > limit) && (candidate.node != current))
+			{
+				NodeSelection.auto_element_count = index + 1;
+				return true;
+			}
+		}
+
+		// Failed to delete anything
+		return false;
+	}
+
+}
+
+abstract class CommandBase
+{
+	/// <summary>
+	/// The commands are created in the static constructor below.
+	/// </summary>
+	internal static CommandBase ItemCommand01, ItemCommand02, ItemCommand03, ItemCommand04,
+		ItemCommand05, ItemCommand06, ItemCommand07, ItemCommand08, ItemCommand09, ItemCommand10,
+		ItemCommand11, ItemCommand12, ItemCommand13, ItemCommand14, ItemCommand15, ItemCommand16,
+		ItemCommand17, ItemCommand18, ItemCommand19, ItemCommand20, ItemCommand21, ItemCommand22,
+		ItemCommand23, ItemCommand24, ItemCommand25, ItemCommand26, ItemCommand27, ItemCommand28,
+		ItemCommand29, ItemCommand30, ItemCommand31, ItemCommand32, ItemCommand33, ItemCommand34,
+		ItemCommand35, ItemCommand36, ItemCommand37, ItemCommand38, ItemCommand39, ItemCommand40,
+		ItemCommand41, ItemCommand42, ItemCommand43, ItemCommand44, ItemCommand45, ItemCommand46,
+		ItemCommand47, ItemCommand48, ItemCommand49, ItemCommand50, ItemCommand51, ItemCommand52,
+		ItemCommand53;
+
+	/// <summary>
+	/// Holds every command in registration order; ExecuteAll walks it in that order.
+	/// </summary>
+	internal static ArrayList CommandList;
+
+	internal MenuEntry CheckItem;
+	internal ToolBarButton ToolButton;
+	/// <summary>
+	/// Static, so it is shared by all commands and is not per instance.
+	/// </summary>
+	private static bool executing = false;
+	/// <summary>
+	/// Lets SetChecked switch the button to toggle style only on its first call.
+	/// </summary>
+	private bool styleApplied = false;
+	/// <summary>
+	/// Starts true, so a first SetEnabled(true) changes no control.
+	/// </summary>
+	private bool enabled = true;
+
+	static CommandBase()
+	{
+		// Create an array list
+		CommandList = new ArrayList();
+		// Each command derived straight from CommandBase must override IsAvailable, or ExecuteAll
+		// throws when it reaches that entry.
+		ItemCommand01 = Register(new ShowDialogCommand());
+		ItemCommand02 = Register(new RemoveNodeAction());
+		ItemCommand03 = Register(new SaveTextCommand());
+		ItemCommand04 = Register(new ItemAction04());
+		ItemCommand05 = Register(new RunCommand());
+		ItemCommand06 = Register(new ItemAction06());
+		ItemCommand07 = Register(new CloseLogCommand());
+		ItemCommand08 = Register(new ItemAction08());
+		ItemCommand09 = Register(new RefreshCommand());
+		ItemCommand10 = Register(new ItemAction10());
+		ItemCommand11 = Register(new ItemAction11());
+		ItemCommand12 = Register(new ItemAction12());
+		ItemCommand13 = Register(new ItemAction13());
+		ItemCommand14 = Register(new ToggleOptionAction());
+		ItemCommand15 = Register(new ToggleCommand());
+		ItemCommand16 = Register(new ItemAction16());
+		ItemCommand17 = Register(new ItemAction17());
+		ItemCommand18 = Register(new DefaultWalker());
+		ItemCommand19 = Register(new ItemAction19());
+		ItemCommand20 = Register(new ItemAction20());
+		ItemCommand21 = Register(new ItemAction21());
+		ItemCommand22 = Register(new LayoutCommand());
+		ItemCommand23 = Register(new ItemAction23());
+		ItemCommand24 = Register(new RestartCommand());
+		ItemCommand25 = Register(new ItemAction25());
+		ItemCommand26 = Register(new ItemAction26());
+		ItemCommand27 = Register(new ExportCommand());
+		ItemCommand28 = Register(new ItemAction28());
+		ItemCommand29 = Register(new ItemAction29());
+		ItemCommand30 = Register(new ItemAction30());
+		ItemCommand31 = Register(new AssemblyListingCommand());
+		ItemCommand32 = Register(new ItemAction32());
+		ItemCommand33 = Register(new DecompileSelectedCommand());
+		ItemCommand34 = Register(new ItemAction34());
+		ItemCommand35 = Register(new DecompileWithFlagCommand());
+		ItemCommand36 = Register(new ExportSelectedCommand());
+		ItemCommand37 = Register(new DerivedLoadedStateGuard());
+		ItemCommand38 = Register(new ShowSelectedItemCommand());
+		ItemCommand39 = Register(new ToggleRunAction());
+		ItemCommand40 = Register(new DeferredTask());
+		ItemCommand41 = Register(new ItemAction41());
+		ItemCommand42 = Register(new ItemAction42());
+		ItemCommand43 = Register(new ItemAction43());
+		ItemCommand44 = Register(new ItemAction44());
+		ItemCommand45 = Register(new NoopCommand());
+		ItemCommand46 = Register(new ItemAction46());
+		ItemCommand47 = Register(new ItemAction47());
+		ItemCommand48 = Register(new OptionsDialogCommand());
+		ItemCommand49 = Register(new ItemAction49());
+		ItemCommand50 = Register(new ItemAction50());
+		ItemCommand51 = Register(new OpenHelpAction());
+		ItemCommand52 = Register(new ItemAction52());
+		ItemCommand53 = Register(new ItemAction53());
+	}
+
+	private static CommandBase Register(CommandBase item)
+	{
+		CommandList.Add(item);
+		return item;
+	}
+
+	internal virtual void Reset() { }
+	internal virtual void Execute(object sender) { }
+
+	/// <summary>
+	/// Calls Execute without setting the executing flag.
+	/// </summary>
+	internal void Run()
+	{
+		Execute(null);
+	}
+
+	internal void Invoke()
+	{
+		this.ExecuteWith((object)null);
+	}
+
+	/// <summary>
+	/// The finally block clears the flag even when Execute throws.
+	/// </summary>
+	internal void ExecuteWith(object sender)
+	{
+		try
+		{
+			executing = true;
+			Execute(sender);
+		}
+		finally
+		{
+			executing = false;
+		}
+	}
+
+	/// <summary>
+	/// Updates whichever of the menu entry and tool button are attached; either may be null.
+	/// </summary>
+	protected void SetChecked(bool state)
+	{
+		if (CheckItem != null)
+		{
+			CheckItem.Checked = state;
+		}
+
+		if (ToolButton != null)
+		{
+			if (!this.styleApplied)
+				ToolButton.Style = System.Windows.Forms.ToolBarButtonStyle.ToggleButton;
+
+			ToolButton.Pushed = state;
+		}
+
+		this.styleApplied = true;
+	}
+
+	/// <summary>
+	/// Refreshes the enabled state of every registered command from its IsAvailable value.
+	/// </summary>
+	internal static void ExecuteAll()
+	{
+		// Force update
+		for (int index = 0; index < CommandList.Count; index++)
+		{
+			CommandBase item = CommandList[index] as CommandBase;
+			item.SetEnabled(item.IsAvailable);
+		}
+	}
+
+	/// <summary>
+	/// Determines whether the item is enabled when active.
+	/// </summary>
+	/// <value><c>true</c> if enabled; otherwise, <c>false</c>.</value>
+	protected virtual bool IsAvailable
+	{
+		// The base getter always throws, so any command reaching ExecuteAll must supply its own.
+		get { throw new CommandStateException(); }
+	}
+
+
+	/// <summary>
+	/// Toggles the enablement of this menu item.
+	/// </summary>
+	/// <param name="setting">The setting.</param>
+	private void SetEnabled(bool setting)
+	{
+		// Controls are touched only when the state actually changes.
+		if (this.enabled != setting)
+		{
+			// Is there a menu item?
+			if (CheckItem != null)
+			{
+				CheckItem.Enabled = setting;
+			}
+
+			// Is there a button?
+			if (ToolButton != null)
+			{
+				ToolButton.Enabled = setting;
+			}
+
+			this.enabled = setting;
+		}
+	}
+
+}
+// Used for most, but not all, menu items
+class AlwaysEnabledCommand : CommandBase
+{
+	protected override bool IsAvailable { get { return true; } }
+}
+
+class ShowDialogCommand : AlwaysEnabledCommand
+{
+	internal override void Execute(object sender)
+	{
+		FileChooser dialog = new FileChooser(0);
+
+		// Get the file to open
+		if ((dialog.Show(1) == DialogResult.OK) &&
+			TreeLoader.Open(dialog.SelectedPath()))
+		{
+			// We have successfully loaded the file so add to list
+			Resources2.RecentFiles.AddFile(dialog.SelectedPath());
+		}
+	}
+}
+
+class NullHolder
+{
+}
+
+class ControlHelper
+{
+	/// <summary>
+	/// Climbs to the child of the nearest ObjectLinkNode ancestor. If there is no such ancestor,
+	/// the walk reaches a null Parent and throws NullReferenceException.
+	/// </summary>
+	internal static TreeItem FindTopParent(TreeItem item)
+	{
+		TreeItem current = item;
+		while (!(current.Parent is ObjectLinkNode))
+			current = current.Parent;
+
+		return current;
+	}
+
+	internal static void SetTextByName(string name, string text)
+	{
+		TypeList items = AppGlobals.RootItem.Children;
+		// Sets the text of every root child with that name, not just the first match.
+		for (int index = 0; index < items.Count(); index++)
+		{
+			TreeItem item = items.ItemAt(index);
+			if (item.Name == name)
+				item.GuiNode.Text = text;
+		}
+	}
+
+	private static void SetName(TreeItem item, string name, string suffix)
+	{
+		item.Name = name + suffix;
+	}
+
+	private static string text1 = Strings.Text478();
+	private static string text2 = Strings.Text261();
+	private static string text3 = Strings.Text13();
+	private static string text4 = Strings.Text654();
+}
+
+class BindingPatcher
+{
+	private static DataType[] arguments;
+
+	/// <summary>
+	/// Index 0 is left as is, and only entries 1 to count - 1 are unwrapped; count must not exceed
+	/// values.Length.
+	/// </summary>
+	private static bool PatchArguments(CallInfo info, int count, DataType[] values)
+	{
+		for (int index = 1; index < count; index++)
+		{
+			values[index] = Unwrap(values[index]);
+		}
+
+		ResolverState.Current = new TypeSignatureResolver(info.Target, values);
+		return true;
+	}
+
+	/// <summary>
+	/// Succeeds only if the statement is an index node with this value assigned from an argument
+	/// list. The shared arguments field changes only on a full match.
+	/// </summary>
+	private static bool TryMatch(int position, int value)
+	{
+		Statement statement = StatementList.Items[position] as Statement;
+		if (statement == null)
+			return false;
+
+		IndexNode index = statement.Left as IndexNode;
+		if (index == null)
+			return false;
+
+		if (index.Value != value)
+			return false;
+
+		ArgumentList list = statement.Right as ArgumentList;
+		if (list == null)
+			return false;
+
+		arguments = list.Arguments;
+		return true;
+	}
+
+	/// <summary>
+	/// Takes off one WrappedExpression layer only; other types come back unchanged.
+	/// </summary>
+	private static DataType Unwrap(DataType item)
+	{
+		WrappedExpression wrapped = item as WrappedExpression;
+		if (wrapped == null)
+			return item;
+
+		return wrapped.Operand;
+	}
+}
+
+abstract class ResourceTable
+{
+	internal RecordContext Source;
+	internal static StringPool StringsTable;
+	internal static TableBuilder SectionsTable;
+	internal static MemberDefTable TypesTable;
+	internal static ByteRecordStore MethodsTable;
+	internal static Layout FieldsTable;
+	internal static EventRecordTable EventsTable;
+	internal static PropertyRecordTable PropertiesTable;
+	internal static EntryTable EnumTable;
+	internal static FlagRecordCollection ResourcesTable;
+	internal static ExportRecordTable ExportsTable;
+	internal static RefTable ImportsTable;
+	internal static ModifierTable ConstantsTable;
+	internal static DataRecordTable DataTable;
+	internal static ReferenceTable LayoutTable;
+	internal static SingleTable MetaTable;
+	internal static DoubleTable RefsTable;
+	internal static UintTable FlagsTable;
+	internal static IndexRecordTable IndexTable;
+	internal static ULongTable OffsetsTable;
+	internal static ByteBlobTable LabelsTable;
+	internal static AttributeTable TagsTable;
+	internal static ScopeRecordTable ScopesTable;
+	internal static NameRecordTable NamesTable;
+	internal static LocalTable BlobsTable;
+	internal static BinaryBlobCollection GuidsTable;
+	internal static ProjectData UserStringsTable;
+
+	internal abstract void WriteTable(Writer writer);
+	internal abstract void ReadTable(InputStream input);
+
+	internal ArrayList entries = new ArrayList();
+
+	/// <summary>
+	/// Slot 0 is a placeholder, so real entries start at index 1. Every writer skips it, and every
+	/// reader appends after it so the indices survive a round trip.
+	/// </summary>
+	internal ResourceTable(RecordContext source)
+	{
+		this.Source = source;
+
+		// First element is always "empty"
+		entries.Add(new object());
+	}
+
+	/// <summary>
+	/// Loads the shared tables from the context.
+	/// </summary>
+	/// <param name="context">The context.</param>
+	internal static void LoadTables(RecordContext context)
+	{
+		StringsTable = context.Strings;
+		SectionsTable = context.Sections;
+		TypesTable = context.Types;
+		MethodsTable = context.Methods;
+		FieldsTable = context.Fields;
+		EventsTable = context.Events;
+		PropertiesTable = context.Properties;
+		EnumTable = context.Enums;
+		ResourcesTable = context.Resources;
+		ExportsTable = context.Exports;
+		ImportsTable = context.Imports;
+		ConstantsTable = context.Constants;
+		DataTable = context.Data;
+		LayoutTable = context.Layouts;
+		MetaTable = context.Meta;
+		RefsTable = context.Refs;
+		FlagsTable = context.Flags;
+		IndexTable = context.Index;
+		OffsetsTable = context.Offsets;
+		LabelsTable = context.Labels;
+		TagsTable = context.Tags;
+		ScopesTable = context.Scopes;
+		NamesTable = context.Names;
+		BlobsTable = context.Blobs;
+		GuidsTable = context.Guids;
+		UserStringsTable = context.UserStrings;
+	}
+}
+
+class StringPool : ResourceTable
+{
+	private StringTable literal_set;
+	internal short[] indices;
+	internal bool[] marks;
+	internal int defaultIndex;
+	private Hashtable rel_path_table = new Hashtable();
+	internal bool hasDefault = false;
+	private string defaultName = Strings.Text1();
+
+	internal StringPool(RecordContext context) : base(context)
+	{
+		literal_set = context.Heaps.StringHeap;
+	}
+
+	internal string this[int index]
+	{
+		// Index must be 1 or more; slot 0 is not a StringEntry, so the cast gives null and the
+		// lookup throws.
+		get { return literal_set.Lookup((entries[index] as StringPool.StringEntry).Offset); }
+	}
+
+	/// <summary>
+	/// Each distinct literal is interned once, so a repeated literal returns its first index. The
+	/// result is always 1 or more.
+	/// </summary>
+	internal int GetOrAddIndex(string literal, bool worthit)
+	{
+		int index = 0;
+
+		// Does this exist already in the table?
+		if (rel_path_table.ContainsKey(literal))
+		{
+			// Get index out of table
+			index = (int)rel_path_table[literal];
+		}
+		else
+		{
+			// Intern the value
+			StringPool.StringEntry new_literal = new StringPool.StringEntry();
+			new_literal.Offset = literal_set.Intern(literal);
+			// The flag is taken only on first insertion; later calls with a different flag do not
+			// change it.
+			new_literal.IsDefault = worthit;
+
+			// Add this instance to the collection
+			entries.Add(new_literal);
+
+			// Record this index for this literal
+			index = entries.Count - 1;
+
+			// Store it for later link-up
+			rel_path_table.Add(literal, index);
+
+			// Is this the default name
+			if (literal == defaultName)
+			{
+				// The default name is always flagged, whatever worthit says.
+				defaultIndex = index;
+				hasDefault = true;
+				new_literal.IsDefault = true;
+			}
+		}
+
+		return index;
+	}
+
+	/// <summary>
+	/// The field order here must match ReadTable exactly: the entries, then the index array, then
+	/// the default data.
+	/// </summary>
+	internal override void WriteTable(Writer writer)
+	{
+		// Write out code data
+		writer.Write(entries.Count - 1);
+
+		// Write out each literal
+		for (int index = 1; index < entries.Count; index++)
+		{
+			// Extract literal structure
+			StringPool.StringEntry item = entries[index] as StringPool.StringEntry;
+
+			// Write out data
+			writer.Write(item.Offset);
+			writer.Write(item.IsDefault);
+		}
+
+		// Write out data types
+		writer.Write(indices.Length);
+		for (int index = 0; index < indices.Length; index++)
+		{
+			writer.Write(indices[index]);
+		}
+
+		// Write out metadata about literal area
+		writer.Write(defaultIndex);
+		writer.Write(hasDefault);
+	}
+
+	internal override void ReadTable(InputStream input)
+	{
+		// Read in data entries
+		int length = input.ReadInt32();
+		// The count excludes the placeholder, so after the loop entries.Count is length + 1.
+		for (int index = 0; index < length; index++)
+		{
+			// Create entry holder
+			StringPool.StringEntry item = new StringPool.StringEntry();
+
+			// Read in data
+			item.Offset = input.ReadInt32();
+			item.IsDefault = input.ReadBoolean();
+
+			// Add item to array list
+			entries.Add(item);
+		}
+
+		// Read in data types
+		length = input.ReadInt32();
+		indices = new short[length];
+		for (int index = 0; index < length; index++)
+		{
+			indices[index] = input.ReadInt16();
+		}
+
+		// Read in metadata
+		defaultIndex = input.ReadInt32();
+		hasDefault = input.ReadBoolean();
+
+		// Link up type information
+		this.AllocateMarks();
+	}
+
+	/// <summary>
+	/// Builds the sorted index table.
+	/// </summary>
+	internal void BuildIndices()
+	{
+		// Lay-out literal tables
+		indices = new short[entries.Count - 1];
+		for (int index = 0; index < indices.Length; index++)
+		{
+			// The short cast wraps above 32767 entries.
+			indices[index] = (short)(index + 1);
+		}
+
+		// Sort the metadata
+		IndexSorter.SortIndices(entries, indices, literal_set);
+	}
+
+	/// <summary>
+	/// Allocates the marks.
+	/// </summary>
+	internal void AllocateMarks()
+	{
+		// Resize table
+		marks = new bool[entries.Count];
+	}
+
+	/// <summary>
+	/// Clears the marks.
+	/// </summary>
+	internal void ClearMarks()
+	{
+		// Slot 0 is never marked or checked.
+		for (int index = 1; index < entries.Count; index++)
+		{
+			marks[index] = false;
+		}
+	}
+
+	/// <summary>
+	/// Gets a value indicating whether any entry is marked.
+	/// </summary>
+	/// <value><c>true</c> if any entry is marked; otherwise, <c>false</c>.</value>
+	internal bool HasMarks
+	{
+		get
+		{
+			for (int index = 1; index < entries.Count; index++)
+			{
+				// Is this marked
+				if (marks[index])
+				{
+					return true;
+				}
+			}
+
+			return false;
+		}
+	}
+
+	/// <summary>
+	/// Finds the default index.
+	/// </summary>
+	/// <returns></returns>
+	internal int FindDefaultIndex()
+	{
+		string item = Strings.Text206();
+
+		// Iterate through the entries, look for the default one
+		for (int index = 1; index < entries.Count; index++)
+		{
+			StringPool.StringEntry watchable = entries[index] as StringPool.StringEntry;
+			if (literal_set.Lookup(watchable.Offset) == item)
+				return index;
+		}
+
+		return -1;
+	}
+
+	internal class StringEntry : RecordItem
+	{
+		internal int Offset;
+		internal bool IsDefault;
+	}
+}
+
+abstract partial class DataType
+{
+	internal abstract void Emit(CodeWriter writer);
+
+	internal virtual bool IsReference
+	{
+		get { return false; }
+	}
+
+	internal virtual void Serialize(Writer writer)
+	{
+		// The type tag goes first so the reader can pick the subclass before DeserializeBody runs.
+		writer.Write(this.Type);
+		SerializeBody(writer);
+	}
+
+	internal virtual void SerializeBody(Writer writer)
+	{
+	}
+
+	internal virtual void DeserializeBody(ByteReader reader)
+	{
+	}
+
+	internal virtual DataType Normalize()
+	{
+		return this;
+	}
+
+	internal virtual DataType NormalizeFinal()
+	{
+		return Normalize();
+	}
+
+	internal virtual DataType Rebind(Token token)
+	{
+		return this;
+	}
+
+	internal virtual DataType Resolve()
+	{
+		// pendingCount is set before Rebind because the rebind may read it.
+		DecodeState.pendingCount = AppGlobals.CurrentEntry.Size;
+		return Rebind(AppGlobals.CurrentEntry.NameToken);
+	}
+}
+
+partial class PairType : DataType
+{
+	internal DataType first;
+	internal DataType second;
+	private bool finalized;
+
+	internal PairType()
+	{
+	}
+
+	/// <summary>
+	/// The argument order is swapped: expressions becomes first and existing becomes second.
+	/// </summary>
+	internal PairType(DataType existing, DataType expressions, PairOperator op_code)
+	{
+		first = expressions;
+		this.second = existing;
+		this.opCode = op_code;
+	}
+
+	internal override NodeKind Type
+	{
+		get { return NodeKind.Pair; }
+	}
+
+	internal override void SerializeBody(Writer writer)
+	{
+		// The order must mirror DeserializeBody: operator, first, second, then the finalized flag.
+		writer.Write(this.opCode);
+		first.Serialize(writer);
+		second.Serialize(writer);
+		writer.Write(finalized);
+	}
+
+	internal override void DeserializeBody(ByteReader reader)
+	{
+		opCode = (PairOperator)reader.ReadByte();
+		first = NodeFactory.ReadType(reader);
+		second = NodeFactory.ReadType(reader);
+		finalized = reader.ReadBool();
+	}
+
+	internal override DataType NormalizeFinal()
+	{
+		// The flag is set before Normalize, so the normalizing pass already sees it.
+		finalized = true;
+		return Normalize();
+	}
+}
+
+class SpareHolder
+{
+	public SpareHolder()
+	{
+	}
+}
+
+namespace Crownwood.Magic.Controls
+{
+	public class TabControlDesigner : System.Windows.Forms.Design.ParentControlDesigner
+	{
+		private const int WM_LBUTTONDOWN = 0x0201;
+		private const int WM_LBUTTONDBLCLK = 0x0203;
+
+		/// <summary>
+		/// Gets the associated components.
+		/// </summary>
+		/// <value></value>
+		/// <returns>An array containing the components associated with the component managed by this designer.</returns>
+		public override System.Collections.ICollection AssociatedComponents
+		{
+			get
+			{
+				if (base.Control is TabControl)
+					return ((TabControl)this.Control).TabPages;
+				else
+					return base.AssociatedComponents;
+			}
+		}
+
+		/// <summary>
+		/// Gets the selection service.
+		/// </summary>
+		/// <value>The selection service.</value>
+		public System.ComponentModel.Design.ISelectionService SelectionService
+		{
+			get
+			{
+				if (m_selectionService == null)
+					m_selectionService = (System.ComponentModel.Design.ISelectionService)GetService(typeof(System.ComponentModel.Design.ISelectionService));
+				return m_selectionService;
+			}
+		}
+
+		/// <summary>
+		/// Gets a value indicating whether to draw a grid in the control.
+		/// </summary>
+		/// <value><c>true</c> if [draw grid]; otherwise, <c>false</c>.</value>
+		protected override bool DrawGrid
+		{
+			get
+			{
+				return false;
+			}
+		}
+
+		/// <summary>
+		/// Called when a Windows message is sent.
+		/// </summary>
+		/// <param name="msg">The message.</param>
+		protected override void WndProc(ref Message msg)
+		{
+			// Mouse-down is passed to the tab control and then always passed on to the base
+			// designer.
+			if (msg.Msg == WM_LBUTTONDOWN)
+			{
+				// Extract current selection, if it is a TabControl
+				TabControl tabControl = (SelectionService.PrimarySelection as TabControl);
+
+				// Should we examine this event?
+				if (tabControl != null)
+				{
+					// Extract Point
+					int xPos = (short)((int)(long)msg.LParam & 0xFFFF);
+					int yPos = (short)(((int)(long)msg.LParam & ~0xFFFF) >> 16);
+
+					// Let TabControl process it
+					tabControl.ProcessMouseDown(msg.HWnd, new Point(xPos, yPos));
+				}
+			}
+			else if (msg.Msg == WM_LBUTTONDBLCLK)
+			{
+				// Extract current selection, if it is a TabControl
+				TabControl tabControl = (SelectionService.PrimarySelection as TabControl);
+
+				// Should we examine this event?
+				if (tabControl != null)
+				{
+					// Extract Point
+					int xPos = (short)((int)(long)msg.LParam & 0xFFFF);
+					int yPos = (short)(((int)(long)msg.LParam & ~0xFFFF) >> 16);
+
+					// Let TabControl process it
+					if (tabControl.ProcessDoubleClick(msg.HWnd, new Point(xPos, yPos)))
+						return;
+				}
+			}
+
+			base.WndProc(ref msg);
+		}
+
+		private System.ComponentModel.Design.ISelectionService m_selectionService = null;
+	}
+}
+
+abstract partial class CodeNode
+{
+	internal ArrayList children;
+	internal ushort handleId;
+	internal ushort stamp;
+	internal bool isEmpty;
+
+	/// <summary>
+	/// Gets the parent node.
+	/// </summary>
+	/// <value>The parent.</value>
+	internal virtual CodeNode Parent
+	{
+		get { return null; }
+	}
+
+	/// <summary>
+	/// Gets a value indicating whether this node is a branch.
+	/// </summary>
+	internal virtual bool IsBranch
+	{
+		get { return false; }
+	}
+
+	/// <summary>
+	/// Gets a value indicating whether this node is locked.
+	/// </summary>
+	internal virtual bool IsLocked
+	{
+		get { return false; }
+	}
+
+	/// <summary>
+	/// Gets a value indicating whether this node is empty and has no dependents.
+	/// </summary>
+	internal virtual bool IsDeadEnd
+	{
+		// This relies on RemoveChild setting the list to null once it empties.
+		get { return this.isEmpty && (children == null); }
+	}
+
+	/// <summary>
+	/// Gets the child nodes.
+	/// </summary>
+	/// <value>The children.</value>
+	internal virtual ArrayList ChildNodes
+	{
+		get { return null; }
+	}
+
+	/// <summary>
+	/// Adds a dependent node.
+	/// </summary>
+	/// <param name="item">The node.</param>
+	internal void AddChild(CodeNode item)
+	{
+		// Create dependee list if needed
+		if (children == null)
+			children = new ArrayList();
+
+		// Add new item to collection
+		children.Add(item);
+	}
+
+	/// <summary>
+	/// Removes a dependent node.
+	/// </summary>
+	/// <param name="item">The node.</param>
+	internal void RemoveChild(CodeNode item)
+	{
+		if (children != null)
+		{
+			// Remove item from collection
+			children.Remove(item);
+
+			// Is the list empty?
+			if (children.Count == 0)
+				children = null;
+		}
+	}
+
+	internal virtual void AddSubNode(CodeNode item)
+	{
+	}
+
+	internal virtual void OnDetach(CodeNode item)
+	{
+	}
+
+	/// <summary>
+	/// Called when a dependency is replaced.
+	/// </summary>
+	/// <param name="value">The old node.</param>
+	/// <param name="item">The new node.</param>
+	internal virtual void OnReplace(CodeNode value, CodeNode item)
+	{
+	}
+
+	/// <summary>
+	/// Emits this node.
+	/// </summary>
+	/// <param name="writer">The writer.</param>
+	internal void Emit(CodeWriter writer)
+	{
+		// Do we have a handle id
+		if (handleId > 0)
+		{
+			// The header is written one indent level out, and the level is restored before the
+			// body.
+			writer.Indent--;
+			writer.AppendLine(KnownNames.ToolName);
+			writer.Append(LiteralInstruction.Create(handleId));
+			writer.Append(SyntaxTokens.SyntaxToken16);
+			writer.Indent++;
+
+			// Is it an empty node?
+			if (isEmpty)
+				writer.Append(SyntaxTokens.SyntaxToken19);
+		}
+
+		// Write out content
+		if (!isEmpty)
+			EmitBody(writer);
+	}
+
+	internal virtual void EmitBody(CodeWriter writer)
+	{
+	}
+
+	internal void EmitHeader(CodeWriter writer)
+	{
+		writer.Append(KnownNames.ToolName);
+		writer.Append(LiteralInstruction.Create(handleId));
+	}
+
+	/// <summary>
+	/// Writes the node.
+	/// </summary>
+	/// <param name="writer">The writer.</param>
+	internal void Serialize(Writer writer)
+	{
+		// Record the stamp of handled nodes
+		if (handleId > 0)
+		{
+			// Stamps are recorded in write order. Assign later replays that order to give out
+			// handle ids.
+			CodeNode.NodeRegistry.secondaryMap.Add(stamp);
+		}
+
+		// Write out type information
+		writer.Write(this.Type);
+		writer.Write(isEmpty);
+		SerializeBody(writer);
+	}
+
+	internal virtual void SerializeBody(Writer writer) { }
+
+	/// <summary>
+	/// Reads the node.
+	/// </summary>
+	/// <param name="reader">The reader.</param>
+	internal void Deserialize(ByteReader reader)
+	{
+		// Get unique id for this object
+		stamp = CodeNode.NodeRegistry.NextId;
+
+		// Add to load list so we can post process input
+		CodeNode.NodeRegistry.nodes.Add(this);
+
+		// Read in empty state
+		isEmpty = reader.ReadBool();
+
+		// Read in internal value
+		DeserializeBody(reader);
+	}
+
+	internal virtual void DeserializeBody(ByteReader reader) { }
+
+	/// <summary>
+	/// Assigns the handle ids.
+	/// </summary>
+	internal void Assign()
+	{
+		// Just catching up
+		if ((CodeNode.NodeRegistry.lastId < CodeNode.NodeRegistry.secondaryMap.Count) && (CodeNode.NodeRegistry.secondaryMap.ItemAt((int)CodeNode.NodeRegistry.lastId) == stamp))
+		{
+			// Set the handle id
+			handleId = (ushort)(CodeNode.NodeRegistry.lastId + 1);
+
+			// Target next entry in list
+			CodeNode.NodeRegistry.lastId++;
+		}
+
+		ArrayList nodes = this.ChildNodes;
+		if (nodes != null)
+		{
+			// Iterate through children
+			for (int index = 0; index < nodes.Count; index++)
+			{
+				CodeNode item = nodes[index] as CodeNode;
+				item.Assign();
+			}
+		}
+	}
+
+	/// <summary>
+	/// Hands the dependencies over to a new node.
+	/// </summary>
+	internal void Detach(CodeNode new_dep)
+	{
+		// Any children to migrate?
+		if (children != null)
+		{
+			// Iterate through all the dependencies
+			for (int index = 0; index < children.Count; index++)
+			{
+				// Each dependee is told about the new node before the list is dropped.
+				CodeNode dependee = children[index] as CodeNode;
+				dependee.OnReplace(this, new_dep);
+			}
+
+			// Remove all old children
+			children = null;
+		}
+	}
+
+	/// <summary>
+	/// Replaces this node with a placeholder.
+	/// </summary>
+	/// <returns></returns>
+	internal PlaceholderNode Migrate()
+	{
+		PlaceholderNode replacement = new PlaceholderNode();
+		// The placeholder shares the same list object. Detach then clears only this node's
+		// reference.
+		replacement.children = children;
+		replacement.isEmpty = isEmpty;
+		this.Detach(replacement);
+
+		// Removes this node from the parent's dependent list; the parent does not switch to the
+		// placeholder.
+		if (Parent != null)
+			Parent.RemoveChild(this);
+
+		return replacement;
+	}
+
+	internal virtual CodeNode Normalize()
+	{
+		return this;
+	}
+
+	internal class NodeRegistry
+	{
+		private static ushort nextId;
+		internal static ushort lastId;
+
+		internal static ushort NextId
+		{
+			get
+			{
+				// Returns the current value, then advances. The ushort wraps to 0 after 65535.
+				ushort ret = nextId;
+				nextId = (ushort)(ret + 1);
+				return ret;
+			}
+			set
+			{
+				nextId = value;
+			}
+		}
+
+		/// <summary>
+		/// Must run before each load or save so that ids and maps start from zero.
+		/// </summary>
+		internal static void Reset()
+		{
+			nextId = 0;
+			lastId = 0;
+			nodes.Clear();
+			orphans.Clear();
+			primaryMap.Clear();
+			secondaryMap.Clear();
+		}
+
+		internal static ArrayList nodes = new ArrayList();
+		internal static ArrayList orphans = new ArrayList();
+		internal static UShortList primaryMap = new UShortList();
+		internal static UShortList secondaryMap = new UShortList();
+	}
+}
+
+class BlockNode2 : CodeNode
+{
+	private ArrayList items;
+
+	internal BlockNode2()
+	{
+	}
+
+	internal override ElementKind Type
+	{
+		get { return ElementKind.Block; }
+	}
+
+	internal override ArrayList ChildNodes
+	{
+		get { return this.items; }
+	}
+
+	internal override void AddSubNode(CodeNode item)
+	{
+		if (this.items == null)
+			this.items = new ArrayList();
+
+		this.items.Add(item);
+	}
+
+	internal override void EmitBody(CodeWriter writer)
+	{
+		writer.AppendLine(Keywords.Keyword43);
+		writer.AppendLine(SyntaxTokens.SyntaxToken04);
+
+		if (this.items != null)
+		{
+			writer.Indent++;
+			for (int index = 0; index < this.items.Count; index++)
+			{
+				CodeNode item = this.items[index] as CodeNode;
+				item.Emit(writer);
+			}
+			writer.Indent--;
+		}
+
+		writer.AppendLine(SyntaxTokens.SyntaxToken06);
+	}
+
+	/// <summary>
+	/// A presence byte of 1 or 0 comes first, then a ushort count. More than 65535 items would
+	/// truncate the count.
+	/// </summary>
+	internal override void SerializeBody(Writer writer)
+	{
+		if (this.items != null)
+		{
+			writer.Write((byte)1);
+			writer.Write((ushort)this.items.Count);
+			for (int index = 0; index < this.items.Count; index++)
+			{
+				CodeNode item = this.items[index] as CodeNode;
+				item.Serialize(writer);
+			}
+			return;
+		}
+
+		writer.Write((byte)0);
+	}
+
+	internal override void DeserializeBody(ByteReader reader)
+	{
+		byte present = reader.ReadByte();
+		// Any byte other than 1 leaves items null, the same as an empty block.
+		if (present == 1)
+		{
+			this.items = new ArrayList();
+			for (int count = reader.ReadUInt16(), index = 0; index < count; index++)
+			{
+				CodeNode item = NodeFactory.ReadNode(reader);
+				this.items.Add(item);
+			}
+		}
+	}
+}
+
+class PermissionCommand : CommandBase
+{
+	// Available while the hub has entries and the selection is relevant
+	protected override bool IsAvailable
+	{
+		// Reads SelectedItem without a null check, so a selection must exist when the hub is not
+		// empty.
+		get { return !CommandHub.IsEmpty() && AppGlobals.SelectedItem.IsRelevant; }
+	}
+}
+
+class LayoutCommand : PermissionCommand
+{
+	internal override void Execute(object sender)
+	{
+		ValidationHelper.Validate(0, 1);
+	}
+}
+
+class PaddingCache
+{
+	internal static ResourceName GetPadding(int indent)
+	{
+		// Indent 1 uses a fixed token. Other values build a run of '*' and cache it; for example,
+		// 3 gives "***".
+		if (indent == 1)
+			return SyntaxTokens.SyntaxToken49;
+
+		object key = indent;
+		if (cache.ContainsKey(key))
+			return (ResourceName)cache[key];
+
+		// A negative indent makes PadRight throw ArgumentOutOfRangeException.
+		ResourceName padding = new ResourceName("".PadRight(indent, '*'));
+		cache.Add(key, padding);
+		return padding;
+	}
+
+	private static Hashtable cache = new Hashtable();
+}
+
+class ReserveHolder
+{
+	public ReserveHolder()
+	{
+	}
+}
+
+partial class WrappedType : DataType
+{
+	internal DataType inner;
+
+	internal WrappedType()
+	{
+	}
+
+	internal WrappedType(DataType existing, WrapOperator op_code)
+	{
+		inner = existing;
+		this.opCode = op_code;
+	}
+
+	internal override NodeKind Type
+	{
+		get { return NodeKind.Wrapped; }
+	}
+
+	internal override bool IsReference
+	{
+		get { return true; }
+	}
+
+	internal override void SerializeBody(Writer writer)
+	{
+		// The operator byte comes before the inner type, matching DeserializeBody.
+		writer.Write(this.opCode);
+		inner.Serialize(writer);
+	}
+
+	internal override void DeserializeBody(ByteReader reader)
+	{
+		this.opCode = (WrapOperator)reader.ReadByte();
+		inner = NodeFactory.ReadType(reader);
+	}
+}
+
+class BranchIndex
+{
+	internal static void BuildLookup()
+	{
+		// Maps each pending node to its position in the list.
+		for (int index = 0; index < CacheRegistry.Pending.Count; index++)
+		{
+			CodeNode node = CacheRegistry.Pending[index] as CodeNode;
+			CacheRegistry.Forwarded.Add(node, index);
+		}
+	}
+
+	internal static void ApplyBranches()
+	{
+		for (int index = 0; index < CacheRegistry.Pending.Count; index++)
+		{
+			CodeNode node = CacheRegistry.Pending[index] as CodeNode;
+			BranchBase branch = CacheRegistry.Aliases[node] as BranchBase;
+			// Nodes with no alias are skipped.
+			if (branch != null)
+				branch.SetBranch(node);
+		}
+	}
+}
+
+class NoopCommand : AlwaysEnabledCommand
+{
+}
+
+class ConditionNode : CodeNode
+{
+	internal DataType condition;
+	private ArrayList body;
+	internal bool hasScope = true;
+
+	internal ConditionNode()
+	{
+	}
+
+	internal ConditionNode(DataType condition)
+	{
+		this.condition = condition;
+	}
+
+	internal override ElementKind Type
+	{
+		get { return ElementKind.Condition; }
+	}
+
+	internal override bool IsBranch
+	{
+		get { return true; }
+	}
+
+	internal override ArrayList ChildNodes
+	{
+		get { return body; }
+	}
+
+	internal override void AddSubNode(CodeNode item)
+	{
+		if (body == null)
+			body = new ArrayList();
+
+		body.Add(item);
+	}
+
+	internal override void EmitBody(CodeWriter writer)
+	{
+		writer.AppendLine(Keywords.Keyword56);
+		writer.Append(SyntaxTokens.SyntaxToken10);
+		this.condition.Emit(writer);
+		writer.Append(SyntaxTokens.SyntaxToken12);
+
+		if (hasScope)
+			writer.AppendLine(SyntaxTokens.SyntaxToken04);
+
+		if (body != null)
+		{
+			writer.Indent++;
+			for (int index = 0; index < body.Count; index++)
+			{
+				CodeNode item = body[index] as CodeNode;
+				item.Emit(writer);
+			}
+			writer.Indent--;
+		}
+
+		if (hasScope)
+			writer.AppendLine(SyntaxTokens.SyntaxToken06);
+	}
+
+	/// <summary>
+	/// The order must mirror DeserializeBody: condition, scope flag, presence byte, count, then the
+	/// children.
+	/// </summary>
+	internal override void SerializeBody(Writer writer)
+	{
+		this.condition.Serialize(writer);
+		writer.Write(hasScope);
+
+		if (body != null)
+		{
+			writer.Write((byte)1);
+			writer.Write((ushort)body.Count);
+			for (int index = 0; index < body.Count; index++)
+			{
+				CodeNode item = body[index] as CodeNode;
+				item.Serialize(writer);
+			}
+			return;
+		}
+
+		writer.Write((byte)0);
+	}
+
+	internal override void DeserializeBody(ByteReader reader)
+	{
+		this.condition = NodeFactory.ReadType(reader);
+		hasScope = reader.ReadBool();
+
+		byte present = reader.ReadByte();
+		if (present == 1)
+		{
+			body = new ArrayList();
+			for (int count = reader.ReadUInt16(), index = 0; index < count; index++)
+			{
+				CodeNode item = NodeFactory.ReadNode(reader);
+				body.Add(item);
+			}
+		}
+	}
+
+	internal override CodeNode Normalize()
+	{
+		// Rebind first, then simplify, then final normalization; each step works on the result of
+		// the one before.
+		this.condition = this.condition.Rebind(Token.Condition);
+		this.condition = DecodeState.Simplify(this.condition);
+		this.condition = this.condition.NormalizeFinal();
+		return this;
+	}
+}
+
+class CodeEmitter
+{
+	internal static void EmitOperand(CodeWriter writer, Layout.LocalEntry entry)
+	{
+		// Write out source information
+		if (DisplayOptions.TypeDetail)
+		{
+			IlWriter.WriteSource(writer, entry.SourceId, entry.Position, (int)entry.Flags);
+		}
+
+		NameBuilder.EmitLocalName(writer, entry);
+	}
+
+	internal static void EmitOperandRef(CodeWriter writer, RefTable.RefEntry entry)
+	{
+		// Write out source information
+		if (DisplayOptions.TypeDetail)
+		{
+			IlWriter.WriteSource(writer, entry.sourceId, entry.valueIndex, 0);
+		}
+
+		writer.Append(new ResourceName(NameBuilder.FormatMethodName(entry)));
+	}
+
+	internal static void EmitCall(CodeWriter writer, EntryTable.EntryRecord entry)
+	{
+		// Write out source information
+		if (DisplayOptions.TypeDetail && !entry.HasFlag32768())
+		{
+			IlWriter.WriteSource(writer, entry.NameToken, entry.Size, (int)entry.Priority);
+		}
+
+		NameBuilder.EmitParamName(writer, entry);
+
+		// Write out the spans
+		if (DisplayOptions.TypeDetail)
+		{
+			writer.Append(SyntaxTokens.SyntaxToken10);
+
+			// Spans are entries Start to Start + Layer - 1 of the resources table. The brackets
+			// are written even when Layer is 0.
+			int count = entry.Layer;
+			if (count > 0)
+			{
+				ArrayList records = ResourceTable.ResourcesTable.entries;
+				int start = entry.Start;
+				for (int index = 0; index < count; index++)
+				{
+					FlagRecordCollection.FlagRecord record = records[start + index] as FlagRecordCollection.FlagRecord;
+
+					// Add delimitor
+					if (index > 0)
+						writer.Append(SyntaxTokens.SyntaxToken15);
+
+					IlWriter.WriteSpan(writer, record.SourceId, record.Length, (int)record.Mode);
+				}
+			}
+
+			writer.Append(SyntaxTokens.SyntaxToken12);
+		}
+	}
+
+	internal static void EmitCallSite(CodeWriter writer, ModifierTable.ModifierEntry entry)
+	{
+		// Write out source information
+		if (DisplayOptions.TypeDetail && !entry.IsPublic())
+		{
+			IlWriter.WriteSource(writer, entry.SourceId, entry.Offset, 0);
+		}
+
+		writer.Append(new ResourceName(NameBuilder.FormatPropertyName(entry)));
+
+		// Write out the spans
+		if (DisplayOptions.TypeDetail)
+		{
+			writer.Append(SyntaxTokens.SyntaxToken10);
+
+			// Here Rank is the span count and Size is the first index into the data table.
+			int count = entry.Rank;
+			if (count > 0)
+			{
+				ArrayList records = ResourceTable.DataTable.entries;
+				int start = entry.Size;
+				for (int index = 0; index < count; index++)
+				{
+					DataRecordTable.DataRecord record = records[start + index] as DataRecordTable.DataRecord;
+
+					// Add delimitor
+					if (index > 0)
+						writer.Append(SyntaxTokens.SyntaxToken15);
+
+					IlWriter.WriteSpan(writer, record.SourceId, record.Position, 0);
+				}
+			}
+
+			writer.Append(SyntaxTokens.SyntaxToken12);
+		}
+	}
+
+	internal static void EmitCallWithAttribute(CodeWriter writer, EntryTable.EntryRecord entry, TableBuilder.TypeEntry type)
+	{
+		NameBuilder.EmitTypeName(writer, type);
+		writer.Append(SyntaxTokens.SyntaxToken13);
+		writer.Append(new TypeNameSegment(entry.Id));
+
+		// Write out the spans
+		if (DisplayOptions.TypeDetail)
+		{
+			writer.Append(SyntaxTokens.SyntaxToken10);
+
+			int count = entry.Layer;
+			if (count > 0)
+			{
+				ArrayList records = ResourceTable.ResourcesTable.entries;
+				int start = entry.Start;
+				for (int index = 0; index < count; index++)
+				{
+					FlagRecordCollection.FlagRecord record = records[start + index] as FlagRecordCollection.FlagRecord;
+
+					// Add delimitor
+					if (index > 0)
+						writer.Append(SyntaxTokens.SyntaxToken15);
+
+					IlWriter.WriteSpan(writer, record.SourceId, record.Length, (int)record.Mode);
+				}
+			}
+
+			writer.Append(SyntaxTokens.SyntaxToken12);
+		}
+	}
+}
+
+class UintTable : ResourceTable
+{
+	internal UintTable(RecordContext context) : base(context)
+	{
+	}
+
+	internal override void WriteTable(Writer writer)
+	{
+		// The count excludes placeholder slot 0.
+		writer.Write(entries.Count - 1);
+		for (int index = 1; index < entries.Count; index++)
+		{
+			UintTable.UintEntry item = entries[index] as UintTable.UintEntry;
+			writer.Write(item.Value);
+		}
+	}
+
+	internal override void ReadTable(InputStream input)
+	{
+		for (int count = input.ReadInt32(), index = 0; index < count; index++)
+		{
+			UintTable.UintEntry item = new UintTable.UintEntry();
+			item.Value = input.ReadUInt32();
+			entries.Add(item);
+		}
+	}
+
+	internal class UintEntry
+	{
+		internal uint Value;
+	}
+}
+
+class RefTable : ResourceTable
+{
+	internal RefTable(RecordContext context) : base(context)
+	{
+	}
+
+	internal override void WriteTable(Writer writer)
+	{
+		writer.Write(entries.Count - 1);
+		for (int index = 1; index < entries.Count; index++)
+		{
+			RefTable.RefEntry item = entries[index] as RefTable.RefEntry;
+			// The field order and widths must match ReadTable: int, int, byte, int, byte.
+			writer.Write(item.scopeIndex);
+			writer.Write(item.nameIndex);
+			writer.Write(item.sourceId);
+			writer.Write(item.valueIndex);
+			writer.Write(item.mode);
+		}
+	}
+
+	internal override void ReadTable(InputStream input)
+	{
+		for (int count = input.ReadInt32(), index = 0; index < count; index++)
+		{
+			RefTable.RefEntry item = new RefTable.RefEntry();
+			item.scopeIndex = input.ReadInt32();
+			item.nameIndex = input.ReadInt32();
+			item.sourceId = input.ReadByte();
+			item.valueIndex = input.ReadInt32();
+			item.mode = input.ReadByte();
+			entries.Add(item);
+		}
+	}
+
+	internal class RefEntry
+	{
+		internal int scopeIndex;
+		internal int nameIndex;
+		internal byte sourceId;
+		internal byte mode;
+		internal int valueIndex;
+
+		internal void Emit(NameBuilder builder, bool full)
+		{
+			builder.Push(AppGlobals.Names.Lookup(this.nameIndex));
+			(ResourceTable.TypesTable.entries[scopeIndex] as MemberDefTable.MemberDef).AppendName(builder, full);
+		}
+	}
+}
+
+class ValueWrapper : DataType
+{
+	internal DataType Inner;
+	internal uint token;
+
+	internal ValueWrapper()
+	{
+	}
+
+	internal ValueWrapper(DataType existing, uint value)
+	{
+		this.Inner = existing;
+		// The converted token is kept and serialized, not the raw value.
+		token = Converter.ToToken(value);
+	}
+
+	internal override NodeKind Type
+	{
+		get { return NodeKind.ValueWrap; }
+	}
+
+	internal override bool IsReference
+	{
+		get { return true; }
+	}
+
+	internal override void Emit(CodeWriter writer)
+	{
+		writer.Append(SyntaxTokens.SyntaxToken10);
+		SessionState.WriteToken(writer, token);
+		writer.Append(SyntaxTokens.SyntaxToken12);
+		this.Inner.Emit(writer);
+	}
+
+	internal override void SerializeBody(Writer writer)
+	{
+		this.Inner.Serialize(writer);
+		writer.Write(token);
+	}
+
+	internal override void DeserializeBody(ByteReader reader)
+	{
+		this.Inner = NodeFactory.ReadType(reader);
+		token = reader.ReadUInt32();
+	}
+
+	internal override DataType Normalize()
+	{
+		this.Inner = DecodeState.Simplify(this.Inner);
+		this.Inner = this.Inner.Normalize();
+		return this;
+	}
+}
+
+abstract class BranchBase
+{
+	internal int offset;
+	internal Owner owner;
+	internal ArrayList sources;
+	internal short refCount;
+	internal short slot;
+
+	internal bool IsReferenced
+	{
+		get { return refCount > 0; }
+	}
+
+	internal virtual bool CanFallThrough
+	{
+		get { return true; }
+	}
+
+	internal virtual bool CanBreak
+	{
+		get { return true; }
+	}
+
+	internal void Unlink(BranchBase source)
+	{
+		sources.Remove(source);
+		// The count drops even if the source was not in the list.
+		refCount--;
+	}
+
+	internal virtual void EmitJump(CodeWriter writer)
+	{
+	}
+
+	internal virtual void SetBranch(CodeNode node)
+	{
+	}
+}
+
+class JumpBranch : BranchBase
+{
+	internal ushort targetOffset;
+
+	internal JumpBranch(int offset, Owner owner, ushort target)
+	{
+		this.offset = offset;
+		this.owner = owner;
+		this.targetOffset = target;
+	}
+
+	internal override void EmitJump(CodeWriter writer)
+	{
+		// The base offset is Start - 1 unless flag 16 or 32768 is set. For example, Start 10 with
+		// target 3 gives index 12, or 13 with either flag set.
+		int index = AppGlobals.CurrentEntry.Start + this.targetOffset - (AppGlobals.CurrentEntry.HasFlag16() || AppGlobals.CurrentEntry.HasFlag32768() ? 0 : 1);
+		FlagRecordCollection.FlagRecord record = ResourceTable.ResourcesTable.entries[index] as FlagRecordCollection.FlagRecord;
+		writer.Append(new ResourceName(AppGlobals.Names.Lookup(record.Offset)));
+	}
+}

@@ -1,0 +1,97 @@
+using System;
+using System.Collections;
+using System.Windows.Forms;
+
+internal class DecompileQueue
+{
+  #region internal
+  internal static bool IsIdle = true;
+
+  /// <summary>
+  /// Records with flag 8192 set are never queued.
+  /// </summary>
+  internal static void Enqueue(EntryTable.EntryRecord x)
+  {
+    if (!x.HasFlag8192())
+      queue.Add(x);
+  }
+  
+  internal static void ClearQueue()
+  {
+    queue.Clear();
+  }
+  
+  internal static void ProcessWithProgress()
+  {
+    Process(true, ResourceTable.EnumTable.entries.Count - 1);
+  }
+  internal static void ProcessRemaining()
+  {
+    Process(false, queue.Count);
+  }
+  #endregion
+
+  #region private
+  private static void Process(bool showProgress, int param)
+  {
+    IsIdle = false;
+    try
+    {
+      int startIndex = 0;
+      DateTime progressTime = DateTime.Now.AddMilliseconds(500);
+      bool showPF = false;
+      int i;
+      for (i = 0; i < queue.Count; i ++)
+      {
+        if (progressTime < DateTime.Now)
+        {
+          showPF = true;
+          startIndex = i;
+          break;
+        }
+        NodeFactory._1(queue[i] as EntryTable.EntryRecord);
+      }
+      DisSharp.ProgressForm pf = null;
+      if (showPF)
+      {
+        if (showProgress)
+        {
+          pf = new DisSharp.ProgressForm ("Decompiling");
+          // The form starts at startIndex with param as its range, so the percentage depends on
+          // what the caller passes.
+          pf._1(startIndex, param);
+          pf.Show ();
+        }
+        for (i = startIndex; i < queue.Count; i ++)
+        {
+          if (showProgress)
+          {
+            if (progressTime < DateTime.Now)
+            {
+              progressTime = DateTime.Now.AddMilliseconds(200);
+              pf._1(param - queue.Count + i);
+            }
+            // DoEvents keeps the form responsive and lets the user cancel through pf.deb.
+            // Reentrant UI events can run during this loop.
+            Application.DoEvents ();
+            if (pf.deb) break;
+          }
+          NodeFactory._1(queue[i] as EntryTable.EntryRecord);
+        }
+        if (showProgress)
+        {
+          pf.Hide ();
+          pf = null;
+          Application.DoEvents ();
+        }
+      }
+    }
+    finally
+    {
+      IsIdle = true;
+    }
+  }
+
+  private static ArrayList queue = new ArrayList ();
+  #endregion
+}

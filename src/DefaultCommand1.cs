@@ -1,0 +1,5 @@
+/// <summary>
+/// Adds nothing to the base command.
+/// </summary>
+internal class DefaultCommand1 : AlwaysEnabledCommand {
+}

@@ -1,0 +1,61 @@
+/// <summary>
+/// While the pool flag is set, every instance shows the same default text; a rename clears the flag
+/// for the whole pool.
+/// </summary>
+internal class DefaultNameSegment : EditableSegment
+{
+	private int nameIndex;
+
+	private StringPool pool;
+
+	private static string defaultText;
+
+	private static int defaultLength;
+
+	internal DefaultNameSegment(int x, StringPool y)
+	{
+		nameIndex = x;
+		pool = y;
+	}
+
+	internal override int Length
+	{
+		get
+		{
+			if (pool.hasDefault)
+			{
+				return defaultLength;
+			}
+			return AppGlobals.Names.GetString(nameIndex).Length;
+		}
+	}
+
+	protected override void ApplyEdit(string x)
+	{
+		// The old name is looked up before it is overwritten, so renaming by name sees the
+		// previous value.
+		ControlHelper.SetTextByName(AppGlobals.Names.GetString(nameIndex), x);
+		AppGlobals.Names.SetString(nameIndex, x);
+		pool.hasDefault = false;
+	}
+
+	protected override bool ValidateValue(string x)
+	{
+		return IdentifierValidator.IsQualifiedName(x);
+	}
+
+	public override string ToString()
+	{
+		if (pool.hasDefault)
+		{
+			return defaultText;
+		}
+		return AppGlobals.Names.GetString(nameIndex);
+	}
+
+	static DefaultNameSegment()
+	{
+		defaultText = Strings.DefaultNameText();
+		defaultLength = defaultText.Length;
+	}
+}

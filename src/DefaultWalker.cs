@@ -1,0 +1,6 @@
+/// <summary>
+/// Empty subclass. It keeps all behaviour of _69 unchanged.
+/// </summary>
+internal class DefaultWalker : _69
+{
+}

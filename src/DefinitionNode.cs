@@ -1,0 +1,29 @@
+/// <summary>
+/// Base for items backed by a SectionsTable entry. Saves the table index and a modifier byte.
+/// </summary>
+abstract class DefinitionNode : TreeItem
+{
+    internal TableBuilder.au Definition;
+    internal byte Modifiers;
+
+    internal override string Name { get  { return AppGlobals.so._1(Definition.bwq); } set  { AppGlobals.so._1(Definition.bwq, value); } }
+
+    internal override void Save(Writer writer)
+    {
+        writer.Write(Definition.bwn);
+        writer.Write(Modifiers);
+    }
+
+    internal override void Load(InputStream input)
+    {
+        int index = input.ReadInt32();
+        // SectionsTable must already be loaded. The record is then linked back to this node.
+        Definition = ResourceTable.SectionsTable.entries[index] as TableBuilder.au;
+        ((RecordItem)Definition)._1 = this;
+        Modifiers = input.ReadByte();
+    }
+
+    internal override bool IsPersistent { get  { return true; } }
+    internal override bool IsReference { get  { return true; } }
+    internal override bool IsModifiable { get  { return true; } }
+}

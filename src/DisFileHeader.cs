@@ -1,0 +1,39 @@
+using System;
+/// <summary>
+/// Header of the tool's own file format: four signature bytes, then a 16-bit version.
+/// </summary>
+internal class DisFileHeader
+{
+	internal short Version;
+	internal void WriteHeader(Writer writer)
+	{
+		writer.Write((byte)((char)68));
+		writer.Write((byte)((char)105));
+		writer.Write((byte)((char)115));
+		writer.Write((byte)((char)35));
+		// Always writes version 1, whatever the Version field holds.
+		writer.Write((short)1);
+	}
+	internal void ReadHeader(InputStream reader, string fileName)
+	{
+		// Each signature byte is checked in order, and the first mismatch throws for the named
+		// file.
+		if (reader.ReadByte() != 68)
+		{
+			throw new HeaderException(fileName);
+		}
+		if (reader.ReadByte() != 105)
+		{
+			throw new HeaderException(fileName);
+		}
+		if (reader.ReadByte() != 115)
+		{
+			throw new HeaderException(fileName);
+		}
+		if (reader.ReadByte() != 35)
+		{
+			throw new HeaderException(fileName);
+		}
+		this.Version = reader.ReadInt16();
+	}
+}

@@ -1,0 +1,10 @@
+internal class DisablePermissionCommand : PermissionCommand
+{
+    /// <summary>
+    /// Passes 0, 0. EnablePermissionCommand passes 1, 1.
+    /// </summary>
+    internal override void Execute(object x)
+    {
+        ValidationHelper._1(0, 0);
+    }
+}

@@ -1,0 +1,17 @@
+/// <summary>
+/// Emits a single keyword followed by a terminating token.
+/// </summary>
+internal class EmptyNode2 : CodeNode {
+    internal EmptyNode2() {
+    }
+
+    internal override ElementKind Type
+    {
+        get{ return ElementKind.KeywordStatement;}
+    }
+
+    internal override void EmitBody(CodeWriter writer) {
+        writer._2(Keywords._23);
+        writer._1(SyntaxTokens.SyntaxToken19);
+    }
+}

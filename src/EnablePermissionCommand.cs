@@ -1,0 +1,10 @@
+internal class EnablePermissionCommand : PermissionCommand
+{
+    /// <summary>
+    /// Passes 1, 1. DisablePermissionCommand passes 0, 0.
+    /// </summary>
+    internal override void Execute(object x)
+    {
+        ValidationHelper._1(1, 1);
+    }
+}

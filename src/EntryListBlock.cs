@@ -1,0 +1,38 @@
+/// <summary>
+/// Block of single-index entries; the index width depends on whether the target table fits in 13
+/// bits.
+/// </summary>
+class EntryListBlock : RecordBase
+{
+    internal EntryListBlock(ModuleContext context)
+        : base(context)
+    {
+    }
+    internal override BlockKind Kind
+    {
+        get
+        {
+            return (BlockKind)27;
+        }
+    }
+    internal override void ReadEntries(ByteReader reader)
+    {
+        // The width is checked once before the loop, so every entry in this block is read at the
+        // same width.
+        bool fits = Options.TargetTable.FitsIn13Bits();
+        for (int i = 0; i < Count; i++)
+        {
+            EntryListBlock.EntryItem item = new EntryListBlock.EntryItem();
+            item.Index = reader.ReadCount(fits);
+            Entries.Add(item);
+        }
+    }
+    internal override void ComputeSize()
+    {
+        ComputedSize = GetIndexSize(UseLongSize);
+    }
+    internal class EntryItem
+    {
+        internal int Index;
+    }
+}

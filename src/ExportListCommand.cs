@@ -1,0 +1,59 @@
+internal class ExportListCommand : ProtectedCommand {
+    internal override void Execute(object parameter) {
+        if (CommandHub.IsEmpty()) {
+            return;
+        }
+        CodeWriter writer = new CodeWriter();
+        names.Clear();
+        // The empty placeholder keeps names[i] aligned with references[i], because entry 0 is
+        // skipped.
+        names.Add(string.Empty);
+        System.Collections.ArrayList references = ResourceTable.UserStringsTable.entries;
+        int index;
+        ProjectData.ReferenceInfo reference;
+        for (index = 1; index < references.Count; index++) {
+            reference = references[index] as ProjectData.ReferenceInfo;
+            names.Add(AppGlobals.Options.GetString(reference.Id));
+        }
+        int width = 0;
+        for (int i = 1; i < references.Count; i++) {
+            if (names[i].Length > width) {
+                width = names[i].Length;
+            }
+        }
+        // Width is the longest name plus one, so every name gets at least one space. Example:
+        // names of length 6 and 10 give width 11.
+        width++;
+        for (int i = 1; i < references.Count; i++) {
+            ProjectData.ReferenceInfo info = references[i] as ProjectData.ReferenceInfo;
+            builder.Length = 0;
+            builder.Append(names[i]);
+            for (int pad = 0; pad < width - names[i].Length; pad++) {
+                builder.Append(' ');
+            }
+            // Writes Row.Column.Width.Height, separated by dots.
+            builder.Append(info.Row);
+            builder.Append('.');
+            builder.Append(info.Column);
+            builder.Append('.');
+            builder.Append(info.Width);
+            builder.Append('.');
+            builder.Append(info.Height);
+            // The suffix is added only to entries that are not hidden.
+            if (!info.IsHidden) {
+                builder.Append(suffix);
+            }
+            writer.StartLine((IEmitItem)new ResourceName(builder.ToString()));
+        }
+        writer.NewLine();
+        CommandHub.AddNode(writer, (TreeItem)AppGlobals.Project.undoStack, Strings.ReferencesTitle(), OutputKind.Listing);
+    }
+    /// <summary>
+    /// These are shared statics, so every Execute resets them before use.
+    /// </summary>
+    private static System.Text.StringBuilder builder = new System.Text.StringBuilder(50);
+    private static System.Collections.Specialized.StringCollection names = new System.Collections.Specialized.StringCollection();
+    private static string suffix = Strings.ReferenceSuffix();
+    public ExportListCommand() {
+    }
+}

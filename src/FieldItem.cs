@@ -1,0 +1,48 @@
+internal class FieldItem : DefinitionNode
+{
+	/// <summary>
+	/// Tree node for a field definition; output and rendering both go to the attached definition.
+	/// </summary>
+	internal override NodeKind2 Kind
+	{
+		get
+		{
+			return NodeKind2.Field;
+		}
+	}
+	internal override int ImageIndex
+	{
+		get
+		{
+			return Icons._31;
+		}
+	}
+	internal override bool IsSelectable
+	{
+		get
+		{
+			return true;
+		}
+	}
+	/// <summary>
+	/// Writes the list entry for this field by way of the emitter together with its definition.
+	/// </summary>
+	internal override void EmitEntry(CodeWriter writer)
+	{
+		Emitter._1(this, writer, this.Definition);
+	}
+	/// <summary>
+	/// Always reports success after serializing the definition; full switches between the complete
+	/// and the short form.
+	/// </summary>
+	internal override bool TryGenerate(CodeWriter writer, SegmentList segments, bool full)
+	{
+		this.Definition.Serialize(writer, segments, full);
+		return true;
+	}
+	internal override bool TryRender(NameBuilder builder, bool full)
+	{
+		this.Definition.SerializeTo(builder, full);
+		return true;
+	}
+}

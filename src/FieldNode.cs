@@ -1,0 +1,14 @@
+/// <summary>
+/// Editable field item, rendered through MemberEmitter.
+/// </summary>
+class FieldNode : DefinitionNode
+{
+    internal override NodeKind2 Kind { get  { return NodeKind2.ec; } }
+    internal override int ImageIndex { get  { return Icons._6; } }
+    internal override bool IsEditable { get  { return true; } }
+
+    internal override void EmitEntry(CodeWriter writer)
+    {
+        MemberEmitter.EmitMember(this, writer, Definition);
+    }
+}

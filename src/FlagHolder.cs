@@ -1,0 +1,6 @@
+internal class FlagHolder {
+	/// <summary>
+	/// Starts cleared.
+	/// </summary>
+	internal bool IsSet = false;
+}

@@ -1,0 +1,20 @@
+/// <summary>
+/// Field item for static fields; it only changes the reported kind and the static flag.
+/// </summary>
+internal class FlaggedFieldItem : FieldItem
+{
+	internal override NodeKind2 Kind
+	{
+		get
+		{
+			return NodeKind2.StaticField;
+		}
+	}
+	internal override bool IsStatic
+	{
+		get
+		{
+			return true;
+		}
+	}
+}

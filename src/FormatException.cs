@@ -1,0 +1,11 @@
+using System;
+
+/// <summary>
+/// Same name as System.FormatException; unqualified uses in global-namespace code resolve here.
+/// </summary>
+internal class FormatException : Exception
+{
+    public FormatException()
+    {
+    }
+}

@@ -1,0 +1,38 @@
+using System;
+using System.ComponentModel;
+using System.Data;
+using System.Windows.Forms;
+
+class GridTable
+{
+	private System.Windows.Forms.DataGrid grid = null; private System.Data.DataTable table = new System.Data.DataTable();
+
+	internal GridTable(System.Windows.Forms.DataGrid dg)
+	{
+		// The grid itself allows edits, but Bind blocks adding and deleting rows through the view.
+		grid = dg; dg.CaptionVisible = false; dg.ReadOnly = false;
+	}
+
+	internal object this[int x, int y]
+	{
+		// The column comes first: this[x, y] reads row y, column x.
+		get { return table.Rows[y][x]; }
+	}
+
+	internal void AddColumn(string name, System.Type type)
+	{
+		table.Columns.Add (name, type);
+	}
+
+	internal void AddRow(params object[] o)
+	{
+		table.Rows.Add (o);
+	}
+
+	internal void Bind(System.Windows.Forms.Form Form1)
+	{
+		// The binding context is read after DataSource is set, so the view returned is the one
+		// wrapping this table.
+		grid.DataSource = (object)table; CurrencyManager cm = (CurrencyManager)(Form1.BindingContext[grid.DataSource, grid.DataMember]); DataView dv = (DataView)(cm.List); dv.AllowNew = false; dv.AllowDelete = false;
+	}
+}

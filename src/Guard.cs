@@ -1,0 +1,110 @@
+internal class Guard
+{
+	/// <summary>
+	/// Only the public and static bits are checked. Private and family bits are ignored here.
+	/// </summary>
+	internal static void WriteFieldModifiers(CodeWriter x, TableBuilder.MethodEntry y)
+	{
+		if (y.IsPublic())
+			x._1(Keywords._93);
+		if (y.IsStatic())
+			x._1(Keywords._66);
+	}
+
+	internal static void WriteMemberModifiers(CodeWriter x, TableBuilder.MethodEntry y)
+	{
+		if (y.IsPublic())
+			x._1(Keywords._93);
+		if (y.IsPrivate())
+			x._1(Keywords._89);
+		if (y.IsFamily())
+			x._1(Keywords._91);
+		if (y.IsStatic())
+			x._1(Keywords._66);
+	}
+
+	internal static void WriteAccessFlags(CodeWriter x, TableBuilder.MethodEntry y)
+	{
+		if (y.IsInitOnly())
+			x._1(Keywords._2);
+		if (y.IsLiteral())
+			x._1(Keywords._104);
+	}
+
+	/// <summary>
+	/// Keywords come out in this fixed bit order, whatever order the flags were set in.
+	/// </summary>
+	internal static void WriteEntryModifiers(CodeWriter x, EntryTable.EntryRecord y)
+	{
+		if (y.HasFlag1())
+			x._1(Keywords._93);
+		if (y.HasFlag2())
+			x._1(Keywords._89);
+		if (y.HasFlag4())
+			x._1(Keywords._91);
+		if (y.HasFlag8())
+			x._1(Keywords._66);
+		if (y.HasFlag16())
+			x._1(Keywords._112);
+		if (y.HasFlag512())
+			x._1(Keywords._41);
+		if (y.HasFlag32())
+			x._1(Keywords._104);
+		// Flag256 suppresses the Flag64 branch. With Flag64 set, Flag128 chooses between two
+		// keywords.
+		if (y.HasFlag256())
+			x._1(Keywords._2);
+		else if (y.HasFlag64())
+		{
+			if (y.HasFlag128())
+				x._1(Keywords._85);
+			else
+				x._1(Keywords._137);
+		}
+
+		if (y.HasFlag1024())
+			x._1(Keywords._131);
+	}
+
+	/// <summary>
+	/// The finally block restores the indent and writes the closing token even if NodeFactory
+	/// throws, so the opening and closing tokens stay paired.
+	/// </summary>
+	internal static void WriteGuardedBody(CodeWriter x, EntryTable.EntryRecord y)
+	{
+		x._2(SyntaxTokens.SyntaxToken04);
+		int i = x.IndentLevel;
+		x.IndentLevel++;
+
+		try
+		{
+			// The body is skipped when flag 524288 is set or OptionFlag19 is on. The checked
+			// variant ignores OptionFlag19 and passes true.
+			if (false == y.HasFlag524288() && false == DisplayOptions.OptionFlag19)
+				NodeFactory._1(y, x, false);
+		}
+		finally
+		{
+			x.IndentLevel = i;
+			x._2(SyntaxTokens.SyntaxToken06);
+		}
+	}
+
+	internal static void WriteGuardedBodyChecked(CodeWriter x, EntryTable.EntryRecord y)
+	{
+		x._2(SyntaxTokens.SyntaxToken04);
+		int i = x.IndentLevel;
+		x.IndentLevel++;
+
+		try
+		{
+			if (false == y.HasFlag524288())
+				NodeFactory._1(y, x, true);
+		}
+		finally
+		{
+			x.IndentLevel = i;
+			x._2(SyntaxTokens.SyntaxToken06);
+		}
+	}
+}

@@ -1,0 +1,11 @@
+using System;
+
+internal class HeaderException : Exception
+{
+    /// <summary>
+    /// The message is x followed by one fixed text suffix.
+    /// </summary>
+    internal HeaderException(string x) : base(x + Strings._626())
+    {
+    }
+}

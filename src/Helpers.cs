@@ -1,0 +1,8 @@
+using System.Windows.Forms;
+
+/// <summary>
+/// Declares no members, so it carries no state or behaviour.
+/// </summary>
+internal class Helpers
+{
+}

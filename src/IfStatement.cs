@@ -1,0 +1,129 @@
+using System;
+using System.Collections;
+/// <summary>
+/// Conditional node: the header shows condition, then and else expressions, then a braced, indented
+/// block of children.
+/// </summary>
+internal class IfStatement : CodeNode
+{
+	internal DataType Condition;
+	internal DataType ThenBranch;
+	internal DataType ElseBranch;
+	private ArrayList children;
+	internal IfStatement()
+	{
+	}
+	internal IfStatement(DataType thenBranch)
+	{
+		this.ThenBranch = thenBranch;
+	}
+	internal override ElementKind Type
+	{
+		get
+		{
+			return ElementKind.If;
+		}
+	}
+	internal override bool IsBranch
+	{
+		get
+		{
+			return true;
+		}
+	}
+	internal override bool IsLocked
+	{
+		get
+		{
+			return true;
+		}
+	}
+	internal override ArrayList ChildNodes
+	{
+		get
+		{
+			return this.children;
+		}
+	}
+	internal override void AddSubNode(CodeNode node)
+	{
+		if (this.children == null)
+		{
+			this.children = new ArrayList();
+		}
+		this.children.Add(node);
+	}
+	internal override void EmitBody(CodeWriter writer)
+	{
+		writer._2(Keywords._49);
+		writer._1(SyntaxTokens.SyntaxToken10);
+		this.Condition.Emit(writer);
+		writer._1(SyntaxTokens.SyntaxToken20);
+		this.ThenBranch.Emit(writer);
+		writer._1(SyntaxTokens.SyntaxToken20);
+		this.ElseBranch.Emit(writer);
+		writer._1(SyntaxTokens.SyntaxToken12);
+		writer._2(SyntaxTokens.SyntaxToken04);
+		// The indent depth sj is raised around the children and must be restored before the
+		// closing brace.
+		writer.sj++;
+		if (this.children != null)
+		{
+			for (int i = 0; i < this.children.Count; i++)
+			{
+				CodeNode child = this.children[i] as CodeNode;
+				child.Emit(writer);
+			}
+		}
+		writer.sj--;
+		writer._2(SyntaxTokens.SyntaxToken06);
+	}
+	internal override void SerializeBody(Writer writer)
+	{
+		this.Condition.Serialize(writer);
+		this.ThenBranch.Serialize(writer);
+		this.ElseBranch.Serialize(writer);
+		// A marker byte of 1 means a ushort count and the children follow, 0 means no children;
+		// counts above 65535 would be cut short.
+		if (this.children != null)
+		{
+			writer.Write((byte)1);
+			writer.Write((ushort)this.children.Count);
+			for (int i = 0; i < this.children.Count; i++)
+			{
+				CodeNode child = this.children[i] as CodeNode;
+				child.Serialize(writer);
+			}
+			return;
+		}
+		writer.Write((byte)0);
+	}
+	internal override void DeserializeBody(ByteReader reader)
+	{
+		this.Condition = NodeFactory._2(reader);
+		this.ThenBranch = NodeFactory._2(reader);
+		this.ElseBranch = NodeFactory._2(reader);
+		byte hasChildren = reader.ReadByte();
+		// Without the marker, children stays null and emission skips the block.
+		if (hasChildren == 1)
+		{
+			this.children = new ArrayList();
+			int count = reader.ReadUInt16();
+			for (int i = 0; i < count; i++)
+			{
+				CodeNode child = NodeFactory._1(reader);
+				this.children.Add(child);
+			}
+		}
+	}
+	/// <summary>
+	/// Children are not normalized here, only the three expressions.
+	/// </summary>
+	internal override CodeNode Normalize()
+	{
+		this.Condition = this.Condition.NormalizeFinal();
+		this.ThenBranch = this.ThenBranch.NormalizeFinal();
+		this.ElseBranch = this.ElseBranch.NormalizeFinal();
+		return this;
+	}
+}

@@ -1,0 +1,383 @@
+internal partial class IlWriter {
+	private static ByteReader reader;
+	private static ItemCollection items;
+	private static CodeWriter nameWriter;
+	private static void WriteSpaced(CodeWriter writer, IEmitItem item) {
+		writer.Write(item);
+		writer.Write(KeywordTokens2.KeywordTextPadded);
+	}
+	private static void WriteReference(CodeWriter writer, int index) {
+		ReferenceTable.Entry entry = ResourceTable.LayoutTable.entries[index] as ReferenceTable.Entry;
+		IlWriter.WriteSignature(writer, entry.Token, entry.Value, 0);
+	}
+	private static void WriteTypeName(CodeWriter writer, int index, bool trailing) {
+		TableBuilder.TypeEntry entry = ResourceTable.SectionsTable.entries[index] as TableBuilder.TypeEntry;
+		NameBuilder.EmitTypeName(writer, entry);
+		if (trailing) {
+			writer.Write(KnownNames.NoneValue);
+		}
+	}
+	private static void WriteTypeNameSpaced(CodeWriter writer, int index) {
+		TableBuilder.TypeEntry entry = ResourceTable.SectionsTable.entries[index] as TableBuilder.TypeEntry;
+		NameBuilder.EmitTypeName(writer, entry);
+		writer.Write(KeywordTokens2.KeywordTextPadded);
+	}
+	private static void WriteMemberName(CodeWriter writer, int index, bool trailing) {
+		if (index == AppGlobals.Module.SelfIndex) {
+			if (trailing) {
+				writer.Write(Keywords.Keyword25);
+				return;
+			}
+			writer.Write(Keywords.Keyword24);
+			return;
+		}
+		else {
+			MemberTable.MemberEntry member = ResourceTable.TypesTable.entries[index] as MemberTable.MemberEntry;
+			writer.Write(new ResourceName(NameBuilder.FormatMemberName(member)));
+			if (trailing) {
+				writer.Write(KnownNames.NoneValue);
+				return;
+			}
+		}
+	}
+	private static void WriteMemberNameSpaced(CodeWriter writer, int index) {
+		if (index == AppGlobals.Module.SelfIndex) {
+			writer.Write(Keywords.Keyword25);
+		}
+		else {
+			MemberTable.MemberEntry member = ResourceTable.TypesTable.entries[index] as MemberTable.MemberEntry;
+			writer.Write(new ResourceName(NameBuilder.FormatMemberName(member)));
+		}
+		writer.Write(KeywordTokens2.KeywordTextPadded);
+	}
+	private static void WriteNativeInt(CodeWriter writer, bool trailing) {
+		if (DisplayOptions.FullNames()) {
+			writer.Write(PrimitiveTokens.Primitive1);
+		}
+		else {
+			writer.Write(PrimitiveTokens.Primitive2);
+		}
+		if (trailing) {
+			writer.Write(KnownNames.NoneValue);
+		}
+	}
+	private static void WriteNativeIntSpaced(CodeWriter writer) {
+		if (DisplayOptions.FullNames()) {
+			writer.Write(PrimitiveTokens.Primitive1);
+		}
+		else {
+			writer.Write(PrimitiveTokens.Primitive2);
+		}
+		writer.Write(KeywordTokens2.KeywordTextPadded);
+	}
+	private static void WriteNativeUInt(CodeWriter writer, bool trailing) {
+		if (DisplayOptions.FullNames()) {
+			writer.Write(PrimitiveTokens.Primitive3);
+		}
+		else {
+			writer.Write(PrimitiveTokens.Primitive4);
+		}
+		if (trailing) {
+			writer.Write(KnownNames.NoneValue);
+		}
+	}
+	private static void WriteNativeUIntSpaced(CodeWriter writer) {
+		if (DisplayOptions.FullNames()) {
+			writer.Write(PrimitiveTokens.Primitive3);
+		}
+		else {
+			writer.Write(PrimitiveTokens.Primitive4);
+		}
+		writer.Write(KeywordTokens2.KeywordTextPadded);
+	}
+	private static void WriteTypedReference(CodeWriter writer, bool trailing) {
+		if (DisplayOptions.FullNames()) {
+			writer.Write(PrimitiveTokens.Primitive5);
+		}
+		else {
+			writer.Write(PrimitiveTokens.Primitive6);
+		}
+		if (trailing) {
+			writer.Write(KnownNames.NoneValue);
+		}
+	}
+	private static void WriteTypedReferenceSpaced(CodeWriter writer) {
+		if (DisplayOptions.FullNames()) {
+			writer.Write(PrimitiveTokens.Primitive5);
+		}
+		else {
+			writer.Write(PrimitiveTokens.Primitive6);
+		}
+		writer.Write(KeywordTokens2.KeywordTextPadded);
+	}
+	private static void WriteProperty(CodeWriter writer, int index) {
+		PropertyTable.PropertyEntry entry = ResourceTable.PropertiesTable.entries[index] as PropertyTable.PropertyEntry;
+		IlWriter.WriteSignature(writer, entry.Token, entry.Value, 0);
+	}
+	/// <summary>
+	/// Parses a signature blob into the shared items buffer, then writes the last slot first,
+	/// followed by the others in order.
+	/// </summary>
+	private static void WriteBlob(CodeWriter writer, int index) {
+		ByteBlobTable.ByteBlobEntry entry = ResourceTable.LabelsTable.entries[index] as ByteBlobTable.ByteBlobEntry;
+		IlWriter.reader.Buffer(entry.Data);
+		IlWriter.items.Reset();
+		// Only the leading kinds 20 and 29 are parsed; any other kind leaves the buffer empty, so
+		// last is -1.
+		byte kind = IlWriter.reader.ReadByte();
+		if (kind == 20) {
+			IlWriter.ReadArray();
+		}
+		if (kind == 29) {
+			IlWriter.ReadSzArray();
+		}
+		int last = IlWriter.items.GetCount() - 1;
+		writer.WriteItems(IlWriter.items.GetItem(last));
+		for (int i = 0; i < last; i++) {
+			writer.WriteItems(IlWriter.items.GetItem(i));
+		}
+		writer.Write(KnownNames.NoneValue);
+	}
+	/// <summary>
+	/// Single-dimension array: the element type, then empty brackets.
+	/// </summary>
+	private static void ReadSzArray() {
+		int slot = IlWriter.items.Append();
+		IlWriter.ReadType();
+		IlWriter.items.AddOperand(slot, SyntaxTokens.SyntaxToken08);
+		IlWriter.items.AddOperand(slot, SyntaxTokens.SyntaxToken09);
+	}
+	/// <summary>
+	/// General array: the element type and rank, then a list of sizes and a list of lower bounds,
+	/// all compressed. These are read only to move past them; only the rank affects the output.
+	/// </summary>
+	private static void ReadArray() {
+		int slot = IlWriter.items.Append();
+		IlWriter.ReadType();
+		int rank = IlWriter.ReadCompressed();
+		int lastIndex = rank - 1;
+		for (int sizeCount = IlWriter.ReadCompressed(), i = 0; i < sizeCount; i++) {
+			IlWriter.ReadCompressed();
+		}
+		for (int boundCount = IlWriter.ReadCompressed(), i = 0; i < boundCount; i++) {
+			IlWriter.ReadCompressed();
+		}
+		IlWriter.items.AddOperand(slot, SyntaxTokens.SyntaxToken08);
+		// Writes rank minus 1 separators between the brackets, so rank 3 gives two commas.
+		for (int i = 0; i < rank; i++) {
+			if (i < lastIndex) {
+				IlWriter.items.AddOperand(slot, SyntaxTokens.SyntaxToken14);
+			}
+		}
+		IlWriter.items.AddOperand(slot, SyntaxTokens.SyntaxToken09);
+	}
+	/// <summary>
+	/// Maps one element-type byte to a keyword; codes with no mapping reserve a slot and leave it
+	/// empty.
+	/// </summary>
+	private static void ReadType() {
+		int slot = IlWriter.items.Append();
+		byte elementType = IlWriter.reader.ReadByte();
+		switch (elementType) {
+		default:
+		{
+			return;
+		}
+		case 2:
+		{
+			IlWriter.items.AddOperand(slot, Keywords.Bool);
+			return;
+		}
+		case 3:
+		{
+			IlWriter.items.AddOperand(slot, Keywords.Char);
+			return;
+		}
+		case 4:
+		{
+			IlWriter.items.AddOperand(slot, Keywords.SByte);
+			return;
+		}
+		case 5:
+		{
+			IlWriter.items.AddOperand(slot, Keywords.Byte);
+			return;
+		}
+		case 6:
+		{
+			IlWriter.items.AddOperand(slot, Keywords.Short);
+			return;
+		}
+		case 7:
+		{
+			IlWriter.items.AddOperand(slot, Keywords.UShort);
+			return;
+		}
+		case 8:
+		{
+			IlWriter.items.AddOperand(slot, Keywords.Int);
+			return;
+		}
+		case 9:
+		{
+			IlWriter.items.AddOperand(slot, Keywords.UInt);
+			return;
+		}
+		case 10:
+		{
+			IlWriter.items.AddOperand(slot, Keywords.Long);
+			return;
+		}
+		case 11:
+		{
+			IlWriter.items.AddOperand(slot, Keywords.ULong);
+			return;
+		}
+		case 12:
+		{
+			IlWriter.items.AddOperand(slot, Keywords.Float);
+			return;
+		}
+		case 13:
+		{
+			IlWriter.items.AddOperand(slot, Keywords.Double);
+			return;
+		}
+		case 14:
+		{
+			IlWriter.items.AddOperand(slot, Keywords.String);
+			return;
+		}
+		case 17:
+		case 18:
+		{
+			IlWriter.ReadTypeToken();
+			return;
+		}
+		case 20:
+		{
+			IlWriter.ReadArray();
+			return;
+		}
+		case 22:
+		{
+			IlWriter.AddTypedReference();
+			return;
+		}
+		case 24:
+		{
+			IlWriter.AddNativeInt();
+			return;
+		}
+		case 25:
+		{
+			IlWriter.AddNativeUInt();
+			return;
+		}
+		case 28:
+		{
+			IlWriter.items.AddOperand(slot, Keywords.Object);
+			return;
+		}
+		case 29:
+		{
+			IlWriter.ReadSzArray();
+			return;
+		}
+		case 15:
+		case 16:
+		case 19:
+		case 21:
+		case 23:
+		case 26:
+		case 27:
+		{
+			return;
+		}
+		}
+	}
+	static IlWriter() {
+		IlWriter.reader = new ByteReader();
+		IlWriter.items = new ItemCollection();
+		IlWriter.nameWriter = new CodeWriter();
+		IlWriter.nameWriter.StartLine();
+	}
+	/// <summary>
+	/// The low two bits are a tag and the rest is a row index: tag 0 is a type entry, tag 1 a
+	/// member entry, and any other tag adds nothing.
+	/// </summary>
+	private static void ReadTypeToken() {
+		int slot = IlWriter.items.Append();
+		int token = IlWriter.ReadCompressed();
+		int tag = token & 3;
+		token >>= 2;
+		if (tag == 0) {
+			TableBuilder.TypeEntry entry = ResourceTable.SectionsTable.entries[token] as TableBuilder.TypeEntry;
+			// The shared name writer is cleared before reuse so that a previous name cannot leak
+			// into this slot.
+			IlWriter.nameWriter.GetOutput().Clear();
+			NameBuilder.EmitTypeName(IlWriter.nameWriter, entry);
+			IlWriter.items.AddAll(slot, IlWriter.nameWriter.GetOutput());
+			return;
+		}
+		if (tag == 1) {
+			if (token == AppGlobals.Module.SelfIndex) {
+				IlWriter.items.AddOperand(slot, Keywords.Keyword24);
+				return;
+			}
+			MemberTable.MemberEntry member = ResourceTable.TypesTable.entries[token] as MemberTable.MemberEntry;
+			IlWriter.items.AddOperand(slot, new ResourceName(NameBuilder.FormatMemberName(member)));
+			return;
+		}
+	}
+	private static void AddNativeInt() {
+		int slot = IlWriter.items.Append();
+		if (DisplayOptions.FullNames()) {
+			IlWriter.items.AddOperand(slot, PrimitiveTokens.Primitive1);
+			return;
+		}
+		IlWriter.items.AddOperand(slot, PrimitiveTokens.Primitive2);
+	}
+	private static void AddNativeUInt() {
+		int slot = IlWriter.items.Append();
+		if (DisplayOptions.FullNames()) {
+			IlWriter.items.AddOperand(slot, PrimitiveTokens.Primitive3);
+			return;
+		}
+		IlWriter.items.AddOperand(slot, PrimitiveTokens.Primitive4);
+	}
+	private static void AddTypedReference() {
+		int slot = IlWriter.items.Append();
+		if (DisplayOptions.FullNames()) {
+			IlWriter.items.AddOperand(slot, PrimitiveTokens.Primitive5);
+			return;
+		}
+		IlWriter.items.AddOperand(slot, PrimitiveTokens.Primitive6);
+	}
+	/// <summary>
+	/// Compressed integer: 1 byte if the top bit is clear, 2 bytes with the 10 prefix (14-bit
+	/// value), otherwise 4 bytes (29-bit value). For example, bytes 0x81 0x02 give 0x102, which is
+	/// 258.
+	/// </summary>
+	private static int ReadCompressed() {
+		int value;
+		byte first = IlWriter.reader.ReadByte();
+		if ((first & 128) == 0) {
+			value = first;
+		}
+		else {
+			byte second = IlWriter.reader.ReadByte();
+			if ((first & 64) == 0) {
+				first &= 63;
+				value = (first << 8) + second;
+			}
+			else {
+				byte third = IlWriter.reader.ReadByte();
+				byte fourth = IlWriter.reader.ReadByte();
+				first &= 31;
+				value = (first << 24) + (second << 16) + (third << 8) + fourth;
+			}
+		}
+		return value;
+	}
+}

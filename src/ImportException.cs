@@ -1,0 +1,11 @@
+using System;
+
+/// <summary>
+/// Carries no message or data; only its type distinguishes it.
+/// </summary>
+internal class ImportException : Exception
+{
+    public ImportException()
+    {
+    }
+}

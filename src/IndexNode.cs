@@ -1,0 +1,62 @@
+/// <summary>
+/// Holds a 16-bit index that is registered with ScopeTracker once, the first time it normalizes
+/// while tracking is active.
+/// </summary>
+internal class IndexNode : DataType
+{
+    internal ushort Value;
+    internal bool pending = true;
+
+    internal IndexNode()
+    {
+    }
+
+    internal IndexNode(ushort offset)
+    {
+        this.Value = offset;
+    }
+
+    internal override NodeKind Type
+    {
+        get
+        {
+            return NodeKind.Index;
+        }
+    }
+
+    internal override bool IsReference
+    {
+        get
+        {
+            return true;
+        }
+    }
+
+    internal override void Emit(CodeWriter tmp)
+    {
+        // Prints a fixed prefix followed by the index number.
+        tmp._1((IEmitItem)new ItemNameSegment(Constants.aah + this.Value));
+    }
+
+    internal override void SerializeBody(Writer tmp)
+    {
+        tmp.Write(this.Value);
+    }
+
+    internal override void DeserializeBody(ByteReader cr)
+    {
+        this.Value = cr.ReadUInt16();
+    }
+
+    internal override DataType Normalize()
+    {
+        // The pending flag prevents registering the same index again on a later Normalize.
+        if (this.pending && ScopeTracker.IsActive)
+        {
+            ScopeTracker._2(this.Value);
+            this.pending = false;
+        }
+
+        return this;
+    }
+}

@@ -1,0 +1,39 @@
+using System;
+using System.Diagnostics.SymbolStore;
+
+class IndexedPairListSerializer : RecordBase
+{
+	bool narrowField;
+	
+	internal IndexedPairListSerializer( ModuleContext context ) : base( context ) { }
+
+	/// <summary>
+	/// Each row is a 4-byte address followed by a field index.
+	/// </summary>
+	internal override BlockKind TypeCode { get { return BlockKind.FieldRVA; } }
+
+	internal override void ReadEntries( ByteReader x )
+	{
+		bool fieldSmall = Options.Fields.FitsIn16Bits();
+		for( int n = 0; n < Count; n++ )
+		{
+			var pair = new IndexedPair();
+			pair.Index = x.ReadInt32();
+			pair.Value = x.ReadCount( fieldSmall );
+			Entries.Add( pair );
+		}
+	}
+
+	internal override void ComputeSize()
+	{
+		narrowField = Options.Fields.FitsIn16Bits();
+		// E.g. 4 + 2 = 6 bytes when the field table is small.
+		ComputedSize = 4 + GetIndexSize( narrowField );
+	}
+
+	internal class IndexedPair
+	{
+		internal int Index;
+		internal int Value;
+	}
+}

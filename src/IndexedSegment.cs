@@ -1,0 +1,31 @@
+/// <summary>
+/// Editable name stored at a fixed index in the shared name store; length and text are read on
+/// every call.
+/// </summary>
+internal abstract class IndexedSegment : EditableSegment
+{
+	protected int itemIndex;
+
+	internal IndexedSegment(int x)
+	{
+		itemIndex = x;
+	}
+
+	internal override int Length
+	{
+		get
+		{
+			return AppGlobals.Names.GetString(itemIndex).Length;
+		}
+	}
+
+	protected override void ApplyEdit(string x)
+	{
+		AppGlobals.Names.SetString(itemIndex, x);
+	}
+
+	public override string ToString()
+	{
+		return AppGlobals.Names.GetString(itemIndex);
+	}
+}

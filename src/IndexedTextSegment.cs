@@ -1,0 +1,10 @@
+/// <summary>
+/// Plain indexed name with the default edit behaviour.
+/// </summary>
+internal class IndexedTextSegment : IndexedSegment
+{
+	internal IndexedTextSegment(int x)
+		: base(x)
+	{
+	}
+}

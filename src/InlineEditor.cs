@@ -1,0 +1,111 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+
+internal partial class InlineEditor
+{
+	internal bool IsEditing;
+
+	private KeyAwareTextBox textBox;
+
+	private ModuleContext2 context;
+
+	private GridView grid;
+
+	private EditorView view;
+
+	private CaretController caret;
+
+	private GridLayout layout;
+
+	private Timer timer;
+
+	private VisualRun editedRun;
+
+	internal InlineEditor(ModuleContext2 x, GridView y, Options a)
+	{
+		IsEditing = false;
+		context = x;
+		grid = y;
+		options = a;
+		textBox = new KeyAwareTextBox();
+		textBox.Size = new Size(1, 1);
+		textBox.Visible = false;
+		textBox.BorderStyle = BorderStyle.Fixed3D;
+		y.Controls.Add(textBox);
+		textBox.LostFocus += OnLostFocus;
+		textBox.AddEnterHandler(OnEnter);
+		textBox.AddEscapeHandler(OnEscape);
+		timer = new Timer();
+		timer.Enabled = false;
+		// The text box is shown on the next tick rather than at once, so it takes focus after the
+		// current input has been handled.
+		timer.Interval = 10;
+		timer.Tick += OnTimerTick;
+	}
+
+	internal void Bind()
+	{
+		view = grid.Model;
+		caret = grid.Selector;
+		layout = grid.Layout;
+	}
+
+	internal void SetFont(Font x)
+	{
+		textBox.Font = x;
+	}
+
+	private void OnTimerTick(object x, EventArgs y)
+	{
+		timer.Stop();
+		IsEditing = true;
+		textBox.Visible = true;
+		textBox.Focus();
+	}
+
+	/// <summary>
+	/// Leaving the box cancels the edit; only Enter commits it.
+	/// </summary>
+	private void OnLostFocus(object x, EventArgs y)
+	{
+		Cancel();
+	}
+
+	private void OnEnter(object x, Keys y)
+	{
+		Commit();
+	}
+
+	private void OnEscape(object x, Keys y)
+	{
+		Cancel();
+	}
+
+	private void Commit()
+	{
+		// The item validates and stores the name; the extent is then recomputed because line
+		// lengths may change.
+		editedRun.segment.Edit(context, textBox.Text);
+		view.RecalculateExtent();
+		EndEdit();
+	}
+
+	private void Cancel()
+	{
+		EndEdit();
+	}
+
+	/// <summary>
+	/// Restores the grid caret and forces a full rebuild so the new text is laid out.
+	/// </summary>
+	private void EndEdit()
+	{
+		IsEditing = false;
+		textBox.Visible = false;
+		caret.CreateCaretIfNeeded();
+		grid.InvalidateAll();
+		grid.needsRebuild = true;
+		grid.Focus();
+	}
+}

@@ -1,0 +1,42 @@
+using System;
+
+class IntPairListSerializer : RecordBase
+{
+	bool narrowParent;
+	bool narrowEvents;
+	
+	internal IntPairListSerializer( ModuleContext context ) : base( context ) { }
+
+	/// <summary>
+	/// Each row maps a type to the first event of its list.
+	/// </summary>
+	internal override BlockKind TypeCode { get { return BlockKind.EventMap; } }
+
+	internal override void ReadEntries( ByteReader x )
+	{
+		// Each column has its own width: 2 bytes when its table fits in 16 bits, otherwise 4.
+		bool parentSmall = Options.TypeDefs.FitsIn16Bits();
+		bool eventsSmall = Options.Events.FitsIn16Bits();
+		for( int n = 0; n < Count; n++ )
+		{
+			var pair = new IntPair();
+			pair.First = x.ReadCount( parentSmall );
+			pair.Second = x.ReadCount( eventsSmall );
+			Entries.Add( pair );
+		}
+	}
+
+	internal override void ComputeSize()
+	{
+		narrowParent = Options.TypeDefs.FitsIn16Bits();
+		narrowEvents = Options.Events.FitsIn16Bits();
+		ComputedSize = GetIndexSize( narrowParent ) + GetIndexSize( narrowEvents );
+	}
+
+	internal class IntPair
+	{
+		internal int First;
+		internal int Second;
+	}
+
+}

@@ -1,0 +1,68 @@
+using System.Collections;
+
+/// <summary>
+/// A reusable pool of lists. count is the index of the last list in use, and -1 means none.
+/// </summary>
+[System.Reflection.DefaultMemberAttribute("Item")]
+internal class ItemCollection
+{
+    private int count = -1;
+
+    internal TextBuilderList GetItem(int item)
+    {
+        return theRegisters[item] as TextBuilderList;
+    }
+
+    internal int GetCount()
+    {
+        return this.count + 1;
+    }
+
+    /// <summary>
+    /// Keeps the allocated lists so they can be reused. Append clears each one when it hands it out
+    /// again.
+    /// </summary>
+    internal void Reset()
+    {
+        this.count = -1;
+    }
+
+    /// <summary>
+    /// Returns the index of a fresh, empty list and grows the pool only when every existing list is
+    /// in use.
+    /// </summary>
+    internal int Append()
+    {
+        this.count++;
+
+        if (this.count > theRegisters.Count - 1)
+        {
+            theRegisters.Add(new TextBuilderList());
+        }
+
+        (theRegisters[this.count] as TextBuilderList).Clear();
+        return this.count;
+    }
+
+    /// <summary>
+    /// reg must be an index that Append returned. Other values hit a missing slot or a cleared list
+    /// that is not in use.
+    /// </summary>
+    internal void AddOperand(int reg, IEmitItem item)
+    {
+        TextBuilderList container = theRegisters[reg] as TextBuilderList;
+        container.Add(item);
+    }
+
+    internal void AddAll(int reg, TextBuilderList items)
+    {
+        TextBuilderList container = theRegisters[reg] as TextBuilderList;
+
+        for (int i = 0; i < items._1(); i++)
+        {
+            container.Add(items._1(i));
+        }
+    }
+
+    private System.Collections.ArrayList theRegisters = new System.Collections.ArrayList();
+}

@@ -1,0 +1,36 @@
+/// <summary>
+/// Rename target looked up by position in the tags table; the name is held in the shared name
+/// store.
+/// </summary>
+internal class ItemNameSegment : EditableSegment
+{
+	private AttributeTable.AttributeEntry entry;
+
+	internal ItemNameSegment(AttributeTable.AttributeEntry x)
+	{
+		entry = x;
+	}
+
+	internal ItemNameSegment(int x)
+	{
+		entry = ResourceTable.TagsTable.entries[x] as AttributeTable.AttributeEntry;
+	}
+
+	internal override int Length
+	{
+		get
+		{
+			return AppGlobals.Names.GetString(entry.Index).Length;
+		}
+	}
+
+	protected override void ApplyEdit(string x)
+	{
+		AppGlobals.Names.SetString(entry.Index, x);
+	}
+
+	public override string ToString()
+	{
+		return AppGlobals.Names.GetString(entry.Index);
+	}
+}

@@ -1,0 +1,60 @@
+using System.Runtime.CompilerServices;
+using System.Windows.Forms;
+
+/// <summary>
+/// Text box that reports Enter and Escape before the usual key handling gets them.
+/// </summary>
+internal class KeyAwareTextBox : TextBox
+{
+	private KeyCommandHandler enterPressed;
+
+	private KeyCommandHandler escapePressed;
+
+	[MethodImpl(MethodImplOptions.Synchronized)]
+	internal void AddEnterHandler(KeyCommandHandler x)
+	{
+		enterPressed += x;
+	}
+
+	[MethodImpl(MethodImplOptions.Synchronized)]
+	internal void RemoveEnterHandler(KeyCommandHandler x)
+	{
+		enterPressed -= x;
+	}
+
+	[MethodImpl(MethodImplOptions.Synchronized)]
+	internal void AddEscapeHandler(KeyCommandHandler x)
+	{
+		escapePressed += x;
+	}
+
+	[MethodImpl(MethodImplOptions.Synchronized)]
+	internal void RemoveEscapeHandler(KeyCommandHandler x)
+	{
+		escapePressed -= x;
+	}
+
+	public override bool PreProcessMessage(ref Message x)
+	{
+		// 256 is WM_KEYDOWN; 13 and 27 are the Enter and Escape virtual keys. Handled keys return
+		// true so the default action does not run.
+		if (x.Msg == 256)
+		{
+			if (checked((int)(long)x.WParam) == 13)
+			{
+				enterPressed.Invoke(this, Keys.Enter);
+				return true;
+			}
+			if (checked((int)(long)x.WParam) == 27)
+			{
+				escapePressed.Invoke(this, Keys.Escape);
+				return true;
+			}
+		}
+		return base.PreProcessMessage(ref x);
+	}
+
+	public KeyAwareTextBox()
+	{
+	}
+}

@@ -1,0 +1,18 @@
+/// <summary>
+/// Literal token text; kind 5 picks its drawing style.
+/// </summary>
+internal class LiteralText : ResourceName
+{
+	internal LiteralText(string x)
+	{
+		text = x;
+	}
+
+	internal override int SegmentKind
+	{
+		get
+		{
+			return 5;
+		}
+	}
+}

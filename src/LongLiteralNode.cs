@@ -1,0 +1,42 @@
+using System;
+using System.Diagnostics.SymbolStore;
+
+class LongLiteralNode : DataType
+{
+	internal long Value;
+
+	internal LongLiteralNode () { }
+
+	internal LongLiteralNode( long value )
+	{
+		Value = value;
+	}
+
+	/// <summary>
+	/// Literal for 64-bit values, printed in hex or decimal according to the display option.
+	/// </summary>
+	internal override NodeKind Type { get { return NodeKind.LongLiteral; } }
+ 
+	internal override void Emit( CodeWriter x )
+	{
+		if( DisplayOptions.HexValues ) // hexa cisla
+		{
+			// Negative values come out as their two's-complement hex, e.g. -1 gives 16 F digits.
+			x.Write( new ResourceName( Prefix.Hex + Value.ToString( "X" ) ) );
+		}
+		else
+		{
+			x.Write( new ResourceName( Value.ToString() ) );
+		}
+	}
+
+	internal override void SerializeBody( Writer x )
+	{
+		x.Write( Value );
+	}
+
+	internal override void DeserializeBody(ByteReader x)
+	{
+		Value = x.ReadInt64();
+	}
+}

@@ -1,0 +1,50 @@
+using System;
+
+/// <summary>
+/// Same layout as the base class. Only the kind and Normalize differ.
+/// </summary>
+internal class ManagedReferenceExpression : ReferenceExpression
+{
+	internal ManagedReferenceExpression()
+	{
+	}
+
+	/// <summary>
+	/// The base constructor with no arguments runs first, so the fields are set here.
+	/// </summary>
+	internal ManagedReferenceExpression(DataType x, uint y)
+	{
+		Target = MemberNameCache._1(x, y);
+
+		Index = y;
+	}
+
+	internal override NodeKind Type
+	{
+		get
+		{
+			return NodeKind.CIL_Ldobj_NoRet;
+		}
+	}
+
+	internal override void Emit(CodeWriter x)
+	{
+		Target.Emit(x);
+		x._1(SyntaxTokens.SyntaxToken13);
+		SessionState._3(x, Index);
+	}
+
+	internal override DataType Normalize()
+	{
+		// When resolvedCount is positive, the normalized node is wrapped in a UnaryNode. Otherwise
+		// it is returned as is.
+		if (DecodeState.resolvedCount > 0)
+		{
+			Target = Target.Normalize();
+			return new UnaryNode(this);
+		}
+
+		Target = Target.Normalize();
+		return this;
+	}
+}

@@ -1,0 +1,171 @@
+using System;
+
+internal partial class MethodCompiler
+{
+  internal static TreeItem root;
+  private static int frameCount;
+  private static int allocatedCount;
+  private static System.Collections.ArrayList frames;
+  private static MethodCompiler.StackFrame current;
+
+  /// <summary>
+  /// Builds the full text for the item's top-level parent: header, body, closing brace, then import
+  /// lines added at the top.
+  /// </summary>
+  internal static CodeWriter Compile(TreeItem x, bool y)
+  {
+    // The flag is on only while the text is built; an exception before the end leaves it set.
+    DisplayOptions.OptionFlag21 = true;
+    // Marks are cleared first so only strings used by this item produce import lines.
+    ResourceTable.StringsTable.ClearMarks();
+    CodeWriter writer = new CodeWriter(y);
+    TreeItem top = ControlHelper.FindTopParent(x);
+    MethodCompiler.root = top;
+    MethodCompiler.EmitHeader(top, writer);
+    MethodCompiler.PushFrame(top.Kind, 1, 1, true);
+    MethodCompiler.EmitTree(top, writer);
+    MethodCompiler.PopFrame();
+    MethodCompiler.EmitFooter(writer);
+    // Imports run last because they depend on the marks set while emitting the body.
+    MethodCompiler.EmitImports(top, writer);
+    DisplayOptions.OptionFlag21 = false;
+    return writer;
+  }
+
+  internal static NodeKind2 CurrentNode()
+  {
+    return MethodCompiler.current.Node;
+  }
+
+  internal static int CurrentDepth()
+  {
+    return MethodCompiler.current.Depth;
+  }
+
+  internal static int CurrentIndex()
+  {
+    return MethodCompiler.current.Index;
+  }
+
+  internal static bool IsCurrentFlagged()
+  {
+    return MethodCompiler.current.IsFlagged;
+  }
+
+  static MethodCompiler()
+  {
+    MethodCompiler.allocatedCount = 0;
+    MethodCompiler.frameCount = 0;
+    MethodCompiler.frames = new System.Collections.ArrayList();
+    MethodCompiler.current = (MethodCompiler.StackFrame) null;
+  }
+
+  /// <summary>
+  /// Frames are reused from the frames list instead of allocated per push; a new one is made only
+  /// when every allocated frame is in use.
+  /// </summary>
+  private static void PushFrame(NodeKind2 x, int y, int z, bool bl)
+  {
+    if (MethodCompiler.frameCount == MethodCompiler.allocatedCount)
+    {
+      MethodCompiler.current = new MethodCompiler.StackFrame();
+      MethodCompiler.frames.Add((object) MethodCompiler.current);
+      ++MethodCompiler.allocatedCount;
+      ++MethodCompiler.frameCount;
+    }
+    else
+    {
+      ++MethodCompiler.frameCount;
+      MethodCompiler.current = MethodCompiler.frames[MethodCompiler.frameCount - 1] as MethodCompiler.StackFrame;
+    }
+    MethodCompiler.current.Node = x;
+    MethodCompiler.current.Depth = y;
+    MethodCompiler.current.Index = z;
+    MethodCompiler.current.IsFlagged = bl;
+  }
+
+  /// <summary>
+  /// When the last frame is popped, current keeps pointing at it; reading current state then
+  /// returns stale values.
+  /// </summary>
+  private static void PopFrame()
+  {
+    --MethodCompiler.frameCount;
+    if (MethodCompiler.frameCount <= 0)
+      return;
+    MethodCompiler.current = MethodCompiler.frames[MethodCompiler.frameCount - 1] as MethodCompiler.StackFrame;
+  }
+
+  private static void EmitHeader(TreeItem x, CodeWriter y)
+  {
+    y.NewLine();
+    y.Append(Keywords.Keyword74);
+    y.Append((IEmitItem) new AssemblyNameSegment(x.Parent));
+    y.NewLine();
+    y.Append(SyntaxTokens.SyntaxToken04);
+  }
+
+  private static void EmitFooter(CodeWriter x)
+  {
+    x.StartLine(SyntaxTokens.SyntaxToken06);
+    x.NewLine();
+  }
+
+  /// <summary>
+  /// Every marked, non-empty string other than the parent's own name becomes an import line.
+  /// </summary>
+  private static void EmitImports(TreeItem x, CodeWriter y)
+  {
+    string name = x.Parent.Name;
+    bool flag = true;
+    if (!ResourceTable.StringsTable.HasMarks())
+      return;
+    int num1 = 0;
+    short[] array = ResourceTable.StringsTable.indices;
+    bool[] flagArray = ResourceTable.StringsTable.marks;
+    System.Collections.ArrayList arrayList = ResourceTable.StringsTable.entries;
+    // Walks the indices backwards because each line is prepended, so the final order matches the
+    // forward index order.
+    for (int index = array.Length - 1; index >= 0; --index)
+    {
+      short num2 = array[index];
+      StringPool.StringEntry entry = arrayList[(int) num2] as StringPool.StringEntry;
+      string s = AppGlobals.StringHeap.GetString(entry.Offset);
+      if (flagArray[(int) num2] && s != "" && s != name)
+      {
+        // The first import also inserts a blank line, which ends up between the imports and the
+        // header.
+        if (flag)
+        {
+          y.PrependLine(new TextBuilderList());
+          ++num1;
+          flag = false;
+        }
+        TextBuilderList line = new TextBuilderList();
+        line.Add(Keywords.Keyword135);
+        if (entry.IsDefault)
+          line.Add(new IdentifierSegment(entry.Offset, entry.IsDefault));
+        else
+          line.Add((IEmitItem) new ResourceName(s));
+        line.Add(SyntaxTokens.SyntaxToken19);
+        y.PrependLine(line);
+        ++num1;
+      }
+    }
+    // Every prepended line shifts existing markers down; for example a blank line plus two imports
+    // moves each marker index by 3.
+    System.Collections.ArrayList arrayList1 = y.Markers;
+    if (arrayList1 == null)
+      return;
+    for (int index = 0; index < arrayList1.Count; ++index)
+      (arrayList1[index] as Item).index += num1;
+  }
+
+  private class StackFrame
+  {
+    internal NodeKind2 Node;
+    internal int Depth;
+    internal int Index;
+    internal bool IsFlagged;
+  }
+}

@@ -1,0 +1,10 @@
+/// <summary>
+/// Method name that renames through the tree item.
+/// </summary>
+internal class MethodNameSegment : NamedSegment
+{
+	internal MethodNameSegment(TreeItem x)
+		: base(x)
+	{
+	}
+}

@@ -1,0 +1,274 @@
+using System.Drawing;
+using System.Windows.Forms;
+using System.ComponentModel;
+using System.Collections;
+
+/// <summary>
+/// Writes method headers and their entry lists. Each Emit method must pair LabelScope.Begin, which
+/// is called in EmitCommon, with LabelScope.End.
+/// </summary>
+internal class MethodWriter
+{
+    internal static void EmitHeader(
+        TreeItem               item,
+        CodeWriter             writer,
+        EntryTable.EntryRecord entry )
+    {
+        // For a proxy node, the parent's name is used. Other items get their name from the
+        // resource id.
+        writer._1
+        (
+            new ResourceName
+            ( item is ProxyNode ? item.Parent.Name :
+                         AppGlobals.so._1(entry.ResourceId) )
+        );
+        writer._1( SyntaxTokens.SyntaxToken18 );
+        
+        if (!(item is ProxyNode))
+        {
+            IlWriter._1
+            (
+                writer ,
+                entry.dbn ,
+                entry.Size ,
+                (int) entry.Priority
+            );
+        }
+
+        writer._1( SyntaxTokens.SyntaxToken11 );
+
+        ArrayList lvEhl = ResourceTable.ResourcesTable.entries;
+        // finalSeh is the last index that needs a trailing separator. For example, with Layer 3,
+        // separators follow entries 0 and 1 only.
+        int finalSeh = entry.Layer - 1;
+        int startSeh = entry.Start;
+        for (int i=0 ; i<entry.Layer ; i++)
+        {
+            // Entries are a contiguous run of Layer records starting at Start in the shared table.
+            // Start+Layer must not exceed the table size.
+            FlagRecordCollection.FlagRecord ch = lvEhl[startSeh+i] as FlagRecordCollection.FlagRecord;
+
+            IlWriter._1( writer , ch.ctm , ch.Length , (int) ch.Mode );
+            
+            // comma if more are following
+            if (i<finalSeh) writer._1( SyntaxTokens.SyntaxToken15 );
+        }
+
+        writer._1( SyntaxTokens.SyntaxToken12 );
+    }
+
+    /// <summary>
+    /// Common routine to handle the next three functions.
+    /// </summary>
+    private static void EmitCommon (
+        TreeItem                item ,
+        CodeWriter              writer ,
+        EntryTable.EntryRecord  entry 
+    )
+    {
+        // AppGlobals.su is captured from the writer before any flag text is written.
+        writer._3();
+
+        AppGlobals.su = writer._5();
+
+        #region --- write flags ---
+
+        // Entries with flag 2097152 write only a short declaration and return early.
+        // LabelScope.Begin is never called on this path, yet every caller still calls
+        // LabelScope.End.
+        if (entry.HasFlag2097152())
+        {
+            writer._1( SyntaxTokens.SyntaxToken21 );
+            writer._1( new ClassNameSegment(item.Parent) );
+            writer._1( KnownNames.AssemblyName );
+            return;
+        }
+        else
+        {
+            if (!(item.Parent is NullNode) &&
+                 entry.Category == 0)
+            {
+                // The first four flag keywords are skipped only for proxy items that also carry
+                // flag 16.
+                if (!(item is ProxyNode) ||
+                      !entry.HasFlag16())
+                {
+                    if (entry.HasFlag1()) { writer._1( Keywords._93 ); }
+                    if (entry.HasFlag2()) { writer._1( Keywords._89 ); }
+                    if (entry.HasFlag4()) { writer._1( Keywords._91 ); }
+                    if (entry.HasFlag8()) { writer._1( Keywords._66 ); }
+                }
+                if (entry.HasFlag16()) { writer._1( Keywords._112 ); }
+                if (entry.HasFlag512()){ writer._1( Keywords._41 ); }
+                // Flag 32 is ignored when flag 512 is present, so the two keywords never appear
+                // together.
+                if (entry.HasFlag32() &&
+                    !entry.HasFlag512()){ writer._1( Keywords._104 ); }
+
+                // Flag 256 takes precedence. Flags 64 and 128 are consulted only when flag 256 is
+                // absent.
+                if (entry.HasFlag256()) {  writer._1( Keywords._2 );}
+                else if (entry.HasFlag64 ())
+                {
+                    if (entry.HasFlag128()) {  writer._1( Keywords._85 );}
+                    else           {  writer._1( Keywords._137 );}
+                }
+
+                if (entry.HasFlag1024()){ writer._1( Keywords._131 ); }
+            }
+        }
+        #endregion
+
+        #region --- write header fields ---
+
+        // The label scope opens before the header fields are written. Every path that reaches this
+        // point must end with LabelScope.End.
+        LabelScope.Begin( writer , entry );
+
+        if (!(item is ProxyNode))
+        {
+            IlWriter._1
+            (
+                writer ,
+                entry.dbn ,
+                entry.Size ,
+                (int) entry.Priority
+            );
+        }
+
+        // The category operand is written only when a parent exists and the category is nonzero.
+        // This is the opposite test from the flag block.
+        if (!(item.Parent is NullNode) && entry.Category > 0)
+            OperandWriter._1( writer , entry.Category , item.Parent as DefinitionNode);
+        #endregion
+
+        #region --- write entries ---
+
+        writer._1( new TypeNameSegment(item) );
+        writer._1( SyntaxTokens.SyntaxToken10 );
+
+        ArrayList lvEhl = ResourceTable.ResourcesTable.entries;
+        int finalSeh = entry.Layer - 1;
+
+        int startSeh = entry.Start;
+        for (int i=0 ; i<entry.Layer ; i++)
+        {
+            FlagRecordCollection.FlagRecord  ch = lvEhl[startSeh+i] as FlagRecordCollection.FlagRecord;
+
+            // Per-entry prologue, written only when the record's priority is above zero.
+            if (ch.Priority > 0) ArgumentEmitter._1( writer , ch , 2 );
+
+            if (ch.HasFirstFlag())
+            {
+                if (ch.HasSecondFlag())
+                     writer._1( Keywords._83 );
+                else
+                     writer._1( Keywords._97 );
+            }
+            
+            IlWriter._1
+            (
+                writer ,
+                ch.ctm ,
+                ch.Length ,
+                (int) ch.Mode
+            );
+
+            writer._1( new ControlNameSegment(ch) );
+
+
+            // comma if more are following
+            if (i<finalSeh)  writer._1( SyntaxTokens.SyntaxToken15 );
+        }
+
+        writer._1( SyntaxTokens.SyntaxToken12 );
+
+        #endregion
+    }
+
+    internal static void EmitFull (
+        TreeItem                item ,
+        CodeWriter              writer ,
+        EntryTable.EntryRecord  entry )
+    {
+        // Items under a _144 parent produce no output at all, not even the prologue.
+        if (item.Parent is _144)
+            return;
+
+        if (entry.Group > 0)
+        {
+            ArgumentEmitter._1( writer , entry , 0 );
+        }
+        EmitCommon(item , writer , entry);
+
+        // Entries with flag 256 or 512 end with a terminator token and are handed to AppGlobals.
+        // They never go through the Guard closing step.
+        if (entry.HasFlag256() || entry.HasFlag512())
+        {
+            writer._1( SyntaxTokens.SyntaxToken19 );
+
+            AppGlobals._1( entry );
+        }
+        else
+        {
+            Guard._2( writer , entry );
+
+        }
+
+        LabelScope.End();
+    }
+
+    internal static void EmitShort (
+        TreeItem                item ,
+        CodeWriter              writer ,
+        EntryTable.EntryRecord  entry )
+	{
+		EmitCommon(item , writer , entry);
+
+        if (entry.HasFlag256() || entry.HasFlag512())
+        {
+            writer._1( SyntaxTokens.SyntaxToken19 );
+
+            AppGlobals._1( entry );
+        }
+        else
+        {
+            Guard._3( writer , entry );
+
+        }
+
+		LabelScope.End();
+	}
+
+	
+	/// <summary>
+	/// Registering with the command hub, when sl is set, must happen before EmitCommon writes any
+	/// text.
+	/// </summary>
+	internal static void EmitSynced(
+        TreeItem                item , 
+        CodeWriter              writer , 
+        EntryTable.EntryRecord  entry )
+	{		
+		if (writer.sl != null)
+		{
+			CommandHub.AddItem(item , writer);
+		}
+		EmitCommon(item , writer , entry);
+
+        if (entry.HasFlag256() || entry.HasFlag512())
+        {
+            writer._1( SyntaxTokens.SyntaxToken19 );
+
+            AppGlobals._1( entry );
+        }
+        else
+        {
+            Guard._4( writer , entry );
+
+        }
+
+
+		LabelScope.End();
+	}
+}

@@ -1,0 +1,122 @@
+/// <summary>
+/// Tree item for an EnumTable record. Name reads and writes through the shared string store.
+/// </summary>
+class ModelNode : TreeItem
+{
+    internal EntryTable.EntryRecord Definition;
+
+    internal override string Name
+    {
+        get
+        {
+            return AppGlobals.so._1(Definition.ResourceId);
+        }
+
+        set
+        {
+            AppGlobals.so._1(Definition.ResourceId, value);
+        }
+    }
+
+    internal override NodeKind2 Kind
+    {
+        get
+        {
+            return NodeKind2.ea;
+        }
+    }
+
+    internal override int ImageIndex
+    {
+        get
+        {
+            // Flags are tested in this order, 512 then 64 then 16, and the first match picks the
+            // icon.
+            if (Definition.HasFlag512())
+            {
+                return Icons._9;
+            }
+
+            if (Definition.HasFlag64())
+            {
+                return Icons._35;
+            }
+
+            if (Definition.HasFlag16())
+            {
+                return Icons._27;
+            }
+
+            return Icons._16;
+        }
+    }
+
+    internal override void Save(Writer writer)
+    {
+        // Only the table index is saved. The record itself comes from EnumTable on load.
+        writer.Write(Definition.EntryIndex);
+    }
+
+    internal override void Load(InputStream input)
+    {
+        int index = input.ReadInt32();
+        // EnumTable must already be loaded before the tree is. The record is then linked back to
+        // this node.
+        Definition = ResourceTable.EnumTable.entries[index] as EntryTable.EntryRecord;
+        ((RecordItem)Definition)._1 = this;
+    }
+
+    internal override bool IsPersistent
+    {
+        get
+        {
+            return true;
+        }
+    }
+
+    internal override bool IsBound
+    {
+        get
+        {
+            // Bound whenever the parent is not a NullNode.
+            return !((object) Parent is NullNode);
+        }
+    }
+
+    internal override bool IsRelevant
+    {
+        get
+        {
+            return IsBound;
+        }
+    }
+
+    internal override bool IsModifiable
+    {
+        get
+        {
+            return true;
+        }
+    }
+
+    internal override bool Activate()
+    {
+        MethodWriter.EmitHeader(this, Context, Definition);
+        return true;
+    }
+
+    internal override void EmitEntry(CodeWriter writer)
+    {
+        MethodWriter.EmitFull(this, writer, Definition);
+    }
+
+    internal override void EmitBody(CodeWriter writer)
+    {
+        MethodWriter.EmitShort(this, writer, Definition);
+    }
+
+    internal override void EmitExit(CodeWriter writer)
+    {
+        MethodWriter.EmitSynced(this, writer, Definition);
+    }
+}

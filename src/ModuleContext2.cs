@@ -1,0 +1,110 @@
+using System;
+using System.ComponentModel;
+using System.Windows.Forms;
+
+class ModuleContext2 : TreeItem
+{
+
+	/// <summary>
+	/// Reads a project file written by SaveAs. The reads must follow SaveAs field for field,
+	/// because the stream holds values in sequence with no tags.
+	/// </summary>
+	internal static TreeNavigator2.TreeNodeItem Load(string path)
+	{
+		ModuleContext2 module = new ModuleContext2(path, false); AppGlobals._1(module); using (FileBuffer fs = new FileBuffer(path, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.Read)) { using (InputStream r = new InputStream(fs, System.Text.Encoding.Unicode)) {
+			// SaveAs never writes string table entry 0, so n is one less than the saved table's
+			// Count; a table of 5 entries stores 4 strings, appended here after the fresh table's
+			// own entries.
+			module.metadata.ReadHeader(r, path); module.symbols._1(r); module.LoadChildren(r, module); module.isModule = r.ReadBoolean(); module.isSystemModule = r.ReadBoolean(); module.formatVersion = r.ReadInt32(); module.options.Load(r); module.resources._1(r); int n = r.ReadInt32(); for (int i = 0; i < n; i ++)
+			{
+				module.stringTable.Intern(r.ReadString());
+			}
+		}}
+		Resources2.NavigationPanel._1(module); return Initializer._1(module);
+	}
+
+	internal static TreeNavigator2.TreeNodeItem LoadWithRebuild(string path)
+	{
+		// Created as unsaved, so the module flags come from the file name. The module is
+		// registered with AppGlobals both before the rewrite and again after blkFrontEnd._1 runs.
+		ModuleContext2 module = new ModuleContext2(path, true); RewriteContext blkFrontEnd = new RewriteContext(path); AppGlobals._1(module); _488 disasm = new _488(blkFrontEnd, module); TreeNavigator2.TreeNodeItem result = disasm.Rewrite(); blkFrontEnd._1(); AppGlobals._1(module); Resources2.NavigationPanel._1(module); return result;
+	}
+	private static string moduleExtension = Strings._239();
+	private static string systemModuleName = Strings._586();
+	private static string coreModuleName = Strings._97();
+
+	private string name = null; internal string extension = null; internal string filePath = null; internal bool isUnsaved = false; internal bool isModule = false; internal bool isSystemModule = false; internal int formatVersion = 0; internal StringTable stringTable = null; internal EntryTable2 options = null; internal RecordContext symbols = null; internal FlagHolder changeTracker = null; internal DisFileHeader metadata = null; internal _698 codeBlocks = null; internal AssemblyInfo resources = null; internal ObjectSymbol pendingEdits = new ObjectSymbol(); internal ObjectSymbol undoStack = new ObjectSymbol(); internal ObjectSymbol redoStack = new ObjectSymbol(); internal ObjectSymbol bookmarks = new ObjectSymbol(); internal ObjectSymbol history = new ObjectSymbol();
+
+	internal ModuleContext2(string path, bool unsaved) : base()
+	{
+		// The extension is lower-cased before comparison. Only an unsaved file with the module
+		// extension is marked as a module. Files opened by Load are not marked here; their flags
+		// are read from the stream.
+		stringTable = new StringTable(); options = new EntryTable2(); symbols = new RecordContext(this); changeTracker = new FlagHolder(); metadata = new DisFileHeader(); codeBlocks = new _698(this); resources = new AssemblyInfo(); filePath = path; name = System.IO.Path.GetFileNameWithoutExtension(path); extension = System.IO.Path.GetExtension(path).ToLower(); isUnsaved = unsaved; if (unsaved == true && extension == moduleExtension)
+		{
+			// The system-module check compares the lower-cased name against two fixed names, so
+			// letter case in the file name does not matter.
+			isModule = true; string stnm = name.ToLower (); if (stnm == systemModuleName || stnm == coreModuleName)
+			{
+				isSystemModule = true;
+			}
+		}
+		else
+		{
+			isModule = false;
+		}
+	}
+
+	internal override string Name
+	{
+		set { name = value; }
+
+		get { return name; }
+	}
+
+	internal override NodeKind2 Kind
+	{
+		get { return NodeKind2.Module; }
+	}
+
+	internal override ModuleContext2 Scope
+	{
+		get { return this; }
+	}
+
+	internal override int ImageIndex
+	{
+		get { return Icons.ImageIndex19; }
+	}
+
+	internal override _521 Category
+	{
+		get { return _521.Module; }
+	}
+
+	/// <summary>
+	/// Despite the name, this saves the module to filePath when it is not marked unsaved, and does
+	/// nothing otherwise.
+	/// </summary>
+	internal void GetDisplayName()
+	{
+		if (isUnsaved == false)
+		{
+			this.SaveAs (filePath);
+		}
+	}
+
+	internal void SaveAs(string path)
+	{
+		// FileMode.Create truncates any existing file. The write order must mirror Load exactly.
+		using (FileBuffer fs = new FileBuffer (path, System.IO.FileMode.Create, System.IO.FileAccess.Write, System.IO.FileShare.None)) { using (Writer w = new Writer (fs, System.Text.Encoding.Unicode)) {
+			metadata.WriteHeader(w); symbols._1(w); this.SaveChildren(w); w.Write (isModule); w.Write (isSystemModule); w.Write (formatVersion); options.Save(w); resources._1(w); w.Write (stringTable.Count() - 1); for (int i = 1; i < stringTable.Count(); ++ i)
+			{
+				w.Write (stringTable._1(i));
+			}
+		}}
+		// State changes only after a complete write; if an exception occurs, the unsaved flag,
+		// path and change flag keep their old values.
+		isUnsaved = false; filePath = path; changeTracker.IsSet = false;
+	}
+}

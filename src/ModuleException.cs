@@ -1,0 +1,11 @@
+using System;
+
+internal class ModuleException : Exception
+{
+    /// <summary>
+    /// The message is x placed between a fixed prefix and suffix.
+    /// </summary>
+    internal ModuleException(string x) : base(string.Concat(Strings._740(), x, Strings._90()))
+    {
+    }
+}

@@ -1,0 +1,23 @@
+internal class ModuleOpener {
+    // Title for all message boxes
+    private static string title = Strings.Text426();
+    internal static bool Open(string x) {
+	try {
+	    // Any failure while loading or attaching the tree is shown to the user, and false is
+	    // returned instead of throwing.
+	    TreeNavigator2.TreeNodeItem y = ModuleContext2.Load(x);
+	    y.Collapse();
+	    TreeNavigator2.Tree.Nodes.Add(y);
+	    TreeNavigator2.Tree.SelectedNode = y;
+	    // The module is queued and set as the current module only after its node has been added
+	    // and selected in the tree.
+	    CommandHub.Enqueue((ModuleContext2)y.Item);
+	    AppGlobals.SetModule((ModuleContext2)y.Item);
+	    return true;
+	} catch (System.Exception @as) {
+	    System.Windows.Forms.MessageBox.Show(@as.Message, title, System.Windows.Forms.MessageBoxButtons.OK,
+		System.Windows.Forms.MessageBoxIcon.Hand);
+	    return false;
+	}
+    }
+}

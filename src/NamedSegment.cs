@@ -1,0 +1,32 @@
+/// <summary>
+/// Reads and writes the name straight through the tree item, so the length follows every rename.
+/// </summary>
+internal abstract class NamedSegment : EditableSegment
+{
+	protected TreeItem item;
+
+	internal NamedSegment(TreeItem x)
+	{
+		item = x;
+	}
+
+	internal override int Length
+	{
+		get
+		{
+			return item.Name.Length;
+		}
+	}
+
+	protected override void ApplyEdit(string x)
+	{
+		item.Name = x;
+		// Refreshes the tree item so other views show the new name.
+		ControlHelper.RefreshItem(item);
+	}
+
+	public override string ToString()
+	{
+		return item.Name;
+	}
+}

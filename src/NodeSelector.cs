@@ -1,0 +1,13 @@
+internal class NodeSelector
+{
+	/// <summary>
+	/// Selects the first selected entry in the tree and then rebuilds the current node from its
+	/// inner expression.
+	/// </summary>
+	internal static void ShowSelectedNode()
+	{
+		SelectedEntry x = NodeSelection.Items[0].Entry;
+		TreeNavigator.Select(x, true);
+		NodeReplacer.SetCurrentNode(x.innerExpression);
+	}
+}

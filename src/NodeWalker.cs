@@ -1,0 +1,127 @@
+/// <summary>
+/// Depth-first walk over Config nodes through their ddt child lists. It yields leaves, meaning
+/// nodes whose ddt is null, one per call. The stack is static, so only one walk can run at a time.
+/// top is always queueCount - 1.
+/// </summary>
+internal class NodeWalker
+{
+    private static NodeWalker.QueueCursor[] cursors = new NodeWalker.QueueCursor[40];
+    private static int capacity = 40;
+    private static Config[] nodes = new Config[40];
+    private static int top;
+    internal static int queueCount;
+    private static Config root;
+    private static bool rootPending;
+    /// <summary>
+    /// x is a stack level. Returns that level's child at its current cursor.
+    /// </summary>
+    internal static Config GetQueuedType(int x)
+    {
+        return NodeWalker.nodes[x].ddt[NodeWalker.cursors[x].Position] as Config;
+    }
+
+    internal static int GetCursorPosition(int x)
+    {
+        return NodeWalker.cursors[x].Position;
+    }
+
+    /// <summary>
+    /// Capacity doubles when the count reaches it, and the queueCount - 1 existing levels are
+    /// copied. Limit is the last child index, so 3 children give 2.
+    /// </summary>
+    private static void PushNode(Config x)
+    {
+        NodeWalker.queueCount++;
+        NodeWalker.top++;
+        if (NodeWalker.queueCount >= NodeWalker.capacity)
+        {
+            NodeWalker.capacity = NodeWalker.capacity * 2;
+            Config[] y = NodeWalker.nodes;
+            NodeWalker.QueueCursor[] @as = NodeWalker.cursors;
+            NodeWalker.nodes = new Config[NodeWalker.capacity];
+            NodeWalker.cursors = new NodeWalker.QueueCursor[NodeWalker.capacity];
+            for (int by = 0; by < NodeWalker.queueCount - 1; by++)
+            {
+                NodeWalker.nodes[by] = y[by];
+                NodeWalker.cursors[by] = @as[by];
+            }
+        }
+        NodeWalker.nodes[NodeWalker.top] = x;
+        NodeWalker.cursors[NodeWalker.top].Limit = x.ddt.Count - 1;
+        NodeWalker.cursors[NodeWalker.top].Position = 0;
+    }
+
+    /// <summary>
+    /// Must run before Dequeue. It clears the stack and arms the root.
+    /// </summary>
+    internal static void SetRoot(Config x)
+    {
+        NodeWalker.root = x;
+        NodeWalker.rootPending = true;
+        NodeWalker.queueCount = 0;
+        NodeWalker.top = -1;
+    }
+
+    /// <summary>
+    /// The first call returns the root itself if it is a leaf, otherwise its first leaf. Later
+    /// calls return the next leaf, and null once all are used.
+    /// </summary>
+    internal static Config Dequeue()
+    {
+        if (NodeWalker.queueCount == 0)
+        {
+            if (NodeWalker.rootPending)
+            {
+                NodeWalker.rootPending = false;
+                if (NodeWalker.root.ddt == null)
+                {
+                    return NodeWalker.root;
+                }
+                NodeWalker.PushNode(NodeWalker.root);
+                return NodeWalker.Descend();
+            }
+            return null;
+        }
+        return NodeWalker.Advance();
+    }
+
+    /// <summary>
+    /// Follows the child at the cursor downward, pushing each inner node, until it reaches a leaf.
+    /// </summary>
+    private static Config Descend()
+    {
+        Config x = NodeWalker.nodes[NodeWalker.top].ddt[NodeWalker.cursors[NodeWalker.top].Position] as Config;
+        if (x.ddt == null)
+        {
+            return x;
+        }
+        NodeWalker.PushNode(x);
+        return NodeWalker.Descend();
+    }
+
+    /// <summary>
+    /// Moves the top cursor on. Past Limit, it pops the level and advances the parent. Recursion
+    /// depth is bounded by tree depth.
+    /// </summary>
+    private static Config Advance()
+    {
+        if (NodeWalker.queueCount > 0)
+        {
+            int x = NodeWalker.cursors[NodeWalker.top].Position = NodeWalker.cursors[NodeWalker.top].Position + 1;
+            if (x > NodeWalker.cursors[NodeWalker.top].Limit)
+            {
+                NodeWalker.queueCount--;
+                NodeWalker.top--;
+                return NodeWalker.Advance();
+            }
+            return NodeWalker.Descend();
+        }
+        return null;
+    }
+
+    private struct QueueCursor
+    {
+        internal int Position;
+        internal int Limit;
+    }
+}

@@ -1,0 +1,16 @@
+class NullConstant : DataType
+{
+    internal NullConstant()
+    {
+    }
+
+    internal override NodeKind Type { get  { return NodeKind.eu; } }
+
+    /// <summary>
+    /// Writes only the keyword. The node has no stored fields.
+    /// </summary>
+    internal override void Emit(CodeWriter writer)
+    {
+        writer._1(Keywords._77);
+    }
+}

@@ -1,0 +1,20 @@
+/// <summary>
+/// Tree node for a method. MethodEmitter writes its entry as a call.
+/// </summary>
+internal class NullNode : DefinitionNode {
+    internal override NodeKind2 Kind {
+        get {
+            return NodeKind2.Method;
+        }
+    }
+    internal override int ImageIndex {
+        get {
+            return Icons.ImageIndex15;
+        }
+    }
+    internal override void EmitEntry(CodeWriter writer) {
+        MethodEmitter.EmitCallInstruction(this, writer, this.Definition);
+    }
+    public NullNode() {
+    }
+}

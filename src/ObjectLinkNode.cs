@@ -1,0 +1,44 @@
+using System;
+using System.ComponentModel;
+
+/// <summary>
+/// Tree item that points at one string-pool entry; its display name is stored by that entry's
+/// offset, not on the node.
+/// </summary>
+class ObjectLinkNode : TreeItem
+{
+	internal StringPool.StringEntry Target;
+
+	internal override string Name
+	{
+		get
+		{
+			return AppGlobals.NameStore.GetName( Target.Offset );
+		}
+		set
+		{
+			AppGlobals.NameStore.SetName( Target.Offset, value );
+		}
+	}
+
+	internal override NodeKind2 Kind { get { return NodeKind2.Link; } }
+
+	internal override int ImageIndex { get { return Icons.Link; } }
+
+	internal override ItemCategory Category { get { return ItemCategory.None; } }
+
+	internal override void Save( Writer x )
+	{
+		// Saved as the entry's position in the strings table, so Load only resolves it if the
+		// table is rebuilt in the same order.
+		x.Write( ResourceTable.StringsTable.entries.IndexOf( Target ) );
+	}
+
+	internal override void Load( InputStream x )
+	{
+		int n = x.ReadInt32();
+		// An index outside the table throws here.
+		Target = ResourceTable.StringsTable.entries[ n ] as StringPool.StringEntry;
+		( ( RecordItem ) Target ).Owner = this;
+	}
+}

@@ -1,0 +1,56 @@
+internal class OffsetTable : RecordBase
+{
+    internal OffsetTable(ModuleContext context) : base(context)
+    {
+    }
+
+    internal override BlockKind Kind => BlockKind.Offsets;
+
+    internal override void ReadEntries(ByteReader reader)
+    {
+        // Row value width depends on whether Table17 fits in 15 bits.
+        bool shortRows = Options.Table17.FitsIn15Bits();
+        for (int i = 0; i < Count; i++)
+        {
+            OffsetTable.Row item = new OffsetTable.Row();
+            item.blockOffset = reader.ReadUInt16();
+            item.tableIndex = reader.ReadInt16();
+            item.rowValue = reader.ReadCount(shortRows);
+            Entries.Add(item);
+        }
+    }
+
+    internal override void ComputeSize()
+    {
+        ComputedSize = 4 + this.GetIndexSize(UseLongOffset);
+    }
+
+    /// <summary>
+    /// Weights is one longer than Count and filled from index 1, so slot 0 stays zero.
+    /// </summary>
+    internal void LoadFlags(FlagRecordCollection records, ByteReader reader, LookupTables tables)
+    {
+        reader.SetPosition(Offset);
+        tables.Weights = new ushort[Count + 1];
+        for (int index = 0; index < Count; index++)
+        {
+            FlagRecordCollection.FlagRecord record = new FlagRecordCollection.FlagRecord();
+            tables.Weights[index + 1] = reader.ReadUInt16();
+            // Skips the signed 16-bit field that ReadEntries keeps as tableIndex.
+            reader.ReadInt16();
+            record.Offset = reader.ReadCount(UseLongOffset);
+            records.entries.Add(record);
+        }
+    }
+
+    internal class Row
+    {
+        internal ushort blockOffset;
+        internal short tableIndex;
+        internal int rowValue;
+
+        public Row()
+        {
+        }
+    }
+}

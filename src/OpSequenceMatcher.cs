@@ -1,0 +1,105 @@
+using System;
+using System.Collections;
+
+internal partial class OpSequenceMatcher
+{
+	static ArrayList matches = new ArrayList();
+	static bool changed;
+
+	/// <summary>
+	/// Repeats while a pass reports a change, capped at 125 passes so an ever-changing rewrite
+	/// still ends.
+	/// </summary>
+	internal static void Run()
+	{
+		int i = 0;
+		bool found = true;
+		do
+		{
+			// Reset each pass. Only _1 sets it.
+			changed = false;
+			_1(CacheRegistry.Pending);
+			if (!changed) found = false;
+			i++;
+		} while (found && i < 125);
+	}
+
+	/// <summary>
+	/// True when aaa consecutive items from start are pairs whose head is a SequenceInstruction on
+	/// IndexNode b, with literals 0, 1, 2 in turn. The tails go into matches. Example: start 4 and
+	/// aaa 3 check items 4, 5 and 6.
+	/// </summary>
+	static bool MatchIndexed(System.Collections.ArrayList zl, int start,
+		int b, int aaa)
+	{
+		// The last index checked, start + aaa - 1, must exist.
+		if (start + aaa - 1 >= zl.Count) return false;
+		// matches is shared and cleared on each call. A failed match leaves partial tails in it.
+		matches.Clear();
+		for (int i = 0; i < aaa; i++)
+		{
+			ExpressionPair a = zl[start + i] as ExpressionPair;
+			if (a == null) return false;
+			SequenceInstruction c = a.Head as SequenceInstruction;
+			if (c == null) return false;
+			IndexNode d = c._1 as IndexNode;
+			if (d == null) return false;
+			if (d.Value != b) return false;
+			IntLiteral e = c._2 as IntLiteral;
+			if (e == null) return false;
+			if (e._1 != i) return false;
+			matches.Add(a.Tail);
+		}
+		return true;
+
+	}
+
+	/// <summary>
+	/// The same pattern, keyed on ReferenceExpression.Index.
+	/// </summary>
+	static bool MatchReferenced(System.Collections.ArrayList zl, int start, uint b, int aaa)
+	{
+		if (start + aaa - 1 >= zl.Count) return false;
+		matches.Clear();
+		for (int i = 0; i < aaa; i++)
+		{
+			ExpressionPair a = zl[start + i] as ExpressionPair;
+			if (a == null) return false;
+			SequenceInstruction c = a.Head as SequenceInstruction;
+			if (c == null) return false;
+			ReferenceExpression d = c._1 as ReferenceExpression;
+			if (d == null) return false;
+			if (d.Index != b) return false;
+			IntLiteral e = c._2 as IntLiteral;
+			if (e == null) return false;
+			if (e._1 != i) return false;
+			matches.Add(a.Tail);
+		}
+		return true;
+
+	}
+
+	/// <summary>
+	/// The same pattern, keyed on the UIntLiteral value.
+	/// </summary>
+	static bool MatchUnsigned(System.Collections.ArrayList zl, int start, uint b, int aaa)
+	{
+		if (start + aaa - 1 >= zl.Count) return false;
+		matches.Clear();
+		for (int i = 0; i < aaa; i++)
+		{
+			ExpressionPair a = zl[start + i] as ExpressionPair;
+			if (a == null) return false;
+			SequenceInstruction c = a.Head as SequenceInstruction;
+			if (c == null) return false;
+			UIntLiteral d = c._1 as UIntLiteral;
+			if (d == null) return false;
+			if (d.Value != b) return false;
+			IntLiteral e = c._2 as IntLiteral;
+			if (e == null) return false;
+			if (e._1 != i) return false;
+			matches.Add(a.Tail);
+		}
+		return true;
+	}
+}

@@ -1,0 +1,29 @@
+using System;
+using System.Windows.Forms;
+using Collections = System.Collections;
+
+internal class OpenFileCommand : ProtectedCommand
+{
+    internal override void Execute(object x)
+    {
+        // With an empty hub, returns before any dialog is shown.
+        if (CommandHub.IsEmpty()) return;
+
+        var dialog = new SaveDialogHelper(1);
+
+        // Saves only on OK; any exception is shown in a message box, not rethrown.
+        if (dialog._1(1) == DialogResult.OK)
+            try
+            {
+                // If SaveAs throws, the reset below is skipped.
+                DisplayOptions.OptionFlag20 = true;
+                AppGlobals.Project.SaveAs(dialog._1());
+                DisplayOptions.OptionFlag20 = false;
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message, Strings._404(), MessageBoxButtons.OK,
+                    MessageBoxIcon.Hand);
+            }
+    }
+}

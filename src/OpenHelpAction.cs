@@ -1,0 +1,12 @@
+/// <summary>
+/// Starts the help file by name through the shell with default process settings.
+/// </summary>
+class OpenHelpAction : AlwaysEnabledCommand
+{
+    internal override void Execute(object parameter)
+    {
+        System.Diagnostics.Process process = new System.Diagnostics.Process();
+        process.StartInfo.FileName = Strings.HelpFileName();
+        process.Start();
+    }
+}

@@ -1,0 +1,18 @@
+/// <summary>
+/// Operator token text; kind 3 picks its drawing style.
+/// </summary>
+internal class OperatorText : ResourceName
+{
+	internal OperatorText(string x)
+	{
+		text = x;
+	}
+
+	internal override int SegmentKind
+	{
+		get
+		{
+			return 3;
+		}
+	}
+}

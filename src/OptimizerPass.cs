@@ -1,0 +1,232 @@
+using System;
+using System.Collections;
+
+internal partial class OptimizerPass
+{
+  private static bool changed;
+  private static ArrayList nodes;
+  private static CodeNode previous;
+  private static CodeNode parent;
+  private static CodeNode anchor;
+  private static int startIndex;
+  private static int currentIndex;
+  private static int span;
+
+  /// <summary>
+  /// Repeats passes until one makes no change. The cap of 150 passes guarantees an end even if the
+  /// tree never settles.
+  /// </summary>
+  internal static void Run()
+  {
+    int passes = 0;
+    bool again = true;
+    do
+    {
+      OptimizerPass.changed = false;
+      OptimizerPass.previous = (CodeNode) null;
+      OptimizerPass.ProcessList(CacheRegistry.Pending);
+      if (!OptimizerPass.changed)
+        again = false;
+      ++passes;
+    }
+    while (again && passes < 150);
+  }
+
+  private static void ProcessList(ArrayList list)
+  {
+    OptimizerPass.nodes = list;
+    for (int index = 0; index < OptimizerPass.nodes.Count; ++index)
+      (OptimizerPass.nodes[index] as CodeNode).stamp = (ushort) index;
+    OptimizerPass.currentIndex = OptimizerPass.nodes.Count - 1;
+    // Scans backwards from the last node. Index 0 is never checked as a child.
+    while (OptimizerPass.currentIndex > 0)
+    {
+      CodeNode node = OptimizerPass.nodes[OptimizerPass.currentIndex] as CodeNode;
+      OptimizerPass.parent = node.Parent;
+      if (OptimizerPass.parent != null)
+      {
+        bool found = false;
+        int stamp = (int) node.stamp;
+        // The parent is searched only among nodes placed before this one.
+        for (int index = 0; index < stamp; ++index)
+        {
+          if (OptimizerPass.nodes[index] == (object) OptimizerPass.parent)
+          {
+            found = true;
+            break;
+          }
+        }
+        if (found)
+        {
+          // Restructuring makes the list indices stale, so the pass stops here and Run starts a
+          // new one.
+          OptimizerPass.Restructure(node, OptimizerPass.parent);
+          OptimizerPass.changed = true;
+          return;
+        }
+      }
+      OptimizerPass.previous = node;
+      --OptimizerPass.currentIndex;
+    }
+    // Child lists are visited only when nothing changed at this level.
+    for (int index = 0; index < list.Count; ++index)
+    {
+      ArrayList children = (list[index] as CodeNode).ChildNodes;
+      if (children != null)
+        OptimizerPass.ProcessList(children);
+    }
+  }
+
+  private static void ReduceConditional(int kind)
+  {
+    OptimizerPass.LocateStart();
+    OptimizerPass.AssignRange(OptimizerPass.span);
+    bool matched = false;
+    ExpressionPair first = (ExpressionPair) null;
+    ExpressionPair second = (ExpressionPair) null;
+    // A conditional needs at least two nodes before the start, and an anchor without children.
+    if (OptimizerPass.startIndex >= 2 && OptimizerPass.anchor.children == null)
+    {
+      first = OptimizerPass.nodes[OptimizerPass.startIndex - 2] as ExpressionPair;
+      if (first != null)
+      {
+        second = OptimizerPass.nodes[OptimizerPass.currentIndex - OptimizerPass.span] as ExpressionPair;
+        if (second != null)
+        {
+          IndexNode firstHead = first.Head as IndexNode;
+          if (firstHead != null)
+          {
+            IndexNode secondHead = second.Head as IndexNode;
+            // Both pairs must start with IndexNode heads holding the same Value.
+            if (secondHead != null && firstHead.Value == secondHead.Value)
+              matched = true;
+          }
+        }
+      }
+    }
+    if (matched)
+    {
+      IfStatement conditional = new IfStatement();
+      conditional.Condition = first.Assign();
+      conditional.ThenBranch = OptimizerPass.CollectCondition(true);
+      conditional.ElseBranch = second.Assign();
+      OptimizerPass.nodes[OptimizerPass.currentIndex - OptimizerPass.span] = (object) second.Migrate();
+      // Offset 2 lets the replaced span start at the first pair, two nodes before startIndex.
+      OptimizerPass.Replace((CodeNode) conditional, 2, 1);
+    }
+    else
+    {
+      GroupNode2 group = new GroupNode2();
+      group.Inner = OptimizerPass.CollectCondition(false);
+      OptimizerPass.Replace((CodeNode) group, 1, 0);
+    }
+  }
+
+  private static void ReduceLoop(int kind)
+  {
+    OptimizerPass.span = 1;
+    OptimizerPass.AssignRange(1);
+    BlockNode4 block = new BlockNode4();
+    OptimizerPass.nodes[OptimizerPass.currentIndex] = (object) (OptimizerPass.nodes[OptimizerPass.currentIndex] as Container2).Migrate();
+    OptimizerPass.Replace((CodeNode) block, 1, 0);
+  }
+
+  private static void ReduceContainer()
+  {
+    OptimizerPass.LocateStart();
+    OptimizerPass.AssignRange(OptimizerPass.span);
+    ContainerNode2 container = new ContainerNode2();
+    container.Content = OptimizerPass.CollectCondition(false);
+    OptimizerPass.Replace((CodeNode) container, 0, 0);
+  }
+
+  private static void ReduceTrailingLoop()
+  {
+    OptimizerPass.span = 1;
+    OptimizerPass.AssignRange(1);
+    BlockNode4 block = new BlockNode4();
+    OptimizerPass.nodes[OptimizerPass.currentIndex] = (object) (OptimizerPass.nodes[OptimizerPass.currentIndex] as Container2).Migrate();
+    OptimizerPass.Replace((CodeNode) block, 0, 0);
+  }
+
+  /// <summary>
+  /// Nodes from startIndex to currentIndex - count that are Container2 with Parent equal to
+  /// previous are replaced by their Assign result.
+  /// </summary>
+  private static void AssignRange(int count)
+  {
+    for (int index = OptimizerPass.startIndex; index <= OptimizerPass.currentIndex - count; ++index)
+    {
+      Container2 container = OptimizerPass.nodes[index] as Container2;
+      if (container != null)
+      {
+        int position = index;
+        CodeNode owner = container.Parent;
+        if ((object) owner == (object) OptimizerPass.previous)
+          OptimizerPass.nodes[position] = (object) container.Assign();
+      }
+    }
+  }
+
+  private static DataType CollectCondition(bool removeAll)
+  {
+    // The condition covers the last span nodes ending at currentIndex. Example: currentIndex 9 and
+    // span 3 give nodes 7 to 9.
+    int first = OptimizerPass.currentIndex - OptimizerPass.span + 1;
+    DataType condition = SelectionBuilder.BuildCondition(OptimizerPass.nodes, first, OptimizerPass.span);
+    if (removeAll)
+    {
+      for (int index = 0; index < OptimizerPass.span; ++index)
+      {
+        CodeNode node = OptimizerPass.nodes[OptimizerPass.currentIndex - index] as CodeNode;
+        node.Parent.RemoveChild(node);
+      }
+    }
+    else
+    {
+      // Keeps the first node of the span, migrated in place, and detaches the other span - 1 from
+      // their parents.
+      for (int index = 0; index < OptimizerPass.span - 1; ++index)
+      {
+        CodeNode node = OptimizerPass.nodes[OptimizerPass.currentIndex - index] as CodeNode;
+        node.Parent.RemoveChild(node);
+      }
+      OptimizerPass.nodes[first] = (object) (OptimizerPass.nodes[first] as SelectedEntry).Migrate();
+    }
+    return condition;
+  }
+
+  private static void Replace(CodeNode replacement, int offset, int trailing)
+  {
+    int first = OptimizerPass.startIndex;
+    // Example: startIndex 4, currentIndex 10, span 2 and trailing 1 make nodes 4 to 8 children of
+    // the replacement.
+    int last = OptimizerPass.currentIndex - OptimizerPass.span - trailing + 1;
+    if (first <= last)
+    {
+      int index = first;
+      while (true)
+      {
+        CodeNode target = replacement;
+        CodeNode child = OptimizerPass.nodes[index] as CodeNode;
+        ((CodeNode) target).AddSubNode(child);
+        if (index != last)
+          ++index;
+        else
+          break;
+      }
+    }
+    // Offset moves the replaced position before startIndex.
+    int position = OptimizerPass.startIndex - offset;
+    CodeNode existing = OptimizerPass.nodes[position] as CodeNode;
+    NodeUtil.ReplaceNode(existing, replacement);
+    // Removes everything from position through currentIndex and puts the single replacement in its
+    // place.
+    NodeUtil.RemoveRange(OptimizerPass.nodes, position, OptimizerPass.currentIndex - position + 1);
+    OptimizerPass.nodes.Insert(position, (object) replacement);
+  }
+
+  public OptimizerPass()
+  {
+  }
+}

@@ -1,0 +1,79 @@
+using System;
+
+internal partial class PairExpression : CodeNode
+{
+	internal DataType Left;
+	internal uint Flags;
+	internal DataType Right;
+
+	internal PairExpression()
+	{
+	}
+
+	internal PairExpression(DataType x, uint y, DataType z, ExpressionFlags aa)
+	{
+		Left = x;
+		Flags = y;
+		Right = z;
+		bvr = aa;
+	}
+
+	internal override ElementKind Type
+	{
+		get
+		{
+			return ElementKind.CIL_NewArr;
+		}
+	}
+
+	/// <summary>
+	/// Writes Left, SyntaxToken13, the Flags text and the bvr text, then Right, then SyntaxToken19.
+	/// </summary>
+	internal override void EmitBody(CodeWriter x)
+	{
+		x._3();
+		Left.Emit(x);
+		x._1(SyntaxTokens.SyntaxToken13);
+		SessionState._9(x, Flags);
+		BinaryNode._1(x, bvr);
+		Right.Emit(x);
+		x._1(SyntaxTokens.SyntaxToken19);
+	}
+
+	/// <summary>
+	/// The order Left, Flags, Right, bvr must match DeserializeBody, which reads bvr back as a
+	/// single byte.
+	/// </summary>
+	internal override void SerializeBody(Writer x)
+	{
+		Left.Serialize(x);
+		x.Write(Flags);
+
+		Right.Serialize(x);
+		x.Write(bvr);
+	}
+
+	internal override void DeserializeBody(ByteReader x)
+	{
+		Left = NodeFactory._2(x);
+		Flags = x.ReadUInt32();
+		Right = NodeFactory._2(x);
+		bvr = x.ReadByte();
+	}
+
+	/// <summary>
+	/// Right is rebound using the type derived from Flags before its final pass. Left gets only
+	/// Normalize.
+	/// </summary>
+	internal override CodeNode Normalize()
+	{
+		Right = Right.Rebind(DecodeState._4(Flags));
+		Right = DecodeState._2(Right);
+
+		Left = Left.Normalize();
+
+		Right = Right.NormalizeFinal();
+
+		return this;
+	}
+}

@@ -1,0 +1,51 @@
+/// <summary>
+/// Each row is a UInt16 followed by two indexes, each 2 or 4 bytes wide. Example: two short indexes
+/// give 2+2+2 = 6 bytes.
+/// </summary>
+internal class PairTableSection : RecordBase {
+    internal PairTableSection(ModuleContext context) : base(context) {
+    }
+
+    internal override BlockKind Kind
+    {
+        get{ return BlockKind.Field;}
+    }
+
+    internal override void ReadEntries(ByteReader reader) {
+        bool longValue = Options.adb._3();
+        bool longIndex = Options.adb._5();
+        for (int i = 0; i < Count; i++) {
+            PairEntry entry = new PairEntry();
+            entry.Key = reader.ReadUInt16();
+            entry.Value = reader.ReadCount(longValue);
+            entry.Index = reader.ReadCount(longIndex);
+            Entries.Add(entry);
+        }
+    }
+
+    internal override void ComputeSize() {
+        ComputedSize = 2 + GetIndexSize(UseLongOffset) + GetIndexSize(UseLongSize);
+    }
+
+    /// <summary>
+    /// Flags is indexed by 1-based row number. Slot 0 is never written, so it holds 0.
+    /// </summary>
+    internal void Build(Layout layout, ByteReader reader, LookupTables tables) {
+        reader.SetPosition(Offset);
+        tables.Flags = new ushort[Count + 1];
+        for (int i = 0; i < Count; i++) {
+            Layout.w field = new Layout.w();
+            field.vo = i + 1;
+            tables.Flags[i + 1] = reader.ReadUInt16();
+            field.vq = reader.ReadCount(UseLongOffset);
+            field.vs = reader.ReadCount(UseLongSize);
+            layout.dp.Add(field);
+        }
+    }
+
+    internal class PairEntry {
+        internal ushort Key;
+        internal int Value;
+        internal int Index;
+    }
+}

@@ -1,0 +1,27 @@
+internal partial class PassRunner
+{
+    internal static void RunUntilStable()
+    {
+        // Runs up to 250 passes. Any exception ends the loop and keeps the work already done.
+        try
+        {
+             int passes = 0;
+             bool changed = true;
+             do
+             {
+                 madeProgress = false;
+                 RunUntilStable(CacheRegistry.Pending);
+                 if (!madeProgress) { changed = false; }
+                passes++;
+            }
+            // stop looping if we couldnt do anything with the 
+            // instructions
+            while (changed && passes < 250);
+        }
+        catch
+        {
+        }
+    }
+
+    private static bool madeProgress;
+}

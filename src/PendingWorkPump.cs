@@ -1,0 +1,102 @@
+using System;
+using System.Collections;
+
+using System.Windows.Forms;
+using System.Diagnostics.SymbolStore;
+
+/// <summary>
+/// Handles queued modules on the UI timer in short time slices so the interface keeps responding.
+/// </summary>
+class PendingWorkPump
+{
+	Timer timer;
+	ArrayList pending = new ArrayList();
+
+	ModuleContext2 current = null;
+	ArrayList records;
+	int position;
+
+	internal PendingWorkPump()
+	{
+		timer = new Timer();
+		// Ticks every 5 ms; each tick stops the timer so that ticks do not overlap while it works.
+		timer.Interval = 5;
+		timer.Enabled = true;
+		timer.Tick += this.OnTick;
+	}
+
+	internal void Enqueue( ModuleContext2 x )
+	{
+		pending.Add( x );
+	}
+
+	void OnTick( object sender, EventArgs y )
+	{
+		timer.Stop();
+
+		if( current == null )
+		{
+			TakeNext();
+		}
+
+		if( current != null )
+		{
+			// Each tick works for about 15 ms, but always completes at least one step.
+			DateTime deadline = DateTime.Now.AddMilliseconds( 15 );
+			bool more = true;
+			do
+			{
+				Step();
+				more = HasMore();
+				if( deadline < DateTime.Now )
+				{
+					more = false;
+				}
+			}
+			while( more );
+		}
+		
+		timer.Start();
+	}
+
+	void TakeNext()
+	{
+		if( pending.Count > 0 )
+		{
+			// Takes the most recently queued module first.
+			int last = pending.Count - 1;
+			current = pending[last] as ModuleContext2;
+			pending.RemoveAt( last );
+			records = current.Metadata.Entries.entries;
+			// Step increments before it reads, so row 0 is never processed.
+			position = 0;
+		}
+	}
+
+	void Step()
+	{
+		position++;
+		// An empty records list never equals position 1, so the loop would read past the end.
+		if( position == records.Count )
+		{
+			return;
+		}
+
+		EntryTable.EntryRecord y = records[position] as EntryTable.EntryRecord;
+		// Records with flag 8192 set are skipped.
+		if( !y.HasFlag8192() )
+		{
+			NodeFactory.Process( y );
+		}
+	}
+ 
+	bool HasMore()
+	{
+		if( position == records.Count )
+		{
+			current = null;
+			return false;
+		}
+		return true;
+	}
+}

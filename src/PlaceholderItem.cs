@@ -1,0 +1,6 @@
+/// <summary>
+/// Has no members, so it holds no state.
+/// </summary>
+class PlaceholderItem
+{
+}

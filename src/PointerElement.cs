@@ -1,0 +1,9 @@
+/// <summary>
+/// Symbol variant that differs only in kind and tree icon.
+/// </summary>
+internal class PointerElement : SymbolElement
+{
+    internal override NodeKind2 Kind { get { return NodeKind2.Pointer; } }
+
+    internal override int ImageIndex { get { return (int)Icons.ImageIndex23; } }
+}

@@ -1,0 +1,51 @@
+using System.Text;
+
+internal class PrependBuilder
+{
+
+  /// <summary>
+  /// Puts x before the current text. The separator is added only when the text is not empty, so
+  /// prepending "b" and then "a" gives "a", separator, "b".
+  /// </summary>
+  internal void Prepend(string x)
+  {
+    if (builder.Length > 0) 
+    {
+      builder.Insert(0, separator);
+    }
+    builder.Insert(0, x);
+  } // Prepend
+
+  internal void Clear()
+  {
+    builder.Length = 0;
+  } // Clear
+
+  public override string ToString()
+  {
+    return builder.ToString();
+  }
+
+  static PrependBuilder()
+  {
+    writer = new CodeWriter ();
+    writer._3 ();
+  }
+
+  /// <summary>
+  /// Shares one static writer across calls. Each call clears it before use, so calls must not
+  /// overlap.
+  /// </summary>
+  internal static string FormatNode(Token y, int flags, int level) 
+  {
+    writer._5()._3 ();
+    IlWriter._1(writer, y, flags, level);
+    return writer._5().ToString();
+  }
+
+  #region Private fields
+  private StringBuilder builder = new StringBuilder (120);
+  private string separator = Strings._688();
+  private static CodeWriter writer;
+  #endregion
+}

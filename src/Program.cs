@@ -1,0 +1,14 @@
+internal class Program {
+    internal byte[] Payload;
+    [System.STAThreadAttribute]
+    internal static void Main(string[] args) {
+        System.Windows.Forms.Application.EnableVisualStyles();
+        // Visual styles must be enabled before any form is created. MainForm then runs the message
+        // loop.
+        System.Windows.Forms.Application.DoEvents();
+        Resources2.InitializeApplication();
+        System.Windows.Forms.Application.Run((System.Windows.Forms.Form)Resources2.MainForm);
+    }
+    public Program() {
+    }
+}

@@ -1,0 +1,34 @@
+/// <summary>
+/// Shares its name with Parent, so Parent must be set before Name is used.
+/// </summary>
+class ProxyNode : ModelNode
+{
+    internal override string Name
+    {
+        get
+        {
+            return Parent.Name;
+        }
+
+        set
+        {
+            Parent.Name = value;
+        }
+    }
+
+    internal override NodeKind2 Kind
+    {
+        get
+        {
+            return NodeKind2.eb;
+        }
+    }
+
+    internal override int ImageIndex
+    {
+        get
+        {
+            return Icons._4;
+        }
+    }
+}

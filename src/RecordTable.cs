@@ -1,0 +1,44 @@
+using System;
+/// <summary>
+/// Class layout rows: a 16-bit flags field, a 32-bit offset and an index into another table.
+/// </summary>
+internal class RecordTable : RecordBase
+{
+	private bool smallIndex;
+	internal RecordTable(ModuleContext context) : base(context)
+	{
+	}
+	internal override BlockKind Code
+	{
+		get
+		{
+			return BlockKind.ClassLayout;
+		}
+	}
+	internal override void ReadEntries(ByteReader reader)
+	{
+		// The index is two bytes when the referenced table fits in 16 bits, otherwise four.
+		bool small = base.Options.abn.FitsIn16Bits();
+		for (int i = 0; i < base.Count; i++)
+		{
+			RecordTable.RecordEntry entry = new RecordTable.RecordEntry();
+			entry.Flags = reader.ReadInt16();
+			entry.Offset = reader.ReadInt32();
+			entry.Value = reader.ReadCount(small);
+			base.Entries.Add(entry);
+		}
+	}
+	internal override void ComputeSize()
+	{
+		this.smallIndex = base.Options.abn.FitsIn16Bits();
+		// 6 is the fixed part, 2 + 4 bytes, to which the index width is added; for example 6 + 2 =
+		// 8.
+		base.ComputedSize = 6 + this.GetIndexSize(this.smallIndex);
+	}
+	internal class RecordEntry
+	{
+		internal short Flags;
+		internal int Offset;
+		internal int Value;
+	}
+}

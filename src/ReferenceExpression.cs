@@ -1,0 +1,67 @@
+using System;
+
+internal class ReferenceExpression : DataType
+{
+	internal DataType Target;
+	internal uint Index;
+
+	internal ReferenceExpression()
+	{
+	}
+
+	internal ReferenceExpression(DataType x, uint y)
+	{
+		// Target is the result of MemberNameCache for x and y, not x itself.
+		Target = MemberNameCache._1(x, y);
+
+		Index = y;
+	}
+
+	internal override NodeKind Type
+	{
+		get
+		{
+			return NodeKind.CIL_Ldobj;
+		}
+	}
+
+	/// <summary>
+	/// Always true for this node kind.
+	/// </summary>
+	internal override bool IsReference
+	{
+		get
+		{
+			return true;
+		}
+	}
+
+	internal override void Emit(CodeWriter x)
+	{
+		Target.Emit(x);
+		x._1(SyntaxTokens.SyntaxToken13);
+		SessionState._3(x, Index);
+	}
+
+	/// <summary>
+	/// Target is written before Index, and DeserializeBody reads them in that order.
+	/// </summary>
+	internal override void SerializeBody(Writer x)
+	{
+		Target.Serialize(x);
+		x.Write(Index);
+	}
+
+	internal override void DeserializeBody(ByteReader x)
+	{
+		Target = NodeFactory._2(x);
+		Index = x.ReadUInt32();
+	}
+
+	internal override DataType Normalize()
+	{
+		Target = Target.Normalize();
+		return this;
+	}
+
+}

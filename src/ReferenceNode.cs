@@ -1,0 +1,101 @@
+internal class ReferenceNode : DataType
+{
+    internal DataType Child;
+    internal uint Id;
+    private bool noParens;
+    internal bool Signed;
+    internal bool Enabled = true;
+
+    internal ReferenceNode()
+    {
+    }
+
+    internal ReferenceNode(DataType ext, uint reg)
+    {
+        this.Child = ext;
+        // The register value passes through Converter before it is stored as Id.
+        this.Id = Converter._1(reg);
+    }
+
+    internal override NodeKind Type
+    {
+        get
+        {
+            return NodeKind.Reference;
+        }
+    }
+
+    internal override bool IsReference
+    {
+        get
+        {
+            return true;
+        }
+    }
+
+    /// <summary>
+    /// Parentheses surround the output unless noParens is set. NormalizeFinal sets it, so only the
+    /// outermost form drops them.
+    /// </summary>
+    internal override void Emit(CodeWriter tmp)
+    {
+        if (!this.noParens)
+        {
+            tmp._1((IEmitItem) SyntaxTokens.SyntaxToken10);
+        }
+
+        this.Child.Emit(tmp);
+
+        if (Signed)
+        {
+            tmp._1((IEmitItem) Keywords._68);
+        }
+        else
+        {
+            tmp._1((IEmitItem) Keywords._4);
+        }
+
+        SessionState._1(tmp, this.Id);
+
+        if (!this.noParens)
+        {
+            tmp._1((IEmitItem) SyntaxTokens.SyntaxToken12);
+        }
+    }
+
+    /// <summary>
+    /// Serialization order is Child, Id, noParens, Signed, and DeserializeBody must match it.
+    /// Enabled is not saved.
+    /// </summary>
+    internal override void SerializeBody(Writer tmp)
+    {
+        this.Child.Serialize(tmp);
+        tmp.Write(this.Id);
+        tmp.Write(this.noParens);
+        tmp.Write(this.Signed);
+    }
+
+    internal override void DeserializeBody(ByteReader cr)
+    {
+        this.Child = NodeFactory._2(cr);
+        this.Id = cr.ReadUInt32();
+        this.noParens = cr.ReadBool();
+        this.Signed = cr.ReadBool();
+    }
+
+    internal override DataType Normalize()
+    {
+        this.Child = this.Child.Normalize();
+        return this;
+    }
+
+    /// <summary>
+    /// Marks the node as top-level, so it prints without parentheses, and then normalizes the
+    /// child.
+    /// </summary>
+    internal override DataType NormalizeFinal()
+    {
+        this.noParens = true;
+        return Normalize();
+    }
+}

@@ -1,0 +1,14 @@
+internal class RefreshCommand : ConfigurableCommand
+{
+	/// <summary>
+	/// Selects every row of the current grid view; does nothing when there is none.
+	/// </summary>
+	internal override void Execute(object parameter)
+	{
+		GridView view = CommandHub.del._2();
+		if (view != null)
+		{
+			view.SelectAll();
+		}
+	}
+}

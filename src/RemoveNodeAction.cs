@@ -1,0 +1,45 @@
+class RemoveNodeAction : TreeCommand
+{
+    /// <summary>
+    /// Removes the selected module's tree node and first moves the selection to the next node, or
+    /// to the previous one if it was last.
+    /// </summary>
+    internal override void RemoveSelectedNode(object parameter)
+    {
+        if (CommandHub.IsEmpty())
+        {
+            return;
+        }
+        System.Windows.Forms.TreeNodeCollection nodes = TreeNavigator2.Tree.Nodes;
+        if (nodes.Count > 0)
+        {
+            ModuleContext2 module = AppGlobals.SelectedModule;
+            // A modified module still held by CommandHub is never removed.
+            if (module.State.IsModified && CommandHub.Contains(module))
+            {
+                return;
+            }
+            int index = nodes.IndexOf(module.GuiNode);
+            int last = nodes.Count - 1;
+            // When this is the only node, the status bar is cleared instead of moving the
+            // selection.
+            if (last == 0)
+            {
+                StatusBarUpdater.ClearStatus();
+            }
+            else
+            {
+                if (index < last)
+                {
+                    TreeNavigator2.Tree.SelectedNode = nodes[index + 1];
+                }
+                else
+                {
+                    TreeNavigator2.Tree.SelectedNode = nodes[index - 1];
+                }
+            }
+            nodes.Remove(module.GuiNode);
+            CommandHub.Remove(module);
+        }
+    }
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Class with no members.
+/// </summary>
+class ReservedHolder
+{
+}

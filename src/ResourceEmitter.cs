@@ -1,0 +1,23 @@
+internal class ResourceEmitter : CodeNode
+{
+    internal ResourceEmitter()
+    {
+    }
+
+    internal override ElementKind Type
+    {
+        get
+        {
+            return ElementKind.Resource;
+        }
+    }
+
+    /// <summary>
+    /// Emits a keyword followed by a token, through two different writer calls.
+    /// </summary>
+    internal override void EmitBody(CodeWriter writer)
+    {
+        writer._2((IEmitItem) Keywords._9);
+        writer._1((IEmitItem) SyntaxTokens.SyntaxToken19);
+    }
+}

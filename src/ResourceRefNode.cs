@@ -1,0 +1,49 @@
+/// <summary>
+/// Emits the Id through SessionState, then the inner type between the two tokens. Serialization
+/// writes Id first, then Inner, and reading must keep that order.
+/// </summary>
+internal class ResourceRefNode : CodeNode {
+    internal uint Id;
+    internal DataType Inner;
+
+    internal ResourceRefNode() {
+    }
+
+    internal ResourceRefNode(uint id, DataType inner) {
+        this.Id = id;
+        Inner = inner;
+    }
+
+    internal override ElementKind Type
+    {
+        get{ return ElementKind.ResourceReference;}
+    }
+
+    internal override void EmitBody(CodeWriter writer) {
+        writer._3();
+        SessionState._10(writer, this.Id);
+        writer._1(SyntaxTokens.SyntaxToken28);
+        Inner.Emit(writer);
+        writer._1(SyntaxTokens.SyntaxToken19);
+    }
+
+    internal override void SerializeBody(Writer writer) {
+        writer.Write(this.Id);
+        Inner.Serialize(writer);
+    }
+
+    internal override void DeserializeBody(ByteReader reader) {
+        this.Id = reader.ReadUInt32();
+        Inner = NodeFactory._2(reader);
+    }
+
+    /// <summary>
+    /// Inner is rebound for this Id before it is decoded and finalised.
+    /// </summary>
+    internal override CodeNode Normalize() {
+        Inner = Inner.Rebind(DecodeState._4(this.Id));
+        Inner = DecodeState._2(Inner);
+        Inner = Inner.NormalizeFinal();
+        return this;
+    }
+}

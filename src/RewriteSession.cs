@@ -1,0 +1,152 @@
+using System.Collections;
+
+internal partial class RewriteSession
+{
+  internal static BranchBase lastTarget;
+  private static DataType testValue;
+  private static bool styleLdr;
+  private static BranchBase fromBranch;
+  private static BranchBase toBranch;
+  private static bool firstMatch;
+  private static BranchBase firstTarget;
+
+  [System.Runtime.CompilerServices.SpecialName]
+  internal static int PendingCount()
+  {
+    return changes.Count;
+  }
+
+  /// <summary>
+  /// Resets the session. Any changes left over from an earlier rewrite are discarded.
+  /// </summary>
+  internal static void Begin(DataType offsetToTest, bool testStyleLdr, BranchBase from, BranchBase to)
+  {
+    changes.Clear ();
+    testValue = offsetToTest;
+    styleLdr = testStyleLdr;
+    fromBranch = from;
+    toBranch = to;
+    firstMatch = true;
+  }
+  
+  /// <summary>
+  /// Checks whether an entry branches to the from or to target, or to a target already matched.
+  /// Each match is recorded, and the entry is dropped from the Resolved and Defined maps.
+  /// </summary>
+  internal static bool TryMatch(SelectedEntry x)
+  {
+    if (x == null)
+      return false;
+    BranchBase n = ((LinkedNode) CacheRegistry.Aliases[x]).kd;
+    BranchBase d = CacheRegistry.Defined[x] as BranchBase;
+    // The defined branch of the first entry tried is kept whether or not it matches.
+    if (firstMatch)
+    {
+      firstTarget = d;
+      firstMatch = false;
+    }
+    PendingChange info = null;
+    bool match = false;
+    if (n == fromBranch)
+    {
+      info = new PendingChange (x, _237.From, d, n);
+      match = true;
+    }
+    // When n equals both targets, the To check runs second and wins.
+    if (n == toBranch)
+    {
+      info = new PendingChange (x, _237.To, d, n);
+      match = true;
+    }
+    // Nested matches check only changes already recorded, so the order of calls decides what links
+    // up.
+    if (!match)
+    {
+      for (int i = 0; i < changes.Count; i ++)
+      {
+        PendingChange testInfo = (PendingChange) changes[i];
+        if (testInfo.matchTarget == n)
+        {
+          info = new PendingChange (x, _237.Nested, testInfo, d, n);
+          match = true;
+          break;
+        }
+      }
+    }
+    if (match)
+    {
+      CacheRegistry.Resolved.Remove (d);
+      CacheRegistry.Defined.Remove (x);
+      changes.Add (info);
+      lastTarget = d;
+      return true;
+    }
+    return false;
+  }
+
+  internal static DataType EmitMerged()
+  {
+    _2();
+    // Outside ldr style the value is rewritten before use and the result is post-processed to
+    // match.
+    if (!styleLdr)
+      testValue = TreeNavigator._1(testValue, true);
+    NodeSelection._1(new SelectedEntry (testValue, _337._2), 2, 0);
+    SequenceNode3 rt = _442._4(true) as SequenceNode3;
+    if (!styleLdr)
+      TreeNavigator._1(rt);
+    return rt;
+  }
+
+  internal static DataType EmitConditional(bool hasLdrAfter)
+  {
+    _2();
+    DataType fin;
+    if (NodeSelection.aib == 1)
+    {
+      SelectedEntry stmt = NodeSelection.aia[0]._1;
+      TreeNavigator._1(stmt, false, true, false);
+      fin = stmt.innerExpression;
+    }
+    else
+    {
+      SequenceNode3 rt = _442._4(true) as SequenceNode3;
+      TreeNavigator._1(rt);
+      fin = rt;
+    }
+    // The third operand is 1 when an ldr follows and 0 otherwise.
+    return new _343 (fin, testValue, hasLdrAfter ? (DataType)(new _235 (1)) : new _235 (0));
+  }
+
+  private static ArrayList changes = new ArrayList ();
+
+  private partial class PendingChange
+  {
+    #region Constructors
+    internal PendingChange (SelectedEntry entry, _237 changeKind, BranchBase matched, BranchBase branch)
+    {
+      node = entry;
+      cxs = changeKind;
+      matchTarget = matched;
+      target = branch;
+    }
+    internal PendingChange (SelectedEntry entry, _237 changeKind, RewriteSession.PendingChange parent, BranchBase matched, BranchBase branch)
+    {
+      node = entry;
+      cxs = changeKind;
+      parentChange = parent;
+      matchTarget = matched;
+      target = branch;
+    }
+    #endregion
+
+    internal  SelectedEntry            	node;
+    internal  RewriteSession.PendingChange      	parentChange;
+    internal  BranchBase       	matchTarget;
+    internal  BranchBase       	target;
+    /// <summary>
+    /// The constructors never set kind. They store changeKind in cxs.
+    /// </summary>
+    internal  int             	kind;
+  }
+}

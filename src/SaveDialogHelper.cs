@@ -1,0 +1,53 @@
+using System.IO;
+
+internal class SaveDialogHelper
+{
+	System.Windows.Forms.SaveFileDialog dialog;
+	
+	internal string FullPath()
+	{
+		return dialog.FileName;
+	}
+
+	internal string FileName()
+	{
+		return Path.GetFileName(dialog.FileName);
+	}
+
+	/// <summary>
+	/// Strips the file name and keeps the trailing separator: "dir\a.txt" gives "dir\". With no
+	/// file name, returns the whole string.
+	/// </summary>
+	internal string Directory()
+	{
+		string s = dialog.FileName;
+		string fn = Path.GetFileName(s);
+		if (fn.Length == 0) return s;
+		return s.Substring(0, s.Length - fn.Length);
+	}
+
+	internal string ShortName()
+	{
+		return Path.GetFileName(dialog.FileName);
+	}
+
+	internal string Extension()
+	{
+		return Path.GetExtension(dialog.FileName);
+	}
+
+
+	/// <summary>
+	/// The directory is stored even when the dialog is cancelled, and becomes the next
+	/// InitialDirectory.
+	/// </summary>
+	internal System.Windows.Forms.DialogResult ShowDialog(DialogOptions x)
+	{
+		dialog.InitialDirectory = ProductInfo._1(x);
+		System.Windows.Forms.DialogResult nop = dialog.ShowDialog();
+		
+		ProductInfo._1(x, Directory());
+		return nop;
+	}
+
+}

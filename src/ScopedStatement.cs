@@ -1,0 +1,92 @@
+using System;
+using System.Collections;
+using System.Windows.Forms;
+
+/// <summary>
+/// A block statement with two expressions and an optional body of child statements; subNodes stays
+/// null until the first child is added.
+/// </summary>
+class ScopedStatement : CodeNode
+{
+	internal DataType left;
+	internal DataType right;
+	private ArrayList subNodes = null;
+
+	internal ScopedStatement() : base() {}
+
+	internal ScopedStatement(DataType expr1, DataType expr2) : base()
+	{
+		left = expr1; right = expr2;
+	}
+
+	internal override ElementKind Type
+	{
+		get { return ElementKind.Scoped; }
+	}
+
+	internal override bool IsBranch
+	{
+		get { return true; }
+	}
+
+	internal override ArrayList ChildNodes
+	{
+		get { return subNodes; }
+	}
+
+	internal override void AddSubNode(CodeNode s)
+	{
+		if ((object)(subNodes) == null) subNodes = new ArrayList (); subNodes.Add (s);
+	}
+
+	internal override void EmitBody(CodeWriter x)
+	{
+		// left must be an IndexNode. Its Value, offset by the layout base dbt, selects the
+		// attribute entry printed in the header. Children are emitted one indent level deeper
+		// between the opening and closing tokens.
+		IndexNode var = left as IndexNode; AttributeTable.AttributeEntry ud = ResourceTable.TagsTable.entries[AppGlobals.Layout.dbt + var.Value] as AttributeTable.AttributeEntry; x._2 (Keywords._135); x._1 (SyntaxTokens.SyntaxToken10); IlWriter._1(x, ud.hk, ud.Offset, (int)(ud.Level)); left.Emit(x); x._1 (SyntaxTokens.SyntaxToken28); right.Emit(x); x._1 (SyntaxTokens.SyntaxToken12); x._2 (SyntaxTokens.SyntaxToken04); if ((object)(subNodes) != null)
+		{
+			++ x.IndentLevel; for (int i = 0; i < subNodes.Count; ++ i)
+			{
+				CodeNode stmt = subNodes[i] as CodeNode; stmt.Emit(x);
+			}
+			-- x.IndentLevel;
+		}
+		x._2 (SyntaxTokens.SyntaxToken06);
+	}
+
+	internal override void SerializeBody(Writer w)
+	{
+		// A flag byte of 1 followed by a ushort count marks a body, and 0 marks none.
+		// DeserializeBody then leaves subNodes null, keeping a missing body distinct from an empty
+		// one.
+		left.Serialize(w); right.Serialize(w); if ((object)(subNodes) != null)
+		{
+			w.Write ((byte)1); w.Write ((ushort)(subNodes.Count)); for (int i = 0; i < subNodes.Count; ++ i)
+			{
+				CodeNode stmt = subNodes[i] as CodeNode; stmt.Serialize(w);
+			}
+		}
+		else
+		{
+			w.Write ((byte)0);
+		}
+	}
+
+	internal override void DeserializeBody(ByteReader r)
+	{
+		left = NodeFactory._2(r); right = NodeFactory._2(r); byte flag = r.ReadByte(); if (flag == 1)
+		{
+			subNodes = new ArrayList (); int n = r.ReadUInt16(); for (int i = 0; i < n; ++ i)
+			{
+				CodeNode stmt = NodeFactory._1(r); subNodes.Add (stmt);
+			}
+		}
+	}
+
+	internal override CodeNode Normalize()
+	{
+		// Only the two expressions are normalized; child statements are left as they are.
+		left = left.NormalizeFinal(); right = right.NormalizeFinal(); return this;
+	}
+}

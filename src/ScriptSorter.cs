@@ -1,0 +1,278 @@
+using System.Collections;
+
+internal partial class ScriptSorter
+{
+    /// <summary>
+    /// State is static, so sorting is not reentrant and the list is held after the call returns.
+    /// </summary>
+    static ArrayList scripts;
+    static ScriptEntry current;
+    static ByteReader reader = new ByteReader();
+
+    internal static void SortItems(ArrayList items)
+    {
+        scripts = items;
+        Prepare();
+        // Prepare runs even for zero or one item, but an empty or single list is never sorted.
+        if (scripts.Count <= 1)
+        {
+            return;
+        }
+        Sort(0, scripts.Count - 1);
+    }
+
+    /// <summary>
+    /// Quicksort with the middle element as pivot: recurses on the left part and loops on the right
+    /// to limit stack depth.
+    /// </summary>
+    static void Sort(int low, int high)
+    {
+        int left;
+        do
+        {
+            left = low;
+            int right = high;
+            // Middle index; with low 3 and high 8 the pivot is at 5, since + binds tighter than
+            // >>.
+            ScriptEntry pivot = scripts[low + high >> 1] as ScriptEntry;
+            do
+            {
+                while (Compare(scripts[left] as ScriptEntry, pivot) < 0)
+                {
+                    left++;
+                }
+                while (Compare(scripts[right] as ScriptEntry, pivot) > 0)
+                {
+                    right--;
+                }
+                // Equal elements are swapped too, so the scans stop at the pivot and never run
+                // past the bounds.
+                if (left <= right)
+                {
+                    object temp = scripts[left];
+                    scripts[left] = scripts[right];
+                    scripts[right] = temp;
+                    left++;
+                    right--;
+                }
+            }
+            while (left <= right);
+            if (low < right)
+            {
+                Sort(low, right);
+            }
+            low = left;
+        }
+        while (left < high);
+    }
+
+    /// <summary>
+    /// Only a call (20) or event call (29) prefix sets the kind of the current entry; other
+    /// prefixes leave it unchanged.
+    /// </summary>
+    static void AnalyzeLabel(int index)
+    {
+        ByteBlobTable.ByteBlobEntry entry = ResourceTable.LabelsTable.entries[index] as ByteBlobTable.ByteBlobEntry;
+        reader.Buffer(entry.Data);
+        byte op = reader.ReadByte();
+
+        if (op == 20)
+        {
+            ReadCall();
+        }
+        if (op == 29)
+        {
+            ReadEventCall();
+        }
+    }
+
+    static void ReadEventCall()
+    {
+        ReadValueKind();
+    }
+
+    static void ReadCall()
+    {
+        ReadValueKind();
+    }
+
+    /// <summary>
+    /// Maps a value-kind byte to a token kind; 17 and 18 read a variable reference and 20 and 29
+    /// recurse into a nested call.
+    /// </summary>
+    static void ReadValueKind()
+    {
+        byte op = reader.ReadByte();
+        switch (op)
+        {
+            case 2:
+                {
+                    current.kind = Token.Kind15;
+                }
+                break;
+            case 3:
+                {
+                    current.kind = Token.Kind16;
+                }
+                break;
+            case 4:
+                {
+                    current.kind = Token.Kind17;
+                }
+                break;
+            case 5:
+                {
+                    current.kind = Token.Kind18;
+                }
+                break;
+            case 6:
+                {
+                    current.kind = Token.Kind19;
+                }
+                break;
+            case 7:
+                {
+                    current.kind = Token.Kind20;
+                }
+                break;
+            case 8:
+                {
+                    current.kind = Token.Kind21;
+                }
+                break;
+            case 9:
+                {
+                    current.kind = Token.Kind22;
+                }
+                break;
+            case 10:
+                {
+                    current.kind = Token.Kind23;
+                }
+                break;
+            case 11:
+                {
+                    current.kind = Token.Kind24;
+                }
+                break;
+            case 12:
+                {
+                    current.kind = Token.Kind25;
+                }
+                break;
+            case 13:
+                {
+                    current.kind = Token.Kind26;
+                }
+                break;
+            case 14:
+                {
+                    current.kind = Token.Kind27;
+                }
+                break;
+            case 17:
+                {
+                    ReadVariable();
+                }
+                break;
+            case 18:
+                {
+                    ReadVariable();
+                }
+                break;
+            case 20:
+                {
+                    ReadCall();
+                }
+                break;
+            case 22:
+                {
+                    current.kind = Token.Kind33;
+                }
+                break;
+            case 24:
+                {
+                    current.kind = Token.Kind29;
+                }
+                break;
+            case 25:
+                {
+                    current.kind = Token.Kind29;
+                }
+                break;
+            case 28:
+                {
+                    current.kind = Token.Kind28;
+                }
+                break;
+            case 29:
+                {
+                    ReadEventCall();
+                }
+                break;
+            // These bytes and unknown ones leave the current kind as it was.
+            case 15:
+            case 16:
+            case 19:
+            case 21:
+            case 23:
+            case 26:
+            case 27: break;
+            default:
+                break;
+        }
+    }
+
+    static void ReadVariable()
+    {
+        // The low 2 bits pick the table and the rest is the row: 13 gives mode 1, row 3.
+        int value = ReadPackedInt();
+        int mode = value & 3;
+        value >>= 2;
+        if (mode == 0)
+        {
+            TableBuilder.Entry section = ResourceTable.SectionsTable.entries[value] as TableBuilder.Entry;
+            current.kind = Token.Kind35;
+            current.name = AppGlobals.Names.GetName(section.nameId);
+        }
+        else if (mode == 1)
+        {
+            VariableTable.Variable variable = ResourceTable.TypesTable.entries[value] as VariableTable.Variable;
+            current.kind = Token.Kind36;
+            current.index = value;
+            current.name = AppGlobals.Names.GetName(variable.nameId);
+        }
+    }
+
+    /// <summary>
+    /// Big-endian packed integer: high bit clear gives one byte, bits 10 give two bytes with 14
+    /// value bits, bits 11 give four bytes with 29 value bits. Example: 0x81 0x05 gives 0x105 =
+    /// 261.
+    /// </summary>
+    static int ReadPackedInt()
+    {
+        int value = 0;
+        byte h0 = reader.ReadByte();
+        if ((h0 & 128) == 0)
+        {
+            value = h0;
+        }
+        else
+        {
+            byte h1 = reader.ReadByte();
+            if ((h0 & 64) == 0)
+            {
+                h0 &= 63;
+                value = (h0 << 8) + h1;
+            }
+            else
+            {
+                byte h2 = reader.ReadByte();
+                byte h3 = reader.ReadByte();
+                h0 &= 31;
+                value = (h0 << 24) + (h1 << 16) + (h2 << 8) + h3;
+            }
+        }
+        return value;
+    }
+}

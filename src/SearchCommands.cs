@@ -1,0 +1,78 @@
+using System;
+using System.Windows.Forms;
+
+class SearchCommands
+{
+
+	/// <summary>
+	/// Returns at once if CommandHub reports true. Otherwise clears the search box and searches
+	/// only when the dialog closes with OK.
+	/// </summary>
+	internal static void FindNext()
+	{
+		if (CommandHub.DeleteOps._4 () == true)
+		{
+			return;
+		}
+		findForm.cyk.Text = ""; if (findForm.ShowDialog () == System.Windows.Forms.DialogResult.OK)
+		{
+			// A new term goes to the top of the history list; a term already in the list keeps its
+			// place.
+			lastFindWhat = findForm.cyk.Text; if (! findForm.cyk.Items.Contains (lastFindWhat)) findForm.cyk.Items.Insert (0, lastFindWhat); UpdateFindOptions (); int beg = currentRichTextBox.SelectionStart; int end = currentRichTextBox.SelectionStart + currentRichTextBox.SelectionLength; int pos = 0; if (findForm.cyp.Checked)
+			{
+				// With cyp checked, the search runs from the selection start to the end of the
+				// text, or from the start of the text when _5 is checked.
+				if (findForm._5.Checked)
+				{
+					pos = currentRichTextBox.Find (lastFindWhat, 0, lastFindOptions);
+				}
+				else
+				{
+					pos = currentRichTextBox.Find (lastFindWhat, beg, lastFindOptions);
+				}
+			}
+			else
+			{
+				// Otherwise the search is limited to the current selection; a selection starting
+				// at 10 with length 5 searches positions 10 to 15.
+				pos = currentRichTextBox.Find (lastFindWhat, beg, end, lastFindOptions);
+			}
+			if (pos < 0) ShowNotFound (); currentRichTextBox.Focus ();
+		}
+	}
+
+	internal static void FindPrevious()
+	{
+		if (CommandHub.DeleteOps._4 () == true)
+		{
+			return;
+		}
+		ContextRichTextBox trb = null; if (trb != null && trb == currentRichTextBox)
+		{
+			int beg = currentRichTextBox.SelectionStart; int pos = 0; if (findForm._4.Checked)
+			{
+				pos = currentRichTextBox.Find (lastFindWhat, beg + 1, lastFindOptions);
+			}
+			else
+			{
+				pos = currentRichTextBox.Find (lastFindWhat, 0, beg - 1, lastFindOptions);
+			}
+			if (pos < 0) ShowNotFound (); currentRichTextBox.Focus ();
+		}
+	}
+
+	private static void UpdateFindOptions()
+	{
+		// Options are rebuilt on every search, so a cleared box removes its flag. The initial
+		// WholeWord and MatchCase value lasts only until the first search.
+		lastFindOptions = System.Windows.Forms.RichTextBoxFinds.None; if (findForm.cyn.Checked) lastFindOptions |= System.Windows.Forms.RichTextBoxFinds.WholeWord; if (findForm.cym.Checked) lastFindOptions |= System.Windows.Forms.RichTextBoxFinds.MatchCase; if (findForm.cyr.Checked) lastFindOptions |= System.Windows.Forms.RichTextBoxFinds.Reverse;
+	}
+
+	private static void ShowNotFound()
+	{
+		MessageBox.Show (notFoundPrefix + lastFindWhat + notFoundSuffix, notFoundCaption, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Information);
+	}
+
+	private static string notFoundPrefix = Strings._195(); private static string notFoundSuffix = Strings._350(); private static string notFoundCaption = Strings._397();
+	private static DisSharp.SearchForm findForm = new DisSharp.SearchForm(); private static ContextRichTextBox currentRichTextBox = null; private static RichTextBoxFinds lastFindOptions = RichTextBoxFinds.WholeWord | RichTextBoxFinds.MatchCase; private static string lastFindWhat = null;
+}

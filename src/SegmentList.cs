@@ -1,0 +1,37 @@
+using System.Collections;
+
+internal class SegmentList
+{
+	internal void Clear()
+	{
+		items.Clear();
+	}
+
+	internal void Add(IEmitItem x)
+	{
+		items.Add(x);
+	}
+
+	/// <summary>
+	/// Writes items newest first, with SyntaxToken13 between them; for items A, B, C the output is
+	/// C, B, A.
+	/// </summary>
+	internal void WriteTo(CodeWriter x)
+	{
+		int count = items.Count;
+		for (int i = 0; i < count; i++)
+		{
+			if (i > 0)
+			{
+				x.Write(SyntaxTokens.SyntaxToken13);
+			}
+			x.Write(items[count - 1 - i] as IEmitItem);
+		}
+	}
+
+	private ArrayList items = new ArrayList();
+
+	public SegmentList()
+	{
+	}
+}

@@ -1,0 +1,19 @@
+using System.Windows.Forms;
+
+internal class ShowSaveCommand : ProtectedCommand
+{
+	internal override void Execute(object x)
+	{
+		if (CommandHub.IsEmpty())
+			return;
+
+		// ItemCommand26 runs first. The listing is then built and added as a node.
+		CommandBase.ItemCommand26.Execute(null);
+
+		CodeWriter f = new CodeWriter();
+
+		ListingWriter._1(f);
+		f._3();
+		CommandHub.AddNode(f, (TreeItem)AppGlobals.Project.redoStack, Strings._581(), 1);
+	}
+}

@@ -1,0 +1,19 @@
+class ShowSelectedItemCommand : PermissionCommand
+{
+	internal override void Execute( object parameter )
+	{
+		// With nothing loaded there is no selected item to show.
+		if( CommandHub.IsEmpty() )
+			return;
+		TreeItem item = AppGlobals.SelectedItem;
+		if( item.IsRelevant )
+		{
+			// Output is built in a fresh writer and handed to the hub as a new node labelled with
+			// the item's name.
+			var bw = new CodeWriter( true );
+			item.EmitExit( bw );
+			bw.NewLine();
+			CommandHub.AddNodeWithFlags( bw, item, item.Name, 0, 0 );
+		}
+	}
+}

@@ -1,0 +1,26 @@
+class SignedByteLiteral : BranchBase
+{
+    internal sbyte Value;
+
+    internal SignedByteLiteral(int position, Owner owner, sbyte value)
+    {
+        offset = position;
+        this.owner = owner;
+        this.Value = value;
+    }
+
+    /// <summary>
+    /// In hex the two's-complement form is printed after the prefix, so -1 appears as "FF".
+    /// </summary>
+    internal override void EmitJump(CodeWriter writer)
+    {
+        if (DisplayOptions.HexValues)
+        {
+            writer._1(new ResourceName(Prefix.aaa + this.Value.ToString("X")));
+        }
+        else
+        {
+            writer._1(new ResourceName(this.Value.ToString()));
+        }
+    }
+}

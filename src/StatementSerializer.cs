@@ -1,0 +1,42 @@
+using System;
+using System.Windows.Forms;
+
+partial class StatementSerializer
+{
+	internal static void WriteAll(Writer w)
+	{
+		// The count of pending statements is written as a ushort, and ReadAll reads it back as
+		// one. The secondary map is written after all statements.
+		CodeNode.NodeRegistry.Reset (); NullHolder._1 (CacheRegistry.Pending, 0); w.Write ((ushort)(CacheRegistry.Pending.Count)); for (int i = 0; i < CacheRegistry.Pending.Count; ++ i)
+		{
+			CodeNode stmt = CacheRegistry.Pending[i] as CodeNode; stmt.Serialize(w);
+		}
+		CodeNode.NodeRegistry.secondaryMap._1(w);
+	}
+
+	internal static void ReadAll(CodeWriter writer, ByteReader r)
+	{
+		// Both registries are cleared first, so nodes left over from an earlier read cannot be
+		// matched by references in this one.
+		CacheRegistry.Reset(); CodeNode.NodeRegistry.Reset (); ushort n = r.ReadUInt16(); for (int i = 0; i < n; ++ i)
+		{
+			CodeNode stmt = NodeFactory._1(r); CacheRegistry.Pending.Add (stmt);
+		}
+		// References are resolved only after every statement and the map are read: orphan i is
+		// linked to the node at the index primaryMap stores for i.
+		CodeNode.NodeRegistry.secondaryMap._1(r); for (int i = 0; i < CodeNode.NodeRegistry.orphans.Count; ++ i)
+		{
+			CodeNode holder = CodeNode.NodeRegistry.orphans[i] as CodeNode; CodeNode target = CodeNode.NodeRegistry.nodes[(int)CodeNode.NodeRegistry.primaryMap._1(i)] as CodeNode; holder.OnDetach(target);
+		}
+		if (CodeNode.NodeRegistry.secondaryMap.dfd > 0)
+		{
+			for (int i = 0; i < CacheRegistry.Pending.Count; ++ i)
+			{
+				CodeNode stmt = CacheRegistry.Pending[i] as CodeNode; stmt.Assign ();
+			}
+		}
+		_1(writer);
+	}
+
+	private static CodeWriter codeWriter = null;
+}

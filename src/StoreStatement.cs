@@ -1,0 +1,54 @@
+using System;
+/// <summary>
+/// Emits target, an operator, the keyword, the offset and a name, ending with the statement
+/// terminator.
+/// </summary>
+internal class StoreStatement : CodeNode
+{
+	internal DataType Target;
+	internal uint Offset;
+	internal StoreStatement()
+	{
+	}
+	internal StoreStatement(DataType target, uint offset)
+	{
+		this.Target = target;
+		// The offset goes through the converter on construction; deserialized values are kept raw.
+		this.Offset = Converter._1(offset);
+	}
+	internal override ElementKind Type
+	{
+		get
+		{
+			return ElementKind.Store;
+		}
+	}
+	internal override void EmitBody(CodeWriter writer)
+	{
+		writer._3();
+		this.Target.Emit(writer);
+		writer._1(SyntaxTokens.SyntaxToken28);
+		writer._1(Keywords._76);
+		SessionState._1(writer, this.Offset);
+		writer._1(KnownNames.AssemblyName);
+		writer._1(SyntaxTokens.SyntaxToken19);
+	}
+	/// <summary>
+	/// Target comes before Offset; DeserializeBody reads them in the same order.
+	/// </summary>
+	internal override void SerializeBody(Writer writer)
+	{
+		this.Target.Serialize(writer);
+		writer.Write(this.Offset);
+	}
+	internal override void DeserializeBody(ByteReader reader)
+	{
+		this.Target = NodeFactory._2(reader);
+		this.Offset = reader.ReadUInt32();
+	}
+	internal override CodeNode Normalize()
+	{
+		this.Target = this.Target.NormalizeFinal();
+		return this;
+	}
+}

@@ -1,0 +1,198 @@
+internal partial class StrandMerger {
+    // A linked list node
+    private partial class Strand {
+	// Linked list fields
+	internal StrandMerger.Strand NextJoint;
+	internal StrandMerger.Strand NextStrand;
+	/// <summary>
+	/// A joint list is reached through NextJoint. Each element's Target points at the strand it
+	/// joins.
+	/// </summary>
+	internal StrandMerger.Strand Target;
+	// This node
+	// If Children==null then this node is a leaf
+	internal SelectedEntry Leaf;
+	// Else is the root of a new subtree
+	internal StrandMerger.Strand[] Children;
+	// Polarity of children
+	internal bool Polarity;
+	// Construct a leaf node
+	internal Strand(SelectedEntry x, StrandInfo y) {
+	    this.Leaf = x;
+	    this.Info = y;
+	}
+	// Construct an internal node
+	internal Strand(StrandMerger.Strand[] x, bool y) {
+	    this.Children = x;
+	    this.Polarity = y;
+	}
+    }
+    // Root of all strands
+    private static StrandMerger.Strand root;
+    // Number of strands
+    private static int strandCount = 100;
+    // Work array used to store strands
+    private static StrandMerger.Strand[] workArray = new StrandMerger.Strand[100];
+    // Flags on choice execution
+    private static bool isSequence;
+    private static bool isParallel;
+    private static bool isAll;
+    private static bool changed;
+    // Plain "or" statement
+    internal static DataType BuildOr(bool x) {
+	// All three mode flags are reset before each build because they are static and would otherwise
+	// carry over from the previous call.
+	StrandMerger.isSequence = false;
+	StrandMerger.isParallel = false;
+	StrandMerger.isAll = false;
+	return StrandMerger.Build(x);
+    }
+    // Sequence statement
+    internal static DataType BuildSequence(bool x) {
+	StrandMerger.isSequence = true;
+	StrandMerger.isParallel = false;
+	StrandMerger.isAll = false;
+	return StrandMerger.Build(x);
+    }
+    // Parallel statement
+    internal static DataType BuildParallel(bool x) {
+	StrandMerger.isSequence = false;
+	StrandMerger.isParallel = true;
+	StrandMerger.isAll = false;
+	return StrandMerger.Build(x);
+    }
+    // All statement
+    internal static DataType BuildAll(bool x) {
+	StrandMerger.isSequence = false;
+	StrandMerger.isParallel = false;
+	StrandMerger.isAll = true;
+	return StrandMerger.Build(x);
+    }
+    // Test if strand x is not on its own joint list
+    private static bool IsNotJoined(StrandMerger.Strand x) {
+	// Only the strands after x are scanned; x itself is not checked as its own target.
+	for (StrandMerger.Strand y = x.NextJoint; y != null; y = y.NextJoint) {
+	    if (y.Target == x) {
+		return false;
+	    }
+	}
+	return true;
+    }
+    // Put the first n strands from x on array y
+    private static void CopyStrands(StrandMerger.Strand x, StrandMerger.Strand[] y, int @as) {
+	StrandMerger.Strand by = x;
+	for (int @do = 0; @do < @as; @do++) {
+	    y[@do] = by;
+	    by = by.NextStrand;
+	}
+    }
+    private static DataType BuildGroup(StrandMerger.Strand[] x, bool y, bool @as) {
+	DataType[] by = new DataType[x.Length];
+	// The last child is built with a final argument of 1 and all the others with 0, so it gets
+	// different handling. An empty array would make this index -1.
+	int @do = x.Length - 1;
+	int @if = 0;
+	for (;
+	     @if < @do; @if = @if + 1) {
+	    by[@if] = StrandMerger.BuildStrand(x[@if], y, @as, 0);
+	}
+	by[@do] = StrandMerger.BuildStrand(x[@do], y, @as, 1);
+	if (StrandMerger.isSequence) {
+	    int @in;
+	    // Sequence mode uses kind 1 when y is false and 8 when y is true. Other modes use the
+	    // reverse.
+	    if (!y) {
+		@in = 1;
+	    } else {
+		@in = 8;
+	    }
+	    return new SequenceNode3(@in, by);
+	}
+	int @is;
+	if (!y) {
+	    @is = 8;
+	} else {
+	    @is = 1;
+	}
+	return new SequenceNode3(@is, by);
+    }
+    // Replace leaf strand with activities
+    private static DataType BuildLeaf(SelectedEntry x, bool y, bool @as) {
+	if (StrandMerger.isSequence) {
+	    // In sequence mode both flags follow !y. Otherwise the second flag follows y.
+	    TreeNavigator.Apply(x, !y, !y);
+	} else {
+	    TreeNavigator.Apply(x, !y, y);
+	}
+	return x.innerExpression;
+    }
+    // Repeatedly remove deadlocks
+    private static void RemoveDeadlocks() {
+	int x = 0;
+	bool y = true;
+	// Each pass merges at most one child and then rescans from the root. The loop stops at 200
+	// passes even if changes keep happening.
+	do {
+	    StrandMerger.changed = false;
+	    StrandMerger.FindDeadlock(StrandMerger.root);
+	    if (!StrandMerger.changed) {
+		y = false;
+	    }
+	    x++;
+	} while (y && x < 200);
+    }
+    // Find an s-s p-p deadlock
+    private static void FindDeadlock(StrandMerger.Strand x) {
+	if (x.Children == null) {
+	    return;
+	}
+	StrandMerger.Strand[] y = x.Children;
+	bool @as = x.Polarity;
+	for (int by = 0; by < y.Length; by++) {
+	    StrandMerger.Strand @do = y[by];
+	    if (@do.Children != null) {
+		// A child with the same polarity as its parent is flattened into the parent. The merge
+		// replaces the array being walked, so scanning stops here.
+		if (@do.Polarity == @as) {
+		    StrandMerger.MergeChild(x, by);
+		    StrandMerger.changed = true;
+		    return;
+		}
+		StrandMerger.FindDeadlock(@do);
+	    }
+	}
+    }
+    // Merge child y into node x, to eliminate a deadlock
+    private static void MergeChild(StrandMerger.Strand x, int y) {
+	StrandMerger.Strand[] @as = x.Children;
+	StrandMerger.Strand by = @as[y];
+	StrandMerger.Strand[] @do = by.Children;
+	// Example: four children where child 1 has three children gives 4+3-1 = 6 slots, with the
+	// grandchildren placed at 1..3.
+	StrandMerger.Strand[] @if = new StrandMerger.Strand[@as.Length + @do.Length - 1];
+	for (int @in = 0; @in < y; @in++) {
+	    @if[@in] = @as[@in];
+	}
+	for (int @is = 0; @is < @do.Length; @is++) {
+	    @if[y + @is] = @do[@is];
+	}
+	for (int @is = 0; @is < @as.Length - y - 1; @is++) {
+	    @if[y + @do.Length + @is] = @as[y + 1 + @is];
+	}
+	x.Children = @if;
+    }
+    // Store the removable joints on the scratch pad
+    private static void StoreJoints() {
+	StrandMerger.StoreLastJoint(StrandMerger.root.Children);
+    }
+    private static void StoreLastJoint(StrandMerger.Strand[] x) {
+	// Only the last child is followed at each level, down to a single leaf. An empty Children
+	// array would fail here.
+	StrandMerger.Strand y = x[x.Length - 1];
+	if (y.Children != null) {
+	    StrandMerger.StoreLastJoint(y.Children);
+	} else {
+	    TreeNavigator.Apply(y.Leaf, true, false);
+	}
+    }
+}

@@ -1,0 +1,93 @@
+using System.Collections;
+using System.Collections.Specialized;
+
+internal class StringBlock
+{
+    internal int offset;
+    internal int length;
+    internal System.Collections.Specialized.StringCollection strings = new System.Collections.Specialized.StringCollection();
+    internal System.Collections.Hashtable indexMap = new System.Collections.Hashtable();
+
+    internal StringBlock(int offset, int length)
+    {
+        this.offset = offset;
+        this.length = length;
+    }
+
+    /// <summary>
+    /// Each entry starts with a skipped byte followed by a compressed length of 1, 2 or 4 bytes. A
+    /// high bit of 0 means one byte. A pattern of 10 gives 14 bits over two bytes, for example 0x81
+    /// 0x02 = 258. A pattern of 11 gives 29 bits over four bytes.
+    /// </summary>
+    internal void ReadStrings(ByteReader reader)
+    {
+        reader.SetPosition(this.offset);
+
+        int finish = this.offset + this.length;
+        int stringCount = 0;
+        int stringSign;
+
+        int base1 = reader.Position;
+
+        while (reader.Position < finish)
+        {
+            reader.ReadByte();
+            // The key is the position of the length prefix, relative to the start of the block.
+            // GetString expects exactly that offset.
+            int absPos = reader.Position;
+            byte b1 = reader.ReadByte();
+
+            if ((b1 & 128) == 0)
+            {
+                stringSign = b1;
+            }
+            else
+            {
+                byte b2 = reader.ReadByte();
+
+                if ((b1 & 64) == 0)
+                {
+                    b1 &= 63;
+                    stringSign = (b1 << 8) + b2;
+                }
+                else
+                {
+                    byte b3 = reader.ReadByte();
+                    byte b4 = reader.ReadByte();
+                    b1 &= 31;
+                    stringSign = (b1 << 24) + (b2 << 16) + (b3 << 8) + b4;
+                }
+            }
+
+            // An entry with zero length is not stored and takes no index.
+            if (stringSign > 0)
+            {
+                string sString;
+
+                // An odd length means there is one trailing byte after the UTF-16 characters. Only
+                // length-1 bytes are decoded.
+                if ((stringSign % 2) == 0)
+                {
+                    sString = reader.ReadUnicodeString(stringSign);
+                }
+                else
+                {
+                    sString = reader.ReadUnicodeString(stringSign - 1);
+                }
+
+                this.strings.Add(sString);
+                this.indexMap.Add(absPos - base1, stringCount);
+                ++stringCount;
+            }
+        }
+    }
+
+    /// <summary>
+    /// The offset must be one that ReadStrings recorded. Any other offset makes the cast to int
+    /// fail.
+    /// </summary>
+    internal string GetString(int offset)
+    {
+        return this.strings[(int)this.indexMap[offset]];
+    }
+}

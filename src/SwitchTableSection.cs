@@ -1,0 +1,51 @@
+/// <summary>
+/// The association index carries a tag in its low bit. Tag 0 yields code 20 and tag 1 yields code
+/// 23. The rest of the bits are the row.
+/// </summary>
+internal class SwitchTableSection : RecordBase {
+    private bool useLongMethod;
+    private bool useLongAssociation;
+
+    internal SwitchTableSection(ModuleContext context) : base(context) {
+    }
+
+    internal override BlockKind Kind
+    {
+        get{ return BlockKind.MethodSemantics;}
+    }
+
+    internal override void ReadEntries(ByteReader reader) {
+        bool longMethod = Options.abr._2();
+        // The association index is wide only when both referenced tables need wide indexes.
+        bool longAssociation = Options.acf._3() && Options.aci._3();
+        for (int i = 0; i < Count; i++) {
+            SwitchEntry entry = new SwitchEntry();
+            entry.Key = reader.ReadUInt16();
+            entry.Flag = reader.ReadCount(longMethod);
+            int raw = reader.ReadCount(longAssociation);
+            int tag = raw & 1;
+            int kind = tag;
+            switch (kind) {
+                case 0: entry.Code = 20; break;
+                case 1: entry.Code = 23; break;
+                default: entry.Code = 255; break;
+            }
+            // Example: raw 7 gives tag 1, so code 23 and Extra 3.
+            entry.Extra = (int)((uint)raw >> 1);
+            Entries.Add(entry);
+        }
+    }
+
+    internal override void ComputeSize() {
+        this.useLongMethod = Options.abr._2();
+        this.useLongAssociation = Options.acf._3() && Options.aci._3();
+        ComputedSize = 2 + GetIndexSize(this.useLongMethod) + GetIndexSize(this.useLongAssociation);
+    }
+
+    internal class SwitchEntry {
+        internal ushort Key;
+        internal int Flag;
+        internal int Extra;
+        internal byte Code;
+    }
+}

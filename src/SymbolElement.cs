@@ -1,0 +1,54 @@
+internal class SymbolElement : TreeItem
+{
+    internal Layout.w Element;
+
+    /// <summary>
+    /// The name is not kept on this item. It is read from and written to AppGlobals.Options keyed
+    /// by Element.vq.
+    /// </summary>
+    internal override string Name
+    {
+        get
+        {
+            return AppGlobals.Options._1(Element.vq);
+        }
+        set
+        {
+            AppGlobals.Options._1(Element.vq, value);
+        }
+    }
+
+    internal override NodeKind2 Kind { get { return NodeKind2.Symbol; } }
+
+    internal override int ImageIndex { get { return (int)Icons.ImageIndex10; } }
+
+    /// <summary>
+    /// Load treats the saved vo as a FieldsTable index and links that element back to this item, so
+    /// vo must be the element's index there.
+    /// </summary>
+    internal override void Save(Writer _writer)
+    {
+        _writer.Write(Element.vo);
+    }
+
+    internal override void Load(InputStream _reader)
+    {
+        int index = _reader.ReadInt32();
+        Element = ResourceTable.FieldsTable.entries[index] as Layout.w;
+        ((RecordItem)Element)._1 = this;
+    }
+
+    internal override bool IsPersistent { get { return true; } }
+
+    internal override bool Activate()
+    {
+        FontEmitter.EmitFont(this, TreeItem.Context, Element);
+
+        return true;
+    }
+
+    internal override void EmitEntry(CodeWriter _writer)
+    {
+        FontEmitter._2(this, _writer, Element);
+    }
+}

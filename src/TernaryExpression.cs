@@ -1,0 +1,55 @@
+internal partial class TernaryExpression : DataType {
+	internal DataType Consequent;
+	internal DataType Alternative;
+	internal bool IsFinal;
+	internal TernaryExpression() {
+	}
+	/// <summary>
+	/// The constructor takes the alternative before the consequent; the fields are assigned by
+	/// name.
+	/// </summary>
+	internal TernaryExpression(DataType alternative, DataType consequent, OperatorKind op) {
+		this.Consequent = consequent;
+		this.Alternative = alternative;
+		this.Operator = op;
+	}
+	internal override NodeKind Type {
+		get {
+			return NodeKind.Ternary;
+		}
+	}
+	/// <summary>
+	/// Parentheses are left out only after NormalizeFinal has marked the expression as final.
+	/// </summary>
+	internal override void Emit(CodeWriter writer) {
+		if (!this.IsFinal) {
+			writer.Write(SyntaxTokens.SyntaxToken10);
+		}
+		this.Consequent.Emit(writer);
+		this.WriteOperator(writer, this.Operator);
+		this.Alternative.Emit(writer);
+		if (!this.IsFinal) {
+			writer.Write(SyntaxTokens.SyntaxToken12);
+		}
+	}
+	/// <summary>
+	/// Byte order: operator, consequent, alternative, final flag; DeserializeBody must read in the
+	/// same order.
+	/// </summary>
+	internal override void SerializeBody(Writer writer) {
+		writer.Write((byte)this.Operator);
+		this.Consequent.Serialize(writer);
+		this.Alternative.Serialize(writer);
+		writer.Write(this.IsFinal);
+	}
+	internal override void DeserializeBody(ByteReader reader) {
+		this.Operator = (OperatorKind)reader.ReadByte();
+		this.Consequent = NodeFactory.ReadExpression(reader);
+		this.Alternative = NodeFactory.ReadExpression(reader);
+		this.IsFinal = reader.ReadBool();
+	}
+	internal override DataType NormalizeFinal() {
+		this.IsFinal = true;
+		return this.Normalize();
+	}
+}

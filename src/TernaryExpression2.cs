@@ -1,0 +1,61 @@
+class TernaryExpression2 : DataType
+{
+    internal DataType Condition;
+    internal DataType WhenTrue;
+    internal DataType WhenFalse;
+
+    internal TernaryExpression2()
+    {
+    }
+
+    internal TernaryExpression2(DataType condition, DataType whenTrue, DataType whenFalse)
+    {
+        this.Condition = condition;
+        this.WhenTrue = whenTrue;
+        this.WhenFalse = whenFalse;
+    }
+
+    internal override NodeKind Type { get  { return NodeKind.et; } }
+    internal override bool IsReference { get  { return true; } }
+
+    /// <summary>
+    /// Output order is condition, token, true branch, token, false branch, token.
+    /// </summary>
+    internal override void Emit(CodeWriter writer)
+    {
+        Condition.Emit(writer);
+        writer._1(SyntaxTokens.SyntaxToken08);
+        WhenTrue.Emit(writer);
+        writer._1(SyntaxTokens.SyntaxToken15);
+        WhenFalse.Emit(writer);
+        writer._1(SyntaxTokens.SyntaxToken09);
+    }
+
+    /// <summary>
+    /// The order must match DeserializeBody: condition, true branch, false branch.
+    /// </summary>
+    internal override void SerializeBody(Writer writer)
+    {
+        Condition.Serialize(writer);
+        WhenTrue.Serialize(writer);
+        WhenFalse.Serialize(writer);
+    }
+
+    internal override void DeserializeBody(ByteReader reader)
+    {
+        Condition = NodeFactory._2(reader);
+        WhenTrue = NodeFactory._2(reader);
+        WhenFalse = NodeFactory._2(reader);
+    }
+
+    internal override DataType Normalize()
+    {
+        // Both branches pass through DecodeState._2 before they are normalized.
+        WhenTrue = DecodeState._2(WhenTrue);
+        WhenFalse = DecodeState._2(WhenFalse);
+        Condition = Condition.Normalize();
+        WhenTrue = WhenTrue.NormalizeFinal();
+        WhenFalse = WhenFalse.NormalizeFinal();
+        return this;
+    }
+}

@@ -1,0 +1,13 @@
+internal class ToggleCommand : AlwaysEnabledCommand
+{
+	internal override void Reset()
+	{
+		SetChecked(DisplayOptions.AutoDecompile);
+	}
+
+	internal override void Execute(object x)
+	{
+		DisplayOptions.AutoDecompile = !DisplayOptions.AutoDecompile;
+		SetChecked(DisplayOptions.AutoDecompile);
+	}
+}

@@ -1,0 +1,46 @@
+class TreeLoader
+{
+    private static string errorCaption = Strings._810();
+
+    internal static bool Open(string path)
+    {
+        return Open(path, false);
+    }
+
+    internal static bool Open(string path, bool flag)
+    {
+        return Open(path, flag, false);
+    }
+
+    internal static void OpenHidden(string path)
+    {
+        Open(path, false, true);
+    }
+
+    /// <summary>
+    /// When hidden, the node is not added to the tree or selected, but it is still queued and
+    /// registered.
+    /// </summary>
+    static private bool Open(string path, bool flag, bool hidden)
+    {
+        try
+        {
+            TreeNavigator2.TreeNodeItem node = ModuleContext2._3(path);
+            if (!hidden)
+            {
+                node.Collapse();
+                TreeNavigator2.cby.Nodes.Add(node);
+                TreeNavigator2.cby.SelectedNode = node;
+            }
+            CommandHub.Enqueue(node.Item);
+            AppGlobals._1(node.Item);
+            return true;
+        }
+        catch (System.Exception ex)
+        {
+            // Any failure is shown in a message box, and the method then returns false.
+            System.Windows.Forms.MessageBox.Show(ex.Message, errorCaption, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
+            return false;
+        }
+    }
+}

@@ -1,0 +1,404 @@
+using System;
+using System.Collections;
+
+partial class TypeNameWriter
+{
+	static string shortTypeName;
+	static string longTypeName;
+	static System.Text.StringBuilder builder = new System.Text.StringBuilder( 100 );
+	/// <summary>
+	/// Ending trimmed off type names by TrimSuffix.
+	/// </summary>
+	static string suffix = Strings.Fragment75();
+	static ByteReader reader = new ByteReader();
+	static ByteReader blobReader = new ByteReader();
+
+	static TypeNameWriter()
+	{
+		// One shared builder is reused for both names, so it is cleared before each is assembled.
+		builder.Length = 0;
+		builder.Append( Strings.Fragment513() );
+		builder.Append( Strings.Fragment761() );
+		builder.Append( Strings.Fragment278() );
+		builder.Append( Strings.Fragment688() );
+		builder.Append( Strings.Fragment566() );
+		builder.Append( Strings.Fragment221() );
+		shortTypeName = builder.ToString();
+		
+		builder.Length = 0;
+		builder.Append( Strings.Fragment835() );
+		builder.Append( Strings.Fragment688() );
+		builder.Append( Strings.Fragment513() );
+		builder.Append( Strings.Fragment761() );
+		builder.Append( Strings.Fragment835() );
+		builder.Append( Strings.Fragment688() );
+		builder.Append( Strings.Fragment278() );
+		builder.Append( Strings.Fragment688() );
+		builder.Append( Strings.Fragment566() );
+		builder.Append( Strings.Fragment221() );
+		longTypeName = builder.ToString();
+	}
+
+	/// <summary>
+	/// Only one trailing copy of the suffix is removed; names without it come back unchanged.
+	/// </summary>
+	static string TrimSuffix( string name )
+	{
+		if( name.EndsWith( suffix ) )
+		{
+			return name.Substring( 0, name.Length - suffix.Length );
+		}
+		return name;
+	}
+
+	/// <summary>
+	/// Writes the generic arguments from the resources table and then the named arguments from the
+	/// signature, all inside one bracket pair.
+	/// </summary>
+	static void WriteArguments( CodeWriter writer, byte[] signature, EntryTable.EntryRecord entry )
+	{
+		// The shared reader is pointed at this signature, so the method is not reentrant.
+		reader.Buffer( signature );
+
+		bool first = true;
+
+		int n = entry.Layer;
+		if( n > 0 )
+		{
+			ArrayList list = ResourceTable.ResourcesTable.entries;
+			for( int n2 = 0; n2 < n; n2++ )
+			{
+				if( first )
+				{
+					writer.Write( SyntaxTokens.SyntaxToken10 );
+					first = false;
+				}
+				if( n2 > 0 )
+				{
+					writer.Write( SyntaxTokens.SyntaxToken15 );
+				}
+				// Generic parameter records are stored next to each other, starting at
+				// entry.Start.
+				FlagRecordCollection.FlagRecord record = list[entry.Start + n2] as FlagRecordCollection.FlagRecord;
+				WriteValue( writer, record.ValueType, record.Length );
+			}
+		}
+
+		// Named-argument count, read as 2 bytes.
+		int count = reader.ReadUInt16();
+		for( int n2 = 0; n2 < count; n2++ )
+		{
+			if( first )
+			{
+				writer.Write( SyntaxTokens.SyntaxToken10 );
+				first = false;
+			}
+			// A separator is needed before the first named argument when generic arguments were
+			// already written.
+			if( n2 > 0 || n > 0 )
+			{
+				writer.Write( SyntaxTokens.SyntaxToken15 );
+			}
+
+			// Skips the byte ahead of the element type.
+			reader.Position++;
+			Token token = ReadElementType( reader );
+			
+			// The name is a length-prefixed string whose length uses the compressed encoding.
+			writer.Write( new ResourceName( reader.ReadString( ReadCompressedLength() ) ) );
+			writer.Write( SyntaxTokens.SyntaxToken28 );
+			WriteValue( writer, token, 0 );
+		}
+
+		// Nothing is written, not even brackets, when both lists are empty.
+		if( !first )
+		{
+			writer.Write( SyntaxTokens.SyntaxToken12 );
+		}
+	}
+
+	/// <summary>
+	/// Same layout as the EntryRecord overload, but the generic parameters come from the data table
+	/// starting at Size.
+	/// </summary>
+	static void WriteArguments( CodeWriter x, byte[] y, ModifierTable.ModifierEntry z )
+	{
+		reader.Buffer( y );
+
+		// generic arguments
+		bool first = true;
+
+		int n = z.Rank;
+		if( n > 0 )
+		{
+			ArrayList list = ResourceTable.DataTable.entries;
+			for( int n2 = 0; n2 < n; n2++ )
+			{
+				if( first )
+				{
+					x.Write( SyntaxTokens.SyntaxToken10 );
+					first = false;
+				}
+				if( n2 > 0 )
+				{
+					x.Write( SyntaxTokens.SyntaxToken15 );
+				}
+				GenericParameterTable.GenericParameter parameter = list[z.Size + n2] as GenericParameterTable.GenericParameter;
+				WriteValue( x, parameter.ValueType, parameter.Length );
+			}
+		}
+
+		// method arguments
+		int count = reader.ReadUInt16();
+		for( int n2 = 0; n2 < count; n2++ )
+		{
+			if( first )
+			{
+				x.Write( SyntaxTokens.SyntaxToken10 );
+				first = false;
+			}
+			if( n2 > 0 || n > 0 )
+			{
+				x.Write( SyntaxTokens.SyntaxToken15 );
+			}
+			reader.Position++;
+			Token token = ReadElementType( reader );
+			x.Write( new ResourceName( reader.ReadString( ReadCompressedLength() ) ) );
+			x.Write( SyntaxTokens.SyntaxToken28 );
+			WriteValue( x, token, 0 );
+		}
+
+		if( !first )
+		{
+			x.Write( SyntaxTokens.SyntaxToken12 );
+		}
+	}
+
+	/// <summary>
+	/// Maps a signature element-type byte to a token; unknown codes give Token.Other.
+	/// </summary>
+	static Token ReadElementType( ByteReader source )
+	{
+		byte code = source.ReadByte();
+		switch( code )
+		{
+			case 2:// bool
+				return Token.Bool;
+			case 3:// char
+				return Token.Char;
+			case 4:// sbyte
+				return Token.SByte;
+			case 5:// byte
+				return Token.Byte;
+			case 6:// short
+				return Token.Short;
+			case 7:// ushort
+				return Token.UShort;
+			case 8:// int
+				return Token.Int;
+			case 9:// uint
+				return Token.UInt;
+			case 10:// long
+				return Token.Long;
+			case 11:// ulong
+				return Token.ULong;
+			case 12:// float
+				return Token.Float;
+			case 13:// double
+				return Token.Double;
+			case 14:// string
+				return Token.String;
+			default:
+				return Token.Other;
+		}
+	}
+	
+	/// <summary>
+	/// Turns '+' into '.' and cuts the name at the first comma, so "A+B, Lib" gives "A.B".
+	/// </summary>
+	static string NormalizeTypeName( string name )
+	{
+		builder.Length = 0;
+		for( int n = 0; n < name.Length; n++ )
+		{
+			if( name[n] == '+' )
+			{
+				builder.Append( '.' );
+			}
+			else if( name[n] == ',' ) // End of assembly qualified part
+			{
+				break;
+			}
+			else
+				builder.Append( name[n] );
+		}
+		return builder.ToString();
+	}
+
+	/// <summary>
+	/// Width comes from the modifier bits; with none of bits 1 to 7 set, four signed bytes are
+	/// read.
+	/// </summary>
+	static long ReadConstant( FieldNode x )
+	{
+		long value = 0;
+		// The checks run in bit order, so the lowest set bit decides the width.
+		if( ( x.Modifiers & 0xFE ) == 0 )
+		{
+			value = reader.ReadInt32();
+		}
+		else if( ( x.Modifiers & 2 ) != 0 )
+		{
+			value = reader.ReadByte();
+		}
+		else if( ( x.Modifiers & 4 ) != 0 )
+		{
+			value = reader.ReadSByte();
+		}
+		else if( ( x.Modifiers & 8 ) != 0 )
+		{
+			value = reader.ReadInt16();
+		}
+		else if( ( x.Modifiers & 16 ) != 0 )
+		{
+			value = reader.ReadUInt16();
+		}
+		else if( ( x.Modifiers & 0x20 ) != 0 )
+		{
+			value = reader.ReadUInt32();
+		}
+		else if( ( x.Modifiers & 0x40 ) != 0 )
+		{
+			value = reader.ReadInt64();
+		}
+		else if( ( x.Modifiers & 0x80 ) != 0 )
+		{
+			// Values above long.MaxValue wrap to negative.
+			value = ( long ) reader.ReadUInt64();
+		}
+		return value;
+	}
+
+	static void WriteBlobElementType( CodeWriter x, int y )
+	{
+		ByteBlobTable.ByteBlobEntry entry = ResourceTable.LabelsTable.entries[y] as ByteBlobTable.ByteBlobEntry;
+		blobReader.Buffer( entry.Data );
+		// Skips the byte ahead of the element type, as in WriteArguments.
+		blobReader.Position++;
+		Token token = ReadElementType( blobReader );
+		WriteElementType( x, token );
+	}
+
+	/// <summary>
+	/// Compressed length: 1 byte when the top bit is clear, 2 bytes under 10xxxxxx, 4 bytes under
+	/// 110xxxxx; e.g. 0x81 0x02 gives 0x102 = 258.
+	/// </summary>
+	static int ReadCompressedLength()
+	{
+		int length;
+		byte first = reader.ReadByte();
+		if( ( first & 0x80 ) == 0 )// zero in msb, lenght in first octet
+		{
+			length = first;
+		}
+		else
+		{
+			byte second = reader.ReadByte();
+			if( ( first & 0x40 ) == 0 )
+			{
+				first &= 0x3f;
+				length = first << 8 | second;
+			}
+			else
+			{
+				byte third = reader.ReadByte();
+				byte fourth = reader.ReadByte();
+				first &= 0x1f;
+				length = first << 24 | second << 16 | third << 8 | fourth;
+			}
+		}
+		return length;
+	}
+
+	/// <summary>
+	/// Codes without a mapping give the zero name.
+	/// </summary>
+	static ResourceName GetKeyword( byte code )
+	{
+		switch( code )
+		{
+			case 2:
+				return KeywordTokens.PrimaryKeyword; 
+			case 3:
+				return KeywordTokens.Keyword02; 
+			case 4:
+				return KeywordTokens.Keyword03; 
+			case 5:
+				return KeywordTokens.Keyword04; 
+			case 6:
+				return KeywordTokens.Keyword05; 
+			case 7:
+				return KeywordTokens.Keyword06; 
+			case 8:
+				return KeywordTokens.Keyword07; 
+			case 9:
+				return KeywordTokens.Keyword08; 
+			case 10:
+				return KeywordTokens.Keyword09; 
+			case 11:
+				return KeywordTokens.Keyword10; 
+			case 12:
+				return KeywordTokens.Keyword11; 
+			case 15:
+				return KeywordTokens.Keyword12; 
+			case 19:
+				return KeywordTokens.Keyword13; 
+			case 20:
+				return KeywordTokens.Keyword14; 
+			case 21:
+				return KeywordTokens.Keyword15; 
+			case 22:
+				return KeywordTokens.Keyword16; 
+			case 23:
+				return KeywordTokens.Keyword17; 
+			case 25:
+				return KeywordTokens.Keyword18; 
+			case 26:
+				return KeywordTokens.Keyword19; 
+			case 27:
+				return KeywordTokens.Keyword20; 
+			case 28:
+				return KeywordTokens.Keyword21; 
+			case 29:
+				return KeywordTokens.Keyword22; 
+			case 30:
+				return KeywordTokens.Keyword23; 
+			case 31:
+				return KeywordTokens.Keyword24; 
+			case 32:
+				return KeywordTokens.Keyword25; 
+			case 34:
+				return KeywordTokens.Keyword26; 
+			case 35:
+				return KeywordTokens.Keyword27; 
+			case 36:
+				return KeywordTokens.Keyword28; 
+			case 37:
+				return KeywordTokens.Keyword29; 
+			case 38:
+				return KeywordTokens.Keyword30; 
+			case 40:
+				return KeywordTokens.Keyword31; 
+			case 42:
+				return KeywordTokens.Keyword32; 
+			case 43:
+				return KeywordTokens.Keyword33; 
+			case 44:
+				return KeywordTokens.Keyword34;
+			case 45:
+				return KeywordTokens.Keyword35;
+		}
+		
+		return KnownNames.ZeroName;
+	}
+}

@@ -1,0 +1,51 @@
+using System;
+using System.Diagnostics.SymbolStore;
+
+/// <summary>
+/// Node for a checked conversion of an inner expression to a primitive type.
+/// </summary>
+class TypedValueNode : DataType
+{
+	internal DataType Inner;
+
+	internal TypedValueNode () { }
+
+	internal TypedValueNode( DataType inner, PrimitiveType type )
+	{
+		Inner = inner;
+		ConversionType = type;
+	}
+
+	internal override NodeKind Type { get { return NodeKind.CheckedConversion; } }
+
+	internal override bool IsReference { get { return true; } }
+
+	internal override void Emit( CodeWriter x )
+	{
+		// Two opening tokens are written and then two closing ones: one pair wraps the checked
+		// body and the other the type, with the operand placed between them.
+		x.Write( Keywords.Checked );
+		x.Write( SyntaxTokens.SyntaxToken10 );
+		x.Write( SyntaxTokens.SyntaxToken10 );
+		ConversionNode.WriteTypeName( x, ConversionType );
+		x.Write( SyntaxTokens.SyntaxToken12 );
+		Inner.Emit( x );
+		x.Write( SyntaxTokens.SyntaxToken12 );
+	}
+
+	internal override void SerializeBody( Writer x )
+	{
+		// The type is written first and then the inner node; DeserializeBody reads them back in
+		// this order.
+		x.Write( ConversionType );
+		Inner.Serialize( x );
+	}
+
+	internal override void DeserializeBody( ByteReader x )
+	{
+		// The conversion type is held in a single byte.
+		ConversionType = x.ReadByte();
+		Inner = NodeFactory.ReadNode( x );
+	}
+
+}

@@ -1,0 +1,8 @@
+using System.Collections;	//ArrayList
+
+/// <summary>
+/// Holds no members.
+/// </summary>
+internal class UnusedHelper
+{
+}

@@ -1,0 +1,57 @@
+class WrappedExpression : DataType
+{
+    internal DataType Operand;
+    internal uint Code;
+    internal bool IsChecked;
+
+    internal WrappedExpression()
+    {
+    }
+
+    internal WrappedExpression(DataType operand, uint code)
+    {
+        this.Operand = operand;
+        // The code is converted on construction, while DeserializeBody stores the value exactly as
+        // read.
+        Code = Converter._1(code);
+    }
+
+    internal override NodeKind Type { get  { return NodeKind.er; } }
+    internal override bool IsReference { get  { return true; } }
+
+    internal override void Emit(CodeWriter writer)
+    {
+        // When IsChecked is set, three tokens go before the operand.
+        if (IsChecked)
+        {
+            writer._1(SyntaxTokens.SyntaxToken10);
+            writer._1(Keywords._78);
+            writer._1(SyntaxTokens.SyntaxToken12);
+        }
+        Operand.Emit(writer);
+    }
+
+    /// <summary>
+    /// The field order must match DeserializeBody.
+    /// </summary>
+    internal override void SerializeBody(Writer writer)
+    {
+        Operand.Serialize(writer);
+        writer.Write(Code);
+        writer.Write(IsChecked);
+    }
+
+    internal override void DeserializeBody(ByteReader reader)
+    {
+        Operand = NodeFactory._2(reader);
+        Code = reader.ReadUInt32();
+        IsChecked = reader.ReadBool();
+    }
+
+    internal override DataType Normalize()
+    {
+        Operand = DecodeState._2(Operand);
+        Operand = Operand.Normalize();
+        return this;
+    }
+}
