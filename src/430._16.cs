@@ -45,9 +45,9 @@ internal class ExpressionPair : CodeNode
         Tail = NodeFactory._2(_reader);
     }
 
-    internal _450 Assign()
+    internal SeparatedPair Assign()
     {
-        _450 _ret = new _450(Head, Tail);
+        SeparatedPair _ret = new SeparatedPair(Head, Tail);
         return _ret;
     }
 }

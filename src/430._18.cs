@@ -31,7 +31,7 @@ internal class BitFlagChecker
     /// </summary>
     internal static bool TryReadState(int index)
     {
-        _230.ad entry = ResourceTable.TypesTable.entries[index] as _230.ad;
+        TypeRefTable.TypeRefRow entry = ResourceTable.TypesTable.entries[index] as TypeRefTable.TypeRefRow;
         if (entry._1())
         {
             isFlagSet = entry._3();

@@ -18,17 +18,17 @@ internal class IntrinsicRewriter
             ExpressionPair pair = node as ExpressionPair;
             if (pair != null)
             {
-                _172 call = pair.Tail as _172;
+                ValueWrapper call = pair.Tail as ValueWrapper;
                 if (call != null)
                 {
-                    CompositeValue value = call._1 as CompositeValue;
-                    if (value != null && value.Tag == AppGlobals.Session.jm && value.Elements.Length == 2)
+                    CompositeValue value = call.Inner as CompositeValue;
+                    if (value != null && value.Tag == AppGlobals.Session.HeaderSeed && value.Elements.Length == 2)
                     {
                         // Elements[0] is dropped. The slot is replaced in place, so the indexes of
                         // later nodes do not shift.
                         nodes[index] = new BinaryNode(pair.Head, value.Elements[1], BinaryOperator.AddAssign);
                     }
-                    else if (value != null && value.Tag == AppGlobals.Session.jn && value.Elements.Length == 2)
+                    else if (value != null && value.Tag == AppGlobals.Session.ParentSeed && value.Elements.Length == 2)
                     {
                         nodes[index] = new BinaryNode(pair.Head, value.Elements[1], BinaryOperator.SubtractAssign);
                     }

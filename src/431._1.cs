@@ -9,4 +9,9 @@ internal partial class PendingNodes
     }
 
     private static System.Collections.ArrayList pendingList = new System.Collections.ArrayList();
+
+    private static void Run(System.Collections.ArrayList nodes)
+    {
+        throw new System.NotImplementedException();
+    }
 }

@@ -34,11 +34,11 @@ internal class CompositeBlock : CodeNode
     {
         // Left must be an IndexNode. Its Value, offset by dbt, selects the TagsTable entry.
         IndexNode index = Left as IndexNode;
-        AttributeTable.AttributeEntry entry = ResourceTable.TagsTable.entries[AppGlobals.Layout.dbt + index.Value] as AttributeTable.AttributeEntry;
+        AttributeTable.AttributeEntry entry = ResourceTable.TagsTable.entries[AppGlobals.Layout.Extent + index.Value] as AttributeTable.AttributeEntry;
         _writer._2(Keywords._45);
         _writer._1(SyntaxTokens.SyntaxToken10);
 
-        IlWriter._1(_writer, entry.hk, entry.Offset, (int)entry.Level);
+        IlWriter._1(_writer, entry.Kind, entry.Offset, (int)entry.Level);
 
         Left.Emit(_writer);
         _writer._1(SyntaxTokens.SyntaxToken28);

@@ -3,7 +3,7 @@ using System;
 internal class OptimizationPass
 {
     /// <summary>
-    /// Repeats the normalization walk until a pass leaves _195.wo unset, or 25 passes have run.
+    /// Repeats the normalization walk until a pass leaves RewriteState.Changed unset, or 25 passes have run.
     /// </summary>
     internal static void RunPasses()
     {
@@ -20,7 +20,7 @@ internal class OptimizationPass
         bool changed = true;
         do
         {
-            _195.wo = false;
+            RewriteState.Changed = false;
             RunPasses(CacheRegistry.Pending);
             // Tracing covers only the first pass. It is switched off after that and finished with
             // _5 once the loop ends.
@@ -30,7 +30,7 @@ internal class OptimizationPass
                 ScopeTracker.IsActive = false;
             }
 
-            if (!_195.wo) { changed = false; }
+            if (!RewriteState.Changed) { changed = false; }
             passes++;
         }
         // stop looping if we couldnt do anything with the 
@@ -38,7 +38,7 @@ internal class OptimizationPass
         while (changed && passes < 25);
 
         // Cleared so code running after the loop does not see state left by the last pass.
-        _195.wo = false;
+        RewriteState.Changed = false;
         StartupRunner.initialized = false;
 
         if (traced)
@@ -57,12 +57,12 @@ internal class OptimizationPass
         if (nodes != null)
         {
             // Exposes the list being walked and the current index while Normalize runs. Nodes
-            // gathered in _195._2 are removed after the loop, so indexes stay stable during it.
-            _195._1 = nodes;
-            _195._2.Clear();
+            // gathered in RewriteState.Removed are removed after the loop, so indexes stay stable during it.
+            RewriteState.Nodes = nodes;
+            RewriteState.Removed.Clear();
             for (int index = 0; index < nodes.Count; index++)
             {
-                _195.wn = index;
+                RewriteState.Index = index;
 
                 if (ScopeTracker.IsActive)
                 {
@@ -80,16 +80,16 @@ internal class OptimizationPass
             }
 
             // remove all defunct instruction
-            if (_195._2.Count > 0)
+            if (RewriteState.Removed.Count > 0)
             {
-                for (int removed = 0; removed < _195._2.Count; removed++)
+                for (int removed = 0; removed < RewriteState.Removed.Count; removed++)
                 {
-                    nodes.Remove(_195._2[removed]);
+                    nodes.Remove(RewriteState.Removed[removed]);
                 }
             }
 
-            // Runs only after removal, because each recursive call resets _195._1 and clears
-            // _195._2.
+            // Runs only after removal, because each recursive call resets RewriteState.Nodes and clears
+            // RewriteState.Removed.
             for (int childIndex = 0; childIndex < nodes.Count; childIndex++)
             {
                 System.Collections.ArrayList children = (nodes[childIndex] as CodeNode).ChildNodes;

@@ -6,6 +6,7 @@ using System;
 /// </summary>
 internal class ArrayElementNode : DataType
 {
+    internal Token _1;
     internal int Rank;
     internal DataType ArrayOperand;
     internal DataType Value;
@@ -57,9 +58,9 @@ internal class ArrayElementNode : DataType
 
     internal override DataType Normalize()
     {
-        // DecodeState._2 runs first, so Normalize works on the rewritten operands.
-        ArrayOperand = DecodeState._2(ArrayOperand);
-        Value = DecodeState._2(Value);
+        // DecodeState.Simplify runs first, so Normalize works on the rewritten operands.
+        ArrayOperand = DecodeState.Simplify(ArrayOperand);
+        Value = DecodeState.Simplify(Value);
 
         ArrayOperand = ArrayOperand.Normalize();
         Value = Value.Normalize();

@@ -7,4 +7,9 @@ internal partial class NodeTreeRunner
     {
         RunAll(CacheRegistry.Pending, null, false);
     }
+
+    private static void RunAll(System.Collections.ArrayList nodes, object owner, bool nested)
+    {
+        throw new System.NotImplementedException();
+    }
 }

@@ -38,6 +38,8 @@ internal partial class TableSerializer : ResourceTable
 
 	internal partial class Row
 	{
+		internal byte _1;
+		internal byte xr;
 		internal int Offset;
 	}
 }

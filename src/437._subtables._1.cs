@@ -4,7 +4,7 @@ internal class WideRecordTable : RecordBase
 {
     internal WideRecordTable(ModuleContext context) : base(context) { }
 
-    internal override BlockKind Kind
+    internal override BlockKind RecordType
     {
         get { return BlockKind.WideRecords; }
     }

@@ -2,7 +2,7 @@ internal class ShortRecordTable : RecordBase
 {
     internal ShortRecordTable(ModuleContext context) : base(context) { }
 
-    internal override BlockKind Kind
+    internal override BlockKind RecordType
     {
         get { return BlockKind.ShortRecords; }
     }

@@ -14,7 +14,7 @@ internal class MethodCallNode : DataType
     /// Target and token are converted here. DeserializeBody stores both as read, without these
     /// conversions.
     /// </summary>
-    internal MethodCallNode(DataType target, uint token, DataType[] arguments) { Target = MemberNameCache._1(target, token); Token = Converter._1(token); Arguments = arguments; }
+    internal MethodCallNode(DataType target, uint token, DataType[] arguments) { Target = MemberNameCache._1(target, token); Token = Converter.Resolve(token); Arguments = arguments; }
 
     internal override NodeKind Type { get { return NodeKind.MethodCall; } }
 
@@ -94,14 +94,14 @@ internal class MethodCallNode : DataType
         if (Arguments != null)
         {
             // Each argument is rebound by its position against the signature from Token, then
-            // passed through DecodeState._2 before final normalization.
-            int signature = DecodeState._3(Token);
+            // passed through DecodeState.Simplify before final normalization.
+            int signature = DecodeState.GetSignatureIndex(Token);
 
-            BlockKind kind = DecodeState.cww;
+            BlockKind kind = DecodeState.CurrentKind;
             for (int index = 0; index < Arguments.Length; index++)
             {
-                DataType argument = Arguments[index].Rebind(DecodeState._1(kind, signature, index));
-                argument = DecodeState._2(argument);
+                DataType argument = Arguments[index].Rebind(DecodeState.GetArgumentType(kind, signature, index));
+                argument = DecodeState.Simplify(argument);
                 Arguments[index] = argument.NormalizeFinal();
             }
         }

@@ -4,4 +4,9 @@ internal partial class SingleRunner
     {
         RunSingle(CacheRegistry.Pending, 1);
     }
+
+    private static void RunSingle(System.Collections.ArrayList nodes, int level)
+    {
+        throw new System.NotImplementedException();
+    }
 }

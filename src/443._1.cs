@@ -83,6 +83,75 @@ internal partial class NameMapper
     }
 
     /// <summary>
+    /// Gives every item of the module whose name IsValidIdentifier flags a new name made of its
+    /// kind and a running number, and records each pair for the report. Namespaces may be
+    /// lower-case, so only the other items get the lower-case rule.
+    /// </summary>
+    internal static void _1(ModuleContext2 module)
+    {
+        mappings.Clear();
+        counter = 0;
+        RenameChildren(module);
+    }
+
+    private static void RenameChildren(TreeItem parent)
+    {
+        for (int index = 0; index < parent.Children.Count(); index++)
+        {
+            TreeItem item = parent.Children.GetItem(index);
+            string name = item.Name;
+            if (IsValidIdentifier(name, !(item is ObjectLinkNode)))
+            {
+                counter++;
+                string kind = item.Kind.ToString();
+                string renamed = char.ToUpper(kind[0]) + kind.Substring(1) + counter.ToString();
+                item.Name = renamed;
+                AddMapping(name, renamed);
+                if (item is ValueItem)
+                {
+                    // An accessor that cannot be decompiled or reads no field leaves the field as it is.
+                    try
+                    {
+                        ReplaceSymbol(parent, (ValueItem)item);
+                    }
+                    catch
+                    {
+                    }
+                }
+            }
+            RenameChildren(item);
+        }
+    }
+
+    /// <summary>
+    /// The field the accessor's statements read: the first field named in their code that is
+    /// static when the accessor is (flag 16), or null when there is none.
+    /// </summary>
+    internal static Layout.FieldRow FindElement(System.Collections.ArrayList nodes, bool isStatic)
+    {
+        CodeWriter writer = new CodeWriter();
+        writer.NewLine();
+        for (int index = 0; index < nodes.Count; index++)
+        {
+            (nodes[index] as CodeNode).Emit(writer);
+        }
+        for (int line = 0; line < writer.Count; line++)
+        {
+            TextBuilderList segments = writer[line];
+            for (int index = 0; index < segments.Count(); index++)
+            {
+                FieldNameSegment segment = segments.GetItem(index) as FieldNameSegment;
+                SymbolElement symbol = segment == null ? null : segment.Item as SymbolElement;
+                if (symbol != null && symbol.Element.IsStaticField() == isStatic)
+                {
+                    return symbol.Element;
+                }
+            }
+        }
+        return null;
+    }
+
+    /// <summary>
     /// Records the pair for the report and returns the original name unchanged.
     /// </summary>
     private static string AddMapping(string original, string renamed)
@@ -165,17 +234,17 @@ internal partial class NameMapper
     /// </summary>
     private static void ReplaceSymbol(TreeItem parent, ValueItem item)
     {
-        ModelNode model = item.Children._1(0) as ModelNode;
+        ModelNode model = item.Children.GetItem(0) as ModelNode;
         System.Collections.ArrayList nodes = NodeFactory._2(model.Definition);
-        Layout.w element = FindElement(nodes, model.Definition._5());
+        Layout.FieldRow element = FindElement(nodes, model.Definition.HasFlag16());
         SymbolElement symbol = ((RecordItem)element)._1 as SymbolElement;
         if (symbol != null)
         {
             symbol.Name = item.Name;
-            int index = parent.Children._1(symbol);
+            int index = parent.Children.IndexOf(symbol);
             if (index != -1)
             {
-                parent.Children._1(index, new CopiedNode(symbol));
+                parent.Children.SetItem(index, new CopiedNode(symbol));
             }
         }
     }
@@ -190,4 +259,5 @@ internal partial class NameMapper
     private static string placeholderName = Strings._472();
 
     private static System.Collections.ArrayList mappings = new System.Collections.ArrayList();
+    private static int counter;
 }

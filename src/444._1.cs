@@ -20,13 +20,13 @@ internal class ToggleViewCommand : AlwaysEnabledCommand
         SetChecked(visible);
         if (visible)
         {
-            Resources2.MainForm._3.Visible = true;
-            Resources2.MainForm.bhw.Visible = true;
+            Resources2.MainForm.LeftPanel.Visible = true;
+            Resources2.MainForm.LeftSplitter.Visible = true;
         }
         else
         {
-            Resources2.MainForm._3.Visible = false;
-            Resources2.MainForm.bhw.Visible = false;
+            Resources2.MainForm.LeftPanel.Visible = false;
+            Resources2.MainForm.LeftSplitter.Visible = false;
         }
     }
 }

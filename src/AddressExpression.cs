@@ -13,7 +13,7 @@ internal class AddressExpression : DataType
 	{
 		// The address passes through the converter when the node is built; deserialization stores
 		// the raw value.
-		this.Address = Converter._1(address);
+		this.Address = Converter.Resolve(address);
 		this.Inner = inner;
 	}
 	internal override NodeKind Type
@@ -33,7 +33,7 @@ internal class AddressExpression : DataType
 		// When the session is locked, an extra flag token follows the expression.
 		if (SessionState.isLocked)
 		{
-			writer._3(Flags.lp);
+			writer._3(Flags.Emitter);
 		}
 	}
 	internal override void SerializeBody(Writer writer)
@@ -49,7 +49,7 @@ internal class AddressExpression : DataType
 	internal override DataType Normalize()
 	{
 		// The inner node is rewritten by the decode state before it is normalized.
-		this.Inner = DecodeState._2(this.Inner);
+		this.Inner = DecodeState.Simplify(this.Inner);
 		this.Inner = this.Inner.Normalize();
 		return this;
 	}

@@ -6,6 +6,7 @@ using System.Collections;
 /// </summary>
 internal class LocalRefNode : DataType
 {
+    internal Token Token;
     internal int Width;
     internal byte Flags;
     internal ushort Index;
@@ -34,7 +35,7 @@ internal class LocalRefNode : DataType
     internal override void Emit(CodeWriter writer)
     {
         IlWriter.WriteOpcode(writer, Token, Width, Flags);
-        writer.Append(new ItemNameSegment(Constants.LabelPrefix + Index));
+        writer.Append(new ItemNameSegment(Constants.BaseIndex + Index));
     }
 
     /// <summary>
@@ -43,7 +44,7 @@ internal class LocalRefNode : DataType
     /// </summary>
     internal override void SerializeBody(Writer writer)
     {
-        writer.Write(Token);
+        writer.Write((byte)Token);
         writer.Write(Width);
         writer.Write(Flags);
         writer.Write(Index);
@@ -55,7 +56,7 @@ internal class LocalRefNode : DataType
     /// </summary>
     internal override void DeserializeBody(ByteReader reader)
     {
-        Token = reader.ReadByte();
+        Token = (Token)reader.ReadByte();
         Width = reader.ReadInt32();
         Flags = reader.ReadByte();
         Index = reader.ReadUInt16();

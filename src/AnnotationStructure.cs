@@ -48,13 +48,15 @@ internal class GridView : Control
         VerticalScroll.ValueChanged += OnVerticalValueChanged;
         HorizontalScroll.ValueChanged += OnHorizontalValueChanged;
 
+        // Metrics comes first: creating the handle (CaretController) can already raise OnResize,
+        // which clears Metrics.cachedExtent.
+        Metrics = new FontMetrics(this);
         Selector = new CaretController(this);
         Editor = new InlineEditor(context, this, options);
         KeyboardHandler = new KeyboardHandler(this);
         MouseHandler = new MouseHandler(this);
         Painter = new Painter(this);
         Layout = new GridLayout(this);
-        Metrics = new FontMetrics(this);
         SelectionTracker = new SelectionTracker(this, writer);
         Model = new EditorView(this, writer);
         Commands = new CursorNavigator(this, writer);
@@ -95,13 +97,13 @@ internal class GridView : Control
 
     private void EnterContext()
     {
-        previousContext = AppGlobals.CurrentContext;
-        AppGlobals.SetContext(context);
+        previousContext = AppGlobals.Project;
+        AppGlobals.SetProject(context);
     }
 
     private void LeaveContext()
     {
-        AppGlobals.SetContext(previousContext);
+        AppGlobals.SetProject(previousContext);
     }
 
     internal void ApplyFont()
@@ -367,7 +369,7 @@ internal class Painter
             VisualLine line = view.GetLine(row);
             for (int i = 0; i < line.RunCount; i++)
             {
-                VisualRun run = line.GetRun(i);
+                VisualRun run = line[i];
                 using (Brush brush = new SolidBrush(ColorSettings.GetColor(run.Kind)))
                 {
                     var bounds = new RectangleF(run.X + 5, top, run.text.Length * layout.charWidth + 0.5f, layout.rowHeight);
@@ -405,6 +407,80 @@ internal partial class FontMetrics
     {
         layout.charWidth = g.MeasureString("W", owner.Font, int.MaxValue, StringFormat.GenericTypographic).Width;
         layout.rowHeight = (int)owner.Font.GetHeight(g);
+    }
+
+    /// <summary>
+    /// The horizontal extent (in cells) the layout was last computed for; 0 asks for a new layout.
+    /// </summary>
+    internal int cachedExtent;
+
+    private const int BorderWidth = 2;
+
+    /// <summary>
+    /// Recomputes, when cachedExtent was cleared, the font cell size, the text area, the scroll bars
+    /// and the visible cell counts, then lays out the visible rows and the selection.
+    /// </summary>
+    internal void UpdateMetrics(Graphics g)
+    {
+        if (cachedExtent != 0)
+            return;
+        // Measured on every new layout, since ApplyFont may have changed the font.
+        MeasureFont(g);
+        needsMeasure = false;
+
+        Rectangle client = owner.ClientRectangle;
+        Rectangle inner = Rectangle.Inflate(client, -BorderWidth, -BorderWidth);
+        int barWidth = SystemInformation.VerticalScrollBarWidth;
+        int barHeight = SystemInformation.HorizontalScrollBarHeight;
+
+        // A bar takes room from the other direction, so the need for each is settled twice.
+        bool needVertical = false;
+        bool needHorizontal = false;
+        for (int pass = 0; pass < 2; pass++)
+        {
+            int width = inner.Width - (needVertical ? barWidth : 0);
+            int height = inner.Height - (needHorizontal ? barHeight : 0);
+            view.VisibleColumns = Math.Max(1, (int)((width - 5) / layout.charWidth));
+            view.VisibleRows = Math.Max(1, height / layout.rowHeight);
+            needVertical = view.LineCount > view.VisibleRows;
+            needHorizontal = view.MaxLineWidth > view.VisibleColumns;
+        }
+
+        layout.borderRect = client;
+        layout.contentRect = inner;
+        layout.headerRect = new Rectangle(inner.Left, inner.Top,
+            Math.Max(0, inner.Width - (needVertical ? barWidth : 0)),
+            Math.Max(0, inner.Height - (needHorizontal ? barHeight : 0)));
+        layout.hasFocusFrame = needVertical && needHorizontal;
+        layout.footerRect = new Rectangle(layout.headerRect.Right, layout.headerRect.Bottom, barWidth, barHeight);
+
+        // The origin is pulled back so the last page stays full and the bars accept it.
+        int lastRow = Math.Max(0, view.LineCount - view.VisibleRows);
+        int lastColumn = Math.Max(0, view.MaxLineWidth - view.VisibleColumns);
+        if (view.FirstRow > lastRow)
+            view.FirstRow = lastRow;
+        if (view.FirstColumn > lastColumn)
+            view.FirstColumn = lastColumn;
+
+        ScrollBar vertical = layout.VerticalScroll;
+        vertical.Bounds = new Rectangle(layout.headerRect.Right, inner.Top, barWidth, layout.headerRect.Height);
+        vertical.Minimum = 0;
+        vertical.Maximum = Math.Max(0, view.LineCount - 1);
+        vertical.SmallChange = 1;
+        vertical.LargeChange = view.VisibleRows;
+        vertical.Visible = needVertical;
+
+        ScrollBar horizontal = layout.HorizontalScroll;
+        horizontal.Bounds = new Rectangle(inner.Left, layout.headerRect.Bottom, layout.headerRect.Width, barHeight);
+        horizontal.Minimum = 0;
+        horizontal.Maximum = Math.Max(0, view.MaxLineWidth - 1);
+        horizontal.SmallChange = 1;
+        horizontal.LargeChange = view.VisibleColumns;
+        horizontal.Visible = needHorizontal;
+
+        cachedExtent = Math.Max(1, view.MaxLineWidth);
+        view.Redraw();
+        selection.UpdateHitRegions();
     }
 }
 

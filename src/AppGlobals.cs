@@ -32,6 +32,15 @@ internal class AppGlobals {
         // Renderer is the method entry that owns the selected entry.
         Renderer = MemberNameCache.FindOwner(entry);
     }
+    /// <summary>
+    /// Selects the item's node in the tree; the tree's selection handler then makes it the active
+    /// view.
+    /// </summary>
+    internal static void Select(TreeItem item) {
+        if (item.GuiNode != null) {
+            TreeNavigator2.treeView.SelectedNode = item.GuiNode;
+        }
+    }
     public AppGlobals() {
     }
 }

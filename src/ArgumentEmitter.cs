@@ -11,7 +11,7 @@ class ArgumentEmitter
 	{
 		for( int n = 0; n < y.Group; n++ )
 		{
-			CustomAttributeTable.CustomAttribute attribute = ResourceTable.NamesTable.entries[y.Length + n] as CustomAttributeTable.CustomAttribute;
+			ResourceTable2.ResourceEntry attribute = ResourceTable.NamesTable.entries[y.Length + n] as ResourceTable2.ResourceEntry;
 			x.NewLine();
 			x.Write( SyntaxTokens.SyntaxToken08 );
 			TypeNameWriter.WriteAttribute( x, attribute );
@@ -28,7 +28,7 @@ class ArgumentEmitter
 		x.Write( SyntaxTokens.SyntaxToken08 );
 		for( int n = 0; n < y.Priority; n++ )
 		{
-			CustomAttributeTable.CustomAttribute attribute = ResourceTable.NamesTable.entries[y.Tag + n] as CustomAttributeTable.CustomAttribute;
+			ResourceTable2.ResourceEntry attribute = ResourceTable.NamesTable.entries[y.Tag + n] as ResourceTable2.ResourceEntry;
 			if( n > 0 )
 			{
 				x.Write( SyntaxTokens.SyntaxToken15 );
@@ -42,11 +42,11 @@ class ArgumentEmitter
 	/// <summary>
 	/// Uses AttributeCount rows starting at AttributeStart.
 	/// </summary>
-	internal static void Emit( CodeWriter x, Layout.Member y, DefinitionStyle style )
+	internal static void Emit( CodeWriter x, Layout.FieldRow y, DefinitionStyle style )
 	{
 		for( int n = 0; n < y.AttributeCount; n++ )
 		{
-			CustomAttributeTable.CustomAttribute attribute = ResourceTable.NamesTable.entries[y.AttributeStart + n] as CustomAttributeTable.CustomAttribute;
+			ResourceTable2.ResourceEntry attribute = ResourceTable.NamesTable.entries[y.AttributeStart + n] as ResourceTable2.ResourceEntry;
 			x.NewLine();
 			x.Write( SyntaxTokens.SyntaxToken08 );
 			TypeNameWriter.WriteAttribute( x, attribute );
@@ -61,7 +61,7 @@ class ArgumentEmitter
 	{
 		for( int n = 0; n < y.Offset; n++ )
 		{
-			CustomAttributeTable.CustomAttribute attribute = ResourceTable.NamesTable.entries[y.Token + n] as CustomAttributeTable.CustomAttribute;
+			ResourceTable2.ResourceEntry attribute = ResourceTable.NamesTable.entries[y.Token + n] as ResourceTable2.ResourceEntry;
 			x.NewLine();
 			x.Write( SyntaxTokens.SyntaxToken08 );
 			TypeNameWriter.WriteAttribute( x, attribute );
@@ -70,13 +70,13 @@ class ArgumentEmitter
 	}
 
 	/// <summary>
-	/// Code is the count and AttributeStart the first row.
+	/// Code is the count and Extra the first row (saved right after Code).
 	/// </summary>
 	internal static void Emit( CodeWriter x, SavedItem y, DefinitionStyle style )
 	{
 		for( int n = 0; n < y.Code; n++ )
 		{
-			CustomAttributeTable.CustomAttribute attribute = ResourceTable.NamesTable.entries[y.AttributeStart + n] as CustomAttributeTable.CustomAttribute;
+			ResourceTable2.ResourceEntry attribute = ResourceTable.NamesTable.entries[y.Extra + n] as ResourceTable2.ResourceEntry;
 			x.NewLine();
 			x.Write( SyntaxTokens.SyntaxToken08 );
 			TypeNameWriter.WriteAttribute( x, attribute );
@@ -91,7 +91,22 @@ class ArgumentEmitter
 	{
 		for( int n = 0; n < y.SortOrder; n++ )
 		{
-			CustomAttributeTable.CustomAttribute attribute = ResourceTable.NamesTable.entries[y.Size + n] as CustomAttributeTable.CustomAttribute;
+			ResourceTable2.ResourceEntry attribute = ResourceTable.NamesTable.entries[y.Size + n] as ResourceTable2.ResourceEntry;
+			x.NewLine();
+			x.Write( SyntaxTokens.SyntaxToken08 );
+			TypeNameWriter.WriteAttribute( x, attribute );
+			x.Write( SyntaxTokens.SyntaxToken09 );
+		}
+	}
+
+	/// <summary>
+	/// Attributes of a type: SmallTag is the count and Extra the first row.
+	/// </summary>
+	internal static void Emit( CodeWriter x, TableBuilder.MethodEntry y, DefinitionStyle style )
+	{
+		for( int n = 0; n < y.SmallTag; n++ )
+		{
+			ResourceTable2.ResourceEntry attribute = ResourceTable.NamesTable.entries[y.Extra + n] as ResourceTable2.ResourceEntry;
 			x.NewLine();
 			x.Write( SyntaxTokens.SyntaxToken08 );
 			TypeNameWriter.WriteAttribute( x, attribute );

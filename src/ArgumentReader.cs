@@ -11,13 +11,13 @@ internal partial class ArgumentReader
   /// Reads one value per field of the record at the address. The field count must come from a _235,
   /// otherwise _80 is thrown.
   /// </summary>
-  static DataType ReadFields(AddressExpression x, Layout.w y)
+  static DataType ReadFields(AddressExpression x, Layout.FieldRow y)
   {
-    cwt = AppGlobals.sp._2(x.Address);
-    _235 fieldInfo = x.Inner as _235;
+    cwt = AppGlobals.Session.FindByHash(x.Address);
+    IntLiteral fieldInfo = x.Inner as IntLiteral;
     if (fieldInfo == null)
       throw new _80();
-    int cFields = fieldInfo._1;
+    int cFields = fieldInfo.Value;
     DataType[] fields = new DataType [cFields];
     for (int fieldNum = 0; fieldNum < cFields; fieldNum ++)
       fields[fieldNum] = _1();
@@ -28,17 +28,17 @@ internal partial class ArgumentReader
   /// Reads rowCount times columnCount values in row-major order. For 2 rows of 3 columns that is 6
   /// reads, with each row stored as its own array.
   /// </summary>
-  static DataType ReadRows(_204 source, Layout.w y)
+  static DataType ReadRows(_204 source, Layout.FieldRow y)
   {
-    cwt = source._1;
-    _235 rowInfo = source.xe as _235;
+    cwt = (Token)source._1;
+    IntLiteral rowInfo = source.xe as IntLiteral;
     if (rowInfo == null)
       throw new _80();
-    int rowCount = rowInfo._1;
-    _235 columnInfo = source._2 as _235;
+    int rowCount = rowInfo.Value;
+    IntLiteral columnInfo = source._2 as IntLiteral;
     if (columnInfo == null)
       throw new _80();
-    int columnCount = columnInfo._1;
+    int columnCount = columnInfo.Value;
     ArrayList rows = new ArrayList ();
     for (int row = 0; row < rowCount; row ++)
     {
@@ -47,7 +47,7 @@ internal partial class ArgumentReader
         values[column] = _1();
       rows.Add(values);
     }
-    return new CallSiteType(source._1, source.xd, rows);
+    return new CallSiteType((Token)source._1, source.xd, rows);
     }
 
   /// <summary>
@@ -90,6 +90,18 @@ internal partial class ArgumentReader
   }
 
   static ByteReader reader = new ByteReader ();
+  // Element type of the values being read.
+  static Token cwt;
+
+  static DataType _1()
+  {
+    throw new System.NotImplementedException();
+  }
+
+  internal static DataType Combine(DataType value, uint token)
+  {
+    throw new System.NotImplementedException();
+  }
   
   #endregion
 }

@@ -20,7 +20,7 @@ internal partial class ArrayTypeSpec : DataType
     /// Public constructor providing initial values.
     /// </summary>
     internal ArrayTypeSpec (
-        _426[]        kinds  , 
+        BinaryOperator[] kinds  , 
         DataType[]    elements  ) 
     {
         Elements = elements;
@@ -41,7 +41,7 @@ internal partial class ArrayTypeSpec : DataType
     {
         for (int i=0; i<this.Elements.Length; i++)
         {
-            DataType expTemp = DecodeState._2( this.Elements[i] );
+            DataType expTemp = DecodeState.Simplify( this.Elements[i] );
             this.Elements[i] = expTemp.Normalize();
         }
         return this;
@@ -51,5 +51,60 @@ internal partial class ArrayTypeSpec : DataType
     {
         isFinal = true;
         return Normalize();
+    }
+
+    /// <summary>
+    /// Operator between element i and element i + 1.
+    /// </summary>
+    internal BinaryOperator[] cax;
+
+    /// <summary>
+    /// Writes the elements joined by their operators, in parentheses unless final.
+    /// </summary>
+    internal override void Emit (CodeWriter writer)
+    {
+        if (!isFinal)
+            writer.Write(SyntaxTokens.SyntaxToken10);
+
+        for (int i=0; i<Elements.Length; i++)
+        {
+            if (i > 0)
+                BinaryNode.WriteOperator(writer, cax[i - 1]);
+            Elements[i].Emit(writer);
+        }
+
+        if (!isFinal)
+            writer.Write(SyntaxTokens.SyntaxToken12);
+    }
+
+    /// <summary>
+    /// Element count and elements, operator count and one byte per operator, then the final flag.
+    /// </summary>
+    internal override void SerializeBody (Writer writer)
+    {
+        writer.Write((ushort)Elements.Length);
+        for (int i=0; i<Elements.Length; i++)
+            Elements[i].Serialize(writer);
+
+        writer.Write((ushort)cax.Length);
+        for (int i=0; i<cax.Length; i++)
+            writer.Write((byte)cax[i]);
+
+        writer.Write(isFinal);
+    }
+
+    internal override void DeserializeBody (ByteReader reader)
+    {
+        int count = reader.ReadUInt16();
+        Elements = new DataType[count];
+        for (int i=0; i<count; i++)
+            Elements[i] = NodeFactory._2(reader);
+
+        count = reader.ReadUInt16();
+        cax = new BinaryOperator[count];
+        for (int i=0; i<count; i++)
+            cax[i] = (BinaryOperator)reader.ReadByte();
+
+        isFinal = reader.ReadBool();
     }
 }

@@ -4,6 +4,7 @@
 /// </summary>
 internal class ArrayValueNode : CodeNode
 {
+    internal Token Token;
     internal int Position;
     internal byte Mode;
     internal ushort[] Labels;
@@ -34,7 +35,7 @@ internal class ArrayValueNode : CodeNode
         {
             if (i > 0)
                 writer.Append(SyntaxTokens.SyntaxToken15);
-            writer.Append(new ItemNameSegment(Constants.LabelPrefix + Labels[i]));
+            writer.Append(new ItemNameSegment(Constants.BaseIndex + Labels[i]));
             writer.Append(SyntaxTokens.SyntaxToken28);
             Values[i].Emit(writer);
         }
@@ -43,7 +44,7 @@ internal class ArrayValueNode : CodeNode
 
     internal override void SerializeBody(Writer writer)
     {
-        writer.Write(Token);
+        writer.Write((byte)Token);
         writer.Write(Position);
         writer.Write(Mode);
         // Both counts are written as ushort, so more than 65535 entries would be cut down and no
@@ -58,7 +59,7 @@ internal class ArrayValueNode : CodeNode
 
     internal override void DeserializeBody(ByteReader reader)
     {
-        Token = reader.ReadByte();
+        Token = (Token)reader.ReadByte();
         Position = reader.ReadInt32();
         Mode = reader.ReadByte();
 

@@ -16,7 +16,7 @@ internal class AssemblyListingCommand : _69
     for (int i = 1; i < blobs.Count; i ++)
     {
       BinaryBlobCollection.BlobEntry blob = (BinaryBlobCollection.BlobEntry) blobs[i];
-      entries.Add(new _684 (AppGlobals.so._1(blob.Id), blob.Data.Length));
+      entries.Add(new _684 (AppGlobals.Options.GetAt(blob.Id), blob.Data.Length));
     }
     _685._1(entries);
     StringBuilder sb = new StringBuilder (150);
@@ -31,6 +31,6 @@ internal class AssemblyListingCommand : _69
       text._2(new ResourceName (sb.ToString()));
     }
     text._3();
-    CommandHub.AddNode(text, (TreeItem) AppGlobals.sn._4, Strings._242(), Options.Listing);
+    CommandHub.AddNode(text, (TreeItem) AppGlobals.Project.bookmarks, Strings._242(), Options.Listing);
   }
 }

@@ -13,7 +13,7 @@ partial class AttributeTable : ResourceTable
         {
             AttributeTable.AttributeEntry entry = this.entries[i] as AttributeTable.AttributeEntry;
             writer.Write(entry.Index);
-            writer.Write(entry.Kind);
+            writer.Write((byte)entry.Kind);
             writer.Write(entry.Offset);
             writer.Write(entry.Level);
             writer.Write(entry.IsExported);
@@ -29,7 +29,7 @@ partial class AttributeTable : ResourceTable
         {
             AttributeTable.AttributeEntry entry = new AttributeTable.AttributeEntry();
             entry.Index = input.ReadInt32();
-            entry.Kind = input.ReadByte();
+            entry.Kind = (Token)input.ReadByte();
             entry.Offset = input.ReadInt32();
             entry.Level = input.ReadByte();
             entry.IsExported = input.ReadBoolean();
@@ -40,6 +40,8 @@ partial class AttributeTable : ResourceTable
     internal partial class AttributeEntry
     {
         internal int Index;
+        // The local's type: kind, row (Offset) and modifiers (Level).
+        internal Token Kind;
         internal int Offset;
         internal byte Level;
         internal bool IsExported;

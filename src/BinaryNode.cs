@@ -2,10 +2,11 @@ partial class BinaryNode : CodeNode
 {
     internal DataType Left;
     internal DataType Right;
+    internal BinaryOperator Operator;
     internal BinaryNode()
     {
     }
-    internal BinaryNode(DataType left, DataType right, Separator op)
+    internal BinaryNode(DataType left, DataType right, BinaryOperator op)
     {
         Left = left;
         Right = right;
@@ -22,7 +23,7 @@ partial class BinaryNode : CodeNode
     {
         writer.NewLine();
         Left.Emit(writer);
-        EmitOperator(writer, Operator);
+        WriteOperator(writer, Operator);
         Right.Emit(writer);
         writer.Write(SyntaxTokens.SyntaxToken19);
     }
@@ -32,13 +33,13 @@ partial class BinaryNode : CodeNode
         Right.Serialize(writer);
         // The field order here must match DeserializeBody exactly: left, right, then the one
         // operator byte.
-        writer.Write(Operator);
+        writer.Write((byte)Operator);
     }
     internal override void DeserializeBody(ByteReader reader)
     {
         Left = NodeFactory.ReadNode(reader);
         Right = NodeFactory.ReadNode(reader);
-        Operator = reader.ReadByte();
+        Operator = (BinaryOperator)reader.ReadByte();
     }
     /// <summary>
     /// Right is rebound against Left's token before either side is finalised, so the left operand's
@@ -51,5 +52,25 @@ partial class BinaryNode : CodeNode
         Left = Left.NormalizeFinal();
         Right = Right.NormalizeFinal();
         return this;
+    }
+    /// <summary>
+    /// Writes an assignment operator with a space on each side.
+    /// </summary>
+    internal static void WriteOperator(CodeWriter writer, BinaryOperator op)
+    {
+        switch (op)
+        {
+            case BinaryOperator.Assign: writer.Write(SyntaxTokens.SyntaxToken28); break;
+            case BinaryOperator.AddAssign: writer.Write(SyntaxTokens.SyntaxToken65); break;
+            case BinaryOperator.SubtractAssign: writer.Write(SyntaxTokens.SyntaxToken66); break;
+            case BinaryOperator.MultiplyAssign: writer.Write(SyntaxTokens.SyntaxToken67); break;
+            case BinaryOperator.DivideAssign: writer.Write(SyntaxTokens.SyntaxToken68); break;
+            case BinaryOperator.RemainderAssign: writer.Write(SyntaxTokens.SyntaxToken69); break;
+            case BinaryOperator.AndAssign: writer.Write(SyntaxTokens.SyntaxToken70); break;
+            case BinaryOperator.OrAssign: writer.Write(SyntaxTokens.SyntaxToken71); break;
+            case BinaryOperator.XorAssign: writer.Write(SyntaxTokens.SyntaxToken72); break;
+            case BinaryOperator.ShiftLeftAssign: writer.Write(SyntaxTokens.SyntaxToken73); break;
+            case BinaryOperator.ShiftRightAssign: writer.Write(SyntaxTokens.SyntaxToken74); break;
+        }
     }
 }

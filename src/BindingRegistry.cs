@@ -73,7 +73,7 @@ internal partial class BindingRegistry
 	{
 		for (int i = 0; i < BindingRegistry.scopeIndices.Count; i++)
 		{
-			BindingRegistry.AddScope(BindingRegistry.scopeIndices.Get(i), BindingRegistry.scopeValues.Get(i));
+			BindingRegistry.AddScope(BindingRegistry.scopeIndices[i], BindingRegistry.scopeValues[i]);
 		}
 	}
 	private static void Flush()
@@ -141,5 +141,26 @@ internal partial class BindingRegistry
 				node.children = null;
 			}
 		}
+	}
+
+	private static void Scan(ArrayList x)
+	{
+		throw new System.NotImplementedException();
+	}
+
+	/// <summary>
+	/// Drops, from the node of every collected scope, the children that the list itself holds.
+	/// </summary>
+	private static void PruneAll()
+	{
+		for (int i = 0; i < BindingRegistry.scopes.Count; i++)
+		{
+			BindingRegistry.PruneChildren(BindingRegistry.scopes[i] as ScopeInfo);
+		}
+	}
+
+	private static void Apply()
+	{
+		throw new System.NotImplementedException();
 	}
 }

@@ -4,6 +4,7 @@
 /// </summary>
 class BlockNode : DataType
 {
+    internal Token Marker;
     internal int Index;
     internal System.Collections.ArrayList Operands = new System.Collections.ArrayList();
     internal BlockNode()
@@ -44,11 +45,11 @@ class BlockNode : DataType
             operand.Emit(writer);
         }
         writer.Write(SyntaxTokens.SyntaxToken09);
-        writer.WriteSuffix(Flags.Suffix);
+        writer.Write(Flags.Emitter);
     }
     internal override void SerializeBody(Writer writer)
     {
-        writer.Write(Marker);
+        writer.Write((byte)Marker);
         writer.Write(Index);
         // The count is a ushort, so only 65535 operands fit; the order Marker, Index, count must
         // match DeserializeBody.
@@ -61,7 +62,7 @@ class BlockNode : DataType
     }
     internal override void DeserializeBody(ByteReader reader)
     {
-        Marker = reader.ReadByte();
+        Marker = (Token)reader.ReadByte();
         Index = reader.ReadInt32();
         for (int count = reader.ReadUInt16(), i = 0; i < count; i++)
         {

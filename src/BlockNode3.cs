@@ -14,7 +14,7 @@ internal class BlockNode3 : CodeNode {
 	}
 	internal override ElementKind Type {
 		get {
-			return ElementKind.Block;
+			return ElementKind.TypedBlock;
 		}
 	}
 	internal override bool IsBranch {
@@ -39,13 +39,13 @@ internal class BlockNode3 : CodeNode {
 		this.children.Add(node);
 	}
 	internal override void EmitBody(CodeWriter writer) {
-		// The tag row is found by adding Index to Constants.TagBase, so Index is relative to that
+		// The tag row is found by adding Index to Constants.BaseIndex, so Index is relative to that
 		// base.
-		AttributeTable.AttributeEntry entry = ResourceTable.TagsTable.entries[Constants.TagBase + this.Index] as AttributeTable.AttributeEntry;
+		AttributeTable.AttributeEntry entry = ResourceTable.TagsTable.entries[Constants.BaseIndex + this.Index] as AttributeTable.AttributeEntry;
 		writer.WriteOnNewLine(Keywords.Keyword51);
 		writer.Write(SyntaxTokens.SyntaxToken10);
-		IlWriter.WriteSignature(writer, entry.Token, entry.Offset, (int)entry.Level);
-		writer.Write(new ItemNameSegment(Constants.TagBase + this.Index));
+		IlWriter.WriteSignature(writer, entry.Kind, entry.Offset, (int)entry.Level);
+		writer.Write(new ItemNameSegment(Constants.BaseIndex + this.Index));
 		writer.Write(Keywords.Keyword60);
 		this.Value.Emit(writer);
 		writer.Write(SyntaxTokens.SyntaxToken12);
@@ -85,7 +85,7 @@ internal class BlockNode3 : CodeNode {
 			this.children = new System.Collections.ArrayList();
 			int count = (int)reader.ReadUInt16();
 			for (int i = 0; i < count; i++) {
-				CodeNode node = NodeFactory.ReadNode(reader);
+				CodeNode node = NodeFactory._1(reader);
 				this.children.Add(node);
 			}
 		}

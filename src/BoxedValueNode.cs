@@ -8,7 +8,7 @@ internal partial class BoxedValueNode : CodeNode
   /// <summary>
   /// kind is stored in cwr, which is written and read as a single byte.
   /// </summary>
-  internal BoxedValueNode(uint flags, DataType value, _426 kind)
+  internal BoxedValueNode(uint flags, DataType value, BinaryOperator kind)
   {
     Flags = flags;
     operand = value;
@@ -22,7 +22,7 @@ internal partial class BoxedValueNode : CodeNode
   {
     writer._3();
     SessionState._10(writer, Flags);
-    BinaryNode._1(writer, cwr);
+    BinaryNode.WriteOperator(writer, cwr);
     operand.Emit(writer);
     writer._1(SyntaxTokens.SyntaxToken19);
   }
@@ -30,7 +30,7 @@ internal partial class BoxedValueNode : CodeNode
   {
     aw.Write(Flags);
     operand.Serialize(aw);
-    aw.Write(cwr);
+    aw.Write((byte)cwr);
   }
   /// <summary>
   /// Fields are read in the order SerializeBody writes them: flags, operand, then the kind byte.
@@ -40,21 +40,22 @@ internal partial class BoxedValueNode : CodeNode
   {
     Flags = r.ReadUInt32();
     operand = NodeFactory._2(r);
-    cwr = r.ReadByte();
+    cwr = (BinaryOperator)r.ReadByte();
   }
 
 
   /// <summary>
-  /// The operand is rebound with the decode state for Flags, then passed through DecodeState._2,
+  /// The operand is rebound with the decode state for Flags, then passed through DecodeState.Simplify,
   /// and normalized last. The node itself is returned unchanged.
   /// </summary>
   internal override CodeNode Normalize()
   {
-    operand = operand.Rebind(DecodeState._4(Flags));
-    operand = DecodeState._2(operand);
+    operand = operand.Rebind(DecodeState.GetFieldType(Flags));
+    operand = DecodeState.Simplify(operand);
     operand = operand.NormalizeFinal();
     return this;
   }
   internal uint Flags;
   internal DataType operand;
+  internal BinaryOperator cwr;
 }

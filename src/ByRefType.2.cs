@@ -2,9 +2,10 @@ using System;
 using System.Windows.Forms;
 
 /// <summary>
-/// By-reference type wrapper. IsReference is always true.
+/// Member access: the element, the member separator, then the member named by the token.
+/// IsReference is always true.
 /// </summary>
-internal class ByRefType : DataType
+internal class MemberAccess : DataType
 {
     /// <summary>
     /// Expression being indirected.
@@ -12,14 +13,14 @@ internal class ByRefType : DataType
     internal DataType Element;
 	internal uint TokenValue;
 
-    internal ByRefType ()
+    internal MemberAccess ()
     {
     }
 
     /// <summary>
     /// Public constructor providing initial values.
     /// </summary>
-    internal ByRefType (
+    internal MemberAccess (
         DataType   element ,
         uint       token  ) 
     {

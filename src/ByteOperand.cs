@@ -2,7 +2,7 @@ internal class ByteOperand : BranchBase {
 	internal byte Value;
 	internal ByteOperand(int offset, Owner kind, byte value) {
 		this.offset = offset;
-		this.kind = kind;
+		this.owner = kind;
 		this.Value = value;
 	}
 	internal override void EmitJump(CodeWriter writer) {

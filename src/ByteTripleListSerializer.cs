@@ -9,14 +9,14 @@ class ByteTripleListSerializer : RecordBase
 	
 	internal ByteTripleListSerializer( ModuleContext context ) : base( context ) { }
 
-	internal override BlockKind TypeCode { get { return BlockKind.TypeRef; } }
+	internal override BlockKind RecordType { get { return BlockKind.TypeRef; } }
 
 	internal override void ReadEntries( ByteReader x )
 	{
-		bool narrowName = Options.NameHeap.FitsIn15Bits();
+		bool narrowName = Options.HeaderInfo._3();
 		// The scope index is narrow only if every table it can point into fits in 14 bits, because
 		// 2 of the 16 bits hold the tag.
-		bool all = Options.Modules.FitsIn14Bits() && Options.ModuleRefs.FitsIn14Bits() && Options.AssemblyRefs.FitsIn14Bits() && Options.TypeRefs.FitsIn14Bits();
+		bool all = Options.Modules.FitsIn14Bits() && Options.ModuleRefTable.FitsIn14Bits() && Options.AssemblyRefTable.FitsIn14Bits() && Options.TypeRefTable.FitsIn14Bits();
 		for( int n = 0; n < Count; n++ )
 		{
 			var entry = new ByteTripleEntry();
@@ -52,7 +52,7 @@ class ByteTripleListSerializer : RecordBase
 
 	internal override void ComputeSize()
 	{
-		narrowScope = Options.Modules.FitsIn14Bits() && Options.ModuleRefs.FitsIn14Bits() && Options.AssemblyRefs.FitsIn14Bits() && Options.TypeRefs.FitsIn14Bits();
+		narrowScope = Options.Modules.FitsIn14Bits() && Options.ModuleRefTable.FitsIn14Bits() && Options.AssemblyRefTable.FitsIn14Bits() && Options.TypeRefTable.FitsIn14Bits();
 		// Row size is one scope index plus two string offsets, e.g. 2 + 2 * 4 = 10 when strings
 		// need long offsets.
 		ComputedSize = GetIndexSize( narrowScope ) + GetIndexSize( UseLongOffset ) * 2;

@@ -1,18 +1,19 @@
 using System;
 
-internal partial class CallExpression : CodeNode
+internal partial class CallAssignment : CodeNode
 {
 	internal uint Id;
 	internal DataType[] Arguments;
+	internal BinaryOperator bxg;
 
-	internal CallExpression()
+	internal CallAssignment()
 	{
 	}
 
-	internal CallExpression(uint x, DataType[] y, ExpressionFlags z)
+	internal CallAssignment(uint x, DataType[] y, BinaryOperator z)
 	{
 		// Id is stored after conversion, not as passed.
-		Id = Converter._1(x);
+		Id = Converter.Resolve(x);
 
 		Arguments = y;
 		bxg = z;
@@ -49,7 +50,7 @@ internal partial class CallExpression : CodeNode
 		}
 
 		x._1(SyntaxTokens.SyntaxToken09);
-		BinaryNode._1(x, bxg);
+		BinaryNode.WriteOperator(x, bxg);
 
 		if (Arguments != null)
 			Arguments[Arguments.Length - 1].Emit(x);
@@ -75,7 +76,7 @@ internal partial class CallExpression : CodeNode
 				Arguments[i].Serialize(x);
 		}
 
-		x.Write(bxg);
+		x.Write((byte)bxg);
 	}
 
 	internal override void DeserializeBody(ByteReader x)
@@ -97,7 +98,7 @@ internal partial class CallExpression : CodeNode
 			}
 		}
 
-		bxg = x.ReadByte();
+		bxg = (BinaryOperator)x.ReadByte();
 	}
 
 	/// <summary>
@@ -106,13 +107,13 @@ internal partial class CallExpression : CodeNode
 	/// </summary>
 	internal override CodeNode Normalize()
 	{
-		int signature = DecodeState._3(Id);
-		BlockKind kind = DecodeState.cww;
+		int signature = DecodeState.GetSignatureIndex(Id);
+		BlockKind kind = DecodeState.CurrentKind;
 
 		for (int i = 0; i < Arguments.Length; i++)
 		{
-			DataType arg = Arguments[i].Rebind(DecodeState._1(kind, signature, i));
-			arg = DecodeState._2(arg);
+			DataType arg = Arguments[i].Rebind(DecodeState.GetArgumentType(kind, signature, i));
+			arg = DecodeState.Simplify(arg);
 			Arguments[i] = arg.NormalizeFinal();
 		}
 

@@ -25,6 +25,28 @@ class CallExpression : DataType
 		get { return true; }
 	}
 
+	/// <summary>
+	/// Written as the owner, the member separator, the method named by Token and the arguments in
+	/// parentheses.
+	/// </summary>
+	internal override void Emit(CodeWriter w)
+	{
+		Owner.Emit(w);
+		w.Write(SyntaxTokens.SyntaxToken13);
+		SessionState._5(w, Token);
+		w.Write(SyntaxTokens.SyntaxToken10);
+		if (Arguments != null)
+		{
+			for (int i = 0; i < Arguments.Length; ++ i)
+			{
+				if (i > 0)
+					w.Write(SyntaxTokens.SyntaxToken15);
+				Arguments[i].Emit(w);
+			}
+		}
+		w.Write(SyntaxTokens.SyntaxToken12);
+	}
+
 	internal override void SerializeBody(Writer w)
 	{
 		// A flag byte marks whether Arguments exists. DeserializeBody leaves Arguments null unless
@@ -58,14 +80,14 @@ class CallExpression : DataType
 		}
 		Owner = Owner.Normalize(); if (Arguments != null)
 		{
-			int nDType = DecodeState._3(Token);
-			BlockKind decl = DecodeState.cww;
+			int nDType = DecodeState.GetSignatureIndex(Token);
+			BlockKind decl = DecodeState.CurrentKind;
 			for (int i = 0; i < Arguments.Length; ++ i)
 			{
 				// Each argument is rebound using the declaration kind, the value derived from
 				// Token and the argument's position before its final normalization.
-				DataType argExpr = Arguments[i].Rebind(DecodeState._1(decl, nDType, i));
-				argExpr = DecodeState._2(argExpr);
+				DataType argExpr = Arguments[i].Rebind(DecodeState.GetArgumentType(decl, nDType, i));
+				argExpr = DecodeState.Simplify(argExpr);
 				Arguments[i] = argExpr.NormalizeFinal();
 			}
 		}

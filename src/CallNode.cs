@@ -2,15 +2,16 @@ internal partial class CallNode : CodeNode {
 	internal DataType Target;
 	internal uint Token;
 	internal DataType[] Arguments;
+	internal BinaryOperator Operator;
 	internal CallNode() {
 	}
 	/// <summary>
 	/// The token is converted once on construction, while DeserializeBody stores the raw value read
 	/// from the stream.
 	/// </summary>
-	internal CallNode(DataType target, uint token, DataType[] arguments, OperatorKind op) {
+	internal CallNode(DataType target, uint token, DataType[] arguments, BinaryOperator op) {
 		this.Target = target;
-		this.Token = Converter.ToToken(token);
+		this.Token = Converter.Resolve(token);
 		this.Arguments = arguments;
 		this.Operator = op;
 	}
@@ -70,7 +71,7 @@ internal partial class CallNode : CodeNode {
 				this.Arguments[i] = NodeFactory.ReadExpression(reader);
 			}
 		}
-		this.Operator = (OperatorKind)reader.ReadByte();
+		this.Operator = (BinaryOperator)reader.ReadByte();
 	}
 	/// <summary>
 	/// Each argument is rebound to the parameter type at its position in the call's signature, then

@@ -9,6 +9,10 @@ internal partial class CallSiteType : DataType
     /// </summary>
     internal int methodIndex;
     /// <summary>
+    /// Token of the element type.
+    /// </summary>
+    internal Token _1;
+    /// <summary>
     /// ArrayList of DataType[] of Method Parameters
     /// </summary>
     internal ArrayList parameterLists;
@@ -24,8 +28,7 @@ internal partial class CallSiteType : DataType
         int          index  ,
         ArrayList    parameters )
     {
-        // _1 holds the token. It is written in full by SerializeBody but read back by
-        // DeserializeBody as a single byte.
+        // _1 holds the token. It is written and read back as a single byte.
         this._1  = token;
         methodIndex = index;
         parameterLists = parameters;
@@ -90,7 +93,7 @@ internal partial class CallSiteType : DataType
     /// </summary>
     internal override void SerializeBody( Writer outbuf )
     {
-        outbuf.Write( this._1 );
+        outbuf.Write( (byte) this._1 );
         outbuf.Write( methodIndex );
         // Layout: the token, the index, a ushort list count, then one ushort parameter count
         // shared by all lists. The count is taken from the first list.
@@ -118,7 +121,7 @@ internal partial class CallSiteType : DataType
     /// </summary>
     internal override void DeserializeBody( ByteReader stream )
     {
-        this._1 = stream.ReadByte();
+        this._1 = (Token) stream.ReadByte();
         methodIndex = stream.ReadInt32();
         int listCount = stream.ReadUInt16();
         // The parameter count read here applies to every list. For example, 2 lists of 3

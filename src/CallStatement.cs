@@ -14,7 +14,7 @@ internal class CallStatement : CodeNode
 	{
 		// The target is resolved through the member name cache using the signature.
 		this.Target = MemberNameCache._1(target, signature);
-		this.Signature = Converter._1(signature);
+		this.Signature = Converter.Resolve(signature);
 		this.Arguments = arguments;
 	}
 	internal override ElementKind Type
@@ -86,18 +86,18 @@ internal class CallStatement : CodeNode
 	internal override CodeNode Normalize()
 	{
 		this.Target = this.Target.Normalize();
-		// Decoding the signature also sets DecodeState.cww, which is read on the next line, so
+		// Decoding the signature also sets DecodeState.CurrentKind, which is read on the next line, so
 		// these two steps must keep their order.
-		int signature = DecodeState._3(this.Signature);
-		BlockKind kind = DecodeState.cww;
+		int signature = DecodeState.GetSignatureIndex(this.Signature);
+		BlockKind kind = DecodeState.CurrentKind;
 		if (this.Arguments != null)
 		{
 			for (int i = 0; i < this.Arguments.Length; i++)
 			{
 				// Each argument is rebound to its parameter position in the signature before it is
 				// decoded and normalized.
-				DataType argument = this.Arguments[i].Rebind(DecodeState._1(kind, signature, i));
-				argument = DecodeState._2(argument);
+				DataType argument = this.Arguments[i].Rebind(DecodeState.GetArgumentType(kind, signature, i));
+				argument = DecodeState.Simplify(argument);
 				this.Arguments[i] = argument.NormalizeFinal();
 			}
 		}

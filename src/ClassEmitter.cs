@@ -1,16 +1,48 @@
 internal class ClassEmitter {
     internal static void Emit(PooledNameSymbol symbol, CodeWriter writer) {
-        writer._1(new ResourceName(AppGlobals.so._1(symbol.NameIndex)));
+        writer._1(new ResourceName(AppGlobals.Options.GetAt(symbol.NameIndex)));
         writer._1(SyntaxTokens.SyntaxToken18);
-        IlWriter._1(writer, symbol.chf, symbol.Flags, (int)symbol.Modifier);
+        IlWriter._1(writer, symbol.Attributes, symbol.Flags, (int)symbol.Modifier);
     }
 
     private static void EmitEntry(PooledNameSymbol symbol, CodeWriter writer, EntryTable.EntryRecord entry) {
         writer._3();
-        if (!(symbol.Parent is NullNode) && entry.Category == 0) Guard._1(writer, entry);
+        if (!(symbol.Parent is NullNode) && entry.Category == 0) Guard.WriteEntryModifiers(writer, entry);
         LabelScope.Begin(writer, entry);
-        IlWriter._1(writer, symbol.chf, symbol.Flags, (int)symbol.Modifier);
+        IlWriter._1(writer, symbol.Attributes, symbol.Flags, (int)symbol.Modifier);
         if (!(symbol.Parent is NullNode) && entry.Category > 0) OperandWriter._1(writer, entry.Category, symbol.Parent as DefinitionNode);
         writer._1(new FieldNameSegment(symbol));
+    }
+
+    /// <summary>
+    /// Class view: the attributes, the declaration, then the accessors.
+    /// </summary>
+    internal static void EmitEntry(PooledNameSymbol symbol, CodeWriter writer) {
+        if (symbol.Offset > 0) ArgumentEmitter.Emit(writer, symbol, 0);
+        EmitMember(symbol, writer, 0);
+    }
+
+    internal static void EmitBody(PooledNameSymbol symbol, CodeWriter writer) {
+        EmitMember(symbol, writer, 1);
+    }
+
+    /// <summary>
+    /// Member view: the item is registered with the command hub before any text is written.
+    /// </summary>
+    internal static void EmitExit(PooledNameSymbol symbol, CodeWriter writer) {
+        if (writer.sl != null) CommandHub.AddItem(symbol, writer);
+        EmitMember(symbol, writer, 2);
+    }
+
+    /// <summary>
+    /// The modifiers come from the first accessor. The label scope is closed before the accessors,
+    /// which open their own.
+    /// </summary>
+    private static void EmitMember(PooledNameSymbol symbol, CodeWriter writer, int how) {
+        EntryTable.EntryRecord entry = MethodCompiler.FirstAccessor(symbol);
+        if (entry == null) return;
+        EmitEntry(symbol, writer, entry);
+        LabelScope.End();
+        MethodCompiler.EmitAccessors(symbol, writer, how);
     }
 }

@@ -1,10 +1,10 @@
 /// <summary>
-/// Closes the log window. The command is always enabled.
+/// Closes the main window, which ends the program. The command is always enabled.
 /// </summary>
 internal class CloseLogCommand : AlwaysEnabledCommand
 {
   internal override void Execute(object x)
   {
-    Resources2.ImageCatalog.Close();
+    Resources2.MainForm.Close();
   }
 }

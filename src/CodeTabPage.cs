@@ -11,6 +11,10 @@ internal partial class CodeTabPage: Crownwood.Magic.Controls.TabPage
     /// Items queued by AddPending until FlushPending runs.
     /// </summary>
     private        ArrayList  pending;
+    /// <summary>
+    /// What the page holds (code, class code, a control, the placeholder).
+    /// </summary>
+    private        Mode       cbg;
 
     [System.Runtime.CompilerServices.SpecialName]
     internal Mode OwnerItem ()
@@ -42,7 +46,7 @@ internal partial class CodeTabPage: Crownwood.Magic.Controls.TabPage
         for (int i=0; i<pending.Count; i++)
         {
             Item be = pending[i] as Item;
-            be.declaration._2( be );
+            be.declaration.RemoveHandler( be );
         }
         pending.Clear();
     }

@@ -43,8 +43,8 @@ internal class CodeWriter {
         lines.Add((object)line);
     }
     internal void AppendRange(TextBuilderList line) {
-        for (int i = 0; i < line.Count; i++) {
-            this.Append(line[i]);
+        for (int i = 0; i < line.Count(); i++) {
+            this.Append(line.GetItem(i));
         }
     }
     internal void InsertFirst(TextBuilderList line) {
@@ -95,7 +95,7 @@ internal class CodeWriter {
         TextBuilderList line = lines[lines.Count - 1] as TextBuilderList;
         // IndentLevel is applied only when the first item goes onto an empty line, so a line that
         // already has an explicit indent is not indented twice.
-        if (IndentLevel > 0 && line.Count == 0) {
+        if (IndentLevel > 0 && line.Count() == 0) {
             line.Add((IEmitItem)new IndentSegment(IndentLevel));
         }
         line.Add(item);
@@ -123,7 +123,7 @@ internal class CodeWriter {
             ((System.IO.TextWriter)output).WriteLine();
         }
     }
-    internal void CopyTo(TextBuffer buffer) {
+    internal void CopyTo(RtfHilite buffer) {
         // Markers must be sorted by ascending line index. Each marker's slot receives the
         // character offset at which its line starts.
         bool hasMarkers = !((object)Markers == null);
@@ -152,7 +152,7 @@ internal class CodeWriter {
             // offset 10.
             offset += line.TotalLength() + 1;
             line.CopyTo(buffer);
-            buffer.EndLine();
+            buffer.NewLine();
         }
     }
     internal void AppendToRichText(ContextRichTextBox box) {
@@ -171,5 +171,90 @@ internal class CodeWriter {
         get {
             return lines[lines.Count - 1] as TextBuilderList;
         }
+    }
+
+    // The emitters call the members above under these other names.
+    internal int Indent {
+        get { return IndentLevel; }
+        set { IndentLevel = value; }
+    }
+    internal int sj {
+        get { return IndentLevel; }
+        set { IndentLevel = value; }
+    }
+    internal System.Collections.ArrayList sl {
+        get { return Markers; }
+    }
+    internal void AddLine(IEmitItem item) {
+        this.StartLine(item);
+    }
+    internal TextBuilderList GetLine(int index) {
+        return this[index];
+    }
+    internal int LineCount() {
+        return this.Count;
+    }
+    internal int _1() {
+        return this.Count;
+    }
+    internal void _1(IEmitItem item) {
+        this.Append(item);
+    }
+    internal void Write(IEmitItem item) {
+        this.Append(item);
+    }
+    internal void WriteSuffix(IEmitItem item) {
+        this.Append(item);
+    }
+    internal void Write(TextBuilderList line) {
+        this.AppendRange(line);
+    }
+    internal void WriteItems(TextBuilderList line) {
+        this.AppendRange(line);
+    }
+    internal void _3(TextBuilderList line) {
+        this.AppendRange(line);
+    }
+    internal void _2(IEmitItem item) {
+        this.StartLine(item);
+    }
+    internal void AppendLine(IEmitItem item) {
+        this.StartLine(item);
+    }
+    internal void WriteLine(IEmitItem item) {
+        this.StartLine(item);
+    }
+    internal void WriteOnNewLine(IEmitItem item) {
+        this.StartLine(item);
+    }
+    internal void _3() {
+        this.NewLine();
+    }
+    internal void Begin() {
+        this.NewLine();
+    }
+    internal void StartLine() {
+        this.NewLine();
+    }
+    internal void WriteBlankLine() {
+        this.NewLine();
+    }
+    internal void _4(int indent) {
+        this.NewLine(indent);
+    }
+    internal void PrependLine(TextBuilderList line) {
+        this.InsertFirst(line);
+    }
+    internal void _1(System.IO.StreamWriter output) {
+        this.WriteTo(output);
+    }
+    internal TextBuilderList _4() {
+        return this.First;
+    }
+    internal TextBuilderList _5() {
+        return this.Last;
+    }
+    internal TextBuilderList GetOutput() {
+        return this.Last;
     }
 }

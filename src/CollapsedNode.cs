@@ -78,14 +78,14 @@ internal class CollapsedNode : CodeNode {
 	if (y == 1) {
 	    this.subNodes = new System.Collections.ArrayList();
 	    for (int @as = x.ReadUInt16(), by = 0; by < @as; by++) {
-		CodeNode @do = NodeFactory.ReadNode(x);
+		CodeNode @do = NodeFactory._1(x);
 		this.subNodes.Add(@do);
 	    }
 	}
     }
     internal override CodeNode Normalize() {
 	// The expression is rebound, then simplified, then finalized, in that order.
-	this.expression = this.expression.Rebind(15);
+	this.expression = this.expression.Rebind((Token)15);
 	this.expression = DecodeState.Simplify(this.expression);
 	this.expression = this.expression.NormalizeFinal();
 	return this;

@@ -157,7 +157,7 @@ internal class ColorSettings
     {
         // CreateSubKey opens the key, or creates it if it is missing.
         Microsoft.Win32.RegistryKey hkey =
-                reg.CreateSubKey(Strings._167() + Symbols._7());
+                reg.CreateSubKey(Strings._167() + Symbols.KeyChar7());
 
         for (int c=0 ; c < 10 ; c++)
         {
@@ -191,7 +191,7 @@ internal class ColorSettings
         Microsoft.Win32.RegistryKey reg )
     {
         Microsoft.Win32.RegistryKey hkey =
-                reg.CreateSubKey(Strings._167() + Symbols._7());
+                reg.CreateSubKey(Strings._167() + Symbols.KeyChar7());
 
         for (int c=0 ; c < 10 ; c++)
         {

@@ -9,7 +9,7 @@ internal class CommandHub {
     private static ItemFactory factory;
 
     internal static bool IsEmpty() {
-        return TreeNavigator2.cby.Nodes.Count == 0;
+        return TreeNavigator2.treeView.Nodes.Count == 0;
     }
 
     internal static void ClearPending() {
@@ -17,22 +17,22 @@ internal class CommandHub {
     }
 
     internal static void Enqueue(ModuleContext2 context) {
-        Queue._2(context);
+        Queue.Register(context);
     }
 
     internal static void Remove(ModuleContext2 context) {
-        Queue._3(context);
+        Queue.Unregister(context);
     }
 
     internal static void Begin(ModuleContext2 context) {
-        factory = Queue._1(context);
+        factory = Queue.GetFactory(context);
     }
 
     internal static void AddItem(TreeItem item, CodeWriter writer) {
         Group group = factory.Get(item);
         Item entry = new Item(writer._1(), item, group);
         writer.sl.Add(entry);
-        group._1(entry);
+        group.AddHandler(entry);
     }
 
     /// <summary>
@@ -46,7 +46,7 @@ internal class CommandHub {
         if (writer.sl != null) {
             writer.sl.Add(entry);
         }
-        group._1(entry);
+        group.AddHandler(entry);
         page.AddPending(entry);
     }
 
@@ -68,32 +68,32 @@ internal class CommandHub {
     }
 
     internal static void AttachControl(Control control, string title) {
-        Group group = factory.Get(AppGlobals.sn);
-        CodeTabPage page = Tabs.AddControlPage(control, AppGlobals.sn, title, Mode.Control);
-        Item entry = new Item(0, AppGlobals.sn, group, page);
-        group._1(entry);
+        Group group = factory.Get(AppGlobals.Project);
+        CodeTabPage page = Tabs.AddControlPage(control, AppGlobals.Project, title, Mode.Control);
+        Item entry = new Item(0, AppGlobals.Project, group, page);
+        group.AddHandler(entry);
         page.AddPending(entry);
     }
 
     /// <summary>
-    /// The cache flag for AppGlobals.sr makes ItemCommand33 run at most once for that item, and
+    /// The cache flag for AppGlobals.ActiveView makes ItemCommand33 run at most once for that item, and
     /// never while the tree is empty.
     /// </summary>
     internal static void Commit() {
         if (!IsEmpty()) {
-            if (!factory.Cache._1(AppGlobals.sr, false)) {
+            if (!factory.Cache._1(AppGlobals.ActiveView, false)) {
                 CommandBase.ItemCommand33.Run();
-                factory.Cache._1(AppGlobals.sr, true);
+                factory.Cache._1(AppGlobals.ActiveView, true);
             }
         }
     }
 
     internal static bool HasPending() {
-        return Queue._1();
+        return Queue.PromptUnsaved();
     }
 
     internal static bool Contains(ModuleContext2 context) {
-        return Queue._4(context);
+        return Queue.Contains(context);
     }
 
     internal static EventQueue Queue = new EventQueue();

@@ -20,6 +20,22 @@ internal class CompositeValue : DataType {
             return true;
         }
     }
+    /// <summary>
+    /// Written as the method named by Tag and the elements in parentheses.
+    /// </summary>
+    internal override void Emit(CodeWriter writer) {
+        SessionState._1(writer, this.Tag);
+        writer.Write(SyntaxTokens.SyntaxToken10);
+        if (Elements != null) {
+            for (int i = 0; i < Elements.Length; i++) {
+                if (i > 0) {
+                    writer.Write(SyntaxTokens.SyntaxToken15);
+                }
+                Elements[i].Emit(writer);
+            }
+        }
+        writer.Write(SyntaxTokens.SyntaxToken12);
+    }
     internal override void SerializeBody(Writer writer) {
         writer.Write(this.Tag);
         // A flag byte keeps a null list apart from an empty one: 0 means no list, 1 is followed by

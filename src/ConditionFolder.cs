@@ -25,9 +25,9 @@ internal class ConditionFolder {
 	    if (i < count) {
 		ConditionNode inMorModel = section as ConditionNode;
 		// A condition whose only child is a Container2 targeting node i+2 absorbs the children of
-		// the NodeGroup at i+1.
+		// the ListNode at i+1.
 		if (inMorModel!=null&&ConditionFolder.CanFold(inMorModel, x[i + 2])) {
-			NodeGroup compModel = x[i + 1] as NodeGroup;
+			ListNode compModel = x[i + 1] as ListNode;
 		    if (compModel!=null) {
 			System.Collections.ArrayList compList = compModel.ChildNodes;
 			if (compList!=null) {
@@ -43,7 +43,7 @@ internal class ConditionFolder {
 			    x.Remove(compModel);
 			    inMorModel.condition=ConditionUtil.Merge(inMorModel.condition);
 			    // lastChild was set by the CanFold call just made on this node.
-			    ConditionFolder.lastChild.Target.RemoveChild((CodeNode)ConditionFolder.lastChild);
+			    ConditionFolder.lastChild.inner.RemoveChild((CodeNode)ConditionFolder.lastChild);
 			    ConditionFolder.changed=true;
 			    return;
 			}
@@ -70,7 +70,7 @@ internal class ConditionFolder {
 	if (ConditionFolder.lastChild== null) {
 	    return false;
 	}
-	if (ConditionFolder.lastChild.Target== y) {
+	if (ConditionFolder.lastChild.inner== y) {
 	    return true;
 	}
 	return false;

@@ -1,7 +1,7 @@
 class ConfigurableCommand : CommandBase
 {
     /// <summary>
-    /// The command is offered only while CommandHub.del._2() returns a target.
+    /// The command is offered only while CommandHub.Tabs.SelectedView() returns a target.
     /// </summary>
-    protected override bool IsAvailable { get  { return CommandHub.del._2() != null; } }
+    protected override bool IsAvailable { get  { return CommandHub.Tabs.SelectedView() != null; } }
 }

@@ -581,4 +581,86 @@ internal partial class SelectionTracker
         else
             view.CopySelectionToClipboard(endColumn, endRow, anchorColumn, anchorRow);
     }
+
+    /// <summary>
+    /// 0: no selection; 1: being extended (Shift or the left button held); 2: made.
+    /// </summary>
+    internal int selectionMode;
+
+    internal bool HasSelection()
+    {
+        return selectionMode != 0 && (anchorColumn != endColumn || anchorRow != endRow);
+    }
+
+    /// <summary>
+    /// Starts a new selection anchored at the caret; repeated calls while extending (key repeat of
+    /// Shift) keep the anchor.
+    /// </summary>
+    internal void BeginExtending()
+    {
+        if (selectionMode == 1)
+            return;
+        EndSelection();
+        anchorColumn = endColumn = view.CaretColumn;
+        anchorRow = endRow = view.CaretRow;
+        selectionMode = 1;
+        dragging = true;
+        UpdateHitRegions();
+    }
+
+    internal void EndExtending()
+    {
+        if (selectionMode != 1)
+            return;
+        dragging = false;
+        selectionMode = 2;
+        ResetIfEmpty();
+        UpdateHitRegions();
+        owner.InvalidateAll();
+        CommandBase.ExecuteAll();
+    }
+
+    /// <summary>
+    /// Marks each visible row that holds part of the selection and puts the selected part's
+    /// rectangle in the layout's row rectangles; the end column is exclusive, as for the copy.
+    /// </summary>
+    internal void UpdateHitRegions()
+    {
+        int rows = view.VisibleRows;
+        if (hitRegions.Length != rows)
+        {
+            hitRegions = new RowSelection[rows];
+            for (int i = 0; i < rows; i++)
+                hitRegions[i] = new RowSelection();
+        }
+        if (layout.rowRects.Length != rows)
+            layout.rowRects = new Rectangle[rows];
+
+        isActive = HasSelection();
+        var start = new TextPosition(anchorColumn, anchorRow);
+        var end = new TextPosition(endColumn, endRow);
+        if (TextPosition.Less(end, start))
+            TextPosition.Swap(start, end);
+
+        for (int i = 0; i < rows; i++)
+        {
+            hitRegions[i].Selected = false;
+            int line = view.FirstRow + i;
+            if (!isActive || line < start.Row || line > end.Row || line >= view.LineCount)
+                continue;
+            int first = line == start.Row ? start.Column : 0;
+            int last = line == end.Row ? end.Column : view.GetLineLength(line);
+            first = Math.Max(first, view.FirstColumn);
+            last = Math.Min(last, view.FirstColumn + view.VisibleColumns);
+            if (last <= first)
+                continue;
+            hitRegions[i].Selected = true;
+            // Same origin as the text drawn by Painter: 5 pixels in, rows from the text area top.
+            layout.rowRects[i] = new Rectangle(
+                5 + (int)Math.Round((first - view.FirstColumn) * layout.charWidth),
+                layout.headerRect.Top + i * layout.rowHeight,
+                (int)Math.Ceiling((last - first) * layout.charWidth),
+                layout.rowHeight);
+        }
+    }
 }

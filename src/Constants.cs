@@ -56,7 +56,7 @@ internal class Constants
         lastIndex = x;
         System.Collections.ArrayList by = ResourceTable.TagsTable.entries;
         AttributeTable.AttributeEntry @do = by[BaseIndex + x] as AttributeTable.AttributeEntry;
-        AppGlobals.Options._1(@do.Index, y);
+        AppGlobals.Options.SetAt(@do.Index, y);
         Names[x] = y;
         IsWritten[x] = true;
     }
@@ -74,7 +74,7 @@ internal class Constants
             {
                 System.Collections.ArrayList y = ResourceTable.TagsTable.entries;
                 AttributeTable.AttributeEntry @as = y[BaseIndex + lastIndex] as AttributeTable.AttributeEntry;
-                AppGlobals.Options._1(@as.Index, x);
+                AppGlobals.Options.SetAt(@as.Index, x);
                 Names[lastIndex] = x;
             }
         }
@@ -148,9 +148,9 @@ internal class Constants
                     x._3();
                     IlWriter._1(x, by._1, by.aab, (int)by.aac);
                     bool @do = false;
-                    for (int @if = 0; @if < by.aag.dfb; @if++)
+                    for (int @if = 0; @if < by.aag.Count; @if++)
                     {
-                        int @in = by.aag._1(@if);
+                        int @in = by.aag[@if];
                         if (!IsWritten[@in])
                         {
                             if (@do)
@@ -177,9 +177,9 @@ internal class Constants
     private static bool HasUnwrittenEntries(_248 x)
     {
         bool y = false;
-        for (int @as = 0; @as < x.aag.dfb; @as++)
+        for (int @as = 0; @as < x.aag.Count; @as++)
         {
-            if (!IsWritten[x.aag._1(@as)])
+            if (!IsWritten[x.aag[@as]])
             {
                 y = true;
                 break;
@@ -210,11 +210,57 @@ internal class Constants
         for (int @as = 0; @as < pendingGroups.Count; @as++)
         {
             _248 by = pendingGroups[@as] as _248;
-            x.Write(by.aag.dfb);
-            for (int @do = 0; @do < by.aag.dfb; @do++)
+            x.Write(by.aag.Count);
+            for (int @do = 0; @do < by.aag.Count; @do++)
             {
-                x.Write(by.aag._1(@do));
+                x.Write(by.aag[@do]);
             }
+        }
+    }
+
+    /// <summary>
+    /// Sets the table up for the locals of the entry about to be decompiled: their current names,
+    /// nothing written yet, and one group per local type, in the order SaveNameTable and
+    /// EmitPendingRenames expect.
+    /// </summary>
+    internal static void Prepare(EntryTable.EntryRecord x)
+    {
+        BaseIndex = x.Extent;
+        EntryCount = x.Weight;
+        Names = new string[EntryCount];
+        NameLengths = new int[EntryCount];
+        NameFlagBytes = new byte[EntryCount];
+        IsPending = new bool[EntryCount];
+        IsWritten = new bool[EntryCount];
+        pendingGroups.Clear();
+        nameCounter = 0;
+        renameCount = 0;
+        lastIndex = 0;
+        System.Collections.ArrayList y = ResourceTable.TagsTable.entries;
+        for (int @as = 0; @as < EntryCount; @as++)
+        {
+            AttributeTable.AttributeEntry by = y[BaseIndex + @as] as AttributeTable.AttributeEntry;
+            Names[@as] = AppGlobals.Options.GetAt(by.Index);
+            NameLengths[@as] = Names[@as] == null ? 0 : Names[@as].Length;
+            _248 @do = null;
+            for (int @if = 0; @if < pendingGroups.Count; @if++)
+            {
+                _248 @in = pendingGroups[@if] as _248;
+                if (@in._1 == by.Kind && @in.aab == by.Offset && @in.aac == by.Level)
+                {
+                    @do = @in;
+                    break;
+                }
+            }
+            if (@do == null)
+            {
+                @do = new _248();
+                @do._1 = by.Kind;
+                @do.aab = by.Offset;
+                @do.aac = by.Level;
+                pendingGroups.Add(@do);
+            }
+            @do.aag.Add((short)@as);
         }
     }
 
@@ -226,7 +272,7 @@ internal class Constants
         for (int @do = 0; @do < @as.Weight; @do++)
         {
             AttributeTable.AttributeEntry @if = by[BaseIndex + @do] as AttributeTable.AttributeEntry;
-            Names[@do] = AppGlobals.Options._1(@if.Index);
+            Names[@do] = AppGlobals.Options.GetAt(@if.Index);
         }
         int @in = y.ReadInt16();
         bool[] @is = new bool[@in];
@@ -261,7 +307,7 @@ internal class Constants
                         {
                             @add = true;
                             x._3();
-                            IlWriter._1(x, dqh.hk, dqh.Offset, (int)dqh.Level);
+                            IlWriter._1(x, dqh.Kind, dqh.Offset, (int)dqh.Level);
                             dqd = false;
                         }
                         else

@@ -43,7 +43,7 @@ class Container2 : CodeNode
 	{
 		// The target may not be read yet, so this node joins the orphan list and the offset goes
 		// into primaryMap; ReadAll later sets inner through OnDetach.
-		ushort off = r.ReadUInt16(); CodeNode.NodeRegistry.orphans.Add (this); CodeNode.NodeRegistry.primaryMap._1(off);
+		ushort off = r.ReadUInt16(); CodeNode.NodeRegistry.orphans.Add (this); CodeNode.NodeRegistry.primaryMap.Add(off);
 	}
 
 	internal ResourceEmitter Assign()

@@ -47,14 +47,14 @@ internal class ContainerNode : CodeNode
 	internal override void EmitBody(CodeWriter x)
 	{
 		x.WriteLine(Keywords.Scope);
-		if (Position != AppGlobals.Project.DefaultPosition)
+		if (Position != AppGlobals.Session.AltSeed)
 		{
 			x.Write(SyntaxTokens.SyntaxToken10);
 			SessionState.WritePosition(x, Position);
 			if (HasExtra)
 			{
 				x.Write(KnownNames.NoneValue);
-				x.Write(new ItemNameSegment(Constants.ExtraPrefix + ExtraValue));
+				x.Write(new ItemNameSegment(Constants.BaseIndex + ExtraValue));
 			}
 			x.Write(SyntaxTokens.SyntaxToken12);
 		}
@@ -111,7 +111,7 @@ internal class ContainerNode : CodeNode
 			ushort num = x.ReadUInt16();
 			for (int i = 0; i < num; i++)
 			{
-				CodeNode x2 = NodeFactory.ReadNode(x);
+				CodeNode x2 = NodeFactory._1(x);
 				children.Add(x2);
 			}
 		}

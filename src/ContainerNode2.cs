@@ -101,7 +101,7 @@ internal class ContainerNode2 : CodeNode {
 	/// Rewrites only the condition; the child nodes are left unchanged.
 	/// </summary>
 	internal override CodeNode Normalize() {
-		this.Content = DecodeState._2(this.Content);
+		this.Content = DecodeState.Simplify(this.Content);
 		this.Content = this.Content.NormalizeFinal();
 		return this;
 	}

@@ -34,7 +34,7 @@ internal class ContextMenus
 	internal ContextMenus()
 	{
 		TreeMenu = new PopupMenu();
-		openItem = CreateItem(Strings.OpenText(), Icons.Open, OnOpen);
+		openItem = CreateItem(Strings.OpenText(), Icons.ImageIndex38, OnOpen);
 		closeItem = CreateItem(Strings.CloseText(), OnClose);
 		exitItem = CreateItem(Strings.ExitText(), OnExit);
 		TreeMenu.MenuCommands.AddRange(new MenuEntry[]
@@ -45,11 +45,11 @@ internal class ContextMenus
 			exitItem
 		});
 		EditorMenu = new PopupMenu();
-		findItem = CreateItem(Strings.FindText(), Icons.Find, OnFind);
-		gotoItem = CreateItem(Strings.GotoText(), Icons.Goto, OnGoto);
-		helpItem = CreateItem(Strings.HelpText(), Icons.Help, OnHelp);
-		optionsItem = CreateItem(Strings.OptionsText(), Icons.Options, OnOptions);
-		aboutItem = CreateItem(Strings.AboutText(), Icons.About, OnAbout);
+		findItem = CreateItem(Strings.FindText(), Icons.ImageIndex2, OnFind);
+		gotoItem = CreateItem(Strings.GotoText(), Icons.ImageIndex16, OnGoto);
+		helpItem = CreateItem(Strings.HelpText(), Icons.ImageIndex37, OnHelp);
+		optionsItem = CreateItem(Strings.OptionsText(), Icons.ImageIndex58, OnOptions);
+		aboutItem = CreateItem(Strings.AboutText(), Icons.ImageIndex63, OnAbout);
 		EditorMenu.MenuCommands.AddRange(new MenuEntry[]
 		{
 			findItem,
@@ -71,7 +71,7 @@ internal class ContextMenus
 	/// </summary>
 	private MenuEntry CreateItem(string x, int y, EventHandler a)
 	{
-		return new MenuEntry(x, Resources2.ImageCatalog.MenuImages, y, a);
+		return new MenuEntry(x, Resources2.MainForm.ImageList, y, a);
 	}
 
 	private MenuEntry CreateSeparator()
@@ -148,9 +148,9 @@ internal class ContextMenus
 		if (x)
 		{
 			// Help shares the navigation check with goto.
-			findItem.Enabled = AppGlobals.ActiveView.CanFind;
-			gotoItem.Enabled = AppGlobals.ActiveView.CanNavigate;
-			helpItem.Enabled = AppGlobals.ActiveView.CanNavigate;
+			findItem.Enabled = AppGlobals.ActiveView.IsPersistent;
+			gotoItem.Enabled = AppGlobals.ActiveView.IsRelevant;
+			helpItem.Enabled = AppGlobals.ActiveView.IsRelevant;
 		}
 		else
 		{

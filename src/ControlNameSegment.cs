@@ -20,17 +20,17 @@ internal class ControlNameSegment : EditableSegment
 	{
 		get
 		{
-			return AppGlobals.Names.GetString(record.Offset).Length;
+			return AppGlobals.Options.GetAt(record.Offset).Length;
 		}
 	}
 
 	protected override void ApplyEdit(string x)
 	{
-		AppGlobals.Names.SetString(record.Offset, x);
+		AppGlobals.Options.SetAt(record.Offset, x);
 	}
 
 	public override string ToString()
 	{
-		return AppGlobals.Names.GetString(record.Offset);
+		return AppGlobals.Options.GetAt(record.Offset);
 	}
 }

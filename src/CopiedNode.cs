@@ -1,17 +1,17 @@
 /// <summary>
 /// Takes over the record of another node and makes itself that record's owner.
 /// </summary>
-internal class CopiedNode : RecordNode
+internal class CopiedNode : SymbolElement
 {
 	internal CopiedNode()
 	{
 	}
 
-	internal CopiedNode(RecordNode x)
+	internal CopiedNode(SymbolElement x)
 	{
-		Record = x.Record;
+		Element = x.Element;
 		Parent = x.Parent;
-		((RecordItem)Record).Owner = this;
+		((RecordItem)Element)._1 = this;
 	}
 
 	internal override NodeKind2 Kind

@@ -186,4 +186,83 @@ internal partial class CursorNavigator
 		}
 		return x == '_';
 	}
+
+	/// <summary>
+	/// Steps one character back; false when the column is already before the line start.
+	/// </summary>
+	private bool StepBack()
+	{
+		if (column < 0)
+		{
+			return false;
+		}
+		column--;
+		return true;
+	}
+
+	/// <summary>
+	/// Moves back over non-word characters; false when it runs off the line start (or the line is
+	/// empty), so the caller goes on with the line above.
+	/// </summary>
+	private bool SkipNonWordBackward()
+	{
+		string text = line.ToString();
+		if (column > text.Length - 1)
+		{
+			column = text.Length - 1;
+		}
+		while (column >= 0 && GetCharKind(text[column]) == CharKind.Other)
+		{
+			column--;
+		}
+		return column >= 0;
+	}
+
+	/// <summary>
+	/// Moves back to the first character of the word under the column; words do not cross lines.
+	/// </summary>
+	private bool SkipWordBackward()
+	{
+		string text = line.ToString();
+		if (column < 0)
+		{
+			return false;
+		}
+		while (column > 0 && GetCharKind(text[column - 1]) == CharKind.Word)
+		{
+			column--;
+		}
+		return true;
+	}
+
+	/// <summary>
+	/// Moves past the rest of the word under the column; a word ends at the line end at the latest.
+	/// </summary>
+	private bool SkipWordForward()
+	{
+		string text = line.ToString();
+		while (column >= 0 && column < text.Length && GetCharKind(text[column]) == CharKind.Word)
+		{
+			column++;
+		}
+		return true;
+	}
+
+	/// <summary>
+	/// Moves over non-word characters to the start of the next word; false when the line ends
+	/// first, so the caller goes on with the line below.
+	/// </summary>
+	private bool SkipNonWordForward()
+	{
+		string text = line.ToString();
+		if (column < 0)
+		{
+			return false;
+		}
+		while (column < text.Length && GetCharKind(text[column]) == CharKind.Other)
+		{
+			column++;
+		}
+		return column < text.Length;
+	}
 }

@@ -31,7 +31,7 @@ partial class DataDecoder
         {
             SelectionOrder.ArrangeAll();
         }
-        result = StructureBuilder.Build(false);
+        result = StrandMerger.BuildOr(false);
         if (result != null)
         {
             NodeReplacer.SetCurrentNode(result);
@@ -48,7 +48,7 @@ partial class DataDecoder
         multipliers = new int[6];
         pending = new System.Collections.Stack(40);
         loaded = false;
-        data = Resources.GetBytes("DisSharp.data1.resources");
+        data = Resources.ReadBytes("DisSharp.data1.resources");
         int offset = 0;
         for (int i = 0; i < 4; i++)
         {
@@ -117,20 +117,20 @@ partial class DataDecoder
                     Append(current, inner);
                     break;
                 case 3:
-                    current.Style = (SequenceStyle)8;
+                    current.Separator = (SeparatorKind)8;
                     break;
                 case 4:
-                    current.Style = (SequenceStyle)1;
+                    current.Separator = (SeparatorKind)1;
                     break;
                 case 5:
                     entry = NodeSelection.Items[index].Entry;
-                    TreeNavigator.MarkEntry(entry, false, true);
+                    TreeNavigator.Navigate(entry, false, true);
                     Append(current, entry.innerExpression);
                     index++;
                     break;
                 case 6:
                     entry = NodeSelection.Items[index].Entry;
-                    TreeNavigator.MarkEntry(entry, true, false);
+                    TreeNavigator.Navigate(entry, true, false);
                     Append(current, entry.innerExpression);
                     index++;
                     break;
@@ -170,5 +170,43 @@ partial class DataDecoder
         }
         grown[items.Length] = item;
         sequence.Items = grown;
+    }
+    /// <summary>
+    /// Finds the record for the arranged selection. Table t (t = 0 to 3) holds the records for
+    /// t + 3 selections, one per way their links can be set, in a mixed-radix order: entry i
+    /// (all but the last) has one digit, 0 when it links to the node after the selection, 1 when
+    /// it links elsewhere, and 2 + k when it links to the k-th entry after it; the digit of entry
+    /// Count - 2 counts 1, the one before it 3, then 12, 60 and 360 (multipliers). With fewer
+    /// than three selections there is no table: the byte after the header is a record of its own.
+    /// </summary>
+    private static void Seek()
+    {
+        int count = NodeSelection.Count;
+        if (count < 3)
+        {
+            position = 32;
+            return;
+        }
+        int index = 0;
+        for (int i = 0; i < count - 1; i++)
+        {
+            _268 item = NodeSelection.Items[i];
+            int digit;
+            if (item.LinkKind == _237.From)
+            {
+                digit = 2 + item.NextIndex - i - 1;
+            }
+            else if (item.LinkKind == _237.To)
+            {
+                digit = 0;
+            }
+            else
+            {
+                digit = 1;
+            }
+            index += digit * multipliers[count - 2 - i];
+        }
+        position = offsets[count - 3];
+        SkipRecords(index);
     }
 }

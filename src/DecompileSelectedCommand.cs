@@ -3,7 +3,7 @@ internal partial class DecompileSelectedCommand : LoadedStateGuard
   internal override void Execute(object x)
   {
     if (CommandHub.IsEmpty()) return;
-    TreeItem blockClass = AppGlobals.sr;
+    TreeItem blockClass = AppGlobals.ActiveView;
     if (blockClass.IsPersistent)
     {
       TreeItem block = ControlHelper.FindTopParent(blockClass);
@@ -16,6 +16,23 @@ internal partial class DecompileSelectedCommand : LoadedStateGuard
     }
   }
   #region private
+  /// <summary>
+  /// Queues the method records of the item and of everything below it: its methods, the accessors
+  /// of its properties and events, and its nested types.
+  /// </summary>
+  private void _1(TreeItem block)
+  {
+    ModelNode method = block as ModelNode;
+    if (method != null)
+      DecompileQueue.Enqueue(method.Definition);
+    EntryItem entry = block as EntryItem;
+    if (entry != null)
+      DecompileQueue.Enqueue(entry.symbol);
+    TypeList children = block.Children;
+    for (int i = 0; i < children.Count(); i++)
+      _1(children.GetItem(i));
+  }
+
   private void ShowDecompiled(TreeItem blockClass)
   {
     CodeWriter text = MethodCompiler.Compile(blockClass, true);

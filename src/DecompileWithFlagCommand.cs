@@ -7,7 +7,7 @@ internal class DecompileWithFlagCommand : LoadedStateGuard
   internal override void Execute(object x)
   {
     if (CommandHub.IsEmpty()) return;
-    TreeItem selected = AppGlobals.sr;
+    TreeItem selected = AppGlobals.ActiveView;
     if (selected.IsPersistent)
     {
       DisplayOptions.OptionFlag19 = true;

@@ -15,7 +15,7 @@ internal class DefinitionEntry : DefinitionNode
     {
         get
         {
-            return Icons.Icon2;
+            return Icons.ImageIndex2;
         }
     }
 
@@ -35,13 +35,13 @@ internal class DefinitionEntry : DefinitionNode
     internal override bool TryGenerate(CodeWriter writer, SegmentList segments, bool full)
     {
         // Always succeeds; output comes from the definition's own serializer.
-        this.Definition.Serialize(writer, segments, full);
+        this.Definition.WriteSegments(writer, segments, full);
         return true;
     }
 
     internal override bool TryRender(NameBuilder builder, bool full)
     {
-        this.Definition.SerializeTo(builder, full);
+        this.Definition.WriteName(builder, full);
         return true;
     }
 }

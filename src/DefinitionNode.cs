@@ -3,14 +3,14 @@
 /// </summary>
 abstract class DefinitionNode : TreeItem
 {
-    internal TableBuilder.au Definition;
+    internal TableBuilder.MethodEntry Definition;
     internal byte Modifiers;
 
-    internal override string Name { get  { return AppGlobals.so._1(Definition.bwq); } set  { AppGlobals.so._1(Definition.bwq, value); } }
+    internal override string Name { get  { return AppGlobals.Options.GetAt(Definition.NameIndex); } set  { AppGlobals.Options.SetAt(Definition.NameIndex, value); } }
 
     internal override void Save(Writer writer)
     {
-        writer.Write(Definition.bwn);
+        writer.Write(Definition.Number);
         writer.Write(Modifiers);
     }
 
@@ -18,7 +18,7 @@ abstract class DefinitionNode : TreeItem
     {
         int index = input.ReadInt32();
         // SectionsTable must already be loaded. The record is then linked back to this node.
-        Definition = ResourceTable.SectionsTable.entries[index] as TableBuilder.au;
+        Definition = ResourceTable.SectionsTable.entries[index] as TableBuilder.MethodEntry;
         ((RecordItem)Definition)._1 = this;
         Modifiers = input.ReadByte();
     }

@@ -5,6 +5,6 @@ internal class DisablePermissionCommand : PermissionCommand
     /// </summary>
     internal override void Execute(object x)
     {
-        ValidationHelper._1(0, 0);
+        ValidationHelper.Validate(0, 0);
     }
 }

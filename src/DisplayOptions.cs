@@ -104,13 +104,13 @@ internal class DisplayOptions
 	{
 		if (IdeMenuStyle)
 		{
-			Toolbar.MainBar.Style = VisualStyle.IDE;
+			Toolbar.MainMenu.Style = VisualStyle.IDE;
 			ContextMenus.EditorMenu.Style = VisualStyle.IDE;
 			ContextMenus.TreeMenu.Style = VisualStyle.IDE;
 		}
 		else
 		{
-			Toolbar.MainBar.Style = VisualStyle.Plain;
+			Toolbar.MainMenu.Style = VisualStyle.Plain;
 			ContextMenus.EditorMenu.Style = VisualStyle.Plain;
 			ContextMenus.TreeMenu.Style = VisualStyle.Plain;
 		}
@@ -120,9 +120,9 @@ internal class DisplayOptions
 		CommandBase.ItemCommand13.Reset();
 		CommandBase.ItemCommand14.Reset();
 		CommandBase.ItemCommand15.Reset();
-		((Control)TreeNavigator2.Tree).Font = new System.Drawing.Font(TreeFontName, TreeFontSize);
-		((Control)TreeNavigator2.Tree).BackColor = ColorSettings.GetColor(0);
-		((Control)TreeNavigator2.Tree).ForeColor = ColorSettings.GetColor(1);
+		((Control)TreeNavigator2.treeView).Font = new System.Drawing.Font(TreeFontName, TreeFontSize);
+		((Control)TreeNavigator2.treeView).BackColor = ColorSettings.GetColor(0);
+		((Control)TreeNavigator2.treeView).ForeColor = ColorSettings.GetColor(1);
 	}
 
 	internal static bool IdeMenuStyle = true;

@@ -18,14 +18,14 @@ internal class MenuEntry : Crownwood.Magic.Menus.MenuCommand {
 
 internal class LinkedNode : BranchBase {
 
-	internal int Index;
+	internal int JumpOffset;
 
 	internal BranchBase Target;
 
 	internal LinkedNode(int position, Owner parent, int index) {
 		offset = position;
 		owner = parent;
-		this.Index = index;
+		this.JumpOffset = index;
 	}
 
 	internal override void EmitJump(CodeWriter writer) {
@@ -254,7 +254,7 @@ internal class TreeWriter {
 	}
 
 	internal void Normalize() {
-		EntrySorter.SortItems(entries);
+		OutlineSorter.SortItems(entries);
 	}
 
 	/// <summary>
@@ -648,9 +648,15 @@ internal class IndentInstruction {
 		cache.Add(key, indent);
 		return indent;
 	}
+
+	internal static ResourceName Create(int width) {
+		return GetIndent(width);
+	}
 }
 
 internal class LongOperand : DataType {
+
+	internal BlockKind Kind;
 
 	internal int Width;
 
@@ -721,6 +727,67 @@ internal partial class DecimalFolder {
 
 	private static decimal decimalValue = new decimal(0);
 
+	/// <summary>
+	/// Tells whether a constructor call is one of System.Decimal's that can be written as a decimal
+	/// literal, and keeps what EmitPending needs: state 5 for the (lo, mid, hi, sign, scale)
+	/// constructor, state 1 for a constructor from one int, long or double literal. The decimal type
+	/// is the one the module registered with code 43 in the session's known types.
+	/// </summary>
+	internal static bool _1(uint constructor, DataType[] operands) {
+		state = 0;
+		if (!IsDecimalConstructor(constructor)) {
+			return false;
+		}
+		if (operands.Length == 5) {
+			state = 5;
+			return true;
+		}
+		if (operands.Length != 1) {
+			return false;
+		}
+		IntLiteral intLiteral = operands[0] as IntLiteral;
+		if (intLiteral != null) {
+			intValue = intLiteral.Value;
+			decimalValue = new decimal(intValue);
+			state = 1;
+			return true;
+		}
+		LongLiteralNode longLiteral = operands[0] as LongLiteralNode;
+		if (longLiteral != null) {
+			longValue = longLiteral.Value;
+			decimalValue = new decimal(longValue);
+			state = 1;
+			return true;
+		}
+		DoubleLiteral doubleLiteral = operands[0] as DoubleLiteral;
+		if (doubleLiteral != null) {
+			doubleValue = doubleLiteral.Value;
+			decimalValue = new decimal(doubleValue);
+			state = 1;
+			return true;
+		}
+		return false;
+	}
+
+	private static bool IsDecimalConstructor(uint constructor) {
+		// Only a member reference can name a constructor of the core library's decimal type.
+		if (constructor >> 24 != 0x0A) {
+			return false;
+		}
+		ModifierTable.ModifierEntry reference = ResourceTable.ConstantsTable.entries[(int)(constructor & 0xFFFFFF)] as ModifierTable.ModifierEntry;
+		if (reference == null) {
+			return false;
+		}
+		return AppGlobals.Session.TryGetEntry(reference.DefinitionIndex) && (int)AppGlobals.Session.jt == 43;
+	}
+
+	/// <summary>
+	/// The value kept by _1 for a one-argument constructor, with the decimal suffix.
+	/// </summary>
+	internal static void EmitSingleValue(CodeWriter writer) {
+		writer.Write(new ResourceName(NumberFormatter.ToInvariant(decimalValue.ToString() + Symbols.KeyChar11())));
+	}
+
 	internal static void EmitPending(CodeWriter writer, DataType[] operands) {
 		if (state == 5) {
 			EmitDecimal(writer, operands);
@@ -772,11 +839,71 @@ internal class Flags {
 
 	private static CodeWriter target;
 
+	/// <summary>
+	/// The array brackets of the last type written by WritePrefix; the caller writes them after
+	/// what goes between the type and its brackets (the sizes of a new array).
+	/// </summary>
 	internal static TextBuilderList Emitter = new TextBuilderList();
 
 	private static ByteReader reader = new ByteReader();
 
 	private static ItemCollection items = new ItemCollection();
+
+	/// <summary>
+	/// Writes the element type of a slot to writer and leaves the brackets of an array slot in
+	/// Emitter. kind tells how index is read, as in IlWriter.
+	/// </summary>
+	internal static void WritePrefix(CodeWriter writer, Token kind, int index) {
+		Emitter.Clear();
+		target = writer;
+		switch (kind) {
+		case Token.DefinedType:
+			WriteTypeName(writer, index);
+			return;
+		case Token.DefinedTypeName:
+			WriteTypeNameWithSeparator(writer, index);
+			return;
+		case Token.ReferencedType:
+			WriteMemberName(writer, index);
+			return;
+		case Token.ReferencedTypeName:
+			WriteMemberNameWithSeparator(writer, index);
+			return;
+		case Token.SpecType:
+			EmitBlob(writer, index);
+			return;
+		case Token.RawSignature:
+			EmitSequence(writer, index);
+			return;
+		case Token.Kind29:
+			WriteFirstPrimitive(writer);
+			return;
+		case Token.Kind30:
+			WriteSecondPrimitive(writer);
+			return;
+		case Token.Kind33:
+			WriteThirdPrimitive(writer);
+			return;
+		case Token.Bool: writer.Write(Keywords.Bool); return;
+		case Token.Char: writer.Write(Keywords.Char); return;
+		case Token.SByte: writer.Write(Keywords.SByte); return;
+		case Token.Byte: writer.Write(Keywords.Byte); return;
+		case Token.Short: writer.Write(Keywords.Short); return;
+		case Token.UShort: writer.Write(Keywords.UShort); return;
+		case Token.Int: writer.Write(Keywords.Int); return;
+		case Token.UInt: writer.Write(Keywords.UInt); return;
+		case Token.Long: writer.Write(Keywords.Long); return;
+		case Token.ULong: writer.Write(Keywords.ULong); return;
+		case Token.Float: writer.Write(Keywords.Float); return;
+		case Token.Double: writer.Write(Keywords.Double); return;
+		case Token.String: writer.Write(Keywords.String); return;
+		case Token.Kind28: writer.Write(Keywords.Object); return;
+		}
+	}
+
+	internal static void _1(CodeWriter writer, Token kind, int index) {
+		WritePrefix(writer, kind, index);
+	}
 
 	/// <summary>
 	/// The WithSeparator variants write what their plain twins write, then append KeywordText to
@@ -799,26 +926,26 @@ internal class Flags {
 	}
 
 	private static void WriteMemberName(CodeWriter writer, int index) {
-		if (index == AppGlobals.Session.SpecialTypeIndex) {
+		if (index == AppGlobals.Session.ExtraIndex) {
 			writer.Write(Keywords.Keyword25);
 			return;
 		}
-		MemberTable.MemberEntry member = ResourceTable.TypesTable.entries[index] as MemberTable.MemberEntry;
+		TypeRefTable.TypeRefRow member = ResourceTable.TypesTable.entries[index] as TypeRefTable.TypeRefRow;
 		writer.Write(new ResourceName(NameBuilder.FormatMemberName(member)));
 	}
 
 	private static void WriteMemberNameWithSeparator(CodeWriter writer, int index) {
-		if (index == AppGlobals.Session.SpecialTypeIndex) {
+		if (index == AppGlobals.Session.ExtraIndex) {
 			writer.Write(Keywords.Keyword25);
 		} else {
-			MemberTable.MemberEntry member = ResourceTable.TypesTable.entries[index] as MemberTable.MemberEntry;
+			TypeRefTable.TypeRefRow member = ResourceTable.TypesTable.entries[index] as TypeRefTable.TypeRefRow;
 			writer.Write(new ResourceName(NameBuilder.FormatMemberName(member)));
 		}
 		Emitter.Add(KeywordTokens2.KeywordText);
 	}
 
 	private static void WriteFirstPrimitive(CodeWriter writer) {
-		if (DisplayOptions.FullNames) {
+		if (DisplayOptions.FullNames()) {
 			writer.Write(PrimitiveNames.Primitive1);
 			return;
 		}
@@ -826,7 +953,7 @@ internal class Flags {
 	}
 
 	private static void WriteFirstPrimitiveWithSeparator(CodeWriter writer) {
-		if (DisplayOptions.FullNames) {
+		if (DisplayOptions.FullNames()) {
 			writer.Write(PrimitiveNames.Primitive1);
 		} else {
 			writer.Write(PrimitiveNames.Primitive2);
@@ -835,7 +962,7 @@ internal class Flags {
 	}
 
 	private static void WriteSecondPrimitive(CodeWriter writer) {
-		if (DisplayOptions.FullNames) {
+		if (DisplayOptions.FullNames()) {
 			writer.Write(PrimitiveNames.Primitive3);
 			return;
 		}
@@ -843,7 +970,7 @@ internal class Flags {
 	}
 
 	private static void WriteSecondPrimitiveWithSeparator(CodeWriter writer) {
-		if (DisplayOptions.FullNames) {
+		if (DisplayOptions.FullNames()) {
 			writer.Write(PrimitiveNames.Primitive3);
 		} else {
 			writer.Write(PrimitiveNames.Primitive4);
@@ -852,7 +979,7 @@ internal class Flags {
 	}
 
 	private static void WriteThirdPrimitive(CodeWriter writer) {
-		if (DisplayOptions.FullNames) {
+		if (DisplayOptions.FullNames()) {
 			writer.Write(PrimitiveNames.Primitive5);
 			return;
 		}
@@ -860,7 +987,7 @@ internal class Flags {
 	}
 
 	private static void WriteThirdPrimitiveWithSeparator(CodeWriter writer) {
-		if (DisplayOptions.FullNames) {
+		if (DisplayOptions.FullNames()) {
 			writer.Write(PrimitiveNames.Primitive5);
 		} else {
 			writer.Write(PrimitiveNames.Primitive6);
@@ -1047,17 +1174,17 @@ internal class Flags {
 			return;
 		}
 		if (tag == 1) {
-			if (token == AppGlobals.Session.SpecialTypeIndex) {
+			if (token == AppGlobals.Session.ExtraIndex) {
 				target.Write(Keywords.Keyword24);
 				return;
 			}
-			MemberTable.MemberEntry member = ResourceTable.TypesTable.entries[token] as MemberTable.MemberEntry;
+			TypeRefTable.TypeRefRow member = ResourceTable.TypesTable.entries[token] as TypeRefTable.TypeRefRow;
 			target.Write(new ResourceName(NameBuilder.FormatMemberName(member)));
 		}
 	}
 
 	private static void EmitFirstPrimitive() {
-		if (DisplayOptions.FullNames) {
+		if (DisplayOptions.FullNames()) {
 			target.Write(PrimitiveNames.Primitive1);
 			return;
 		}
@@ -1065,7 +1192,7 @@ internal class Flags {
 	}
 
 	private static void EmitSecondPrimitive() {
-		if (DisplayOptions.FullNames) {
+		if (DisplayOptions.FullNames()) {
 			target.Write(PrimitiveNames.Primitive3);
 			return;
 		}
@@ -1073,7 +1200,7 @@ internal class Flags {
 	}
 
 	private static void EmitThirdPrimitive() {
-		if (DisplayOptions.FullNames) {
+		if (DisplayOptions.FullNames()) {
 			target.Write(PrimitiveNames.Primitive5);
 			return;
 		}

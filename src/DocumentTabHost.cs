@@ -38,7 +38,7 @@ internal class DocumentTabHost
 
     private void OnClosePressed(object x, System.EventArgs y)
     {
-        CommandHub.DeleteOps._1(DocumentTabHost.DocumentTabs.SelectedIndex);
+        CommandHub.Tabs.ClosePage(DocumentTabHost.DocumentTabs.SelectedIndex);
     }
 
     private void OnSelectionChanging(object x, System.EventArgs y)
@@ -54,7 +54,7 @@ internal class DocumentTabHost
     {
         // Stops first, so each Start gives one call.
         this.selectionTimer.Stop();
-        CommandHub.DeleteOps._9();
+        CommandHub.Tabs.DeactivateAndFocus();
     }
 
     private void OnPageGotFocus(object x, System.EventArgs y)

@@ -4,7 +4,7 @@ internal class Emitter
 	{
 		// The argument list is written only when SmallTag is positive.
 		if (aa.SmallTag > 0)
-			ArgumentEmitter._1(y, aa, 0);
+			ArgumentEmitter.Emit(y, aa, 0);
 
 		y._3();
 		// FlaggedFieldItem gets the full access set. Other items get only public and static.
@@ -12,13 +12,14 @@ internal class Emitter
 			Guard.WriteMemberModifiers(y, aa);
 		else
 			Guard.WriteFieldModifiers(y, aa);
+		Guard.WriteAccessFlags(y, aa);
 		y._1(Keywords._116);
 
 		y._1(new ClassNameSegment(x));
 
 		if (aa.bxa != null)
 		{
-			OperandWriter.WriteOperands(y, aa.bxa, 1);
+			OperandWriter.WriteOperands(y, aa.bxa, OperandMode.BaseFirst);
 		}
 	}
 }

@@ -5,6 +5,6 @@ internal class EnablePermissionCommand : PermissionCommand
     /// </summary>
     internal override void Execute(object x)
     {
-        ValidationHelper._1(1, 1);
+        ValidationHelper.Validate(1, 1);
     }
 }

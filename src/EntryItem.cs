@@ -4,16 +4,17 @@
 internal class EntryItem : TreeItem
 {
     internal EntryTable.EntryRecord symbol;
+    internal byte state;
 
     internal override string Name
     {
         get
         {
-            return AppGlobals.Names.GetName(this.symbol.ResourceId);
+            return AppGlobals.Options.GetAt(this.symbol.ResourceId);
         }
         set
         {
-            AppGlobals.Names.SetName(this.symbol.ResourceId, value);
+            AppGlobals.Options.SetAt(this.symbol.ResourceId, value);
         }
     }
 
@@ -38,7 +39,7 @@ internal class EntryItem : TreeItem
         // Restores the link both ways: the item holds the record and the record names the item as
         // owner.
         this.symbol = ResourceTable.EnumTable.entries[n] as EntryTable.EntryRecord;
-        ((RecordItem)this.symbol).Owner = this;
+        ((RecordItem)this.symbol)._1 = this;
         state = reader.ReadByte();
     }
 

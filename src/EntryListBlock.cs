@@ -8,7 +8,7 @@ class EntryListBlock : RecordBase
         : base(context)
     {
     }
-    internal override BlockKind Kind
+    internal override BlockKind RecordType
     {
         get
         {
@@ -19,7 +19,7 @@ class EntryListBlock : RecordBase
     {
         // The width is checked once before the loop, so every entry in this block is read at the
         // same width.
-        bool fits = Options.TargetTable.FitsIn13Bits();
+        bool fits = Options.HeaderInfo._5();
         for (int i = 0; i < Count; i++)
         {
             EntryListBlock.EntryItem item = new EntryListBlock.EntryItem();

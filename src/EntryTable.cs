@@ -2,6 +2,45 @@ internal partial class EntryTable : ResourceTable {
 	internal EntryTable(RecordContext context) : base(context) {
 	}
 
+	/// <summary>
+	/// Entry 0 is skipped. The field order must match ReadTable exactly; a null byte block is
+	/// written as length 0, which ReadTable reads back as null.
+	/// </summary>
+	internal override void WriteTable(Writer writer) {
+		writer.Write(this.entries.Count - 1);
+		for (int index = 1; index < this.entries.Count; index++) {
+			EntryTable.EntryRecord record = this.entries[index] as EntryTable.EntryRecord;
+			writer.Write(record.Flags);
+			writer.Write(record.dbi);
+			writer.Write(record.ResourceId);
+			writer.Write(record.Category);
+			writer.Write(record.Group);
+			writer.Write(record.Length);
+			writer.Write((byte)record.dbn);
+			writer.Write(record.Size);
+			writer.Write(record.Priority);
+			writer.Write(record.Layer);
+			writer.Write(record.Start);
+			writer.Write(record.Weight);
+			writer.Write(record.Extent);
+			writer.Write(record.Rank);
+			writer.Write(record.Limit);
+			WriteBlock(writer, record.Payload);
+			WriteBlock(writer, record.Extra);
+			WriteBlock(writer, record.Tail);
+			writer.Write(record.dbz);
+		}
+	}
+
+	private static void WriteBlock(Writer writer, byte[] block) {
+		if (block == null) {
+			writer.Write(0);
+			return;
+		}
+		writer.Write(block.Length);
+		writer.Write(block);
+	}
+
 	internal override void ReadTable(InputStream input) {
 		// Records are read strictly in stream order; each field's width fixes the offset of the
 		// next, so reordering or resizing any read shifts every later record.
@@ -15,7 +54,7 @@ internal partial class EntryTable : ResourceTable {
 			record.Category = input.ReadByte();
 			record.Group = input.ReadInt16();
 			record.Length = input.ReadInt32();
-			record.dbn = input.ReadByte();
+			record.dbn = (Token)input.ReadByte();
 			record.Size = input.ReadInt32();
 			record.Priority = input.ReadByte();
 			record.Layer = input.ReadInt16();
@@ -125,6 +164,15 @@ internal partial class EntryTable : ResourceTable {
 		internal int EntryIndex;
 
 		internal uint Flags;
+
+		// Calling convention byte of the signature.
+		internal byte dbi;
+
+		// The return type: its kind (dbn), its row (Size) and its modifiers (Priority).
+		internal Token dbn;
+
+		// 0, or the LoadStatus of a body that could not be read or decoded.
+		internal byte dbz;
 
 		internal int ResourceId;
 
@@ -266,11 +314,19 @@ internal partial class EntryTable : ResourceTable {
 					return ((this.Flags & 2097152u) != 0u);
 				}
 
-		internal void SetSource(_563 source) {
+		internal void SetSource(LoadStatus source) {
 			// Setting the source also marks flag 4096, so the flag and the stored value stay in
 			// step.
 			this.Flags |= 4096u;
-			this.dbz = source;
+			this.dbz = (byte)source;
+		}
+
+		/// <summary>
+		/// Category tells how the member is written: 0 with its own modifiers, other values
+		/// through OperandWriter.
+		/// </summary>
+		internal void SetKind(int kind) {
+			this.Category = (byte)kind;
 		}
 
 		internal void MarkDeferred() {
@@ -319,7 +375,7 @@ internal partial class EntryTable : ResourceTable {
 		}
 
 		internal void SerializeTo(NameBuilder builder, bool flag) {
-			builder.Push(AppGlobals.so._1(this.ResourceId));
+			builder.Push(AppGlobals.Options.GetAt(this.ResourceId));
 			TreeItem parent = base._1.Parent;
 			if (parent.HasChildren) {
 				parent.Parent.TryRender(builder, flag);

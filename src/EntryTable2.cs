@@ -4,6 +4,7 @@ using System.Collections;
 internal partial class EntryTable2
 {
     internal IEmitItem CurrentTarget;
+    internal Token jt;
     /// <summary>
     /// Keyed by the boxed int offset; Hashtable.Add throws ArgumentException on a duplicate key.
     /// </summary>

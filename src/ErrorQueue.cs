@@ -11,4 +11,9 @@ internal partial class ErrorQueue
 	}
 
 	private static ArrayList items = new ArrayList();
+
+	private static void Initialize(ArrayList nodes)
+	{
+		throw new System.NotImplementedException();
+	}
 }

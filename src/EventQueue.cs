@@ -36,7 +36,7 @@ internal class EventQueue
 		ItemFactory gObj = factories[x] as ItemFactory;
 		if (gObj == null) return;
 
-		NodeScope gRoot = gObj.Cache;
+		ItemCache gRoot = gObj.Cache;
 		
 		Hashtable ht = gRoot._1();
 
@@ -60,7 +60,7 @@ internal class EventQueue
 		for (int i = 0; i < pendingPages.Count; i++)
 		{
 			CodeTabPage e = pendingPages[i] as CodeTabPage;
-			CommandHub.DeleteOps._2(e);
+			CommandHub.Tabs.RemovePage(e);
 		}
 		
 		// The cache is cleared only after every collected page has been deleted.
@@ -71,6 +71,14 @@ internal class EventQueue
 
 		CommandBase.ExecuteAll();
 	}
+
+	/// <summary>
+	/// Whether the module has a factory, i.e. was registered and not yet unregistered.
+	/// </summary>
+	internal bool Contains(ModuleContext2 x)
+	{
+		return factories.Contains(x);
+	}
 	
 	/// <summary>
 	/// Returns true as soon as the user cancels for any changed project. AppGlobals.Project is
@@ -80,12 +88,12 @@ internal class EventQueue
 	{
 		ModuleContext2 snp = AppGlobals.Project;
 
-		for (int i = 0; i < TreeNavigator2.cby.Nodes.Count; i++)
+		for (int i = 0; i < TreeNavigator2.treeView.Nodes.Count; i++)
 		{
-			TreeNavigator2.TreeNodeItem na = TreeNavigator2.cby.Nodes[i] as TreeNavigator2.TreeNodeItem;
+			TreeNavigator2.TreeNodeItem na = TreeNavigator2.treeView.Nodes[i] as TreeNavigator2.TreeNodeItem;
 			ModuleContext2 f = na.Item as ModuleContext2;
 			
-			if (f.changeTracker._1 && Confirm(f))
+			if (f.changeTracker.IsSet && Confirm(f))
 			{
 				AppGlobals.Project = snp;
 				return true;
@@ -97,7 +105,7 @@ internal class EventQueue
 	}
 
 	/// <summary>
-	/// Yes makes x current and runs OptionsCommand. Only Cancel returns true, which stops
+	/// Yes makes x current and saves it (ItemCommand05). Only Cancel returns true, which stops
 	/// PromptUnsaved.
 	/// </summary>
 	internal bool Confirm(ModuleContext2 x)
@@ -112,7 +120,7 @@ internal class EventQueue
 		{
 			case DialogResult.Yes:
 				AppGlobals.Project = x;
-				CommandBase.OptionsCommand.Run();
+				CommandBase.ItemCommand05.Run();
 				return false;
 
 			case DialogResult.No:

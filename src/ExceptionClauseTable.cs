@@ -6,7 +6,7 @@ internal class ExceptionClauseTable : RecordBase
     {
     }
 
-    internal override BlockKind NodeKind
+    internal override BlockKind RecordType
     {
         get
         {

@@ -6,11 +6,11 @@ internal partial class ExportCommand : ProjectCommand {
 	if (CommandHub.IsEmpty()) {
 	    return;
 	}
-	ExportDialog y = new ExportDialog(3);
-	if (y.Run(0) == System.Windows.Forms.DialogResult.OK) {
+	SaveDialogHelper y = new SaveDialogHelper(3);
+	if (y.ShowDialog((DialogOptions)0) == System.Windows.Forms.DialogResult.OK) {
 	    string @as = y.FileName();
 	    // Exporting into a folder that already exists is refused.
-	    if (PathUtil.Exists(y.Folder(), @as)) {
+	    if (PathUtil.Exists(y.Directory(), @as)) {
 		System.Windows.Forms.MessageBox.Show(Strings.Text385()
 						     + @as
 						     + Strings.Text59(),
@@ -23,7 +23,7 @@ internal partial class ExportCommand : ProjectCommand {
 	    System.Windows.Forms.Application.DoEvents();
 	    CommandBase.ItemCommand26.Run();
 	    try {
-		string by = PathUtil.Combine(y.Folder(), @as);
+		string by = PathUtil.Combine(y.Directory(), @as);
 		// The current full-name setting is saved so it can be put back after the export modes
 		// change it.
 		bool @do = DisplayOptions.FullNames();
@@ -35,7 +35,7 @@ internal partial class ExportCommand : ProjectCommand {
 		    DisplayOptions.FullNames(true);
 		    string @if = PathUtil.Combine(by, Strings.Text667());
 		    this.WriteSupportFile(@if);
-		    this.WriteItem(AppGlobals.Root.Children, @if);
+		    this.WriteItem(AppGlobals.Project.Children, @if);
 		    this.WriteBlobs(@if);
 		    this.projectWriter.Create(@if);
 		    // The writer is cleared so that later modes which do not create a project do not
@@ -46,7 +46,7 @@ internal partial class ExportCommand : ProjectCommand {
 		    this.projectWriter= new ProjectFileWriter();
 		    DisplayOptions.FullNames(false);
 		    string @in = PathUtil.Combine(by, Strings.Text708());
-		    this.WriteItem(AppGlobals.Root.Children, @in);
+		    this.WriteItem(AppGlobals.Project.Children, @in);
 		    this.WriteSupportFile(@in);
 		    this.WriteBlobs(@in);
 		    this.projectWriter.Create(@in);
@@ -56,14 +56,14 @@ internal partial class ExportCommand : ProjectCommand {
 		    DisplayOptions.FullNames(false);
 		    NodeFactory.OutputMode = 1;
 		    string @is = PathUtil.Combine(by, Strings.Text99());
-		    this.WriteItem(AppGlobals.Root.Children, @is);
+		    this.WriteItem(AppGlobals.Project.Children, @is);
 		    this.WriteSupportFile(@is);
 		}
 		if (DisplayOptions.Outline) {
 		    DisplayOptions.FullNames(false);
 		    DisplayOptions.OptionFlag19 = true;
 		    string on = PathUtil.Combine(by, Strings.Text402());
-		    this.WriteItem(AppGlobals.Root.Children, on);
+		    this.WriteItem(AppGlobals.Project.Children, on);
 		    this.WriteSupportFile(on);
 		    DisplayOptions.OptionFlag19 = false;
 		}
@@ -71,7 +71,7 @@ internal partial class ExportCommand : ProjectCommand {
 		    DisplayOptions.FullNames(false);
 		    NodeFactory.OutputMode = 2;
 		    string @or = PathUtil.Combine(by, Strings.Text210());
-		    this.WriteItem(AppGlobals.Root.Children, @or);
+		    this.WriteItem(AppGlobals.Project.Children, @or);
 		}
 		// The saved setting and output mode are restored only on success. If an exception is
 		// thrown they keep whatever the last mode set.
@@ -79,6 +79,17 @@ internal partial class ExportCommand : ProjectCommand {
 		NodeFactory.OutputMode = 0;
 	    } catch (System.Exception @add) {
 		System.Windows.Forms.MessageBox.Show(@add.Message, Strings.Text668(), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
+	    }
+	}
+    }
+    /// <summary>
+    /// The module's children are its namespaces; every top-level type in them gets its own file.
+    /// </summary>
+    private void WriteItem(TypeList x, string y) {
+	for (int by = 0; by < x.Count(); by++) {
+	    TypeList @do = x.GetItem(by).Children;
+	    for (int @if = 0; @if < @do.Count(); @if++) {
+		this.WriteItem(@do.GetItem(@if), y);
 	    }
 	}
     }
@@ -110,7 +121,7 @@ internal partial class ExportCommand : ProjectCommand {
 	    for (int by = 1; by < y.Count; by++) {
 		BinaryBlobCollection.BlobEntry @do = y[by] as BinaryBlobCollection.BlobEntry;
 		try {
-		    string @if = @as + AppGlobals.Names.Lookup(@do.Id);
+		    string @if = @as + AppGlobals.Options.GetAt(@do.Id);
 		    if (this.projectWriter!=null) {
 			this.projectWriter.AddFile(@if, 1);
 		    }
@@ -130,6 +141,6 @@ internal partial class ExportCommand : ProjectCommand {
 	if (this.projectWriter!=null) {
 	    this.projectWriter.AddFile(y, 2);
 	}
-	SupportFileWriter.Write(y);
+	SourceHeaderWriter.Save(y);
     }
 }

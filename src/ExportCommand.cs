@@ -1,13 +1,13 @@
-internal class ExportCommand : DocumentCommand {
+internal class AssemblyInfoCommand : DocumentCommand {
 	internal override void Execute(object parameter) {
 		// Nothing to export when the hub holds no content.
 		if (CommandHub.IsEmpty()) {
 			return;
 		}
 		CodeWriter writer = new CodeWriter();
-		ProjectSummary.Write(writer);
+		SourceHeaderWriter.Write2(writer);
 		writer.StartLine();
-		// The export covers the project from its root item and is added as a text node.
-		CommandHub.AddNode(writer, (TreeItem)AppGlobals.Project.RootItem, Strings.ExportTitle(), OutputKind.Text);
+		// The assembly attributes are added as a text node, keyed to one of the project's own items.
+		CommandHub.AddNode(writer, (TreeItem)AppGlobals.Project.pendingEdits, Strings.ExportTitle(), Options.Text);
 	}
 }

@@ -13,7 +13,7 @@ internal class ExportListCommand : ProtectedCommand {
         ProjectData.ReferenceInfo reference;
         for (index = 1; index < references.Count; index++) {
             reference = references[index] as ProjectData.ReferenceInfo;
-            names.Add(AppGlobals.Options.GetString(reference.Id));
+            names.Add(AppGlobals.Options.GetAt(reference.Id));
         }
         int width = 0;
         for (int i = 1; i < references.Count; i++) {
@@ -46,7 +46,7 @@ internal class ExportListCommand : ProtectedCommand {
             writer.StartLine((IEmitItem)new ResourceName(builder.ToString()));
         }
         writer.NewLine();
-        CommandHub.AddNode(writer, (TreeItem)AppGlobals.Project.undoStack, Strings.ReferencesTitle(), OutputKind.Listing);
+        CommandHub.AddNode(writer, (TreeItem)AppGlobals.Project.undoStack, Strings.ReferencesTitle(), Options.Listing);
     }
     /// <summary>
     /// These are shared statics, so every Execute resets them before use.

@@ -72,4 +72,29 @@ internal partial class ExpressionOptimizer
                 Collapse(children);
         }
     }
+
+    /// <summary>
+    /// Collects the variables of the run of declarations that starts at index: each one must
+    /// declare a variable (IndexNode) of the same type as the owner. A declaration that a jump
+    /// leads to ends the run.
+    /// </summary>
+    private static void CollectChain(IndexNode first, OwnerNode owner, ArrayList nodes, int index)
+    {
+        chain.Clear();
+        chain.Add(first);
+        for (int i = index + 1; i < nodes.Count; i++)
+        {
+            OwnerNode next = nodes[i] as OwnerNode;
+            if (next == null || next.children != null || next.Token != owner.Token)
+            {
+                break;
+            }
+            IndexNode variable = next.Child as IndexNode;
+            if (variable == null)
+            {
+                break;
+            }
+            chain.Add(variable);
+        }
+    }
 }

@@ -8,7 +8,7 @@ internal class ExtendedIndexTable : RecordBase
 	internal ExtendedIndexTable(ModuleContext context) : base(context)
 	{
 	}
-	internal override BlockKind Code
+	internal override BlockKind RecordType
 	{
 		get
 		{
@@ -17,7 +17,7 @@ internal class ExtendedIndexTable : RecordBase
 	}
 	internal override void ReadEntries(ByteReader reader)
 	{
-		bool small = base.Options.aci.FitsIn16Bits();
+		bool small = base.Options.ListTable.FitsIn16Bits();
 		for (int i = 0; i < base.Count; i++)
 		{
 			ExtendedIndexTable.ExtendedIndexEntry entry = new ExtendedIndexTable.ExtendedIndexEntry();
@@ -27,7 +27,7 @@ internal class ExtendedIndexTable : RecordBase
 	}
 	internal override void ComputeSize()
 	{
-		this.smallIndex = base.Options.aci.FitsIn16Bits();
+		this.smallIndex = base.Options.ListTable.FitsIn16Bits();
 		base.ComputedSize = this.GetIndexSize(this.smallIndex);
 	}
 	internal class ExtendedIndexEntry

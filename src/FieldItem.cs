@@ -7,14 +7,14 @@ internal class FieldItem : DefinitionNode
 	{
 		get
 		{
-			return NodeKind2.Field;
+			return NodeKind2.ef;
 		}
 	}
 	internal override int ImageIndex
 	{
 		get
 		{
-			return Icons._31;
+			return Icons.ImageIndex31;
 		}
 	}
 	internal override bool IsSelectable
@@ -29,7 +29,7 @@ internal class FieldItem : DefinitionNode
 	/// </summary>
 	internal override void EmitEntry(CodeWriter writer)
 	{
-		Emitter._1(this, writer, this.Definition);
+		Emitter.WriteMethodBody(this, writer, this.Definition);
 	}
 	/// <summary>
 	/// Always reports success after serializing the definition; full switches between the complete
@@ -37,12 +37,12 @@ internal class FieldItem : DefinitionNode
 	/// </summary>
 	internal override bool TryGenerate(CodeWriter writer, SegmentList segments, bool full)
 	{
-		this.Definition.Serialize(writer, segments, full);
+		this.Definition.WriteSegments(writer, segments, full);
 		return true;
 	}
 	internal override bool TryRender(NameBuilder builder, bool full)
 	{
-		this.Definition.SerializeTo(builder, full);
+		this.Definition.WriteName(builder, full);
 		return true;
 	}
 }

@@ -4,7 +4,7 @@
 class FieldNode : DefinitionNode
 {
     internal override NodeKind2 Kind { get  { return NodeKind2.ec; } }
-    internal override int ImageIndex { get  { return Icons._6; } }
+    internal override int ImageIndex { get  { return Icons.ImageIndex6; } }
     internal override bool IsEditable { get  { return true; } }
 
     internal override void EmitEntry(CodeWriter writer)

@@ -23,4 +23,9 @@ internal partial class FixpointRunner
   public FixpointRunner()
   {
   }
+
+  private static void RunPass(System.Collections.ArrayList nodes)
+  {
+    throw new System.NotImplementedException();
+  }
 }

@@ -17,7 +17,7 @@ internal class FlagRecordCollection : ResourceTable
 			FlagRecordCollection.FlagRecord record = this.entries[i] as FlagRecordCollection.FlagRecord;
 			writer.Write(record.Flags);
 			writer.Write(record.Offset);
-			writer.Write(record.Category);
+			writer.Write((byte)record.Category);
 			writer.Write(record.Length);
 			writer.Write(record.Mode);
 			writer.Write(record.Priority);
@@ -32,7 +32,7 @@ internal class FlagRecordCollection : ResourceTable
 			FlagRecordCollection.FlagRecord record = new FlagRecordCollection.FlagRecord();
 			record.Flags = reader.ReadByte();
 			record.Offset = reader.ReadInt32();
-			record.Category = reader.ReadByte();
+			record.Category = (Token)reader.ReadByte();
 			record.Length = reader.ReadInt32();
 			record.Mode = reader.ReadByte();
 			record.Priority = reader.ReadInt16();
@@ -44,7 +44,8 @@ internal class FlagRecordCollection : ResourceTable
 	{
 		internal byte Flags;
 		internal int Offset;
-		internal byte Category;
+		// The type: its kind, its row (Length) and its modifiers (Mode).
+		internal Token Category;
 		internal int Length;
 		internal byte Mode;
 		internal short Priority;

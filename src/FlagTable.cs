@@ -1,6 +1,7 @@
 internal partial class FlagTable : ResourceTable {
     internal partial class FlagEntry {
 	// Fields
+	internal byte Flag;
 	internal int First;
 	internal int Second;
     }

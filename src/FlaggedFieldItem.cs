@@ -7,7 +7,7 @@ internal class FlaggedFieldItem : FieldItem
 	{
 		get
 		{
-			return NodeKind2.StaticField;
+			return NodeKind2.eg;
 		}
 	}
 	internal override bool IsStatic

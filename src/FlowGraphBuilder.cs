@@ -20,6 +20,9 @@ internal partial class FlowGraphBuilder
 
 	private FlowGraphBuilder.StateKey groupState;
 
+	// Set when the body could not be parsed; the failure is recorded on the entry.
+	internal bool Failed;
+
 	/// <summary>
 	/// Builds a labelled listing of one method body; any failure is recorded on the entry as its
 	/// load error instead of being thrown.
@@ -32,7 +35,7 @@ internal partial class FlowGraphBuilder
 		builtState = new FlowGraphBuilder.StateKey();
 		groupState = new FlowGraphBuilder.StateKey();
 		entry = x;
-		AppGlobals.CurrentEntry = x;
+		AppGlobals.Layout = x;
 		try
 		{
 			// Order matters: branches need every node parsed, layout needs offsets mapped, and
@@ -45,11 +48,13 @@ internal partial class FlowGraphBuilder
 		}
 		catch (LoadException ex)
 		{
-			x.SetSource(ex.Error);
+			Failed = true;
+			x.SetSource(ex.Status);
 		}
 		catch
 		{
-			x.SetSource(LoadError.Unexpected);
+			Failed = true;
+			x.SetSource(LoadStatus.Unexpected);
 		}
 	}
 
@@ -82,8 +87,8 @@ internal partial class FlowGraphBuilder
 			for (int i = 0; i < entry.Weight; i++)
 			{
 				AttributeTable.AttributeEntry x2 = entries[start + i] as AttributeTable.AttributeEntry;
-				x.WriteLine(LabelInstruction.Create(i));
-				IlWriter.WriteEntry(x, x2.Target, x2.Offset, (int)x2.Level);
+				x.WriteLine(LabelInstruction.GetLabelName(i));
+				IlWriter.WriteEntry(x, x2.Kind, x2.Offset, (int)x2.Level);
 			}
 			x.Indent--;
 			x.WriteBlankLine();
@@ -101,7 +106,7 @@ internal partial class FlowGraphBuilder
 		for (int i = x; i <= y; i++)
 		{
 			BranchBase node = Nodes[i] as BranchBase;
-			IEmitItem label = BranchBase.FormatLabel(node.Label);
+			IEmitItem label = BranchBase.FormatLabel(node.owner);
 			num2 = label.Length;
 			num = ((num2 > num) ? num2 : num);
 		}
@@ -114,18 +119,18 @@ internal partial class FlowGraphBuilder
 			{
 				writer.Indent--;
 				writer.WriteLine(KnownNames.ToolName);
-				writer.Write(LiteralInstruction.FromNumber(node2.slot));
+				writer.Write(LiteralInstruction.GetLabel(node2.slot));
 				writer.Write(SyntaxTokens.SyntaxToken16);
 				writer.Indent++;
 			}
 			if (node2.CanBreak)
 			{
-				IEmitItem label2 = BranchBase.FormatLabel(node2.Label);
+				IEmitItem label2 = BranchBase.FormatLabel(node2.owner);
 				writer.WriteLine(label2);
 				if (node2.CanFallThrough)
 				{
 					num2 = label2.Length;
-					writer.Write(IndentInstruction.Create(num - num2));
+					writer.Write(IndentInstruction.GetIndent(num - num2));
 					node2.EmitJump(writer);
 				}
 			}
@@ -252,7 +257,7 @@ internal partial class FlowGraphBuilder
 			LayoutGroup.MergeMode = true;
 			BuildGroups(tree);
 			builtState.Reset();
-			tree.Fill(builtState);
+			tree.Measure(builtState);
 			groupState.Reset();
 			RootGroup.Fill(groupState);
 			if (!builtState.IsSameAs(groupState))
@@ -260,7 +265,7 @@ internal partial class FlowGraphBuilder
 				LayoutGroup.MergeMode = false;
 				BuildGroups(tree);
 			}
-			tree.Apply(Nodes, IndexByNode);
+			tree.Link(Nodes, IndexByNode);
 		}
 	}
 
@@ -275,14 +280,14 @@ internal partial class FlowGraphBuilder
 			{
 				int num = (int)IndexByNode[NodeByOffset[range.TryStart]];
 				int num2 = (int)IndexByNode[NodeByOffset[range.TryStart + range.TryLength]] - 1;
-				x.AddTry(num, num2);
+				x.Add(num, num2);
 				if (range.HandlerStart + range.HandlerLength <= codeLength)
 				{
-					x.AddHandler(num, num2, (int)IndexByNode[NodeByOffset[range.HandlerStart]], (int)IndexByNode[NodeByOffset[range.HandlerStart + range.HandlerLength]] - 1, range.CatchType);
+					x.AddEntry(num, num2, (int)IndexByNode[NodeByOffset[range.HandlerStart]], (int)IndexByNode[NodeByOffset[range.HandlerStart + range.HandlerLength]] - 1, range.CatchType);
 				}
 				else
 				{
-					x.AddHandler(num, num2, (int)IndexByNode[NodeByOffset[range.HandlerStart]], Nodes.Count - 1, range.CatchType);
+					x.AddEntry(num, num2, (int)IndexByNode[NodeByOffset[range.HandlerStart]], Nodes.Count - 1, range.CatchType);
 				}
 			}
 		}
@@ -293,11 +298,11 @@ internal partial class FlowGraphBuilder
 			{
 				if (range2.HandlerStart + range2.HandlerLength <= codeLength)
 				{
-					x.AddFilter((int)IndexByNode[NodeByOffset[range2.TryStart]], (int)IndexByNode[NodeByOffset[range2.TryStart + range2.TryLength]] - 1, (int)IndexByNode[NodeByOffset[range2.HandlerStart]], (int)IndexByNode[NodeByOffset[range2.HandlerStart + range2.HandlerLength]] - 1);
+					x.AddOrExtend((int)IndexByNode[NodeByOffset[range2.TryStart]], (int)IndexByNode[NodeByOffset[range2.TryStart + range2.TryLength]] - 1, (int)IndexByNode[NodeByOffset[range2.HandlerStart]], (int)IndexByNode[NodeByOffset[range2.HandlerStart + range2.HandlerLength]] - 1);
 				}
 				else
 				{
-					x.AddFilter((int)IndexByNode[NodeByOffset[range2.TryStart]], (int)IndexByNode[NodeByOffset[range2.TryStart + range2.TryLength]] - 1, (int)IndexByNode[NodeByOffset[range2.HandlerStart]], Nodes.Count - 1);
+					x.AddOrExtend((int)IndexByNode[NodeByOffset[range2.TryStart]], (int)IndexByNode[NodeByOffset[range2.TryStart + range2.TryLength]] - 1, (int)IndexByNode[NodeByOffset[range2.HandlerStart]], Nodes.Count - 1);
 				}
 			}
 		}
@@ -307,22 +312,22 @@ internal partial class FlowGraphBuilder
 	{
 		// Levels used: 1 for try, 2 for handler, 3 for finally.
 		RootGroup = new LayoutGroup(0, Nodes.Count - 1);
-		for (int i = 0; i < x.Count(); i++)
+		for (int i = 0; i < x.Count; i++)
 		{
-			OutlineEntry outline = x.GetEntry(i);
-			RootGroup.Add(new LayoutGroup(1, outline.Start, outline.End), true);
-			ArrayList children = outline.Children;
+			OutlineEntry outline = x[i];
+			RootGroup.Insert(new LayoutGroup((RangeOwner)1, outline.Group, outline.FirstLine), true);
+			ArrayList children = outline.Entries;
 			if (children != null)
 			{
 				for (int j = 0; j < children.Count; j++)
 				{
 					OutlineChild child = children[j] as OutlineChild;
-					RootGroup.Add(new LayoutGroup(2, child.Kind, child.Start, child.End), false);
+					RootGroup.Insert(new LayoutGroup((RangeOwner)2, child.Flags, child.Start, child.End), false);
 				}
 			}
-			if (outline.HasFinally)
+			if (outline.HasTail)
 			{
-				RootGroup.Add(new LayoutGroup(3, outline.FinallyStart, outline.FinallyEnd), false);
+				RootGroup.Insert(new LayoutGroup((RangeOwner)3, outline.TailStart, outline.TailEnd), false);
 			}
 		}
 	}
@@ -332,7 +337,7 @@ internal partial class FlowGraphBuilder
 		int num = Nodes.Count - 1;
 		for (int i = 0; i < Nodes.Count; i++)
 		{
-			FlaggedNode node = Nodes[i] as FlaggedNode;
+			SkipBranchNode node = Nodes[i] as SkipBranchNode;
 			// An unreferenced jump that targets the next node adds nothing and is marked
 			// redundant; the last node is skipped.
 			if (node != null && node.refCount == 0 && i < num)
@@ -340,7 +345,7 @@ internal partial class FlowGraphBuilder
 				BranchBase target = (BranchBase)NodeByOffset[node.offset + ((LinkedNode)node).JumpOffset];
 				if ((int)IndexByNode[target] == i + 1)
 				{
-					node.IsRedundant = true;
+					node.Suppressed = true;
 					target.Unlink(node);
 				}
 			}
@@ -354,11 +359,227 @@ internal partial class FlowGraphBuilder
 		for (int i = 0; i < Nodes.Count; i++)
 		{
 			BranchBase node = Nodes[i] as BranchBase;
-			if (node.IsReferenced())
+			if (node.IsReferenced)
 			{
 				num += 1;
 				node.slot = num;
 			}
+		}
+	}
+
+	/// <summary>
+	/// Parses the IL into one node per instruction, keyed by offset, plus an end node at the code
+	/// length that exception ranges ending with the body point to. Branch and switch targets are
+	/// kept relative to the instruction's own offset.
+	/// </summary>
+	private void ParseInstructions(byte[] code)
+	{
+		codeLength = code.Length;
+		int position = 0;
+		while (position < code.Length)
+		{
+			int start = position;
+			int key = code[position++];
+			Owner owner;
+			if (key == 254)
+			{
+				if (position >= code.Length)
+				{
+					throw new LoadException((int)LoadStatus.DecodeFailed);
+				}
+				key = 65024 | code[position];
+				owner = OpcodeTable.ToExtendedOpcode(code[position++]);
+			}
+			else
+			{
+				owner = OpcodeTable.ToLegacyOpcode((byte)key);
+			}
+			object found = OperandTypes[key];
+			if (found == null)
+			{
+				throw new LoadException((int)LoadStatus.DecodeFailed);
+			}
+			BranchBase node;
+			switch ((System.Reflection.Emit.OperandType)found)
+			{
+				case System.Reflection.Emit.OperandType.InlineNone:
+					node = new TerminalBranch(start, owner);
+					break;
+				case System.Reflection.Emit.OperandType.ShortInlineBrTarget:
+					position += 1;
+					node = NewJump(key, start, owner, position - start + (sbyte)code[position - 1]);
+					break;
+				case System.Reflection.Emit.OperandType.InlineBrTarget:
+					position += 4;
+					node = NewJump(key, start, owner, position - start + System.BitConverter.ToInt32(code, position - 4));
+					break;
+				case System.Reflection.Emit.OperandType.ShortInlineI:
+					position += 1;
+					// ldc.i4.s has a signed operand; unaligned. and no. take an unsigned byte.
+					if (key == 31)
+					{
+						node = new SignedByteLiteral(start, owner, (sbyte)code[position - 1]);
+					}
+					else
+					{
+						node = new ByteOperand(start, owner, code[position - 1]);
+					}
+					break;
+				case System.Reflection.Emit.OperandType.ShortInlineVar:
+					position += 1;
+					node = NewVariable(key, start, owner, code[position - 1]);
+					break;
+				case System.Reflection.Emit.OperandType.InlineVar:
+					position += 2;
+					node = NewVariable(key, start, owner, System.BitConverter.ToUInt16(code, position - 2));
+					break;
+				case System.Reflection.Emit.OperandType.InlineI:
+					position += 4;
+					node = new NumericLiteral(start, owner, System.BitConverter.ToInt32(code, position - 4));
+					break;
+				case System.Reflection.Emit.OperandType.InlineI8:
+					position += 8;
+					node = new IntegerLiteralNode(start, owner, System.BitConverter.ToInt64(code, position - 8));
+					break;
+				case System.Reflection.Emit.OperandType.ShortInlineR:
+					position += 4;
+					node = new FloatOperandNode(start, owner, System.BitConverter.ToSingle(code, position - 4));
+					break;
+				case System.Reflection.Emit.OperandType.InlineR:
+					position += 8;
+					node = new DoubleOperand(start, owner, System.BitConverter.ToDouble(code, position - 8));
+					break;
+				case System.Reflection.Emit.OperandType.InlineSwitch:
+					int count = System.BitConverter.ToInt32(code, position);
+					position += 4;
+					SwitchOperand switchNode = new SwitchOperand(start, count);
+					int end = position + count * 4;
+					for (int i = 0; i < count; i++)
+					{
+						switchNode.Offsets[i] = end - start + System.BitConverter.ToInt32(code, position);
+						position += 4;
+					}
+					node = switchNode;
+					break;
+				default:
+					// Every other operand is a metadata token.
+					position += 4;
+					node = new OpcodeInstruction(start, owner, System.BitConverter.ToUInt32(code, position - 4));
+					break;
+			}
+			if (position > code.Length)
+			{
+				throw new LoadException((int)LoadStatus.DecodeFailed);
+			}
+			AddNode(node);
+		}
+		AddNode(new NumericSegment(code.Length, (Owner)0));
+	}
+
+	private void AddNode(BranchBase node)
+	{
+		NodeByOffset[node.offset] = node;
+		IndexByNode[node] = Nodes.Count;
+		Nodes.Add(node);
+	}
+
+	/// <summary>
+	/// br, br.s, leave and leave.s only jump, so they may be left out of the listing; the other
+	/// branches test a condition.
+	/// </summary>
+	private static BranchBase NewJump(int key, int start, Owner owner, int jump)
+	{
+		if (key == 43 || key == 56 || key == 221 || key == 222)
+		{
+			return new SkipBranchNode(start, owner, jump);
+		}
+		return new LinkedNode(start, owner, jump);
+	}
+
+	/// <summary>
+	/// The argument instructions (ldarg, ldarga, starg) name a parameter, the others a local.
+	/// </summary>
+	private static BranchBase NewVariable(int key, int start, Owner owner, ushort index)
+	{
+		if ((key >= 14 && key <= 16) || (key >= 65033 && key <= 65035))
+		{
+			return new JumpBranch(start, owner, index);
+		}
+		return new ShortOperandNode(start, owner, index);
+	}
+
+	private static Hashtable operandTypes;
+
+	/// <summary>
+	/// Operand type of every opcode, from the runtime's own opcode list (two-byte opcodes keyed as
+	/// 0xFE00 plus their second byte).
+	/// </summary>
+	private static Hashtable OperandTypes
+	{
+		get
+		{
+			if (operandTypes == null)
+			{
+				Hashtable types = new Hashtable();
+				System.Reflection.FieldInfo[] fields = typeof(System.Reflection.Emit.OpCodes).GetFields(System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Static);
+				for (int i = 0; i < fields.Length; i++)
+				{
+					System.Reflection.Emit.OpCode op = (System.Reflection.Emit.OpCode)fields[i].GetValue(null);
+					int key = op.Size == 1 ? (op.Value & 255) : (65024 | (op.Value & 255));
+					types[key] = op.OperandType;
+				}
+				operandTypes = types;
+			}
+			return operandTypes;
+		}
+	}
+
+	/// <summary>
+	/// Writes the groups of the exception layout: a try or handler group as its keyword, then its
+	/// nodes between braces; plain groups just their nodes.
+	/// </summary>
+	private void WriteGroup(LayoutGroup x)
+	{
+		if (x.Segments == null)
+		{
+			if (x.End >= x.Start)
+			{
+				WriteRange(x.Start, x.End);
+			}
+			return;
+		}
+		for (int i = 0; i < x.Segments.Count; i++)
+		{
+			LayoutGroup group = x.Segments[i] as LayoutGroup;
+			if (group.czn == RangeOwner.None)
+			{
+				WriteGroup(group);
+				continue;
+			}
+			if (group.czn == RangeOwner.Try)
+			{
+				writer.WriteLine(Keywords.Keyword43);
+			}
+			else if (group.czn == RangeOwner.Finally || (group.czn == RangeOwner.Handler && group.Flags == LayoutBuilder.FinallyHandler))
+			{
+				writer.WriteLine(Keywords.Keyword123);
+			}
+			else
+			{
+				writer.WriteLine(Keywords.Keyword51);
+				// A catch names its type; a filter and its handler have none.
+				if (group.Flags == LayoutBuilder.CatchHandler && group.Offset != 0)
+				{
+					writer.Write(SyntaxTokens.SyntaxToken10);
+					SessionState.WriteToken(writer, group.Offset);
+					writer.Write(SyntaxTokens.SyntaxToken12);
+				}
+			}
+			writer.WriteLine(SyntaxTokens.SyntaxToken04);
+			writer.Indent++;
+			WriteGroup(group);
+			writer.Indent--;
+			writer.WriteLine(SyntaxTokens.SyntaxToken06);
 		}
 	}
 

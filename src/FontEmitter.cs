@@ -1,15 +1,76 @@
 internal class FontEmitter
 {
   /// <summary>
-  /// Field parents get only the font name; for other parents, size, style and charset arguments
-  /// follow.
+  /// Tree text of a field: its name, then its type. Fields of an enum (FieldNode) show only their
+  /// name.
   /// </summary>
-  internal static void EmitFont(TreeItem x, CodeWriter y, Layout.FontEntry entry)
+  internal static void EmitFont(TreeItem x, CodeWriter y, Layout.FieldRow entry)
   {
-    y.Append((IEmitItem) new ResourceName(AppGlobals.StringHeap.GetString(entry.NameOffset)));
+    y.Append((IEmitItem) new ResourceName(x.Name));
     if (x.Parent is FieldNode)
       return;
     y.Append(SyntaxTokens.SyntaxToken18);
-    IlWriter.WriteFontArguments(y, entry.Size, entry.Style, (int) entry.Charset);
+    IlWriter.WriteFontArguments(y, entry.SourceId, entry.Position, (int) entry.Modifiers);
+  }
+
+  /// <summary>
+  /// Declaration of a field in a class view. An enum's fields are its members, one per line with
+  /// a comma after each; its special value field is not written.
+  /// </summary>
+  internal static void _2(TreeItem x, CodeWriter y, Layout.FieldRow entry)
+  {
+    if (x.Parent is FieldNode)
+    {
+      if (entry.IsSpecial())
+        return;
+      y.NewLine();
+      y.Append((IEmitItem) new FieldNameSegment(x));
+      y.Append(SyntaxTokens.SyntaxToken14);
+      return;
+    }
+    if (entry.AttributeCount > 0)
+      ArgumentEmitter.Emit(y, entry, 0);
+    y.NewLine();
+    FontEmitter.WriteModifiers(y, entry);
+    IlWriter._1(y, entry.SourceId, entry.Position, (int) entry.Modifiers);
+    y.Append((IEmitItem) new FieldNameSegment(x));
+    y.Append(SyntaxTokens.SyntaxToken19);
+  }
+
+  /// <summary>
+  /// Access from the low three bits of the field attributes (1 private, 2 and 3 internal, 4
+  /// protected, 5 protected internal, 6 public), then static, readonly or const.
+  /// </summary>
+  private static void WriteModifiers(CodeWriter y, Layout.FieldRow entry)
+  {
+    switch (entry.Flags & 7)
+    {
+      case 1:
+        y.Append(Keywords._89);
+        break;
+      case 2:
+      case 3:
+        y.Append(Keywords._66);
+        break;
+      case 4:
+        y.Append(Keywords._91);
+        break;
+      case 5:
+        y.Append(Keywords._91);
+        y.Append(Keywords._66);
+        break;
+      case 6:
+        y.Append(Keywords._93);
+        break;
+    }
+    if (entry.IsLiteral())
+    {
+      y.Append(Keywords.Const);
+      return;
+    }
+    if (entry.IsStaticField())
+      y.Append(Keywords._112);
+    if ((entry.Flags & 32) != 0)
+      y.Append(Keywords.ReadOnly);
   }
 }

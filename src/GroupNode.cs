@@ -81,7 +81,7 @@ internal class GroupNode : CodeNode
     int num2 = (int) x.ReadUInt16();
     for (int index1 = 0; index1 < num2; ++index1)
     {
-      CodeNode node = NodeFactory.ReadNode(x);
+      CodeNode node = NodeFactory._1(x);
       this.children.Add((object) node);
     }
   }

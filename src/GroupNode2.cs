@@ -91,7 +91,7 @@ internal class GroupNode2 : CodeNode {
     }
 
     internal override CodeNode Normalize() {
-        this.Inner = DecodeState._2(this.Inner);
+        this.Inner = DecodeState.Simplify(this.Inner);
         this.Inner = this.Inner.NormalizeFinal();
         return this;
     }

@@ -7,15 +7,25 @@ internal abstract class IEmitItem
     internal virtual bool IsOptional => false;
 
     /// <summary>
-    /// Marks the change tracker only when CanApply accepts y; otherwise shows an error and applies
+    /// Whether the code view may rename this item in place (InlineEditor).
+    /// </summary>
+    internal virtual bool IsEditable => false;
+
+    /// <summary>
+    /// Colour profile number (ColorSettings.GetColor) the item is drawn with; 3 is the default colour.
+    /// </summary>
+    internal virtual int SegmentKind => 3;
+
+    /// <summary>
+    /// Marks the change tracker only when ValidateValue accepts y; otherwise shows an error and applies
     /// nothing.
     /// </summary>
     internal void Apply(ModuleContext2 x, string y)
     {
-        if (CanApply(y))
+        if (ValidateValue(y))
         {
-            OnApply(y);
-            x.changeTracker._1 = true;
+            ApplyEdit(y);
+            x.changeTracker.IsSet = true;
         }
         else
         {
@@ -23,14 +33,14 @@ internal abstract class IEmitItem
         }
     }
 
-    protected virtual void OnApply(string x)
+    protected virtual void ApplyEdit(string x)
     {
     }
 
     /// <summary>
     /// By default accepts only identifiers; subclasses can override the rule.
     /// </summary>
-    protected virtual bool CanApply(string x)
+    protected virtual bool ValidateValue(string x)
     {
         return IdentifierValidator.IsIdentifier(x);
     }

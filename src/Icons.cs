@@ -155,12 +155,12 @@ internal class Icons
 
     /// <summary>
     /// Calling this static method runs the static constructor first, so every name is already
-    /// registered. Bitmaps are added in the order Resources._1 returns them.
+    /// registered. Bitmaps are added in the order Resources.LoadBitmaps returns them.
     /// </summary>
     internal static void LoadImages(System.Windows.Forms.ImageList.ImageCollection x)
     {
         // Resource names are looked up under the "DisSharp." prefix.
-        System.Drawing.Bitmap[] y = Resources._1("DisSharp.", imageNames);
+        System.Drawing.Bitmap[] y = Resources.LoadBitmaps("DisSharp.", imageNames);
         for (int @as = 0; @as < y.Length; @as++)
         {
             x.Add(y[@as]);

@@ -8,22 +8,22 @@ internal partial class IlWriter {
 	}
 	private static void WriteReference(CodeWriter writer, int index) {
 		ReferenceTable.Entry entry = ResourceTable.LayoutTable.entries[index] as ReferenceTable.Entry;
-		IlWriter.WriteSignature(writer, entry.Token, entry.Value, 0);
+		IlWriter.WriteSignature(writer, entry.ValueKind, entry.Value, 0);
 	}
 	private static void WriteTypeName(CodeWriter writer, int index, bool trailing) {
-		TableBuilder.TypeEntry entry = ResourceTable.SectionsTable.entries[index] as TableBuilder.TypeEntry;
+		TableBuilder.MethodEntry entry = ResourceTable.SectionsTable.entries[index] as TableBuilder.MethodEntry;
 		NameBuilder.EmitTypeName(writer, entry);
 		if (trailing) {
 			writer.Write(KnownNames.NoneValue);
 		}
 	}
 	private static void WriteTypeNameSpaced(CodeWriter writer, int index) {
-		TableBuilder.TypeEntry entry = ResourceTable.SectionsTable.entries[index] as TableBuilder.TypeEntry;
+		TableBuilder.MethodEntry entry = ResourceTable.SectionsTable.entries[index] as TableBuilder.MethodEntry;
 		NameBuilder.EmitTypeName(writer, entry);
 		writer.Write(KeywordTokens2.KeywordTextPadded);
 	}
 	private static void WriteMemberName(CodeWriter writer, int index, bool trailing) {
-		if (index == AppGlobals.Module.SelfIndex) {
+		if (index == AppGlobals.Session.ExtraIndex) {
 			if (trailing) {
 				writer.Write(Keywords.Keyword25);
 				return;
@@ -32,7 +32,7 @@ internal partial class IlWriter {
 			return;
 		}
 		else {
-			MemberTable.MemberEntry member = ResourceTable.TypesTable.entries[index] as MemberTable.MemberEntry;
+			TypeRefTable.TypeRefRow member = ResourceTable.TypesTable.entries[index] as TypeRefTable.TypeRefRow;
 			writer.Write(new ResourceName(NameBuilder.FormatMemberName(member)));
 			if (trailing) {
 				writer.Write(KnownNames.NoneValue);
@@ -41,21 +41,21 @@ internal partial class IlWriter {
 		}
 	}
 	private static void WriteMemberNameSpaced(CodeWriter writer, int index) {
-		if (index == AppGlobals.Module.SelfIndex) {
+		if (index == AppGlobals.Session.ExtraIndex) {
 			writer.Write(Keywords.Keyword25);
 		}
 		else {
-			MemberTable.MemberEntry member = ResourceTable.TypesTable.entries[index] as MemberTable.MemberEntry;
+			TypeRefTable.TypeRefRow member = ResourceTable.TypesTable.entries[index] as TypeRefTable.TypeRefRow;
 			writer.Write(new ResourceName(NameBuilder.FormatMemberName(member)));
 		}
 		writer.Write(KeywordTokens2.KeywordTextPadded);
 	}
 	private static void WriteNativeInt(CodeWriter writer, bool trailing) {
 		if (DisplayOptions.FullNames()) {
-			writer.Write(PrimitiveTokens.Primitive1);
+			writer.Write(PrimitiveNames.Primitive1);
 		}
 		else {
-			writer.Write(PrimitiveTokens.Primitive2);
+			writer.Write(PrimitiveNames.Primitive2);
 		}
 		if (trailing) {
 			writer.Write(KnownNames.NoneValue);
@@ -63,19 +63,19 @@ internal partial class IlWriter {
 	}
 	private static void WriteNativeIntSpaced(CodeWriter writer) {
 		if (DisplayOptions.FullNames()) {
-			writer.Write(PrimitiveTokens.Primitive1);
+			writer.Write(PrimitiveNames.Primitive1);
 		}
 		else {
-			writer.Write(PrimitiveTokens.Primitive2);
+			writer.Write(PrimitiveNames.Primitive2);
 		}
 		writer.Write(KeywordTokens2.KeywordTextPadded);
 	}
 	private static void WriteNativeUInt(CodeWriter writer, bool trailing) {
 		if (DisplayOptions.FullNames()) {
-			writer.Write(PrimitiveTokens.Primitive3);
+			writer.Write(PrimitiveNames.Primitive3);
 		}
 		else {
-			writer.Write(PrimitiveTokens.Primitive4);
+			writer.Write(PrimitiveNames.Primitive4);
 		}
 		if (trailing) {
 			writer.Write(KnownNames.NoneValue);
@@ -83,19 +83,19 @@ internal partial class IlWriter {
 	}
 	private static void WriteNativeUIntSpaced(CodeWriter writer) {
 		if (DisplayOptions.FullNames()) {
-			writer.Write(PrimitiveTokens.Primitive3);
+			writer.Write(PrimitiveNames.Primitive3);
 		}
 		else {
-			writer.Write(PrimitiveTokens.Primitive4);
+			writer.Write(PrimitiveNames.Primitive4);
 		}
 		writer.Write(KeywordTokens2.KeywordTextPadded);
 	}
 	private static void WriteTypedReference(CodeWriter writer, bool trailing) {
 		if (DisplayOptions.FullNames()) {
-			writer.Write(PrimitiveTokens.Primitive5);
+			writer.Write(PrimitiveNames.Primitive5);
 		}
 		else {
-			writer.Write(PrimitiveTokens.Primitive6);
+			writer.Write(PrimitiveNames.Primitive6);
 		}
 		if (trailing) {
 			writer.Write(KnownNames.NoneValue);
@@ -103,15 +103,15 @@ internal partial class IlWriter {
 	}
 	private static void WriteTypedReferenceSpaced(CodeWriter writer) {
 		if (DisplayOptions.FullNames()) {
-			writer.Write(PrimitiveTokens.Primitive5);
+			writer.Write(PrimitiveNames.Primitive5);
 		}
 		else {
-			writer.Write(PrimitiveTokens.Primitive6);
+			writer.Write(PrimitiveNames.Primitive6);
 		}
 		writer.Write(KeywordTokens2.KeywordTextPadded);
 	}
 	private static void WriteProperty(CodeWriter writer, int index) {
-		PropertyTable.PropertyEntry entry = ResourceTable.PropertiesTable.entries[index] as PropertyTable.PropertyEntry;
+		PropertyRecordTable.PropertyEntry entry = ResourceTable.PropertiesTable.entries[index] as PropertyRecordTable.PropertyEntry;
 		IlWriter.WriteSignature(writer, entry.Token, entry.Value, 0);
 	}
 	/// <summary>
@@ -120,7 +120,7 @@ internal partial class IlWriter {
 	/// </summary>
 	private static void WriteBlob(CodeWriter writer, int index) {
 		ByteBlobTable.ByteBlobEntry entry = ResourceTable.LabelsTable.entries[index] as ByteBlobTable.ByteBlobEntry;
-		IlWriter.reader.Buffer(entry.Data);
+		IlWriter.reader.Buffer = entry.Data;
 		IlWriter.items.Reset();
 		// Only the leading kinds 20 and 29 are parsed; any other kind leaves the buffer empty, so
 		// last is -1.
@@ -312,7 +312,7 @@ internal partial class IlWriter {
 		int tag = token & 3;
 		token >>= 2;
 		if (tag == 0) {
-			TableBuilder.TypeEntry entry = ResourceTable.SectionsTable.entries[token] as TableBuilder.TypeEntry;
+			TableBuilder.MethodEntry entry = ResourceTable.SectionsTable.entries[token] as TableBuilder.MethodEntry;
 			// The shared name writer is cleared before reuse so that a previous name cannot leak
 			// into this slot.
 			IlWriter.nameWriter.GetOutput().Clear();
@@ -321,11 +321,11 @@ internal partial class IlWriter {
 			return;
 		}
 		if (tag == 1) {
-			if (token == AppGlobals.Module.SelfIndex) {
+			if (token == AppGlobals.Session.ExtraIndex) {
 				IlWriter.items.AddOperand(slot, Keywords.Keyword24);
 				return;
 			}
-			MemberTable.MemberEntry member = ResourceTable.TypesTable.entries[token] as MemberTable.MemberEntry;
+			TypeRefTable.TypeRefRow member = ResourceTable.TypesTable.entries[token] as TypeRefTable.TypeRefRow;
 			IlWriter.items.AddOperand(slot, new ResourceName(NameBuilder.FormatMemberName(member)));
 			return;
 		}
@@ -333,26 +333,26 @@ internal partial class IlWriter {
 	private static void AddNativeInt() {
 		int slot = IlWriter.items.Append();
 		if (DisplayOptions.FullNames()) {
-			IlWriter.items.AddOperand(slot, PrimitiveTokens.Primitive1);
+			IlWriter.items.AddOperand(slot, PrimitiveNames.Primitive1);
 			return;
 		}
-		IlWriter.items.AddOperand(slot, PrimitiveTokens.Primitive2);
+		IlWriter.items.AddOperand(slot, PrimitiveNames.Primitive2);
 	}
 	private static void AddNativeUInt() {
 		int slot = IlWriter.items.Append();
 		if (DisplayOptions.FullNames()) {
-			IlWriter.items.AddOperand(slot, PrimitiveTokens.Primitive3);
+			IlWriter.items.AddOperand(slot, PrimitiveNames.Primitive3);
 			return;
 		}
-		IlWriter.items.AddOperand(slot, PrimitiveTokens.Primitive4);
+		IlWriter.items.AddOperand(slot, PrimitiveNames.Primitive4);
 	}
 	private static void AddTypedReference() {
 		int slot = IlWriter.items.Append();
 		if (DisplayOptions.FullNames()) {
-			IlWriter.items.AddOperand(slot, PrimitiveTokens.Primitive5);
+			IlWriter.items.AddOperand(slot, PrimitiveNames.Primitive5);
 			return;
 		}
-		IlWriter.items.AddOperand(slot, PrimitiveTokens.Primitive6);
+		IlWriter.items.AddOperand(slot, PrimitiveNames.Primitive6);
 	}
 	/// <summary>
 	/// Compressed integer: 1 byte if the top bit is clear, 2 bytes with the 10 prefix (14-bit
@@ -379,5 +379,122 @@ internal partial class IlWriter {
 			}
 		}
 		return value;
+	}
+
+	/// <summary>
+	/// Writes the type of a declaration slot, then the separator before the name that follows.
+	/// kind tells how index is read: a primitive (index unused), a type definition or reference
+	/// row, a one-dimension array of such a row, a type-spec blob or a kept raw signature. depth
+	/// pointer marks go between the type and the separator.
+	/// </summary>
+	internal static void _1(CodeWriter writer, Token kind, int index, int depth) {
+		if (depth == 0) {
+			IlWriter.WriteSlot(writer, kind, index, true);
+			return;
+		}
+		IlWriter.WriteSlot(writer, kind, index, false);
+		for (int i = 0; i < depth; i++) {
+			writer.Write(SyntaxTokens.SyntaxToken60);
+		}
+		writer.Write(KnownNames.NoneValue);
+	}
+	/// <summary>
+	/// The type alone, with no separator after it (casts and other expressions).
+	/// </summary>
+	internal static void _1(CodeWriter writer, Token kind, int index) {
+		IlWriter.WriteSlot(writer, kind, index, false);
+	}
+	// The same slot writer under the names its callers use.
+	internal static void WriteSignature(CodeWriter writer, Token kind, int index, int depth) {
+		IlWriter._1(writer, kind, index, depth);
+	}
+	internal static void WriteOpcode(CodeWriter writer, Token kind, int index, byte depth) {
+		IlWriter._1(writer, kind, index, (int)depth);
+	}
+	internal static void WriteEntry(CodeWriter writer, Token kind, int index, int depth) {
+		IlWriter._1(writer, kind, index, depth);
+	}
+	internal static void WriteSource(CodeWriter writer, Token kind, int index, int depth) {
+		IlWriter._1(writer, kind, index, depth);
+	}
+	internal static void WriteSpan(CodeWriter writer, Token kind, int index, int depth) {
+		IlWriter._1(writer, kind, index, depth);
+	}
+	internal static void WriteFontArguments(CodeWriter writer, Token kind, int index, int depth) {
+		IlWriter._1(writer, kind, index, depth);
+	}
+	/// <summary>
+	/// A type-spec blob (LabelsTable row) written as a type; used for type tokens.
+	/// </summary>
+	internal static void WriteSpec(CodeWriter writer, int index) {
+		IlWriter.WriteBlob(writer, index);
+	}
+	private static void WriteSlot(CodeWriter writer, Token kind, int index, bool trailing) {
+		switch (kind) {
+		case Token.DefinedType:
+			IlWriter.WriteTypeName(writer, index, trailing);
+			return;
+		case Token.ReferencedType:
+			IlWriter.WriteMemberName(writer, index, trailing);
+			return;
+		case Token.DefinedTypeName:
+			if (trailing) {
+				IlWriter.WriteTypeNameSpaced(writer, index);
+				return;
+			}
+			IlWriter.WriteTypeName(writer, index, false);
+			writer.Write(KeywordTokens2.KeywordText);
+			return;
+		case Token.ReferencedTypeName:
+			if (trailing) {
+				IlWriter.WriteMemberNameSpaced(writer, index);
+				return;
+			}
+			IlWriter.WriteMemberName(writer, index, false);
+			writer.Write(KeywordTokens2.KeywordText);
+			return;
+		case Token.SpecType:
+			IlWriter.WriteBlob(writer, index);
+			return;
+		case Token.Kind29:
+			IlWriter.WriteNativeInt(writer, trailing);
+			return;
+		case Token.Kind30:
+			IlWriter.WriteNativeUInt(writer, trailing);
+			return;
+		case Token.Kind33:
+			IlWriter.WriteTypedReference(writer, trailing);
+			return;
+		}
+		IEmitItem keyword = IlWriter.GetPrimitive(kind);
+		if (keyword == null) {
+			return;
+		}
+		writer.Write(keyword);
+		if (trailing) {
+			writer.Write(KnownNames.NoneValue);
+		}
+	}
+	/// <summary>
+	/// The keyword of a primitive slot kind (Kind15 bool … Kind28 object), or null.
+	/// </summary>
+	private static IEmitItem GetPrimitive(Token kind) {
+		switch (kind) {
+		case Token.Bool: return Keywords.Bool;
+		case Token.Char: return Keywords.Char;
+		case Token.SByte: return Keywords.SByte;
+		case Token.Byte: return Keywords.Byte;
+		case Token.Short: return Keywords.Short;
+		case Token.UShort: return Keywords.UShort;
+		case Token.Int: return Keywords.Int;
+		case Token.UInt: return Keywords.UInt;
+		case Token.Long: return Keywords.Long;
+		case Token.ULong: return Keywords.ULong;
+		case Token.Float: return Keywords.Float;
+		case Token.Double: return Keywords.Double;
+		case Token.String: return Keywords.String;
+		case Token.Kind28: return Keywords.Object;
+		}
+		return null;
 	}
 }

@@ -9,7 +9,7 @@ internal class IndexEntryTable : RecordBase
 	internal IndexEntryTable(ModuleContext context) : base(context)
 	{
 	}
-	internal override BlockKind Code
+	internal override BlockKind RecordType
 	{
 		get
 		{
@@ -18,7 +18,7 @@ internal class IndexEntryTable : RecordBase
 	}
 	internal override void ReadEntries(ByteReader reader)
 	{
-		bool small = base.Options.abt.FitsIn16Bits();
+		bool small = base.Options.ParamTable.FitsIn16Bits();
 		for (int i = 0; i < base.Count; i++)
 		{
 			IndexEntryTable.IndexEntry entry = new IndexEntryTable.IndexEntry();
@@ -28,7 +28,7 @@ internal class IndexEntryTable : RecordBase
 	}
 	internal override void ComputeSize()
 	{
-		this.smallIndex = base.Options.abt.FitsIn16Bits();
+		this.smallIndex = base.Options.ParamTable.FitsIn16Bits();
 		// The row size is just the index width, two or four bytes.
 		base.ComputedSize = this.GetIndexSize(this.smallIndex);
 	}

@@ -15,7 +15,7 @@ class IndexSorter
             for (int i = 0; i < count; ++i)
             {
                 StringPool.StringEntry entry = entries[indices[i]] as StringPool.StringEntry;
-                string name = strings._1(entry.Offset);
+                string name = strings.GetAt(entry.Offset);
                 _52 item = new _52();
                 item._1 = name;
                 item.hw = indices[i];

@@ -10,11 +10,11 @@ class IndexedPairListSerializer : RecordBase
 	/// <summary>
 	/// Each row is a 4-byte address followed by a field index.
 	/// </summary>
-	internal override BlockKind TypeCode { get { return BlockKind.FieldRVA; } }
+	internal override BlockKind RecordType { get { return BlockKind.FieldRVA; } }
 
 	internal override void ReadEntries( ByteReader x )
 	{
-		bool fieldSmall = Options.Fields.FitsIn16Bits();
+		bool fieldSmall = Options.FieldTable.FitsIn16Bits();
 		for( int n = 0; n < Count; n++ )
 		{
 			var pair = new IndexedPair();
@@ -26,7 +26,7 @@ class IndexedPairListSerializer : RecordBase
 
 	internal override void ComputeSize()
 	{
-		narrowField = Options.Fields.FitsIn16Bits();
+		narrowField = Options.FieldTable.FitsIn16Bits();
 		// E.g. 4 + 2 = 6 bytes when the field table is small.
 		ComputedSize = 4 + GetIndexSize( narrowField );
 	}

@@ -15,17 +15,17 @@ internal abstract class IndexedSegment : EditableSegment
 	{
 		get
 		{
-			return AppGlobals.Names.GetString(itemIndex).Length;
+			return AppGlobals.Options.GetAt(itemIndex).Length;
 		}
 	}
 
 	protected override void ApplyEdit(string x)
 	{
-		AppGlobals.Names.SetString(itemIndex, x);
+		AppGlobals.Options.SetAt(itemIndex, x);
 	}
 
 	public override string ToString()
 	{
-		return AppGlobals.Names.GetString(itemIndex);
+		return AppGlobals.Options.GetAt(itemIndex);
 	}
 }

@@ -22,6 +22,11 @@ internal partial class InlineEditor
 
 	private VisualRun editedRun;
 
+	/// <summary>
+	/// The kind of listing of the view being edited.
+	/// </summary>
+	private Options options;
+
 	internal InlineEditor(ModuleContext2 x, GridView y, Options a)
 	{
 		IsEditing = false;
@@ -56,6 +61,42 @@ internal partial class InlineEditor
 		textBox.Font = x;
 	}
 
+	/// <summary>
+	/// Opens the text box over the item under the caret when that item can be renamed; it is at
+	/// least MinEditorLength cells wide and is shown on the next timer tick.
+	/// </summary>
+	internal void BeginEdit()
+	{
+		if (IsEditing)
+		{
+			return;
+		}
+		VisualRun run;
+		try
+		{
+			run = view.GetCaretRun();
+		}
+		catch (LayoutException)
+		{
+			return;
+		}
+		if (!run.segment.IsEditable)
+		{
+			return;
+		}
+		editedRun = run;
+		string text = run.segment.ToString();
+		Rectangle cell = view.GetCellRectangle(run.StartColumn, view.CaretRow);
+		int cells = Math.Max(text.Length, DisplayOptions.MinEditorLength) + 1;
+		textBox.Text = text;
+		// The box's own border and margin (3 pixels) sit left of and above the item's text.
+		textBox.Location = new Point(cell.X + 5 - 3, layout.headerRect.Top + cell.Y - 3);
+		textBox.Width = (int)Math.Ceiling(cells * layout.charWidth) + 6;
+		textBox.SelectAll();
+		caret.DestroyIfCreated();
+		timer.Start();
+	}
+
 	private void OnTimerTick(object x, EventArgs y)
 	{
 		timer.Stop();
@@ -86,7 +127,7 @@ internal partial class InlineEditor
 	{
 		// The item validates and stores the name; the extent is then recomputed because line
 		// lengths may change.
-		editedRun.segment.Edit(context, textBox.Text);
+		editedRun.segment.Apply(context, textBox.Text);
 		view.RecalculateExtent();
 		EndEdit();
 	}

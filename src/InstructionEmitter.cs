@@ -7,30 +7,30 @@ internal partial class InstructionEmitter
     /// above zero. It must be written before the body, and the scope must close last.
     /// </summary>
     static internal void EmitWithPrologue(
-        _342                     item ,
+        EntryItem                item ,
         CodeWriter               writer , 
         EntryTable.EntryRecord   entry)
 	{
 		if (entry.Group > 0)
 		{
-			ArgumentEmitter._1(writer, entry, 0);
+			ArgumentEmitter.Emit(writer, entry, 0);
 		}
 		_2(item, writer, entry);
-        Guard._2(writer , entry);
+        Guard.WriteGuardedBody(writer , entry);
 		LabelScope.End();
 	}
 	
     /// <summary>
-    /// Same body as EmitWithPrologue, but with no prologue. The closing step goes through Guard._3
-    /// instead of Guard._2.
+    /// Same body as EmitWithPrologue, but with no prologue. The closing step writes the raw
+    /// body (Guard.WriteGuardedBodyChecked).
     /// </summary>
     static internal void EmitPlain(
-        _342                     item , 
+        EntryItem                item , 
         CodeWriter               writer , 
         EntryTable.EntryRecord   entry)
 	{
 		_2(item, writer, entry);		
-        Guard._3(writer , entry);
+        Guard.WriteGuardedBodyChecked(writer , entry);
 		LabelScope.End();
 	}
 	
@@ -40,7 +40,7 @@ internal partial class InstructionEmitter
     /// before any body text is written.
     /// </summary>
     static internal void EmitWithSync(
-        _342                     item , 
+        EntryItem                item , 
         CodeWriter               writer ,   
         EntryTable.EntryRecord   entry)
 	{
@@ -49,7 +49,30 @@ internal partial class InstructionEmitter
 			CommandHub.AddItem((TreeItem)item , writer);
 		}
 		_2(item, writer, entry);
-        Guard._4(writer , entry);
+        Guard.WriteGuardedBody(writer , entry);
 		LabelScope.End();
-	}	
+	}
+
+    /// <summary>
+    /// Tree text of the entry: written like a method's (MethodWriter.EmitHeader).
+    /// </summary>
+    static internal void Activate(
+        EntryItem                item ,
+        CodeWriter               writer ,
+        EntryTable.EntryRecord   entry)
+    {
+        MethodWriter.EmitHeader(item, writer, entry);
+    }
+
+    /// <summary>
+    /// Declaration of the entry, written like a method's: modifiers, return type, name and
+    /// parameters. It opens the label scope that the callers close.
+    /// </summary>
+    static internal void _2(
+        EntryItem                item ,
+        CodeWriter               writer ,
+        EntryTable.EntryRecord   entry)
+    {
+        MethodWriter.EmitCommon(item, writer, entry);
+    }
 }

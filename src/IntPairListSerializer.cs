@@ -10,12 +10,12 @@ class IntPairListSerializer : RecordBase
 	/// <summary>
 	/// Each row maps a type to the first event of its list.
 	/// </summary>
-	internal override BlockKind TypeCode { get { return BlockKind.EventMap; } }
+	internal override BlockKind RecordType { get { return BlockKind.EventMap; } }
 
 	internal override void ReadEntries( ByteReader x )
 	{
 		// Each column has its own width: 2 bytes when its table fits in 16 bits, otherwise 4.
-		bool parentSmall = Options.TypeDefs.FitsIn16Bits();
+		bool parentSmall = Options.TypeDefTable.FitsIn16Bits();
 		bool eventsSmall = Options.Events.FitsIn16Bits();
 		for( int n = 0; n < Count; n++ )
 		{
@@ -28,7 +28,7 @@ class IntPairListSerializer : RecordBase
 
 	internal override void ComputeSize()
 	{
-		narrowParent = Options.TypeDefs.FitsIn16Bits();
+		narrowParent = Options.TypeDefTable.FitsIn16Bits();
 		narrowEvents = Options.Events.FitsIn16Bits();
 		ComputedSize = GetIndexSize( narrowParent ) + GetIndexSize( narrowEvents );
 	}

@@ -7,7 +7,7 @@ internal class IntTable : RecordBase
 	{
 	}
 
-	internal override BlockKind Kind
+	internal override BlockKind RecordType
 	{
 		get
 		{
@@ -20,7 +20,7 @@ internal class IntTable : RecordBase
 	/// </summary>
 	internal override void ReadEntries(ByteReader x)
 	{
-		bool wide = Options.Section5Reader._2();
+		bool wide = Options.Section5Reader.FitsIn16Bits();
 
 		for (int i = 0; i < Count; i++)
 		{
@@ -35,7 +35,7 @@ internal class IntTable : RecordBase
 	/// </summary>
 	internal override void ComputeSize()
 	{
-		wideIndex = Options.Section5Reader._2();
+		wideIndex = Options.Section5Reader.FitsIn16Bits();
 		ComputedSize = GetIndexSize(wideIndex);
 	}
 

@@ -9,7 +9,7 @@ class IntegerListSerializer : RecordBase
 	/// <summary>
 	/// Each row is one index into the event table.
 	/// </summary>
-	internal override BlockKind TypeCode { get { return BlockKind.EventPtr; } }
+	internal override BlockKind RecordType { get { return BlockKind.EventPtr; } }
 
 	internal override void ReadEntries( ByteReader x )
 	{

@@ -3,7 +3,7 @@ internal class IntegerLiteralNode : BranchBase {
 
     internal IntegerLiteralNode(int position, Owner owner, long value) {
         offset = position;
-        gd = owner;
+        this.owner = owner;
         this.Value = value;
     }
 
@@ -12,7 +12,7 @@ internal class IntegerLiteralNode : BranchBase {
     /// FFFFFFFFFFFFFFFF after the prefix.
     /// </summary>
     internal override void EmitJump(CodeWriter writer) {
-        if (DisplayOptions.HexValues) writer._1(new ResourceName(Prefix.aaa + this.Value.ToString("X"))); else
+        if (DisplayOptions.HexValues) writer._1(new ResourceName(Prefix.Hex + this.Value.ToString("X"))); else
         writer._1(new ResourceName(this.Value.ToString()));
     }
 }

@@ -20,17 +20,17 @@ internal class ItemNameSegment : EditableSegment
 	{
 		get
 		{
-			return AppGlobals.Names.GetString(entry.Index).Length;
+			return AppGlobals.Options.GetAt(entry.Index).Length;
 		}
 	}
 
 	protected override void ApplyEdit(string x)
 	{
-		AppGlobals.Names.SetString(entry.Index, x);
+		AppGlobals.Options.SetAt(entry.Index, x);
 	}
 
 	public override string ToString()
 	{
-		return AppGlobals.Names.GetString(entry.Index);
+		return AppGlobals.Options.GetAt(entry.Index);
 	}
 }

@@ -15,10 +15,10 @@ internal class KnownNames
     /// </summary>
     internal static ResourceName AssemblyName = new ResourceName(Strings._761() + Strings._221());
     internal static ResourceName ProductName = new ResourceName(Strings._688() + Strings._11());
-    internal static ResourceName CompanyName = new ResourceName(Symbols._8());
-    internal static ResourceName CopyrightName = new ResourceName(Symbols._9());
+    internal static ResourceName CompanyName = new ResourceName(Symbols.KeyChar8());
+    internal static ResourceName CopyrightName = new ResourceName(Symbols.KeyChar9());
     internal static ResourceName TitleName = new ResourceName(Strings._785());
-    internal static ResourceName VersionName = new ResourceName(Symbols._10());
+    internal static ResourceName VersionName = new ResourceName(Symbols.KeyChar10());
     internal static ResourceName DescriptionName = new ResourceName(Strings._405());
     internal static ResourceName ConfigName = new ResourceName(Strings._767());
     internal static ResourceName FileName = new ResourceName(Strings._529());

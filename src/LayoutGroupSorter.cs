@@ -1,7 +1,7 @@
 using System.Collections;
 
 /// <summary>
-/// Sorts layout groups ascending by order in place.
+/// Sorts layout groups ascending by start in place.
 /// </summary>
 internal class LayoutGroupSorter
 {
@@ -14,14 +14,14 @@ internal class LayoutGroupSorter
         {
             left = low;
             int right = high;
-            int pivot = (entries[low + high >> 1] as LayoutGroup).order;
+            int pivot = (entries[low + high >> 1] as LayoutGroup).Start;
             do
             {
-                while ((entries[left] as LayoutGroup).order < pivot)
+                while ((entries[left] as LayoutGroup).Start < pivot)
                 {
                     left++;
                 }
-                while ((entries[right] as LayoutGroup).order > pivot)
+                while ((entries[right] as LayoutGroup).Start > pivot)
                 {
                     right--;
                 }

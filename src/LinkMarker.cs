@@ -22,9 +22,9 @@ class LinkMarker
                 container = node as Container2;
                 if ((container != null))
                 {
-                    // A container whose blg is the very next sibling is flagged empty. References
+                    // A container whose inner is the very next sibling is flagged empty. References
                     // are flagged the same way through Child.
-                    if (container.blg == nodes[i + 1])
+                    if (container.inner == nodes[i + 1])
                     {
                         container.isEmpty = true;
                     }

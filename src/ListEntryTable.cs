@@ -5,7 +5,7 @@ internal class ListEntryTable : RecordBase
     {
     }
 
-    internal override BlockKind NodeKind
+    internal override BlockKind RecordType
     {
         get
         {

@@ -2,6 +2,17 @@ using System;
 
 internal partial class LoadException : Exception
 {
+    internal ErrorInfo Detail;
+    internal LoadStatus Status;
+
+    /// <summary>
+    /// x is the LoadStatus value the body reader gives up with.
+    /// </summary>
+    internal LoadException(int x)
+    {
+        this.Status = (LoadStatus)x;
+    }
+
     internal LoadException(ErrorInfo x)
     {
         // Keeps x in Detail; the base message stays at its default.

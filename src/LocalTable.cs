@@ -9,35 +9,44 @@ internal partial class LocalTable : ResourceTable {
 		writer.Write(this.entries.Count - 1);
 		for (int i = 1; i < this.entries.Count; i++) {
 			LocalTable.LocalEntry entry = this.entries[i] as LocalTable.LocalEntry;
-			writer.Write(entry.Code);
-			writer.Write(entry.Attributes);
-			writer.Write(entry.Visibility);
+			writer.Write(entry.LayoutKind);
+			writer.Write((byte)entry.CharSet);
+			writer.Write(entry.CallingConvention);
 			writer.Write(entry.Storage);
 			writer.Write(entry.Kind);
-			writer.Write(entry.Offset);
-			writer.Write(entry.Length);
+			writer.Write(entry.Value);
+			writer.Write(entry.Extra);
 			// Field order must match ReadTable exactly.
-			writer.Write(entry.IsExported);
+			writer.Write(entry.SetLastError);
 		}
 	}
 	internal override void ReadTable(InputStream reader) {
 		for (int count = reader.ReadInt32(), i = 0; i < count; i++) {
 			LocalTable.LocalEntry entry = new LocalTable.LocalEntry();
-			entry.Code = reader.ReadByte();
-			entry.Attributes = reader.ReadByte();
-			entry.Visibility = reader.ReadByte();
+			entry.LayoutKind = reader.ReadByte();
+			entry.CharSet = (CharSetKind)reader.ReadByte();
+			entry.CallingConvention = reader.ReadByte();
 			entry.Storage = reader.ReadByte();
 			entry.Kind = reader.ReadByte();
-			entry.Offset = reader.ReadInt32();
-			entry.Length = reader.ReadInt32();
-			entry.IsExported = reader.ReadBoolean();
+			entry.Value = reader.ReadInt32();
+			entry.Extra = reader.ReadInt32();
+			entry.SetLastError = reader.ReadBoolean();
 			this.entries.Add(entry);
 		}
 	}
+	/// <summary>
+	/// Kind 0 is a class layout (Value the class size, Extra the packing), 1 a field offset
+	/// (Value), 2 a field's marshalling (Value its descriptor), 3 a P/Invoke import (Value the
+	/// module name, Extra the entry point name when it differs).
+	/// </summary>
 	internal partial class LocalEntry {
+		internal byte LayoutKind;
+		internal CharSetKind CharSet;
+		internal byte CallingConvention;
+		internal byte Storage;
 		internal byte Kind;
-		internal int Offset;
-		internal int Length;
-		internal bool IsExported;
+		internal int Value;
+		internal int Extra;
+		internal bool SetLastError;
 	}
 }

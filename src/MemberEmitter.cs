@@ -3,16 +3,16 @@ internal class MemberEmitter
   /// <summary>
   /// Arguments are emitted before the member only when there is at least one.
   /// </summary>
-  internal static void EmitMember(DefinitionNode x, CodeWriter y, TableBuilder.ArgumentSet args)
+  internal static void EmitMember(DefinitionNode x, CodeWriter y, TableBuilder.MethodEntry args)
   {
-    if (args.Count > 0)
+    if (args.SmallTag > 0)
       ArgumentEmitter.Emit(y, args, 0);
     y.NewLine();
-    // Static fields get a different guard from all other members.
+    // Nested enums (StaticFieldNode) get the full access set, top-level ones only public/internal.
     if (x is StaticFieldNode)
-      Guard.EmitStatic(y, args);
+      Guard.WriteMemberModifiers(y, args);
     else
-      Guard.EmitInstance(y, args);
+      Guard.WriteFieldModifiers(y, args);
     y.Append(Keywords.Keyword35);
     y.Append((IEmitItem) new ClassNameSegment(x));
     ModifierEmitter.Emit(y, x.Modifiers);

@@ -10,7 +10,7 @@ internal class MemberNameCache
   /// the loop before the root, so a record with no such ancestor ends with parent null at the
   /// return.
   /// </summary>
-  internal static TableBuilder.au FindOwner(EntryTable.EntryRecord x)
+  internal static TableBuilder.MethodEntry FindOwner(EntryTable.EntryRecord x)
   {
     TreeItem parent = ((RecordItem)x)._1.Parent;
     while (parent != null)
@@ -30,15 +30,15 @@ internal class MemberNameCache
     TreeItem parent = ((RecordItem)x)._1.Parent;
     while (!(parent is DefinitionNode))
       parent = parent.Parent;
-    TableBuilder.au owner = (parent as DefinitionNode).Definition;
+    TableBuilder.MethodEntry owner = (parent as DefinitionNode).Definition;
     // Switching is skipped while the owner stays the same, so runs of records from one definition
     // cost a single comparison.
     if (owner != currentOwner)
     {
       currentOwner = owner;
-      if (owner.bwo != null)
+      if (owner.Attributes != null)
       {
-        currentNames = owner.bwo;
+        currentNames = owner.Attributes;
         return;
       }
       // Only read-only definitions gather names from their children. Any other definition gets an
@@ -47,7 +47,7 @@ internal class MemberNameCache
         currentNames = BuildNameTable(parent.Children);
       else
         currentNames = new Hashtable ();
-      owner.bwo = currentNames;
+      owner.Attributes = currentNames;
     }
   }
 
@@ -55,9 +55,9 @@ internal class MemberNameCache
   /// Builds the name table for a definition that has none yet. It clears currentOwner so the next
   /// UpdateCache call reselects the table and does not keep a stale one.
   /// </summary>
-  internal static void EnsureNames(TableBuilder.au x)
+  internal static void EnsureNames(TableBuilder.MethodEntry x)
   {
-    if (x.bwo == null)
+    if (x.Attributes == null)
     {
       currentOwner = null;
       Hashtable ht;
@@ -66,8 +66,22 @@ internal class MemberNameCache
         ht = BuildNameTable(item.Children);
       else
         ht = new Hashtable ();
-      x.bwo = ht;
+      x.Attributes = ht;
     }
+  }
+
+  /// <summary>
+  /// The object a member is reached through. The member's owner keeps its names in the cache
+  /// (EnsureNames); the target itself is kept as it is.
+  /// </summary>
+  internal static DataType _1(DataType x, uint y)
+  {
+    return x;
+  }
+
+  internal static DataType ResolveTarget(DataType x, uint y)
+  {
+    return _1(x, y);
   }
 
   #endregion
@@ -80,18 +94,18 @@ internal class MemberNameCache
   private static Hashtable BuildNameTable(TypeList x)
   {
     Hashtable ht = new Hashtable ();
-    for (int i = 0; i < x._1(); i ++)
+    for (int i = 0; i < x.Count(); i ++)
     {
-      TreeItem obj = x._1(i);
+      TreeItem obj = x.GetItem(i);
       string name = obj.Name;
       if (!ht.ContainsKey (name))
         ht.Add (name, null);
-      if (obj.Children._1() > 0)
+      if (obj.Children.Count() > 0)
       {
         TypeList oc = obj.Children;
-        for (int j = 0; j < oc._1(); j ++)
+        for (int j = 0; j < oc.Count(); j ++)
         {
-          name = oc._1(j).Name;
+          name = oc.GetItem(j).Name;
           if (!ht.ContainsKey (name))
             ht.Add (name, null);
         }
@@ -101,6 +115,6 @@ internal class MemberNameCache
   }
 
   private static Hashtable currentNames = null;
-  private static TableBuilder.au currentOwner = null;
+  private static TableBuilder.MethodEntry currentOwner = null;
   #endregion
 }

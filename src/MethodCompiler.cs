@@ -105,6 +105,74 @@ internal partial class MethodCompiler
     y.Append(SyntaxTokens.SyntaxToken04);
   }
 
+  /// <summary>
+  /// Writes the item's own declaration, then, for a type that opens, its members in braces: nested
+  /// types, fields, methods, properties and events, each through its own EmitEntry. A delegate
+  /// (ContentBlock) does not open; its declaration line holds all of it.
+  /// </summary>
+  internal static void EmitTree(TreeItem x, CodeWriter y)
+  {
+    x.EmitEntry(y);
+    if (!(x is DefinitionNode) || !x.IsExpandable)
+      return;
+    y.StartLine(SyntaxTokens.SyntaxToken04);
+    ++y.IndentLevel;
+    TypeList children = x.Children;
+    int depth = MethodCompiler.CurrentDepth() + 1;
+    for (int index = 0; index < children.Count(); ++index)
+    {
+      TreeItem child = children.GetItem(index);
+      MethodCompiler.PushFrame(child.Kind, depth, index + 1, child.HasChildren);
+      MethodCompiler.EmitTree(child, y);
+      MethodCompiler.PopFrame();
+    }
+    --y.IndentLevel;
+    y.StartLine(SyntaxTokens.SyntaxToken06);
+  }
+
+  /// <summary>
+  /// The record of the first accessor of a property, event or indexer; its flags give the member's
+  /// modifiers. Null when the member has no accessor.
+  /// </summary>
+  internal static EntryTable.EntryRecord FirstAccessor(TreeItem x)
+  {
+    TypeList children = x.Children;
+    for (int index = 0; index < children.Count(); ++index)
+    {
+      ModelNode accessor = children.GetItem(index) as ModelNode;
+      if (accessor != null)
+        return accessor.Definition;
+      EntryItem entry = children.GetItem(index) as EntryItem;
+      if (entry != null)
+        return entry.symbol;
+    }
+    return (EntryTable.EntryRecord) null;
+  }
+
+  /// <summary>
+  /// Writes the accessors of a property, event or indexer in braces after its declaration; how
+  /// picks the form each accessor is written in: 0 as in a class view (EmitEntry), 1 EmitBody, 2
+  /// EmitExit.
+  /// </summary>
+  internal static void EmitAccessors(TreeItem x, CodeWriter y, int how)
+  {
+    y.StartLine(SyntaxTokens.SyntaxToken04);
+    ++y.IndentLevel;
+    TypeList children = x.Children;
+    for (int index = 0; index < children.Count(); ++index)
+    {
+      TreeItem accessor = children.GetItem(index);
+      if (how == 1)
+        accessor.EmitBody(y);
+      else if (how == 2)
+        accessor.EmitExit(y);
+      else
+        accessor.EmitEntry(y);
+    }
+    --y.IndentLevel;
+    y.StartLine(SyntaxTokens.SyntaxToken06);
+  }
+
   private static void EmitFooter(CodeWriter x)
   {
     x.StartLine(SyntaxTokens.SyntaxToken06);
@@ -118,7 +186,7 @@ internal partial class MethodCompiler
   {
     string name = x.Parent.Name;
     bool flag = true;
-    if (!ResourceTable.StringsTable.HasMarks())
+    if (!ResourceTable.StringsTable.HasMarks)
       return;
     int num1 = 0;
     short[] array = ResourceTable.StringsTable.indices;
@@ -130,7 +198,7 @@ internal partial class MethodCompiler
     {
       short num2 = array[index];
       StringPool.StringEntry entry = arrayList[(int) num2] as StringPool.StringEntry;
-      string s = AppGlobals.StringHeap.GetString(entry.Offset);
+      string s = AppGlobals.Options.GetAt(entry.Offset);
       if (flagArray[(int) num2] && s != "" && s != name)
       {
         // The first import also inserts a blank line, which ends up between the imports and the

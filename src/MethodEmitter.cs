@@ -1,22 +1,21 @@
 internal class MethodEmitter {
-	internal static void EmitCallInstruction(DefinitionNode definition, CodeWriter writer, TableBuilder.TypeEntry entry) {
-		// Generic arguments are written before the header line starts, and only when the arity is
-		// above zero.
-		if (entry.GenericArity > 0) {
-			ArgumentEmitter.Write(writer, entry, 0);
+	internal static void EmitCallInstruction(DefinitionNode definition, CodeWriter writer, TableBuilder.MethodEntry entry) {
+		// The attributes are written before the header line starts, and only when there are any.
+		if (entry.SmallTag > 0) {
+			ArgumentEmitter.Emit(writer, entry, 0);
 		}
 		writer.StartLine();
-		// Static definitions use a separate header writer.
-		if (definition is StaticDefinition) {
-			Guard.WriteStaticHeader(writer, entry);
+		// Nested interfaces (QuoteBlock) use a separate header writer.
+		if (definition is QuoteBlock) {
+			Guard.WriteMemberModifiers(writer, entry);
 		}
 		else {
-			Guard.WriteHeader(writer, entry);
+			Guard.WriteFieldModifiers(writer, entry);
 		}
 		writer.Write(Keywords.Keyword64);
 		writer.Write(new ClassNameSegment(definition));
-		if (entry.Operands != null) {
-			OperandWriter.WriteOperands(writer, entry.Operands, OperandMode.Parameters);
+		if (entry.bxa != null) {
+			OperandWriter.WriteOperands(writer, entry.bxa, OperandMode.Parameters);
 		}
 	}
 }

@@ -3,7 +3,7 @@ internal partial class MethodImplTable : RecordBase {
     private bool smallMethodIndex;
     internal MethodImplTable(ModuleContext x) : base(x) {
     }
-    internal override BlockKind Kind {
+    internal override BlockKind RecordType {
 	get {
 	    return BlockKind.MethodImpl;
 	}
@@ -63,7 +63,9 @@ internal partial class MethodImplTable : RecordBase {
     }
     internal partial class MethodImplRow {
 	internal int Class;
+	internal int BodyTable;
 	internal int Body;
+	internal int DeclarationTable;
 	internal int Declaration;
     }
 }

@@ -5,7 +5,7 @@ internal class MethodPtrTable : RecordBase {
     private bool smallIndex;
     internal MethodPtrTable(ModuleContext x) : base(x) {
     }
-    internal override BlockKind Kind {
+    internal override BlockKind RecordType {
 	get {
 	    return BlockKind.MethodPtr;
 	}

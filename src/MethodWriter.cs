@@ -20,7 +20,7 @@ internal class MethodWriter
         (
             new ResourceName
             ( item is ProxyNode ? item.Parent.Name :
-                         AppGlobals.so._1(entry.ResourceId) )
+                         AppGlobals.Options.GetAt(entry.ResourceId) )
         );
         writer._1( SyntaxTokens.SyntaxToken18 );
         
@@ -48,7 +48,7 @@ internal class MethodWriter
             // Start+Layer must not exceed the table size.
             FlagRecordCollection.FlagRecord ch = lvEhl[startSeh+i] as FlagRecordCollection.FlagRecord;
 
-            IlWriter._1( writer , ch.ctm , ch.Length , (int) ch.Mode );
+            IlWriter._1( writer , ch.Category , ch.Length , (int) ch.Mode );
             
             // comma if more are following
             if (i<finalSeh) writer._1( SyntaxTokens.SyntaxToken15 );
@@ -60,16 +60,16 @@ internal class MethodWriter
     /// <summary>
     /// Common routine to handle the next three functions.
     /// </summary>
-    private static void EmitCommon (
+    internal static void EmitCommon (
         TreeItem                item ,
         CodeWriter              writer ,
         EntryTable.EntryRecord  entry 
     )
     {
-        // AppGlobals.su is captured from the writer before any flag text is written.
+        // AppGlobals.CurrentLine is captured from the writer before any flag text is written.
         writer._3();
 
-        AppGlobals.su = writer._5();
+        AppGlobals.CurrentLine = writer._5();
 
         #region --- write flags ---
 
@@ -156,7 +156,7 @@ internal class MethodWriter
             FlagRecordCollection.FlagRecord  ch = lvEhl[startSeh+i] as FlagRecordCollection.FlagRecord;
 
             // Per-entry prologue, written only when the record's priority is above zero.
-            if (ch.Priority > 0) ArgumentEmitter._1( writer , ch , 2 );
+            if (ch.Priority > 0) ArgumentEmitter.Emit( writer , ch , DefinitionStyle.Parameter );
 
             if (ch.HasFirstFlag())
             {
@@ -169,7 +169,7 @@ internal class MethodWriter
             IlWriter._1
             (
                 writer ,
-                ch.ctm ,
+                ch.Category ,
                 ch.Length ,
                 (int) ch.Mode
             );
@@ -191,13 +191,13 @@ internal class MethodWriter
         CodeWriter              writer ,
         EntryTable.EntryRecord  entry )
     {
-        // Items under a _144 parent produce no output at all, not even the prologue.
-        if (item.Parent is _144)
+        // Items under a delegate (ContentBlock) produce no output at all, not even the prologue.
+        if (item.Parent is ContentBlock)
             return;
 
         if (entry.Group > 0)
         {
-            ArgumentEmitter._1( writer , entry , 0 );
+            ArgumentEmitter.Emit( writer , entry , 0 );
         }
         EmitCommon(item , writer , entry);
 
@@ -207,11 +207,11 @@ internal class MethodWriter
         {
             writer._1( SyntaxTokens.SyntaxToken19 );
 
-            AppGlobals._1( entry );
+            AppGlobals.SetActiveEntry( entry );
         }
         else
         {
-            Guard._2( writer , entry );
+            Guard.WriteGuardedBody( writer , entry );
 
         }
 
@@ -229,11 +229,11 @@ internal class MethodWriter
         {
             writer._1( SyntaxTokens.SyntaxToken19 );
 
-            AppGlobals._1( entry );
+            AppGlobals.SetActiveEntry( entry );
         }
         else
         {
-            Guard._3( writer , entry );
+            Guard.WriteGuardedBodyChecked( writer , entry );
 
         }
 
@@ -260,11 +260,11 @@ internal class MethodWriter
         {
             writer._1( SyntaxTokens.SyntaxToken19 );
 
-            AppGlobals._1( entry );
+            AppGlobals.SetActiveEntry( entry );
         }
         else
         {
-            Guard._4( writer , entry );
+            Guard.WriteGuardedBody( writer , entry );
 
         }
 

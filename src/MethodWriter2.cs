@@ -11,14 +11,14 @@ internal class MethodWriter2
   {
     y._1(Keywords._119);
     y._1(SyntaxTokens.SyntaxToken18);
-    IlWriter._1(y, x.lx, x.Flags, (int)x.Level);
+    IlWriter._1(y, (Token)x.Modifier, x.Flags, (int)x.Level);
     y._1(KnownNames.NoneValue);
     y._1(SyntaxTokens.SyntaxToken08);
     y._1(KnownNames.NoneValue);
-    _119[] srcp = x.ma;
+    ItemEntry[] srcp = x.Items;
     for (int dest = 0; dest < srcp.Length; dest ++)
     {
-      IlWriter._1(y, srcp[dest]._1, srcp[dest].lv, (int)srcp[dest].lw);
+      IlWriter._1(y, (Token)srcp[dest].Tag, srcp[dest].Value, (int)srcp[dest].Size);
       if (dest < srcp.Length - 1)
       {
         y._1(SyntaxTokens.SyntaxToken14);
@@ -37,9 +37,9 @@ internal class MethodWriter2
     text._3();
     if (!(x.Parent is NullNode))
     {
-      Guard._1(text, entry);
+      Guard.WriteEntryModifiers(text, entry);
     }
-    IlWriter._1(text, x.lx, x.Flags, (int)x.Level);
+    IlWriter._1(text, (Token)x.Modifier, x.Flags, (int)x.Level);
     if (!(x.Parent is NullNode) && entry.Category > 0)
     {
       OperandWriter._1(text, entry.Category, x.Parent as DefinitionNode);
@@ -48,11 +48,11 @@ internal class MethodWriter2
     int condIndex = entry.Start;
     text._1(Keywords._119);
     text._1(SyntaxTokens.SyntaxToken08);
-    _119[] srcp = x.ma;
+    ItemEntry[] srcp = x.Items;
     int lastSrc = srcp.Length - 1;
     for (int dest = 0; dest < srcp.Length; dest ++)
     {
-      IlWriter._1(text, srcp[dest]._1, srcp[dest].lv, (int)srcp[dest].lw);
+      IlWriter._1(text, (Token)srcp[dest].Tag, srcp[dest].Value, (int)srcp[dest].Size);
       FlagRecordCollection.FlagRecord record = (FlagRecordCollection.FlagRecord) conditions[condIndex + dest];
       text._1(new ControlNameSegment (record));
       if (dest < lastSrc)
@@ -61,6 +61,42 @@ internal class MethodWriter2
       }
     }
     text._1(SyntaxTokens.SyntaxToken09);
+  }
+  /// <summary>
+  /// Class view: the attributes, the declaration, then the accessors.
+  /// </summary>
+  internal static void WriteEntry(SavedItem x, CodeWriter y)
+  {
+    if (x.Code > 0)
+      ArgumentEmitter.Emit(y, x, 0);
+    WriteMember(x, y, 0);
+  }
+
+  internal static void WriteBody(SavedItem x, CodeWriter y)
+  {
+    WriteMember(x, y, 1);
+  }
+
+  /// <summary>
+  /// Member view: the item is registered with the command hub before any text is written.
+  /// </summary>
+  internal static void WriteExit(SavedItem x, CodeWriter y)
+  {
+    if (y.sl != null)
+      CommandHub.AddItem(x, y);
+    WriteMember(x, y, 2);
+  }
+
+  /// <summary>
+  /// The modifiers and parameter names come from the first accessor's record.
+  /// </summary>
+  private static void WriteMember(SavedItem x, CodeWriter y, int how)
+  {
+    EntryTable.EntryRecord entry = MethodCompiler.FirstAccessor(x);
+    if (entry == null)
+      return;
+    WriteDeclaration(x, y, entry);
+    MethodCompiler.EmitAccessors(x, y, how);
   }
   #region Private fields
   private static ResourceName spacer = new ResourceName (Strings._5());

@@ -9,12 +9,12 @@ class ModelNode : TreeItem
     {
         get
         {
-            return AppGlobals.so._1(Definition.ResourceId);
+            return AppGlobals.Options.GetAt(Definition.ResourceId);
         }
 
         set
         {
-            AppGlobals.so._1(Definition.ResourceId, value);
+            AppGlobals.Options.SetAt(Definition.ResourceId, value);
         }
     }
 
@@ -34,20 +34,20 @@ class ModelNode : TreeItem
             // icon.
             if (Definition.HasFlag512())
             {
-                return Icons._9;
+                return Icons.ImageIndex9;
             }
 
             if (Definition.HasFlag64())
             {
-                return Icons._35;
+                return Icons.ImageIndex35;
             }
 
             if (Definition.HasFlag16())
             {
-                return Icons._27;
+                return Icons.ImageIndex27;
             }
 
-            return Icons._16;
+            return Icons.ImageIndex16;
         }
     }
 

@@ -16,7 +16,7 @@ partial class ModifierTable : ResourceTable
             writer.Write(entry.SubFlags);
             writer.Write(entry.DefinitionIndex);
             writer.Write(entry.NameIndex);
-            writer.Write(entry.ValueKind);
+            writer.Write((byte)entry.ValueKind);
             writer.Write(entry.Offset);
             writer.Write(entry.Kind);
             writer.Write(entry.Rank);
@@ -34,7 +34,7 @@ partial class ModifierTable : ResourceTable
             entry.SubFlags = input.ReadByte();
             entry.DefinitionIndex = input.ReadInt32();
             entry.NameIndex = input.ReadInt32();
-            entry.ValueKind = input.ReadByte();
+            entry.ValueKind = (Token)input.ReadByte();
             entry.Offset = input.ReadInt32();
             entry.Kind = input.ReadByte();
             entry.Rank = input.ReadInt16();
@@ -46,8 +46,11 @@ partial class ModifierTable : ResourceTable
     internal partial class ModifierEntry
     {
         internal byte Flags;
+        internal byte SubFlags;
         internal int DefinitionIndex;
         internal int NameIndex;
+        // The type: its kind, its row (Offset) and its modifiers (Kind).
+        internal Token ValueKind;
         internal int Offset;
         internal byte Kind;
         internal short Rank;
@@ -83,8 +86,8 @@ partial class ModifierTable : ResourceTable
         {
             // The name is pushed before the owning type's parts. Because ToString reverses push
             // order, the name ends up last.
-            builder.Push(AppGlobals.so._1(NameIndex));
-            (ResourceTable.TypesTable.entries[DefinitionIndex] as _230.ad)._1(builder, fullNames);
+            builder.Push(AppGlobals.Options.GetAt(NameIndex));
+            (ResourceTable.TypesTable.entries[DefinitionIndex] as TypeRefTable.TypeRefRow).WriteName(builder, fullNames);
         }
     }
 }

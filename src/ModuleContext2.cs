@@ -11,23 +11,42 @@ class ModuleContext2 : TreeItem
 	/// </summary>
 	internal static TreeNavigator2.TreeNodeItem Load(string path)
 	{
-		ModuleContext2 module = new ModuleContext2(path, false); AppGlobals._1(module); using (FileBuffer fs = new FileBuffer(path, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.Read)) { using (InputStream r = new InputStream(fs, System.Text.Encoding.Unicode)) {
+		ModuleContext2 module = new ModuleContext2(path, false); AppGlobals.SetActiveView(module); using (FileBuffer fs = new FileBuffer(path, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.Read)) { using (InputStream r = new InputStream(fs, System.Text.Encoding.Unicode)) {
 			// SaveAs never writes string table entry 0, so n is one less than the saved table's
 			// Count; a table of 5 entries stores 4 strings, appended here after the fresh table's
 			// own entries.
-			module.metadata.ReadHeader(r, path); module.symbols._1(r); module.LoadChildren(r, module); module.isModule = r.ReadBoolean(); module.isSystemModule = r.ReadBoolean(); module.formatVersion = r.ReadInt32(); module.options.Load(r); module.resources._1(r); int n = r.ReadInt32(); for (int i = 0; i < n; i ++)
+			module.metadata.ReadHeader(r, path); module.symbols.ReadAll(r); module.LoadChildren(r, module); module.isModule = r.ReadBoolean(); module.isSystemModule = r.ReadBoolean(); module.formatVersion = r.ReadInt32(); module.options.Load(r); module.resources._1(r); int n = r.ReadInt32(); for (int i = 0; i < n; i ++)
 			{
 				module.stringTable.Intern(r.ReadString());
 			}
 		}}
-		Resources2.NavigationPanel._1(module); return Initializer._1(module);
+		Resources2.NavigationPanel.Enqueue(module); return Initializer._1(module);
+	}
+
+	/// <summary>
+	/// Opens either kind of file: one that starts with the project file's signature is read as a
+	/// project, any other is taken for an assembly and rebuilt from its metadata.
+	/// </summary>
+	internal static TreeNavigator2.TreeNodeItem _3(string path)
+	{
+		byte[] head = new byte[4];
+		int read;
+		using (FileBuffer fs = new FileBuffer(path, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.Read))
+		{
+			read = fs.Read(head, 0, 4);
+		}
+		if (read == 4 && head[0] == 68 && head[1] == 105 && head[2] == 115 && head[3] == 35)
+		{
+			return Load(path);
+		}
+		return LoadWithRebuild(path);
 	}
 
 	internal static TreeNavigator2.TreeNodeItem LoadWithRebuild(string path)
 	{
 		// Created as unsaved, so the module flags come from the file name. The module is
 		// registered with AppGlobals both before the rewrite and again after blkFrontEnd._1 runs.
-		ModuleContext2 module = new ModuleContext2(path, true); RewriteContext blkFrontEnd = new RewriteContext(path); AppGlobals._1(module); _488 disasm = new _488(blkFrontEnd, module); TreeNavigator2.TreeNodeItem result = disasm.Rewrite(); blkFrontEnd._1(); AppGlobals._1(module); Resources2.NavigationPanel._1(module); return result;
+		ModuleContext2 module = new ModuleContext2(path, true); RewriteContext blkFrontEnd = new RewriteContext(path); AppGlobals.SetActiveView(module); ModuleRewriter disasm = new ModuleRewriter(blkFrontEnd, module); TreeNavigator2.TreeNodeItem result = disasm.Rewrite(); blkFrontEnd._1(); AppGlobals.SetActiveView(module); Resources2.NavigationPanel.Enqueue(module); return result;
 	}
 	private static string moduleExtension = Strings._239();
 	private static string systemModuleName = Strings._586();
@@ -77,9 +96,9 @@ class ModuleContext2 : TreeItem
 		get { return Icons.ImageIndex19; }
 	}
 
-	internal override _521 Category
+	internal override ItemCategory Category
 	{
-		get { return _521.Module; }
+		get { return ItemCategory.Module; }
 	}
 
 	/// <summary>
@@ -98,9 +117,9 @@ class ModuleContext2 : TreeItem
 	{
 		// FileMode.Create truncates any existing file. The write order must mirror Load exactly.
 		using (FileBuffer fs = new FileBuffer (path, System.IO.FileMode.Create, System.IO.FileAccess.Write, System.IO.FileShare.None)) { using (Writer w = new Writer (fs, System.Text.Encoding.Unicode)) {
-			metadata.WriteHeader(w); symbols._1(w); this.SaveChildren(w); w.Write (isModule); w.Write (isSystemModule); w.Write (formatVersion); options.Save(w); resources._1(w); w.Write (stringTable.Count() - 1); for (int i = 1; i < stringTable.Count(); ++ i)
+			metadata.WriteHeader(w); symbols.WriteAll(w); this.SaveChildren(w); w.Write (isModule); w.Write (isSystemModule); w.Write (formatVersion); options.Save(w); resources._1(w); w.Write (stringTable.Count() - 1); for (int i = 1; i < stringTable.Count(); ++ i)
 			{
-				w.Write (stringTable._1(i));
+				w.Write (stringTable.GetAt(i));
 			}
 		}}
 		// State changes only after a complete write; if an exception occurs, the unsaved flag,

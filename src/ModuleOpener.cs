@@ -7,12 +7,12 @@ internal class ModuleOpener {
 	    // returned instead of throwing.
 	    TreeNavigator2.TreeNodeItem y = ModuleContext2.Load(x);
 	    y.Collapse();
-	    TreeNavigator2.Tree.Nodes.Add(y);
-	    TreeNavigator2.Tree.SelectedNode = y;
+	    TreeNavigator2.treeView.Nodes.Add(y);
+	    TreeNavigator2.treeView.SelectedNode = y;
 	    // The module is queued and set as the current module only after its node has been added
 	    // and selected in the tree.
 	    CommandHub.Enqueue((ModuleContext2)y.Item);
-	    AppGlobals.SetModule((ModuleContext2)y.Item);
+	    AppGlobals.SetProject((ModuleContext2)y.Item);
 	    return true;
 	} catch (System.Exception @as) {
 	    System.Windows.Forms.MessageBox.Show(@as.Message, title, System.Windows.Forms.MessageBoxButtons.OK,

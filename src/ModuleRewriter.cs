@@ -5,7 +5,7 @@ internal partial class ModuleRewriter {
     private SegmentTable segments;
     private ModuleContext2 module;
     private StringTable names;
-    private KnownTypes knownTypes;
+    private EntryTable2 knownTypes;
     private RecordContext records;
     private ByteBlobTable blobs;
     private AttributeTable attributes;
@@ -241,17 +241,17 @@ internal partial class ModuleRewriter {
         reader = x.Reader;
         segments = x.Segments;
         module = y;
-        names = y.NameTable;
-        knownTypes = y.KnownTypeTable;
-        records = y.Records;
+        names = y.stringTable;
+        knownTypes = y.options;
+        records = y.symbols;
         blobs = records.Blobs;
         attributes = records.Attributes;
         lookups = new LookupTables();
 
-        stringsStart = x.Heaps.StringsStart();
-        secondHeapStart = x.Heaps.SecondHeapStart();
-        blobStart = x.Heaps.BlobStart();
-        fourthHeapStart = x.Heaps.FourthHeapStart();
+        stringsStart = x.Heaps.SStart;
+        secondHeapStart = x.Heaps.UStart;
+        blobStart = x.Heaps.BStart;
+        fourthHeapStart = x.Heaps.GStart;
     }
 
     internal TreeNavigator2.TreeNodeItem Rewrite()
@@ -283,12 +283,12 @@ internal partial class ModuleRewriter {
 
     private void LoadTables()
     {
-        tables.TypeDefTable.Load(records.TypeDefs, reader, lookups);
-        tables.TypeRefTable.Load(records.TypeRefs, reader);
-        tables.FieldTable.Load(records.Fields, reader, lookups);
-        tables.MethodTable.Load(records.Methods, reader, lookups);
-        tables.ParamTable.Load(records.Params, reader, lookups);
-        tables.AssemblyRefTable.Load(records.AssemblyRefs, reader);
+        tables.TypeDefTable.ReadTable(records.TypeDefs, reader, lookups);
+        tables.TypeRefTable.ReadInto(records.TypeRefs, reader);
+        tables.FieldTable.Build(records.Fields, reader, lookups);
+        tables.MethodTable.ReadEntries(records.Methods, reader, lookups);
+        tables.ParamTable.LoadFlags(records.Params, reader, lookups);
+        tables.AssemblyRefTable.ReadEntries(records.AssemblyRefs, reader);
         tables.NestedClassTable.WriteTo(reader);
         tables.Table06.WriteTo(reader);
         tables.Table07.WriteTo(reader);
@@ -386,7 +386,7 @@ internal partial class ModuleRewriter {
         System.Collections.ArrayList rows = records.TypeRefs.entries;
         for (int i = 1; i < rows.Count; i++)
         {
-            TypeRefList.TypeRefRow typeRef = rows[i] as TypeRefList.TypeRefRow;
+            TypeRefTable.TypeRefRow typeRef = rows[i] as TypeRefTable.TypeRefRow;
             string x = this.ReadString(typeRef.NameIndex);
             string x2 = this.ReadString(typeRef.NamespaceIndex);
             this.RegisterKnownType(i, x, x2);
@@ -398,19 +398,19 @@ internal partial class ModuleRewriter {
     private void ResolveTypeDefNames()
     {
         this.currentTable = 2;
-        bool isCoreLibrary = module.IsCoreLibrary;
+        bool isCoreLibrary = module.isSystemModule;
         System.Collections.ArrayList rows = records.TypeDefs.entries;
         for (int i = 1; i < rows.Count; i++)
         {
-            TableBuilder.TypeRow typeRow = rows[i] as TableBuilder.TypeRow;
+            TableBuilder.MethodEntry typeRow = rows[i] as TableBuilder.MethodEntry;
             string x = this.ReadString(typeRow.NameIndex);
-            string x2 = this.ReadString(typeRow.NamespaceIndex);
+            string x2 = this.ReadString(typeRow.Slot);
             if (isCoreLibrary)
             {
                 this.RegisterKnownType(i, x, x2);
             }
             typeRow.NameIndex = names.Intern(x);
-            typeRow.NamespaceIndex = records.Namespaces.GetOrAddIndex(x2, true);
+            typeRow.Slot = records.Namespaces.GetOrAddIndex(x2, true);
         }
     }
 
@@ -422,134 +422,134 @@ internal partial class ModuleRewriter {
             case 'B':
                 if (y == text777 && ad == text206)
                 {
-                    knownTypes.Register(this.currentTable, x, 15, Keywords.Keyword007);
+                    knownTypes.Add(this.currentTable, x, (Token)15, Keywords.Keyword007);
                 }
                 else if (y == text371 && ad == text206)
                 {
-                    knownTypes.Register(this.currentTable, x, 18, Keywords.Keyword010);
+                    knownTypes.Add(this.currentTable, x, (Token)18, Keywords.Keyword010);
                 }
                 break;
             case 'C':
                 if (y == text209 && ad == text206)
                 {
-                    knownTypes.KnownType12 = x;
+                    knownTypes.EndIndex = x;
                 }
                 else if (y == text297 && ad == text206)
                 {
-                    knownTypes.Register(this.currentTable, x, 16, Keywords.Keyword016);
+                    knownTypes.Add(this.currentTable, x, (Token)16, Keywords.Keyword016);
                 }
                 break;
             case 'D':
                 if (y == text790 && ad == text206)
                 {
-                    knownTypes.KnownType11 = x;
+                    knownTypes.StartIndex = x;
                 }
                 else if (y == text773 && ad == text206)
                 {
-                    knownTypes.Register(this.currentTable, x, 26, Keywords.Keyword030);
+                    knownTypes.Add(this.currentTable, x, (Token)26, Keywords.Keyword030);
                 }
                 else if (y == text859 && ad == text206)
                 {
-                    knownTypes.Register(this.currentTable, x, 43, Keywords.Keyword024);
-                    knownTypes.KnownTypeD = x;
-                    knownTypes.KnownTypeDToken = NodeUtil.MakeToken(this.currentTable, x);
+                    knownTypes.Add(this.currentTable, x, (Token)43, Keywords.Keyword024);
+                    knownTypes.ExtraIndex = x;
+                    knownTypes.ExtraSeed = NodeUtil.MakeKey(this.currentTable, x);
                 }
                 else if (y == text365 && ad == text387)
                 {
-                    knownTypes.KnownType14 = x;
+                    knownTypes.TailIndex = x;
                 }
                 break;
             case 'E':
                 if (y == text4 && ad == text206)
                 {
-                    knownTypes.KnownType05 = x;
+                    knownTypes.ChildIndex = x;
                 }
                 break;
             case 'I':
                 if (y == text247 && ad == text206)
                 {
-                    knownTypes.KnownType08 = x;
+                    knownTypes.FirstIndex = x;
                 }
                 else if (y == text722 && ad == text587)
                 {
-                    knownTypes.KnownType09 = x;
+                    knownTypes.LastIndex = x;
                 }
                 else if (y == text846 && ad == text206)
                 {
-                    knownTypes.Register(this.currentTable, x, 21, Keywords.Keyword061);
+                    knownTypes.Add(this.currentTable, x, (Token)21, Keywords.Keyword061);
                 }
                 else if (y == text343 && ad == text206)
                 {
-                    knownTypes.Register(this.currentTable, x, 19, Keywords.Keyword106);
+                    knownTypes.Add(this.currentTable, x, (Token)19, Keywords.Keyword106);
                 }
                 else if (y == text393 && ad == text206)
                 {
-                    knownTypes.Register(this.currentTable, x, 23, Keywords.Keyword071);
+                    knownTypes.Add(this.currentTable, x, (Token)23, Keywords.Keyword071);
                 }
                 break;
             case 'M':
                 if (y == text171 && ad == text206)
                 {
-                    knownTypes.KnownType07 = x;
+                    knownTypes.PrevIndex = x;
                 }
                 else if (y == text14 && ad == text848)
                 {
-                    knownTypes.KnownType10 = x;
+                    knownTypes.RootIndex = x;
                 }
                 break;
             case 'O':
                 if (y == text364 && ad == text206)
                 {
-                    knownTypes.Register(this.currentTable, x, 28, Keywords.Keyword078);
-                    knownTypes.KnownTypeO = x;
-                    knownTypes.KnownTypeOToken = NodeUtil.MakeToken(this.currentTable, x);
+                    knownTypes.Add(this.currentTable, x, (Token)28, Keywords.Keyword078);
+                    knownTypes.AltIndex = x;
+                    knownTypes.AltSeed = NodeUtil.MakeKey(this.currentTable, x);
                 }
                 break;
             case 'R':
                 if (y == text315 && ad == text835)
                 {
-                    knownTypes.KnownType13 = x;
+                    knownTypes.MidIndex = x;
                 }
                 break;
             case 'S':
                 if (y == text705 && ad == text206)
                 {
-                    knownTypes.Register(this.currentTable, x, 27, Keywords.Keyword113);
-                    knownTypes.KnownType03 = x;
+                    knownTypes.Add(this.currentTable, x, (Token)27, Keywords.Keyword113);
+                    knownTypes.HeaderIndex = x;
                 }
                 else if (y == text443 && ad == text206)
                 {
-                    knownTypes.Register(this.currentTable, x, 25, Keywords.Keyword046);
+                    knownTypes.Add(this.currentTable, x, (Token)25, Keywords.Keyword046);
                 }
                 else if (y == text610 && ad == text206)
                 {
-                    knownTypes.Register(this.currentTable, x, 17, Keywords.Keyword101);
+                    knownTypes.Add(this.currentTable, x, (Token)17, Keywords.Keyword101);
                 }
                 break;
             case 'T':
                 if (y == text189 && ad == text206)
                 {
-                    knownTypes.KnownType04 = x;
+                    knownTypes.ParentIndex = x;
                 }
                 break;
             case 'U':
                 if (y == text560 && ad == text206)
                 {
-                    knownTypes.Register(this.currentTable, x, 22, Keywords.Keyword125);
+                    knownTypes.Add(this.currentTable, x, (Token)22, Keywords.Keyword125);
                 }
                 else if (y == text511 && ad == text206)
                 {
-                    knownTypes.Register(this.currentTable, x, 20, Keywords.Keyword132);
+                    knownTypes.Add(this.currentTable, x, (Token)20, Keywords.Keyword132);
                 }
                 else if (y == text690 && ad == text206)
                 {
-                    knownTypes.Register(this.currentTable, x, 24, Keywords.Keyword127);
+                    knownTypes.Add(this.currentTable, x, (Token)24, Keywords.Keyword127);
                 }
                 break;
             case 'V':
                 if (y == text752 && ad == text206)
                 {
-                    knownTypes.KnownType06 = x;
+                    knownTypes.NextIndex = x;
                 }
                 break;
         }
@@ -597,7 +597,7 @@ internal partial class ModuleRewriter {
         for (int i = 1; i < rows.Count; i++)
         {
             ProjectData.ReferenceInfo reference = rows[i] as ProjectData.ReferenceInfo;
-            reference.NameIndex = this.ReadName(reference.NameIndex);
+            reference.Id = this.ReadName(reference.Id);
         }
     }
 
@@ -615,7 +615,7 @@ internal partial class ModuleRewriter {
         for (int i = 1; i < rows.Count; i++)
         {
             EntryListBlock.EntryItem item = rows[i] as EntryListBlock.EntryItem;
-            reader.SetPosition(blobStart + item.BlobOffset);
+            reader.SetPosition(blobStart + item.Index);
             int num = this.ReadCompressed();
             ByteRecordStore.ByteRecord record = new ByteRecordStore.ByteRecord();
             record.Bytes = reader.ReadBytes(num);
@@ -643,7 +643,7 @@ internal partial class ModuleRewriter {
             temp.Parent = module;
             temp.Target = entry;
             module.Children.Add(temp);
-            entry.Node = temp;
+            entry._1 = temp;
         }
     }
 
@@ -665,10 +665,10 @@ internal partial class ModuleRewriter {
         {
             if (!this.isNested[i])
             {
-                TableBuilder.TypeRow typeRow = rows[i] as TableBuilder.TypeRow;
-                StringPool.StringEntry entry = records.Namespaces.entries[typeRow.NamespaceIndex] as StringPool.StringEntry;
+                TableBuilder.MethodEntry typeRow = rows[i] as TableBuilder.MethodEntry;
+                StringPool.StringEntry entry = records.Namespaces.entries[typeRow.Slot] as StringPool.StringEntry;
                 TreeItem x = this.CreateTypeNode(typeRow, false);
-                this.AttachNode(entry.Node, x);
+                this.AttachNode(entry._1, x);
             }
         }
         this.isNested = null;
@@ -688,11 +688,11 @@ internal partial class ModuleRewriter {
                 if (!array[i])
                 {
                     PairListReader.Span pair = pairs[i] as PairListReader.Span;
-                    TableBuilder.TypeRow typeRow = rows[pair.End] as TableBuilder.TypeRow;
-                    TreeItem x = typeRow.Node;
+                    TableBuilder.MethodEntry typeRow = rows[pair.End] as TableBuilder.MethodEntry;
+                    TreeItem x = typeRow._1;
                     if (x != null)
                     {
-                        TreeItem x2 = this.CreateTypeNode(rows[pair.Start] as TableBuilder.TypeRow, true);
+                        TreeItem x2 = this.CreateTypeNode(rows[pair.Start] as TableBuilder.MethodEntry, true);
                         this.AttachNode(x, x2);
                         array[i] = true;
                     }
@@ -714,8 +714,8 @@ internal partial class ModuleRewriter {
 
     private void BuildFieldNodes()
     {
-        TableBuilder.TypeRow typeRow = null;
-        TableBuilder.TypeRow nextRow = null;
+        TableBuilder.MethodEntry typeRow = null;
+        TableBuilder.MethodEntry nextRow = null;
         System.Collections.ArrayList rows = records.TypeDefs.entries;
         System.Collections.ArrayList fields = records.Fields.entries;
         int num = rows.Count - 1;
@@ -723,14 +723,14 @@ internal partial class ModuleRewriter {
         {
             if (i == 1)
             {
-                typeRow = (rows[i] as TableBuilder.TypeRow);
+                typeRow = (rows[i] as TableBuilder.MethodEntry);
             }
-            int fieldStart = typeRow.FieldStart;
+            int fieldStart = typeRow.ExtraB;
             int num2;
             if (i < num)
             {
-                nextRow = (rows[i + 1] as TableBuilder.TypeRow);
-                num2 = nextRow.FieldStart - fieldStart;
+                nextRow = (rows[i + 1] as TableBuilder.MethodEntry);
+                num2 = nextRow.ExtraB - fieldStart;
             }
             else
             {
@@ -738,35 +738,35 @@ internal partial class ModuleRewriter {
             }
             if (num2 > 0)
             {
-                TreeItem typeNode = typeRow.Node;
+                TreeItem typeNode = typeRow._1;
                 TypeList children = typeNode.Children;
                 for (int j = 0; j < num2; j++)
                 {
                     Layout.FieldRow field = fields[fieldStart + j] as Layout.FieldRow;
-                    MemberFieldNode item;
+                    SymbolElement item;
                     if (field.IsLiteral())
                     {
-                        item = new ConstantFieldNode();
+                        item = new ArrayElement();
                         this.literalFields.Add(item);
                     }
                     else if (field.IsStaticField())
                     {
-                        item = new StaticFieldNode();
+                        item = new PointerElement();
                         this.staticFields.Add(item);
                     }
                     else if (field.IsSpecial())
                     {
-                        item = new SpecialFieldNode();
+                        item = new RefElement();
                         this.specialFields.Add(item);
                     }
                     else
                     {
-                        item = new MemberFieldNode();
+                        item = new SymbolElement();
                         this.plainFields.Add(item);
                     }
-                    item.Definition = field;
+                    item.Element = field;
                     item.Parent = typeNode;
-                    field.Node = item;
+                    field._1 = item;
                 }
                 if (this.literalFields.Count() > 0)
                 {
@@ -796,7 +796,7 @@ internal partial class ModuleRewriter {
                     this.specialFields.Clear();
                 }
             }
-            typeRow.FieldCount = (short)num2;
+            typeRow.SmallTagB = (short)num2;
             typeRow = nextRow;
         }
     }
@@ -806,7 +806,7 @@ internal partial class ModuleRewriter {
         ModelNode temp = new ModelNode();
         temp.Parent = y;
         temp.Definition = x;
-        x.Node = temp;
+        x._1 = temp;
         return temp;
     }
 
@@ -836,7 +836,7 @@ internal partial class ModuleRewriter {
     private void ResolveSpecialMembers()
     {
         this.ResolveImportSlots();
-        if (module.IsCoreLibrary)
+        if (module.isSystemModule)
         {
             this.FindSpecialMembers();
         }
@@ -848,15 +848,15 @@ internal partial class ModuleRewriter {
         System.Collections.ArrayList methods = records.Methods.entries;
         for (int i = 1; i < rows.Count; i++)
         {
-            if (i == knownTypes.KnownType04 || i == knownTypes.KnownType11 || i == knownTypes.KnownType10 || i == knownTypes.KnownType13)
+            if (i == knownTypes.ParentIndex || i == knownTypes.StartIndex || i == knownTypes.RootIndex || i == knownTypes.MidIndex)
             {
-                TableBuilder.TypeRow typeRow = rows[i] as TableBuilder.TypeRow;
-                int methodStart = typeRow.MethodStart;
-                for (int j = 0; j < typeRow.MethodCount; j++)
+                TableBuilder.MethodEntry typeRow = rows[i] as TableBuilder.MethodEntry;
+                int methodStart = typeRow.ExtraC;
+                for (int j = 0; j < typeRow.SmallTagC; j++)
                 {
                     int index = methodStart + j;
                     EntryTable.EntryRecord method = methods[index] as EntryTable.EntryRecord;
-                    string text = names.GetString(method.ResourceId);
+                    string text = names.GetAt(method.ResourceId);
                     char c = text[0];
                     switch (c)
                     {
@@ -865,52 +865,52 @@ internal partial class ModuleRewriter {
                         case 'H':
                             continue;
                         case 'C':
-                            if (i != knownTypes.KnownType11 || !(text == text27))
+                            if (i != knownTypes.StartIndex || !(text == text27))
                             {
                                 continue;
                             }
-                            knownTypes.MemberToken3 = NodeUtil.MakeToken(6, index);
+                            knownTypes.HeaderSeed = NodeUtil.MakeKey(6, index);
                             continue;
                         case 'E':
-                            if (i != knownTypes.KnownType10)
+                            if (i != knownTypes.RootIndex)
                             {
                                 continue;
                             }
                             if (text == text382)
                             {
-                                knownTypes.MemberToken2 = NodeUtil.MakeToken(6, index);
+                                knownTypes.StartSeed = NodeUtil.MakeKey(6, index);
                                 continue;
                             }
                             if (!(text == text558))
                             {
                                 continue;
                             }
-                            knownTypes.MemberToken1 = NodeUtil.MakeToken(6, index);
+                            knownTypes.EndSeed = NodeUtil.MakeKey(6, index);
                             continue;
                         case 'G':
-                            if (i != knownTypes.KnownType04 || !(text == text91))
+                            if (i != knownTypes.ParentIndex || !(text == text91))
                             {
                                 continue;
                             }
-                            knownTypes.MemberToken6 = NodeUtil.MakeToken(6, index);
+                            knownTypes.FinalSeed = NodeUtil.MakeKey(6, index);
                             continue;
                         case 'I':
-                            if (i != knownTypes.KnownType13 || !(text == text680))
+                            if (i != knownTypes.MidIndex || !(text == text680))
                             {
                                 continue;
                             }
-                            knownTypes.MemberToken5 = NodeUtil.MakeToken(6, index);
+                            knownTypes.MidSeed = NodeUtil.MakeKey(6, index);
                             continue;
                         case 'R':
-                            if (i == knownTypes.KnownType11 && text == text395)
+                            if (i == knownTypes.StartIndex && text == text395)
                             {
-                                knownTypes.MemberToken4 = NodeUtil.MakeToken(6, index);
+                                knownTypes.ParentSeed = NodeUtil.MakeKey(6, index);
                             }
                             continue;
                     }
-                    if (c == 'g' && text.Length > 4 && text.Substring(0, 4) == text13 && i == knownTypes.KnownType03 && text == text672)
+                    if (c == 'g' && text.Length > 4 && text.Substring(0, 4) == text13 && i == knownTypes.HeaderIndex && text == text672)
                     {
-                        knownTypes.MemberToken7 = NodeUtil.MakeToken(6, index);
+                        knownTypes.TailSeed = NodeUtil.MakeKey(6, index);
                     }
                 }
             }
@@ -933,7 +933,7 @@ internal partial class ModuleRewriter {
             flag = false;
             for (int i = 0; i < x.Count(); i++)
             {
-                TreeItem y = x.GetAt(i);
+                TreeItem y = x.GetItem(i);
                 if (y.Children.Count() == 0)
                 {
                     x.Remove(y);
@@ -950,7 +950,7 @@ internal partial class ModuleRewriter {
         TypeList x = module.Children;
         for (int i = 0; i < x.Count(); i++)
         {
-            TreeItem x2 = x.GetAt(i);
+            TreeItem x2 = x.GetItem(i);
             if (x2.Name == "")
             {
                 TypeList children = x2.Children;
@@ -960,7 +960,7 @@ internal partial class ModuleRewriter {
                     flag = false;
                     for (int j = 0; j < children.Count(); j++)
                     {
-                        TreeItem x3 = children.GetAt(j);
+                        TreeItem x3 = children.GetItem(j);
                         char c = x3.Name[0];
                         if (!char.IsLetter(c) && c != '_')
                         {
@@ -993,7 +993,7 @@ internal partial class ModuleRewriter {
         TypeList children = x.Children;
         for (int i = 0; i < children.Count(); i++)
         {
-            TreeItem x2 = children.GetAt(i);
+            TreeItem x2 = children.GetItem(i);
             if (y && x2.Name == text63)
             {
                 children.Remove(x2);
@@ -1272,7 +1272,7 @@ internal partial class ModuleRewriter {
             }
         }
         bool flag = true;
-        ClauseTable clauseTable = records.Clauses;
+        RangeTable clauseTable = records.Clauses;
         x.Limit = clauseTable.entries.Count;
         while (flag)
         {
@@ -1368,13 +1368,13 @@ internal partial class ModuleRewriter {
         System.Collections.ArrayList rows = tables.AssemblyTable.Entries;
         if (rows.Count > 1)
         {
-            AssemblyList.AssemblyRow assembly = rows[1] as AssemblyList.AssemblyRow;
-            AssemblyInfo info = module.AssemblyInfo;
-            info.HashAlgorithm = assembly.HashAlgorithm;
-            info.MajorVersion = assembly.MajorVersion;
-            info.MinorVersion = assembly.MinorVersion;
-            info.BuildNumber = assembly.BuildNumber;
-            info.NameIndex = this.ReadName(assembly.NameOffset);
+            RowTable.RowRecord assembly = rows[1] as RowTable.RowRecord;
+            AssemblyInfo info = module.resources;
+            info.HashAlgorithm = assembly.Ordinal;
+            info.MajorVersion = assembly.Depth;
+            info.MinorVersion = assembly.Column;
+            info.BuildNumber = assembly.Row;
+            info.NameIndex = this.ReadName(assembly.TypeIndex);
         }
     }
 
@@ -1541,7 +1541,7 @@ internal partial class ModuleRewriter {
             string text = this.ReadString(import.Offset);
             int methodIndex = import.Index;
             EntryTable.EntryRecord method = methods[methodIndex] as EntryTable.EntryRecord;
-            if (names.GetString(method.ResourceId) != text)
+            if (names.GetAt(method.ResourceId) != text)
             {
                 entry.Extra = names.Intern(text);
             }
@@ -1607,17 +1607,17 @@ internal partial class ModuleRewriter {
         System.Collections.ArrayList rows = tables.ManifestResourceTable.Entries;
         for (int i = 1; i < rows.Count; i++)
         {
-            ResourceList.ResourceRow resource = rows[i] as ResourceList.ResourceRow;
-            if (resource.Implementation == 0)
+            ManifestResourceTable.ResourceRecord resource = rows[i] as ManifestResourceTable.ResourceRecord;
+            if (resource.Secondary == 0)
             {
                 BinaryBlobCollection.BlobEntry blob = new BinaryBlobCollection.BlobEntry();
-                string x = this.ReadString(resource.NameOffset);
+                string x = this.ReadString(resource.Primary);
                 if (!flag && x == text696)
                 {
                     flag = true;
                 }
                 blob.Id = names.Intern(x);
-                reader.SetPosition(start + resource.DataOffset);
+                reader.SetPosition(start + resource.Index);
                 int num = reader.ReadInt32();
                 blob.Data = reader.ReadBytes(num);
                 records.Resources.entries.Add(blob);
@@ -1655,18 +1655,18 @@ internal partial class ModuleRewriter {
     private void LoadAssemblies()
     {
         string currentDirectory = System.IO.Directory.GetCurrentDirectory();
-        string directoryName = System.IO.Path.GetDirectoryName(module.FilePath);
+        string directoryName = System.IO.Path.GetDirectoryName(module.filePath);
         directoryName += "\\";
         System.IO.Directory.SetCurrentDirectory(directoryName);
         try
         {
-            this.loadedAssembly = System.Reflection.Assembly.LoadFrom(module.FilePath);
+            this.loadedAssembly = System.Reflection.Assembly.LoadFrom(module.filePath);
             System.Collections.ArrayList rows = records.AssemblyRefs.entries;
             this.references = new System.Reflection.Assembly[rows.Count];
             for (int i = 1; i < rows.Count; i++)
             {
                 ProjectData.ReferenceInfo reference = rows[i] as ProjectData.ReferenceInfo;
-                string text = names.GetString(reference.NameIndex);
+                string text = names.GetAt(reference.Id);
                 try
                 {
                     System.Reflection.Assembly assembly = null;
@@ -1678,13 +1678,13 @@ internal partial class ModuleRewriter {
                     if (assembly != null)
                     {
                         this.references[i] = assembly;
-                        reference.IsLoaded = true;
+                        reference.IsHidden = true;
                     }
                 }
                 catch
                 {
                     this.references[i] = null;
-                    reference.IsLoaded = false;
+                    reference.IsHidden = false;
                 }
                 if (text == text586 || text == text97)
                 {
@@ -1704,7 +1704,7 @@ internal partial class ModuleRewriter {
         for (int i = 1; i < rows.Count; i++)
         {
             ModifierTable.ModifierEntry memberRef = rows[i] as ModifierTable.ModifierEntry;
-            string x = names.GetString(memberRef.NameIndex);
+            string x = names.GetAt(memberRef.NameIndex);
             System.Type type = this.refTypes[memberRef.DefinitionIndex];
             if (type != null)
             {
@@ -1751,15 +1751,15 @@ internal partial class ModuleRewriter {
         System.Collections.ArrayList rows = records.ParamTypes.entries;
         for (int i = 0; i < y; i++)
         {
-            ParamTypeList.ParamTypeRow paramType = rows[x + i] as ParamTypeList.ParamTypeRow;
+            DataRecordTable.DataRecord paramType = rows[x + i] as DataRecordTable.DataRecord;
             System.Type type;
             if (paramType.IsNested())
             {
-                type = this.ResolveSpecType(paramType.Element, paramType.Length);
+                type = this.ResolveSpecType(paramType.SourceId, paramType.Position);
             }
             else
             {
-                type = this.ResolveElementType(paramType.Element, paramType.Length);
+                type = this.ResolveElementType(paramType.SourceId, paramType.Position);
             }
             if (type == null)
             {
@@ -1777,13 +1777,13 @@ internal partial class ModuleRewriter {
         System.Collections.ArrayList methods = records.Methods.entries;
         for (int i = 1; i < rows.Count; i++)
         {
-            TableBuilder.TypeRow typeRow = rows[i] as TableBuilder.TypeRow;
-            if ((typeRow.Flags & 12304) == 0)
+            TableBuilder.MethodEntry typeRow = rows[i] as TableBuilder.MethodEntry;
+            if ((typeRow.FlagBits & 12304) == 0)
             {
-                int methodStart = typeRow.MethodStart;
+                int methodStart = typeRow.ExtraC;
                 bool flag = true;
                 System.Type type = null;
-                for (int j = 0; j < typeRow.MethodCount; j++)
+                for (int j = 0; j < typeRow.SmallTagC; j++)
                 {
                     EntryTable.EntryRecord method = methods[methodStart + j] as EntryTable.EntryRecord;
                     if (!method.HasFlag256() && method.HasFlag64())
@@ -1812,7 +1812,7 @@ internal partial class ModuleRewriter {
                                 System.Reflection.MethodInfo methodInfo = null;
                                 try
                                 {
-                                    methodInfo = type.GetMethod(names.GetString(method.ResourceId), this.lookupFlags, null, this.callingConvention, array, null);
+                                    methodInfo = type.GetMethod(names.GetAt(method.ResourceId), this.lookupFlags, null, this.callingConvention, array, null);
                                 }
                                 catch
                                 {
@@ -1845,11 +1845,11 @@ internal partial class ModuleRewriter {
             System.Type type;
             if (param.HasFirstFlag())
             {
-                type = this.ResolveSpecType(param.Element, param.Length);
+                type = this.ResolveSpecType(param.Category, param.Length);
             }
             else
             {
-                type = this.ResolveElementType(param.Element, param.Length);
+                type = this.ResolveElementType(param.Category, param.Length);
             }
             if (type == null)
             {
@@ -1860,12 +1860,12 @@ internal partial class ModuleRewriter {
         return array;
     }
 
-    private System.Type LoadType(TableBuilder.TypeRow x, int y)
+    private System.Type LoadType(TableBuilder.MethodEntry x, int y)
     {
         System.Type type = null;
         try
         {
-            if (x.Node.IsStatic)
+            if (x._1.IsStatic)
             {
                 type = this.loadedAssembly.GetType(NameBuilder.FormatNestedTypeName(x));
             }
@@ -1884,11 +1884,11 @@ internal partial class ModuleRewriter {
 
     private System.Type GetProviderType(int x)
     {
-        TableBuilder.TypeRow typeRow = records.TypeDefs.entries[x] as TableBuilder.TypeRow;
+        TableBuilder.MethodEntry typeRow = records.TypeDefs.entries[x] as TableBuilder.MethodEntry;
         System.Type type = null;
         try
         {
-            if (typeRow.Node.IsStatic)
+            if (typeRow._1.IsStatic)
             {
                 type = this.loadedAssembly.GetType(NameBuilder.FormatNestedTypeName(typeRow) + text681);
             }
@@ -1910,11 +1910,11 @@ internal partial class ModuleRewriter {
         {
             return this.defTypes[x];
         }
-        TableBuilder.TypeRow typeRow = records.TypeDefs.entries[x] as TableBuilder.TypeRow;
+        TableBuilder.MethodEntry typeRow = records.TypeDefs.entries[x] as TableBuilder.MethodEntry;
         System.Type type = null;
         try
         {
-            if (typeRow.Node.IsStatic)
+            if (typeRow._1.IsStatic)
             {
                 type = this.loadedAssembly.GetType(NameBuilder.FormatNestedTypeName(typeRow));
             }
@@ -1933,11 +1933,11 @@ internal partial class ModuleRewriter {
 
     private System.Type GetSuffixedType(int x)
     {
-        TableBuilder.TypeRow typeRow = records.TypeDefs.entries[x] as TableBuilder.TypeRow;
+        TableBuilder.MethodEntry typeRow = records.TypeDefs.entries[x] as TableBuilder.MethodEntry;
         System.Type type = null;
         try
         {
-            type = this.loadedAssembly.GetType(NameBuilder.FormatTypeName(typeRow) + KeywordTokens2.TypeSuffix);
+            type = this.loadedAssembly.GetType(NameBuilder.FormatTypeName(typeRow) + KeywordTokens2.Combined);
         }
         catch
         {
@@ -1949,7 +1949,7 @@ internal partial class ModuleRewriter {
     private void FormatBlob(int x)
     {
         ByteBlobTable.ByteBlobEntry blobEntry = records.Blobs.entries[x] as ByteBlobTable.ByteBlobEntry;
-        blobReader.Buffer(blobEntry.Data);
+        blobReader.Buffer = blobEntry.Data;
         items.Reset();
         byte b = blobReader.ReadByte();
         if (b == 20)
@@ -2010,43 +2010,43 @@ internal partial class ModuleRewriter {
         switch (b)
         {
             case 2:
-                items.AddOperand(num, Primitives.Primitive7);
+                items.AddOperand(num, PrimitiveNames.Primitive7);
                 return;
             case 3:
-                items.AddOperand(num, Primitives.Primitive8);
+                items.AddOperand(num, PrimitiveNames.Primitive8);
                 return;
             case 4:
-                items.AddOperand(num, Primitives.Primitive9);
+                items.AddOperand(num, PrimitiveNames.Primitive9);
                 return;
             case 5:
-                items.AddOperand(num, Primitives.Primitive10);
+                items.AddOperand(num, PrimitiveNames.Primitive10);
                 return;
             case 6:
-                items.AddOperand(num, Primitives.Primitive11);
+                items.AddOperand(num, PrimitiveNames.Primitive11);
                 return;
             case 7:
-                items.AddOperand(num, Primitives.Primitive12);
+                items.AddOperand(num, PrimitiveNames.Primitive12);
                 return;
             case 8:
-                items.AddOperand(num, Primitives.Primitive13);
+                items.AddOperand(num, PrimitiveNames.Primitive13);
                 return;
             case 9:
-                items.AddOperand(num, Primitives.Primitive14);
+                items.AddOperand(num, PrimitiveNames.Primitive14);
                 return;
             case 10:
-                items.AddOperand(num, Primitives.Primitive15);
+                items.AddOperand(num, PrimitiveNames.Primitive15);
                 return;
             case 11:
-                items.AddOperand(num, Primitives.Primitive16);
+                items.AddOperand(num, PrimitiveNames.Primitive16);
                 return;
             case 12:
-                items.AddOperand(num, Primitives.Primitive17);
+                items.AddOperand(num, PrimitiveNames.Primitive17);
                 return;
             case 13:
-                items.AddOperand(num, Primitives.Primitive18);
+                items.AddOperand(num, PrimitiveNames.Primitive18);
                 return;
             case 14:
-                items.AddOperand(num, Primitives.Primitive19);
+                items.AddOperand(num, PrimitiveNames.Primitive19);
                 return;
             case 15:
             case 16:
@@ -2075,7 +2075,7 @@ internal partial class ModuleRewriter {
                 this.AppendUIntPtr();
                 return;
             case 28:
-                items.AddOperand(num, Primitives.Primitive20);
+                items.AddOperand(num, PrimitiveNames.Primitive20);
                 return;
             case 29:
                 this.ReadSzArray();
@@ -2093,7 +2093,7 @@ internal partial class ModuleRewriter {
         num2 >>= 2;
         if (num3 == 0)
         {
-            TableBuilder.TypeRow typeRow = records.TypeDefs.entries[num2] as TableBuilder.TypeRow;
+            TableBuilder.MethodEntry typeRow = records.TypeDefs.entries[num2] as TableBuilder.MethodEntry;
             items.AddOperand(num, new ResourceName(NameBuilder.FormatTypeName(typeRow)));
             resolvedKind = 1;
             return;
@@ -2102,7 +2102,7 @@ internal partial class ModuleRewriter {
         {
             return;
         }
-        TypeRefList.TypeRefRow typeRef = records.TypeRefs.entries[num2] as TypeRefList.TypeRefRow;
+        TypeRefTable.TypeRefRow typeRef = records.TypeRefs.entries[num2] as TypeRefTable.TypeRefRow;
         items.AddOperand(num, new ResourceName(NameBuilder.FormatMemberName(typeRef)));
         resolvedKind = 2;
         lastTypeRef = num2;
@@ -2111,19 +2111,19 @@ internal partial class ModuleRewriter {
     private void AppendIntPtr()
     {
         int num = items.Append();
-        items.AddOperand(num, Primitives.Primitive1);
+        items.AddOperand(num, PrimitiveNames.Primitive1);
     }
 
     private void AppendUIntPtr()
     {
         int num = items.Append();
-        items.AddOperand(num, Primitives.Primitive3);
+        items.AddOperand(num, PrimitiveNames.Primitive3);
     }
 
     private void AppendTypedRef()
     {
         int num = items.Append();
-        items.AddOperand(num, Primitives.Primitive5);
+        items.AddOperand(num, PrimitiveNames.Primitive5);
     }
 
     private int ReadBlobCompressed()
@@ -2155,17 +2155,17 @@ internal partial class ModuleRewriter {
         System.Collections.ArrayList rows = records.TypeDefs.entries;
         for (int i = 1; i < rows.Count; i++)
         {
-            TableBuilder.TypeRow typeRow = rows[i] as TableBuilder.TypeRow;
+            TableBuilder.MethodEntry typeRow = rows[i] as TableBuilder.MethodEntry;
             try
             {
-                if (typeRow.Node.IsEditable)
+                if (typeRow._1.IsEditable)
                 {
-                    typeRow.Flags |= 4096;
+                    typeRow.FlagBits |= 4096;
                     this.MarkEditableType(typeRow);
                 }
-                else if (typeRow.Node.IsDraggable)
+                else if (typeRow._1.IsDraggable)
                 {
-                    typeRow.Flags |= 8192;
+                    typeRow.FlagBits |= 8192;
                     this.MarkDraggableType(typeRow);
                 }
             }
@@ -2175,15 +2175,15 @@ internal partial class ModuleRewriter {
         }
     }
 
-    private void MarkDraggableType(TableBuilder.TypeRow x)
+    private void MarkDraggableType(TableBuilder.MethodEntry x)
     {
-        TypeList children = x.Node.Children;
+        TypeList children = x._1.Children;
         for (int i = 0; i < children.Count(); i++)
         {
-            if (children.GetAt(i).Name == text818)
+            if (children.GetItem(i).Name == text818)
             {
-                (x.Node as DefinitionNode).Modifiers = (byte)i;
-                (children.GetAt(i) as ModelNode).Definition.Access = 3;
+                (x._1 as DefinitionNode).Modifiers = (byte)i;
+                (children.GetItem(i) as ModelNode).Definition.Category = 3;
                 return;
             }
         }

@@ -8,7 +8,7 @@ internal class ModuleTable : RecordBase
 	{
 	}
 
-	internal override BlockKind TableId
+	internal override BlockKind RecordType
 	{
 		get
 		{
@@ -18,8 +18,8 @@ internal class ModuleTable : RecordBase
 
 	internal override void ReadEntries(ByteReader x)
 	{
-		bool flag = Options.Heaps.HasLargeStrings();
-		bool flag2 = Options.Heaps.HasLargeGuids();
+		bool flag = Options.HeaderInfo._3();
+		bool flag2 = Options.HeaderInfo._4();
 		// Each row is a two-byte field followed by four heap indexes, read in this fixed column
 		// order.
 		for (int i = 0; i < Count; i++)

@@ -9,24 +9,24 @@ class NameBuilder
     private static System.Text.StringBuilder buffer = new System.Text.StringBuilder(120);
     private static string separator = Strings._688();
 
-    internal static void EmitTypeName(CodeWriter writer, TableBuilder.au type)
+    internal static void EmitTypeName(CodeWriter writer, TableBuilder.MethodEntry type)
     {
         segments.Clear();
-        type._1(writer, segments, DisplayOptions.FullNames());
+        type.WriteSegments(writer, segments, DisplayOptions.FullNames());
         segments.WriteTo(writer);
     }
 
     internal static void EmitTypeNameAt(CodeWriter writer, int index)
     {
         segments.Clear();
-        (ResourceTable.SectionsTable.entries[index] as TableBuilder.au)._1(writer, segments, DisplayOptions.FullNames());
+        (ResourceTable.SectionsTable.entries[index] as TableBuilder.MethodEntry).WriteSegments(writer, segments, DisplayOptions.FullNames());
         segments.WriteTo(writer);
     }
 
-    internal static string FormatTypeName(TableBuilder.au type)
+    internal static string FormatTypeName(TableBuilder.MethodEntry type)
     {
         shared.Reset();
-        type._1(shared, DisplayOptions.FullNames());
+        type.WriteName(shared, DisplayOptions.FullNames());
         return shared.ToString();
     }
 
@@ -34,10 +34,10 @@ class NameBuilder
     /// Always uses full names, then turns the last '.' into '+'. For example, "A.B.C" becomes
     /// "A.B+C". A name without a dot comes back unchanged.
     /// </summary>
-    internal static string FormatNestedTypeName(TableBuilder.au type)
+    internal static string FormatNestedTypeName(TableBuilder.MethodEntry type)
     {
         shared.Reset();
-        type._1(shared, true);
+        type.WriteName(shared, true);
         buffer.Length = 0;
         buffer.Append(shared.ToString());
         for (int i = buffer.Length - 1; i >= 0; --i)
@@ -54,21 +54,21 @@ class NameBuilder
     internal static string FormatTypeNameAt(int index)
     {
         shared.Reset();
-        (ResourceTable.SectionsTable.entries[index] as TableBuilder.au)._1(shared, DisplayOptions.FullNames());
+        (ResourceTable.SectionsTable.entries[index] as TableBuilder.MethodEntry).WriteName(shared, DisplayOptions.FullNames());
         return shared.ToString();
     }
 
-    internal static string FormatMemberName(_230.ad member)
+    internal static string FormatMemberName(TypeRefTable.TypeRefRow member)
     {
         shared.Reset();
-        member._1(shared, DisplayOptions.FullNames());
+        member.WriteName(shared, DisplayOptions.FullNames());
         return shared.ToString();
     }
 
     internal static string FormatMemberNameAt(int index)
     {
         shared.Reset();
-        (ResourceTable.TypesTable.entries[index] as _230.ad)._1(shared, DisplayOptions.FullNames());
+        (ResourceTable.TypesTable.entries[index] as TypeRefTable.TypeRefRow).WriteName(shared, DisplayOptions.FullNames());
         return shared.ToString();
     }
 
@@ -100,24 +100,24 @@ class NameBuilder
         return shared.ToString();
     }
 
-    internal static void EmitLocalName(CodeWriter writer, Layout.w local)
+    internal static void EmitLocalName(CodeWriter writer, Layout.FieldRow local)
     {
         segments.Clear();
-        local._1(writer, segments, DisplayOptions.FullNames());
+        local.WriteSegments(writer, segments, DisplayOptions.FullNames());
         segments.WriteTo(writer);
     }
 
-    internal static string FormatLocalName(Layout.w local)
+    internal static string FormatLocalName(Layout.FieldRow local)
     {
         shared.Reset();
-        local._1(shared, DisplayOptions.FullNames());
+        local.WriteName(shared, DisplayOptions.FullNames());
         return shared.ToString();
     }
 
     internal static string FormatLocalNameAt(int index)
     {
         shared.Reset();
-        (ResourceTable.FieldsTable.entries[index] as Layout.w)._1(shared, DisplayOptions.FullNames());
+        (ResourceTable.FieldsTable.entries[index] as Layout.FieldRow).WriteName(shared, DisplayOptions.FullNames());
         return shared.ToString();
     }
 

@@ -6,16 +6,16 @@ internal class NameFormatter
     private static string boolName       = Strings._412(),
                           charName       = Strings._398(),
                           sbyteName      = Strings._532(),
-                          byteName       = Symbols._2(),
+                          byteName       = Symbols.KeyChar2(),
                           shortName      = Strings._454(),
                           ushortName     = Strings._509(),
-                          intName        = Symbols._3(),
+                          intName        = Symbols.KeyChar3(),
                           uintName       = Strings._658(),
-                          longName       = Symbols._4(),
+                          longName       = Symbols.KeyChar4(),
                           ulongName      = Strings._542(),
-                          floatName      = Symbols._5(),
-                          doubleName     = Symbols._6(),
-                          stringName     = Symbols._7(),
+                          floatName      = Symbols.KeyChar5(),
+                          doubleName     = Symbols.KeyChar6(),
+                          stringName     = Symbols.KeyChar7(),
                           knownTypeName  = Strings._465(),
                           objectName     = Strings._335(),
                           intPtrName     = Strings._248(),
@@ -30,7 +30,7 @@ internal class NameFormatter
     {
         // The index selects a type definition row. The name is converted to a camel-case variable
         // name.
-        _357.au  lvAto = ResourceTable.SectionsTable.entries[index] as _357.au;
+        TableBuilder.MethodEntry  lvAto = ResourceTable.SectionsTable.entries[index] as TableBuilder.MethodEntry;
         return ToCamelCaseName( NameBuilder.FormatTypeName(lvAto) );
     }
 
@@ -38,10 +38,10 @@ internal class NameFormatter
         int index)
     {
         // One type reference index gets a fixed name instead of a looked-up one.
-        if (index == AppGlobals.sp.ji)
+        if (index == AppGlobals.Session.ExtraIndex)
            return knownTypeName;
 
-        _230.ad  lvVto = ResourceTable.TypesTable.entries[index] as _230.ad;
+        TypeRefTable.TypeRefRow  lvVto = ResourceTable.TypesTable.entries[index] as TypeRefTable.TypeRefRow;
 
         return ToCamelCaseName( NameBuilder.FormatMemberName(lvVto) );
     }
@@ -144,15 +144,15 @@ internal class NameFormatter
 
         if (lvType == 0)
         {
-            _357.au  lvAto = ResourceTable.SectionsTable.entries[lvTemp] as _357.au;
+            TableBuilder.MethodEntry  lvAto = ResourceTable.SectionsTable.entries[lvTemp] as TableBuilder.MethodEntry;
             return ToCamelCaseName( NameBuilder.FormatTypeName(lvAto) );
         }
         else if (lvType == 1)
         {
-            if (lvTemp == AppGlobals.sp.ji)
+            if (lvTemp == AppGlobals.Session.ExtraIndex)
                 return knownTypeName;
 
-            _230.ad  lvVto = ResourceTable.TypesTable.entries[lvTemp] as _230.ad;
+            TypeRefTable.TypeRefRow  lvVto = ResourceTable.TypesTable.entries[lvTemp] as TypeRefTable.TypeRefRow;
             return ToCamelCaseName( NameBuilder.FormatMemberName(lvVto) );
         }
 

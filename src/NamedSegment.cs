@@ -10,6 +10,17 @@ internal abstract class NamedSegment : EditableSegment
 		item = x;
 	}
 
+	/// <summary>
+	/// The tree item this name stands for (read by the F2/F3 searches).
+	/// </summary>
+	internal TreeItem Item
+	{
+		get
+		{
+			return item;
+		}
+	}
+
 	internal override int Length
 	{
 		get

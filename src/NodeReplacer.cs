@@ -13,7 +13,7 @@ internal partial class NodeReplacer
 		TreeNavigator.Refresh();
 		conditionNode = new ConditionNode(x);
 		SelectedEntry xx = NodeSelection.Items[NodeSelection.Count - 1].Entry;
-		if (TreeNavigator.IsValid(xx.wrappedParent))
+		if (TreeNavigator.IsQueued(xx.wrappedParent))
 		{
 			int num = xx.wrappedParent.stamp;
 			// The stamp is one-based, so item stamp minus one is its slot in the shared list.
@@ -23,7 +23,7 @@ internal partial class NodeReplacer
 				// No container at the stamp: gather only the items up to it.
 				InsertUpTo(num);
 			}
-			else if (TreeNavigator.IsValid(x2.Parent))
+			else if (TreeNavigator.IsQueued(x2.Parent))
 			{
 				MoveIntoContainer(num, x2);
 			}
@@ -47,7 +47,7 @@ internal partial class NodeReplacer
 		{
 			conditionNode.AddSubNode(x2[i] as CodeNode);
 		}
-		NodeUtil.Replace(NodeSelection.Items[0].Entry, conditionNode);
+		NodeUtil.MoveChildren(NodeSelection.Items[0].Entry, conditionNode);
 		// Removes the selection and the gathered items before the new node is inserted at the same
 		// start index, keeping later indexes consistent.
 		NodeUtil.RemoveRange(x2, SharedState.Counter, x - SharedState.Counter);
@@ -62,8 +62,18 @@ internal partial class NodeReplacer
 		{
 			conditionNode.AddSubNode(x[i] as CodeNode);
 		}
-		NodeUtil.Replace(NodeSelection.Items[0].Entry, conditionNode);
+		NodeUtil.MoveChildren(NodeSelection.Items[0].Entry, conditionNode);
 		NodeUtil.RemoveRange(x, SharedState.Counter, count - SharedState.Counter);
 		SharedState.Items.Insert(SharedState.Counter, conditionNode);
+	}
+
+	private static void MoveIntoContainer(int x, Container2 y)
+	{
+		throw new System.NotImplementedException();
+	}
+
+	private static void MoveBeforeContainer(int x, Container2 y)
+	{
+		throw new System.NotImplementedException();
 	}
 }

@@ -44,7 +44,7 @@ internal class NodeRewriter
 				target.RemoveChild(b);
 
 				nop = new BoxNode(target.Operand);
-				NodeUtil._1(a, nop);
+				NodeUtil.MoveChildren(a, nop);
 				x[i] = nop;
 
 				if (target.children == null)
@@ -58,7 +58,7 @@ internal class NodeRewriter
 					target.RemoveChild(c);
 
 					nop = new BoxNode(target.Operand);
-					NodeUtil._1(a, nop);
+					NodeUtil.MoveChildren(a, nop);
 					x[i] = nop;
 
 					if (target.children == null)

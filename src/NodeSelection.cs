@@ -1,50 +1,50 @@
 /// <summary>
-/// Stack of selected entries in a static array that starts at 50 slots. depth is the number in use.
-/// Reset only sets depth to zero.
+/// Stack of selected entries in a static array that starts at 50 slots. Count is the number in use.
+/// Reset only sets Count to zero.
 /// </summary>
 internal class NodeSelection
 {
     static NodeSelection()
     {
-        NodeSelection.entries = new _268[50];
+        NodeSelection.Items = new _268[50];
         NodeSelection.capacity = 50;
     }
 
-    internal static int depth;
-    private static _268[] entries;
+    internal static int Count;
+    internal static _268[] Items;
     private static int capacity;
     internal static void Reset()
     {
-        NodeSelection.depth = 0;
+        NodeSelection.Count = 0;
     }
 
     /// <summary>
-    /// Grows by doubling when depth reaches capacity, copying the depth - 1 earlier entries. The
+    /// Grows by doubling when Count reaches capacity, copying the Count - 1 earlier entries. The
     /// top slot gets x and its wrappedParent.
     /// </summary>
     internal static void Push(SelectedEntry x)
     {
-        NodeSelection.depth++;
-        if (NodeSelection.depth >= NodeSelection.capacity)
+        NodeSelection.Count++;
+        if (NodeSelection.Count >= NodeSelection.capacity)
         {
             NodeSelection.capacity = NodeSelection.capacity * 2;
-            _268[] y = NodeSelection.entries;
-            NodeSelection.entries = new _268[NodeSelection.capacity];
-            for (int @as = 0; @as < NodeSelection.depth - 1; @as++)
+            _268[] y = NodeSelection.Items;
+            NodeSelection.Items = new _268[NodeSelection.capacity];
+            for (int @as = 0; @as < NodeSelection.Count - 1; @as++)
             {
-                NodeSelection.entries[@as] = y[@as];
+                NodeSelection.Items[@as] = y[@as];
             }
         }
-        int by = NodeSelection.depth - 1;
-        NodeSelection.entries[by]._1 = x;
-        NodeSelection.entries[by].ahx = x.wrappedParent;
+        int by = NodeSelection.Count - 1;
+        NodeSelection.Items[by].Entry = x;
+        NodeSelection.Items[by].Next = x.wrappedParent;
     }
 
     internal static void PushWithInfo(SelectedEntry x, _237 y, int @as)
     {
         NodeSelection.Push(x);
-        int by = NodeSelection.depth - 1;
-        NodeSelection.entries[by].ahz = y;
-        NodeSelection.entries[by].ahy = @as;
+        int by = NodeSelection.Count - 1;
+        NodeSelection.Items[by].LinkKind = y;
+        NodeSelection.Items[by].NextIndex = @as;
     }
 }

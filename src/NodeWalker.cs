@@ -7,7 +7,7 @@ internal class NodeWalker
 {
     private static NodeWalker.QueueCursor[] cursors = new NodeWalker.QueueCursor[40];
     private static int capacity = 40;
-    private static Config[] nodes = new Config[40];
+    internal static Config[] nodes = new Config[40];
     private static int top;
     internal static int queueCount;
     private static Config root;

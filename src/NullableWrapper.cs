@@ -7,6 +7,37 @@ partial class NullableWrapper
 	static int depth;
 
 	static bool changed;
+
+	/// <summary>
+	/// Type the branches are converted to when it is a primitive value type.
+	/// </summary>
+	static Token targetType;
+
+	/// <summary>
+	/// True for the primitive value types (bool up to double), which a literal branch can be
+	/// rebound to.
+	/// </summary>
+	static bool IsConvertible( Token type )
+	{
+		return type >= Token.Bool && type <= Token.Double;
+	}
+
+	/// <summary>
+	/// Rebinds the branch to targetType, so literals take that type's form.
+	/// </summary>
+	static DataType ConvertOperand( DataType operand )
+	{
+		DataType result = operand.Rebind( targetType );
+		return DecodeState.Simplify( result );
+	}
+
+	/// <summary>
+	/// A branch of a primitive value type cannot stand beside null, so it gets the nullable cast.
+	/// </summary>
+	static bool NeedsConversion( object resultType )
+	{
+		return resultType is Token && IsConvertible( (Token) resultType );
+	}
 	
 	internal static void WrapOperands( TernaryExpression x, Token y ) 
 	{
@@ -24,8 +55,8 @@ partial class NullableWrapper
 		bool wrapConsequent = NeedsConversion( DecodeState.GetResultType( x.Consequent ) );
 		bool wrapAlternative = NeedsConversion( DecodeState.GetResultType( x.Alternative ) );
 
-		if( wrapConsequent ) x.Consequent = new ConversionNode( x.Consequent, PrimitiveType.Nullable );
-		if( wrapAlternative ) x.Alternative = new ConversionNode( x.Alternative, PrimitiveType.Nullable );
+		if( wrapConsequent ) x.Consequent = new CoercionNode( x.Consequent, PrimitiveType.Nullable );
+		if( wrapAlternative ) x.Alternative = new CoercionNode( x.Alternative, PrimitiveType.Nullable );
 	}
 
 }

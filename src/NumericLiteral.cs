@@ -5,18 +5,18 @@ internal class NumericLiteral : BranchBase
 	internal NumericLiteral(int x, Owner y, int z)
 	{
 		offset = x;
-		gd = y;
+		owner = y;
 		Value = z;
 	}
 
 	/// <summary>
-	/// Hex is uppercase with Prefix.aaa in front. Negative values show as two's complement: -1
+	/// Hex is uppercase with Prefix.Hex in front. Negative values show as two's complement: -1
 	/// gives FFFFFFFF.
 	/// </summary>
 	internal override void EmitJump(CodeWriter x)
 	{
 		if (DisplayOptions.HexValues)
-			x._1(new ResourceName(Prefix.aaa + Value.ToString("X")));
+			x._1(new ResourceName(Prefix.Hex + Value.ToString("X")));
 		else
 			x._1(new ResourceName(Value.ToString()));
 	}

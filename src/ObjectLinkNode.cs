@@ -13,17 +13,17 @@ class ObjectLinkNode : TreeItem
 	{
 		get
 		{
-			return AppGlobals.NameStore.GetName( Target.Offset );
+			return AppGlobals.Options.GetAt( Target.Offset );
 		}
 		set
 		{
-			AppGlobals.NameStore.SetName( Target.Offset, value );
+			AppGlobals.Options.SetAt( Target.Offset, value );
 		}
 	}
 
 	internal override NodeKind2 Kind { get { return NodeKind2.Link; } }
 
-	internal override int ImageIndex { get { return Icons.Link; } }
+	internal override int ImageIndex { get { return Icons.ImageIndex0; } }
 
 	internal override ItemCategory Category { get { return ItemCategory.None; } }
 
@@ -39,6 +39,6 @@ class ObjectLinkNode : TreeItem
 		int n = x.ReadInt32();
 		// An index outside the table throws here.
 		Target = ResourceTable.StringsTable.entries[ n ] as StringPool.StringEntry;
-		( ( RecordItem ) Target ).Owner = this;
+		( ( RecordItem ) Target )._1 = this;
 	}
 }

@@ -4,12 +4,12 @@ internal class OffsetTable : RecordBase
     {
     }
 
-    internal override BlockKind Kind => BlockKind.Offsets;
+    internal override BlockKind RecordType => BlockKind.Offsets;
 
     internal override void ReadEntries(ByteReader reader)
     {
-        // Row value width depends on whether Table17 fits in 15 bits.
-        bool shortRows = Options.Table17.FitsIn15Bits();
+        // The name is a string heap index, as ComputeSize counts it.
+        bool shortRows = Options.HeaderInfo._3();
         for (int i = 0; i < Count; i++)
         {
             OffsetTable.Row item = new OffsetTable.Row();

@@ -40,14 +40,14 @@ internal partial class OpSequenceMatcher
 		{
 			ExpressionPair a = zl[start + i] as ExpressionPair;
 			if (a == null) return false;
-			SequenceInstruction c = a.Head as SequenceInstruction;
+			ConcatNode c = a.Head as ConcatNode;
 			if (c == null) return false;
-			IndexNode d = c._1 as IndexNode;
+			IndexNode d = c.Left as IndexNode;
 			if (d == null) return false;
 			if (d.Value != b) return false;
-			IntLiteral e = c._2 as IntLiteral;
+			IntLiteral e = c.Right as IntLiteral;
 			if (e == null) return false;
-			if (e._1 != i) return false;
+			if (e.Value != i) return false;
 			matches.Add(a.Tail);
 		}
 		return true;
@@ -65,14 +65,14 @@ internal partial class OpSequenceMatcher
 		{
 			ExpressionPair a = zl[start + i] as ExpressionPair;
 			if (a == null) return false;
-			SequenceInstruction c = a.Head as SequenceInstruction;
+			ConcatNode c = a.Head as ConcatNode;
 			if (c == null) return false;
-			ReferenceExpression d = c._1 as ReferenceExpression;
+			ReferenceExpression d = c.Left as ReferenceExpression;
 			if (d == null) return false;
 			if (d.Index != b) return false;
-			IntLiteral e = c._2 as IntLiteral;
+			IntLiteral e = c.Right as IntLiteral;
 			if (e == null) return false;
-			if (e._1 != i) return false;
+			if (e.Value != i) return false;
 			matches.Add(a.Tail);
 		}
 		return true;
@@ -90,16 +90,21 @@ internal partial class OpSequenceMatcher
 		{
 			ExpressionPair a = zl[start + i] as ExpressionPair;
 			if (a == null) return false;
-			SequenceInstruction c = a.Head as SequenceInstruction;
+			ConcatNode c = a.Head as ConcatNode;
 			if (c == null) return false;
-			UIntLiteral d = c._1 as UIntLiteral;
+			UIntLiteral d = c.Left as UIntLiteral;
 			if (d == null) return false;
 			if (d.Value != b) return false;
-			IntLiteral e = c._2 as IntLiteral;
+			IntLiteral e = c.Right as IntLiteral;
 			if (e == null) return false;
-			if (e._1 != i) return false;
+			if (e.Value != i) return false;
 			matches.Add(a.Tail);
 		}
 		return true;
+	}
+
+	private static void _1(ArrayList nodes)
+	{
+		throw new System.NotImplementedException();
 	}
 }

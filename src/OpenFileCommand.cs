@@ -12,12 +12,12 @@ internal class OpenFileCommand : ProtectedCommand
         var dialog = new SaveDialogHelper(1);
 
         // Saves only on OK; any exception is shown in a message box, not rethrown.
-        if (dialog._1(1) == DialogResult.OK)
+        if (dialog.ShowDialog((DialogOptions)1) == DialogResult.OK)
             try
             {
                 // If SaveAs throws, the reset below is skipped.
                 DisplayOptions.OptionFlag20 = true;
-                AppGlobals.Project.SaveAs(dialog._1());
+                AppGlobals.Project.SaveAs(dialog.FullPath());
                 DisplayOptions.OptionFlag20 = false;
             }
             catch (Exception ex)

@@ -10,16 +10,16 @@ internal class OperandMappingTable : RecordBase
     {
     }
 
-    internal override BlockKind Kind => BlockKind.Operands;
+    internal override BlockKind RecordType => BlockKind.Operands;
 
     internal override void ReadEntries(ByteReader reader)
     {
         // The primary column is narrow only when every listed table fits in 11 bits, leaving 5
         // bits of the narrow field for the tag.
-        bool primaryNarrow = Options.Table05.FitsIn11Bits() && Options.Table04.FitsIn11Bits() && Options.Table02.FitsIn11Bits() && Options.Table03.FitsIn11Bits() && Options.Table06.FitsIn11Bits() && Options.Table07.FitsIn11Bits() && Options.Table08.FitsIn11Bits() && Options.Table01.FitsIn11Bits() && Options.Table09.FitsIn11Bits() && Options.Table11.FitsIn11Bits() && Options.Table10.FitsIn11Bits() && Options.Table12.FitsIn11Bits() && Options.Table13.FitsIn11Bits() && Options.Table14.FitsIn11Bits() && Options.Table15.FitsIn11Bits() && Options.Table16.FitsIn11Bits();
+        bool primaryNarrow = Options.MethodTable.FitsIn11Bits() && Options.FieldTable.FitsIn11Bits() && Options.TypeRefTable.FitsIn11Bits() && Options.TypeDefTable.FitsIn11Bits() && Options.ParamTable.FitsIn11Bits() && Options.Section10Reader.FitsIn11Bits() && Options.MemberRefTable.FitsIn11Bits() && Options.Modules.FitsIn11Bits() && Options.Section15Reader.FitsIn11Bits() && Options.ListTable.FitsIn11Bits() && Options.Events.FitsIn11Bits() && Options.Section18Reader.FitsIn11Bits() && Options.ModuleRefTable.FitsIn11Bits() && Options.TypeSpecTable.FitsIn11Bits() && Options.AssemblyTable.FitsIn11Bits() && Options.AssemblyRefTable.FitsIn11Bits();
         // Secondary uses 3 tag bits, so its tables must fit in 13 bits.
-        bool secondaryNarrow = Options.Table05.FitsIn13Bits() && Options.Table08.FitsIn13Bits();
-        bool tertiaryNarrow = Options.Table17.FitsIn13Bits();
+        bool secondaryNarrow = Options.MethodTable.FitsIn13Bits() && Options.MemberRefTable.FitsIn13Bits();
+        bool tertiaryNarrow = Options.HeaderInfo._5();
         for (int i = 0; i < Count; i++)
         {
             OperandMappingTable.OperandMapping mapping = new OperandMappingTable.OperandMapping();
@@ -110,8 +110,8 @@ internal class OperandMappingTable : RecordBase
     {
         // Must stay identical to the checks in ReadEntries, otherwise the computed row size and
         // the bytes read differ.
-        this.shortPrimary = Options.Table05.FitsIn11Bits() && Options.Table04.FitsIn11Bits() && Options.Table02.FitsIn11Bits() && Options.Table03.FitsIn11Bits() && Options.Table06.FitsIn11Bits() && Options.Table07.FitsIn11Bits() && Options.Table08.FitsIn11Bits() && Options.Table01.FitsIn11Bits() && Options.Table09.FitsIn11Bits() && Options.Table11.FitsIn11Bits() && Options.Table10.FitsIn11Bits() && Options.Table12.FitsIn11Bits() && Options.Table13.FitsIn11Bits() && Options.Table14.FitsIn11Bits() && Options.Table15.FitsIn11Bits() && Options.Table16.FitsIn11Bits();
-        this.shortSecondary = Options.Table05.FitsIn13Bits() && Options.Table08.FitsIn13Bits();
+        this.shortPrimary = Options.MethodTable.FitsIn11Bits() && Options.FieldTable.FitsIn11Bits() && Options.TypeRefTable.FitsIn11Bits() && Options.TypeDefTable.FitsIn11Bits() && Options.ParamTable.FitsIn11Bits() && Options.Section10Reader.FitsIn11Bits() && Options.MemberRefTable.FitsIn11Bits() && Options.Modules.FitsIn11Bits() && Options.Section15Reader.FitsIn11Bits() && Options.ListTable.FitsIn11Bits() && Options.Events.FitsIn11Bits() && Options.Section18Reader.FitsIn11Bits() && Options.ModuleRefTable.FitsIn11Bits() && Options.TypeSpecTable.FitsIn11Bits() && Options.AssemblyTable.FitsIn11Bits() && Options.AssemblyRefTable.FitsIn11Bits();
+        this.shortSecondary = Options.MethodTable.FitsIn13Bits() && Options.MemberRefTable.FitsIn13Bits();
         ComputedSize = this.GetIndexSize(this.shortPrimary) + this.GetIndexSize(this.shortSecondary) + this.GetIndexSize(UseLongSize);
     }
 

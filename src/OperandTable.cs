@@ -7,7 +7,7 @@ internal class OperandTable : RecordBase
 	internal OperandTable(ModuleContext context) : base(context)
 	{
 	}
-	internal override BlockKind Code
+	internal override BlockKind RecordType
 	{
 		get
 		{
@@ -18,9 +18,9 @@ internal class OperandTable : RecordBase
 	{
 		// The parent index is two bytes only when all five candidate tables fit in 13 bits,
 		// leaving 3 bits for the tag.
-		bool smallParentIndex = base.Options.abn.FitsIn13Bits() && base.Options.abm.FitsIn13Bits() && base.Options.abr.FitsIn13Bits() && base.Options.acm.FitsIn13Bits() && base.Options.acl.FitsIn13Bits();
-		bool smallFirst = base.Options.adb.FitsIn15Bits();
-		bool smallSecond = base.Options.adb.FitsIn13Bits();
+		bool smallParentIndex = base.Options.TypeDefTable.FitsIn13Bits() && base.Options.TypeRefTable.FitsIn13Bits() && base.Options.MethodTable.FitsIn13Bits() && base.Options.TypeSpecTable.FitsIn13Bits() && base.Options.ModuleRefTable.FitsIn13Bits();
+		bool smallFirst = base.Options.HeaderInfo._3();
+		bool smallSecond = base.Options.HeaderInfo._5();
 		for (int i = 0; i < base.Count; i++)
 		{
 			OperandTable.OperandEntry entry = new OperandTable.OperandEntry();
@@ -58,10 +58,27 @@ internal class OperandTable : RecordBase
 	}
 	internal override void ComputeSize()
 	{
-		this.smallParent = base.Options.abn.FitsIn13Bits() && base.Options.abm.FitsIn13Bits() && base.Options.abr.FitsIn13Bits() && base.Options.acm.FitsIn13Bits() && base.Options.acl.FitsIn13Bits();
-		// The size computation uses base widths for the two heap indexes, which may differ from
-		// those ReadEntries picks.
+		this.smallParent = base.Options.TypeDefTable.FitsIn13Bits() && base.Options.TypeRefTable.FitsIn13Bits() && base.Options.MethodTable.FitsIn13Bits() && base.Options.TypeSpecTable.FitsIn13Bits() && base.Options.ModuleRefTable.FitsIn13Bits();
+		// The name and the signature are string and blob heap indexes.
 		base.ComputedSize = this.GetIndexSize(this.smallParent) + this.GetIndexSize(base.UseLongOffset) + this.GetIndexSize(base.UseLongSize);
+	}
+	/// <summary>
+	/// Writes a width-byte operand value, cut to that width and read as signed or unsigned, in hex
+	/// or decimal as LongLiteralNode does.
+	/// </summary>
+	internal static void EmitOperand(CodeWriter writer, BlockKind kind, int width, long value, bool isSigned, bool isFinal)
+	{
+		if (width < 8)
+		{
+			int shift = 64 - width * 8;
+			value = isSigned ? (value << shift) >> shift : (long)((ulong)(value << shift) >> shift);
+		}
+		if (DisplayOptions.HexValues)
+			writer.Write(new ResourceName(Prefix.Hex + value.ToString("X")));
+		else if (isSigned || width < 8)
+			writer.Write(new ResourceName(value.ToString()));
+		else
+			writer.Write(new ResourceName(((ulong)value).ToString()));
 	}
 	internal class OperandEntry
 	{

@@ -219,7 +219,7 @@ internal partial class OptimizerPass
     // Offset moves the replaced position before startIndex.
     int position = OptimizerPass.startIndex - offset;
     CodeNode existing = OptimizerPass.nodes[position] as CodeNode;
-    NodeUtil.ReplaceNode(existing, replacement);
+    NodeUtil.MoveChildren(existing, replacement);
     // Removes everything from position through currentIndex and puts the single replacement in its
     // place.
     NodeUtil.RemoveRange(OptimizerPass.nodes, position, OptimizerPass.currentIndex - position + 1);
@@ -228,5 +228,15 @@ internal partial class OptimizerPass
 
   public OptimizerPass()
   {
+  }
+
+  private static void LocateStart()
+  {
+    throw new System.NotImplementedException();
+  }
+
+  private static void Restructure(CodeNode node, CodeNode parent)
+  {
+    throw new System.NotImplementedException();
   }
 }

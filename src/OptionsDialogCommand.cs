@@ -13,7 +13,7 @@ internal class OptionsDialogCommand : AlwaysEnabledCommand {
 			// After new options are loaded, every command is executed again and the hub refreshed
 			// so that open views pick up the changed display settings.
 			CommandBase.ExecuteAll();
-			CommandHub.Default.Refresh();
+			CommandHub.Tabs.Refresh();
 		}
 	}
 }

@@ -1,7 +1,7 @@
 using System.Collections;
 
 /// <summary>
-/// Sorts outline entries ascending by order in place; the sort is not stable.
+/// Sorts outline entries ascending by group (the start of their try) in place; the sort is not stable.
 /// </summary>
 internal class OutlineSorter
 {
@@ -14,15 +14,15 @@ internal class OutlineSorter
         {
             left = low;
             int right = high;
-            // The pivot is the order value, taken before any swaps move the middle element.
-            int pivot = (entries[low + high >> 1] as OutlineEntry).order;
+            // The pivot is the group value, taken before any swaps move the middle element.
+            int pivot = (entries[low + high >> 1] as OutlineEntry).Group;
             do
             {
-                while ((entries[left] as OutlineEntry).order < pivot)
+                while ((entries[left] as OutlineEntry).Group < pivot)
                 {
                     left++;
                 }
-                while ((entries[right] as OutlineEntry).order > pivot)
+                while ((entries[right] as OutlineEntry).Group > pivot)
                 {
                     right--;
                 }

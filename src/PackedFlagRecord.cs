@@ -9,9 +9,9 @@ partial class PackedFlagRecord : RecordBase
 
     internal override void ReadEntries(ByteReader reader)
     {
-        bool offsetIsShort = Options.adb._3();
-        bool indexIsShort = Options.abp._3() && Options.abr._3();
-        bool lengthIsShort = Options.acl._2();
+        bool offsetIsShort = Options.HeaderInfo._3();
+        bool indexIsShort = Options.FieldTable.FitsIn15Bits() && Options.MethodTable.FitsIn15Bits();
+        bool lengthIsShort = Options.ModuleRefTable.FitsIn16Bits();
         for (int i = 0; i < Count; ++i)
         {
             PackedFlagRecord.FlagEntry entry = new PackedFlagRecord.FlagEntry();
@@ -42,8 +42,8 @@ partial class PackedFlagRecord : RecordBase
 
     internal override void ComputeSize()
     {
-        shortIndex = Options.abp._3() && Options.abr._3();
-        shortLength = Options.acl._2();
+        shortIndex = Options.FieldTable.FitsIn15Bits() && Options.MethodTable.FitsIn15Bits();
+        shortLength = Options.ModuleRefTable.FitsIn16Bits();
         // A 2-byte tag plus three fields of 2 or 4 bytes each, so a row is 8 to 14 bytes.
         ComputedSize = 2 + GetIndexSize(shortIndex) +
              GetIndexSize(UseLongOffset) +
@@ -53,6 +53,7 @@ partial class PackedFlagRecord : RecordBase
     internal partial class FlagEntry
     {
         internal ushort Tag;
+        internal int EntrySize;
         internal int Index;
         internal int Offset;
         internal int Length;

@@ -5,12 +5,13 @@ internal partial class PairExpression : CodeNode
 	internal DataType Left;
 	internal uint Flags;
 	internal DataType Right;
+	internal BinaryOperator bvr;
 
 	internal PairExpression()
 	{
 	}
 
-	internal PairExpression(DataType x, uint y, DataType z, ExpressionFlags aa)
+	internal PairExpression(DataType x, uint y, DataType z, BinaryOperator aa)
 	{
 		Left = x;
 		Flags = y;
@@ -35,7 +36,7 @@ internal partial class PairExpression : CodeNode
 		Left.Emit(x);
 		x._1(SyntaxTokens.SyntaxToken13);
 		SessionState._9(x, Flags);
-		BinaryNode._1(x, bvr);
+		BinaryNode.WriteOperator(x, bvr);
 		Right.Emit(x);
 		x._1(SyntaxTokens.SyntaxToken19);
 	}
@@ -50,7 +51,7 @@ internal partial class PairExpression : CodeNode
 		x.Write(Flags);
 
 		Right.Serialize(x);
-		x.Write(bvr);
+		x.Write((byte)bvr);
 	}
 
 	internal override void DeserializeBody(ByteReader x)
@@ -58,7 +59,7 @@ internal partial class PairExpression : CodeNode
 		Left = NodeFactory._2(x);
 		Flags = x.ReadUInt32();
 		Right = NodeFactory._2(x);
-		bvr = x.ReadByte();
+		bvr = (BinaryOperator)x.ReadByte();
 	}
 
 	/// <summary>
@@ -67,8 +68,8 @@ internal partial class PairExpression : CodeNode
 	/// </summary>
 	internal override CodeNode Normalize()
 	{
-		Right = Right.Rebind(DecodeState._4(Flags));
-		Right = DecodeState._2(Right);
+		Right = Right.Rebind(DecodeState.GetFieldType(Flags));
+		Right = DecodeState.Simplify(Right);
 
 		Left = Left.Normalize();
 

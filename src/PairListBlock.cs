@@ -10,7 +10,7 @@ class PairListBlock : RecordBase
         : base(context)
     {
     }
-    internal override BlockKind Kind
+    internal override BlockKind RecordType
     {
         get
         {
@@ -22,7 +22,7 @@ class PairListBlock : RecordBase
     /// </summary>
     internal override void ReadEntries(ByteReader reader)
     {
-        bool first = Options.ParentTable.FitsIn16Bits();
+        bool first = Options.TypeDefTable.FitsIn16Bits();
         bool second = Options.ListTable.FitsIn16Bits();
         for (int i = 0; i < Count; i++)
         {
@@ -34,7 +34,7 @@ class PairListBlock : RecordBase
     }
     internal override void ComputeSize()
     {
-        firstFits = Options.ParentTable.FitsIn16Bits();
+        firstFits = Options.TypeDefTable.FitsIn16Bits();
         secondFits = Options.ListTable.FitsIn16Bits();
         ComputedSize = GetIndexSize(firstFits) + GetIndexSize(secondFits);
     }

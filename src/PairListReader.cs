@@ -10,7 +10,7 @@ internal class PairListReader : RecordBase
     {
     }
 
-    internal override BlockKind Kind
+    internal override BlockKind RecordType
     {
         get
         {
@@ -21,7 +21,7 @@ internal class PairListReader : RecordBase
     internal override void ReadEntries(ByteReader reader)
     {
         // One flag covers both columns because both point at the same table.
-        bool flag = Options.abn.FitsIn16Bits();
+        bool flag = Options.TypeDefTable.FitsIn16Bits();
 
         for (int i = 0; i < Count; i++)
         {
@@ -35,7 +35,7 @@ internal class PairListReader : RecordBase
 
     internal override void ComputeSize()
     {
-        this.smallIndex = Options.abn.FitsIn16Bits();
+        this.smallIndex = Options.TypeDefTable.FitsIn16Bits();
         // Two index columns, each 2 or 4 bytes wide, so a row is 4 or 8 bytes.
         ComputedSize = this.GetIndexSize(this.smallIndex) * 2;
     }

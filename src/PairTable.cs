@@ -1,5 +1,5 @@
 /// <summary>
-/// Rows of a 32-bit value and an index whose width follows Table12.
+/// Rows of a 32-bit value and an index whose width follows the Field table.
 /// </summary>
 internal class PairTable : RecordBase
 {
@@ -9,12 +9,12 @@ internal class PairTable : RecordBase
     {
     }
 
-    internal override BlockKind Kind => BlockKind.Pairs;
+    internal override BlockKind RecordType => BlockKind.Pairs;
 
     internal override void ReadEntries(ByteReader reader)
     {
-        // The index is narrow when Table12 fits in 16 bits; ComputeSize uses the same check.
-        bool narrow = Options.Table12.FitsIn16Bits();
+        // The index is narrow when the Field table fits in 16 bits; ComputeSize uses the same check.
+        bool narrow = Options.FieldTable.FitsIn16Bits();
         for (int i = 0; i < Count; i++)
         {
             PairTable.Pair pair = new PairTable.Pair();
@@ -26,7 +26,7 @@ internal class PairTable : RecordBase
 
     internal override void ComputeSize()
     {
-        this.shortValues = Options.Table12.FitsIn16Bits();
+        this.shortValues = Options.FieldTable.FitsIn16Bits();
         ComputedSize = 4 + this.GetIndexSize(this.shortValues);
     }
 

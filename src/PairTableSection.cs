@@ -6,14 +6,14 @@ internal class PairTableSection : RecordBase {
     internal PairTableSection(ModuleContext context) : base(context) {
     }
 
-    internal override BlockKind Kind
+    internal override BlockKind RecordType
     {
         get{ return BlockKind.Field;}
     }
 
     internal override void ReadEntries(ByteReader reader) {
-        bool longValue = Options.adb._3();
-        bool longIndex = Options.adb._5();
+        bool longValue = Options.HeaderInfo._3();
+        bool longIndex = Options.HeaderInfo._5();
         for (int i = 0; i < Count; i++) {
             PairEntry entry = new PairEntry();
             entry.Key = reader.ReadUInt16();
@@ -34,12 +34,12 @@ internal class PairTableSection : RecordBase {
         reader.SetPosition(Offset);
         tables.Flags = new ushort[Count + 1];
         for (int i = 0; i < Count; i++) {
-            Layout.w field = new Layout.w();
-            field.vo = i + 1;
+            Layout.FieldRow field = new Layout.FieldRow();
+            field.Number = i + 1;
             tables.Flags[i + 1] = reader.ReadUInt16();
-            field.vq = reader.ReadCount(UseLongOffset);
-            field.vs = reader.ReadCount(UseLongSize);
-            layout.dp.Add(field);
+            field.NameIndex = reader.ReadCount(UseLongOffset);
+            field.Signature = reader.ReadCount(UseLongSize);
+            layout.entries.Add(field);
         }
     }
 

@@ -6,18 +6,18 @@ internal class ParentLinker {
 	if (x.Low <= by && by <= x.High) {
 	    return;
 	}
-	ParentLinker.LinkUp(y, @as, ScopeStack.Depth - 1, x);
+	ParentLinker.LinkUp(y, @as, NodeWalker.queueCount - 1, x);
     }
     // Find an enclosing producer of x that can point to y
     private static void LinkToEnclosing(CodeNode x, CodeNode y) {
 	// Some constituers have no parents so only handle those that do
-	if (ScopeStack.Depth > 1) {
-	    Config @as = ScopeStack.Get(ScopeStack.Depth - 2);
+	if (NodeWalker.queueCount > 1) {
+	    Config @as = NodeWalker.GetQueuedType(NodeWalker.queueCount - 2);
 	    int by = x.stamp;
 	    if (@as.Low <= by && by <= @as.High) {
 		return;
 	    }
-	    ParentLinker.LinkUp(x, y, ScopeStack.Depth - 2, @as);
+	    ParentLinker.LinkUp(x, y, NodeWalker.queueCount - 2, @as);
 	}
     }
     // Point x and parents to y
@@ -28,12 +28,12 @@ internal class ParentLinker {
 	    return;
 	}
 	// Setting current node?
-	if (ScopeStack.Marker(@as) > 0) {
+	if (NodeWalker.GetCursorPosition(@as) > 0) {
 	    NodeUtil.MoveNode(x, y, by.Node);
 	    return;
 	}
 	// Look at next node up
-	Config @do = ScopeStack.Get(@as - 1);
+	Config @do = NodeWalker.GetQueuedType(@as - 1);
 	// Make sure node above is recorded
 	int @if = x.stamp;
 	// A High of -1 marks a level with no recorded range, so the climb continues past it.

@@ -24,4 +24,9 @@ internal partial class PassRunner
     }
 
     private static bool madeProgress;
+
+    private static void RunUntilStable(System.Collections.ArrayList nodes)
+    {
+        throw new System.NotImplementedException();
+    }
 }

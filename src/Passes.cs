@@ -8,4 +8,9 @@ internal partial class Passes
 	{
 		Passes.Run(CacheRegistry.Pending);
 	}
+
+	private static void Run(System.Collections.ArrayList nodes)
+	{
+		throw new System.NotImplementedException();
+	}
 }

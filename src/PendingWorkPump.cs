@@ -67,7 +67,7 @@ class PendingWorkPump
 			int last = pending.Count - 1;
 			current = pending[last] as ModuleContext2;
 			pending.RemoveAt( last );
-			records = current.Metadata.Entries.entries;
+			records = current.codeBlocks.Entries.entries;
 			// Step increments before it reads, so row 0 is never processed.
 			position = 0;
 		}

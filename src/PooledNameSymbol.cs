@@ -1,7 +1,10 @@
 internal partial class PooledNameSymbol : TreeItem {
 	internal int NameIndex;
+	// The type: its kind, its row (Flags) and its modifiers (Modifier).
+	internal Token Attributes;
 	internal int Flags;
 	internal byte Modifier;
+	internal byte Visibility;
 	internal short Offset;
 	internal int Token;
 	/// <summary>
@@ -10,7 +13,7 @@ internal partial class PooledNameSymbol : TreeItem {
 	/// </summary>
 	internal override string Name {
 		get {
-			return AppGlobals.NamePool.GetName(this.NameIndex);
+			return AppGlobals.Options.GetAt(this.NameIndex);
 		}
 		set {
 			ControlHelper.Rename(this, value);
@@ -41,7 +44,7 @@ internal partial class PooledNameSymbol : TreeItem {
 	/// </summary>
 	internal override void Save(Writer writer) {
 		writer.Write(this.NameIndex);
-		writer.Write(this.Attributes);
+		writer.Write((byte)this.Attributes);
 		writer.Write(this.Flags);
 		writer.Write(this.Modifier);
 		writer.Write(this.Visibility);
@@ -50,7 +53,7 @@ internal partial class PooledNameSymbol : TreeItem {
 	}
 	internal override void Load(InputStream reader) {
 		this.NameIndex = reader.ReadInt32();
-		this.Attributes = reader.ReadByte();
+		this.Attributes = (Token)reader.ReadByte();
 		this.Flags = reader.ReadInt32();
 		this.Modifier = reader.ReadByte();
 		this.Visibility = reader.ReadByte();

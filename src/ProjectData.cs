@@ -61,7 +61,7 @@ internal class ProjectData : ResourceTable
 		{
 			ReferenceInfo a = entries[i] as ReferenceInfo;
 
-			if (stringTable._1(a.Id).ToLower() == m)
+			if (stringTable.GetAt(a.Id).ToLower() == m)
 				return i;
 		}
 

@@ -13,6 +13,25 @@ internal class ProjectFileWriter
 	private StringCollection compileFiles = new StringCollection();
 	private StringCollection contentFiles = new StringCollection();
 	/// <summary>
+	/// Records a written file for the project: kind 0 a source file, 1 a content file (resource
+	/// blob), 2 the assembly-info source, which is listed first among the sources.
+	/// </summary>
+	internal void AddFile(string path, int kind)
+	{
+		if (kind == 0)
+		{
+			this.compileFiles.Add(path);
+		}
+		else if (kind == 1)
+		{
+			this.contentFiles.Add(path);
+		}
+		else
+		{
+			this.mainSourceFile = path;
+		}
+	}
+	/// <summary>
 	/// Each call gives the project a new GUID, so projects generated from the same input never
 	/// share one.
 	/// </summary>
@@ -34,9 +53,9 @@ internal class ProjectFileWriter
 		XmlNode files = project.ChildNodes[1];
 		this.SetAttribute(project, "ProjectGuid", projectGuid.ToString());
 		XmlNode settings = build.ChildNodes[0];
-		this.SetAttribute(settings, "AssemblyName", AppGlobals.sn.Name);
-		this.SetAttribute(settings, "RootNamespace", AppGlobals.sn.Name);
-		if (AppGlobals.sn.bjn)
+		this.SetAttribute(settings, "AssemblyName", AppGlobals.Project.Name);
+		this.SetAttribute(settings, "RootNamespace", AppGlobals.Project.Name);
+		if (AppGlobals.Project.isModule)
 		{
 			this.SetAttribute(settings, "OutputType", "Library");
 		}
@@ -55,8 +74,8 @@ internal class ProjectFileWriter
 			node.Attributes.Append(document.CreateAttribute("Name"));
 			node.Attributes.Append(document.CreateAttribute("AssemblyName"));
 			// Name and AssemblyName get the same resolved text.
-			this.SetAttribute(node, "Name", AppGlobals.so._1(reference.bvo));
-			this.SetAttribute(node, "AssemblyName", AppGlobals.so._1(reference.bvo));
+			this.SetAttribute(node, "Name", AppGlobals.Options.GetAt(reference.Id));
+			this.SetAttribute(node, "AssemblyName", AppGlobals.Options.GetAt(reference.Id));
 			references.AppendChild(node);
 		}
 		XmlNode include = files.ChildNodes[0];
@@ -72,14 +91,14 @@ internal class ProjectFileWriter
 		{
 			this.AddFile(document, include, "Compile", this.compileFiles[i].Substring(rootLength));
 		}
-		document.Save(folder + AppGlobals.sn.Name + ".csproj");
+		document.Save(folder + AppGlobals.Project.Name + ".csproj");
 	}
 	/// <summary>
 	/// Reads the template from an embedded resource named after the given extension.
 	/// </summary>
 	private XmlDocument LoadTemplate(string name)
 	{
-		Stream stream = Resources._2("DisSharp." + name + ".resources");
+		Stream stream = Resources.OpenStream("DisSharp." + name + ".resources");
 		XmlTextReader reader = new XmlTextReader(stream);
 		// No resolver is set, so external entities and DTDs in the template are not fetched.
 		reader.XmlResolver = null;

@@ -28,7 +28,7 @@ class ProxyNode : ModelNode
     {
         get
         {
-            return Icons._4;
+            return Icons.ImageIndex4;
         }
     }
 }

@@ -29,20 +29,20 @@ internal class QuickSorter
       low = first;
       int high = last;
       // The middle item is the pivot, so sorted input does not hit the worst case.
-      int pivotItem = items._1((first + last)/2);
+      int pivotItem = items[(first + last)/2];
 
       do
       {
-        while (items._1(low) < pivotItem)
+        while (items[low] < pivotItem)
           low ++;
-        while (items._1(high) > pivotItem)
+        while (items[high] > pivotItem)
           high --;
 
         if (low <= high)
         {
-          int swap = items._1(low);
-          items._1(low, items._1(high));
-          items._1(high, swap);
+          int swap = items[low];
+          items[low] = items[high];
+          items[high] = swap;
           low ++;
           high --;
         }

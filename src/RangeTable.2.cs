@@ -1,13 +1,14 @@
 using System.IO;
 /// <summary>
-/// File rows: key, length, two indexes and a kind, in that order.
+/// ExportedType rows: flags, type id, name and namespace indexes and the implementation, in that
+/// order.
 /// </summary>
-internal class RangeTable : RecordBase
+internal class ExportedTypeTable : RecordBase
 {
-	internal RangeTable(ModuleContext context) : base(context)
+	internal ExportedTypeTable(ModuleContext context) : base(context)
 	{
 	}
-	internal override BlockKind Code
+	internal override BlockKind RecordType
 	{
 		get
 		{
@@ -16,12 +17,11 @@ internal class RangeTable : RecordBase
 	}
 	internal override void ReadEntries(ByteReader reader)
 	{
-		bool small = base.Options.adb.FitsIn15Bits();
-		// The result of this call is not used.
-		base.Options.adb.FitsIn13Bits();
+		// The two names are string heap indexes, as ComputeSize counts them.
+		bool small = base.Options.HeaderInfo._3();
 		for (int i = 0; i < base.Count; i++)
 		{
-			RangeTable.RangeEntry entry = new RangeTable.RangeEntry();
+			ExportedTypeTable.RangeEntry entry = new ExportedTypeTable.RangeEntry();
 			entry.Key = reader.ReadUInt32();
 			entry.Length = reader.ReadInt32();
 			entry.Offset = reader.ReadCount(small);

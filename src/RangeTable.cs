@@ -1,3 +1,6 @@
+/// <summary>
+/// The exception clauses of all method bodies; each method holds a run of them (Limit, Rank).
+/// </summary>
 internal class RangeTable : ResourceTable {
     internal RangeTable(RecordContext x) : base(x) {
     }
@@ -8,13 +11,13 @@ internal class RangeTable : ResourceTable {
 	for (int y=1; y< entries.Count; y++) {
 	    RangeTable.RangeEntry @as = entries[y] as RangeTable.RangeEntry;
 	    // The fields are written in the same order ReadTable reads them: a flags byte, four ints,
-	    // then the code.
+	    // then the catch type token.
 	    x.Write(@as.Flags);
-	    x.Write(@as.First);
-	    x.Write(@as.Second);
-	    x.Write(@as.Third);
-	    x.Write(@as.Fourth);
-	    x.Write(@as.Code);
+	    x.Write(@as.TryStart);
+	    x.Write(@as.TryLength);
+	    x.Write(@as.HandlerStart);
+	    x.Write(@as.HandlerLength);
+	    x.Write(@as.CatchType);
 	}
     }
     // Deserialize
@@ -22,11 +25,11 @@ internal class RangeTable : ResourceTable {
 	for (int y = x.ReadInt32(), @as = 0; @as < y; @as++) {
 	    RangeTable.RangeEntry by = new RangeTable.RangeEntry();
 	    by.Flags = x.ReadByte();
-	    by.First = x.ReadInt32();
-	    by.Second = x.ReadInt32();
-	    by.Third = x.ReadInt32();
-	    by.Fourth = x.ReadInt32();
-	    by.Code = x.ReadUInt32();
+	    by.TryStart = x.ReadInt32();
+	    by.TryLength = x.ReadInt32();
+	    by.HandlerStart = x.ReadInt32();
+	    by.HandlerLength = x.ReadInt32();
+	    by.CatchType = x.ReadUInt32();
 	    entries.Add(by);
 	}
     }
@@ -34,11 +37,11 @@ internal class RangeTable : ResourceTable {
     internal void Add(EntryTable.EntryRecord x, uint y, int @as, int by, int @do,
 		     int @if, uint @in) {
 	RangeTable.RangeEntry @is = new RangeTable.RangeEntry();
-	@is.First = @as;
-	@is.Second = by;
-	@is.Third = @do;
-	@is.Fourth = @if;
-	@is.Code = @in;
+	@is.TryStart = @as;
+	@is.TryLength = by;
+	@is.HandlerStart = @do;
+	@is.HandlerLength = @if;
+	@is.CatchType = @in;
 	// Mark up the flags
 	byte on = 0;
 	// Only the low three bits of y are kept; other bits are dropped. Bit 4 also changes the kind
@@ -60,12 +63,12 @@ internal class RangeTable : ResourceTable {
     internal class RangeEntry {
 	// Fields
 	internal byte Flags;
-	internal int First;
-	internal int Second;
-	internal int Third;
-	internal int Fourth;
-	internal uint Code;
-	internal bool HasFlag1() {
+	internal int TryStart;
+	internal int TryLength;
+	internal int HandlerStart;
+	internal int HandlerLength;
+	internal uint CatchType;
+	internal bool IsFilter() {
 	    return (Flags & 1) != 0;
 	}
 	internal bool HasFlag2() {

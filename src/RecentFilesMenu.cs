@@ -13,8 +13,8 @@ partial class RecentFilesMenu
 
     internal RecentFilesMenu()
     {
-        Toolbar.chl.Visible = false;
-        Toolbar._3.Visible = false;
+        Toolbar.SubMenu2.Visible = false;
+        Toolbar.SubMenu3.Visible = false;
     }
 
     [System.Runtime.CompilerServices.SpecialName]
@@ -46,12 +46,12 @@ partial class RecentFilesMenu
         string folder = (string) key.GetValue(firstFolderValue, "");
         if (folder != "")
         {
-            _562._1(folder);
+            ProductInfo.Name = folder;
         }
         folder = (string) key.GetValue(secondFolderValue, "");
         if (folder != "")
         {
-            _562._2(folder);
+            ProductInfo.Version = folder;
         }
         // Reading stops at the first missing or empty value, so a gap cuts off every later entry.
         for (int i = 1; i <= DisplayOptions.RecentFileCount; ++i)
@@ -78,13 +78,13 @@ partial class RecentFilesMenu
     {
         Microsoft.Win32.RegistryKey key = root.CreateSubKey(subKeyName);
         key.SetValue(countValueName, DisplayOptions.RecentFileCount);
-        if (_562._1() != "")
+        if (ProductInfo.Name != "")
         {
-            key.SetValue(firstFolderValue, _562._1());
+            key.SetValue(firstFolderValue, ProductInfo.Name);
         }
-        if (_562._2() != "")
+        if (ProductInfo.Version != "")
         {
-            key.SetValue(secondFolderValue, _562._2());
+            key.SetValue(secondFolderValue, ProductInfo.Version);
         }
         // Values are numbered from 1 and capped by GetFileCount.
         for (int i = 1; i <= GetFileCount(); ++i)
@@ -122,23 +122,43 @@ partial class RecentFilesMenu
         // Menus are only made visible here, never hidden again.
         if (files.Count > 0)
         {
-            Toolbar.chl.Visible = true;
+            Toolbar.SubMenu2.Visible = true;
         }
-        Toolbar.chl.MenuCommands.Clear();
+        Toolbar.SubMenu2.MenuCommands.Clear();
         for (int i = 0; i < GetFileCount(); ++i)
         {
             RecentItem item = files[i] as RecentItem;
-            AddMenuItem(Toolbar.chl, i + 1, item);
+            AddMenuItem(Toolbar.SubMenu2, i + 1, item);
         }
         if (projects.Count > 0)
         {
-            Toolbar._3.Visible = true;
+            Toolbar.SubMenu3.Visible = true;
         }
-        Toolbar._3.MenuCommands.Clear();
+        Toolbar.SubMenu3.MenuCommands.Clear();
         for (int i = 0; i < GetProjectCount(); ++i)
         {
             RecentItem item = projects[i] as RecentItem;
-            AddMenuItem(Toolbar._3, i + 1, item);
+            AddMenuItem(Toolbar.SubMenu3, i + 1, item);
+        }
+    }
+
+    /// <summary>
+    /// Opens the clicked entry again: an assembly through TreeLoader, a project through
+    /// ModuleOpener. A successful open moves the entry to the top.
+    /// </summary>
+    private void OnItemClick(object sender, System.EventArgs e)
+    {
+        RecentItem item = (sender as MenuEntry).Tag as RecentItem;
+        if (item.Kind == _49.File)
+        {
+            if (TreeLoader.Open(item.Path))
+            {
+                AddFile(item.Path);
+            }
+        }
+        else if (ModuleOpener.Open(item.Path))
+        {
+            AddProject(item.Path);
         }
     }
 

@@ -12,6 +12,7 @@ abstract partial class RecordBase
     protected bool UseLongSize;
     protected bool UseLongRef;
 
+    internal abstract BlockKind RecordType { get; }
     internal abstract void ReadEntries(ByteReader p0);
     internal abstract void ComputeSize();
 
@@ -70,9 +71,9 @@ abstract partial class RecordBase
     internal virtual int Layout(int offset)
     {
         Offset = offset;
-        UseLongOffset = Options.adb._3();
-        UseLongSize = Options.adb._5();
-        UseLongRef = Options.adb._4();
+        UseLongOffset = Options.HeaderInfo._3();
+        UseLongSize = Options.HeaderInfo._5();
+        UseLongRef = Options.HeaderInfo._4();
         // ComputeSize reads the size flags, so they have to be set before this call.
         ComputeSize();
         ContentSize = ComputedSize * Count;

@@ -36,7 +36,7 @@ internal class RecordBuffer
         records[index].longValue = position;
     }
 
-    private static void Add(Layout.Cell value, long position)
+    private static void Add(Layout.FieldRow value, long position)
     {
         int index = count;
         count++;
@@ -52,6 +52,6 @@ internal class RecordBuffer
     {
         internal long longValue;
         internal int intValue;
-        internal Layout.Cell valueRef;
+        internal Layout.FieldRow valueRef;
     }
 }

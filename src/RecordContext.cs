@@ -6,17 +6,17 @@ internal class RecordContext
   internal ModuleContext2 Source;
   internal StringPool Section1;
   internal TableBuilder Section2;
-  internal Section3Table Section3;
+  internal TypeRefTable Section3;
   internal ByteRecordStore Section4;
   internal Layout Section5;
-  internal Section6Table Section6;
-  internal Section7Table Section7;
+  internal EventRecordTable Section6;
+  internal PropertyRecordTable Section7;
   internal EntryTable Section8;
   internal FlagRecordCollection Section9;
   internal TableSerializer Section10;
   internal RefTable Section11;
   internal ModifierTable Section12;
-  internal Section13Table Section13;
+  internal DataRecordTable Section13;
   internal ReferenceTable Section14;
   internal SingleTable Section15;
   internal DoubleTable Section16;
@@ -25,15 +25,35 @@ internal class RecordContext
   /// Field numbers give the read and write position. Some type names carry a different number, so
   /// go by the field.
   /// </summary>
-  internal Section19Table Section18;
+  internal IndexRecordTable Section18;
   internal ULongTable Section19;
   internal ByteBlobTable Section20;
   internal AttributeTable Section21;
-  internal Section23Table Section22;
+  internal RangeTable Section22;
   internal ResourceTable2 Section23;
   internal LocalTable Section24;
   internal BinaryBlobCollection Section25;
   internal ProjectData Section26;
+
+  // The sections under the names the rewrite fills them by.
+  internal StringPool Namespaces { get { return this.Section1; } }
+  internal TableBuilder TypeDefs { get { return this.Section2; } }
+  internal TypeRefTable TypeRefs { get { return this.Section3; } }
+  internal ByteRecordStore Signatures { get { return this.Section4; } }
+  internal Layout Fields { get { return this.Section5; } }
+  internal EventRecordTable Events { get { return this.Section6; } }
+  internal PropertyRecordTable Properties { get { return this.Section7; } }
+  internal EntryTable Methods { get { return this.Section8; } }
+  internal FlagRecordCollection Params { get { return this.Section9; } }
+  internal ModifierTable MemberRefs { get { return this.Section12; } }
+  internal DataRecordTable ParamTypes { get { return this.Section13; } }
+  internal ReferenceTable Descriptors { get { return this.Section14; } }
+  internal ByteBlobTable Blobs { get { return this.Section20; } }
+  internal AttributeTable Attributes { get { return this.Section21; } }
+  internal RangeTable Clauses { get { return this.Section22; } }
+  internal LocalTable Layouts { get { return this.Section24; } }
+  internal BinaryBlobCollection Resources { get { return this.Section25; } }
+  internal ProjectData AssemblyRefs { get { return this.Section26; } }
 
   /// <summary>
   /// Fields are assigned in numeric order. A table constructor that reads another section sees only
@@ -44,26 +64,26 @@ internal class RecordContext
     this.Source = source;
     this.Section1 = new StringPool(this);
     this.Section2 = new TableBuilder(this);
-    this.Section3 = new Section3Table(this);
+    this.Section3 = new TypeRefTable(this);
     this.Section4 = new ByteRecordStore(this);
     this.Section5 = new Layout(this);
-    this.Section6 = new Section6Table(this);
-    this.Section7 = new Section7Table(this);
+    this.Section6 = new EventRecordTable(this);
+    this.Section7 = new PropertyRecordTable(this);
     this.Section8 = new EntryTable(this);
     this.Section9 = new FlagRecordCollection(this);
     this.Section10 = new TableSerializer(this);
     this.Section11 = new RefTable(this);
     this.Section12 = new ModifierTable(this);
-    this.Section13 = new Section13Table(this);
+    this.Section13 = new DataRecordTable(this);
     this.Section14 = new ReferenceTable(this);
     this.Section15 = new SingleTable(this);
     this.Section16 = new DoubleTable(this);
     this.Section17 = new UintTable(this);
-    this.Section18 = new Section19Table(this);
+    this.Section18 = new IndexRecordTable(this);
     this.Section19 = new ULongTable(this);
     this.Section20 = new ByteBlobTable(this);
     this.Section21 = new AttributeTable(this);
-    this.Section22 = new Section23Table(this);
+    this.Section22 = new RangeTable(this);
     this.Section23 = new ResourceTable2(this);
     this.Section24 = new LocalTable(this);
     this.Section25 = new BinaryBlobCollection(this);

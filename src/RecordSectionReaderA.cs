@@ -12,7 +12,7 @@ internal class RecordSectionReaderA : RecordBase
     {
     }
 
-    internal override BlockKind Kind
+    internal override BlockKind RecordType
     {
         get
         {
@@ -24,12 +24,12 @@ internal class RecordSectionReaderA : RecordBase
     {
         // Each flag picks the short or long form of one column, based on the size of the heap or
         // table it refers to.
-        bool flag = Options.adb._3();
+        bool flag = Options.HeaderInfo._3();
         // This column is a coded index. Its 2-bit tag leaves 14 bits for the row, so every target
         // table must fit in 14 bits for the short form.
-        bool flag2 = ((Options.abn.FitsIn14Bits() && Options.abm.FitsIn14Bits()) && Options.acm.FitsIn14Bits());
-        bool flag3 = Options.abp.FitsIn16Bits();
-        bool flag4 = Options.abr.FitsIn16Bits();
+        bool flag2 = ((Options.TypeDefTable.FitsIn14Bits() && Options.TypeRefTable.FitsIn14Bits()) && Options.TypeSpecTable.FitsIn14Bits());
+        bool flag3 = Options.FieldTable.FitsIn16Bits();
+        bool flag4 = Options.MethodTable.FitsIn16Bits();
 
         for (int i = 0; i < Count; i++)
         {
@@ -73,9 +73,9 @@ internal class RecordSectionReaderA : RecordBase
 
     internal override void ComputeSize()
     {
-        this.smallExtends = ((Options.abn.FitsIn14Bits() && Options.abm.FitsIn14Bits()) && Options.acm.FitsIn14Bits());
-        this.smallFields = Options.abp.FitsIn16Bits();
-        this.smallMethods = Options.abr.FitsIn16Bits();
+        this.smallExtends = ((Options.TypeDefTable.FitsIn14Bits() && Options.TypeRefTable.FitsIn14Bits()) && Options.TypeSpecTable.FitsIn14Bits());
+        this.smallFields = Options.FieldTable.FitsIn16Bits();
+        this.smallMethods = Options.MethodTable.FitsIn16Bits();
 
         // Row width is a 4-byte flags field, two heap indexes, the coded extends index, the field
         // list and the method list. ComputeSize must run before ReadTable because ReadTable uses
@@ -92,11 +92,11 @@ internal class RecordSectionReaderA : RecordBase
 
         for (int i = 0; i < Count; i++)
         {
-            TableBuilder.au wgroup = new TableBuilder.au();
-            wgroup.bwn = i + 1;
+            TableBuilder.MethodEntry wgroup = new TableBuilder.MethodEntry();
+            wgroup.Number = i + 1;
             tables.Checksums[i + 1] = reader.ReadUInt32();
-            wgroup.bwq = reader.ReadCount(UseLongOffset);
-            wgroup.bwr = reader.ReadCount(UseLongOffset);
+            wgroup.NameIndex = reader.ReadCount(UseLongOffset);
+            wgroup.Slot = reader.ReadCount(UseLongOffset);
 
             // Same coded-index split as in ReadEntries: a 2-bit tag, then the row in the remaining
             // bits.
@@ -123,11 +123,11 @@ internal class RecordSectionReaderA : RecordBase
                     break;
             }
 
-            wgroup.bwt = val >> 2;
-            wgroup.bwx = reader.ReadCount(this.smallFields);
-            wgroup.bwz = reader.ReadCount(this.smallMethods);
+            wgroup.Token = val >> 2;
+            wgroup.ExtraB = reader.ReadCount(this.smallFields);
+            wgroup.ExtraC = reader.ReadCount(this.smallMethods);
 
-            builder.dp.Add(wgroup);
+            builder.entries.Add(wgroup);
         }
     }
 

@@ -10,7 +10,7 @@ internal class RecordSectionReaderB : RecordBase
     {
     }
 
-    internal override BlockKind Kind
+    internal override BlockKind RecordType
     {
         get
         {
@@ -22,8 +22,8 @@ internal class RecordSectionReaderB : RecordBase
     {
         // A coded parent index with a 2-bit tag. All three target tables must fit in 14 bits for
         // the 2-byte form.
-        bool flag = (Options.abt.FitsIn14Bits() && Options.abp.FitsIn14Bits()) && Options.aci.FitsIn14Bits();
-        bool flag2 = Options.adb._5();
+        bool flag = (Options.ParamTable.FitsIn14Bits() && Options.FieldTable.FitsIn14Bits()) && Options.ListTable.FitsIn14Bits();
+        bool flag2 = Options.HeaderInfo._5();
 
         for (int i = 0; i < Count; i++)
         {
@@ -67,7 +67,7 @@ internal class RecordSectionReaderB : RecordBase
 
     internal override void ComputeSize()
     {
-        this.smallParent = ((Options.abt.FitsIn14Bits() && Options.abp.FitsIn14Bits()) && Options.aci.FitsIn14Bits());
+        this.smallParent = ((Options.ParamTable.FitsIn14Bits() && Options.FieldTable.FitsIn14Bits()) && Options.ListTable.FitsIn14Bits());
         ComputedSize = 2 + this.GetIndexSize(this.smallParent) + this.GetIndexSize(UseLongSize);
     }
 

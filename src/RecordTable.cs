@@ -8,7 +8,7 @@ internal class RecordTable : RecordBase
 	internal RecordTable(ModuleContext context) : base(context)
 	{
 	}
-	internal override BlockKind Code
+	internal override BlockKind RecordType
 	{
 		get
 		{
@@ -18,7 +18,7 @@ internal class RecordTable : RecordBase
 	internal override void ReadEntries(ByteReader reader)
 	{
 		// The index is two bytes when the referenced table fits in 16 bits, otherwise four.
-		bool small = base.Options.abn.FitsIn16Bits();
+		bool small = base.Options.TypeDefTable.FitsIn16Bits();
 		for (int i = 0; i < base.Count; i++)
 		{
 			RecordTable.RecordEntry entry = new RecordTable.RecordEntry();
@@ -30,7 +30,7 @@ internal class RecordTable : RecordBase
 	}
 	internal override void ComputeSize()
 	{
-		this.smallIndex = base.Options.abn.FitsIn16Bits();
+		this.smallIndex = base.Options.TypeDefTable.FitsIn16Bits();
 		// 6 is the fixed part, 2 + 4 bytes, to which the index width is added; for example 6 + 2 =
 		// 8.
 		base.ComputedSize = 6 + this.GetIndexSize(this.smallIndex);

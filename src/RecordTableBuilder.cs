@@ -2,7 +2,7 @@ internal partial class RecordTableBuilder : RecordBase {
     private bool smallTypeIndex;
     internal RecordTableBuilder(ModuleContext context) : base(context) {
     }
-    internal override BlockKind Level {
+    internal override BlockKind RecordType {
         get {
             return BlockKind.Event;
         }
@@ -12,7 +12,7 @@ internal partial class RecordTableBuilder : RecordBase {
     /// pick the table.
     /// </summary>
     internal override void ReadEntries(ByteReader reader) {
-        bool wideNames = Options.HeaderInfo.HasWideStringIndex();
+        bool wideNames = Options.HeaderInfo._3();
         // A coded index gives two bits to the tag, so it fits in 2 bytes only when all three
         // tables fit in 14 bits (16 - 2).
         bool smallIndex = Options.Section3Reader.FitsIn14Bits() && Options.Section2Reader.FitsIn14Bits() && Options.Section28Reader.FitsIn14Bits();
@@ -51,6 +51,7 @@ internal partial class RecordTableBuilder : RecordBase {
         ComputedSize = 2 + this.GetIndexSize(UseLongOffset) + this.GetIndexSize(this.smallTypeIndex);
     }
     internal partial class Record {
+        internal BlockKind TypeTable;
         internal ushort Flags;
         internal int NameIndex;
         internal int TypeIndex;

@@ -14,7 +14,7 @@ internal class ReferenceNode : DataType
     {
         this.Child = ext;
         // The register value passes through Converter before it is stored as Id.
-        this.Id = Converter._1(reg);
+        this.Id = Converter.Resolve(reg);
     }
 
     internal override NodeKind Type

@@ -39,7 +39,7 @@ internal class ReferenceNode2 : CodeNode
   {
     ushort idnum = r.ReadUInt16();
     CodeNode.NodeRegistry.orphans.Add (this);
-    CodeNode.NodeRegistry.primaryMap._1(idnum);
+    CodeNode.NodeRegistry.primaryMap.Add(idnum);
   }
 
   internal CodeNode Child;

@@ -11,9 +11,9 @@ partial class ReferenceTable : ResourceTable
         for (int i = 1; i < this.entries.Count; ++i)
         {
             ReferenceTable.Entry entry = this.entries[i] as ReferenceTable.Entry;
-            writer.Write(entry.ValueKind);
+            writer.Write((byte)entry.ValueKind);
             writer.Write(entry.Value);
-            writer.Write(entry.ExtraKind);
+            writer.Write((byte)entry.ExtraKind);
             writer.Write(entry.Extra);
         }
     }
@@ -26,9 +26,9 @@ partial class ReferenceTable : ResourceTable
         for (int i = 0; i < count; ++i)
         {
             ReferenceTable.Entry entry = new ReferenceTable.Entry();
-            entry.ValueKind = input.ReadByte();
+            entry.ValueKind = (Token)input.ReadByte();
             entry.Value = input.ReadInt32();
-            entry.ExtraKind = input.ReadByte();
+            entry.ExtraKind = (Token)input.ReadByte();
             entry.Extra = input.ReadInt32();
             this.entries.Add(entry);
         }
@@ -36,7 +36,9 @@ partial class ReferenceTable : ResourceTable
 
     internal partial class Entry
     {
+        internal Token ValueKind;
         internal int Value;
+        internal Token ExtraKind;
         internal int Extra;
     }
 }

@@ -5,7 +5,7 @@ internal class RefreshCommand : ConfigurableCommand
 	/// </summary>
 	internal override void Execute(object parameter)
 	{
-		GridView view = CommandHub.del._2();
+		GridView view = CommandHub.Tabs.SelectedView();
 		if (view != null)
 		{
 			view.SelectAll();

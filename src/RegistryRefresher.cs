@@ -21,4 +21,9 @@ internal partial class RegistryRefresher
             }
         } while (flag);
     }
+
+    private static void _1(System.Collections.ArrayList nodes)
+    {
+        throw new System.NotImplementedException();
+    }
 }

@@ -4,18 +4,18 @@ class RemoveNodeAction : TreeCommand
     /// Removes the selected module's tree node and first moves the selection to the next node, or
     /// to the previous one if it was last.
     /// </summary>
-    internal override void RemoveSelectedNode(object parameter)
+    internal override void Execute(object parameter)
     {
         if (CommandHub.IsEmpty())
         {
             return;
         }
-        System.Windows.Forms.TreeNodeCollection nodes = TreeNavigator2.Tree.Nodes;
+        System.Windows.Forms.TreeNodeCollection nodes = TreeNavigator2.treeView.Nodes;
         if (nodes.Count > 0)
         {
-            ModuleContext2 module = AppGlobals.SelectedModule;
+            ModuleContext2 module = AppGlobals.Project;
             // A modified module still held by CommandHub is never removed.
-            if (module.State.IsModified && CommandHub.Contains(module))
+            if (module.changeTracker.IsSet && CommandHub.Contains(module))
             {
                 return;
             }
@@ -31,11 +31,11 @@ class RemoveNodeAction : TreeCommand
             {
                 if (index < last)
                 {
-                    TreeNavigator2.Tree.SelectedNode = nodes[index + 1];
+                    TreeNavigator2.treeView.SelectedNode = nodes[index + 1];
                 }
                 else
                 {
-                    TreeNavigator2.Tree.SelectedNode = nodes[index - 1];
+                    TreeNavigator2.treeView.SelectedNode = nodes[index - 1];
                 }
             }
             nodes.Remove(module.GuiNode);

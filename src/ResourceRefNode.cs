@@ -41,8 +41,8 @@ internal class ResourceRefNode : CodeNode {
     /// Inner is rebound for this Id before it is decoded and finalised.
     /// </summary>
     internal override CodeNode Normalize() {
-        Inner = Inner.Rebind(DecodeState._4(this.Id));
-        Inner = DecodeState._2(Inner);
+        Inner = Inner.Rebind(DecodeState.GetFieldType(this.Id));
+        Inner = DecodeState.Simplify(Inner);
         Inner = Inner.NormalizeFinal();
         return this;
     }

@@ -53,6 +53,9 @@ internal partial class ResourceTable2 : ResourceTable
 
   internal partial class ResourceEntry
   {
+    // The owner's HasCustomAttribute tag and the constructor's CustomAttributeType tag.
+    internal byte Kind;
+    internal byte Flags;
     internal int Offset;
     internal byte[] Data;
 

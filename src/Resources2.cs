@@ -8,8 +8,8 @@ internal class Resources2
     internal static RecentFilesMenu ActionCatalog;
     internal static VersionMenuBuilder CommandPanel;
     internal static PendingWorkPump NavigationPanel;
-    internal static _692 SearchPanel;
-    private static _327 toolBarBuilder;
+    internal static SearchCommands SearchPanel;
+    private static ToolBarBuilder toolBarBuilder;
     private static SettingsRegistry settingsRegistry;
     private static ContextMenus contextMenus;
     internal static ResourceName DefaultFontSetting;
@@ -33,13 +33,13 @@ internal class Resources2
         ActionCatalog = new RecentFilesMenu();
         CommandPanel = new VersionMenuBuilder();
         NavigationPanel = new PendingWorkPump();
-        TreeNavigator2.cby.ImageList = MainForm.ImageList;
-        toolBarBuilder = new _327(MainForm.ToolBar, MainForm.TopPanel, MainForm.ImageList);
+        TreeNavigator2.treeView.ImageList = MainForm.ImageList;
+        toolBarBuilder = new ToolBarBuilder(MainForm.ToolBar, MainForm.TopPanel, MainForm.ImageList);
         settingsRegistry = new SettingsRegistry(MainForm, ActionCatalog);
         contextMenus = new ContextMenus();
-        SearchPanel = new _692();
-        MainForm.Controls.Add(Toolbar.chj);
-        MainForm.LeftPanel.Controls.Add(new BorderedPanel(TreeNavigator2.cby));
+        SearchPanel = new SearchCommands();
+        MainForm.Controls.Add(Toolbar.MainMenu);
+        MainForm.LeftPanel.Controls.Add(new BorderedPanel(TreeNavigator2.treeView));
         // DocumentTabs is only created by the DocumentTabHost constructor, so this line must
         // follow that construction.
         MainForm.RightPanel.Controls.Add(DocumentTabHost.DocumentTabs);
@@ -53,10 +53,10 @@ internal class Resources2
     /// </summary>
     private static void ApplyDefaultSettings()
     {
-        DefaultFontSetting = _324.Primitive7;
+        DefaultFontSetting = PrimitiveNames.Primitive7;
         DefaultColorSetting = Keywords._5;
         DefaultIconSetting = SyntaxTokens.SyntaxToken01;
-        DefaultCursorSetting = KeywordTokens._2;
+        DefaultCursorSetting = KeywordTokens.Keyword02;
         DefaultLayoutSetting = KnownNames.ZeroName;
     }
 }

@@ -21,4 +21,14 @@ partial class ResultResolver
         }
         return ResolveDefault();
     }
+
+    private static void Prepare(int counter, CodeNode node)
+    {
+        throw new System.NotImplementedException();
+    }
+
+    private static int ResolveDefault()
+    {
+        throw new System.NotImplementedException();
+    }
 }

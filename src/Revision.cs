@@ -13,7 +13,7 @@ internal class ConcatNode : DataType {
     this.Right = right;
     IntLiteral literal = right as IntLiteral;
     // A zero literal on the right means only Left is printed, with no brackets.
-    if (literal != null && literal._1 == 0) {
+    if (literal != null && literal.Value == 0) {
       omitRight = true;
     }
   }
@@ -50,7 +50,7 @@ internal class ConcatNode : DataType {
   internal override DataType Normalize() {
     // Right is decoded before it is normalized, and NormalizeFinal is used on it so it gets
     // final-position handling.
-    this.Right = DecodeState._2(this.Right);
+    this.Right = DecodeState.Simplify(this.Right);
     this.Left = this.Left.Normalize();
     this.Right = this.Right.NormalizeFinal();
     return this;
@@ -65,14 +65,14 @@ internal class ExecuteCommand : ProtectedCommand {
     }
     NameMapper._1(AppGlobals.Project);
     Initializer._1();
-    AppGlobals.Project.bjt._1 = true;
-    AppGlobals.Project.bjv._1();
+    AppGlobals.Project.changeTracker.IsSet = true;
+    AppGlobals.Project.codeBlocks._1();
     // SameWindow is turned off only while the report node is added, and the user's setting is put
     // back afterwards.
     bool sameWindow = DisplayOptions.SameWindow;
     DisplayOptions.SameWindow = false;
     CodeWriter report = NameMapper.BuildMappingReport();
-    CommandHub.AddNode(report, (TreeItem)AppGlobals.Project._5, Strings._72(), (_637)1);
+    CommandHub.AddNode(report, (TreeItem)AppGlobals.Project.history, Strings._72(), (Options)1);
     DisplayOptions.SameWindow = sameWindow;
   }
 }
@@ -150,13 +150,13 @@ internal class ListNode2 : DataType {
   }
   internal override DataType Normalize() {
     if (Items != null) {
-      int signature = DecodeState._3(this.Id);
-      BlockKind kind = DecodeState.cww;
+      int signature = DecodeState.GetSignatureIndex(this.Id);
+      BlockKind kind = DecodeState.CurrentKind;
       for (int index = 0; index < Items.Length; index++) {
         // Each argument is rebound using the signature from Id and its own index before it is
         // decoded.
-        DataType item = Items[index].Rebind(DecodeState._1(kind, signature, index));
-        item = DecodeState._2(item);
+        DataType item = Items[index].Rebind(DecodeState.GetArgumentType(kind, signature, index));
+        item = DecodeState.Simplify(item);
         Items[index] = item.NormalizeFinal();
       }
     }
@@ -194,9 +194,9 @@ internal partial class SourceHeaderWriter {
           WriteEntries(versionAttributes, writer, true);
         } else {
           writer.Write(AssemblyInfoTemplates.VersionHeader);
-          AssemblyInfo info = AppGlobals.Project.bjw;
-          string version = string.Concat(info.yn.ToString(), ".", info._2.ToString(), ".", info._3.ToString(), ".", info._4.ToString());
-          if (DisplayOptions.FullNames) {
+          AssemblyInfo info = AppGlobals.Project.resources;
+          string version = string.Concat(info.MajorVersion.ToString(), ".", info.MinorVersion.ToString(), ".", info.BuildNumber.ToString(), ".", info.RevisionNumber.ToString());
+          if (DisplayOptions.FullNames()) {
             writer.WriteLine(fullVersionPrefix + version + attributeSuffix);
           } else {
             writer.WriteLine(versionPrefix + version + attributeSuffix);
@@ -233,8 +233,8 @@ internal partial class SourceHeaderWriter {
       EmitEntries(writer, versionAttributes, true);
     } else {
       TextInserter.AppendLines(writer, AssemblyInfoTemplates.VersionHeader);
-      string version = AppGlobals.Project.bjw._1();
-      if (DisplayOptions.FullNames) {
+      string version = AppGlobals.Project.resources._1();
+      if (DisplayOptions.FullNames()) {
         writer._1((IEmitItem)new ResourceName(fullVersionPrefix + version + attributeSuffix));
       } else {
         writer._1((IEmitItem)new ResourceName(versionPrefix + version + attributeSuffix));
@@ -254,6 +254,55 @@ internal partial class SourceHeaderWriter {
     }
   }
 
+  /// <summary>
+  /// Sorts the custom attributes of the assembly and of the module into the five sections, the
+  /// assembly's by attribute name. False when the module has no assembly row, so there is no
+  /// assembly information to write.
+  /// </summary>
+  internal static bool _1() {
+    generalAttributes.Clear();
+    versionAttributes.Clear();
+    keyAttributes.Clear();
+    otherAttributes.Clear();
+    moduleAttributes.Clear();
+    if (AppGlobals.Project.resources.NameIndex == 0) {
+      return false;
+    }
+    ArrayList entries = ResourceTable.NamesTable.entries;
+    for (int i = 1; i < entries.Count; i++) {
+      ResourceTable2.ResourceEntry entry = entries[i] as ResourceTable2.ResourceEntry;
+      if (entry.Kind == moduleOwner) {
+        moduleAttributes.Add(entry);
+      } else if (entry.Kind == assemblyOwner) {
+        string name = AttributeName(entry);
+        if (IsGeneralAttribute(name)) {
+          generalAttributes.Add(entry);
+        } else if (IsVersionAttribute(name)) {
+          versionAttributes.Add(entry);
+        } else if (IsKeyAttribute(name)) {
+          keyAttributes.Add(entry);
+        } else {
+          otherAttributes.Add(entry);
+        }
+      }
+    }
+    return true;
+  }
+
+  /// <summary>
+  /// The attribute's name as TypeNameWriter writes it, without its argument list.
+  /// </summary>
+  private static string AttributeName(ResourceTable2.ResourceEntry entry) {
+    lineWriter._5()._3();
+    TypeNameWriter.WriteAttribute(lineWriter, entry);
+    string text = lineWriter._5().ToString();
+    int end = text.IndexOf('(');
+    if (end < 0) {
+      return text;
+    }
+    return text.Substring(0, end);
+  }
+
   private static void WriteEntries(ArrayList entries, StreamWriter writer, bool assemblyLevel) {
     for (int i = 0; i < entries.Count; i++) {
       ResourceTable2.ResourceEntry entry = entries[i] as ResourceTable2.ResourceEntry;
@@ -267,7 +316,7 @@ internal partial class SourceHeaderWriter {
         lineWriter._1((IEmitItem)KnownNames.NamespaceName);
       }
       lineWriter._1((IEmitItem)SyntaxTokens.SyntaxToken17);
-      TypeNameWriter._1(lineWriter, entry);
+      TypeNameWriter.WriteAttribute(lineWriter, entry);
       lineWriter._1((IEmitItem)SyntaxTokens.SyntaxToken09);
       writer.WriteLine(lineWriter._5().ToString());
     }
@@ -283,7 +332,7 @@ internal partial class SourceHeaderWriter {
         writer._1((IEmitItem)KnownNames.NamespaceName);
       }
       writer._1((IEmitItem)SyntaxTokens.SyntaxToken17);
-      TypeNameWriter._1(writer, entry);
+      TypeNameWriter.WriteAttribute(writer, entry);
       writer._1((IEmitItem)SyntaxTokens.SyntaxToken09);
     }
   }
@@ -329,6 +378,10 @@ internal partial class SourceHeaderWriter {
   private static string keyName1;
   private static string keyName2;
   private static string keyName3;
+  // The owner of a custom-attribute row, as its Kind holds it: the parent tags of the metadata's
+  // HasCustomAttribute index for the module and the assembly.
+  private const byte moduleOwner = 7;
+  private const byte assemblyOwner = 14;
   static SourceHeaderWriter() {
     lineWriter = new CodeWriter();
     lineWriter._3();
@@ -359,7 +412,7 @@ internal partial class SourceHeaderWriter {
 internal class NumericSegment : BranchBase {
   internal NumericSegment(int offset, Owner owner) {
     this.offset = offset;
-    gd = owner;
+    this.owner = owner;
   }
   /// <summary>
   /// This segment never falls through and never breaks.
@@ -531,6 +584,38 @@ internal partial class LayoutGroup {
     }
   }
 
+  /// <summary>
+  /// True for a try, handler or finally group: a range inserted with tracking that falls inside
+  /// one of its children goes down into that child.
+  /// </summary>
+  internal bool _1() {
+    return czn != RangeOwner.None;
+  }
+
+  /// <summary>
+  /// Counts the groups below this one by kind, as TreeWriter.Measure counts its entries: tries
+  /// in Level, handlers in Line, finally groups in Column.
+  /// </summary>
+  internal void Fill(FlowGraphBuilder.StateKey key) {
+    if (Segments == null) {
+      return;
+    }
+    for (int index = 0; index < Segments.Count; index++) {
+      LayoutGroup segment = Segments[index] as LayoutGroup;
+      if (segment.czn == RangeOwner.Try) {
+        key.Level++;
+      } else if (segment.czn == RangeOwner.Handler) {
+        key.Line++;
+      } else if (segment.czn == RangeOwner.Finally) {
+        key.Column++;
+      }
+      segment.Fill(key);
+    }
+  }
+
+  internal RangeOwner czn;
+  // Set by FlowGraphBuilder.BuildOutline while it tries to build the groups with merging.
+  internal static bool MergeMode;
   internal uint Offset;
   internal bool IsFrozen;
   internal bool IsLinked;
@@ -539,7 +624,7 @@ internal partial class LayoutGroup {
   internal int End;
   internal ArrayList Segments;
   private static int trackedDepth;
-  private static History history = new History();
+  private static LayoutGroupSorter history = new LayoutGroupSorter();
   private static int depth = 1;
   internal static bool IsTracking = true;
 }
@@ -565,6 +650,22 @@ internal class ProductInfo {
       if (value != "") {
         version = value;
       }
+    }
+  }
+  /// <summary>
+  /// The folder a file dialog of that kind last used: Name holds the first, Version the second.
+  /// </summary>
+  internal static string _1(DialogOptions kind) {
+    if (kind == DialogOptions.Second) {
+      return Version;
+    }
+    return Name;
+  }
+  internal static void _1(DialogOptions kind, string folder) {
+    if (kind == DialogOptions.Second) {
+      Version = folder;
+    } else {
+      Name = folder;
     }
   }
   private static string name = "";

@@ -37,7 +37,7 @@ internal partial class RewriteSession
   {
     if (x == null)
       return false;
-    BranchBase n = ((LinkedNode) CacheRegistry.Aliases[x]).kd;
+    BranchBase n = ((LinkedNode) CacheRegistry.Aliases[x]).Target;
     BranchBase d = CacheRegistry.Defined[x] as BranchBase;
     // The defined branch of the first entry tried is kept whether or not it matches.
     if (firstMatch)
@@ -91,8 +91,8 @@ internal partial class RewriteSession
     // match.
     if (!styleLdr)
       testValue = TreeNavigator._1(testValue, true);
-    NodeSelection._1(new SelectedEntry (testValue, _337._2), 2, 0);
-    SequenceNode3 rt = _442._4(true) as SequenceNode3;
+    NodeSelection.PushWithInfo(new SelectedEntry (testValue, EntryMode._2), _237.Nested, 0);
+    SequenceNode3 rt = StrandMerger.BuildAll(true) as SequenceNode3;
     if (!styleLdr)
       TreeNavigator._1(rt);
     return rt;
@@ -102,20 +102,20 @@ internal partial class RewriteSession
   {
     _2();
     DataType fin;
-    if (NodeSelection.aib == 1)
+    if (NodeSelection.Count == 1)
     {
-      SelectedEntry stmt = NodeSelection.aia[0]._1;
-      TreeNavigator._1(stmt, false, true, false);
+      SelectedEntry stmt = NodeSelection.Items[0].Entry;
+      TreeNavigator.MarkEntry(stmt, false, true, false);
       fin = stmt.innerExpression;
     }
     else
     {
-      SequenceNode3 rt = _442._4(true) as SequenceNode3;
+      SequenceNode3 rt = StrandMerger.BuildAll(true) as SequenceNode3;
       TreeNavigator._1(rt);
       fin = rt;
     }
     // The third operand is 1 when an ldr follows and 0 otherwise.
-    return new _343 (fin, testValue, hasLdrAfter ? (DataType)(new _235 (1)) : new _235 (0));
+    return new TernaryExpression2 (fin, testValue, hasLdrAfter ? (DataType)(new IntLiteral (1)) : new IntLiteral (0));
   }
 
   private static ArrayList changes = new ArrayList ();
@@ -126,14 +126,14 @@ internal partial class RewriteSession
     internal PendingChange (SelectedEntry entry, _237 changeKind, BranchBase matched, BranchBase branch)
     {
       node = entry;
-      cxs = changeKind;
+      kind = changeKind;
       matchTarget = matched;
       target = branch;
     }
     internal PendingChange (SelectedEntry entry, _237 changeKind, RewriteSession.PendingChange parent, BranchBase matched, BranchBase branch)
     {
       node = entry;
-      cxs = changeKind;
+      kind = changeKind;
       parentChange = parent;
       matchTarget = matched;
       target = branch;
@@ -144,9 +144,11 @@ internal partial class RewriteSession
     internal  RewriteSession.PendingChange      	parentChange;
     internal  BranchBase       	matchTarget;
     internal  BranchBase       	target;
-    /// <summary>
-    /// The constructors never set kind. They store changeKind in cxs.
-    /// </summary>
-    internal  int             	kind;
+    internal  _237            	kind;
+  }
+
+  private static void _2()
+  {
+    throw new System.NotImplementedException();
   }
 }

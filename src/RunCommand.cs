@@ -3,14 +3,13 @@ internal class RunCommand : DocumentCommand {
 		if (CommandHub.IsEmpty()) {
 			return;
 		}
-		// While the project is running, the command hands off to the other item command instead of
-		// starting it again.
-		if (AppGlobals.Project.IsRunning) {
+		// A project never saved has no file yet, so the command hands off to Save as.
+		if (AppGlobals.Project.isUnsaved) {
 			CommandBase.ItemCommand06.Run();
 			return;
 		}
 		try {
-			AppGlobals.Project.Start();
+			AppGlobals.Project.GetDisplayName();
 		}
 		catch (System.Exception ex) {
 			System.Windows.Forms.MessageBox.Show(ex.Message, Strings.ErrorCaption(), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);

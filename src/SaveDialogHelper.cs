@@ -3,6 +3,15 @@ using System.IO;
 internal class SaveDialogHelper
 {
 	System.Windows.Forms.SaveFileDialog dialog;
+	// Which file the dialog asks for: 0 and 1 a project file, 2 a text file, 3 the export folder.
+	// Their filter texts are among the hidden strings, so the dialog shows no filter.
+	int kind;
+
+	internal SaveDialogHelper(int kind)
+	{
+		this.kind = kind;
+		dialog = new System.Windows.Forms.SaveFileDialog();
+	}
 	
 	internal string FullPath()
 	{

@@ -2,21 +2,21 @@ class SaveTextCommand : ConfigurableCommand
 {
     internal override void Execute(object parameter)
     {
-        // Nothing happens when _5() reports true.
-        if (CommandHub.del._5())
+        // Nothing happens when no code view is open.
+        if (CommandHub.Tabs.HasNoView())
         {
             return;
         }
-        _367 dialog = new _367(2);
-        if (dialog._1(0) == System.Windows.Forms.DialogResult.OK)
+        SaveDialogHelper dialog = new SaveDialogHelper(2);
+        if (dialog.ShowDialog((DialogOptions)0) == System.Windows.Forms.DialogResult.OK)
         {
             try
             {
                 // CreateText overwrites an existing file. The using block closes the file even
                 // when WriteTo throws.
-                using (System.IO.StreamWriter writer = System.IO.File.CreateText(dialog._1()))
+                using (System.IO.StreamWriter writer = System.IO.File.CreateText(dialog.FullPath()))
                 {
-                    CommandHub.del._2().WriteTo(writer);
+                    CommandHub.Tabs.SelectedView().Export(writer);
                 }
             }
             catch (System.Exception ex)

@@ -1,7 +1,11 @@
 partial class SavedItem : TreeItem
 {
+    internal byte Access;
+    // The return type's kind; Flags is its row and Level its modifiers.
+    internal byte Modifier;
     internal int Flags;
     internal byte Level;
+    internal ItemEntry[] Items;
     internal short Code;
     internal int Extra;
     /// <summary>
@@ -35,7 +39,7 @@ partial class SavedItem : TreeItem
     {
         get
         {
-            return Icons.Method;
+            return Icons.ImageIndex16;
         }
     }
     internal override bool IsExpandable

@@ -12,6 +12,7 @@ partial class ScopeTracker
 	static int nextId;
 	
 	static int slotCapacity;
+	internal static Slot[] slots;
 
 	static ScopeTracker()
 	{
@@ -72,7 +73,7 @@ partial class ScopeTracker
 	static void ResetSlots()
 	{
 		// The array only grows, and only the first MaxSlots entries are cleared.
-		int count = Constants.MaxSlots;
+		int count = Constants.EntryCount;
 		if( count > slotCapacity )
 		{
 			slots = new Slot[count];
@@ -117,4 +118,14 @@ partial class ScopeTracker
 	}
 
 	
+
+	internal static void _2( ushort index )
+	{
+		throw new System.NotImplementedException();
+	}
+
+	internal static void _5()
+	{
+		throw new System.NotImplementedException();
+	}
 }

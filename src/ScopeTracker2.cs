@@ -132,6 +132,7 @@ internal partial class ScopeTracker2 {
         internal ScopeTracker2.Match Parent;
         internal BranchBase Node;
         internal BranchBase Owner;
+        internal MatchKind Kind;
         internal int Depth;
         internal Match(SelectedEntry entry, MatchKind kind, BranchBase node, BranchBase owner) {
             this.Target = entry;

@@ -1,5 +1,6 @@
 internal partial class ScopedNode : DataType
 {
+    internal Token _1;
     internal int Index;
     internal DataType Inner;
 
@@ -41,14 +42,14 @@ internal partial class ScopedNode : DataType
     /// </summary>
     internal override void SerializeBody(Writer tmp)
     {
-        tmp.Write(this._1);
+        tmp.Write((byte)this._1);
         tmp.Write(Index);
         Inner.Serialize(tmp);
     }
 
     internal override void DeserializeBody(ByteReader cr)
     {
-        this._1 = cr.ReadByte();
+        this._1 = (Token)cr.ReadByte();
         Index = cr.ReadInt32();
         Inner = NodeFactory._2(cr);
     }
@@ -56,7 +57,7 @@ internal partial class ScopedNode : DataType
     internal override DataType Normalize()
     {
         // Inner is resolved through DecodeState before it is normalized.
-        Inner = DecodeState._2(Inner);
+        Inner = DecodeState.Simplify(Inner);
         Inner = Inner.Normalize();
         return this;
     }

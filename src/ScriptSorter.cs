@@ -22,6 +22,31 @@ internal partial class ScriptSorter
     }
 
     /// <summary>
+    /// Reads the value kind and name of every entry from its label.
+    /// </summary>
+    static void Prepare()
+    {
+        for (int i = 0; i < scripts.Count; i++)
+        {
+            current = scripts[i] as ScriptEntry;
+            AnalyzeLabel(current.index);
+        }
+    }
+
+    /// <summary>
+    /// By value kind first, then by name.
+    /// </summary>
+    static int Compare(ScriptEntry left, ScriptEntry right)
+    {
+        int kind = (int)left.kind - (int)right.kind;
+        if (kind != 0)
+        {
+            return kind;
+        }
+        return string.Compare(left.name, right.name);
+    }
+
+    /// <summary>
     /// Quicksort with the middle element as pivot: recurses on the left part and loops on the right
     /// to limit stack depth.
     /// </summary>
@@ -73,7 +98,7 @@ internal partial class ScriptSorter
     static void AnalyzeLabel(int index)
     {
         ByteBlobTable.ByteBlobEntry entry = ResourceTable.LabelsTable.entries[index] as ByteBlobTable.ByteBlobEntry;
-        reader.Buffer(entry.Data);
+        reader.Buffer = entry.Data;
         byte op = reader.ReadByte();
 
         if (op == 20)
@@ -231,16 +256,16 @@ internal partial class ScriptSorter
         value >>= 2;
         if (mode == 0)
         {
-            TableBuilder.Entry section = ResourceTable.SectionsTable.entries[value] as TableBuilder.Entry;
+            TableBuilder.MethodEntry section = ResourceTable.SectionsTable.entries[value] as TableBuilder.MethodEntry;
             current.kind = Token.Kind35;
-            current.name = AppGlobals.Names.GetName(section.nameId);
+            current.name = AppGlobals.Options.GetAt(section.NameIndex);
         }
         else if (mode == 1)
         {
-            VariableTable.Variable variable = ResourceTable.TypesTable.entries[value] as VariableTable.Variable;
+            TypeRefTable.TypeRefRow variable = ResourceTable.TypesTable.entries[value] as TypeRefTable.TypeRefRow;
             current.kind = Token.Kind36;
             current.index = value;
-            current.name = AppGlobals.Names.GetName(variable.nameId);
+            current.name = AppGlobals.Options.GetAt(variable.NameIndex);
         }
     }
 

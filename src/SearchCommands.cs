@@ -10,7 +10,7 @@ class SearchCommands
 	/// </summary>
 	internal static void FindNext()
 	{
-		if (CommandHub.DeleteOps._4 () == true)
+		if (CommandHub.Tabs.IsEmpty () == true)
 		{
 			return;
 		}
@@ -43,7 +43,7 @@ class SearchCommands
 
 	internal static void FindPrevious()
 	{
-		if (CommandHub.DeleteOps._4 () == true)
+		if (CommandHub.Tabs.IsEmpty () == true)
 		{
 			return;
 		}
@@ -66,6 +66,14 @@ class SearchCommands
 		// Options are rebuilt on every search, so a cleared box removes its flag. The initial
 		// WholeWord and MatchCase value lasts only until the first search.
 		lastFindOptions = System.Windows.Forms.RichTextBoxFinds.None; if (findForm.cyn.Checked) lastFindOptions |= System.Windows.Forms.RichTextBoxFinds.WholeWord; if (findForm.cym.Checked) lastFindOptions |= System.Windows.Forms.RichTextBoxFinds.MatchCase; if (findForm.cyr.Checked) lastFindOptions |= System.Windows.Forms.RichTextBoxFinds.Reverse;
+	}
+
+	/// <summary>
+	/// Releases the find dialog once the main form has closed.
+	/// </summary>
+	internal void Shutdown()
+	{
+		findForm.Dispose ();
 	}
 
 	private static void ShowNotFound()

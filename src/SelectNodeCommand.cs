@@ -14,8 +14,8 @@ internal class SelectNodeCommand : ProtectedCommand
 			// Selects only when the record has a node with a tree node.
 			if (ft._1 != null && ft._1.GuiNode != null)
 			{
-				TreeNavigator2.cby.Focus();
-				TreeNavigator2.cby.SelectedNode = ft._1.GuiNode;
+				TreeNavigator2.treeView.Focus();
+				TreeNavigator2.treeView.SelectedNode = ft._1.GuiNode;
 			}
 		}
 	}

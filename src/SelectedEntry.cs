@@ -5,6 +5,7 @@ internal class SelectedEntry : CodeNode
 {
     internal DataType innerExpression;
     internal CodeNode wrappedParent;
+    internal EntryMode mode;
 
     internal SelectedEntry()
     {

@@ -34,13 +34,13 @@ class SelectionBuilder
     private static void BuildLinked(CodeNode last)
     {
         LinkEntries(last);
-        result = StructureBuilder.BuildNested(true);
+        result = StrandMerger.BuildSequence(true);
     }
     /// <summary>
     /// For each selection, finds a later entry equal to its Next and records that index with kind
     /// 0; otherwise kind 1 when Next is the given last node, else kind 2.
     /// </summary>
-    private static void LinkEntries(CodeNode last)
+    internal static void LinkEntries(CodeNode last)
     {
         for (int i = 0; i < NodeSelection.Count; i++)
         {
@@ -53,7 +53,7 @@ class SelectionBuilder
                 if (next == NodeSelection.Items[j].Entry)
                 {
                     NodeSelection.Items[i].NextIndex = j;
-                    NodeSelection.Items[i].LinkKind = 0;
+                    NodeSelection.Items[i].LinkKind = _237.From;
                     unmatched = false;
                     break;
                 }
@@ -62,13 +62,18 @@ class SelectionBuilder
             {
                 if (next == last)
                 {
-                    NodeSelection.Items[i].LinkKind = 1;
+                    NodeSelection.Items[i].LinkKind = _237.To;
                 }
                 else
                 {
-                    NodeSelection.Items[i].LinkKind = 2;
+                    NodeSelection.Items[i].LinkKind = _237.Nested;
                 }
             }
         }
+    }
+
+    internal static DataType BuildCondition(System.Collections.ArrayList nodes, int first, int count)
+    {
+        throw new System.NotImplementedException();
     }
 }

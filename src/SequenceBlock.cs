@@ -10,6 +10,7 @@ internal partial class SequenceBlock : CodeNode
   private ArrayList cases;
   internal int Index;
   internal bool IsLoop;
+  internal byte Flags;
 
   internal SequenceBlock()
   {
@@ -85,7 +86,7 @@ internal partial class SequenceBlock : CodeNode
     for (int index = 0; index < num; ++index)
     {
       // Every case must be a CollectionNode.
-      CollectionNode node = NodeFactory.ReadNode(reader) as CollectionNode;
+      CollectionNode node = NodeFactory._1(reader) as CollectionNode;
       // Each case's Target is set back to this switch after reading.
       node.Target = (CodeNode) this;
       this.cases.Add((object) node);

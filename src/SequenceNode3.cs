@@ -4,16 +4,22 @@ partial class SequenceNode3 : DataType
 {
 	internal DataType[] Items;
 	internal bool isParenthesized;
+	internal SeparatorKind Separator;
 	
 	internal SequenceNode3 () { }
 
-	/// <summary>
-	/// Separator is a field of the other part of this partial class.
-	/// </summary>
 	internal SequenceNode3( SeparatorKind separator, DataType[] items )
 	{
 		Items = items;
 		Separator = separator;
+	}
+
+	/// <summary>
+	/// The decoder passes the separator as its number (1 or 8).
+	/// </summary>
+	internal SequenceNode3( int separator, DataType[] items )
+		: this( (SeparatorKind) separator, items )
+	{
 	}
 
 	/// <summary>
@@ -72,7 +78,7 @@ partial class SequenceNode3 : DataType
 			Items[n].Serialize( writer );
 		}
 
-		writer.Write( Separator );
+		writer.Write( (byte) Separator );
 		writer.Write( isParenthesized );
 	}
 
@@ -84,7 +90,7 @@ partial class SequenceNode3 : DataType
 		{
 			Items[n] = NodeFactory.ReadNode( reader );
 		}
-		Separator = reader.ReadByte();
+		Separator = (SeparatorKind) reader.ReadByte();
 		isParenthesized = reader.ReadBool();
 	}
 

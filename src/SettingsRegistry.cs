@@ -21,7 +21,7 @@ class SettingsRegistry
     private void OnClosed(object sender, System.EventArgs e)
     {
         SaveSettings();
-        Resources2.MainView.Shutdown();
+        Resources2.SearchPanel.Shutdown();
     }
     private void OnClosing(object sender, System.ComponentModel.CancelEventArgs e)
     {
@@ -61,7 +61,7 @@ class SettingsRegistry
                 DisplayOptions.UnicodeChars = (int)key.GetValue(UnicodeCharsKey, ToFlag(true)) == 1;
                 DisplayOptions.EmptyLines = (int)key.GetValue(EmptyLinesKey, ToFlag(true)) == 1;
                 DisplayOptions.SingleStatementBrace = (int)key.GetValue(SingleStatementBraceKey, ToFlag(false)) == 1;
-                Resources2.ImageCatalog.Tree.Width = (int)key.GetValue(TreeWidthKey, 250);
+                Resources2.MainForm.LeftPanel.Width = (int)key.GetValue(TreeWidthKey, 250);
                 recentFiles.Load(key);
                 recentFiles.RebuildMenus();
                 ColorSettings.LoadFromRegistry(key);
@@ -113,7 +113,7 @@ class SettingsRegistry
                 key.SetValue(UnicodeCharsKey, DisplayOptions.UnicodeChars ? 1 : 0);
                 key.SetValue(EmptyLinesKey, DisplayOptions.EmptyLines ? 1 : 0);
                 key.SetValue(SingleStatementBraceKey, DisplayOptions.SingleStatementBrace ? 1 : 0);
-                key.SetValue(TreeWidthKey, Resources2.ImageCatalog.Tree.Width);
+                key.SetValue(TreeWidthKey, Resources2.MainForm.LeftPanel.Width);
                 key.SetValue(TreeFontNameKey, DisplayOptions.TreeFontName);
                 // Passing a float to SetValue stores it as a string, which is why LoadSettings
                 // parses it back from text.

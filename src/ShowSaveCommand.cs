@@ -14,6 +14,6 @@ internal class ShowSaveCommand : ProtectedCommand
 
 		ListingWriter._1(f);
 		f._3();
-		CommandHub.AddNode(f, (TreeItem)AppGlobals.Project.redoStack, Strings._581(), 1);
+		CommandHub.AddNode(f, (TreeItem)AppGlobals.Project.redoStack, Strings._581(), (Options)1);
 	}
 }

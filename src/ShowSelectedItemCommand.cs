@@ -5,7 +5,7 @@ class ShowSelectedItemCommand : PermissionCommand
 		// With nothing loaded there is no selected item to show.
 		if( CommandHub.IsEmpty() )
 			return;
-		TreeItem item = AppGlobals.SelectedItem;
+		TreeItem item = AppGlobals.ActiveView;
 		if( item.IsRelevant )
 		{
 			// Output is built in a fresh writer and handed to the hub as a new node labelled with

@@ -16,7 +16,7 @@ class SignedByteLiteral : BranchBase
     {
         if (DisplayOptions.HexValues)
         {
-            writer._1(new ResourceName(Prefix.aaa + this.Value.ToString("X")));
+            writer._1(new ResourceName(Prefix.Hex + this.Value.ToString("X")));
         }
         else
         {

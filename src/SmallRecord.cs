@@ -8,8 +8,8 @@ partial class SmallRecord : RecordBase
 
     internal override void ReadEntries(ByteReader reader)
     {
-        bool indexIsShort = Options.abp._3() && Options.abt._3();
-        bool sizeIsShort = Options.adb._5();
+        bool indexIsShort = Options.FieldTable.FitsIn15Bits() && Options.ParamTable.FitsIn15Bits();
+        bool sizeIsShort = Options.HeaderInfo._5();
         for (int i = 0; i < Count; ++i)
         {
             SmallRecord.SlotEntry entry = new SmallRecord.SlotEntry();
@@ -37,7 +37,7 @@ partial class SmallRecord : RecordBase
 
     internal override void ComputeSize()
     {
-        shortIndex = Options.abp._3() && Options.abt._3();
+        shortIndex = Options.FieldTable.FitsIn15Bits() && Options.ParamTable.FitsIn15Bits();
         // Two fields of 2 or 4 bytes each, so a row is 4 to 8 bytes.
         ComputedSize = GetIndexSize(shortIndex) +
              GetIndexSize(UseLongSize);
@@ -45,6 +45,7 @@ partial class SmallRecord : RecordBase
 
     internal partial class SlotEntry
     {
+        internal int EntrySize;
         internal int Index;
         internal int Size;
     }

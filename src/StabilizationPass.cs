@@ -21,4 +21,9 @@ internal partial class StabilizationPass
         }
         while (y && x < 125);
     }
+
+    private static void _1(System.Collections.ArrayList nodes, bool nested)
+    {
+        throw new System.NotImplementedException();
+    }
 }

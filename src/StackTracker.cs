@@ -16,7 +16,7 @@ internal partial class StackTracker
       {
         Config config = configs[i] as Config;
         CodeNode node = _1(config);
-        config.ddu = node;
+        config.Node = node;
         CacheRegistry.Pending.Add(node);
       }
     }
@@ -86,5 +86,13 @@ internal partial class StackTracker
     CacheRegistry.Items[config.ddr - count + 1] = ((SelectedEntry) CacheRegistry.Items[config.ddr - count + 1]).Migrate();
     config.ddr -= count - 1;
     return null;
+  }
+
+  /// <summary>
+  /// Builds the statement node of one scope from its statements (leaf) or its sub-scopes.
+  /// </summary>
+  private static CodeNode _1(Config config)
+  {
+    throw new System.NotImplementedException();
   }
 }

@@ -28,25 +28,25 @@ internal class StartupRunner {
 			try {
 				CacheRegistry.Reset();
 				try {
-					BuilderPass1.Run(builder);
+					StatementBuilder.Build(builder);
 					BuilderPass2.Run(builder);
 					BranchIndex.BuildLookup();
 					BranchIndex.ApplyBranches();
-					BuilderPass3.Run(builder);
+					TreeInitializer.Initialize(builder);
 					IndexAssigner.AssignIndices();
-					AnalysisPass1.Run();
+					IndexAssigner2.AssignAllIndices();
 					StackTracker.BuildNodes();
 					RegistryRefresher.RunUntilStable();
 					AnalysisPass2.Run();
-					EntryTable.EntryRecord entry = AppGlobals.CurrentEntry;
+					EntryTable.EntryRecord entry = AppGlobals.Layout;
 					// The serialized constants are only produced once per entry; a later run
 					// reuses the existing Tail.
 					if (entry.Tail == null) {
 						GroupNumbering.AssignNumbers();
 						System.IO.MemoryStream stream = new System.IO.MemoryStream();
 						Writer writer = new Writer((System.IO.Stream)stream);
-						Constants.Write(writer);
-						ConstantPool.Write(writer);
+						Constants.SaveNameTable(writer);
+						StatementSerializer.WriteAll(writer);
 						entry.Tail = stream.ToArray();
 						GroupNumbering.ClearNumbers();
 					}
@@ -78,10 +78,10 @@ internal class StartupRunner {
 			throw error;
 		}
 		// True only when some action failed and was dropped; then the final actions are run on
-		// their own, with RewritePass16 first unless an action set initialized.
+		// their own, with the normalization walk (OptimizationPass) first unless an action set initialized.
 		if (previousLimit < actions.Count) {
 			if (!initialized) {
-				RewritePass16.Run();
+				OptimizationPass.RunPasses();
 			}
 			for (int i = 0; i < finalActions.Count; i++) {
 				(finalActions[i] as StartupRunner.InitAction).Invoke();
@@ -89,33 +89,33 @@ internal class StartupRunner {
 		}
 		else if (!keepFlags) {
 			// Reached only when every action completed.
-			AppGlobals.CurrentEntry.Flags |= 65536u;
+			AppGlobals.Layout.Flags |= 65536u;
 		}
 	}
 	static StartupRunner() {
 		actions = new System.Collections.ArrayList();
 		finalActions = new System.Collections.ArrayList();
-		actions.Add(new StartupRunner.InitAction(RewritePass01.Run));
+		actions.Add(new StartupRunner.InitAction(NodeRewriter.Rewrite));
 		actions.Add(new StartupRunner.InitAction(BindingRegistry.RunUpdateLoop));
-		actions.Add(new StartupRunner.InitAction(RewritePass02.Run));
-		actions.Add(new StartupRunner.InitAction(RewritePass03.Run));
-		actions.Add(new StartupRunner.InitAction(RewritePass04.Run));
-		actions.Add(new StartupRunner.InitAction(RewritePass05.Run));
-		actions.Add(new StartupRunner.InitAction(RewritePass06.Run));
+		actions.Add(new StartupRunner.InitAction(OptimizerPass.Run));
+		actions.Add(new StartupRunner.InitAction(PendingNodes.Run));
+		actions.Add(new StartupRunner.InitAction(CommaExpressionPass.RunPasses));
+		actions.Add(new StartupRunner.InitAction(ConditionFolder.Run));
+		actions.Add(new StartupRunner.InitAction(NodeTreeRunner.RunAll));
 		actions.Add(new StartupRunner.InitAction(TreeSimplifier.Optimize));
-		actions.Add(new StartupRunner.InitAction(RewritePass07.Run));
-		actions.Add(new StartupRunner.InitAction(RewritePass08.Run));
-		actions.Add(new StartupRunner.InitAction(RewritePass09.Run));
+		actions.Add(new StartupRunner.InitAction(FixpointRunner.Run));
+		actions.Add(new StartupRunner.InitAction(PassRunner.RunUntilStable));
+		actions.Add(new StartupRunner.InitAction(StabilizationPass.RunUntilStable));
 		actions.Add(new StartupRunner.InitAction(Passes.Run));
-		actions.Add(new StartupRunner.InitAction(RewritePass10.Run));
-		actions.Add(new StartupRunner.InitAction(RewritePass11.Run));
-		actions.Add(new StartupRunner.InitAction(RewritePass12.Run));
-		actions.Add(new StartupRunner.InitAction(RewritePass13.Run));
+		actions.Add(new StartupRunner.InitAction(TreeCleaner.Run));
+		actions.Add(new StartupRunner.InitAction(SingleRunner.RunSingle));
+		actions.Add(new StartupRunner.InitAction(OpSequenceMatcher.Run));
+		actions.Add(new StartupRunner.InitAction(IntrinsicRewriter.Run));
 		actions.Add(new StartupRunner.InitAction(RewritePass14.Run));
 		actions.Add(new StartupRunner.InitAction(LinkMarker.Mark));
 		actions.Add(new StartupRunner.InitAction(RewritePass15.Run));
 		actions.Add(new StartupRunner.InitAction(ErrorQueue.Initialize));
-		actions.Add(new StartupRunner.InitAction(RewritePass16.Run));
+		actions.Add(new StartupRunner.InitAction(OptimizationPass.RunPasses));
 		actions.Add(new StartupRunner.InitAction(RewritePass17.Run));
 		actions.Add(new StartupRunner.InitAction(TreeOptimizer.OptimizeRepeatedly));
 		actions.Add(new StartupRunner.InitAction(ExpressionOptimizer.Optimize));
@@ -125,9 +125,9 @@ internal class StartupRunner {
 		// The last three actions are also copied into finalActions, so they can still run after a
 		// retry has cut them off.
 		int count = actions.Count;
-		actions.Add(new StartupRunner.InitAction(FinalPass1.Run));
-		actions.Add(new StartupRunner.InitAction(FinalPass2.Run));
-		actions.Add(new StartupRunner.InitAction(SpareHolder.Run));
+		actions.Add(new StartupRunner.InitAction(BlockCleaner.Cleanup));
+		actions.Add(new StartupRunner.InitAction(Constants.RenamePendingEntry));
+		actions.Add(new StartupRunner.InitAction(GroupNumbering.AssignNumbers));
 		count = actions.Count - count;
 		for (int i = 0; i < count; i++) {
 			finalActions.Add(actions[actions.Count - count + i]);

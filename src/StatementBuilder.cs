@@ -142,11 +142,11 @@ internal partial class StatementBuilder
         if (next != null)
         {
             uint op = next.Value;
-            if (op == AppGlobals.Opcodes.PushConstant)
+            if (op == AppGlobals.Session.FinalSeed)
             {
                 PushValue(new TokenExpression(operand));
             }
-            else if (op == AppGlobals.Opcodes.Compare)
+            else if (op == AppGlobals.Session.MidSeed)
             {
                 DataType right = PopValue();
                 DataType left = PopValue();
@@ -187,12 +187,26 @@ internal partial class StatementBuilder
             DataType value = PopValue();
             DataType[] args = new DataType[1];
             args[0] = new DefaultValue();
-            DataType val = new CallExpression(casedef.Value, args);
+            DataType val = new CompositeValue(casedef.Value, args);
             EmitStatement(new CaseStatement(value, val));
         }
         else
         {
             throw new DecompileException();
         }
+    }
+
+    /// <summary>
+    /// Turns the parsed instructions of the builder into statements (CacheRegistry.Pending, with
+    /// their Aliases, Resolved and Defined maps).
+    /// </summary>
+    internal static void Build(FlowGraphBuilder builder)
+    {
+        throw new System.NotImplementedException();
+    }
+
+    static CodeNode MergeQueued(CodeNode statement)
+    {
+        throw new System.NotImplementedException();
     }
 }

@@ -11,7 +11,7 @@ partial class StatementSerializer
 		{
 			CodeNode stmt = CacheRegistry.Pending[i] as CodeNode; stmt.Serialize(w);
 		}
-		CodeNode.NodeRegistry.secondaryMap._1(w);
+		CodeNode.NodeRegistry.secondaryMap.WriteTo(w);
 	}
 
 	internal static void ReadAll(CodeWriter writer, ByteReader r)
@@ -24,11 +24,11 @@ partial class StatementSerializer
 		}
 		// References are resolved only after every statement and the map are read: orphan i is
 		// linked to the node at the index primaryMap stores for i.
-		CodeNode.NodeRegistry.secondaryMap._1(r); for (int i = 0; i < CodeNode.NodeRegistry.orphans.Count; ++ i)
+		CodeNode.NodeRegistry.secondaryMap.ReadFrom(r); for (int i = 0; i < CodeNode.NodeRegistry.orphans.Count; ++ i)
 		{
-			CodeNode holder = CodeNode.NodeRegistry.orphans[i] as CodeNode; CodeNode target = CodeNode.NodeRegistry.nodes[(int)CodeNode.NodeRegistry.primaryMap._1(i)] as CodeNode; holder.OnDetach(target);
+			CodeNode holder = CodeNode.NodeRegistry.orphans[i] as CodeNode; CodeNode target = CodeNode.NodeRegistry.nodes[(int)CodeNode.NodeRegistry.primaryMap[i]] as CodeNode; holder.OnDetach(target);
 		}
-		if (CodeNode.NodeRegistry.secondaryMap.dfd > 0)
+		if (CodeNode.NodeRegistry.secondaryMap.Count > 0)
 		{
 			for (int i = 0; i < CacheRegistry.Pending.Count; ++ i)
 			{
@@ -39,4 +39,16 @@ partial class StatementSerializer
 	}
 
 	private static CodeWriter codeWriter = null;
+
+	/// <summary>
+	/// Writes the statements of CacheRegistry.Pending.
+	/// </summary>
+	internal static void _1(CodeWriter writer)
+	{
+		codeWriter = writer;
+		for (int i = 0; i < CacheRegistry.Pending.Count; ++ i)
+		{
+			CodeNode stmt = CacheRegistry.Pending[i] as CodeNode; stmt.Emit(writer);
+		}
+	}
 }

@@ -34,9 +34,30 @@ internal partial class StatusBarUpdater
         label13 = Strings._129();
 
 
+    /// <summary>
+    /// The label for the kind of item, or an empty string for a module.
+    /// </summary>
+    internal static string _2(TreeItem item)
+    {
+        if (item is ObjectLinkNode) return label01;
+        if (item is DefinitionEntry) return label02;
+        if (item is FieldItem) return label03;
+        if (item is NullNode) return label04;
+        if (item is FieldNode) return label05;
+        if (item is ContentBlock) return label06;
+        if (item is SymbolElement) return label07;
+        if (item is ProxyNode) return label08;
+        if (item is ModelNode) return label09;
+        if (item is ValueItem) return label10;
+        if (item is SavedItem) return label11;
+        if (item is PooledNameSymbol) return label12;
+        if (item is EntryItem) return label13;
+        return "";
+    }
+
     internal static void ClearStatus ()
     {
-        Resources2.abb.Text = "";
+        Resources2.StatusBar.Text = "";
     }
 
 
@@ -64,7 +85,7 @@ internal partial class StatusBarUpdater
                 statusText.Append(lv);
                 statusText.Append(item.Name);
             }
-            Resources2.abb.Text = statusText.ToString();
+            Resources2.StatusBar.Text = statusText.ToString();
         }
     }
 }

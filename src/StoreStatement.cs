@@ -14,7 +14,7 @@ internal class StoreStatement : CodeNode
 	{
 		this.Target = target;
 		// The offset goes through the converter on construction; deserialized values are kept raw.
-		this.Offset = Converter._1(offset);
+		this.Offset = Converter.Resolve(offset);
 	}
 	internal override ElementKind Type
 	{

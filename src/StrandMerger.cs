@@ -17,7 +17,9 @@ internal partial class StrandMerger {
 	// Polarity of children
 	internal bool Polarity;
 	// Construct a leaf node
-	internal Strand(SelectedEntry x, StrandInfo y) {
+	// The selection entry the leaf was made from.
+	internal _268 Info;
+	internal Strand(SelectedEntry x, _268 y) {
 	    this.Leaf = x;
 	    this.Info = y;
 	}
@@ -120,9 +122,9 @@ internal partial class StrandMerger {
     private static DataType BuildLeaf(SelectedEntry x, bool y, bool @as) {
 	if (StrandMerger.isSequence) {
 	    // In sequence mode both flags follow !y. Otherwise the second flag follows y.
-	    TreeNavigator.Apply(x, !y, !y);
+	    TreeNavigator.Navigate(x, !y, !y);
 	} else {
-	    TreeNavigator.Apply(x, !y, y);
+	    TreeNavigator.Navigate(x, !y, y);
 	}
 	return x.innerExpression;
     }
@@ -192,7 +194,13 @@ internal partial class StrandMerger {
 	if (y.Children != null) {
 	    StrandMerger.StoreLastJoint(y.Children);
 	} else {
-	    TreeNavigator.Apply(y.Leaf, true, false);
+	    TreeNavigator.Navigate(y.Leaf, true, false);
 	}
+    }
+    private static DataType Build(bool x) {
+	throw new System.NotImplementedException();
+    }
+    private static DataType BuildStrand(StrandMerger.Strand x, bool y, bool @as, int by) {
+	throw new System.NotImplementedException();
     }
 }

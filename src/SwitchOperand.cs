@@ -7,7 +7,7 @@ internal class SwitchOperand : BranchBase {
 	internal SwitchOperand(int offset, int count) {
 		this.Cases = new System.Collections.ArrayList();
 		this.offset = offset;
-		this.kind = Owner.Switch;
+		this.owner = Owner.Switch;
 		this.Offsets = new int[count];
 	}
 	internal override void EmitJump(CodeWriter writer) {

@@ -9,15 +9,15 @@ internal class SwitchTableSection : RecordBase {
     internal SwitchTableSection(ModuleContext context) : base(context) {
     }
 
-    internal override BlockKind Kind
+    internal override BlockKind RecordType
     {
         get{ return BlockKind.MethodSemantics;}
     }
 
     internal override void ReadEntries(ByteReader reader) {
-        bool longMethod = Options.abr._2();
+        bool longMethod = Options.MethodTable.FitsIn16Bits();
         // The association index is wide only when both referenced tables need wide indexes.
-        bool longAssociation = Options.acf._3() && Options.aci._3();
+        bool longAssociation = Options.Events.FitsIn15Bits() && Options.ListTable.FitsIn15Bits();
         for (int i = 0; i < Count; i++) {
             SwitchEntry entry = new SwitchEntry();
             entry.Key = reader.ReadUInt16();
@@ -37,8 +37,8 @@ internal class SwitchTableSection : RecordBase {
     }
 
     internal override void ComputeSize() {
-        this.useLongMethod = Options.abr._2();
-        this.useLongAssociation = Options.acf._3() && Options.aci._3();
+        this.useLongMethod = Options.MethodTable.FitsIn16Bits();
+        this.useLongAssociation = Options.Events.FitsIn15Bits() && Options.ListTable.FitsIn15Bits();
         ComputedSize = 2 + GetIndexSize(this.useLongMethod) + GetIndexSize(this.useLongAssociation);
     }
 

@@ -1,20 +1,20 @@
 internal class SymbolElement : TreeItem
 {
-    internal Layout.w Element;
+    internal Layout.FieldRow Element;
 
     /// <summary>
     /// The name is not kept on this item. It is read from and written to AppGlobals.Options keyed
-    /// by Element.vq.
+    /// by Element.NameIndex.
     /// </summary>
     internal override string Name
     {
         get
         {
-            return AppGlobals.Options._1(Element.vq);
+            return AppGlobals.Options.GetAt(Element.NameIndex);
         }
         set
         {
-            AppGlobals.Options._1(Element.vq, value);
+            AppGlobals.Options.SetAt(Element.NameIndex, value);
         }
     }
 
@@ -28,13 +28,13 @@ internal class SymbolElement : TreeItem
     /// </summary>
     internal override void Save(Writer _writer)
     {
-        _writer.Write(Element.vo);
+        _writer.Write(Element.Number);
     }
 
     internal override void Load(InputStream _reader)
     {
         int index = _reader.ReadInt32();
-        Element = ResourceTable.FieldsTable.entries[index] as Layout.w;
+        Element = ResourceTable.FieldsTable.entries[index] as Layout.FieldRow;
         ((RecordItem)Element)._1 = this;
     }
 

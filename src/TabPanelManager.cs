@@ -7,8 +7,8 @@ internal class TabPanelManager
 {
   internal void Initialize()
   {
-    placeholder = new _344 ();
-    tabControl = _258.adk;
+    placeholder = new SplashPanel ();
+    tabControl = DocumentTabHost.DocumentTabs;
     tabPages = tabControl.TabPages;
     UpdatePlaceholder(true);
   }
@@ -33,7 +33,7 @@ internal class TabPanelManager
       tpg.Controls.Clear();
     }
 
-    GridView tbox = new GridView (AppGlobals.sn, text, userType);
+    GridView tbox = new GridView (AppGlobals.Project, text, userType);
     tpg.Controls.Add(tbox);
     tpg.Title = title;
     tpg.Selected = true;
@@ -124,14 +124,30 @@ internal class TabPanelManager
       }
     }
   }
+  /// <summary>
+  /// Gives every open code view the current display settings (font, colours).
+  /// </summary>
+  internal void Refresh()
+  {
+    foreach (CodeTabPage tp in pages)
+    {
+      GridView view = tp.Controls.Count > 0 ? tp.Controls[0] as GridView : null;
+      if (view != null)
+      {
+        view.ApplyFont();
+        view.InvalidateAll();
+      }
+    }
+  }
+
   internal void RefreshPlaceholder()
   {
     if (showingPlaceholder)
     {
       CodeTabPage tpg = (CodeTabPage) tabPages[0];
-      _344 text = tpg.Controls[0] as _344;
+      SplashPanel text = tpg.Controls[0] as SplashPanel;
       if (text != null)
-        text._2 ();
+        text.RefreshTrialText ();
     }
   }
   /// <param name="tpg">The tab to mark.</param>
@@ -215,7 +231,7 @@ internal class TabPanelManager
   }
 
   #region Private fields
-  private _344 placeholder;
+  private SplashPanel placeholder;
   private ArrayList pages = new ArrayList ();
   private TabControl tabControl;
   private TabPageCollection tabPages;

@@ -162,6 +162,9 @@ internal partial class TableBuilder : ResourceTable
 	{
 		internal int Number;
 		internal Hashtable Attributes;
+		internal byte bws;
+		// The implemented interfaces.
+		internal ArrayEntry[] bxa;
 		internal ushort FlagBits;
 		internal int NameIndex;
 		internal int Slot;
@@ -302,7 +305,7 @@ internal partial class TableBuilder : ResourceTable
 		/// </summary>
 		internal void WriteName(NameBuilder x, bool y)
 		{
-			x.Push(AppGlobals.Options._1(NameIndex));
+			x.Push(AppGlobals.Options.GetAt(NameIndex));
 
 			if (base._1 != null)
 			{
@@ -315,7 +318,7 @@ internal partial class TableBuilder : ResourceTable
 						if (Slot == a.defaultIndex)
 							x.Push(defaultName);
 						else
-							x.Push(a._1(Slot));
+							x.Push(a[Slot]);
 					}
 
 					if (DisplayOptions.OptionFlag21)

@@ -6,7 +6,7 @@ internal class TerminalBranch : BranchBase
     internal TerminalBranch(int x, Owner y)
     {
         base.offset = x;
-        base.gd = y;
+        base.owner = y;
     }
 
     internal override bool CanFallThrough

@@ -2,13 +2,14 @@ internal partial class TernaryExpression : DataType {
 	internal DataType Consequent;
 	internal DataType Alternative;
 	internal bool IsFinal;
+	internal BinaryOperator Operator;
 	internal TernaryExpression() {
 	}
 	/// <summary>
 	/// The constructor takes the alternative before the consequent; the fields are assigned by
 	/// name.
 	/// </summary>
-	internal TernaryExpression(DataType alternative, DataType consequent, OperatorKind op) {
+	internal TernaryExpression(DataType alternative, DataType consequent, BinaryOperator op) {
 		this.Consequent = consequent;
 		this.Alternative = alternative;
 		this.Operator = op;
@@ -26,7 +27,7 @@ internal partial class TernaryExpression : DataType {
 			writer.Write(SyntaxTokens.SyntaxToken10);
 		}
 		this.Consequent.Emit(writer);
-		this.WriteOperator(writer, this.Operator);
+		BinaryNode.WriteOperator(writer, this.Operator);
 		this.Alternative.Emit(writer);
 		if (!this.IsFinal) {
 			writer.Write(SyntaxTokens.SyntaxToken12);
@@ -43,7 +44,7 @@ internal partial class TernaryExpression : DataType {
 		writer.Write(this.IsFinal);
 	}
 	internal override void DeserializeBody(ByteReader reader) {
-		this.Operator = (OperatorKind)reader.ReadByte();
+		this.Operator = (BinaryOperator)reader.ReadByte();
 		this.Consequent = NodeFactory.ReadExpression(reader);
 		this.Alternative = NodeFactory.ReadExpression(reader);
 		this.IsFinal = reader.ReadBool();
@@ -51,5 +52,16 @@ internal partial class TernaryExpression : DataType {
 	internal override DataType NormalizeFinal() {
 		this.IsFinal = true;
 		return this.Normalize();
+	}
+	/// <summary>
+	/// Writes the connective that joins the items of a SequenceNode3.
+	/// </summary>
+	internal static void WriteSeparator(CodeWriter writer, SeparatorKind separator) {
+		if (separator == SeparatorKind.LogicalAnd) {
+			PairType.WriteOperator(writer, PairOperator.LogicalAnd);
+		}
+		else {
+			PairType.WriteOperator(writer, PairOperator.LogicalOr);
+		}
 	}
 }

@@ -50,9 +50,9 @@ class TernaryExpression2 : DataType
 
     internal override DataType Normalize()
     {
-        // Both branches pass through DecodeState._2 before they are normalized.
-        WhenTrue = DecodeState._2(WhenTrue);
-        WhenFalse = DecodeState._2(WhenFalse);
+        // Both branches pass through DecodeState.Simplify before they are normalized.
+        WhenTrue = DecodeState.Simplify(WhenTrue);
+        WhenFalse = DecodeState.Simplify(WhenFalse);
         Condition = Condition.Normalize();
         WhenTrue = WhenTrue.NormalizeFinal();
         WhenFalse = WhenFalse.NormalizeFinal();

@@ -112,12 +112,12 @@ internal class TextBuilderList
     /// <summary>
     /// Each item is passed on with its segment kind, so the target can tell segment types apart.
     /// </summary>
-    internal void CopyTo(_447 target)
+    internal void CopyTo(RtfHilite target)
     {
         for (int i=0; i<items.Count; i++)
         {
             IEmitItem  item = items[i] as IEmitItem;
-            target._1( item.SegmentKind , item.ToString() );
+            target.Append( item.SegmentKind , item.ToString() );
         }
     }
     
@@ -129,7 +129,7 @@ internal class TextBuilderList
     }
     
     // add text to a richtextbox
-    internal void AppendToRichText(_203 rt)
+    internal void AppendToRichText(ContextRichTextBox rt)
     {
         for (int i=0; i<items.Count; i++)
         {
@@ -140,6 +140,15 @@ internal class TextBuilderList
             rt.AppendText( item.ToString() );
         }
     }
+
+    // Callers use these short names for Count, GetItem, TotalLength and Clear.
+    internal int _1() { return Count(); }
+
+    internal IEmitItem _1(int index) { return GetItem(index); }
+
+    internal int _2() { return TotalLength(); }
+
+    internal void _3() { Clear(); }
 
     public override string ToString ()
     {

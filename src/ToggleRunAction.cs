@@ -6,7 +6,7 @@ class ToggleRunAction : PermissionCommand
         {
             return;
         }
-        TreeItem item = AppGlobals.SelectedItem;
+        TreeItem item = AppGlobals.ActiveView;
         if (item.IsRelevant)
         {
             CodeWriter writer = new CodeWriter();
@@ -16,7 +16,7 @@ class ToggleRunAction : PermissionCommand
             item.EmitExit(writer);
             writer.NewLine();
             NodeFactory.Mode = 0;
-            CommandHub.AddNode(writer, item, item.Name, (ViewMode)1);
+            CommandHub.AddNode(writer, item, item.Name, (Options)1);
         }
     }
 }

@@ -5,6 +5,14 @@ internal partial class TokenChecker
 	/// </summary>
 	internal static bool IsKnownToken(uint token)
 	{
-		return TokenChecker.IsKnownToken(AppGlobals.sp._2(token));
+		return TokenChecker.IsKnownToken(AppGlobals.Session.FindByHash(token));
+	}
+
+	/// <summary>
+	/// Token.id is what the session's lookup gives when no known entry matched.
+	/// </summary>
+	internal static bool IsKnownToken(Token token)
+	{
+		return token != Token.id;
 	}
 }

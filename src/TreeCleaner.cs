@@ -15,4 +15,9 @@ internal partial class TreeCleaner {
 	    x++;
 	} while (y && x < 125);
     }
+
+    private static void Clean(System.Collections.ArrayList nodes)
+    {
+        throw new System.NotImplementedException();
+    }
 }

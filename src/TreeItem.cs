@@ -23,7 +23,7 @@ abstract partial class TreeItem
     internal virtual ModuleContext2 Scope { get  { return Parent.Scope; } }
     internal virtual int ImageIndex { get  { return 0; } }
     internal virtual bool IsExpandable { get  { return true; } }
-    internal virtual _521 Category { get  { return _521.ee; } }
+    internal virtual ItemCategory Category { get  { return ItemCategory.ee; } }
     internal virtual bool HasChildren { get  { return false; } }
 
     [System.Runtime.CompilerServices.SpecialName]
@@ -67,17 +67,51 @@ abstract partial class TreeItem
     /// </summary>
     internal void SaveChildren(Writer writer)
     {
-        writer.Write(unchecked((ushort)Children._1()));
-        for (int i = 0; i < Children._1(); ++i)
+        writer.Write(unchecked((ushort)Children.Count()));
+        for (int i = 0; i < Children.Count(); ++i)
         {
-            TreeItem child = Children._1(i);        
-            writer.Write(child.Kind);
+            TreeItem child = Children.GetItem(i);        
+            writer.Write((byte)child.Kind);
             child.Save(writer);
             child.SaveChildren(writer);
         }
     }
 
     internal virtual void Load(InputStream input) { }
+
+    /// <summary>
+    /// Makes an empty item of the kind SaveChildren wrote; its Load fills it.
+    /// </summary>
+    internal static TreeItem CreateItem(byte kind)
+    {
+        switch ((NodeKind2)kind)
+        {
+            case NodeKind2.Link: return new ObjectLinkNode();
+            case NodeKind2.Definition: return new DefinitionEntry();
+            case NodeKind2.StaticDefinition: return new StaticDefinitionEntry();
+            case NodeKind2.Field: return new ContentBlock();
+            case NodeKind2.StaticField: return new HeadingBlock();
+            case NodeKind2.ef: return new FieldItem();
+            case NodeKind2.eg: return new FlaggedFieldItem();
+            case NodeKind2.Method: return new NullNode();
+            case NodeKind2.StaticMethod: return new QuoteBlock();
+            case NodeKind2.ec: return new FieldNode();
+            case NodeKind2.ee: return new StaticFieldNode();
+            case NodeKind2.ea: return new ModelNode();
+            case NodeKind2.eb: return new ProxyNode();
+            case NodeKind2.ed: return new ValueItem();
+            case NodeKind2.Entry: return new EntryItem();
+            case NodeKind2.Object: return new ObjectSymbol();
+            case NodeKind2.PooledName: return new PooledNameSymbol();
+            case NodeKind2.Symbol: return new SymbolElement();
+            case NodeKind2.Array: return new ArrayElement();
+            case NodeKind2.Pointer: return new PointerElement();
+            case NodeKind2.Ref: return new RefElement();
+            case NodeKind2.Copied: return new CopiedNode();
+            case (NodeKind2)19: return new SavedItem();
+            default: throw new InvalidIndexException(kind);
+        }
+    }
 
     /// <summary>
     /// Must read exactly what SaveChildren wrote, in the same order. The kind byte picks the

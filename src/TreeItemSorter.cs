@@ -33,6 +33,16 @@ internal partial class TreeItemSorter {
 	    x = @as;
 	} while (@as < y);
     }
+    /// <summary>
+    /// Groups items by kind, then orders each group by name.
+    /// </summary>
+    private int Compare(TreeItem x, TreeItem y) {
+	int kind = (int)x.Kind - (int)y.Kind;
+	if (kind != 0) {
+	    return kind;
+	}
+	return string.Compare(x.Name, y.Name);
+    }
     internal void Sort(System.Collections.ArrayList x) {
 	// Lists with fewer than two items are already sorted and are left untouched.
 	if (x.Count > 1) {

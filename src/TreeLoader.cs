@@ -29,11 +29,11 @@ class TreeLoader
             if (!hidden)
             {
                 node.Collapse();
-                TreeNavigator2.cby.Nodes.Add(node);
-                TreeNavigator2.cby.SelectedNode = node;
+                TreeNavigator2.treeView.Nodes.Add(node);
+                TreeNavigator2.treeView.SelectedNode = node;
             }
-            CommandHub.Enqueue(node.Item);
-            AppGlobals._1(node.Item);
+            CommandHub.Enqueue((ModuleContext2)node.Item);
+            AppGlobals.SetActiveView(node.Item);
             return true;
         }
         catch (System.Exception ex)

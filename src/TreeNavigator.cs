@@ -7,12 +7,12 @@ internal partial class TreeNavigator
 	/// </summary>
 	internal static void Navigate(SelectedEntry x, bool y)
 	{
-		_1(x, y, false, true);
+		MarkEntry(x, y, false, true);
 	}
 
 	internal static void Navigate(SelectedEntry x, bool y, bool d)
 	{
-		_1(x, y, d, true);
+		MarkEntry(x, y, d, true);
 	}
 
 
@@ -34,13 +34,38 @@ internal partial class TreeNavigator
 	}
 
 	/// <summary>
-	/// Only the first depth entries of aia are removed from their parents.
+	/// Only the first Count entries of Items are removed from their parents.
 	/// </summary>
 	internal static void RemoveSelected()
 	{
-		for (int i = 0; i < NodeSelection.depth; i++)
+		for (int i = 0; i < NodeSelection.Count; i++)
 		{
-			NodeSelection.aia[i].ahx.RemoveChild(NodeSelection.aia[i]._1);
+			NodeSelection.Items[i].Next.RemoveChild(NodeSelection.Items[i].Entry);
 		}
+	}
+
+	internal static void MarkEntry(SelectedEntry x, bool y, bool d, bool e)
+	{
+		throw new System.NotImplementedException();
+	}
+
+	internal static void Select(SelectedEntry x, bool y)
+	{
+		throw new System.NotImplementedException();
+	}
+
+	internal static void Refresh()
+	{
+		throw new System.NotImplementedException();
+	}
+
+	internal static DataType _1(DataType x, bool y)
+	{
+		throw new System.NotImplementedException();
+	}
+
+	internal static void _1(SequenceNode3 x)
+	{
+		throw new System.NotImplementedException();
 	}
 }

@@ -30,14 +30,14 @@ internal class TreeNavigator2
         treeView.Size = new System.Drawing.Size(272, 317);
         treeView.AfterSelect += new TreeViewEventHandler(this.OnAfterSelect);
         
-        treeView.AddHandler(new _661(this.OnKey));
+        treeView.AddHandler(new TreeKeyHandler(this.OnKey));
         treeView.DoubleClick += new EventHandler(this.OnDoubleClick);
     }
 
     private void OnAfterSelect(object sender, TreeViewEventArgs e)
 	{
 		TreeItem item = (e.Node as TreeNodeItem).Item;
-        AppGlobals._1(item);
+        AppGlobals.SetActiveView(item);
 
         if (DisplayOptions.AutoDecompile)
         {

@@ -29,13 +29,13 @@ partial class TreeOptimizer
         for (int i = 0; i < nodes.Count - 1; i++)
         {
             CodeNode node = nodes[i] as CodeNode;
-            AssignNode assign = node as AssignNode;
+            ExpressionPair assign = node as ExpressionPair;
             if (assign != null)
             {
-                LocalRefNode target = assign.Target as LocalRefNode;
+                LocalRefNode target = assign.Head as LocalRefNode;
                 if (target != null)
                 {
-                    CollectRun(target, assign.Value, nodes, i);
+                    CollectRun(target, assign.Tail, nodes, i);
                     // targets and collectedValues are shared static lists that CollectRun is
                     // expected to refill on every call.
                     int count = targets.Count;
@@ -49,7 +49,7 @@ partial class TreeOptimizer
                             indices[k] = local.Index;
                             values[k] = collectedValues[k] as DataType;
                         }
-                        ArrayValueNode replacement = new ArrayValueNode(target.Source, target.Width, target.Flags, indices, values);
+                        ArrayValueNode replacement = new ArrayValueNode(target.Token, target.Width, target.Flags, indices, values);
                         NodeUtil.RemoveRange(nodes, i, count);
                         nodes.Insert(i, replacement);
                         changed = true;
@@ -70,4 +70,32 @@ partial class TreeOptimizer
     }
     private static System.Collections.ArrayList targets = new System.Collections.ArrayList();
     private static System.Collections.ArrayList collectedValues = new System.Collections.ArrayList();
+
+    /// <summary>
+    /// Collects the run of assignments that starts at index: each one's target must be a local of
+    /// the same kind (Token, Width and Flags) as the first. A statement that a jump leads to (one
+    /// with incoming links) ends the run, since merging it would lose its label.
+    /// </summary>
+    private static void CollectRun(LocalRefNode first, object value, System.Collections.ArrayList nodes, int index)
+    {
+        targets.Clear();
+        collectedValues.Clear();
+        targets.Add(first);
+        collectedValues.Add(value);
+        for (int i = index + 1; i < nodes.Count; i++)
+        {
+            ExpressionPair assign = nodes[i] as ExpressionPair;
+            if (assign == null || assign.children != null)
+            {
+                break;
+            }
+            LocalRefNode target = assign.Head as LocalRefNode;
+            if (target == null || target.Token != first.Token || target.Width != first.Width || target.Flags != first.Flags)
+            {
+                break;
+            }
+            targets.Add(target);
+            collectedValues.Add(assign.Tail);
+        }
+    }
 }

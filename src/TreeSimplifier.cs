@@ -29,7 +29,7 @@ internal class TreeSimplifier
 	{
 		for (int i = 0; i < nodes.Count; i++)
 		{
-			NodeGroup group = nodes[i] as NodeGroup;
+			ListNode group = nodes[i] as ListNode;
 			if (group != null)
 			{
 				ArrayList children = group.ChildNodes;
@@ -61,7 +61,7 @@ internal class TreeSimplifier
 				else if (children.Count == 2)
 				{
 					ConditionNode first = children[0] as ConditionNode;
-					NodeGroup rest = children[1] as NodeGroup;
+					ListNode rest = children[1] as ListNode;
 					if (first != null && rest != null)
 					{
 						CollapsedNode collapsed = new CollapsedNode(first.condition);

@@ -1,7 +1,7 @@
 internal class TripleSection : RecordBase {
 	internal TripleSection(ModuleContext context) : base(context) {
 	}
-	internal override BlockKind Kind {
+	internal override BlockKind RecordType {
 		get {
 			return BlockKind.Triples;
 		}

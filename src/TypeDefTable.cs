@@ -7,7 +7,7 @@ internal class TypeDefTable : RecordBase
 	{
 	}
 
-	internal override BlockKind TableId
+	internal override BlockKind RecordType
 	{
 		get
 		{
@@ -17,9 +17,9 @@ internal class TypeDefTable : RecordBase
 
 	internal override void ReadEntries(ByteReader x)
 	{
-		bool flag = Options.Heaps.HasLargeStrings();
+		bool flag = Options.HeaderInfo._3();
 		// Index1 and Index4 use the blob width, Index2 and Index3 the string width.
-		bool flag2 = Options.Heaps.HasLargeBlobs();
+		bool flag2 = Options.HeaderInfo._5();
 		for (int i = 0; i < Count; i++)
 		{
 			TypeDefTable.TypeDefRow row = new TypeDefTable.TypeDefRow();
@@ -53,17 +53,17 @@ internal class TypeDefTable : RecordBase
 		for (int i = 0; i < Count; i++)
 		{
 			ProjectData.ReferenceInfo info = new ProjectData.ReferenceInfo();
-			info.Major = y.ReadInt16();
-			info.Minor = y.ReadInt16();
-			info.Build = y.ReadInt16();
-			info.Revision = y.ReadInt16();
-			info.Flags = y.ReadUInt32();
+			info.Row = y.ReadInt16();
+			info.Column = y.ReadInt16();
+			info.Width = y.ReadInt16();
+			info.Height = y.ReadInt16();
+			info.Offset = y.ReadUInt32();
 			// Unneeded columns are still read so the reader stays aligned on the next row.
 			y.ReadCount(UseLongSize);
-			info.NameIndex = y.ReadCount(UseLongOffset);
+			info.Id = y.ReadCount(UseLongOffset);
 			y.ReadCount(UseLongOffset);
 			y.ReadCount(UseLongSize);
-			x.References.Add(info);
+			x.entries.Add(info);
 		}
 	}
 

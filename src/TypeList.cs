@@ -11,7 +11,7 @@ internal class TypeList
     /// </summary>
     private ArrayList items = new ArrayList();
     private static  NameSorter sorter = new NameSorter();
-    private static  _446 fullSorter = new _446();
+    private static  TreeItemSorter fullSorter = new TreeItemSorter();
 
 	[System.Runtime.CompilerServices.SpecialName]
 	internal TreeItem GetItem(int index) 
@@ -150,6 +150,6 @@ internal class TypeList
 
     internal void SortAll()
     {
-        fullSorter._1( items );
+        fullSorter.Sort( items );
     }
 }

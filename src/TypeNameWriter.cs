@@ -58,7 +58,7 @@ partial class TypeNameWriter
 	static void WriteArguments( CodeWriter writer, byte[] signature, EntryTable.EntryRecord entry )
 	{
 		// The shared reader is pointed at this signature, so the method is not reentrant.
-		reader.Buffer( signature );
+		reader.Buffer = signature;
 
 		bool first = true;
 
@@ -80,7 +80,7 @@ partial class TypeNameWriter
 				// Generic parameter records are stored next to each other, starting at
 				// entry.Start.
 				FlagRecordCollection.FlagRecord record = list[entry.Start + n2] as FlagRecordCollection.FlagRecord;
-				WriteValue( writer, record.ValueType, record.Length );
+				WriteValue( writer, record.Category, record.Length );
 			}
 		}
 
@@ -123,7 +123,7 @@ partial class TypeNameWriter
 	/// </summary>
 	static void WriteArguments( CodeWriter x, byte[] y, ModifierTable.ModifierEntry z )
 	{
-		reader.Buffer( y );
+		reader.Buffer = y;
 
 		// generic arguments
 		bool first = true;
@@ -143,8 +143,8 @@ partial class TypeNameWriter
 				{
 					x.Write( SyntaxTokens.SyntaxToken15 );
 				}
-				GenericParameterTable.GenericParameter parameter = list[z.Size + n2] as GenericParameterTable.GenericParameter;
-				WriteValue( x, parameter.ValueType, parameter.Length );
+				DataRecordTable.DataRecord parameter = list[z.Size + n2] as DataRecordTable.DataRecord;
+				WriteValue( x, parameter.SourceId, parameter.Position );
 			}
 		}
 
@@ -282,7 +282,7 @@ partial class TypeNameWriter
 	static void WriteBlobElementType( CodeWriter x, int y )
 	{
 		ByteBlobTable.ByteBlobEntry entry = ResourceTable.LabelsTable.entries[y] as ByteBlobTable.ByteBlobEntry;
-		blobReader.Buffer( entry.Data );
+		blobReader.Buffer = entry.Data;
 		// Skips the byte ahead of the element type, as in WriteArguments.
 		blobReader.Position++;
 		Token token = ReadElementType( blobReader );
@@ -400,5 +400,157 @@ partial class TypeNameWriter
 		}
 		
 		return KnownNames.ZeroName;
+	}
+
+	/// <summary>
+	/// Writes a custom attribute: its type name without the trailing suffix, then its arguments.
+	/// Flags is the constructor's CustomAttributeType tag (2 a method of this module, 3 a member
+	/// reference) and Offset the constructor's row.
+	/// </summary>
+	internal static void WriteAttribute( CodeWriter writer, ResourceTable2.ResourceEntry attribute )
+	{
+		byte[] data = attribute.Data;
+		if( data == null )
+		{
+			data = new byte[ 0 ];
+		}
+		if( attribute.Flags == 2 )
+		{
+			EntryTable.EntryRecord constructor = ResourceTable.EnumTable.entries[ attribute.Offset ] as EntryTable.EntryRecord;
+			DefinitionNode owner = constructor._1.Parent as DefinitionNode;
+			writer.Write( new ResourceName( TrimSuffix( NameBuilder.FormatTypeName( owner.Definition ) ) ) );
+			if( data.Length > 0 )
+			{
+				WriteArguments( writer, data, constructor );
+			}
+			return;
+		}
+		ModifierTable.ModifierEntry reference = ResourceTable.ConstantsTable.entries[ attribute.Offset ] as ModifierTable.ModifierEntry;
+		TypeRefTable.TypeRefRow type = ResourceTable.TypesTable.entries[ reference.DefinitionIndex ] as TypeRefTable.TypeRefRow;
+		writer.Write( new ResourceName( TrimSuffix( NameBuilder.FormatMemberName( type ) ) ) );
+		if( data.Length > 0 )
+		{
+			WriteArguments( writer, data, reference );
+		}
+	}
+
+	/// <summary>
+	/// The keyword of an element type read by ReadElementType; Other writes nothing.
+	/// </summary>
+	internal static void WriteElementType( CodeWriter writer, Token token )
+	{
+		IEmitItem keyword = GetElementKeyword( token );
+		if( keyword != null )
+		{
+			writer.Write( keyword );
+		}
+	}
+
+	/// <summary>
+	/// Reads one argument value of the given type from the shared reader and writes it as a literal.
+	/// An argument of a defined or referenced type is an enum: its int value is written with a cast
+	/// to that type (row index). object arguments carry their own element type first.
+	/// </summary>
+	internal static void WriteValue( CodeWriter writer, Token token, int index )
+	{
+		switch( token )
+		{
+			case Token.Bool:
+				writer.Write( reader.ReadByte() != 0 ? Keywords._122 : Keywords._42 );
+				return;
+			case Token.Char:
+				writer.Write( CharHelper._1( ( char ) reader.ReadUInt16() ) );
+				return;
+			case Token.SByte:
+				WriteNumber( writer, reader.ReadSByte(), false );
+				return;
+			case Token.Byte:
+				WriteNumber( writer, reader.ReadByte(), true );
+				return;
+			case Token.Short:
+				WriteNumber( writer, reader.ReadInt16(), false );
+				return;
+			case Token.UShort:
+				WriteNumber( writer, reader.ReadUInt16(), true );
+				return;
+			case Token.Int:
+				WriteNumber( writer, reader.ReadInt32(), false );
+				return;
+			case Token.UInt:
+				WriteNumber( writer, reader.ReadUInt32(), true );
+				return;
+			case Token.Long:
+				WriteNumber( writer, reader.ReadInt64(), false );
+				return;
+			case Token.ULong:
+				ulong value = reader.ReadUInt64();
+				writer.Write( new ResourceName( DisplayOptions.HexValues ? Prefix.Hex + value.ToString( "X" ) : value.ToString() ) );
+				return;
+			case Token.Float:
+				writer.Write( new ResourceName( NumberFormatter.FormatFloat( reader.ReadSingle() ) ) );
+				return;
+			case Token.Double:
+				writer.Write( new ResourceName( NumberFormatter.FormatDouble( reader.ReadDouble() ) ) );
+				return;
+			case Token.String:
+				WriteString( writer );
+				return;
+			case Token.DefinedType:
+			case Token.ReferencedType:
+				writer.Write( SyntaxTokens.SyntaxToken10 );
+				IlWriter._1( writer, token, index );
+				writer.Write( SyntaxTokens.SyntaxToken12 );
+				WriteNumber( writer, reader.ReadInt32(), false );
+				return;
+			case Token.Kind28:
+				WriteValue( writer, ReadElementType( reader ), 0 );
+				return;
+		}
+	}
+
+	/// <summary>
+	/// A SerString: compressed length, then UTF-8 bytes; 0xFF stands for null.
+	/// </summary>
+	static void WriteString( CodeWriter writer )
+	{
+		if( reader.Buffer[ reader.Position ] == 0xFF )
+		{
+			reader.Position++;
+			writer.Write( Keywords._77 );
+			return;
+		}
+		string text = reader.ReadString( ReadCompressedLength() );
+		writer.Write( new LiteralText( "\"" + NumberFormatter.EscapeString( text ) + "\"" ) );
+	}
+
+	static void WriteNumber( CodeWriter writer, long value, bool unsigned )
+	{
+		if( DisplayOptions.HexValues && ( unsigned || value >= 0 ) )
+		{
+			writer.Write( new ResourceName( Prefix.Hex + value.ToString( "X" ) ) );
+			return;
+		}
+		writer.Write( new ResourceName( value.ToString() ) );
+	}
+
+	static IEmitItem GetElementKeyword( Token token )
+	{
+		switch( token )
+		{
+			case Token.Bool: return Keywords.Bool;
+			case Token.Char: return Keywords.Char;
+			case Token.SByte: return Keywords.SByte;
+			case Token.Byte: return Keywords.Byte;
+			case Token.Short: return Keywords.Short;
+			case Token.UShort: return Keywords.UShort;
+			case Token.Int: return Keywords.Int;
+			case Token.UInt: return Keywords.UInt;
+			case Token.Long: return Keywords.Long;
+			case Token.ULong: return Keywords.ULong;
+			case Token.Float: return Keywords.Float;
+			case Token.Double: return Keywords.Double;
+			case Token.String: return Keywords.String;
+		}
+		return null;
 	}
 }

@@ -21,17 +21,17 @@ internal class TypeSignatureResolver : _153
     {
         if (si != null)
         {
-            int depth = DecodeState._3(_1);
-            BlockKind opTypesDepth = DecodeState.cww;
+            int depth = DecodeState.GetSignatureIndex(_1);
+            BlockKind opTypesDepth = DecodeState.CurrentKind;
 
             for (int i=0; i<si.Length; i++)
             {
                 DataType expTemp;
 
                 // Each slot gets its own binding index i. Slots are not interchangeable.
-                expTemp = si[i].Rebind( DecodeState._1( opTypesDepth , depth , i ) );
+                expTemp = si[i].Rebind( DecodeState.GetArgumentType( opTypesDepth , depth , i ) );
 
-                expTemp = DecodeState._2(expTemp);
+                expTemp = DecodeState.Simplify(expTemp);
 
                 si[i] = expTemp.NormalizeFinal();
             }

@@ -12,7 +12,7 @@ internal class TypeTokenLiteral : DataType
 	{
 		// The converter is applied on construction only; DeserializeBody reads the stored value as
 		// is.
-		this.Value = Converter._1(value);
+		this.Value = Converter.Resolve(value);
 	}
 	internal override NodeKind Type
 	{

@@ -5,7 +5,7 @@ internal class TypedList : RecordBase
 	{
 	}
 
-	internal override BlockKind Kind
+	internal override BlockKind RecordType
 	{
 		get
 		{

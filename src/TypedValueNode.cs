@@ -7,6 +7,7 @@ using System.Diagnostics.SymbolStore;
 class TypedValueNode : DataType
 {
 	internal DataType Inner;
+	internal PrimitiveType ConversionType;
 
 	internal TypedValueNode () { }
 
@@ -27,7 +28,7 @@ class TypedValueNode : DataType
 		x.Write( Keywords.Checked );
 		x.Write( SyntaxTokens.SyntaxToken10 );
 		x.Write( SyntaxTokens.SyntaxToken10 );
-		ConversionNode.WriteTypeName( x, ConversionType );
+		CoercionNode.WriteTypeName( x, ConversionType );
 		x.Write( SyntaxTokens.SyntaxToken12 );
 		Inner.Emit( x );
 		x.Write( SyntaxTokens.SyntaxToken12 );
@@ -37,14 +38,14 @@ class TypedValueNode : DataType
 	{
 		// The type is written first and then the inner node; DeserializeBody reads them back in
 		// this order.
-		x.Write( ConversionType );
+		x.Write( (byte) ConversionType );
 		Inner.Serialize( x );
 	}
 
 	internal override void DeserializeBody( ByteReader x )
 	{
 		// The conversion type is held in a single byte.
-		ConversionType = x.ReadByte();
+		ConversionType = (PrimitiveType) x.ReadByte();
 		Inner = NodeFactory.ReadNode( x );
 	}
 

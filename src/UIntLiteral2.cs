@@ -24,7 +24,7 @@ internal class UIntLiteral2 : DataType
 		// Hex mode writes uppercase digits after the prefix; for example 255 becomes FF.
 		if (DisplayOptions.HexValues)
 		{
-			writer._1(new ResourceName(Prefix.aaa + this.Value.ToString("X")));
+			writer._1(new ResourceName(Prefix.Hex + this.Value.ToString("X")));
 		}
 		else
 		{

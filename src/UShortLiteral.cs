@@ -2,6 +2,7 @@ using System;
 internal partial class UShortLiteral : DataType
 {
 	internal ushort Value;
+	internal byte cvk;
 	private static string prefixText;
 	internal UShortLiteral()
 	{
@@ -27,6 +28,13 @@ internal partial class UShortLiteral : DataType
 		{
 			return true;
 		}
+	}
+	/// <summary>
+	/// Written as the prefix text followed by the number.
+	/// </summary>
+	internal override void Emit(CodeWriter writer)
+	{
+		writer.Write(new ResourceName(UShortLiteral.prefixText + this.Value.ToString()));
 	}
 	internal override void SerializeBody(Writer writer)
 	{

@@ -11,10 +11,10 @@ internal class UnsignedLongConstant : DataType
   }
   internal override void Emit(CodeWriter writer)
   {
-    // In hex mode the value gets the Prefix.aaa prefix and no padding, so 255 shows as the prefix
+    // In hex mode the value gets the Prefix.Hex prefix and no padding, so 255 shows as the prefix
     // followed by "FF".
     if (DisplayOptions.HexValues)
-      writer._1(new ResourceName(Prefix.aaa + Value.ToString("X")));
+      writer._1(new ResourceName(Prefix.Hex + Value.ToString("X")));
     else
       writer._1(new ResourceName(Value.ToString()));
   }

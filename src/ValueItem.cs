@@ -4,6 +4,7 @@ partial class ValueItem : TreeItem
     /// Tree item for a value. Name goes through the shared string store by NameId.
     /// </summary>
     internal int NameId;
+    internal byte Flags;
     internal int Offset;
     internal bool IsLocked;
     internal bool IsHidden;
@@ -14,7 +15,7 @@ partial class ValueItem : TreeItem
     {
         get
         {
-            return AppGlobals.so._1(NameId);
+            return AppGlobals.Options.GetAt(NameId);
         }
 
         set
@@ -24,7 +25,7 @@ partial class ValueItem : TreeItem
     }
 
     internal override NodeKind2 Kind { get  { return NodeKind2.ed; } }
-    internal override int ImageIndex { get  { return Icons._7; } }
+    internal override int ImageIndex { get  { return Icons.ImageIndex7; } }
     internal override bool IsExpandable { get  { return false; } }
     internal override bool HasChildren { get  { return true; } }
 

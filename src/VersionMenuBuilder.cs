@@ -4,6 +4,7 @@ partial class VersionMenuBuilder
     private System.Collections.ArrayList versionNames;
     private System.Collections.ArrayList sortedNames;
     private string basePath;
+    private int LoadingLibrary;
     /// <summary>
     /// Lists the installed framework version folders, then adds three library menu items numbered 1
     /// to 3.
@@ -17,10 +18,10 @@ partial class VersionMenuBuilder
         basePath = null;
         FindVersions();
         System.Text.StringBuilder text = new System.Text.StringBuilder(100);
-        AddMenuItem(text, Toolbar.VersionMenu, 1, Strings.FirstLibraryName(), new System.EventHandler(OnFirstLibrary));
-        AddMenuItem(text, Toolbar.VersionMenu, 2, Strings.SecondLibraryName(), new System.EventHandler(OnSecondLibrary));
-        AddMenuItem(text, Toolbar.VersionMenu, 3, Strings.ThirdLibraryName(), new System.EventHandler(OnThirdLibrary));
-        Toolbar.VersionMenu.Visible = true;
+        AddMenuItem(text, Toolbar.SubMenu1, 1, Strings.FirstLibraryName(), new System.EventHandler(OnFirstLibrary));
+        AddMenuItem(text, Toolbar.SubMenu1, 2, Strings.SecondLibraryName(), new System.EventHandler(OnSecondLibrary));
+        AddMenuItem(text, Toolbar.SubMenu1, 3, Strings.ThirdLibraryName(), new System.EventHandler(OnThirdLibrary));
+        Toolbar.SubMenu1.Visible = true;
     }
     private void AddMenuItem(System.Text.StringBuilder text, MenuEntry menu, int number, string name, System.EventHandler handler)
     {
@@ -71,12 +72,12 @@ partial class VersionMenuBuilder
                 basePath = (string)directories[0] + "\\";
                 return;
             }
-            GlobalForms.ListWindow.Fill(sortedNames, Strings.ChooseVersionCaption());
+            GlobalForms.ListWindow.Populate(sortedNames, Strings.ChooseVersionCaption());
             GlobalForms.ListWindow.ShowDialog();
             System.Windows.Forms.Application.DoEvents();
             // The dialog lists sortedNames, so the chosen name is looked up in versionNames to
             // find its matching entry in directories.
-            int selected = GlobalForms.ListWindow.Choices.SelectedIndex;
+            int selected = GlobalForms.ListWindow.listBox.SelectedIndex;
             string name = (string)sortedNames[selected];
             // If no name matches, this falls back to the first directory.
             int found = 0;

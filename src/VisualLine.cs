@@ -53,7 +53,7 @@ internal class VisualLine
 		{
 			usedRuns = 0;
 			VisualRun run = NextRun();
-			run.InitializeSegment(0, 0, IndentInstruction.Create(a), RunStyle.Padding);
+			run.InitializeSegment(0, 0, IndentInstruction.GetIndent(a), RunStyle.Padding);
 			RunCount = 1;
 			return;
 		}
@@ -80,7 +80,7 @@ internal class VisualLine
 		if (column <= lastColumn)
 		{
 			VisualRun padding = NextRun();
-			padding.InitializeSegment(CurrentX(), column, IndentInstruction.Create(lastColumn - column + 1), RunStyle.Padding);
+			padding.InitializeSegment(CurrentX(), column, IndentInstruction.GetIndent(lastColumn - column + 1), RunStyle.Padding);
 		}
 		RunCount = usedRuns;
 	}

@@ -10,6 +10,8 @@ internal partial class VisualRun
 
 	internal int Kind;
 
+	internal RunStyle style;
+
 	internal VisualRun()
 	{
 	}

@@ -13,7 +13,7 @@ class WrappedExpression : DataType
         this.Operand = operand;
         // The code is converted on construction, while DeserializeBody stores the value exactly as
         // read.
-        Code = Converter._1(code);
+        Code = Converter.Resolve(code);
     }
 
     internal override NodeKind Type { get  { return NodeKind.er; } }
@@ -50,7 +50,7 @@ class WrappedExpression : DataType
 
     internal override DataType Normalize()
     {
-        Operand = DecodeState._2(Operand);
+        Operand = DecodeState.Simplify(Operand);
         Operand = Operand.Normalize();
         return this;
     }

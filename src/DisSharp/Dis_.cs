@@ -5,7 +5,7 @@ internal class RowTable : RecordBase {
     }
 
     // Properties
-    internal override BlockKind TableId {
+    internal override BlockKind RecordType {
         get {
             return BlockKind.Assembly;
         }
@@ -69,6 +69,33 @@ internal partial class ListingWriter {
         }
     }
 
+    /// <summary>
+    /// Lists the methods whose body could not be read or decompiled, one a line: the method's name,
+    /// then the reason kept in its record (listing texts 1 to 4 for LoadStatus 1 to 4).
+    /// </summary>
+    internal static void _1(CodeWriter writer) {
+        System.Collections.ArrayList records = ResourceTable.EnumTable.entries;
+        for (int i = 1; i < records.Count; i++) {
+            EntryTable.EntryRecord record = records[i] as EntryTable.EntryRecord;
+            if (!record.HasFlag4096()) {
+                continue;
+            }
+            writer.NewLine();
+            writer.Write(new ResourceName(NameBuilder.FormatParamName(record)));
+            writer.Write(SyntaxTokens.SyntaxToken18);
+            writer.Write(new ResourceName(ListingWriter.GetReason(record.dbz)));
+        }
+    }
+
+    private static string GetReason(byte status) {
+        switch (status) {
+            case 1: return listingText1;
+            case 2: return listingText2;
+            case 3: return listingText3;
+            default: return listingText4;
+        }
+    }
+
     // Fields
     private static string listingText1 = Strings._229();
     private static string listingText2 = Strings._102();
@@ -79,7 +106,7 @@ internal class FloatOperandNode : BranchBase {
     // Methods
     internal FloatOperandNode(int position, Owner owner, float value) {
         offset = position;
-        gd = owner;
+        this.owner = owner;
         this.Value = value;
     }
     internal override void EmitJump(CodeWriter writer) {
@@ -93,7 +120,7 @@ internal class SessionSaver : LoadedStateGuard {
     // Methods
     public SessionSaver() { }
 
-    internal override void Save(object parameter) {
+    internal override void Execute(object parameter) {
         // Nothing is saved when the command hub is empty; non-persistent views are also skipped.
         if (CommandHub.IsEmpty()) {
             return;
@@ -104,7 +131,7 @@ internal class SessionSaver : LoadedStateGuard {
             // put back to 0 afterwards.
             NodeFactory.wa = 1;
             CodeWriter writer = MethodCompiler.Compile(view, false);
-            CommandHub.AddNode(writer, view, MethodCompiler.root.Name, _637.Listing);
+            CommandHub.AddNode(writer, view, MethodCompiler.root.Name, Options.Listing);
             NodeFactory.wa = 0;
         }
     }
@@ -154,7 +181,7 @@ internal class PairListNode : CodeNode {
             AttributeTable.AttributeEntry entry = ResourceTable.TagsTable.entries[AppGlobals.Layout.Extent + index.Value] as AttributeTable.AttributeEntry;
             writer._2(Keywords._135);
             writer._1(SyntaxTokens.SyntaxToken10);
-            IlWriter._1(writer, entry.hk, entry.Offset, entry.Level);
+            IlWriter._1(writer, entry.Kind, entry.Offset, entry.Level);
             this.LeftNodes[i].Emit(writer);
             writer._1(SyntaxTokens.SyntaxToken28);
             this.RightNodes[i].Emit(writer);
@@ -236,7 +263,7 @@ internal class EmptyHandler : ConfigurableCommand {
     // Methods
     public EmptyHandler() { }
 
-    internal override void Handle(object parameter) {
+    internal override void Execute(object parameter) {
     }
 }
 internal partial class TreeInitializer {
@@ -253,8 +280,77 @@ internal partial class TreeInitializer {
         TreeInitializer._1(CacheRegistry.Current, builder.RootGroup);
     }
 
+    /// <summary>
+    /// Gives the scope one sub-scope per child of the layout group: a group without children
+    /// becomes a leaf over the statements that begin inside its instruction range, a group with
+    /// children gets its range later from its sub-scopes (IndexAssigner2). A leaf without any
+    /// statement is marked ddv so that it is left out.
+    /// </summary>
+    private static void _1(Config config, LayoutGroup group) {
+        if (group.Segments == null) {
+            return;
+        }
+        if (config == CacheRegistry.Current) {
+            TreeInitializer.MapStatements();
+        }
+        config.ddt = new System.Collections.ArrayList();
+        for (int i = 0; i < group.Segments.Count; i++) {
+            LayoutGroup segment = group.Segments[i] as LayoutGroup;
+            Config child;
+            if (segment.Segments == null) {
+                int first = TreeInitializer.FirstStatement(segment.Start);
+                int last = TreeInitializer.FirstStatement(segment.End + 1) - 1;
+                if (first > last) {
+                    child = new Config((int)segment.czn);
+                    child.ddv = true;
+                } else {
+                    child = new Config((int)segment.czn, first, last);
+                }
+            } else {
+                child = new Config((int)segment.czn);
+                TreeInitializer._1(child, segment);
+            }
+            child.Group = segment;
+            config.ddt.Add(child);
+        }
+    }
+
+    /// <summary>
+    /// Records, for each pending statement in order, the index of the instruction it begins at
+    /// (its anchor in CacheRegistry.Defined).
+    /// </summary>
+    private static void MapStatements() {
+        System.Collections.Hashtable indexes = new System.Collections.Hashtable();
+        for (int i = 0; i < TreeInitializer.nodes.Count; i++) {
+            indexes[TreeInitializer.nodes[i]] = i;
+        }
+        System.Collections.ArrayList pending = CacheRegistry.Pending;
+        TreeInitializer.starts = new int[pending.Count];
+        int previous = 0;
+        for (int i = 0; i < pending.Count; i++) {
+            object anchor = CacheRegistry.Defined[pending[i]];
+            // A statement without an anchor keeps the place of the one before it.
+            if (anchor != null && indexes.ContainsKey(anchor)) {
+                previous = (int)indexes[anchor];
+            }
+            TreeInitializer.starts[i] = previous;
+        }
+    }
+
+    /// <summary>
+    /// The first statement that begins at or after the instruction index.
+    /// </summary>
+    private static int FirstStatement(int index) {
+        int i = 0;
+        while (i < TreeInitializer.starts.Length && TreeInitializer.starts[i] < index) {
+            i++;
+        }
+        return i;
+    }
+
     // Fields
     private static System.Collections.ArrayList nodes;
+    private static int[] starts;
 }
 internal partial class ManifestResourceTable : RecordBase {
     // Methods
@@ -263,7 +359,7 @@ internal partial class ManifestResourceTable : RecordBase {
     }
 
     // Properties
-    internal override BlockKind TableId {
+    internal override BlockKind RecordType {
         get {
             return BlockKind.ManifestResource;
         }
@@ -274,8 +370,8 @@ internal partial class ManifestResourceTable : RecordBase {
         bool wideIndex = Options.HeaderInfo._3();
         // The implementation index is read wide only when both readers report true. ComputeSize
         // uses the same test, so the row size matches what is read.
-        bool wideImplementation = Options.Section37Reader._4() && Options.Section34Reader._4();
-        Options.Section38Reader._4();
+        bool wideImplementation = Options.Section37Reader.FitsIn14Bits() && Options.Section34Reader.FitsIn14Bits();
+        Options.Section38Reader.FitsIn14Bits();
         for (int i = 0; i < Count; i++) {
             ManifestResourceTable.ResourceRecord record = new ManifestResourceTable.ResourceRecord();
             record.Index = reader.ReadInt32();
@@ -308,8 +404,8 @@ internal partial class ManifestResourceTable : RecordBase {
         }
     }
     internal override void ComputeSize() {
-        this.useWideImplementation = Options.Section37Reader._4() && Options.Section34Reader._4();
-        Options.Section38Reader._4();
+        this.useWideImplementation = Options.Section37Reader.FitsIn14Bits() && Options.Section34Reader.FitsIn14Bits();
+        Options.Section38Reader.FitsIn14Bits();
         // 8 covers the two fixed 4-byte fields, Index and Token.
         ComputedSize = 8 + this.GetIndexSize(UseLongOffset) + this.GetIndexSize(this.useWideImplementation);
     }
@@ -317,6 +413,7 @@ internal partial class ManifestResourceTable : RecordBase {
     // Nested Types
     internal partial class ResourceRecord {
         // Fields
+        internal _370 aim;
         internal int Index;
         internal uint Token;
         internal int Primary;
@@ -333,7 +430,7 @@ internal class ShortOperandNode : BranchBase {
     // Methods
     internal ShortOperandNode(int position, Owner owner, ushort value) {
         offset = position;
-        gd = owner;
+        this.owner = owner;
         this.Value = value;
     }
     internal override void EmitJump(CodeWriter writer) {
@@ -501,7 +598,7 @@ namespace DisSharp {
 internal partial class CoercionNode : DataType {
     // Methods
     internal CoercionNode() { }
-    internal CoercionNode(DataType operand, _303 kind) {
+    internal CoercionNode(DataType operand, PrimitiveType kind) {
         this.Operand = operand;
         this.bim = kind;
     }
@@ -521,17 +618,17 @@ internal partial class CoercionNode : DataType {
     // Methods
     internal override void Emit(CodeWriter writer) {
         writer._1(SyntaxTokens.SyntaxToken10);
-        CoercionNode._1(writer, this.bim);
+        CoercionNode.WriteTypeName(writer, this.bim);
         writer._1(SyntaxTokens.SyntaxToken12);
         this.Operand.Emit(writer);
     }
     internal override void SerializeBody(Writer writer) {
-        // The kind is stored as one byte, so _303 values must fit in 0 to 255 to round-trip.
+        // The kind is stored as one byte, so PrimitiveType values must fit in 0 to 255 to round-trip.
         writer.Write((byte)this.bim);
         this.Operand.Serialize(writer);
     }
     internal override void DeserializeBody(ByteReader reader) {
-        this.bim = (_303)reader.ReadByte();
+        this.bim = (PrimitiveType)reader.ReadByte();
         this.Operand = NodeFactory._2(reader);
     }
     /// <summary>
@@ -539,9 +636,9 @@ internal partial class CoercionNode : DataType {
     /// coercion is dropped and the operand replaces this node.
     /// </summary>
     internal override DataType Normalize() {
-        this.Operand = DecodeState._2(this.Operand);
+        this.Operand = DecodeState.Simplify(this.Operand);
         this.Operand = this.Operand.Normalize();
-        Token token = DecodeState._1(this.Operand);
+        Token token = DecodeState.GetToken(this.Operand);
         if (this._1(token)) {
             return this.Operand;
         }
@@ -584,6 +681,13 @@ internal class LabelInstruction {
         ResourceName name = new ResourceName(LabelInstruction.builder.ToString());
         LabelInstruction.labelNames.Add(key, name);
         return name;
+    }
+
+    /// <summary>
+    /// The label of the i-th entry of a list (prefix, number, suffix).
+    /// </summary>
+    internal static ResourceName Create(int index) {
+        return LabelInstruction.GetLabelName(index);
     }
 
     // Fields
@@ -683,8 +787,8 @@ internal class IndexAssigner2 {
                 group.ddq = IndexAssigner2.FindFirstIndex(group);
                 group.ddr = IndexAssigner2.FindLastIndex(group);
             }
-            group._3 = group.ddq;
-            group._4 = group.ddr;
+            group.Low = group.ddq;
+            group.High = group.ddr;
             if (group.ddt != null) {
                 IndexAssigner2.AssignIndices(group.ddt);
             }
@@ -748,7 +852,7 @@ internal class MethodTable : RecordBase {
     }
 
     // Properties
-    internal override BlockKind TableId {
+    internal override BlockKind RecordType {
         get {
             return BlockKind.MethodDef;
         }
@@ -758,7 +862,7 @@ internal class MethodTable : RecordBase {
     internal override void ReadEntries(ByteReader reader) {
         bool wideIndex = Options.HeaderInfo._3();
         bool wideSizeIndex = Options.HeaderInfo._5();
-        bool wideExtentIndex = Options.Section9Reader._2();
+        bool wideExtentIndex = Options.Section9Reader.FitsIn16Bits();
         for (int i = 0; i < Count; i++) {
             MethodTable.MethodRecord record = new MethodTable.MethodRecord();
             record.Index = reader.ReadInt32();
@@ -776,7 +880,7 @@ internal class MethodTable : RecordBase {
     internal override void ComputeSize() {
         // useWideExtent is only set here, and the ReadEntries overload that fills LookupTables
         // reads with it, so ComputeSize must run before that overload.
-        this.useWideExtent = Options.Section9Reader._2();
+        this.useWideExtent = Options.Section9Reader.FitsIn16Bits();
         ComputedSize = 8 + this.GetIndexSize(UseLongSize) + this.GetIndexSize(UseLongOffset) + this.GetIndexSize(this.useWideExtent);
     }
     internal void ReadEntries(EntryTable table, ByteReader reader, LookupTables lookup) {

@@ -16,17 +16,17 @@ class UndoTrimmer
 	static void TrimToCurrent()
 	{
 		// Needs at least one frame: locals_index must be 1 or more.
-		CodeNode current = FrameStack.locals[FrameStack.locals_index - 1].Node;
+		CodeNode current = NodeWalker.nodes[NodeWalker.queueCount - 1].Node;
 
 		// Is the element in the parenting tree automatically
-		int count = NodeSelection.auto_element_count - 1;
+		int count = NodeSelection.Count - 1;
 		// Searches from the top down. If the node is absent, count ends at -1 and the stack is
 		// emptied.
-		while ((count >= 0) && (NodeSelection.auto_element_stack[count].node != current))
+		while ((count >= 0) && (NodeSelection.Items[count].Entry != current))
 			count--;
 
 		// Find the total number of parent elements
-		NodeSelection.auto_element_count = count + 1;
+		NodeSelection.Count = count + 1;
 	}
 
 	/// <summary>
@@ -35,18 +35,18 @@ class UndoTrimmer
 	/// </summary>
 	static bool TrimNested()
 	{
-		CodeNode current = FrameStack.locals[FrameStack.locals_index - 1].Node;
+		CodeNode current = NodeWalker.nodes[NodeWalker.queueCount - 1].Node;
 		// The limit moves with the stack depth. For example, Counter 100 with 5 entries gives 105.
-		int limit = SharedState.Counter + NodeSelection.auto_element_count;
+		int limit = SharedState.Counter + NodeSelection.Count;
 
 		// Update all automatically added elements for containment
-		for (int index = NodeSelection.auto_element_count - 2; index >= 0; index--)
+		for (int index = NodeSelection.Count - 2; index >= 0; index--)
 		{
 			// Get the current candidate and check for enough indent
-			SelectionEntry candidate = NodeSelection.auto_element_stack[index];
-			if ((candidate.node.stamp > limit) && (candidate.node != current))
+			_268 candidate = NodeSelection.Items[index];
+			if ((candidate.Entry.stamp > limit) && (candidate.Entry != current))
 			{
-				NodeSelection.auto_element_count = index + 1;
+				NodeSelection.Count = index + 1;
 				return true;
 			}
 		}
@@ -104,60 +104,69 @@ abstract class CommandBase
 		ItemCommand03 = Register(new SaveTextCommand());
 		ItemCommand04 = Register(new ItemAction04());
 		ItemCommand05 = Register(new RunCommand());
-		ItemCommand06 = Register(new ItemAction06());
+		ItemCommand06 = Register(new ConfirmAndApplyCommand());
 		ItemCommand07 = Register(new CloseLogCommand());
 		ItemCommand08 = Register(new ItemAction08());
 		ItemCommand09 = Register(new RefreshCommand());
-		ItemCommand10 = Register(new ItemAction10());
-		ItemCommand11 = Register(new ItemAction11());
-		ItemCommand12 = Register(new ItemAction12());
-		ItemCommand13 = Register(new ItemAction13());
+		ItemCommand10 = Register(new ToggleViewCommand());
+		ItemCommand11 = Register(new ToggleFullNamesCommand());
+		ItemCommand12 = Register(new ToggleHexValuesCommand());
+		ItemCommand13 = Register(new ToggleFlagCommand());
 		ItemCommand14 = Register(new ToggleOptionAction());
 		ItemCommand15 = Register(new ToggleCommand());
-		ItemCommand16 = Register(new ItemAction16());
-		ItemCommand17 = Register(new ItemAction17());
+		ItemCommand16 = Register(new EmptyCommand());
+		ItemCommand17 = Register(new EmptyHandler());
 		ItemCommand18 = Register(new DefaultWalker());
-		ItemCommand19 = Register(new ItemAction19());
-		ItemCommand20 = Register(new ItemAction20());
+		ItemCommand19 = Register(new DisablePermissionCommand());
+		ItemCommand20 = Register(new CheckCommand());
 		ItemCommand21 = Register(new ItemAction21());
 		ItemCommand22 = Register(new LayoutCommand());
-		ItemCommand23 = Register(new ItemAction23());
+		ItemCommand23 = Register(new EnablePermissionCommand());
 		ItemCommand24 = Register(new RestartCommand());
-		ItemCommand25 = Register(new ItemAction25());
-		ItemCommand26 = Register(new ItemAction26());
+		ItemCommand25 = Register(new SelectNodeCommand());
+		ItemCommand26 = Register(new ReindexCommand());
 		ItemCommand27 = Register(new ExportCommand());
-		ItemCommand28 = Register(new ItemAction28());
-		ItemCommand29 = Register(new ItemAction29());
-		ItemCommand30 = Register(new ItemAction30());
+		ItemCommand28 = Register(new OpenFileCommand());
+		ItemCommand29 = Register(new AssemblyInfoCommand());
+		ItemCommand30 = Register(new ExportListCommand());
 		ItemCommand31 = Register(new AssemblyListingCommand());
-		ItemCommand32 = Register(new ItemAction32());
+		ItemCommand32 = Register(new ShowSaveCommand());
 		ItemCommand33 = Register(new DecompileSelectedCommand());
-		ItemCommand34 = Register(new ItemAction34());
+		ItemCommand34 = Register(new SessionSaver());
 		ItemCommand35 = Register(new DecompileWithFlagCommand());
 		ItemCommand36 = Register(new ExportSelectedCommand());
 		ItemCommand37 = Register(new DerivedLoadedStateGuard());
 		ItemCommand38 = Register(new ShowSelectedItemCommand());
 		ItemCommand39 = Register(new ToggleRunAction());
 		ItemCommand40 = Register(new DeferredTask());
-		ItemCommand41 = Register(new ItemAction41());
-		ItemCommand42 = Register(new ItemAction42());
-		ItemCommand43 = Register(new ItemAction43());
-		ItemCommand44 = Register(new ItemAction44());
+		ItemCommand41 = Register(new ExecuteCommand());
+		ItemCommand42 = Register(new ShowDialogCommand2());
+		ItemCommand43 = Register(new NoopCommand());
+		ItemCommand44 = Register(new NoopCommand());
 		ItemCommand45 = Register(new NoopCommand());
-		ItemCommand46 = Register(new ItemAction46());
-		ItemCommand47 = Register(new ItemAction47());
+		ItemCommand46 = Register(new NoopCommand());
+		ItemCommand47 = Register(new NoopCommand());
 		ItemCommand48 = Register(new OptionsDialogCommand());
-		ItemCommand49 = Register(new ItemAction49());
+		ItemCommand49 = Register(new DefaultCommand1());
 		ItemCommand50 = Register(new ItemAction50());
 		ItemCommand51 = Register(new OpenHelpAction());
-		ItemCommand52 = Register(new ItemAction52());
-		ItemCommand53 = Register(new ItemAction53());
+		ItemCommand52 = Register(new StartProcessCommand());
+		ItemCommand53 = Register(new DefaultCommand2());
 	}
 
 	private static CommandBase Register(CommandBase item)
 	{
 		CommandList.Add(item);
 		return item;
+	}
+
+	/// <summary>
+	/// Called once the main window is built: every command takes the enabled state that fits the
+	/// empty start-up state.
+	/// </summary>
+	internal static void Initialize()
+	{
+		ExecuteAll();
 	}
 
 	internal virtual void Reset() { }
@@ -280,13 +289,33 @@ class ShowDialogCommand : AlwaysEnabledCommand
 			TreeLoader.Open(dialog.SelectedPath()))
 		{
 			// We have successfully loaded the file so add to list
-			Resources2.RecentFiles.AddFile(dialog.SelectedPath());
+			Resources2.ActionCatalog.AddFile(dialog.SelectedPath());
 		}
 	}
 }
 
 class NullHolder
 {
+	/// <summary>
+	/// Numbers the nodes in the order StatementSerializer writes them (each node, then its
+	/// children), from next on, so a reference written as a stamp (Container2, SelectedEntry...)
+	/// is the position the reader gives the node. Returns the next free number.
+	/// </summary>
+	internal static int _1(ArrayList nodes, int next)
+	{
+		for (int index = 0; index < nodes.Count; index++)
+		{
+			CodeNode node = nodes[index] as CodeNode;
+			node.stamp = (ushort)next;
+			next++;
+			ArrayList children = node.ChildNodes;
+			if (children != null)
+			{
+				next = _1(children, next);
+			}
+		}
+		return next;
+	}
 }
 
 class ControlHelper
@@ -306,11 +335,11 @@ class ControlHelper
 
 	internal static void SetTextByName(string name, string text)
 	{
-		TypeList items = AppGlobals.RootItem.Children;
+		TypeList items = AppGlobals.Project.Children;
 		// Sets the text of every root child with that name, not just the first match.
 		for (int index = 0; index < items.Count(); index++)
 		{
-			TreeItem item = items.ItemAt(index);
+			TreeItem item = items.GetItem(index);
 			if (item.Name == name)
 				item.GuiNode.Text = text;
 		}
@@ -319,6 +348,37 @@ class ControlHelper
 	private static void SetName(TreeItem item, string name, string suffix)
 	{
 		item.Name = name + suffix;
+	}
+
+	/// <summary>
+	/// Shows the item's current name on its tree node, if it has one.
+	/// </summary>
+	internal static void RefreshItem(TreeItem item)
+	{
+		if (item.GuiNode != null)
+			item.GuiNode.Text = item.GetDisplayName();
+	}
+
+	internal static void RenameItem(TreeItem item, string name)
+	{
+		item.Name = name;
+		RefreshItem(item);
+	}
+
+	/// <summary>
+	/// Name setter of the items whose name lives in the shared name store: stores the new name
+	/// there and refreshes the tree node.
+	/// </summary>
+	internal static void Rename(PooledNameSymbol item, string name)
+	{
+		AppGlobals.Options.SetAt(item.NameIndex, name);
+		RefreshItem(item);
+	}
+
+	internal static void _1(ValueItem item, string name)
+	{
+		AppGlobals.Options.SetAt(item.NameId, name);
+		RefreshItem(item);
 	}
 
 	private static string text1 = Strings.Text478();
@@ -335,14 +395,14 @@ class BindingPatcher
 	/// Index 0 is left as is, and only entries 1 to count - 1 are unwrapped; count must not exceed
 	/// values.Length.
 	/// </summary>
-	private static bool PatchArguments(CallInfo info, int count, DataType[] values)
+	private static bool PatchArguments(CallExpression info, int count, DataType[] values)
 	{
 		for (int index = 1; index < count; index++)
 		{
 			values[index] = Unwrap(values[index]);
 		}
 
-		ResolverState.Current = new TypeSignatureResolver(info.Target, values);
+		ResolverState.Current = new TypeSignatureResolver(info.Token, values);
 		return true;
 	}
 
@@ -352,18 +412,18 @@ class BindingPatcher
 	/// </summary>
 	private static bool TryMatch(int position, int value)
 	{
-		Statement statement = StatementList.Items[position] as Statement;
+		ExpressionPair statement = SharedState.Items[position] as ExpressionPair;
 		if (statement == null)
 			return false;
 
-		IndexNode index = statement.Left as IndexNode;
+		IndexNode index = statement.Head as IndexNode;
 		if (index == null)
 			return false;
 
 		if (index.Value != value)
 			return false;
 
-		ArgumentList list = statement.Right as ArgumentList;
+		CallExpression list = statement.Tail as CallExpression;
 		if (list == null)
 			return false;
 
@@ -389,14 +449,14 @@ abstract class ResourceTable
 	internal RecordContext Source;
 	internal static StringPool StringsTable;
 	internal static TableBuilder SectionsTable;
-	internal static MemberDefTable TypesTable;
+	internal static TypeRefTable TypesTable;
 	internal static ByteRecordStore MethodsTable;
 	internal static Layout FieldsTable;
 	internal static EventRecordTable EventsTable;
 	internal static PropertyRecordTable PropertiesTable;
 	internal static EntryTable EnumTable;
 	internal static FlagRecordCollection ResourcesTable;
-	internal static ExportRecordTable ExportsTable;
+	internal static TableSerializer ExportsTable;
 	internal static RefTable ImportsTable;
 	internal static ModifierTable ConstantsTable;
 	internal static DataRecordTable DataTable;
@@ -408,8 +468,8 @@ abstract class ResourceTable
 	internal static ULongTable OffsetsTable;
 	internal static ByteBlobTable LabelsTable;
 	internal static AttributeTable TagsTable;
-	internal static ScopeRecordTable ScopesTable;
-	internal static NameRecordTable NamesTable;
+	internal static RangeTable ScopesTable;
+	internal static ResourceTable2 NamesTable;
 	internal static LocalTable BlobsTable;
 	internal static BinaryBlobCollection GuidsTable;
 	internal static ProjectData UserStringsTable;
@@ -437,32 +497,32 @@ abstract class ResourceTable
 	/// <param name="context">The context.</param>
 	internal static void LoadTables(RecordContext context)
 	{
-		StringsTable = context.Strings;
-		SectionsTable = context.Sections;
-		TypesTable = context.Types;
-		MethodsTable = context.Methods;
-		FieldsTable = context.Fields;
-		EventsTable = context.Events;
-		PropertiesTable = context.Properties;
-		EnumTable = context.Enums;
-		ResourcesTable = context.Resources;
-		ExportsTable = context.Exports;
-		ImportsTable = context.Imports;
-		ConstantsTable = context.Constants;
-		DataTable = context.Data;
-		LayoutTable = context.Layouts;
-		MetaTable = context.Meta;
-		RefsTable = context.Refs;
-		FlagsTable = context.Flags;
-		IndexTable = context.Index;
-		OffsetsTable = context.Offsets;
-		LabelsTable = context.Labels;
-		TagsTable = context.Tags;
-		ScopesTable = context.Scopes;
-		NamesTable = context.Names;
-		BlobsTable = context.Blobs;
-		GuidsTable = context.Guids;
-		UserStringsTable = context.UserStrings;
+		StringsTable = context.Section1;
+		SectionsTable = context.Section2;
+		TypesTable = context.Section3;
+		MethodsTable = context.Section4;
+		FieldsTable = context.Section5;
+		EventsTable = context.Section6;
+		PropertiesTable = context.Section7;
+		EnumTable = context.Section8;
+		ResourcesTable = context.Section9;
+		ExportsTable = context.Section10;
+		ImportsTable = context.Section11;
+		ConstantsTable = context.Section12;
+		DataTable = context.Section13;
+		LayoutTable = context.Section14;
+		MetaTable = context.Section15;
+		RefsTable = context.Section16;
+		FlagsTable = context.Section17;
+		IndexTable = context.Section18;
+		OffsetsTable = context.Section19;
+		LabelsTable = context.Section20;
+		TagsTable = context.Section21;
+		ScopesTable = context.Section22;
+		NamesTable = context.Section23;
+		BlobsTable = context.Section24;
+		GuidsTable = context.Section25;
+		UserStringsTable = context.Section26;
 	}
 }
 
@@ -478,14 +538,14 @@ class StringPool : ResourceTable
 
 	internal StringPool(RecordContext context) : base(context)
 	{
-		literal_set = context.Heaps.StringHeap;
+		literal_set = context.Source.stringTable;
 	}
 
 	internal string this[int index]
 	{
 		// Index must be 1 or more; slot 0 is not a StringEntry, so the cast gives null and the
 		// lookup throws.
-		get { return literal_set.Lookup((entries[index] as StringPool.StringEntry).Offset); }
+		get { return literal_set.GetAt((entries[index] as StringPool.StringEntry).Offset); }
 	}
 
 	/// <summary>
@@ -670,7 +730,7 @@ class StringPool : ResourceTable
 		for (int index = 1; index < entries.Count; index++)
 		{
 			StringPool.StringEntry watchable = entries[index] as StringPool.StringEntry;
-			if (literal_set.Lookup(watchable.Offset) == item)
+			if (literal_set.GetAt(watchable.Offset) == item)
 				return index;
 		}
 
@@ -686,6 +746,8 @@ class StringPool : ResourceTable
 
 abstract partial class DataType
 {
+	internal abstract NodeKind Type { get; }
+
 	internal abstract void Emit(CodeWriter writer);
 
 	internal virtual bool IsReference
@@ -696,7 +758,7 @@ abstract partial class DataType
 	internal virtual void Serialize(Writer writer)
 	{
 		// The type tag goes first so the reader can pick the subclass before DeserializeBody runs.
-		writer.Write(this.Type);
+		writer.Write((byte)this.Type);
 		SerializeBody(writer);
 	}
 
@@ -726,8 +788,8 @@ abstract partial class DataType
 	internal virtual DataType Resolve()
 	{
 		// pendingCount is set before Rebind because the rebind may read it.
-		DecodeState.pendingCount = AppGlobals.CurrentEntry.Size;
-		return Rebind(AppGlobals.CurrentEntry.NameToken);
+		DecodeState.pendingCount = AppGlobals.Layout.Size;
+		return Rebind(AppGlobals.Layout.dbn);
 	}
 }
 
@@ -759,7 +821,7 @@ partial class PairType : DataType
 	internal override void SerializeBody(Writer writer)
 	{
 		// The order must mirror DeserializeBody: operator, first, second, then the finalized flag.
-		writer.Write(this.opCode);
+		writer.Write((byte)this.opCode);
 		first.Serialize(writer);
 		second.Serialize(writer);
 		writer.Write(finalized);
@@ -888,6 +950,8 @@ namespace Crownwood.Magic.Controls
 
 abstract partial class CodeNode
 {
+	internal abstract ElementKind Type { get; }
+
 	internal ArrayList children;
 	internal ushort handleId;
 	internal ushort stamp;
@@ -1036,7 +1100,7 @@ abstract partial class CodeNode
 		}
 
 		// Write out type information
-		writer.Write(this.Type);
+		writer.Write((byte)this.Type);
 		writer.Write(isEmpty);
 		SerializeBody(writer);
 	}
@@ -1070,7 +1134,7 @@ abstract partial class CodeNode
 	internal void Assign()
 	{
 		// Just catching up
-		if ((CodeNode.NodeRegistry.lastId < CodeNode.NodeRegistry.secondaryMap.Count) && (CodeNode.NodeRegistry.secondaryMap.ItemAt((int)CodeNode.NodeRegistry.lastId) == stamp))
+		if ((CodeNode.NodeRegistry.lastId < CodeNode.NodeRegistry.secondaryMap.Count) && (CodeNode.NodeRegistry.secondaryMap[(int)CodeNode.NodeRegistry.lastId] == stamp))
 		{
 			// Set the handle id
 			handleId = (ushort)(CodeNode.NodeRegistry.lastId + 1);
@@ -1253,7 +1317,7 @@ class BlockNode2 : CodeNode
 			this.items = new ArrayList();
 			for (int count = reader.ReadUInt16(), index = 0; index < count; index++)
 			{
-				CodeNode item = NodeFactory.ReadNode(reader);
+				CodeNode item = NodeFactory._1(reader);
 				this.items.Add(item);
 			}
 		}
@@ -1267,7 +1331,7 @@ class PermissionCommand : CommandBase
 	{
 		// Reads SelectedItem without a null check, so a selection must exist when the hub is not
 		// empty.
-		get { return !CommandHub.IsEmpty() && AppGlobals.SelectedItem.IsRelevant; }
+		get { return !CommandHub.IsEmpty() && AppGlobals.ActiveView.IsRelevant; }
 	}
 }
 
@@ -1324,7 +1388,7 @@ partial class WrappedType : DataType
 
 	internal override NodeKind Type
 	{
-		get { return NodeKind.Wrapped; }
+		get { return NodeKind.UnaryOperator; }
 	}
 
 	internal override bool IsReference
@@ -1335,7 +1399,7 @@ partial class WrappedType : DataType
 	internal override void SerializeBody(Writer writer)
 	{
 		// The operator byte comes before the inner type, matching DeserializeBody.
-		writer.Write(this.opCode);
+		writer.Write((byte)this.opCode);
 		inner.Serialize(writer);
 	}
 
@@ -1473,7 +1537,7 @@ class ConditionNode : CodeNode
 			body = new ArrayList();
 			for (int count = reader.ReadUInt16(), index = 0; index < count; index++)
 			{
-				CodeNode item = NodeFactory.ReadNode(reader);
+				CodeNode item = NodeFactory._1(reader);
 				body.Add(item);
 			}
 		}
@@ -1492,12 +1556,12 @@ class ConditionNode : CodeNode
 
 class CodeEmitter
 {
-	internal static void EmitOperand(CodeWriter writer, Layout.LocalEntry entry)
+	internal static void EmitOperand(CodeWriter writer, Layout.FieldRow entry)
 	{
 		// Write out source information
 		if (DisplayOptions.TypeDetail)
 		{
-			IlWriter.WriteSource(writer, entry.SourceId, entry.Position, (int)entry.Flags);
+			IlWriter.WriteSource(writer, entry.SourceId, entry.Position, (int)entry.Modifiers);
 		}
 
 		NameBuilder.EmitLocalName(writer, entry);
@@ -1519,7 +1583,7 @@ class CodeEmitter
 		// Write out source information
 		if (DisplayOptions.TypeDetail && !entry.HasFlag32768())
 		{
-			IlWriter.WriteSource(writer, entry.NameToken, entry.Size, (int)entry.Priority);
+			IlWriter.WriteSource(writer, entry.dbn, entry.Size, (int)entry.Priority);
 		}
 
 		NameBuilder.EmitParamName(writer, entry);
@@ -1544,7 +1608,7 @@ class CodeEmitter
 					if (index > 0)
 						writer.Append(SyntaxTokens.SyntaxToken15);
 
-					IlWriter.WriteSpan(writer, record.SourceId, record.Length, (int)record.Mode);
+					IlWriter.WriteSpan(writer, record.Category, record.Length, (int)record.Mode);
 				}
 			}
 
@@ -1557,7 +1621,7 @@ class CodeEmitter
 		// Write out source information
 		if (DisplayOptions.TypeDetail && !entry.IsPublic())
 		{
-			IlWriter.WriteSource(writer, entry.SourceId, entry.Offset, 0);
+			IlWriter.WriteSource(writer, entry.ValueKind, entry.Offset, 0);
 		}
 
 		writer.Append(new ResourceName(NameBuilder.FormatPropertyName(entry)));
@@ -1589,11 +1653,11 @@ class CodeEmitter
 		}
 	}
 
-	internal static void EmitCallWithAttribute(CodeWriter writer, EntryTable.EntryRecord entry, TableBuilder.TypeEntry type)
+	internal static void EmitCallWithAttribute(CodeWriter writer, EntryTable.EntryRecord entry, TableBuilder.MethodEntry type)
 	{
 		NameBuilder.EmitTypeName(writer, type);
 		writer.Append(SyntaxTokens.SyntaxToken13);
-		writer.Append(new TypeNameSegment(entry.Id));
+		writer.Append(new TypeNameSegment(entry._1));
 
 		// Write out the spans
 		if (DisplayOptions.TypeDetail)
@@ -1613,7 +1677,7 @@ class CodeEmitter
 					if (index > 0)
 						writer.Append(SyntaxTokens.SyntaxToken15);
 
-					IlWriter.WriteSpan(writer, record.SourceId, record.Length, (int)record.Mode);
+					IlWriter.WriteSpan(writer, record.Category, record.Length, (int)record.Mode);
 				}
 			}
 
@@ -1670,7 +1734,7 @@ class RefTable : ResourceTable
 			// The field order and widths must match ReadTable: int, int, byte, int, byte.
 			writer.Write(item.scopeIndex);
 			writer.Write(item.nameIndex);
-			writer.Write(item.sourceId);
+			writer.Write((byte)item.sourceId);
 			writer.Write(item.valueIndex);
 			writer.Write(item.mode);
 		}
@@ -1683,7 +1747,7 @@ class RefTable : ResourceTable
 			RefTable.RefEntry item = new RefTable.RefEntry();
 			item.scopeIndex = input.ReadInt32();
 			item.nameIndex = input.ReadInt32();
-			item.sourceId = input.ReadByte();
+			item.sourceId = (Token)input.ReadByte();
 			item.valueIndex = input.ReadInt32();
 			item.mode = input.ReadByte();
 			entries.Add(item);
@@ -1694,14 +1758,14 @@ class RefTable : ResourceTable
 	{
 		internal int scopeIndex;
 		internal int nameIndex;
-		internal byte sourceId;
+		internal Token sourceId;
 		internal byte mode;
 		internal int valueIndex;
 
 		internal void Emit(NameBuilder builder, bool full)
 		{
-			builder.Push(AppGlobals.Names.Lookup(this.nameIndex));
-			(ResourceTable.TypesTable.entries[scopeIndex] as MemberDefTable.MemberDef).AppendName(builder, full);
+			builder.Push(AppGlobals.Options.GetAt(this.nameIndex));
+			(ResourceTable.TypesTable.entries[scopeIndex] as TypeRefTable.TypeRefRow).WriteName(builder, full);
 		}
 	}
 }
@@ -1719,7 +1783,7 @@ class ValueWrapper : DataType
 	{
 		this.Inner = existing;
 		// The converted token is kept and serialized, not the raw value.
-		token = Converter.ToToken(value);
+		token = Converter.Resolve(value);
 	}
 
 	internal override NodeKind Type
@@ -1760,7 +1824,7 @@ class ValueWrapper : DataType
 	}
 }
 
-abstract class BranchBase
+abstract partial class BranchBase
 {
 	internal int offset;
 	internal Owner owner;
@@ -1814,8 +1878,8 @@ class JumpBranch : BranchBase
 	{
 		// The base offset is Start - 1 unless flag 16 or 32768 is set. For example, Start 10 with
 		// target 3 gives index 12, or 13 with either flag set.
-		int index = AppGlobals.CurrentEntry.Start + this.targetOffset - (AppGlobals.CurrentEntry.HasFlag16() || AppGlobals.CurrentEntry.HasFlag32768() ? 0 : 1);
+		int index = AppGlobals.Layout.Start + this.targetOffset - (AppGlobals.Layout.HasFlag16() || AppGlobals.Layout.HasFlag32768() ? 0 : 1);
 		FlagRecordCollection.FlagRecord record = ResourceTable.ResourcesTable.entries[index] as FlagRecordCollection.FlagRecord;
-		writer.Append(new ResourceName(AppGlobals.Names.Lookup(record.Offset)));
+		writer.Append(new ResourceName(AppGlobals.Options.GetAt(record.Offset)));
 	}
 }

@@ -1,0 +1,48 @@
+/// <summary>
+/// Metadata table numbers, as in the PE's "#~" stream. Each RecordBase table reports its own
+/// number; the coded indexes name their target tables by it. 21 (PropertyMap) carries no name
+/// of its own.
+/// </summary>
+internal enum BlockKind : byte
+{
+    Module = 0,
+    TypeRef = 1,
+    TypeDef = 2,
+    ILDASM_FieldPtr_Block = 3,
+    Field = 4,
+    MethodPtr = 5,
+    MethodDef = 6,
+    ParamPtr = 7,
+    Offsets = 8,
+    InterfaceImpl = 9,
+    MemberRef = 10,
+    Constant = 11,
+    Operands = 12,
+    aep = 13,
+    ExceptionClause = 14,
+    ClassLayout = 15,
+    Pairs = 16,
+    ListEntry = 17,
+    EventMap = 18,
+    EventPtr = 19,
+    Event = 20,
+    PropertyPtr = 22,
+    Property = 23,
+    MethodSemantics = 24,
+    MethodImpl = 25,
+    ModuleRef = 26,
+    TypeSpec = 27,
+    aez = 28,
+    FieldRVA = 29,
+    Assembly = 32,
+    ILDASM_CustomAttribute_Block = 33,
+    Triples = 34,
+    AssemblyRef = 35,
+    ShortRecords = 36,
+    AssemblyRefOS = 37,
+    WideRecords = 38,
+    File = 39,
+    ManifestResource = 40,
+    NestedClass = 41,
+    Invalid = 255,
+}

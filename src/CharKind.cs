@@ -1,0 +1,8 @@
+/// <summary>
+/// Character classes for word-wise caret moves.
+/// </summary>
+internal enum CharKind
+{
+    Other,
+    Word
+}

@@ -1,0 +1,85 @@
+using System;
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace DisSharp
+{
+  /// <summary>
+  /// Progress window of a long decompile run (DecompileQueue): a caption, a progress bar and a
+  /// Cancel button. The caller polls deb between steps; Cancel sets it.
+  /// </summary>
+  public class ProgressForm : Form
+  {
+    private ProgressBar progressBar;
+    private Button cancelButton;
+    private Container components = (Container) null;
+    internal bool deb;
+
+    internal ProgressForm(string x)
+    {
+      this.InitializeComponent();
+      this.Text = x;
+    }
+
+    protected override void Dispose(bool x)
+    {
+      if (x && this.components != null)
+        this.components.Dispose();
+      base.Dispose(x);
+    }
+
+    private void InitializeComponent()
+    {
+      this.progressBar = new ProgressBar();
+      this.cancelButton = new Button();
+      this.SuspendLayout();
+      this.progressBar.Location = new Point(16, 16);
+      this.progressBar.Name = "ProgressBar";
+      this.progressBar.Size = new Size(288, 24);
+      this.progressBar.TabIndex = 0;
+      this.cancelButton.DialogResult = DialogResult.Cancel;
+      this.cancelButton.FlatStyle = FlatStyle.System;
+      this.cancelButton.Location = new Point(112, 56);
+      this.cancelButton.Name = "Cancel";
+      this.cancelButton.Size = new Size(96, 28);
+      this.cancelButton.TabIndex = 1;
+      this.cancelButton.Text = "Cancel";
+      this.cancelButton.Click += new EventHandler(this.OnCancel);
+      this.AutoScaleBaseSize = new Size(5, 13);
+      this.CancelButton = (IButtonControl) this.cancelButton;
+      this.ClientSize = new Size(320, 96);
+      this.Controls.Add((Control) this.progressBar);
+      this.Controls.Add((Control) this.cancelButton);
+      this.ControlBox = false;
+      this.FormBorderStyle = FormBorderStyle.FixedDialog;
+      this.MaximizeBox = false;
+      this.MinimizeBox = false;
+      this.Name = "ProgressForm";
+      this.ShowInTaskbar = false;
+      this.StartPosition = FormStartPosition.CenterScreen;
+      this.Text = "ProgressForm";
+      this.ResumeLayout(false);
+    }
+
+    /// <summary>
+    /// Starts the bar at x of a range 0..y.
+    /// </summary>
+    internal void _1(int x, int y)
+    {
+      this.progressBar.Minimum = 0;
+      this.progressBar.Maximum = y;
+      this.progressBar.Value = x;
+    }
+
+    internal void _1(int x)
+    {
+      this.progressBar.Value = x;
+    }
+
+    private void OnCancel(object sender, EventArgs e)
+    {
+      this.deb = true;
+    }
+  }
+}

@@ -1,0 +1,39 @@
+/// <summary>
+/// 32-bit integer literal, printed in hex or decimal according to the display option.
+/// </summary>
+internal class IntLiteral : DataType
+{
+	internal int Value;
+
+	internal IntLiteral()
+	{
+	}
+
+	internal IntLiteral(int value)
+	{
+		Value = value;
+	}
+
+	internal override NodeKind Type
+	{
+		get { return NodeKind.IntLiteral; }
+	}
+
+	internal override void Emit(CodeWriter writer)
+	{
+		if (DisplayOptions.HexValues)
+			writer.Write(new ResourceName(Prefix.Hex + Value.ToString("X")));
+		else
+			writer.Write(new ResourceName(Value.ToString()));
+	}
+
+	internal override void SerializeBody(Writer writer)
+	{
+		writer.Write(Value);
+	}
+
+	internal override void DeserializeBody(ByteReader reader)
+	{
+		Value = reader.ReadInt32();
+	}
+}

@@ -1,0 +1,14 @@
+/// <summary>
+/// Copies the selection of the current code view to the clipboard.
+/// </summary>
+internal class ItemAction08 : ConfigurableCommand
+{
+    internal override void Execute(object parameter)
+    {
+        GridView view = CommandHub.Tabs.SelectedView();
+        if (view != null)
+        {
+            view.ClearSelection();
+        }
+    }
+}

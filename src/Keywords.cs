@@ -1,0 +1,115 @@
+/// <summary>
+/// Keyword texts of the emitted code, each built once from the string table when the class is
+/// first used. Keywords are drawn in the keyword colour (IdentifierText, segment kind 4).
+/// </summary>
+internal class Keywords
+{
+    internal static IdentifierText _2 = new IdentifierText(Strings.Keyword_2());
+    internal static IdentifierText _4 = new IdentifierText(Strings.Keyword_4());
+    internal static IdentifierText _5 = new IdentifierText(Strings.Keyword_5());
+    internal static IdentifierText _9 = new IdentifierText(Strings.Keyword_9());
+    internal static IdentifierText _10 = new IdentifierText(Strings.Keyword_10());
+    internal static IdentifierText _23 = new IdentifierText(Strings.Keyword_23());
+    internal static IdentifierText _29 = new IdentifierText(Strings.Keyword_29());
+    internal static IdentifierText _41 = new IdentifierText(Strings.Keyword_41());
+    internal static IdentifierText _42 = new IdentifierText(Strings.Keyword_42());
+    internal static IdentifierText _45 = new IdentifierText(Strings.Keyword_45());
+    internal static IdentifierText _49 = new IdentifierText(Strings.Keyword_49());
+    internal static IdentifierText _54 = new IdentifierText(Strings.Keyword_54());
+    internal static IdentifierText _66 = new IdentifierText(Strings.Keyword_66());
+    internal static IdentifierText _68 = new IdentifierText(Strings.Keyword_68());
+    internal static IdentifierText _71 = new IdentifierText(Strings.Keyword_71());
+    internal static IdentifierText _76 = new IdentifierText(Strings.Keyword_76());
+    internal static IdentifierText _77 = new IdentifierText(Strings.Keyword_77());
+    internal static IdentifierText _78 = new IdentifierText(Strings.Keyword_78());
+    internal static IdentifierText _83 = new IdentifierText(Strings.Keyword_83());
+    internal static IdentifierText _85 = new IdentifierText(Strings.Keyword_85());
+    internal static IdentifierText _89 = new IdentifierText(Strings.Keyword_89());
+    internal static IdentifierText _91 = new IdentifierText(Strings.Keyword_91());
+    internal static IdentifierText _93 = new IdentifierText(Strings.Keyword_93());
+    internal static IdentifierText _97 = new IdentifierText(Strings.Keyword_97());
+    internal static IdentifierText _101 = new IdentifierText(Strings.Keyword_101());
+    internal static IdentifierText _104 = new IdentifierText(Strings.Keyword_104());
+    internal static IdentifierText _106 = new IdentifierText(Strings.Keyword_106());
+    internal static IdentifierText _108 = new IdentifierText(Strings.Keyword_108());
+    internal static IdentifierText _112 = new IdentifierText(Strings.Keyword_112());
+    internal static IdentifierText _116 = new IdentifierText(Strings.Keyword_116());
+    internal static IdentifierText _119 = new IdentifierText(Strings.Keyword_119());
+    internal static IdentifierText _121 = new IdentifierText(Strings.Keyword_121());
+    internal static IdentifierText _122 = new IdentifierText(Strings.Keyword_122());
+    internal static IdentifierText _125 = new IdentifierText(Strings.Keyword_125());
+    internal static IdentifierText _127 = new IdentifierText(Strings.Keyword_127());
+    internal static IdentifierText _131 = new IdentifierText(Strings.Keyword_131());
+    internal static IdentifierText _132 = new IdentifierText(Strings.Keyword_132());
+    internal static IdentifierText _135 = new IdentifierText(Strings.Keyword_135());
+    internal static IdentifierText _137 = new IdentifierText(Strings.Keyword_137());
+    internal static IdentifierText _143 = new IdentifierText(Strings.Keyword_143());
+    internal static IdentifierText Keyword007 = new IdentifierText(Strings.Keyword007());
+    internal static IdentifierText Keyword010 = new IdentifierText(Strings.Keyword010());
+    internal static IdentifierText Keyword016 = new IdentifierText(Strings.Keyword016());
+    internal static IdentifierText Keyword024 = new IdentifierText(Strings.Keyword024());
+    internal static IdentifierText Keyword24 = new IdentifierText(Strings.Keyword24());
+    internal static IdentifierText Keyword25 = new IdentifierText(Strings.Keyword25());
+    internal static IdentifierText Keyword030 = new IdentifierText(Strings.Keyword030());
+    internal static IdentifierText Keyword33 = new IdentifierText(Strings.Keyword33());
+    internal static IdentifierText Keyword35 = new IdentifierText(Strings.Keyword35());
+    internal static IdentifierText Keyword43 = new IdentifierText(Strings.Keyword43());
+    internal static IdentifierText Keyword046 = new IdentifierText(Strings.Keyword046());
+    internal static IdentifierText Keyword51 = new IdentifierText(Strings.Keyword51());
+    internal static IdentifierText Keyword54 = new IdentifierText(Strings.Keyword54());
+    internal static IdentifierText Keyword56 = new IdentifierText(Strings.Keyword56());
+    internal static IdentifierText Keyword60 = new IdentifierText(Strings.Keyword60());
+    internal static IdentifierText Keyword061 = new IdentifierText(Strings.Keyword061());
+    internal static IdentifierText Keyword64 = new IdentifierText(Strings.Keyword64());
+    internal static IdentifierText Keyword071 = new IdentifierText(Strings.Keyword071());
+    internal static IdentifierText Keyword74 = new IdentifierText(Strings.Keyword74());
+    internal static IdentifierText Keyword078 = new IdentifierText(Strings.Keyword078());
+    internal static IdentifierText Keyword101 = new IdentifierText(Strings.Keyword101());
+    internal static IdentifierText Keyword106 = new IdentifierText(Strings.Keyword106());
+    internal static IdentifierText Keyword113 = new IdentifierText(Strings.Keyword113());
+    internal static IdentifierText Keyword118 = new IdentifierText(Strings.Keyword118());
+    internal static IdentifierText Keyword123 = new IdentifierText(Strings.Keyword123());
+    internal static IdentifierText Keyword124 = new IdentifierText(Strings.Keyword124());
+    internal static IdentifierText Keyword125 = new IdentifierText(Strings.Keyword125());
+    internal static IdentifierText Keyword127 = new IdentifierText(Strings.Keyword127());
+    internal static IdentifierText Keyword132 = new IdentifierText(Strings.Keyword132());
+    internal static IdentifierText Keyword135 = new IdentifierText(Strings.Keyword135());
+    internal static IdentifierText Bool = new IdentifierText(Strings.KeywordBool());
+    internal static IdentifierText Byte = new IdentifierText(Strings.KeywordByte());
+    internal static IdentifierText Char = new IdentifierText(Strings.KeywordChar());
+    internal static IdentifierText Checked = new IdentifierText(Strings.KeywordChecked());
+    internal static IdentifierText Double = new IdentifierText(Strings.KeywordDouble());
+    internal static IdentifierText Float = new IdentifierText(Strings.KeywordFloat());
+    internal static IdentifierText Int = new IdentifierText(Strings.KeywordInt());
+    internal static IdentifierText Long = new IdentifierText(Strings.KeywordLong());
+    internal static IdentifierText New = new IdentifierText(Strings.KeywordNew());
+    internal static IdentifierText Object = new IdentifierText(Strings.KeywordObject());
+    internal static IdentifierText Return = new IdentifierText(Strings.KeywordReturn());
+    internal static IdentifierText SByte = new IdentifierText(Strings.KeywordSByte());
+    internal static IdentifierText Scope = new IdentifierText(Strings.KeywordScope());
+    internal static IdentifierText Short = new IdentifierText(Strings.KeywordShort());
+    internal static IdentifierText String = new IdentifierText(Strings.KeywordString());
+    internal static IdentifierText Switch = new IdentifierText(Strings.KeywordSwitch());
+    internal static IdentifierText UInt = new IdentifierText(Strings.KeywordUInt());
+    internal static IdentifierText ULong = new IdentifierText(Strings.KeywordULong());
+    internal static IdentifierText UShort = new IdentifierText(Strings.KeywordUShort());
+
+    // Declaration keywords of the items whose emitters were missing (struct, delegate, event).
+    internal static IdentifierText Struct = new IdentifierText(Strings.KeywordStruct());
+    internal static IdentifierText Delegate = new IdentifierText(Strings.KeywordDelegate());
+    internal static IdentifierText Event = new IdentifierText(Strings.KeywordEvent());
+    // Field modifiers (const, readonly).
+    internal static IdentifierText Const = new IdentifierText(Strings.KeywordConst());
+    internal static IdentifierText ReadOnly = new IdentifierText(Strings.KeywordReadOnly());
+    internal static IdentifierText Case = new IdentifierText(Strings.KeywordCase());
+    internal static IdentifierText Default = new IdentifierText(Strings.KeywordDefault());
+    internal static IdentifierText Lock = new IdentifierText(Strings.KeywordLock());
+
+    /// <summary>
+    /// Rebuilds a keyword item from its saved text (EntryTable2.Load).
+    /// </summary>
+    internal static IEmitItem _1(string x)
+    {
+        return new IdentifierText(x);
+    }
+}

@@ -1,0 +1,1206 @@
+using System.Collections;
+
+/// <summary>
+/// The rest of ModuleRewriter: the steps that turn the metadata rows into tree items and fill
+/// the records with names, signatures, constants, attributes and method bodies.
+///
+/// A type is kept as three values: its kind (a Token), a row in the table of that kind and a
+/// modifier byte. Kind15..Kind30 and Kind33 are the primitive types (no row); DefinedType and
+/// ReferencedType a TypeDef or TypeRef row; SpecType a TypeSpec row (Signatures);
+/// DefinedTypeName and ReferencedTypeName a one-dimensional array of such a type; RawSignature a
+/// row of Blobs that holds the signature of any other array. The modifier byte holds the pointer
+/// depth in its low 4 bits, 16 for a by-reference type, 32 for volatile and 64 for pinned.
+/// </summary>
+internal partial class ModuleRewriter
+{
+    private ExceptionClause[] clauses;
+    private ImportSlot[] importSlots;
+    private ImportSlot[] exportSlots;
+    private ExportEntry[] operandCache;
+    private Token pendingKind;
+    private int resolvedKind;
+    private StringBlock userStrings;
+    // Property and event rows to their tree items.
+    private Hashtable propertyNodes = new Hashtable();
+    private Hashtable eventNodes = new Hashtable();
+
+    private partial class OperandState
+    {
+        internal Token kind;
+        internal bool isByRef;
+    }
+
+    // ---- heaps and tree --------------------------------------------------------------------
+
+    /// <summary>
+    /// Reads the user string heap, which the method bodies' ldstr operands point into.
+    /// </summary>
+    private void ReadHeaps()
+    {
+        int length = context.Heaps.ULength;
+        userStrings = new StringBlock(secondHeapStart, length);
+        if (length > 0)
+        {
+            userStrings.ReadStrings(reader);
+        }
+    }
+
+    /// <summary>
+    /// Makes the tree item of a type: interface, enum, struct, delegate or class, each in a plain
+    /// and a nested form. Enum, struct and delegate are told by the type they extend.
+    /// </summary>
+    private TreeItem CreateTypeNode(TableBuilder.MethodEntry x, bool y)
+    {
+        DefinitionNode node;
+        if ((x.FlagBits & 16) != 0)
+        {
+            node = y ? new QuoteBlock() : new NullNode();
+        }
+        else if (this.Extends(x, knownTypes.ChildIndex))
+        {
+            node = y ? new StaticFieldNode() : new FieldNode();
+        }
+        else if (this.Extends(x, knownTypes.NextIndex))
+        {
+            node = y ? new FlaggedFieldItem() : new FieldItem();
+        }
+        else if (this.Extends(x, knownTypes.PrevIndex))
+        {
+            node = y ? new HeadingBlock() : new ContentBlock();
+        }
+        else
+        {
+            node = y ? (DefinitionNode)new StaticDefinitionEntry() : new DefinitionEntry();
+        }
+        node.Definition = x;
+        x._1 = node;
+        return node;
+    }
+
+    /// <summary>
+    /// The known types are TypeRef rows, or TypeDef rows in the core library.
+    /// </summary>
+    private bool Extends(TableBuilder.MethodEntry x, int knownRow)
+    {
+        int table = module.isSystemModule ? 2 : 1;
+        return knownRow > 0 && x.bws == table && x.Token == knownRow;
+    }
+
+    /// <summary>
+    /// Adds the methods of every type, after its fields: constructors first, then the others by
+    /// name. SmallTagC becomes the method count, as SmallTagB is the field count.
+    /// </summary>
+    private void BuildMethodNodes()
+    {
+        ArrayList rows = records.TypeDefs.entries;
+        ArrayList methods = records.Methods.entries;
+        for (int i = 1; i < rows.Count; i++)
+        {
+            TableBuilder.MethodEntry typeRow = rows[i] as TableBuilder.MethodEntry;
+            int start = typeRow.ExtraC;
+            int end = i + 1 < rows.Count ? (rows[i + 1] as TableBuilder.MethodEntry).ExtraC : methods.Count;
+            if (start < 1)
+            {
+                start = 1;
+            }
+            if (end > methods.Count)
+            {
+                end = methods.Count;
+            }
+            typeRow.SmallTagC = (short)(end > start ? end - start : 0);
+            TreeItem typeNode = typeRow._1;
+            if (typeNode == null)
+            {
+                continue;
+            }
+            TypeList constructors = this.groupA;
+            TypeList others = this.groupB;
+            for (int j = start; j < end; j++)
+            {
+                EntryTable.EntryRecord method = methods[j] as EntryTable.EntryRecord;
+                string name = names.GetAt(method.ResourceId);
+                if (name == text517 || name == text594)
+                {
+                    ProxyNode node = new ProxyNode();
+                    node.Parent = typeNode;
+                    node.Definition = method;
+                    method._1 = node;
+                    constructors.Add(node);
+                }
+                else
+                {
+                    others.Add(this.CreateMethodNode(method, typeNode));
+                }
+            }
+            others.SortItems();
+            typeNode.Children.AddRange(constructors);
+            typeNode.Children.AddRange(others);
+            constructors.Clear();
+            others.Clear();
+        }
+    }
+
+    /// <summary>
+    /// Adds a property item (ValueItem) for every Property row and an event item
+    /// (PooledNameSymbol) for every Event row to the type that owns it.
+    /// </summary>
+    private void BuildPropertyNodes()
+    {
+        ArrayList typeRows = records.TypeDefs.entries;
+        ArrayList maps = tables.Table16.Entries;
+        ArrayList properties = tables.Table17.Entries;
+        for (int i = 1; i < maps.Count; i++)
+        {
+            PairListBlock.PairItem map = maps[i] as PairListBlock.PairItem;
+            int end = i + 1 < maps.Count ? (maps[i + 1] as PairListBlock.PairItem).Second : properties.Count;
+            TreeItem typeNode = (typeRows[map.First] as TableBuilder.MethodEntry)._1;
+            if (typeNode == null)
+            {
+                continue;
+            }
+            for (int j = map.Second; j < end && j < properties.Count; j++)
+            {
+                _232.PropertyRow row = properties[j] as _232.PropertyRow;
+                ValueItem item = new ValueItem();
+                item.NameId = this.ReadName(row.NameOffset);
+                item.Flags = (byte)row.Flags;
+                item.Parent = typeNode;
+                propertyNodes[j] = item;
+                this.groupC.Add(item);
+            }
+            this.groupC.SortItems();
+            typeNode.Children.AddRange(this.groupC);
+            this.groupC.Clear();
+        }
+        ArrayList eventMaps = tables.Table14.Entries;
+        ArrayList events = tables.Table15.Entries;
+        for (int i = 1; i < eventMaps.Count; i++)
+        {
+            IntPairListSerializer.IntPair map = eventMaps[i] as IntPairListSerializer.IntPair;
+            int end = i + 1 < eventMaps.Count ? (eventMaps[i + 1] as IntPairListSerializer.IntPair).Second : events.Count;
+            TreeItem typeNode = (typeRows[map.First] as TableBuilder.MethodEntry)._1;
+            if (typeNode == null)
+            {
+                continue;
+            }
+            for (int j = map.Second; j < end && j < events.Count; j++)
+            {
+                RecordTableBuilder.Record row = events[j] as RecordTableBuilder.Record;
+                PooledNameSymbol item = new PooledNameSymbol();
+                item.NameIndex = this.ReadName(row.NameIndex);
+                item.Attributes = this.GetTypeKind(row.TypeTable);
+                item.Flags = row.TypeIndex;
+                item.Visibility = (byte)row.Flags;
+                item.Parent = typeNode;
+                eventNodes[j] = item;
+                this.groupD.Add(item);
+            }
+            this.groupD.SortItems();
+            typeNode.Children.AddRange(this.groupD);
+            this.groupD.Clear();
+        }
+    }
+
+    private Token GetTypeKind(BlockKind table)
+    {
+        switch (table)
+        {
+            case BlockKind.TypeDef:
+                return Token.DefinedType;
+            case BlockKind.TypeRef:
+                return Token.ReferencedType;
+            case BlockKind.TypeSpec:
+                return Token.SpecType;
+            default:
+                return Token.Unknown;
+        }
+    }
+
+    /// <summary>
+    /// Binds each member reference whose parent is one of the module's own types to the field or
+    /// method item of that name.
+    /// </summary>
+    private void ResolveImportSlots()
+    {
+        ArrayList rows = tables.Table13.Entries;
+        ArrayList typeRows = records.TypeDefs.entries;
+        for (int i = 1; i < rows.Count; i++)
+        {
+            OperandTable.OperandEntry memberRef = rows[i] as OperandTable.OperandEntry;
+            if (memberRef.Table != 2 || memberRef.Tag < 1 || memberRef.Tag >= typeRows.Count)
+            {
+                continue;
+            }
+            TreeItem typeNode = (typeRows[memberRef.Tag] as TableBuilder.MethodEntry)._1;
+            if (typeNode == null)
+            {
+                continue;
+            }
+            string name = this.ReadString(memberRef.First);
+            reader.SetPosition(blobStart + memberRef.Second);
+            this.ReadCompressed();
+            bool isField = (reader.ReadByte() & 15) == 6;
+            TypeList children = typeNode.Children;
+            for (int j = 0; j < children.Count(); j++)
+            {
+                TreeItem child = children.GetItem(j);
+                if (child.Name == name && (child is SymbolElement) == isField)
+                {
+                    this.SetImportSlot(i, child, isField ? BindingKind.Field : BindingKind.Method);
+                    break;
+                }
+            }
+        }
+    }
+
+    // ---- members --------------------------------------------------------------------------
+
+    /// <summary>
+    /// Marks every method that a MethodImpl row names as a body: it implements an interface
+    /// member explicitly.
+    /// </summary>
+    private void LinkOverrides()
+    {
+        ArrayList rows = tables.Table27.Entries;
+        ArrayList methods = records.Methods.entries;
+        for (int i = 1; i < rows.Count; i++)
+        {
+            MethodImplTable.MethodImplRow row = rows[i] as MethodImplTable.MethodImplRow;
+            if (row.BodyTable == 6 && row.Body > 0 && row.Body < methods.Count)
+            {
+                (methods[row.Body] as EntryTable.EntryRecord).Flags |= 2097152u;
+            }
+        }
+    }
+
+    /// <summary>
+    /// Moves the getter and setter of every property from its type under the property item.
+    /// </summary>
+    private void LinkProperties()
+    {
+        this.LinkAccessors(23, propertyNodes);
+    }
+
+    /// <summary>
+    /// Moves the add, remove and raise methods of every event under the event item.
+    /// </summary>
+    private void LinkEvents()
+    {
+        this.LinkAccessors(20, eventNodes);
+    }
+
+    /// <summary>
+    /// MethodSemantics rows: Key 1 setter, 2 getter, 8 adder, 16 remover, 32 raiser; Code the
+    /// owner's table (20 Event, 23 Property) and Extra its row.
+    /// </summary>
+    private void LinkAccessors(int ownerTable, Hashtable owners)
+    {
+        ArrayList rows = tables.Table18.Entries;
+        ArrayList methods = records.Methods.entries;
+        for (int i = 1; i < rows.Count; i++)
+        {
+            SwitchTableSection.SwitchEntry row = rows[i] as SwitchTableSection.SwitchEntry;
+            if (row.Code != ownerTable || row.Flag < 1 || row.Flag >= methods.Count)
+            {
+                continue;
+            }
+            TreeItem owner = owners[row.Extra] as TreeItem;
+            TreeItem accessor = (methods[row.Flag] as EntryTable.EntryRecord)._1;
+            if (owner == null || accessor == null)
+            {
+                continue;
+            }
+            accessor.Parent.Children.Remove(accessor);
+            accessor.Parent = owner;
+            owner.Children.Add(accessor);
+            ValueItem property = owner as ValueItem;
+            if (property != null)
+            {
+                if ((row.Key & 2) != 0)
+                {
+                    property.IsLocked = true;
+                }
+                if ((row.Key & 1) != 0)
+                {
+                    property.IsHidden = true;
+                }
+            }
+        }
+    }
+
+    // ---- method bodies ---------------------------------------------------------------------
+
+    /// <summary>
+    /// The locals of a fat body: a StandAloneSig row whose blob lists their types. They go to the
+    /// attributes table; Extent is the first and Weight the count.
+    /// </summary>
+    private void ReadLocals(EntryTable.EntryRecord x, int y)
+    {
+        ArrayList signatures = tables.Table12.Entries;
+        x.Extent = attributes.entries.Count;
+        if (y < 1 || y >= signatures.Count)
+        {
+            return;
+        }
+        ListEntryTable.ListEntryItem signature = signatures[y] as ListEntryTable.ListEntryItem;
+        int position = reader.Position;
+        reader.SetPosition(blobStart + signature.Value);
+        this.ReadCompressed();
+        if (reader.ReadByte() != 7)
+        {
+            reader.SetPosition(position);
+            return;
+        }
+        int count = this.ReadCompressed();
+        for (int i = 0; i < count; i++)
+        {
+            AttributeTable.AttributeEntry local = new AttributeTable.AttributeEntry();
+            local.Index = i;
+            this.ReadTypeInto(out local.Kind, out local.Offset, out local.Level);
+            attributes.entries.Add(local);
+        }
+        x.Weight = (short)count;
+        reader.SetPosition(position);
+    }
+
+    /// <summary>
+    /// Walks the IL once. A string operand (ldstr) points into the user string heap, which is not
+    /// kept, so it is replaced by 0x70000000 plus the string's index in the name table. An unknown
+    /// opcode or an operand running past the body ends the walk with DecodeFailed.
+    /// </summary>
+    private void DecodeBody(byte[] x)
+    {
+        if (x == null)
+        {
+            return;
+        }
+        int position = 0;
+        while (position < x.Length)
+        {
+            int code = x[position++];
+            if (code == 254)
+            {
+                if (position >= x.Length)
+                {
+                    throw new LoadException((int)LoadStatus.DecodeFailed);
+                }
+                code = 65024 | x[position++];
+            }
+            object found = OpcodeSizes[code];
+            if (found == null)
+            {
+                throw new LoadException((int)LoadStatus.DecodeFailed);
+            }
+            int size = (int)found;
+            if (size == -1)
+            {
+                // switch: a count, then that many 4-byte targets.
+                int count = System.BitConverter.ToInt32(x, position);
+                size = 4 + count * 4;
+            }
+            if (position + size > x.Length)
+            {
+                throw new LoadException((int)LoadStatus.DecodeFailed);
+            }
+            if (code == 114)
+            {
+                int offset = System.BitConverter.ToInt32(x, position) & 16777215;
+                int index = names.Intern(userStrings.GetString(offset));
+                byte[] token = System.BitConverter.GetBytes(1879048192 | index);
+                System.Array.Copy(token, 0, x, position, 4);
+            }
+            position += size;
+        }
+    }
+
+    private static Hashtable opcodeSizes;
+
+    /// <summary>
+    /// Operand size of every opcode, taken from the runtime's own opcode list (two-byte opcodes
+    /// keyed as 0xFE00 plus their second byte; -1 for switch).
+    /// </summary>
+    private static Hashtable OpcodeSizes
+    {
+        get
+        {
+            if (opcodeSizes == null)
+            {
+                Hashtable sizes = new Hashtable();
+                System.Reflection.FieldInfo[] fields = typeof(System.Reflection.Emit.OpCodes).GetFields(System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Static);
+                for (int i = 0; i < fields.Length; i++)
+                {
+                    System.Reflection.Emit.OpCode op = (System.Reflection.Emit.OpCode)fields[i].GetValue(null);
+                    int key = op.Size == 1 ? (op.Value & 255) : (65024 | (op.Value & 255));
+                    sizes[key] = GetOperandSize(op.OperandType);
+                }
+                opcodeSizes = sizes;
+            }
+            return opcodeSizes;
+        }
+    }
+
+    private static int GetOperandSize(System.Reflection.Emit.OperandType type)
+    {
+        switch (type)
+        {
+            case System.Reflection.Emit.OperandType.InlineNone:
+                return 0;
+            case System.Reflection.Emit.OperandType.ShortInlineBrTarget:
+            case System.Reflection.Emit.OperandType.ShortInlineI:
+            case System.Reflection.Emit.OperandType.ShortInlineVar:
+                return 1;
+            case System.Reflection.Emit.OperandType.InlineVar:
+                return 2;
+            case System.Reflection.Emit.OperandType.InlineI8:
+            case System.Reflection.Emit.OperandType.InlineR:
+                return 8;
+            case System.Reflection.Emit.OperandType.InlineSwitch:
+                return -1;
+            default:
+                return 4;
+        }
+    }
+
+    // ---- constants, attributes, annotations -------------------------------------------------
+
+    /// <summary>
+    /// The default values of fields: integers go to the Flags table, 64-bit values to Offsets,
+    /// floats to Meta, doubles to Refs and strings to the name table. The field keeps the value's
+    /// kind and row.
+    /// </summary>
+    private void ReadConstants()
+    {
+        ArrayList rows = tables.Table07.Entries;
+        ArrayList fields = records.Fields.entries;
+        for (int i = 1; i < rows.Count; i++)
+        {
+            RecordSectionReaderB.Slot row = rows[i] as RecordSectionReaderB.Slot;
+            if (row.Size2 != 4 || row.Offset < 1 || row.Offset >= fields.Count)
+            {
+                continue;
+            }
+            Layout.FieldRow field = fields[row.Offset] as Layout.FieldRow;
+            reader.SetPosition(blobStart + row.Extra);
+            int length = this.ReadCompressed();
+            field.ConstantKind = this.GetConstantToken(row.Tag);
+            switch (row.Tag)
+            {
+                case 2:
+                case 4:
+                case 5:
+                    field.ConstantIndex = this.AddUInt(reader.ReadByte());
+                    break;
+                case 3:
+                case 6:
+                case 7:
+                    field.ConstantIndex = this.AddUInt(reader.ReadUInt16());
+                    break;
+                case 8:
+                case 9:
+                    field.ConstantIndex = this.AddUInt(reader.ReadUInt32());
+                    break;
+                case 10:
+                case 11:
+                    ULongTable.ULongEntry longValue = new ULongTable.ULongEntry();
+                    longValue.Value = reader.ReadUInt64();
+                    records.Section19.entries.Add(longValue);
+                    field.ConstantIndex = records.Section19.entries.Count - 1;
+                    break;
+                case 12:
+                    SingleTable.SingleEntry single = new SingleTable.SingleEntry();
+                    single.Value = reader.ReadSingle();
+                    records.Section15.entries.Add(single);
+                    field.ConstantIndex = records.Section15.entries.Count - 1;
+                    break;
+                case 13:
+                    DoubleTable.DoubleEntry doubleValue = new DoubleTable.DoubleEntry();
+                    doubleValue.Value = reader.ReadDouble();
+                    records.Section16.entries.Add(doubleValue);
+                    field.ConstantIndex = records.Section16.entries.Count - 1;
+                    break;
+                case 14:
+                    field.ConstantIndex = names.Intern(reader.ReadUnicodeString(length));
+                    break;
+                default:
+                    field.ConstantIndex = 0;
+                    break;
+            }
+        }
+    }
+
+    private int AddUInt(uint x)
+    {
+        UintTable.UintEntry entry = new UintTable.UintEntry();
+        entry.Value = x;
+        records.Section17.entries.Add(entry);
+        return records.Section17.entries.Count - 1;
+    }
+
+    /// <summary>
+    /// One custom attribute record per CustomAttribute row, in row order, which is sorted by owner;
+    /// each owner then keeps its run (count and first row).
+    /// </summary>
+    private void ReadCustomAttributes()
+    {
+        ArrayList rows = tables.Table08.Entries;
+        ResourceTable2 table = records.Section23;
+        // HasCustomAttribute tag of each owner table, by table number.
+        int[] tags = new int[] { 7, 2, 3, -1, 1, -1, 0, -1, 4, 5, 6, -1, -1, -1, 8, -1, -1, 11, -1, -1, 10, -1, -1, 9, -1, -1, 12, 13, -1, -1, -1, -1, 14, -1, -1, 15, -1, -1, 16, 17, 18 };
+        int previousKind = -1;
+        int previousIndex = -1;
+        int runStart = 0;
+        for (int i = 1; i < rows.Count; i++)
+        {
+            OperandMappingTable.OperandMapping row = rows[i] as OperandMappingTable.OperandMapping;
+            ResourceTable2.ResourceEntry entry = new ResourceTable2.ResourceEntry();
+            entry.Kind = (byte)(row.primaryKind < tags.Length && tags[row.primaryKind] >= 0 ? tags[row.primaryKind] : 255);
+            entry.Flags = (byte)row.secondaryKind;
+            entry.Offset = row.secondaryIndex;
+            reader.SetPosition(blobStart + row.tertiaryIndex);
+            int length = this.ReadCompressed();
+            entry.Data = reader.ReadBytes(length);
+            table.entries.Add(entry);
+            int index = table.entries.Count - 1;
+            if (row.primaryKind != previousKind || row.primaryIndex != previousIndex)
+            {
+                runStart = index;
+                previousKind = row.primaryKind;
+                previousIndex = row.primaryIndex;
+            }
+            this.SetAttributeRun(row.primaryKind, row.primaryIndex, runStart, index - runStart + 1);
+        }
+    }
+
+    private void SetAttributeRun(int table, int row, int start, int count)
+    {
+        if (row < 1)
+        {
+            return;
+        }
+        switch (table)
+        {
+            case 2:
+                if (row < records.TypeDefs.entries.Count)
+                {
+                    TableBuilder.MethodEntry type = records.TypeDefs.entries[row] as TableBuilder.MethodEntry;
+                    type.Extra = start;
+                    type.SmallTag = (short)count;
+                }
+                break;
+            case 4:
+                if (row < records.Fields.entries.Count)
+                {
+                    Layout.FieldRow field = records.Fields.entries[row] as Layout.FieldRow;
+                    field.AttributeStart = start;
+                    field.AttributeCount = (short)count;
+                }
+                break;
+            case 6:
+                if (row < records.Methods.entries.Count)
+                {
+                    EntryTable.EntryRecord method = records.Methods.entries[row] as EntryTable.EntryRecord;
+                    method.Length = start;
+                    method.Group = (short)count;
+                }
+                break;
+            case 20:
+                PooledNameSymbol item = eventNodes[row] as PooledNameSymbol;
+                if (item != null)
+                {
+                    item.Token = start;
+                    item.Offset = (short)count;
+                }
+                break;
+            case 8:
+                if (row < records.Params.entries.Count)
+                {
+                    FlagRecordCollection.FlagRecord param = records.Params.entries[row] as FlagRecordCollection.FlagRecord;
+                    param.Tag = start;
+                    param.Priority = (short)count;
+                }
+                break;
+        }
+    }
+
+    /// <summary>
+    /// Makes the per-row annotation lists and reads the marshalling descriptors of the FieldMarshal
+    /// rows: the native type and, for arrays, the element type.
+    /// </summary>
+    private void ReadMarshalInfo()
+    {
+        this.typeAnnotations = new ArrayList[records.TypeDefs.entries.Count];
+        this.methodAnnotations = new ArrayList[records.Methods.entries.Count];
+        this.fieldAnnotations = new ArrayList[records.Fields.entries.Count];
+        this.paramAnnotations = new ArrayList[records.Params.entries.Count];
+        ArrayList rows = tables.Table10.Entries;
+        for (int i = 1; i < rows.Count; i++)
+        {
+            SmallRecord.SlotEntry row = rows[i] as SmallRecord.SlotEntry;
+            reader.SetPosition(blobStart + row.Size);
+            int length = this.ReadCompressed();
+            ReferenceTable.Entry descriptor = new ReferenceTable.Entry();
+            if (length > 0)
+            {
+                descriptor.Value = reader.ReadByte();
+            }
+            if (length > 1)
+            {
+                descriptor.Extra = reader.ReadByte();
+            }
+            this.descriptors.Add(descriptor);
+        }
+    }
+
+    /// <summary>
+    /// Attaches each marshalling descriptor to its field or parameter (FieldMarshal rows, in the
+    /// same order ReadMarshalInfo read them).
+    /// </summary>
+    private void ReadFieldMarshal()
+    {
+        ArrayList rows = tables.Table10.Entries;
+        for (int i = 1; i < rows.Count; i++)
+        {
+            SmallRecord.SlotEntry row = rows[i] as SmallRecord.SlotEntry;
+            LocalTable.LocalEntry entry = new LocalTable.LocalEntry();
+            entry.Kind = 2;
+            entry.Value = this.descriptors.Count - rows.Count + i;
+            AnnotationList.Annotation y = this.CreateLayoutAnnotation();
+            ArrayList[] owners = row.EntrySize == 4 ? this.fieldAnnotations : this.paramAnnotations;
+            if (row.Index > 0 && row.Index < owners.Length)
+            {
+                if (owners[row.Index] == null)
+                {
+                    owners[row.Index] = new ArrayList();
+                }
+                owners[row.Index].Add(y);
+            }
+            records.Layouts.entries.Add(entry);
+        }
+    }
+
+    /// <summary>
+    /// The initial data of fields mapped to an RVA (array initializers). Its size is the class size
+    /// of the field's value type; the bytes go to Blobs and the field keeps their row.
+    /// </summary>
+    private void ReadFieldRvas()
+    {
+        tables.Section30Reader.WriteTo(reader);
+        ArrayList rows = tables.Section30Reader.Entries;
+        ArrayList layouts = tables.ClassLayoutTable.Entries;
+        ArrayList fields = records.Fields.entries;
+        for (int i = 1; i < rows.Count; i++)
+        {
+            IndexedPairListSerializer.IndexedPair row = rows[i] as IndexedPairListSerializer.IndexedPair;
+            if (row.Value < 1 || row.Value >= fields.Count)
+            {
+                continue;
+            }
+            Layout.FieldRow field = fields[row.Value] as Layout.FieldRow;
+            if (field.SourceId != Token.DefinedType)
+            {
+                continue;
+            }
+            int size = 0;
+            for (int j = 1; j < layouts.Count; j++)
+            {
+                RecordTable.RecordEntry layout = layouts[j] as RecordTable.RecordEntry;
+                if (layout.Value == field.Position)
+                {
+                    size = layout.Offset;
+                    break;
+                }
+            }
+            int start = segments.Translate(row.Index);
+            if (size <= 0 || start == -1)
+            {
+                continue;
+            }
+            reader.SetPosition(start);
+            field.ConstantKind = Token.RawSignature;
+            field.ConstantIndex = blobs.Add(reader.ReadBytes(size));
+        }
+    }
+
+    /// <summary>
+    /// Declarative security is not shown, so its rows are read past and nothing is attached.
+    /// </summary>
+    private void ReadSecurity()
+    {
+    }
+
+    /// <summary>
+    /// Resources embedded with a resource-reader header are kept as they are; their entries are
+    /// not split up.
+    /// </summary>
+    private void ReadResourceTypes()
+    {
+    }
+
+    // ---- signatures -------------------------------------------------------------------------
+
+    /// <summary>
+    /// Decodes the signatures of fields, methods (return type, parameter types, parameter count)
+    /// and member references (which get their records and parameter rows here).
+    /// </summary>
+    private void ReadSignatures()
+    {
+        ArrayList fields = records.Fields.entries;
+        for (int i = 1; i < fields.Count; i++)
+        {
+            Layout.FieldRow field = fields[i] as Layout.FieldRow;
+            reader.SetPosition(blobStart + field.Signature);
+            this.ReadCompressed();
+            reader.ReadByte();
+            this.ReadTypeInto(out field.SourceId, out field.Position, out field.Modifiers);
+        }
+        ArrayList methods = records.Methods.entries;
+        ArrayList parameters = records.Params.entries;
+        for (int i = 1; i < methods.Count; i++)
+        {
+            EntryTable.EntryRecord method = methods[i] as EntryTable.EntryRecord;
+            int nextStart = i + 1 < methods.Count ? (methods[i + 1] as EntryTable.EntryRecord).Start : parameters.Count;
+            try
+            {
+                reader.SetPosition(blobStart + method.Size);
+                this.ReadCompressed();
+                method.dbi = reader.ReadByte();
+                int count = this.ReadCompressed();
+                int size;
+                byte modifiers;
+                this.ReadTypeInto(out method.dbn, out size, out modifiers);
+                method.Size = size;
+                method.Priority = modifiers;
+                int rows = 0;
+                for (int j = 0; j < count; j++)
+                {
+                    Token kind;
+                    int index;
+                    byte mods;
+                    this.ReadTypeInto(out kind, out index, out mods);
+                    int row = method.Start + j;
+                    if (method.Start > 0 && row < nextStart && row < parameters.Count)
+                    {
+                        FlagRecordCollection.FlagRecord param = parameters[row] as FlagRecordCollection.FlagRecord;
+                        param.Category = kind;
+                        param.Length = index;
+                        param.Mode = mods;
+                        if ((mods & 16) != 0)
+                        {
+                            param.Flags |= 1;
+                        }
+                        rows++;
+                    }
+                }
+                method.Layer = (short)rows;
+            }
+            catch (SignatureException)
+            {
+                method.Layer = 0;
+            }
+        }
+        this.ReadMemberRefSignatures();
+    }
+
+    private void ReadMemberRefSignatures()
+    {
+        ArrayList rows = tables.Table13.Entries;
+        ArrayList memberRefs = records.MemberRefs.entries;
+        ArrayList parameterTypes = records.ParamTypes.entries;
+        for (int i = 1; i < rows.Count; i++)
+        {
+            OperandTable.OperandEntry row = rows[i] as OperandTable.OperandEntry;
+            ModifierTable.ModifierEntry entry = new ModifierTable.ModifierEntry();
+            entry.SubFlags = (byte)row.Table;
+            entry.DefinitionIndex = row.Tag;
+            entry.NameIndex = this.ReadName(row.First);
+            entry.Size = parameterTypes.Count;
+            try
+            {
+                reader.SetPosition(blobStart + row.Second);
+                this.ReadCompressed();
+                byte convention = reader.ReadByte();
+                if ((convention & 15) == 6)
+                {
+                    // A field reference.
+                    entry.Flags |= 4;
+                    this.ReadTypeInto(out entry.ValueKind, out entry.Offset, out entry.Kind);
+                }
+                else
+                {
+                    int count = this.ReadCompressed();
+                    this.ReadTypeInto(out entry.ValueKind, out entry.Offset, out entry.Kind);
+                    for (int j = 0; j < count; j++)
+                    {
+                        DataRecordTable.DataRecord parameter = new DataRecordTable.DataRecord();
+                        byte mods;
+                        this.ReadTypeInto(out parameter.SourceId, out parameter.Position, out mods);
+                        if ((mods & 16) != 0)
+                        {
+                            parameter.Flags |= 1;
+                        }
+                        parameterTypes.Add(parameter);
+                    }
+                    entry.Rank = (short)count;
+                }
+            }
+            catch (SignatureException)
+            {
+                entry.Rank = 0;
+            }
+            memberRefs.Add(entry);
+        }
+    }
+
+    /// <summary>
+    /// Reads one type at the reader's position and gives its kind, row and modifier byte.
+    /// </summary>
+    private void ReadTypeInto(out Token kind, out int index, out byte modifiers)
+    {
+        this.operand.Reset();
+        this.operand.isByRef = false;
+        this.depth = 0;
+        this.ReadElementType();
+        kind = this.operand.kind;
+        index = this.operand.argument;
+        if (kind == Token.RawSignature)
+        {
+            index = blobs.Add(this.operand.rawBytes);
+        }
+        int mods = this.operand.repeatCount & 15;
+        if (this.operand.isByRef)
+        {
+            mods |= 16;
+        }
+        if (this.operand.hasVolatile)
+        {
+            mods |= 32;
+        }
+        if (this.operand.hasUnaligned)
+        {
+            mods |= 64;
+        }
+        modifiers = (byte)mods;
+    }
+
+    /// <summary>
+    /// One element of a signature. Primitive types also count as one level of depth, so that an
+    /// array of them is kept as raw signature bytes (see ReadTypeArgument).
+    /// </summary>
+    private void ReadElementType()
+    {
+        byte b = reader.ReadByte();
+        switch (this.GetElementType(b))
+        {
+            case ElementType.Void:
+                this.SetPrimitive(Token.Other);
+                break;
+            case ElementType.Boolean:
+                this.SetPrimitive(Token.Bool);
+                break;
+            case ElementType.Char:
+                this.SetPrimitive(Token.Char);
+                break;
+            case ElementType.Int8:
+                this.SetPrimitive(Token.SByte);
+                break;
+            case ElementType.UInt8:
+                this.SetPrimitive(Token.Byte);
+                break;
+            case ElementType.Int16:
+                this.SetPrimitive(Token.Short);
+                break;
+            case ElementType.UInt16:
+                this.SetPrimitive(Token.UShort);
+                break;
+            case ElementType.Int32:
+                this.SetPrimitive(Token.Int);
+                break;
+            case ElementType.UInt32:
+                this.SetPrimitive(Token.UInt);
+                break;
+            case ElementType.Int64:
+                this.SetPrimitive(Token.Long);
+                break;
+            case ElementType.UInt64:
+                this.SetPrimitive(Token.ULong);
+                break;
+            case ElementType.Single:
+                this.SetPrimitive(Token.Float);
+                break;
+            case ElementType.Double:
+                this.SetPrimitive(Token.Double);
+                break;
+            case ElementType.String:
+                this.SetPrimitive(Token.String);
+                break;
+            case ElementType.Object:
+                this.SetPrimitive(Token.Kind28);
+                break;
+            case ElementType.IntPtr:
+            case ElementType.FnPtr:
+                if (b == 27)
+                {
+                    this.SkipMethodSignature();
+                }
+                this.SetPrimitive(Token.Kind29);
+                break;
+            case ElementType.UIntPtr:
+                this.SetPrimitive(Token.Kind30);
+                break;
+            case ElementType.TypedByRef:
+                this.SetPrimitive(Token.Kind33);
+                break;
+            case ElementType.Class:
+            case ElementType.ValueType:
+                this.ReadTypeDefOrRef();
+                this.ResolveKnownPrimitive();
+                break;
+            case ElementType.Ptr:
+                this.ReadRepeated();
+                break;
+            case ElementType.ByRef:
+                this.operand.isByRef = true;
+                this.ReadModifiedType();
+                break;
+            case ElementType.CModReqd:
+                // modreq(IsVolatile) is the only required modifier the compilers emit on fields.
+                this.ReadCompressed();
+                this.ReadVolatile();
+                break;
+            case ElementType.CModOpt:
+                this.ReadCompressed();
+                this.ReadModifiedType();
+                break;
+            case ElementType.Pinned:
+                this.ReadUnaligned();
+                break;
+            case ElementType.Sentinel:
+                this.ReadModifiedType();
+                break;
+            case ElementType.Array:
+            case ElementType.SzArray:
+                if (this.depth > 0 || this.inArray)
+                {
+                    if (b == 20)
+                    {
+                        this.ReadArrayShape();
+                    }
+                    else
+                    {
+                        this.ReadVector();
+                    }
+                }
+                else
+                {
+                    this.inArray = true;
+                    try
+                    {
+                        this.ReadTypeArgument();
+                    }
+                    finally
+                    {
+                        this.inArray = false;
+                    }
+                }
+                break;
+            default:
+                throw new SignatureException();
+        }
+    }
+
+    private bool inArray;
+
+    private void ReadModifiedType()
+    {
+        this.ReadElementType();
+    }
+
+    private void SetPrimitive(Token x)
+    {
+        this.operand.kind = x;
+        this.operand.argument = 0;
+        this.depth++;
+    }
+
+    /// <summary>
+    /// A class or value type that is one of the primitive types (a TypeRef to System.Int32, or a
+    /// TypeDef in the core library) is given its primitive kind.
+    /// </summary>
+    private void ResolveKnownPrimitive()
+    {
+        int table = this.operand.kind == Token.DefinedType ? 2 : this.operand.kind == Token.ReferencedType ? 1 : 0;
+        if (table == 0 || table != (module.isSystemModule ? 2 : 1))
+        {
+            return;
+        }
+        if (knownTypes.TryGetEntry(this.operand.argument))
+        {
+            this.operand.kind = knownTypes.jt;
+            this.operand.argument = 0;
+            this.depth++;
+        }
+    }
+
+    private void SkipMethodSignature()
+    {
+        reader.ReadByte();
+        int count = this.ReadCompressed();
+        Token kind = this.operand.kind;
+        for (int i = 0; i <= count; i++)
+        {
+            this.ReadElementType();
+        }
+        this.operand.kind = kind;
+    }
+
+    // ---- reflection ---------------------------------------------------------------------------
+
+    /// <summary>
+    /// Finds the runtime type of every type reference in the loaded assemblies, and marks the
+    /// references to enums (and to enums that are sets of flags).
+    /// </summary>
+    private void ResolveRefTypes()
+    {
+        ArrayList rows = records.TypeRefs.entries;
+        for (int i = 1; i < rows.Count; i++)
+        {
+            TypeRefTable.TypeRefRow row = rows[i] as TypeRefTable.TypeRefRow;
+            System.Type type = null;
+            try
+            {
+                type = this.FindRefType(row);
+            }
+            catch
+            {
+                type = null;
+            }
+            this.refTypes[i] = type;
+            if (type != null && type.IsEnum)
+            {
+                row.Flags |= 1;
+                if (type.IsDefined(typeof(System.FlagsAttribute), false))
+                {
+                    row.Flags |= 2;
+                }
+            }
+        }
+    }
+
+    private System.Type FindRefType(TypeRefTable.TypeRefRow row)
+    {
+        string name = names.GetAt(row.NameIndex);
+        if (row.ScopeTable == 1)
+        {
+            System.Type outer = this.refTypes[row.ScopeIndex];
+            return outer == null ? null : outer.GetNestedType(name, System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic);
+        }
+        string space = records.Namespaces[row.NamespaceIndex];
+        string fullName = space.Length > 0 ? space + "." + name : name;
+        if (row.ScopeTable == 35 && this.references != null && row.ScopeIndex < this.references.Length && this.references[row.ScopeIndex] != null)
+        {
+            return this.references[row.ScopeIndex].GetType(fullName);
+        }
+        return this.loadedAssembly == null ? null : this.loadedAssembly.GetType(fullName);
+    }
+
+    /// <summary>
+    /// The runtime type of a kind and row, or null when it cannot be had.
+    /// </summary>
+    private System.Type ResolveElementType(Token x, int y)
+    {
+        switch (x)
+        {
+            case Token.Bool:
+                return typeof(bool);
+            case Token.Char:
+                return typeof(char);
+            case Token.SByte:
+                return typeof(sbyte);
+            case Token.Byte:
+                return typeof(byte);
+            case Token.Short:
+                return typeof(short);
+            case Token.UShort:
+                return typeof(ushort);
+            case Token.Int:
+                return typeof(int);
+            case Token.UInt:
+                return typeof(uint);
+            case Token.Long:
+                return typeof(long);
+            case Token.ULong:
+                return typeof(ulong);
+            case Token.Float:
+                return typeof(float);
+            case Token.Double:
+                return typeof(double);
+            case Token.String:
+                return typeof(string);
+            case Token.Kind28:
+                return typeof(object);
+            case Token.Kind29:
+                return typeof(System.IntPtr);
+            case Token.Kind30:
+                return typeof(System.UIntPtr);
+            case Token.DefinedType:
+                return this.GetDefinedType(y);
+            case Token.ReferencedType:
+                return this.refTypes[y];
+            case Token.DefinedTypeName:
+            case Token.ReferencedTypeName:
+                System.Type element = this.ResolveElementType(x == Token.DefinedTypeName ? Token.DefinedType : Token.ReferencedType, y);
+                return element == null ? null : element.MakeArrayType();
+            default:
+                return null;
+        }
+    }
+
+    /// <summary>
+    /// The runtime type of a by-reference parameter.
+    /// </summary>
+    private System.Type ResolveSpecType(Token x, int y)
+    {
+        System.Type type = this.ResolveElementType(x, y);
+        return type == null ? null : type.MakeByRefType();
+    }
+
+    // ---- finishing ----------------------------------------------------------------------------
+
+    /// <summary>
+    /// An enum keeps the element type of its value field in Modifiers (ModifierEmitter writes it
+    /// as the underlying type).
+    /// </summary>
+    private void MarkEditableType(TableBuilder.MethodEntry x)
+    {
+        ArrayList fields = records.Fields.entries;
+        DefinitionNode node = x._1 as DefinitionNode;
+        int end = x.ExtraB + x.SmallTagB;
+        for (int i = x.ExtraB; i < end && i < fields.Count; i++)
+        {
+            Layout.FieldRow field = fields[i] as Layout.FieldRow;
+            if (names.GetAt(field.NameIndex) == text63)
+            {
+                int kind = (int)field.SourceId;
+                node.Modifiers = (byte)(kind >= 15 && kind <= 27 ? kind - 13 : 8);
+                return;
+            }
+        }
+        node.Modifiers = 8;
+    }
+
+    /// <summary>
+    /// The module remembers its entry point method (the CLI header's entry point token).
+    /// </summary>
+    private void FinishTree()
+    {
+        uint token = context.Header.EntryPointToken;
+        if ((token >> 24) == 6)
+        {
+            module.formatVersion = (int)(token & 16777215);
+        }
+        this.typeAnnotations = null;
+        this.methodAnnotations = null;
+        this.fieldAnnotations = null;
+        this.paramAnnotations = null;
+    }
+}

@@ -1,0 +1,11 @@
+using System;
+
+/// <summary>
+/// A signature blob holds an element the reader does not know.
+/// </summary>
+internal class SignatureException : Exception
+{
+    public SignatureException()
+    {
+    }
+}

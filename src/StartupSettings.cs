@@ -1,0 +1,19 @@
+/// <summary>
+/// Switch for the optional step of StartupRunner (OptionalInitializer). Nothing in the program
+/// turns it on, so the step stays off.
+/// </summary>
+internal class StartupSettings
+{
+	internal static bool Enabled;
+}
+
+/// <summary>
+/// The optional step run by OptionalInitializer when StartupSettings.Enabled is set.
+/// </summary>
+internal class StartupTask
+{
+	internal static void Run()
+	{
+		throw new System.NotImplementedException();
+	}
+}

@@ -1,0 +1,30 @@
+using System.Windows.Forms;
+
+/// <summary>
+/// Makes the browser tree's nodes for a module: one node per item, with the children of every
+/// item that can be expanded.
+/// </summary>
+internal class TreeBuilder
+{
+    internal static TreeNavigator2.TreeNodeItem Build(ModuleContext2 module)
+    {
+        return BuildNode(module);
+    }
+
+    internal static TreeNavigator2.TreeNodeItem BuildNode(TreeItem item)
+    {
+        TreeNavigator2.TreeNodeItem node = new TreeNavigator2.TreeNodeItem(item);
+        node.ImageIndex = item.ImageIndex;
+        node.SelectedImageIndex = item.ImageIndex;
+        item.GuiNode = node;
+        if (item.IsExpandable)
+        {
+            TypeList children = item.Children;
+            for (int i = 0; i < children.Count(); i++)
+            {
+                node.Nodes.Add(BuildNode(children.GetItem(i)));
+            }
+        }
+        return node;
+    }
+}

@@ -1,0 +1,18 @@
+/// <summary>
+/// The operator part of WrappedType: a prefix operator written before the inner expression.
+/// </summary>
+partial class WrappedType
+{
+	internal WrapOperator opCode;
+
+	internal override void Emit(CodeWriter writer)
+	{
+		switch (opCode)
+		{
+			case WrapOperator.Negate: writer.Write(SyntaxTokens.SyntaxToken45); break;
+			case WrapOperator.Not: writer.Write(SyntaxTokens.SyntaxToken26); break;
+			case WrapOperator.Complement: writer.Write(SyntaxTokens.SyntaxToken75); break;
+		}
+		inner.Emit(writer);
+	}
+}

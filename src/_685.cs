@@ -1,0 +1,55 @@
+using System.Collections;
+
+/// <summary>
+/// Sorts an ArrayList of _684 listing lines in place by name.
+/// </summary>
+internal class _685
+{
+	private static ArrayList items;
+
+	internal static void _1(ArrayList list)
+	{
+		if (list.Count > 1)
+		{
+			items = list;
+			SortRange(0, list.Count - 1);
+		}
+	}
+
+	private static void SortRange(int low, int high)
+	{
+		int left;
+		do
+		{
+			left = low;
+			int right = high;
+			string pivot = (items[(low + high) >> 1] as _684).dor;
+			do
+			{
+				while (string.Compare((items[left] as _684).dor, pivot) < 0)
+				{
+					left++;
+				}
+				while (string.Compare((items[right] as _684).dor, pivot) > 0)
+				{
+					right--;
+				}
+				if (left <= right)
+				{
+					object swap = items[left];
+					items[left] = items[right];
+					items[right] = swap;
+					left++;
+					right--;
+				}
+			}
+			while (left <= right);
+			if (low < right)
+			{
+				SortRange(low, right);
+			}
+			low = left;
+		}
+		while (left < high);
+	}
+}

@@ -1,0 +1,107 @@
+/// <summary>
+/// Stand-in members of the hidden string table for the texts the code emitters are built from:
+/// the keywords of Keywords (src/Keywords.cs) and the hex prefix of Prefix (src/Prefix.cs). Their
+/// calls were lost with those classes. Like the rest of the stand-in, each member returns its own
+/// name.
+/// </summary>
+internal static partial class Strings
+{
+    internal static string HexPrefix() => nameof(HexPrefix);
+    internal static string Keyword_2() => nameof(Keyword_2);
+    internal static string Keyword_4() => nameof(Keyword_4);
+    internal static string Keyword_5() => nameof(Keyword_5);
+    internal static string Keyword_9() => nameof(Keyword_9);
+    internal static string Keyword_10() => nameof(Keyword_10);
+    internal static string Keyword_23() => nameof(Keyword_23);
+    internal static string Keyword_29() => nameof(Keyword_29);
+    internal static string Keyword_41() => nameof(Keyword_41);
+    internal static string Keyword_42() => nameof(Keyword_42);
+    internal static string Keyword_45() => nameof(Keyword_45);
+    internal static string Keyword_49() => nameof(Keyword_49);
+    internal static string Keyword_54() => nameof(Keyword_54);
+    internal static string Keyword_66() => nameof(Keyword_66);
+    internal static string Keyword_68() => nameof(Keyword_68);
+    internal static string Keyword_71() => nameof(Keyword_71);
+    internal static string Keyword_76() => nameof(Keyword_76);
+    internal static string Keyword_77() => nameof(Keyword_77);
+    internal static string Keyword_78() => nameof(Keyword_78);
+    internal static string Keyword_83() => nameof(Keyword_83);
+    internal static string Keyword_85() => nameof(Keyword_85);
+    internal static string Keyword_89() => nameof(Keyword_89);
+    internal static string Keyword_91() => nameof(Keyword_91);
+    internal static string Keyword_93() => nameof(Keyword_93);
+    internal static string Keyword_97() => nameof(Keyword_97);
+    internal static string Keyword_101() => nameof(Keyword_101);
+    internal static string Keyword_104() => nameof(Keyword_104);
+    internal static string Keyword_106() => nameof(Keyword_106);
+    internal static string Keyword_108() => nameof(Keyword_108);
+    internal static string Keyword_112() => nameof(Keyword_112);
+    internal static string Keyword_116() => nameof(Keyword_116);
+    internal static string Keyword_119() => nameof(Keyword_119);
+    internal static string Keyword_121() => nameof(Keyword_121);
+    internal static string Keyword_122() => nameof(Keyword_122);
+    internal static string Keyword_125() => nameof(Keyword_125);
+    internal static string Keyword_127() => nameof(Keyword_127);
+    internal static string Keyword_131() => nameof(Keyword_131);
+    internal static string Keyword_132() => nameof(Keyword_132);
+    internal static string Keyword_135() => nameof(Keyword_135);
+    internal static string Keyword_137() => nameof(Keyword_137);
+    internal static string Keyword_143() => nameof(Keyword_143);
+    internal static string Keyword007() => nameof(Keyword007);
+    internal static string Keyword010() => nameof(Keyword010);
+    internal static string Keyword016() => nameof(Keyword016);
+    internal static string Keyword024() => nameof(Keyword024);
+    internal static string Keyword24() => nameof(Keyword24);
+    internal static string Keyword25() => nameof(Keyword25);
+    internal static string Keyword030() => nameof(Keyword030);
+    internal static string Keyword33() => nameof(Keyword33);
+    internal static string Keyword35() => nameof(Keyword35);
+    internal static string Keyword43() => nameof(Keyword43);
+    internal static string Keyword046() => nameof(Keyword046);
+    internal static string Keyword51() => nameof(Keyword51);
+    internal static string Keyword54() => nameof(Keyword54);
+    internal static string Keyword56() => nameof(Keyword56);
+    internal static string Keyword60() => nameof(Keyword60);
+    internal static string Keyword061() => nameof(Keyword061);
+    internal static string Keyword64() => nameof(Keyword64);
+    internal static string Keyword071() => nameof(Keyword071);
+    internal static string Keyword74() => nameof(Keyword74);
+    internal static string Keyword078() => nameof(Keyword078);
+    internal static string Keyword101() => nameof(Keyword101);
+    internal static string Keyword106() => nameof(Keyword106);
+    internal static string Keyword113() => nameof(Keyword113);
+    internal static string Keyword118() => nameof(Keyword118);
+    internal static string Keyword123() => nameof(Keyword123);
+    internal static string Keyword124() => nameof(Keyword124);
+    internal static string Keyword125() => nameof(Keyword125);
+    internal static string Keyword127() => nameof(Keyword127);
+    internal static string Keyword132() => nameof(Keyword132);
+    internal static string Keyword135() => nameof(Keyword135);
+    internal static string KeywordBool() => nameof(KeywordBool);
+    internal static string KeywordByte() => nameof(KeywordByte);
+    internal static string KeywordChar() => nameof(KeywordChar);
+    internal static string KeywordChecked() => nameof(KeywordChecked);
+    internal static string KeywordDouble() => nameof(KeywordDouble);
+    internal static string KeywordFloat() => nameof(KeywordFloat);
+    internal static string KeywordInt() => nameof(KeywordInt);
+    internal static string KeywordLong() => nameof(KeywordLong);
+    internal static string KeywordNew() => nameof(KeywordNew);
+    internal static string KeywordObject() => nameof(KeywordObject);
+    internal static string KeywordReturn() => nameof(KeywordReturn);
+    internal static string KeywordSByte() => nameof(KeywordSByte);
+    internal static string KeywordScope() => nameof(KeywordScope);
+    internal static string KeywordShort() => nameof(KeywordShort);
+    internal static string KeywordString() => nameof(KeywordString);
+    internal static string KeywordSwitch() => nameof(KeywordSwitch);
+    internal static string KeywordUInt() => nameof(KeywordUInt);
+    internal static string KeywordULong() => nameof(KeywordULong);
+    internal static string KeywordUShort() => nameof(KeywordUShort);
+    internal static string KeywordStruct() => nameof(KeywordStruct);
+    internal static string KeywordDelegate() => nameof(KeywordDelegate);
+    internal static string KeywordEvent() => nameof(KeywordEvent);
+    internal static string KeywordConst() => nameof(KeywordConst);
+    internal static string KeywordReadOnly() => nameof(KeywordReadOnly);
+    internal static string KeywordCase() => nameof(KeywordCase);
+    internal static string KeywordDefault() => nameof(KeywordDefault);
+    internal static string KeywordLock() => nameof(KeywordLock);
+}
