@@ -45,6 +45,18 @@ internal class ExpressionPair : CodeNode
         Tail = NodeFactory._2(_reader);
     }
 
+    /// <summary>
+    /// As an assignment (BinaryNode): the value is rebound to the type of its target.
+    /// </summary>
+    internal override CodeNode Normalize()
+    {
+        Tail = Tail.Rebind(DecodeState.GetToken(Head));
+        Tail = DecodeState.Simplify(Tail);
+        Head = Head.NormalizeFinal();
+        Tail = Tail.NormalizeFinal();
+        return this;
+    }
+
     internal SeparatedPair Assign()
     {
         SeparatedPair _ret = new SeparatedPair(Head, Tail);

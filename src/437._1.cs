@@ -1,7 +1,8 @@
 using System;
 
 /// <summary>
-/// Statement made of a leading keyword, one expression and a closing token.
+/// Statement made of a leading keyword, one expression and a closing token: the throw statement,
+/// without an expression when a handler throws again what it caught.
 /// </summary>
 internal class WrapperNode : CodeNode
 {
@@ -17,19 +18,24 @@ internal class WrapperNode : CodeNode
 	{
 		_writer._2(Keywords._121);
 
-		Inner.Emit(_writer);
+		if (Inner != null)
+			Inner.Emit(_writer);
 
 		_writer._1(SyntaxTokens.SyntaxToken19);
 	}
 
 	internal override void SerializeBody(Writer _writer)
 	{
-		Inner.Serialize(_writer);
+		// A flag byte says whether the expression follows (as BoxNode).
+		_writer.Write((byte)(Inner == null ? 0 : 1));
+		if (Inner != null)
+			Inner.Serialize(_writer);
 	}
 
 	internal override void DeserializeBody(ByteReader _reader)
 	{
-		Inner = NodeFactory._2(_reader);
+		if (_reader.ReadByte() == 1)
+			Inner = NodeFactory._2(_reader);
 	}
 
 	/// <summary>
@@ -37,7 +43,8 @@ internal class WrapperNode : CodeNode
 	/// </summary>
 	internal override CodeNode Normalize()
 	{
-		Inner = Inner.NormalizeFinal();
+		if (Inner != null)
+			Inner = Inner.NormalizeFinal();
 
 		return this;
 	}

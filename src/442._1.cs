@@ -1,8 +1,9 @@
 using System;
 
 /// <summary>
-/// Plain statement list with no tokens of its own. It emits each statement in order without
-/// changing indent.
+/// Statement list: the else part that follows a condition node (NodeReplacer), written as the
+/// else keyword and its statements in braces. (A plain scope list, StackTracker, is put in place of
+/// its node before anything is written, RegistryRefresher.)
 /// </summary>
 internal class ListNode : CodeNode
 {
@@ -25,14 +26,19 @@ internal class ListNode : CodeNode
 
     internal override void EmitBody(CodeWriter _writer)
     {
+        _writer.WriteLine(Keywords.Keyword33);
+        _writer.WriteLine(SyntaxTokens.SyntaxToken04);
         if (statements != null)
         {
+            _writer.Indent++;
             for (int index = 0; index < statements.Count; index++)
             {
                 CodeNode statement = statements[index] as CodeNode;
                 statement.Emit(_writer);
             }
+            _writer.Indent--;
         }
+        _writer.WriteLine(SyntaxTokens.SyntaxToken06);
     }
 
     /// <summary>

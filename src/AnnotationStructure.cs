@@ -12,6 +12,7 @@ internal class GridView : Control
 {
     private const int WM_KEYDOWN = 0x100;
     private const int WM_KEYUP = 0x101;
+    private const int WM_PAINT = 0xF;
 
     internal VScrollBar VerticalScroll;
     internal HScrollBar HorizontalScroll;
@@ -25,11 +26,13 @@ internal class GridView : Control
     internal SelectionTracker SelectionTracker;
     internal EditorView Model;
     internal CursorNavigator Commands;
+    private RtfView searchText;
     private ModuleContext2 context;
     private Timer gotoTimer;
     private ModuleContext2 previousContext;
     internal bool needsRebuild = true;
     internal int pendingIndex = -1;
+    private bool painting;
 
     internal GridView(ModuleContext2 context, CodeWriter writer, Options options)
     {
@@ -60,6 +63,7 @@ internal class GridView : Control
         SelectionTracker = new SelectionTracker(this, writer);
         Model = new EditorView(this, writer);
         Commands = new CursorNavigator(this, writer);
+        searchText = new RtfView(this, writer);
 
         // Parts are bound only after all are created, since each Bind reads sibling fields from
         // this control that must already be set.
@@ -120,8 +124,20 @@ internal class GridView : Control
         Invalidate();
     }
 
+    /// <summary>
+    /// Under Mono, hiding a scroll bar while PaintGrid runs paints the view again at once, and the
+    /// end of that inner paint frees the drawing surface the outer one still uses: it is skipped.
+    /// </summary>
+    protected override void WndProc(ref Message m)
+    {
+        if (m.Msg == WM_PAINT && painting)
+            return;
+        base.WndProc(ref m);
+    }
+
     protected override void OnPaint(PaintEventArgs e)
     {
+        painting = true;
         EnterContext();
         base.OnPaint(e);
         Painter.PaintGrid(e);
@@ -132,6 +148,7 @@ internal class GridView : Control
             needsRebuild = false;
         }
         LeaveContext();
+        painting = false;
     }
 
     /// <summary>
@@ -272,6 +289,25 @@ internal class GridView : Control
     {
         EnterContext();
         Model.WriteTo(writer);
+        LeaveContext();
+    }
+
+    /// <summary>
+    /// The view's text and selection as rich text for the find dialog; the same object on each
+    /// call, so a search can go on in the view it began in.
+    /// </summary>
+    internal RtfView SearchText()
+    {
+        EnterContext();
+        searchText.Fill();
+        LeaveContext();
+        return searchText;
+    }
+
+    internal void SelectText(int column, int row, int length)
+    {
+        EnterContext();
+        SelectionTracker.SelectRange(column, row, length);
         LeaveContext();
     }
 

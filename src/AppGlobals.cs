@@ -13,6 +13,11 @@ internal class AppGlobals {
     /// </summary>
     internal static void SetProject(ModuleContext2 project) {
         Project = project;
+        // Before the first module is loaded there is no project, and a code view that paints
+        // sets that back.
+        if (project == null) {
+            return;
+        }
         Options = project.stringTable;
         Session = project.options;
         Workspace = project.changeTracker;

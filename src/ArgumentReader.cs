@@ -93,14 +93,66 @@ internal partial class ArgumentReader
   // Element type of the values being read.
   static Token cwt;
 
+  /// <summary>
+  /// Reads one value of the element type cwt from the field's data (little-endian, as the data
+  /// of a field is kept); _80 for a type that has no constant form.
+  /// </summary>
   static DataType _1()
   {
-    throw new System.NotImplementedException();
+    byte[] data = reader.Buffer;
+    int at = reader.Position;
+    switch (cwt)
+    {
+      case Token.Bool:
+        reader.Position = at + 1;
+        return new BoolLiteral(data[at] != 0);
+      case Token.SByte:
+        reader.Position = at + 1;
+        return new IntLiteral((sbyte)data[at]);
+      case Token.Byte:
+        reader.Position = at + 1;
+        return new IntLiteral(data[at]);
+      case Token.Char:
+        reader.Position = at + 2;
+        return new CharConstant(System.BitConverter.ToUInt16(data, at));
+      case Token.Short:
+        reader.Position = at + 2;
+        return new IntLiteral(System.BitConverter.ToInt16(data, at));
+      case Token.UShort:
+        reader.Position = at + 2;
+        return new IntLiteral(System.BitConverter.ToUInt16(data, at));
+      case Token.Int:
+        reader.Position = at + 4;
+        return new IntLiteral(System.BitConverter.ToInt32(data, at));
+      case Token.UInt:
+        reader.Position = at + 4;
+        return new UIntLiteral2(System.BitConverter.ToInt32(data, at));
+      case Token.Long:
+      case Token.ULong:
+        reader.Position = at + 8;
+        return new LongLiteralNode(System.BitConverter.ToInt64(data, at));
+      case Token.Float:
+        reader.Position = at + 4;
+        return new DoubleLiteral(System.BitConverter.ToSingle(data, at));
+      case Token.Double:
+        reader.Position = at + 8;
+        return new DoubleLiteral(System.BitConverter.ToDouble(data, at));
+    }
+    throw new _80();
   }
 
+  /// <summary>
+  /// An array made (value, new T[n]) and filled from the data of a field (token): the array with
+  /// its elements. _80 when the field has no data or the array no constant length.
+  /// </summary>
   internal static DataType Combine(DataType value, uint token)
   {
-    throw new System.NotImplementedException();
+    AddressExpression array = value as AddressExpression;
+    Layout.FieldRow field = ResourceTable.FieldsTable.entries[(int)(token & 0xFFFFFF)] as Layout.FieldRow;
+    if (array == null || token >> 24 != 0x04 || field.ConstantKind != Token.RawSignature)
+      throw new _80();
+    reader = new ByteReader((ResourceTable.LabelsTable.entries[field.ConstantIndex] as ByteBlobTable.ByteBlobEntry).Data);
+    return ReadFields(array, field);
   }
   
   #endregion

@@ -143,9 +143,151 @@ internal partial class BindingRegistry
 		}
 	}
 
+	/// <summary>
+	/// Finds a raw switch (SequenceNode2) followed by its jump to the default, whose case targets
+	/// all follow in the same list, and turns it into a switch statement (Apply); one per pass, as
+	/// the list changes. The case values are gathered per target (scopes), the end of the switch is
+	/// where the cases jump when they break (position), and finished tells whether the default jump
+	/// leads to a section of its own rather than to that end.
+	/// </summary>
 	private static void Scan(ArrayList x)
 	{
-		throw new System.NotImplementedException();
+		for (int i = 0; i < x.Count; i++)
+		{
+			SequenceNode2 node = x[i] as SequenceNode2;
+			if (node != null && i + 1 < x.Count && x[i + 1] is Container2)
+			{
+				BindingRegistry.Begin(x);
+				for (int j = 0; j < x.Count; j++)
+				{
+					(x[j] as CodeNode).stamp = (ushort)j;
+				}
+				BindingRegistry.current = i;
+				BindingRegistry.currentNode = node;
+				BindingRegistry.currentType = node.Owner;
+				if (BindingRegistry.Collect())
+				{
+					BindingRegistry.Flush();
+					BindingRegistry.changed = true;
+					return;
+				}
+			}
+			ArrayList children = (x[i] as CodeNode).ChildNodes;
+			if (children != null)
+			{
+				BindingRegistry.Scan(children);
+			}
+		}
+	}
+
+	/// <summary>
+	/// Case i of the switch jumps to its i-th item. False when a target is not a later item of the
+	/// list, or the sections cannot be told apart.
+	/// </summary>
+	private static bool Collect()
+	{
+		SequenceNode2 node = BindingRegistry.currentNode as SequenceNode2;
+		Container2 fallback = BindingRegistry.nodes[BindingRegistry.current + 1] as Container2;
+		BindingRegistry.scopeIndices.Clear();
+		BindingRegistry.scopeValues.Clear();
+		int last = BindingRegistry.current + 1;
+		for (int i = 0; i < node.items.Count; i++)
+		{
+			int index = BindingRegistry.IndexOf(node.items[i]);
+			if (index <= BindingRegistry.current + 1)
+			{
+				return false;
+			}
+			BindingRegistry.scopeIndices.Add(index);
+			BindingRegistry.scopeValues.Add(i);
+			last = System.Math.Max(last, index);
+		}
+		int defaultIndex = BindingRegistry.IndexOf(fallback.inner);
+		// The end: where the section before a later section jumps when it breaks.
+		BindingRegistry.position = -1;
+		for (int i = BindingRegistry.current + 3; i < BindingRegistry.nodes.Count; i++)
+		{
+			Container2 jump = BindingRegistry.nodes[i - 1] as Container2;
+			if (jump != null && BindingRegistry.IsStart(i, defaultIndex) && i - 1 != BindingRegistry.current + 1)
+			{
+				int target = BindingRegistry.IndexOf(jump.inner);
+				if (target > last && (BindingRegistry.position == -1 || BindingRegistry.position == target))
+				{
+					BindingRegistry.position = target;
+				}
+				else if (target > last)
+				{
+					return false;
+				}
+			}
+		}
+		// Without such a jump, a default jump past every case that the last case jumps to too
+		// leads to the end.
+		if (BindingRegistry.position == -1 && defaultIndex > last && BindingRegistry.nodes[defaultIndex - 1] is Container2 && (BindingRegistry.nodes[defaultIndex - 1] as Container2).inner == fallback.inner)
+		{
+			BindingRegistry.position = defaultIndex;
+		}
+		if (BindingRegistry.position == -1)
+		{
+			BindingRegistry.position = BindingRegistry.nodes.Count;
+		}
+		// Without a section of its own, the default jump leads to the end of the switch.
+		BindingRegistry.finished = defaultIndex > BindingRegistry.current + 1 && defaultIndex < BindingRegistry.position;
+		if (!BindingRegistry.finished && fallback.inner != null && defaultIndex != BindingRegistry.position && !(defaultIndex == -1 && BindingRegistry.position == BindingRegistry.nodes.Count))
+		{
+			return false;
+		}
+		if (BindingRegistry.finished)
+		{
+			last = System.Math.Max(last, defaultIndex);
+		}
+		// The sections follow the default jump without a gap and end before the end.
+		int firstIndex = BindingRegistry.finished ? defaultIndex : int.MaxValue;
+		for (int i = 0; i < BindingRegistry.scopeIndices.Count; i++)
+		{
+			firstIndex = System.Math.Min(firstIndex, BindingRegistry.scopeIndices[i]);
+		}
+		if (firstIndex != BindingRegistry.current + 2 || last >= BindingRegistry.position)
+		{
+			return false;
+		}
+		BindingRegistry.CollectScopes();
+		if (BindingRegistry.finished && !BindingRegistry.IsCaseTarget(defaultIndex))
+		{
+			ScopeInfo fallbackScope = new ScopeInfo();
+			fallbackScope.Depth = defaultIndex;
+			BindingRegistry.scopes.Add(fallbackScope);
+		}
+		return true;
+	}
+
+	private static int IndexOf(object x)
+	{
+		for (int i = 0; i < BindingRegistry.nodes.Count; i++)
+		{
+			if (BindingRegistry.nodes[i] == x)
+			{
+				return i;
+			}
+		}
+		return -1;
+	}
+
+	private static bool IsCaseTarget(int index)
+	{
+		for (int i = 0; i < BindingRegistry.scopeIndices.Count; i++)
+		{
+			if (BindingRegistry.scopeIndices[i] == index)
+			{
+				return true;
+			}
+		}
+		return false;
+	}
+
+	private static bool IsStart(int index, int defaultIndex)
+	{
+		return index == defaultIndex || BindingRegistry.IsCaseTarget(index);
 	}
 
 	/// <summary>
@@ -159,8 +301,58 @@ internal partial class BindingRegistry
 		}
 	}
 
+	/// <summary>
+	/// Puts the switch statement in place of the raw switch, its default jump and its sections:
+	/// one section per scope in list order, the case values of its target (and default), a
+	/// section's closing jump to the end of the switch becoming its break.
+	/// </summary>
 	private static void Apply()
 	{
-		throw new System.NotImplementedException();
+		BindingRegistry.scopes.Sort(new ScopeOrder());
+		Container2 fallback = BindingRegistry.nodes[BindingRegistry.current + 1] as Container2;
+		CodeNode end = BindingRegistry.position < BindingRegistry.nodes.Count ? BindingRegistry.nodes[BindingRegistry.position] as CodeNode : null;
+		int defaultIndex = BindingRegistry.IndexOf(fallback.inner);
+		ArrayList sections = new ArrayList();
+		for (int i = 0; i < BindingRegistry.scopes.Count; i++)
+		{
+			ScopeInfo scope = BindingRegistry.scopes[i] as ScopeInfo;
+			int next = i + 1 < BindingRegistry.scopes.Count ? (BindingRegistry.scopes[i + 1] as ScopeInfo).Depth : BindingRegistry.position;
+			ArrayList items = new ArrayList();
+			for (int j = scope.Depth; j < next; j++)
+			{
+				items.Add(BindingRegistry.nodes[j]);
+			}
+			CollectionMode mode = CollectionMode.None;
+			Container2 jump = items[items.Count - 1] as Container2;
+			if (jump != null && end != null && jump.inner == end)
+			{
+				jump.inner.RemoveChild(jump);
+				NodeUtil.MoveChildren(jump, end);
+				items.RemoveAt(items.Count - 1);
+				mode = CollectionMode.Break;
+			}
+			CollectionFlags flags = BindingRegistry.finished && scope.Depth == defaultIndex ? CollectionFlags.Default : CollectionFlags.None;
+			sections.Add(new CollectionNode(null, items, scope.Bits2.ToArray(), flags, mode, i));
+		}
+		SequenceBlock block = new SequenceBlock(BindingRegistry.currentType, sections);
+		if (fallback.inner != null)
+		{
+			fallback.inner.RemoveChild(fallback);
+		}
+		NodeUtil.MoveChildren(fallback, block);
+		NodeUtil.MoveChildren(BindingRegistry.currentNode, block);
+		NodeUtil.RemoveRange(BindingRegistry.nodes, BindingRegistry.current, BindingRegistry.position - BindingRegistry.current);
+		BindingRegistry.nodes.Insert(BindingRegistry.current, block);
+	}
+
+	/// <summary>
+	/// Sections in list order.
+	/// </summary>
+	private class ScopeOrder : IComparer
+	{
+		public int Compare(object x, object y)
+		{
+			return (x as ScopeInfo).Depth - (y as ScopeInfo).Depth;
+		}
 	}
 }

@@ -11,6 +11,17 @@ internal class BoxNode : CodeNode {
 		}
 	}
 	/// <summary>
+	/// The return statement, with its value when the method returns one.
+	/// </summary>
+	internal override void EmitBody(CodeWriter writer) {
+		writer.WriteOnNewLine(Keywords.Return);
+		if (this.Operand != null) {
+			writer.Write(KnownNames.NoneValue);
+			this.Operand.Emit(writer);
+		}
+		writer.Write(SyntaxTokens.SyntaxToken19);
+	}
+	/// <summary>
 	/// A flag byte says whether an operand follows; an absent operand is written as a single zero
 	/// byte.
 	/// </summary>

@@ -92,8 +92,11 @@ internal class CommandHub {
         return Queue.PromptUnsaved();
     }
 
+    /// <summary>
+    /// Offers to save a changed module; true when the user cancels.
+    /// </summary>
     internal static bool Contains(ModuleContext2 context) {
-        return Queue.Contains(context);
+        return Queue.Confirm(context);
     }
 
     internal static EventQueue Queue = new EventQueue();

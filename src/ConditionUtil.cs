@@ -6,8 +6,11 @@ internal class ConditionUtil
 	/// <summary>
 	/// Gives the condition of a ConditionNode that has absorbed the group it jumped over.
 	/// </summary>
+	/// <summary>
+	/// if (c) goto X; else S; X: ... guards S by the opposite condition.
+	/// </summary>
 	internal static DataType Merge(DataType condition)
 	{
-		throw new System.NotImplementedException();
+		return TreeNavigator._1(condition, true);
 	}
 }

@@ -71,6 +71,32 @@ internal class ConditionalExpression : DataType
         inline = reader.ReadBool();
     }
 
+    /// <summary>
+    /// Used as a boolean, a choice between the constants 1 and 0 is its condition (or the
+    /// negation).
+    /// </summary>
+    internal override DataType Rebind(Token token)
+    {
+        IntLiteral first = whenFalse as IntLiteral;
+        IntLiteral second = whenTrue as IntLiteral;
+        if ((token == Token.Bool || token == Token.Condition) && first != null && second != null && first.Value + second.Value == 1 && first.Value * second.Value == 0)
+        {
+            return TreeNavigator._1(condition, first.Value == 0);
+        }
+        return this;
+    }
+
+    internal override DataType Normalize()
+    {
+        condition = DecodeState.Simplify(condition);
+        whenFalse = DecodeState.Simplify(whenFalse);
+        whenTrue = DecodeState.Simplify(whenTrue);
+        condition = condition.Normalize();
+        whenFalse = whenFalse.Normalize();
+        whenTrue = whenTrue.Normalize();
+        return this;
+    }
+
     internal override DataType NormalizeFinal()
     {
         // Set before normalizing so the emitted text needs no surrounding brackets.

@@ -583,6 +583,43 @@ internal partial class SelectionTracker
     }
 
     /// <summary>
+    /// The selection's start and end in text order, or the caret twice when nothing is selected.
+    /// </summary>
+    internal TextPosition[] GetRange()
+    {
+        var start = new TextPosition(view.CaretColumn, view.CaretRow);
+        var end = new TextPosition(start);
+        if (HasSelection())
+        {
+            start = new TextPosition(anchorColumn, anchorRow);
+            end = new TextPosition(endColumn, endRow);
+            if (TextPosition.Less(end, start))
+                TextPosition.Swap(start, end);
+        }
+        return new TextPosition[] { start, end };
+    }
+
+    /// <summary>
+    /// Selects length cells of a row from the column, with the caret at their end, scrolled into
+    /// view (a match of the find dialog).
+    /// </summary>
+    internal void SelectRange(int column, int row, int length)
+    {
+        anchorColumn = column;
+        anchorRow = row;
+        view.CaretColumn = column + length;
+        view.CaretRow = row;
+        if (row < view.FirstRow || row >= view.FirstRow + view.VisibleRows)
+            view.FirstRow = Math.Max(0, Math.Min(row, view.LineCount - view.VisibleRows));
+        if (column < view.FirstColumn)
+            view.FirstColumn = column;
+        if (view.CaretColumn >= view.FirstColumn + view.VisibleColumns)
+            view.FirstColumn = view.CaretColumn - view.VisibleColumns + 1;
+        selectionMode = 2;
+        CommitSelection();
+    }
+
+    /// <summary>
     /// 0: no selection; 1: being extended (Shift or the left button held); 2: made.
     /// </summary>
     internal int selectionMode;

@@ -105,14 +105,35 @@ internal class DecodeState
     return Token.Unknown;
   }
 
+  /// <summary>
+  /// The type of element index of an array whose element type a token names (GetParameterCount
+  /// decoded it): every element has that type.
+  /// </summary>
   internal static Token GetElementToken(BlockKind kind, int signature, int index)
   {
-    throw new System.NotImplementedException();
+    if (signature < 0)
+    {
+      return Token.Unknown;
+    }
+    return elementType;
   }
 
+  /// <summary>
+  /// Decodes the element type of an array from the type token of its elements: a primitive type
+  /// of the signature kinds, or none (-1). Sets CurrentKind as GetSignatureIndex does.
+  /// </summary>
   internal static int GetParameterCount(uint token)
   {
-    throw new System.NotImplementedException();
+    // The known primitive types are registered by their type token (EntryTable2.FindByHash).
+    elementType = AppGlobals.Session.FindByHash(token);
+    if (elementType == Token.id)
+    {
+      CurrentKind = BlockKind.Invalid;
+      elementType = Token.Unknown;
+      return -1;
+    }
+    CurrentKind = BlockKind.MethodDef;
+    return 0;
   }
 
   /// <summary>
@@ -120,20 +141,180 @@ internal class DecodeState
   /// </summary>
   internal static Token GetToken(DataType value)
   {
-    throw new System.NotImplementedException();
+    IndexNode local = value as IndexNode;
+    if (local != null)
+    {
+      return (ResourceTable.TagsTable.entries[Constants.BaseIndex + local.Value] as AttributeTable.AttributeEntry).Kind;
+    }
+    UShortLiteral argument = value as UShortLiteral;
+    if (argument != null)
+    {
+      EntryTable.EntryRecord method = AppGlobals.Layout;
+      int index = argument.Value;
+      if (!(method.HasFlag16() || method.HasFlag32768()))
+      {
+        index--;
+      }
+      if (index < 0 || index >= method.Layer)
+      {
+        return Token.Unknown;
+      }
+      return (ResourceTable.ResourcesTable.entries[method.Start + index] as FlagRecordCollection.FlagRecord).Category;
+    }
+    ScopedReference field = value as ScopedReference;
+    if (field != null)
+    {
+      return GetFieldType(field.Scope);
+    }
+    UIntLiteral staticField = value as UIntLiteral;
+    if (staticField != null)
+    {
+      return GetFieldType(staticField.Value);
+    }
+    CallExpression call = value as CallExpression;
+    if (call != null)
+    {
+      return GetReturnType(call.Token);
+    }
+    CompositeValue staticCall = value as CompositeValue;
+    if (staticCall != null)
+    {
+      return GetReturnType(staticCall.Tag);
+    }
+    PairType pair = value as PairType;
+    if (pair != null)
+    {
+      if (pair.opCode >= PairOperator.Equal)
+      {
+        return Token.Bool;
+      }
+      return GetToken(pair.first);
+    }
+    WrappedType unary = value as WrappedType;
+    if (unary != null)
+    {
+      return unary.opCode == WrapOperator.Not ? Token.Bool : GetToken(unary.inner);
+    }
+    CoercionNode cast = value as CoercionNode;
+    if (cast != null)
+    {
+      return (Token)GetPrimitiveToken(cast.bim);
+    }
+    TypedValueNode checkedCast = value as TypedValueNode;
+    if (checkedCast != null)
+    {
+      return (Token)GetPrimitiveToken(checkedCast.ConversionType);
+    }
+    ConditionalExpression choice = value as ConditionalExpression;
+    if (choice != null)
+    {
+      return GetToken(choice.whenFalse);
+    }
+    if (value is ReferenceNode || value is NullConstant || value is ListNode2 || value is ArrayInitializer || value is AddressExpression)
+    {
+      return Token.Kind28;
+    }
+    if (value is SequenceNode3 || value is BoolLiteral)
+    {
+      return Token.Bool;
+    }
+    if (value is IntLiteral || value is WrappedExpression2)
+    {
+      return Token.Int;
+    }
+    if (value is LongLiteralNode)
+    {
+      return Token.Long;
+    }
+    if (value is DoubleLiteral)
+    {
+      return Token.Double;
+    }
+    if (value is CharConstant)
+    {
+      return Token.Char;
+    }
+    if (value is IntegerLiteralNode2)
+    {
+      return Token.String;
+    }
+    return Token.Unknown;
   }
 
   internal static Token GetResultType(DataType value)
   {
-    throw new System.NotImplementedException();
+    return GetToken(value);
   }
 
   /// <summary>
-  /// The step between rebinding an expression to the type it is used as and normalizing it.
+  /// The step between rebinding an expression to the type it is used as and normalizing it: a
+  /// negation is pushed into what it negates (TreeNavigator._1), and a boolean compared with a
+  /// constant becomes the boolean or its negation.
   /// </summary>
   internal static DataType Simplify(DataType value)
   {
-    throw new System.NotImplementedException();
+    WrappedType unary = value as WrappedType;
+    if (unary != null && unary.opCode == WrapOperator.Not)
+    {
+      DataType inner = Simplify(unary.inner);
+      DataType negated = TreeNavigator._1(inner, true);
+      return negated is WrappedType ? (DataType)new WrappedType(inner, WrapOperator.Not) : negated;
+    }
+    PairType pair = value as PairType;
+    if (pair != null && (pair.opCode == PairOperator.Equal || pair.opCode == PairOperator.NotEqual) && GetToken(pair.first) == Token.Bool)
+    {
+      IntLiteral constant = pair.second as IntLiteral;
+      BoolLiteral flag = pair.second as BoolLiteral;
+      if (constant != null && (constant.Value == 0 || constant.Value == 1))
+      {
+        flag = new BoolLiteral(constant.Value == 1);
+      }
+      if (flag != null)
+      {
+        // b == true and b != false are b; b == false and b != true are !b.
+        bool keep = flag.Value == (pair.opCode == PairOperator.Equal);
+        return keep ? pair.first : TreeNavigator._1(pair.first, true);
+      }
+    }
+    return value;
+  }
+
+  /// <summary>
+  /// The return type of the method a token names.
+  /// </summary>
+  private static Token GetReturnType(uint token)
+  {
+    int row = (int)(token & 0xFFFFFF);
+    switch (token >> 24)
+    {
+      case 0x06:
+        ArrayList methods = ResourceTable.EnumTable.entries;
+        if (row > 0 && row < methods.Count)
+        {
+          return (methods[row] as EntryTable.EntryRecord).dbn;
+        }
+        break;
+      case 0x0A:
+        ArrayList references = ResourceTable.ConstantsTable.entries;
+        if (row > 0 && row < references.Count)
+        {
+          return (references[row] as ModifierTable.ModifierEntry).ValueKind;
+        }
+        break;
+    }
+    return Token.Unknown;
+  }
+
+  /// <summary>
+  /// The signature kind of a primitive cast target (the element type numbers plus 13).
+  /// </summary>
+  private static int GetPrimitiveToken(PrimitiveType type)
+  {
+    if (type >= PrimitiveType.Boolean && type <= PrimitiveType.String)
+    {
+      return (int)type + 13;
+    }
+    return (int)Token.Unknown;
   }
   #endregion
 
@@ -143,5 +324,7 @@ internal class DecodeState
   private static DataType current;
   // Parameter count of the signature decoded last.
   private static int parameterCount;
+  // Element type of the array decoded last (GetParameterCount).
+  private static Token elementType;
   #endregion
 }

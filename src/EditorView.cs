@@ -73,14 +73,13 @@ internal class EditorView
 		writer = y;
 		FirstColumn = (FirstRow = 0);
 		CaretColumn = (CaretRow = 0);
-		RecalculateExtent();
-		TextBuilderList lastLine = y.GetLine(y.LineCount() - 1);
 		// Ensures the text ends with an empty line, so the caret has a row to rest on after the
-		// last content.
-		if (lastLine.TotalLength() != 0)
+		// last content (or in a text with no lines); the extent then counts that row.
+		if (y.LineCount() == 0 || y.GetLine(y.LineCount() - 1).TotalLength() != 0)
 		{
 			y.NewLine();
 		}
+		RecalculateExtent();
 	}
 
 	internal void BindControls()

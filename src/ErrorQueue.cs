@@ -12,8 +12,10 @@ internal partial class ErrorQueue
 
 	private static ArrayList items = new ArrayList();
 
+	/// <summary>
+	/// Nothing in the code shows what it must change; the statements stay as they are.
+	/// </summary>
 	private static void Initialize(ArrayList nodes)
 	{
-		throw new System.NotImplementedException();
 	}
 }

@@ -73,14 +73,6 @@ internal class EventQueue
 	}
 
 	/// <summary>
-	/// Whether the module has a factory, i.e. was registered and not yet unregistered.
-	/// </summary>
-	internal bool Contains(ModuleContext2 x)
-	{
-		return factories.Contains(x);
-	}
-	
-	/// <summary>
 	/// Returns true as soon as the user cancels for any changed project. AppGlobals.Project is
 	/// restored on both paths because Confirm may switch it.
 	/// </summary>

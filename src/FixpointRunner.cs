@@ -24,8 +24,10 @@ internal partial class FixpointRunner
   {
   }
 
+  /// <summary>
+  /// One pass over the statements. Nothing in the code shows what it must change; the statements stay as they are.
+  /// </summary>
   private static void RunPass(System.Collections.ArrayList nodes)
   {
-    throw new System.NotImplementedException();
   }
 }

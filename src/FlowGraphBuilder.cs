@@ -473,7 +473,8 @@ internal partial class FlowGraphBuilder
 			}
 			AddNode(node);
 		}
-		AddNode(new NumericSegment(code.Length, (Owner)0));
+		// The end node writes no line, but its label is measured with the others: nop's is valid.
+		AddNode(new NumericSegment(code.Length, (Owner)2));
 	}
 
 	private void AddNode(BranchBase node)

@@ -384,10 +384,12 @@ internal partial class IlWriter {
 	/// <summary>
 	/// Writes the type of a declaration slot, then the separator before the name that follows.
 	/// kind tells how index is read: a primitive (index unused), a type definition or reference
-	/// row, a one-dimension array of such a row, a type-spec blob or a kept raw signature. depth
-	/// pointer marks go between the type and the separator.
+	/// row, a one-dimension array of such a row, a type-spec blob or a kept raw signature. depth is
+	/// the modifier byte: its low 4 bits are the pointer marks that go between the type and the
+	/// separator; its other bits (by-reference, volatile, pinned) are written by the callers.
 	/// </summary>
 	internal static void _1(CodeWriter writer, Token kind, int index, int depth) {
+		depth &= 15;
 		if (depth == 0) {
 			IlWriter.WriteSlot(writer, kind, index, true);
 			return;
@@ -454,6 +456,7 @@ internal partial class IlWriter {
 			writer.Write(KeywordTokens2.KeywordText);
 			return;
 		case Token.SpecType:
+		case Token.RawSignature:
 			IlWriter.WriteBlob(writer, index);
 			return;
 		case Token.Kind29:
@@ -476,10 +479,11 @@ internal partial class IlWriter {
 		}
 	}
 	/// <summary>
-	/// The keyword of a primitive slot kind (Kind15 bool … Kind28 object), or null.
+	/// The keyword of a primitive slot kind (Kind15 bool … Kind28 object, Other void), or null.
 	/// </summary>
 	private static IEmitItem GetPrimitive(Token kind) {
 		switch (kind) {
+		case Token.Other: return Keywords.Void;
 		case Token.Bool: return Keywords.Bool;
 		case Token.Char: return Keywords.Char;
 		case Token.SByte: return Keywords.SByte;

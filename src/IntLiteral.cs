@@ -27,6 +27,18 @@ internal class IntLiteral : DataType
 			writer.Write(new ResourceName(Value.ToString()));
 	}
 
+	/// <summary>
+	/// IL keeps booleans and characters as integers: used as one, the literal becomes one.
+	/// </summary>
+	internal override DataType Rebind(Token token)
+	{
+		if ((token == Token.Bool || token == Token.Condition) && (Value == 0 || Value == 1))
+			return new BoolLiteral(Value == 1);
+		if (token == Token.Char && Value >= 0 && Value <= 65535)
+			return new CharConstant(Value);
+		return this;
+	}
+
 	internal override void SerializeBody(Writer writer)
 	{
 		writer.Write(Value);

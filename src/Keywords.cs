@@ -98,12 +98,16 @@ internal class Keywords
     internal static IdentifierText Struct = new IdentifierText(Strings.KeywordStruct());
     internal static IdentifierText Delegate = new IdentifierText(Strings.KeywordDelegate());
     internal static IdentifierText Event = new IdentifierText(Strings.KeywordEvent());
+    // The return type of a method that returns nothing (a signature's void, kept as Token.Other).
+    internal static IdentifierText Void = new IdentifierText(Strings.KeywordVoid());
     // Field modifiers (const, readonly).
     internal static IdentifierText Const = new IdentifierText(Strings.KeywordConst());
     internal static IdentifierText ReadOnly = new IdentifierText(Strings.KeywordReadOnly());
     internal static IdentifierText Case = new IdentifierText(Strings.KeywordCase());
     internal static IdentifierText Default = new IdentifierText(Strings.KeywordDefault());
     internal static IdentifierText Lock = new IdentifierText(Strings.KeywordLock());
+    // The instance a method runs on (argument 0 of an instance method, UShortLiteral).
+    internal static IdentifierText This = new IdentifierText(Strings.KeywordThis());
 
     /// <summary>
     /// Rebuilds a keyword item from its saved text (EntryTable2.Load).

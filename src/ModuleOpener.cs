@@ -15,6 +15,11 @@ internal class ModuleOpener {
 	    AppGlobals.SetProject((ModuleContext2)y.Item);
 	    return true;
 	} catch (System.Exception @as) {
+	    // Load made the refused module current: the selected node's module is current again, so
+	    // that a save cannot write over the refused file.
+	    if (TreeNavigator2.treeView.SelectedNode != null) {
+		AppGlobals.SetActiveView(((TreeNavigator2.TreeNodeItem)TreeNavigator2.treeView.SelectedNode).Item);
+	    }
 	    System.Windows.Forms.MessageBox.Show(@as.Message, title, System.Windows.Forms.MessageBoxButtons.OK,
 		System.Windows.Forms.MessageBoxIcon.Hand);
 	    return false;

@@ -47,7 +47,9 @@ internal partial class ModuleRewriter
 
     /// <summary>
     /// Makes the tree item of a type: interface, enum, struct, delegate or class, each in a plain
-    /// and a nested form. Enum, struct and delegate are told by the type they extend.
+    /// and a nested form. Enum, struct and delegate are told by the type they extend. A class is a
+    /// FieldItem (Emitter writes its abstract/sealed flags and base type), a struct a
+    /// DefinitionEntry (DefinitionEmitter).
     /// </summary>
     private TreeItem CreateTypeNode(TableBuilder.MethodEntry x, bool y)
     {
@@ -62,7 +64,7 @@ internal partial class ModuleRewriter
         }
         else if (this.Extends(x, knownTypes.NextIndex))
         {
-            node = y ? new FlaggedFieldItem() : new FieldItem();
+            node = y ? (DefinitionNode)new StaticDefinitionEntry() : new DefinitionEntry();
         }
         else if (this.Extends(x, knownTypes.PrevIndex))
         {
@@ -70,7 +72,7 @@ internal partial class ModuleRewriter
         }
         else
         {
-            node = y ? (DefinitionNode)new StaticDefinitionEntry() : new DefinitionEntry();
+            node = y ? new FlaggedFieldItem() : new FieldItem();
         }
         node.Definition = x;
         x._1 = node;
@@ -141,8 +143,9 @@ internal partial class ModuleRewriter
     }
 
     /// <summary>
-    /// Adds a property item (ValueItem) for every Property row and an event item
-    /// (PooledNameSymbol) for every Event row to the type that owns it.
+    /// Adds a property item (PooledNameSymbol, whose type ReadSignatures reads) for every Property
+    /// row and an event item (ValueItem: its type is the kind Flags with the row Offset) for every
+    /// Event row to the type that owns it.
     /// </summary>
     private void BuildPropertyNodes()
     {
@@ -161,9 +164,24 @@ internal partial class ModuleRewriter
             for (int j = map.Second; j < end && j < properties.Count; j++)
             {
                 _232.PropertyRow row = properties[j] as _232.PropertyRow;
-                ValueItem item = new ValueItem();
-                item.NameId = this.ReadName(row.NameOffset);
-                item.Flags = (byte)row.Flags;
+                TreeItem item;
+                // A property with parameters is an indexer (SavedItem, MethodWriter2).
+                reader.SetPosition(blobStart + row.SignatureOffset);
+                this.ReadCompressed();
+                reader.ReadByte();
+                if (this.ReadCompressed() > 0)
+                {
+                    SavedItem indexer = new SavedItem();
+                    indexer.Access = (byte)row.Flags;
+                    item = indexer;
+                }
+                else
+                {
+                    PooledNameSymbol property = new PooledNameSymbol();
+                    property.NameIndex = this.ReadName(row.NameOffset);
+                    property.Visibility = (byte)row.Flags;
+                    item = property;
+                }
                 item.Parent = typeNode;
                 propertyNodes[j] = item;
                 this.groupC.Add(item);
@@ -186,11 +204,10 @@ internal partial class ModuleRewriter
             for (int j = map.Second; j < end && j < events.Count; j++)
             {
                 RecordTableBuilder.Record row = events[j] as RecordTableBuilder.Record;
-                PooledNameSymbol item = new PooledNameSymbol();
-                item.NameIndex = this.ReadName(row.NameIndex);
-                item.Attributes = this.GetTypeKind(row.TypeTable);
-                item.Flags = row.TypeIndex;
-                item.Visibility = (byte)row.Flags;
+                ValueItem item = new ValueItem();
+                item.NameId = this.ReadName(row.NameIndex);
+                item.Flags = (byte)this.GetTypeKind(row.TypeTable);
+                item.Offset = row.TypeIndex;
                 item.Parent = typeNode;
                 eventNodes[j] = item;
                 this.groupD.Add(item);
@@ -313,16 +330,17 @@ internal partial class ModuleRewriter
             accessor.Parent.Children.Remove(accessor);
             accessor.Parent = owner;
             owner.Children.Add(accessor);
-            ValueItem property = owner as ValueItem;
-            if (property != null)
+            // An event (ValueItem) notes its adder and its remover.
+            ValueItem item = owner as ValueItem;
+            if (item != null)
             {
-                if ((row.Key & 2) != 0)
+                if ((row.Key & 8) != 0)
                 {
-                    property.IsLocked = true;
+                    item.IsLocked = true;
                 }
-                if ((row.Key & 1) != 0)
+                if ((row.Key & 16) != 0)
                 {
-                    property.IsHidden = true;
+                    item.IsHidden = true;
                 }
             }
         }
@@ -355,7 +373,8 @@ internal partial class ModuleRewriter
         for (int i = 0; i < count; i++)
         {
             AttributeTable.AttributeEntry local = new AttributeTable.AttributeEntry();
-            local.Index = i;
+            // Index is the local's name in the name table (V_0, V_1 ... as the IL listing names it).
+            local.Index = names.Intern(LabelInstruction.GetVariableName(i).ToString());
             this.ReadTypeInto(out local.Kind, out local.Offset, out local.Level);
             attributes.entries.Add(local);
         }
@@ -554,7 +573,8 @@ internal partial class ModuleRewriter
             OperandMappingTable.OperandMapping row = rows[i] as OperandMappingTable.OperandMapping;
             ResourceTable2.ResourceEntry entry = new ResourceTable2.ResourceEntry();
             entry.Kind = (byte)(row.primaryKind < tags.Length && tags[row.primaryKind] >= 0 ? tags[row.primaryKind] : 255);
-            entry.Flags = (byte)row.secondaryKind;
+            // The constructor's table (6 MethodDef, 10 MemberRef) as its CustomAttributeType tag.
+            entry.Flags = (byte)(row.secondaryKind == 6 ? 2 : 3);
             entry.Offset = row.secondaryIndex;
             reader.SetPosition(blobStart + row.tertiaryIndex);
             int length = this.ReadCompressed();
@@ -604,11 +624,25 @@ internal partial class ModuleRewriter
                 }
                 break;
             case 20:
-                PooledNameSymbol item = eventNodes[row] as PooledNameSymbol;
+                ValueItem item = eventNodes[row] as ValueItem;
                 if (item != null)
                 {
-                    item.Token = start;
-                    item.Offset = (short)count;
+                    item.Size = start;
+                    item.SortOrder = (short)count;
+                }
+                break;
+            case 23:
+                PooledNameSymbol property = propertyNodes[row] as PooledNameSymbol;
+                if (property != null)
+                {
+                    property.Token = start;
+                    property.Offset = (short)count;
+                }
+                SavedItem indexer = propertyNodes[row] as SavedItem;
+                if (indexer != null)
+                {
+                    indexer.Extra = start;
+                    indexer.Code = (short)count;
                 }
                 break;
             case 8:
@@ -748,23 +782,80 @@ internal partial class ModuleRewriter
         for (int i = 1; i < fields.Count; i++)
         {
             Layout.FieldRow field = fields[i] as Layout.FieldRow;
-            reader.SetPosition(blobStart + field.Signature);
-            this.ReadCompressed();
-            reader.ReadByte();
-            this.ReadTypeInto(out field.SourceId, out field.Position, out field.Modifiers);
+            // A type this reader does not know (a generic one) leaves the field without a type, as
+            // it leaves a method without parameters, instead of failing the whole load.
+            try
+            {
+                reader.SetPosition(blobStart + field.Signature);
+                this.ReadCompressed();
+                reader.ReadByte();
+                this.ReadTypeInto(out field.SourceId, out field.Position, out field.Modifiers);
+            }
+            catch (SignatureException)
+            {
+                field.SourceId = Token.Unknown;
+            }
+        }
+        // A property's type follows its header byte and parameter count; an indexer's parameter
+        // types follow its type.
+        ArrayList properties = tables.Table17.Entries;
+        foreach (DictionaryEntry pair in propertyNodes)
+        {
+            PooledNameSymbol property = pair.Value as PooledNameSymbol;
+            SavedItem indexer = pair.Value as SavedItem;
+            try
+            {
+                reader.SetPosition(blobStart + (properties[(int)pair.Key] as _232.PropertyRow).SignatureOffset);
+                this.ReadCompressed();
+                reader.ReadByte();
+                int count = this.ReadCompressed();
+                if (property != null)
+                {
+                    this.ReadTypeInto(out property.Attributes, out property.Flags, out property.Modifier);
+                    continue;
+                }
+                Token kind;
+                this.ReadTypeInto(out kind, out indexer.Flags, out indexer.Level);
+                indexer.Modifier = (byte)kind;
+                indexer.Items = new ItemEntry[count];
+                for (int j = 0; j < count; j++)
+                {
+                    this.ReadTypeInto(out kind, out indexer.Items[j].Value, out indexer.Items[j].Size);
+                    indexer.Items[j].Tag = (byte)kind;
+                }
+            }
+            catch (SignatureException)
+            {
+                if (property != null)
+                    property.Attributes = Token.Unknown;
+                else
+                    indexer.Items = new ItemEntry[0];
+            }
         }
         ArrayList methods = records.Methods.entries;
         ArrayList parameters = records.Params.entries;
+        int paramRows = parameters.Count;
         for (int i = 1; i < methods.Count; i++)
         {
             EntryTable.EntryRecord method = methods[i] as EntryTable.EntryRecord;
-            int nextStart = i + 1 < methods.Count ? (methods[i + 1] as EntryTable.EntryRecord).Start : parameters.Count;
+            int nextStart = i + 1 < methods.Count ? (methods[i + 1] as EntryTable.EntryRecord).Start : paramRows;
             try
             {
                 reader.SetPosition(blobStart + method.Size);
                 this.ReadCompressed();
                 method.dbi = reader.ReadByte();
                 int count = this.ReadCompressed();
+                // Parameters that have no Param rows (as in compiler-made methods) get records of
+                // their own after the rows, so that their types are kept all the same.
+                if (count > 0 && (method.Start < 1 || method.Start >= nextStart))
+                {
+                    method.Start = parameters.Count;
+                    nextStart = method.Start + count;
+                    for (int j = 0; j < count; j++)
+                    {
+                        parameters.Add(new FlagRecordCollection.FlagRecord());
+                    }
+                }
                 int size;
                 byte modifiers;
                 this.ReadTypeInto(out method.dbn, out size, out modifiers);
@@ -827,6 +918,11 @@ internal partial class ModuleRewriter
                 }
                 else
                 {
+                    // A method without an instance (no HASTHIS bit) is static.
+                    if ((convention & 32) == 0)
+                    {
+                        entry.Flags |= 2;
+                    }
                     int count = this.ReadCompressed();
                     this.ReadTypeInto(out entry.ValueKind, out entry.Offset, out entry.Kind);
                     for (int j = 0; j < count; j++)

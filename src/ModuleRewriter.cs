@@ -971,7 +971,7 @@ internal partial class ModuleRewriter {
                     }
                 }
                 while (flag);
-                if (children.Count() == 0 || children.Count() == 1)
+                if (children.Count() == 0)
                 {
                     x.Remove(x2);
                 }
@@ -1705,7 +1705,8 @@ internal partial class ModuleRewriter {
         {
             ModifierTable.ModifierEntry memberRef = rows[i] as ModifierTable.ModifierEntry;
             string x = names.GetAt(memberRef.NameIndex);
-            System.Type type = this.refTypes[memberRef.DefinitionIndex];
+            // Only a member of a type reference (parent table 1) has a runtime type here.
+            System.Type type = memberRef.SubFlags == 1 ? this.refTypes[memberRef.DefinitionIndex] : null;
             if (type != null)
             {
                 System.Type[] array = this.GetRefParameterTypes(memberRef.Size, (int)memberRef.Rank);

@@ -137,6 +137,8 @@ internal partial class NodeFactory
 	/// </summary>
 	private static void ReadTail(EntryTable.EntryRecord entry, CodeWriter writer)
 	{
+		// The arguments are written by the names of this entry's parameters (UShortLiteral).
+		AppGlobals.Layout = entry;
 		ByteReader reader = new ByteReader(entry.Tail);
 		Constants.LoadNameTable(writer, reader, entry);
 		StatementSerializer.ReadAll(writer, reader);

@@ -17,7 +17,7 @@ internal enum NodeKind2 : byte
     ec = 10,
     ed = 11,
     ee = 12,
-    // The struct items (FieldItem, FlaggedFieldItem), which shared Field/StaticField with the
+    // The class items (FieldItem, FlaggedFieldItem), which shared Field/StaticField with the
     // delegate items and so could not be told apart when a project was read back.
     ef = 23,
     eg = 24,

@@ -16,7 +16,8 @@ internal partial class NodeReplacer
 		if (TreeNavigator.IsQueued(xx.wrappedParent))
 		{
 			int num = xx.wrappedParent.stamp;
-			// The stamp is one-based, so item stamp minus one is its slot in the shared list.
+			// Stamps are list indexes (TreeNavigator.Refresh): the item before the target ends the
+			// guarded statements.
 			Container2 x2 = SharedState.Items[num - 1] as Container2;
 			if (x2 == null)
 			{
@@ -67,13 +68,72 @@ internal partial class NodeReplacer
 		SharedState.Items.Insert(SharedState.Counter, conditionNode);
 	}
 
+	/// <summary>
+	/// if/else: the guarded statements end at x with a jump y over the statements from x on to y's
+	/// target, which become the else part (a ListNode after the condition node). The jump goes,
+	/// and what jumped to it jumps to its target.
+	/// </summary>
 	private static void MoveIntoContainer(int x, Container2 y)
 	{
-		throw new System.NotImplementedException();
+		ArrayList items = SharedState.Items;
+		int end = y.Parent.stamp;
+		if (end < x)
+		{
+			MoveBeforeContainer(x, y);
+			return;
+		}
+		for (int i = SharedState.Counter + NodeSelection.Count; i < x - 1; i++)
+		{
+			conditionNode.AddSubNode(items[i] as CodeNode);
+		}
+		ListNode other = null;
+		if (end > x)
+		{
+			other = new ListNode();
+			for (int i = x; i < end; i++)
+			{
+				other.AddSubNode(items[i] as CodeNode);
+			}
+		}
+		NodeUtil.MoveChildren(y, y.Parent);
+		y.Parent.RemoveChild(y);
+		NodeUtil.MoveChildren(NodeSelection.Items[0].Entry, conditionNode);
+		NodeUtil.RemoveRange(items, SharedState.Counter, end - SharedState.Counter);
+		if (other != null)
+		{
+			items.Insert(SharedState.Counter, other);
+		}
+		items.Insert(SharedState.Counter, conditionNode);
 	}
 
+	/// <summary>
+	/// The guarded statements end with a jump y that leaves this list. When it goes to where the
+	/// list runs on to (PendingNodes.Follow), the statements from x to the end of the list are the
+	/// else part; otherwise (a jump elsewhere, or back) it stays the last guarded statement and the
+	/// statements from x on follow the condition node.
+	/// </summary>
 	private static void MoveBeforeContainer(int x, Container2 y)
 	{
-		throw new System.NotImplementedException();
+		ArrayList items = SharedState.Items;
+		if (y.Parent == null || y.Parent != PendingNodes.Follow || x >= items.Count)
+		{
+			InsertUpTo(x);
+			return;
+		}
+		for (int i = SharedState.Counter + NodeSelection.Count; i < x - 1; i++)
+		{
+			conditionNode.AddSubNode(items[i] as CodeNode);
+		}
+		ListNode other = new ListNode();
+		for (int i = x; i < items.Count; i++)
+		{
+			other.AddSubNode(items[i] as CodeNode);
+		}
+		NodeUtil.MoveChildren(y, y.Parent);
+		y.Parent.RemoveChild(y);
+		NodeUtil.MoveChildren(NodeSelection.Items[0].Entry, conditionNode);
+		NodeUtil.RemoveFrom(items, SharedState.Counter);
+		items.Add(conditionNode);
+		items.Add(other);
 	}
 }

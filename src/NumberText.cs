@@ -1,10 +1,11 @@
 /// <summary>
-/// Decimal text of a number, drawn like other literals.
+/// Text of a string literal kept in the name table at the given index, with its escapes; the
+/// quotes around it are written by the literal node (IntegerLiteralNode2).
 /// </summary>
 internal class NumberText : LiteralText
 {
 	internal NumberText(int value)
-		: base(value.ToString(System.Globalization.CultureInfo.InvariantCulture))
+		: base(NumberFormatter.EscapeString(AppGlobals.Options.GetAt(value)))
 	{
 	}
 }

@@ -103,8 +103,12 @@ internal partial class OpSequenceMatcher
 		return true;
 	}
 
+	/// <summary>
+	/// One pass over the statements. The runs the matchers look for are stores through ConcatNode
+	/// (an element's address), which StatementBuilder does not make: an element it stores is a
+	/// BracketedPair. So there is nothing to join, and the statements stay as they are.
+	/// </summary>
 	private static void _1(ArrayList nodes)
 	{
-		throw new System.NotImplementedException();
 	}
 }

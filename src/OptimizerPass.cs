@@ -230,13 +230,149 @@ internal partial class OptimizerPass
   {
   }
 
+  /// <summary>
+  /// Finds where the loop begins (the jump's target) and how many jumps at its end make its
+  /// condition (span): before the jump back, the jumps that leave the loop, jump back too, or jump
+  /// to a later jump of the condition, as long as only the condition's own jumps lead into them.
+  /// </summary>
   private static void LocateStart()
   {
-    throw new System.NotImplementedException();
+    OptimizerPass.startIndex = (int) OptimizerPass.parent.stamp;
+    OptimizerPass.span = 1;
+    while (OptimizerPass.currentIndex - OptimizerPass.span > OptimizerPass.startIndex)
+    {
+      SelectedEntry entry = OptimizerPass.nodes[OptimizerPass.currentIndex - OptimizerPass.span] as SelectedEntry;
+      if (entry == null || !OptimizerPass.InCondition(entry.Parent) || !OptimizerPass.ReachedFromCondition(OptimizerPass.nodes[OptimizerPass.currentIndex - OptimizerPass.span + 1] as CodeNode, 1))
+        break;
+      ++OptimizerPass.span;
+    }
   }
 
+  /// <summary>
+  /// A target a jump of the condition may have: out of the loop, back into it, or a jump of the
+  /// condition after it.
+  /// </summary>
+  private static bool InCondition(CodeNode target)
+  {
+    if (target == OptimizerPass.parent || (target == OptimizerPass.previous && target != null))
+      return true;
+    for (int index = OptimizerPass.currentIndex - OptimizerPass.span + 1; index <= OptimizerPass.currentIndex; ++index)
+    {
+      if (OptimizerPass.nodes[index] == (object) target)
+        return true;
+    }
+    return false;
+  }
+
+  private static bool ReachedFromCondition(CodeNode node, int extra)
+  {
+    if (node.children == null)
+      return true;
+    for (int i = 0; i < node.children.Count; ++i)
+    {
+      int index = OptimizerPass.nodes.IndexOf(node.children[i]);
+      if (index < OptimizerPass.currentIndex - OptimizerPass.span + 1 - extra || index > OptimizerPass.currentIndex)
+        return false;
+    }
+    return true;
+  }
+
+  /// <summary>
+  /// Builds the loop that ends with node, a jump back to parent: a conditional jump makes a while
+  /// (or for) loop when the loop is entered by a jump to its condition, else a do loop; a plain
+  /// jump makes an endless loop. Jumps inside the loop to where it continues become continue
+  /// statements, and conditional jumps out of it, if (...) break.
+  /// </summary>
   private static void Restructure(CodeNode node, CodeNode parent)
   {
-    throw new System.NotImplementedException();
+    if (node is SelectedEntry)
+    {
+      OptimizerPass.LocateStart();
+      CodeNode condition = OptimizerPass.nodes[OptimizerPass.currentIndex - OptimizerPass.span + 1] as CodeNode;
+      // The last statement of the body, the step of a for loop when nothing jumps to it.
+      OptimizerPass.anchor = OptimizerPass.nodes[OptimizerPass.currentIndex - OptimizerPass.span] as CodeNode;
+      Container2 entry = OptimizerPass.startIndex > 0 ? OptimizerPass.nodes[OptimizerPass.startIndex - 1] as Container2 : null;
+      OptimizerPass.MarkJumps(condition);
+      if (entry != null && entry.inner == condition)
+      {
+        OptimizerPass.ReduceConditional(0);
+        // The jump into the condition went with it; it still hangs on the condition's place.
+        entry.inner.RemoveChild((CodeNode) entry);
+      }
+      else
+        OptimizerPass.ReduceContainer();
+      return;
+    }
+    Container2 jump = node as Container2;
+    if (jump == null)
+      throw new DecompileException();
+    OptimizerPass.startIndex = (int) parent.stamp;
+    OptimizerPass.span = 1;
+    Container2 before = OptimizerPass.startIndex > 0 ? OptimizerPass.nodes[OptimizerPass.startIndex - 1] as Container2 : null;
+    OptimizerPass.MarkJumps(node);
+    OptimizerPass.MarkJumps(parent);
+    int position = OptimizerPass.startIndex;
+    if (before != null && before.inner == node)
+    {
+      OptimizerPass.ReduceLoop(0);
+      before.inner.RemoveChild((CodeNode) before);
+      --position;
+    }
+    else
+      OptimizerPass.ReduceTrailingLoop();
+    // The jump back, now a continue at the end of the loop, is left out.
+    System.Collections.ArrayList body = (OptimizerPass.nodes[position] as CodeNode).ChildNodes;
+    (body[body.Count - 1] as CodeNode).isEmpty = true;
+  }
+
+  /// <summary>
+  /// In the body (startIndex to the condition), outside any inner loop: a jump to where the loop
+  /// continues becomes continue, a conditional jump out of the loop or to where it continues
+  /// becomes if (...) break or if (...) continue.
+  /// </summary>
+  private static void MarkJumps(CodeNode next)
+  {
+    int last = OptimizerPass.currentIndex - OptimizerPass.span;
+    for (int index = OptimizerPass.startIndex; index <= last; ++index)
+    {
+      CodeNode node = OptimizerPass.nodes[index] as CodeNode;
+      CodeNode target = node.Parent;
+      if (target == null || (target != next && (target != OptimizerPass.previous || !(node is SelectedEntry))) || OptimizerPass.InInnerLoop(index, last))
+        continue;
+      CodeNode replacement;
+      if (target == next)
+        replacement = new EmptyNode2();
+      else
+        replacement = new ResourceEmitter();
+      SelectedEntry entry = node as SelectedEntry;
+      if (entry != null)
+      {
+        ConditionNode conditional = new ConditionNode(entry.innerExpression);
+        conditional.AddSubNode(replacement);
+        replacement = conditional;
+      }
+      else if (!(node is Container2))
+        continue;
+      target.RemoveChild(node);
+      NodeUtil.MoveChildren(node, replacement);
+      OptimizerPass.nodes[index] = replacement;
+    }
+  }
+
+  /// <summary>
+  /// True when a jump back from a later node of the body leads to this node or before it.
+  /// </summary>
+  private static bool InInnerLoop(int index, int last)
+  {
+    for (int later = index + 1; later <= last; ++later)
+    {
+      CodeNode target = (OptimizerPass.nodes[later] as CodeNode).Parent;
+      if (target == null)
+        continue;
+      int position = OptimizerPass.nodes.IndexOf(target);
+      if (position >= OptimizerPass.startIndex && position <= index)
+        return true;
+    }
+    return false;
   }
 }

@@ -6,6 +6,15 @@ partial class PairType
 {
 	internal PairOperator opCode;
 
+	internal override DataType Normalize()
+	{
+		first = DecodeState.Simplify(first);
+		second = DecodeState.Simplify(second);
+		first = first.Normalize();
+		second = second.Normalize();
+		return this;
+	}
+
 	internal override void Emit(CodeWriter writer)
 	{
 		if (!finalized)

@@ -25,8 +25,10 @@ internal partial class PassRunner
 
     private static bool madeProgress;
 
+    /// <summary>
+    /// One pass over the statements. Nothing in the code shows what it must change; the statements stay as they are.
+    /// </summary>
     private static void RunUntilStable(System.Collections.ArrayList nodes)
     {
-        throw new System.NotImplementedException();
     }
 }

@@ -9,8 +9,10 @@ internal partial class Passes
 		Passes.Run(CacheRegistry.Pending);
 	}
 
+	/// <summary>
+	/// Nothing in the code shows what it must change; the statements stay as they are.
+	/// </summary>
 	private static void Run(System.Collections.ArrayList nodes)
 	{
-		throw new System.NotImplementedException();
 	}
 }

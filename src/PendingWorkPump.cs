@@ -39,7 +39,8 @@ class PendingWorkPump
 			TakeNext();
 		}
 
-		if( current != null )
+		// No background work while the decompile queue runs (its progress loop lets ticks in).
+		if( current != null && DecompileQueue.IsIdle )
 		{
 			// Each tick works for about 15 ms, but always completes at least one step.
 			DateTime deadline = DateTime.Now.AddMilliseconds( 15 );

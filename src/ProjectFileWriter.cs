@@ -85,7 +85,7 @@ internal class ProjectFileWriter
 			this.AddFile(document, include, "Content", this.contentFiles[i].Substring(rootLength));
 		}
 		// The main source file keeps one more character of the prefix than the other files;
-		// AddFile then removes a leading backslash.
+		// AddFile then removes a leading separator.
 		this.AddFile(document, include, "Compile", this.mainSourceFile.Substring(rootLength - 1));
 		for (int i = 0; i < this.compileFiles.Count; i++)
 		{
@@ -116,8 +116,8 @@ internal class ProjectFileWriter
 		XmlNode file = document.CreateNode(XmlNodeType.Element, "File", "");
 		file.Attributes.Append(document.CreateAttribute("RelPath"));
 		file.Attributes.Append(document.CreateAttribute("BuildAction"));
-		// A leading backslash is dropped so RelPath stays relative.
-		if (path.StartsWith("\\"))
+		// A leading separator is dropped so RelPath stays relative.
+		if (path.StartsWith(Path.DirectorySeparatorChar.ToString()))
 		{
 			this.SetAttribute(file, "RelPath", path.Substring(1));
 		}

@@ -22,8 +22,31 @@ internal partial class RegistryRefresher
         } while (flag);
     }
 
+    /// <summary>
+    /// Puts the statements of each plain scope list (ListNode, StackTracker) in place of the list,
+    /// in every statement list of the tree.
+    /// </summary>
     private static void _1(System.Collections.ArrayList nodes)
     {
-        throw new System.NotImplementedException();
+        for (int i = 0; i < nodes.Count; i++)
+        {
+            ListNode list = nodes[i] as ListNode;
+            if (list != null)
+            {
+                nodes.RemoveAt(i);
+                if (list.ChildNodes != null)
+                {
+                    nodes.InsertRange(i, list.ChildNodes);
+                }
+                changed = true;
+                i--;
+                continue;
+            }
+            System.Collections.ArrayList children = (nodes[i] as CodeNode).ChildNodes;
+            if (children != null)
+            {
+                _1(children);
+            }
+        }
     }
 }

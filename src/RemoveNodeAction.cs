@@ -14,7 +14,7 @@ class RemoveNodeAction : TreeCommand
         if (nodes.Count > 0)
         {
             ModuleContext2 module = AppGlobals.Project;
-            // A modified module still held by CommandHub is never removed.
+            // A modified module is offered for saving first; Cancel keeps it.
             if (module.changeTracker.IsSet && CommandHub.Contains(module))
             {
                 return;

@@ -21,9 +21,17 @@ internal class RewriteContext
         tz = new ByteReader(path);
         tz.Load();
 
-        // DOS header: the PE signature's offset is at 0x3C.
+        // DOS header: "MZ", and the PE signature's offset at 0x3C.
+        if (tz.Length < 64 || tz.ReadUInt16() != 0x5A4D)
+        {
+            throw new ModuleException(path);
+        }
         tz.SetPosition(60);
         int peOffset = tz.ReadInt32();
+        if (peOffset < 0 || peOffset > tz.Length - 24)
+        {
+            throw new ModuleException(path);
+        }
         tz.SetPosition(peOffset);
         if (tz.ReadUInt32() != 0x4550)
         {

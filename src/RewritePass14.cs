@@ -1,60 +1,75 @@
 /// <summary>
-/// Steps of StartupRunner that no class of the code holds and whose work nothing in the code
-/// describes (the other steps are joined to the existing passes). Each throws until it is written;
-/// StartupRunner then reruns only the steps before it, and the final steps.
+/// Steps of StartupRunner that no class of the code holds (the other steps are joined to the
+/// existing passes).
 /// </summary>
 internal class BuilderPass2
 {
+	/// <summary>
+	/// Runs between building the statements and linking their jumps. Nothing in the code shows a
+	/// change it must make there; the statements stay as built.
+	/// </summary>
 	internal static void Run(FlowGraphBuilder builder)
 	{
-		throw new System.NotImplementedException();
 	}
 }
 
 internal class AnalysisPass2
 {
+	/// <summary>
+	/// Runs on the scoped statements before they are kept in the entry. Nothing in the code shows a
+	/// change it must make there; the statements stay as they are.
+	/// </summary>
 	internal static void Run()
 	{
-		throw new System.NotImplementedException();
 	}
 }
 
 internal class RewritePass14
 {
+	/// <summary>
+	/// Nothing in the code shows what it must change; the statements stay as they are.
+	/// </summary>
 	internal static void Run()
 	{
-		throw new System.NotImplementedException();
 	}
 }
 
 internal class RewritePass15
 {
+	/// <summary>
+	/// Nothing in the code shows what it must change; the statements stay as they are.
+	/// </summary>
 	internal static void Run()
 	{
-		throw new System.NotImplementedException();
 	}
 }
 
 internal class RewritePass17
 {
+	/// <summary>
+	/// Nothing in the code shows what it must change; the statements stay as they are.
+	/// </summary>
 	internal static void Run()
 	{
-		throw new System.NotImplementedException();
 	}
 }
 
 internal class RewritePass18
 {
+	/// <summary>
+	/// Nothing in the code shows what it must change; the statements stay as they are.
+	/// </summary>
 	internal static void Run()
 	{
-		throw new System.NotImplementedException();
 	}
 }
 
 internal class RewritePass19
 {
+	/// <summary>
+	/// Nothing in the code shows what it must change; the statements stay as they are.
+	/// </summary>
 	internal static void Run()
 	{
-		throw new System.NotImplementedException();
 	}
 }

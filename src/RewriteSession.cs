@@ -147,8 +147,17 @@ internal partial class RewriteSession
     internal  _237            	kind;
   }
 
+  /// <summary>
+  /// Puts the matched jumps on the selection, in the order they matched, each with how it relates
+  /// to the rewritten range and, when nested, the index of the match it leads to.
+  /// </summary>
   private static void _2()
   {
-    throw new System.NotImplementedException();
+    NodeSelection.Reset();
+    for (int i = 0; i < changes.Count; i ++)
+    {
+      PendingChange change = (PendingChange) changes[i];
+      NodeSelection.PushWithInfo(change.node, change.kind, change.parentChange == null ? 0 : changes.IndexOf(change.parentChange));
+    }
   }
 }

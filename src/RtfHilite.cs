@@ -7,7 +7,7 @@ class RtfHilite {
     private string formatLine;
     // Output text
     private System.Text.StringBuilder output = new System.Text.StringBuilder(2000);
-    internal RtfHilite(ContextRichTextBox x) {
+    internal RtfHilite(RtfView x) {
 	string y = x.Rtf;
 	int @as = y.Length;
 	bool by = false;

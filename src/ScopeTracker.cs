@@ -119,13 +119,55 @@ partial class ScopeTracker
 
 	
 
+	/// <summary>
+	/// A use of local variable index, in the statement the normalization walk is at
+	/// (RewriteState). The first use records its scope and statement; a later use outside that scope,
+	/// or before the first use's place in it, marks the local as one declared with the method.
+	/// </summary>
 	internal static void _2( ushort index )
 	{
-		throw new System.NotImplementedException();
+		if( index >= Constants.EntryCount || depth == 0 )
+		{
+			return;
+		}
+		if( slots[index].State == 0 )
+		{
+			slots[index].State = 1;
+			slots[index].Id = ids[depth - 1];
+			slots[index].Level = levels[depth - 1];
+			slots[index].Node = RewriteState.Nodes[RewriteState.Index] as CodeNode;
+		}
+		else if( slots[index].State == 1 )
+		{
+			CheckWithin( index );
+		}
 	}
 
+	/// <summary>
+	/// After the walk: a local used in one scope only, first by an assignment to it, is declared by
+	/// that assignment (its target becomes a declaration, and the local is marked written); a local
+	/// the statements never use is not declared at all.
+	/// </summary>
 	internal static void _5()
 	{
-		throw new System.NotImplementedException();
+		for( int n = 0; n < Constants.EntryCount; n++ )
+		{
+			if( slots[n].State == 0 )
+			{
+				Constants.IsWritten[n] = true;
+			}
+			if( slots[n].State != 1 || Constants.IsWritten[n] )
+			{
+				continue;
+			}
+			ExpressionPair store = slots[n].Node as ExpressionPair;
+			IndexNode target = store == null ? null : store.Head as IndexNode;
+			if( target != null && target.Value == n )
+			{
+				AttributeTable.AttributeEntry local = ResourceTable.TagsTable.entries[Constants.BaseIndex + n] as AttributeTable.AttributeEntry;
+				store.Head = new LocalRefNode( local.Kind, local.Offset, local.Level, (ushort)n );
+				Constants.IsWritten[n] = true;
+			}
+		}
 	}
 }

@@ -16,6 +16,7 @@ class SearchCommands
 		}
 		findForm.cyk.Text = ""; if (findForm.ShowDialog () == System.Windows.Forms.DialogResult.OK)
 		{
+			currentRichTextBox = CommandHub.Tabs.SelectedView ().SearchText ();
 			// A new term goes to the top of the history list; a term already in the list keeps its
 			// place.
 			lastFindWhat = findForm.cyk.Text; if (! findForm.cyk.Items.Contains (lastFindWhat)) findForm.cyk.Items.Insert (0, lastFindWhat); UpdateFindOptions (); int beg = currentRichTextBox.SelectionStart; int end = currentRichTextBox.SelectionStart + currentRichTextBox.SelectionLength; int pos = 0; if (findForm.cyp.Checked)
@@ -37,7 +38,7 @@ class SearchCommands
 				// at 10 with length 5 searches positions 10 to 15.
 				pos = currentRichTextBox.Find (lastFindWhat, beg, end, lastFindOptions);
 			}
-			if (pos < 0) ShowNotFound (); currentRichTextBox.Focus ();
+			if (pos < 0) ShowNotFound (); else currentRichTextBox.ShowMatch (pos, lastFindWhat.Length); currentRichTextBox.Focus ();
 		}
 	}
 
@@ -47,7 +48,7 @@ class SearchCommands
 		{
 			return;
 		}
-		ContextRichTextBox trb = null; if (trb != null && trb == currentRichTextBox)
+		RtfView trb = CommandHub.Tabs.SelectedView ().SearchText (); if (trb != null && trb == currentRichTextBox)
 		{
 			int beg = currentRichTextBox.SelectionStart; int pos = 0; if (findForm._4.Checked)
 			{
@@ -57,7 +58,7 @@ class SearchCommands
 			{
 				pos = currentRichTextBox.Find (lastFindWhat, 0, beg - 1, lastFindOptions);
 			}
-			if (pos < 0) ShowNotFound (); currentRichTextBox.Focus ();
+			if (pos < 0) ShowNotFound (); else currentRichTextBox.ShowMatch (pos, lastFindWhat.Length); currentRichTextBox.Focus ();
 		}
 	}
 
@@ -82,5 +83,5 @@ class SearchCommands
 	}
 
 	private static string notFoundPrefix = Strings._195(); private static string notFoundSuffix = Strings._350(); private static string notFoundCaption = Strings._397();
-	private static DisSharp.SearchForm findForm = new DisSharp.SearchForm(); private static ContextRichTextBox currentRichTextBox = null; private static RichTextBoxFinds lastFindOptions = RichTextBoxFinds.WholeWord | RichTextBoxFinds.MatchCase; private static string lastFindWhat = null;
+	private static DisSharp.SearchForm findForm = new DisSharp.SearchForm(); private static RtfView currentRichTextBox = null; private static RichTextBoxFinds lastFindOptions = RichTextBoxFinds.WholeWord | RichTextBoxFinds.MatchCase; private static string lastFindWhat = null;
 }

@@ -13,7 +13,7 @@ internal class SegmentTable {
     }
 
     /// <summary>
-    /// Each record takes 38 bytes: 8 raw bytes, six Int32 values, two Int16 values and one UInt16.
+    /// Each record takes 40 bytes: 8 raw bytes, six Int32 values, two Int16 values and one UInt32.
     /// The reads must keep this order.
     /// </summary>
     internal void Load(ByteReader reader) {
@@ -31,7 +31,7 @@ internal class SegmentTable {
             segment.Padding = reader.ReadInt32();
             segment.Left = reader.ReadInt16();
             segment.Top = reader.ReadInt16();
-            segment.Color = reader.ReadUInt16();
+            segment.Color = reader.ReadUInt32();
             segments[i] = segment;
         }
     }

@@ -72,8 +72,28 @@ class SelectionBuilder
         }
     }
 
+    /// <summary>
+    /// The condition of a loop: the count jumps from first on, the last of which jumps back into
+    /// the loop, joined into the condition of jumping back. The node after them leaves the loop.
+    /// </summary>
     internal static DataType BuildCondition(System.Collections.ArrayList nodes, int first, int count)
     {
-        throw new System.NotImplementedException();
+        NodeSelection.Reset();
+        for (int i = 0; i < count; i++)
+        {
+            NodeSelection.Push(nodes[first + i] as SelectedEntry);
+        }
+        if (count == 1)
+        {
+            TreeNavigator.MarkEntry(NodeSelection.Items[0].Entry, true, false, false);
+            return NodeSelection.Items[0].Entry.innerExpression;
+        }
+        CodeNode last = null;
+        if (first + count < nodes.Count)
+        {
+            last = nodes[first + count] as CodeNode;
+        }
+        BuildLinked(last);
+        return result;
     }
 }

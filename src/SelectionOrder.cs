@@ -3,9 +3,12 @@
 /// </summary>
 internal class SelectionOrder
 {
+	/// <summary>
+	/// The selection as ResultResolver resolves it: linked as ArrangeAll links it.
+	/// </summary>
 	internal static void Arrange()
 	{
-		throw new System.NotImplementedException();
+		ArrangeAll();
 	}
 
 	/// <summary>

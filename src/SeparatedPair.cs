@@ -28,4 +28,12 @@ internal class SeparatedPair : DataType {
 	this.left = NodeFactory.ReadDataType(x);
 	this.right = NodeFactory.ReadDataType(x);
     }
+
+    internal override DataType Normalize() {
+	this.right = this.right.Rebind(DecodeState.GetToken(this.left));
+	this.right = DecodeState.Simplify(this.right);
+	this.left = this.left.NormalizeFinal();
+	this.right = this.right.NormalizeFinal();
+	return this;
+    }
 }

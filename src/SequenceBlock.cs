@@ -95,4 +95,11 @@ internal partial class SequenceBlock : CodeNode
     this.Index = (int) reader.ReadInt32();
     this.IsLoop = reader.ReadBool();
   }
+
+  internal override CodeNode Normalize()
+  {
+    this.Condition = DecodeState.Simplify(this.Condition);
+    this.Condition = this.Condition.NormalizeFinal();
+    return (CodeNode) this;
+  }
 }

@@ -13,8 +13,8 @@ internal class SessionState {
 
 	/// <summary>
 	/// Writes what a token names: a type (type reference, definition or spec), a field or a method
-	/// (definition or member reference, through CodeEmitter). A token of any other table is written
-	/// as its number.
+	/// (definition or member reference, through CodeEmitter) or a string. A token of any other table
+	/// is written as its number.
 	/// </summary>
 	internal static void WriteToken(CodeWriter x, uint y) {
 		int row = (int)(y & 0xFFFFFF);
@@ -43,6 +43,10 @@ internal class SessionState {
 				return;
 			}
 			CodeEmitter.EmitOperandRef(x, ResourceTable.ImportsTable.entries[row] as RefTable.RefEntry);
+			return;
+		case 0x70:
+			// A string operand: the loader keeps its index in the name table (DecodeBody).
+			x.Write(new LiteralText("\"" + NumberFormatter.EscapeString(AppGlobals.Options.GetAt(row)) + "\""));
 			return;
 		}
 		x.Write(new ResourceName(Prefix.Hex + y.ToString("X8")));
@@ -73,14 +77,84 @@ internal class SessionState {
 		return null;
 	}
 
-	// The token writer under the names its callers use.
-	internal static void _1(CodeWriter x, uint y) { SessionState.WriteToken(x, y); }
-	internal static void _3(CodeWriter x, uint y) { SessionState.WriteToken(x, y); }
-	internal static void _5(CodeWriter x, uint y) { SessionState.WriteToken(x, y); }
+	/// <summary>
+	/// The bare name of the field or method a token names, as code reaches it through an object.
+	/// </summary>
+	internal static void WriteMemberName(CodeWriter x, uint y) {
+		int row = (int)(y & 0xFFFFFF);
+		switch (y >> 24) {
+		case 0x04:
+			Layout.FieldRow field = ResourceTable.FieldsTable.entries[row] as Layout.FieldRow;
+			if (((RecordItem)field)._1 != null)
+				x.Write(new FieldNameSegment(((RecordItem)field)._1));
+			else
+				x.Write(new ResourceName(AppGlobals.Options.GetAt(field.NameIndex)));
+			return;
+		case 0x06:
+			EntryTable.EntryRecord method = ResourceTable.EnumTable.entries[row] as EntryTable.EntryRecord;
+			if (((RecordItem)method)._1 != null)
+				x.Write(new MethodNameSegment(((RecordItem)method)._1));
+			else
+				x.Write(new ResourceName(AppGlobals.Options.GetAt(method.ResourceId)));
+			return;
+		case 0x0A:
+			ModifierTable.ModifierEntry reference = SessionState.FindMethodRef(row);
+			if (reference != null) {
+				x.Write(new ResourceName(AppGlobals.Options.GetAt(reference.NameIndex)));
+				return;
+			}
+			break;
+		}
+		SessionState.WriteToken(x, y);
+	}
+
+	/// <summary>
+	/// A type as code names it, or a static member: its type, a dot and its name.
+	/// </summary>
+	internal static void WriteQualifiedName(CodeWriter x, uint y) {
+		int row = (int)(y & 0xFFFFFF);
+		TreeItem member = null;
+		switch (y >> 24) {
+		case 0x04:
+			member = ((RecordItem)(ResourceTable.FieldsTable.entries[row] as Layout.FieldRow))._1;
+			break;
+		case 0x06:
+			member = ((RecordItem)(ResourceTable.EnumTable.entries[row] as EntryTable.EntryRecord))._1;
+			break;
+		case 0x0A:
+			ModifierTable.ModifierEntry reference = SessionState.FindMethodRef(row);
+			if (reference == null)
+				break;
+			// The parent of a member reference by its table: 2 a type definition, 1 a type
+			// reference, 27 a type specification (ModuleRewriter.ReadMemberRefSignatures).
+			if (reference.SubFlags == 2)
+				IlWriter._1(x, Token.DefinedType, reference.DefinitionIndex);
+			else if (reference.SubFlags == 27)
+				IlWriter._1(x, Token.SpecType, reference.DefinitionIndex);
+			else
+				IlWriter._1(x, Token.ReferencedType, reference.DefinitionIndex);
+			x.Write(SyntaxTokens.SyntaxToken13);
+			SessionState.WriteMemberName(x, y);
+			return;
+		}
+		if (member != null && member.Parent is DefinitionNode) {
+			NameBuilder.EmitTypeName(x, (member.Parent as DefinitionNode).Definition);
+			x.Write(SyntaxTokens.SyntaxToken13);
+			SessionState.WriteMemberName(x, y);
+			return;
+		}
+		SessionState.WriteToken(x, y);
+	}
+
+	// The token writers under the names the code nodes use: a type or static member, or a member
+	// reached through an object.
+	internal static void _1(CodeWriter x, uint y) { SessionState.WriteQualifiedName(x, y); }
+	internal static void _3(CodeWriter x, uint y) { SessionState.WriteMemberName(x, y); }
+	internal static void _5(CodeWriter x, uint y) { SessionState.WriteMemberName(x, y); }
 	internal static void _8(CodeWriter x, uint y) { SessionState.WriteToken(x, y); }
-	internal static void _9(CodeWriter x, uint y) { SessionState.WriteToken(x, y); }
-	internal static void _10(CodeWriter x, uint y) { SessionState.WriteToken(x, y); }
-	internal static void EmitMemberName(CodeWriter x, uint y) { SessionState.WriteToken(x, y); }
+	internal static void _9(CodeWriter x, uint y) { SessionState.WriteMemberName(x, y); }
+	internal static void _10(CodeWriter x, uint y) { SessionState.WriteQualifiedName(x, y); }
+	internal static void EmitMemberName(CodeWriter x, uint y) { SessionState.WriteMemberName(x, y); }
 	internal static void EmitTypeReference(CodeWriter x, uint y) { SessionState.WriteToken(x, y); }
 	internal static void WritePosition(CodeWriter x, uint y) { SessionState.WriteToken(x, y); }
 
@@ -94,8 +168,10 @@ internal class SessionState {
 			x.Write(new ResourceName(y.ToString()));
 	}
 
+	// A static field read (UIntLiteral).
+	internal static void _4(CodeWriter x, uint y) { SessionState.WriteQualifiedName(x, y); }
+
 	// The literal writer under the names its callers use.
-	internal static void _4(CodeWriter x, uint y) { SessionState.WriteUnsigned(x, y); }
 	internal static void WriteNumber(CodeWriter x, uint y) { SessionState.WriteUnsigned(x, y); }
 	internal static void WriteUInt32(CodeWriter x, uint y) { SessionState.WriteUnsigned(x, y); }
 }

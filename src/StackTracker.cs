@@ -89,10 +89,105 @@ internal partial class StackTracker
   }
 
   /// <summary>
-  /// Builds the statement node of one scope from its statements (leaf) or its sub-scopes.
+  /// Builds the statement node of one scope from its statements (leaf) or its sub-scopes: a try,
+  /// a catch (its type, and the variable the caught exception is stored in, taken from the
+  /// handler's first statement), a finally, or a plain list that RegistryRefresher later puts in
+  /// place of the node.
   /// </summary>
   private static CodeNode _1(Config config)
   {
-    throw new System.NotImplementedException();
+    CodeNode node;
+    if (config.Kind == (int)RangeOwner.Try)
+      node = new BlockNode2 ();
+    else if (config.Kind == (int)RangeOwner.Finally || (config.Kind == (int)RangeOwner.Handler && config.Group.Flags == LayoutBuilder.FinallyHandler))
+      node = new GroupNode ();
+    else if (config.Kind == (int)RangeOwner.Handler && config.Group.Flags == LayoutBuilder.CatchHandler)
+    {
+      ContainerNode handler = new ContainerNode ();
+      handler.Position = config.Group.Offset;
+      if (!config.ddv && FirstItem(config) is _196)
+      {
+        IndexNode variable = TakeFirst(config) as IndexNode;
+        if (variable != null)
+        {
+          handler.HasExtra = true;
+          handler.ExtraValue = variable.Value;
+          // The catch declares its variable under a name of its own (e, or e0, e1 ... when there
+          // are several, Constants.RenamePendingEntry).
+          Constants.AssignUniqueName(variable.Value);
+        }
+      }
+      node = handler;
+    }
+    else if (config.Kind == (int)RangeOwner.None)
+      node = new ListNode ();
+    else
+      // Filters are not rebuilt.
+      throw new DecompileException ();
+    if (config.ddt == null)
+    {
+      for (int i = config.ddq; !config.ddv && i <= config.ddr; i ++)
+        node.AddSubNode(CacheRegistry.Items[i]);
+    }
+    else
+    {
+      for (int i = 0; i < config.ddt.Count; i ++)
+      {
+        Config child = config.ddt[i] as Config;
+        if (!child.ddv || child.Kind != (int)RangeOwner.None)
+          node.AddSubNode(_1(child));
+      }
+    }
+    if (config.Kind != (int)RangeOwner.None)
+      DropLastLeave(config);
+    return node;
+  }
+
+  private static CodeNode FirstItem(Config config)
+  {
+    if (config.ddt != null)
+      return FirstItem(config.ddt[0] as Config);
+    return CacheRegistry.Items[config.ddq];
+  }
+
+  /// <summary>
+  /// The jump that ends a try or handler block and goes to the statement after the whole try
+  /// statement is left out (marked empty): the block ends there anyway.
+  /// </summary>
+  private static void DropLastLeave(Config config)
+  {
+    int end = EndOfStatement(CacheRegistry.Current, config);
+    Config last = config;
+    while (last.ddt != null)
+      last = last.ddt[last.ddt.Count - 1] as Config;
+    if (last.ddv || last.ddr < 0)
+      return;
+    Container2 jump = CacheRegistry.Items[last.ddr] as Container2;
+    if (jump != null && jump.inner != null && jump.inner.stamp == end && end < CacheRegistry.Items.Length && CacheRegistry.Items[end] == jump.inner)
+      jump.isEmpty = true;
+  }
+
+  /// <summary>
+  /// The index of the first statement after the try statement that config is part of (its try
+  /// block followed by its handlers); -1 when config is not found under scope.
+  /// </summary>
+  private static int EndOfStatement(Config scope, Config config)
+  {
+    if (scope.ddt == null)
+      return -1;
+    for (int i = 0; i < scope.ddt.Count; i ++)
+    {
+      if (scope.ddt[i] == config)
+      {
+        int last = i;
+        while (last + 1 < scope.ddt.Count && (scope.ddt[last + 1] as Config).Kind == (int)RangeOwner.Handler)
+          last ++;
+        return (scope.ddt[last] as Config).High + 1;
+      }
+      int found = EndOfStatement(scope.ddt[i] as Config, config);
+      if (found != -1)
+        return found;
+    }
+    return -1;
   }
 }

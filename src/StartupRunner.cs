@@ -124,10 +124,11 @@ internal class StartupRunner {
 		actions.Add(new StartupRunner.InitAction(RewritePass19.Run));
 		// The last three actions are also copied into finalActions, so they can still run after a
 		// retry has cut them off.
+		// The labels are numbered before BlockCleaner, which keeps a trailing return that has one.
 		int count = actions.Count;
+		actions.Add(new StartupRunner.InitAction(GroupNumbering.AssignNumbers));
 		actions.Add(new StartupRunner.InitAction(BlockCleaner.Cleanup));
 		actions.Add(new StartupRunner.InitAction(Constants.RenamePendingEntry));
-		actions.Add(new StartupRunner.InitAction(GroupNumbering.AssignNumbers));
 		count = actions.Count - count;
 		for (int i = 0; i < count; i++) {
 			finalActions.Add(actions[actions.Count - count + i]);

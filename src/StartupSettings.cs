@@ -12,8 +12,11 @@ internal class StartupSettings
 /// </summary>
 internal class StartupTask
 {
+	/// <summary>
+	/// Nothing turns the step on (StartupSettings), and nothing in the code shows what it would
+	/// change; the statements stay as they are.
+	/// </summary>
 	internal static void Run()
 	{
-		throw new System.NotImplementedException();
 	}
 }

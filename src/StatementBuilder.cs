@@ -202,11 +202,87 @@ internal partial class StatementBuilder
     /// </summary>
     internal static void Build(FlowGraphBuilder builder)
     {
-        throw new System.NotImplementedException();
+        instructions = builder.Nodes;
+        valueStack.Clear();
+        sourceStack.Clear();
+        spareStack.Clear();
+        origins.Clear();
+        queued.Clear();
+        labels.Clear();
+        merges.Clear();
+        mergedLabels.Clear();
+        deferred.Clear();
+        stacked.Clear();
+        anchorSet = false;
+        currentValue = null;
+        emitPending = false;
+        lastBranch = null;
+        // A run of StartupRunner that is retried starts with no local declared by a statement.
+        for (int i = 0; i < Constants.EntryCount; i++)
+        {
+            Constants.IsWritten[i] = false;
+        }
+        MarkHandlers();
+        CountLocals();
+        // The last node is the end marker at the code length; it holds no instruction.
+        for (position = 0; position < instructions.Count - 1; position = nextPosition)
+        {
+            current = instructions[position] as BranchBase;
+            nextPosition = position + 1;
+            EndMerges();
+            if (current.IsReferenced || handlers.ContainsKey(current))
+            {
+                StartLabel();
+            }
+            if (handlers.ContainsKey(current))
+            {
+                // A catch or filter handler starts with the exception on the stack.
+                caught = new DefaultValue();
+                PushValue(caught);
+            }
+            Decode();
+        }
+        if (valueStack.Count > 0 || labels.Count > 0 || merges.Count > 0 || deferred.Count > 0 || stacked.Count > 0)
+        {
+            throw new DecompileException();
+        }
     }
 
+    /// <summary>
+    /// The queued statements are stores of a value that stayed on the stack (dup), which was then
+    /// read back from the store's target. A statement that stores that target again becomes one
+    /// chained assignment (a = b = value); any other statement follows the queued stores.
+    /// </summary>
     static CodeNode MergeQueued(CodeNode statement)
     {
-        throw new System.NotImplementedException();
+        ExpressionPair last = statement as ExpressionPair;
+        bool chained = last != null;
+        DataType value = chained ? last.Tail : null;
+        for (int i = queued.Count - 1; chained && i >= 0; i--)
+        {
+            ExpressionPair store = queued[i] as ExpressionPair;
+            chained = store != null && value.Matches(store.Head);
+            if (chained)
+            {
+                value = store.Tail;
+            }
+        }
+        if (chained)
+        {
+            DataType[] targets = new DataType[queued.Count + 1];
+            targets[0] = last.Head;
+            for (int i = 0; i < queued.Count; i++)
+            {
+                targets[i + 1] = (queued[queued.Count - 1 - i] as ExpressionPair).Head;
+            }
+            return new SequenceNode4(targets, value);
+        }
+        ArrayList stores = new ArrayList(queued);
+        queued.Clear();
+        for (int i = 0; i < stores.Count; i++)
+        {
+            EmitStatement(stores[i] as CodeNode);
+        }
+        return statement;
     }
 }

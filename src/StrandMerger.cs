@@ -197,10 +197,107 @@ internal partial class StrandMerger {
 	    TreeNavigator.Navigate(y.Leaf, true, false);
 	}
     }
+    // Jump target of a strand that falls through past the selection.
+    private static object fallThrough = new object();
+    /// <summary>
+    /// Joins the selected jumps (NodeSelection, linked by SelectionOrder) into one condition. Two
+    /// neighbouring strands are joined while the second is reached only from the first: when both
+    /// jump to the same place the join jumps when either does (or); when the first jumps just past
+    /// the second the join jumps when the first does not and the second does (and). A strand is a
+    /// leaf (an entry) or an and of its children, negated by its Polarity. x asks for the condition
+    /// of the final jump being taken; otherwise of falling through past the selection. Null when
+    /// the jumps do not make one condition; nothing is marked then.
+    /// </summary>
     private static DataType Build(bool x) {
-	throw new System.NotImplementedException();
+	int count = NodeSelection.Count;
+	System.Collections.ArrayList strands = new System.Collections.ArrayList();
+	System.Collections.ArrayList heads = new System.Collections.ArrayList();
+	System.Collections.ArrayList targets = new System.Collections.ArrayList();
+	for (int i = 0; i < count; i++) {
+	    _268 info = NodeSelection.Items[i];
+	    strands.Add(new StrandMerger.Strand(info.Entry, info));
+	    heads.Add(info.Entry);
+	    if (info.LinkKind == _237.From) {
+		targets.Add(NodeSelection.Items[info.NextIndex].Entry);
+	    } else if (info.LinkKind == _237.To) {
+		targets.Add(StrandMerger.fallThrough);
+	    } else {
+		targets.Add(info.Next);
+	    }
+	}
+	while (strands.Count > 1) {
+	    bool merged = false;
+	    for (int k = 0; k < strands.Count - 1 && !merged; k++) {
+		// The second strand may be reached only by falling through the first.
+		bool reached = false;
+		for (int m = 0; m < targets.Count; m++) {
+		    if (m != k && targets[m] == heads[k + 1]) {
+			reached = true;
+		    }
+		}
+		object after = k + 2 < strands.Count ? heads[k + 2] : StrandMerger.fallThrough;
+		StrandMerger.Strand first = strands[k] as StrandMerger.Strand;
+		StrandMerger.Strand second = strands[k + 1] as StrandMerger.Strand;
+		StrandMerger.Strand joined = null;
+		if (reached) {
+		    continue;
+		}
+		if (targets[k] == targets[k + 1]) {
+		    joined = StrandMerger.Join(StrandMerger.Negate(first), StrandMerger.Negate(second), true);
+		} else if (targets[k] == after) {
+		    joined = StrandMerger.Join(StrandMerger.Negate(first), second, false);
+		}
+		if (joined != null) {
+		    strands[k] = joined;
+		    targets[k] = targets[k + 1];
+		    strands.RemoveAt(k + 1);
+		    targets.RemoveAt(k + 1);
+		    heads.RemoveAt(k + 1);
+		    merged = true;
+		}
+	    }
+	    if (!merged) {
+		return null;
+	    }
+	}
+	StrandMerger.root = strands[0] as StrandMerger.Strand;
+	// Falling through is the negation of the final jump.
+	return StrandMerger.BuildStrand(StrandMerger.root, StrandMerger.Encode(!x), false, 1);
     }
+    private static StrandMerger.Strand Negate(StrandMerger.Strand x) {
+	x.Polarity = !x.Polarity;
+	return x;
+    }
+    /// <summary>
+    /// The and of two strands, negated when y; children that are plain ands are taken in.
+    /// </summary>
+    private static StrandMerger.Strand Join(StrandMerger.Strand x, StrandMerger.Strand y, bool polarity) {
+	System.Collections.ArrayList children = new System.Collections.ArrayList();
+	StrandMerger.Strand[] parts = new StrandMerger.Strand[] { x, y };
+	for (int i = 0; i < parts.Length; i++) {
+	    if (parts[i].Children != null && !parts[i].Polarity) {
+		children.AddRange(parts[i].Children);
+	    } else {
+		children.Add(parts[i]);
+	    }
+	}
+	return new StrandMerger.Strand((StrandMerger.Strand[])children.ToArray(typeof(StrandMerger.Strand)), polarity);
+    }
+    /// <summary>
+    /// BuildLeaf and BuildGroup read their flag the other way round in sequence mode.
+    /// </summary>
+    private static bool Encode(bool negate) {
+	return StrandMerger.isSequence ? !negate : negate;
+    }
+    /// <summary>
+    /// The condition of strand x, negated when y (in the encoding of Encode). by is 1 for the last
+    /// child of a group.
+    /// </summary>
     private static DataType BuildStrand(StrandMerger.Strand x, bool y, bool @as, int by) {
-	throw new System.NotImplementedException();
+	bool negate = StrandMerger.Encode(y) != x.Polarity;
+	if (x.Children == null) {
+	    return StrandMerger.BuildLeaf(x.Leaf, StrandMerger.Encode(negate), @as);
+	}
+	return StrandMerger.BuildGroup(x.Children, StrandMerger.Encode(negate), @as);
     }
 }

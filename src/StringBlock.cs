@@ -29,7 +29,8 @@ internal class StringBlock
 
         int base1 = reader.Position;
 
-        while (reader.Position < finish)
+        // An entry needs the skipped byte and a length byte; the heap's last byte ends it.
+        while (reader.Position < finish - 1)
         {
             reader.ReadByte();
             // The key is the position of the length prefix, relative to the start of the block.

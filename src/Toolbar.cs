@@ -104,6 +104,8 @@ internal class Toolbar {
 	this.AddMenu(Strings.Text757());
 	this.AddItem(Strings.Text817(), Icons.ImageIndex38, System.Windows.Forms.Shortcut.CtrlC, CommandBase.ItemCommand08);
 	this.AddItem(Strings.Text627(), CommandBase.ItemCommand09);
+	this.AddItem(Strings.FindMenuText(), System.Windows.Forms.Shortcut.CtrlF, CommandBase.ItemCommand43);
+	this.AddItem(Strings.FindAgainMenuText(), System.Windows.Forms.Shortcut.CtrlG, CommandBase.ItemCommand44);
 	this.AddSeparator();
 	this.AddItem(Strings.Text526(), System.Windows.Forms.Shortcut.F12, CommandBase.ItemCommand10);
 	this.AddItem(Strings.Text499(), System.Windows.Forms.Shortcut.CtrlN, CommandBase.ItemCommand11);

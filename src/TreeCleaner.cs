@@ -16,8 +16,58 @@ internal partial class TreeCleaner {
 	} while (y && x < 125);
     }
 
+    /// <summary>
+    /// An assignment of an operation on its own target becomes a compound assignment (x = x + y
+    /// to x += y): to a variable or an element (BinaryNode), to a field of an object
+    /// (PairExpression) or to a static field (BoxedValueNode).
+    /// </summary>
     private static void Clean(System.Collections.ArrayList nodes)
     {
-        throw new System.NotImplementedException();
+        for (int i = 0; i < nodes.Count; i++)
+        {
+            CodeNode node = nodes[i] as CodeNode;
+            CodeNode replacement = null;
+            ExpressionPair store = node as ExpressionPair;
+            AssignmentInstruction field = node as AssignmentInstruction;
+            ResourceRefNode staticField = node as ResourceRefNode;
+            PairType value;
+            if (store != null && (value = store.Tail as PairType) != null && IsCompound(value) && store.Head.Matches(value.first))
+            {
+                replacement = new BinaryNode(store.Head, value.second, Compound(value.opCode));
+            }
+            else if (field != null && (value = field.Value as PairType) != null && IsCompound(value) && new ScopedReference(field.Target, field.Scope).Matches(value.first))
+            {
+                replacement = new PairExpression(field.Target, field.Scope, value.second, Compound(value.opCode));
+            }
+            else if (staticField != null && (value = staticField.Inner as PairType) != null && IsCompound(value) && new UIntLiteral(staticField.Id).Matches(value.first))
+            {
+                replacement = new BoxedValueNode(staticField.Id, value.second, Compound(value.opCode));
+            }
+            if (replacement != null)
+            {
+                NodeUtil.MoveChildren(node, replacement);
+                replacement.isEmpty = node.isEmpty;
+                nodes[i] = replacement;
+                TreeCleaner.changed = true;
+            }
+            System.Collections.ArrayList children = (nodes[i] as CodeNode).ChildNodes;
+            if (children != null)
+            {
+                Clean(children);
+            }
+        }
+    }
+
+    private static bool IsCompound(PairType value)
+    {
+        return value.opCode <= PairOperator.ShiftRight;
+    }
+
+    /// <summary>
+    /// Add to ShiftRight map in order onto AddAssign to ShiftRightAssign.
+    /// </summary>
+    private static BinaryOperator Compound(PairOperator op)
+    {
+        return (BinaryOperator)((int)op + 1);
     }
 }

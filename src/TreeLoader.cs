@@ -38,6 +38,9 @@ class TreeLoader
         }
         catch (System.Exception ex)
         {
+            // The refused module was made current while loading: the selected node's is again.
+            if (TreeNavigator2.treeView.SelectedNode != null)
+                AppGlobals.SetActiveView(((TreeNavigator2.TreeNodeItem)TreeNavigator2.treeView.SelectedNode).Item);
             // Any failure is shown in a message box, and the method then returns false.
             System.Windows.Forms.MessageBox.Show(ex.Message, errorCaption, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
             return false;

@@ -44,28 +44,105 @@ internal partial class TreeNavigator
 		}
 	}
 
+	/// <summary>
+	/// Takes a selected jump into the condition being built. d: the term is the jump's condition
+	/// negated (the condition holds when the jump is not taken); otherwise (y) the jump's condition
+	/// is the term as it is. e marks an entry taken by the strand builders (Navigate), whose links
+	/// Refresh then cuts; the loop builders cut their own.
+	/// </summary>
 	internal static void MarkEntry(SelectedEntry x, bool y, bool d, bool e)
 	{
-		throw new System.NotImplementedException();
+		if (d)
+		{
+			x.innerExpression = _1(x.innerExpression, true);
+		}
 	}
 
+	/// <summary>
+	/// A single selected jump: y when the statements after it are the ones it guards.
+	/// </summary>
 	internal static void Select(SelectedEntry x, bool y)
 	{
-		throw new System.NotImplementedException();
+		MarkEntry(x, !y, y, true);
 	}
 
+	/// <summary>
+	/// Before the selection is replaced by a condition node: every item of the list gets its index
+	/// as its stamp (NodeReplacer finds positions by it), and the selected jumps are cut from the
+	/// statements they jumped to.
+	/// </summary>
 	internal static void Refresh()
 	{
-		throw new System.NotImplementedException();
+		System.Collections.ArrayList items = SharedState.Items;
+		for (int i = 0; i < items.Count; i++)
+		{
+			(items[i] as CodeNode).stamp = (ushort)i;
+		}
+		RemoveSelected();
 	}
 
+	/// <summary>
+	/// The negation of a condition when y is set: a comparison turns into the opposite one, a
+	/// negation is dropped, a chain of conditions is negated term by term; anything else is negated
+	/// with the not operator.
+	/// </summary>
 	internal static DataType _1(DataType x, bool y)
 	{
-		throw new System.NotImplementedException();
+		if (!y)
+		{
+			return x;
+		}
+		PairType pair = x as PairType;
+		if (pair != null)
+		{
+			PairOperator op;
+			switch (pair.opCode)
+			{
+				case PairOperator.Equal: op = PairOperator.NotEqual; break;
+				case PairOperator.NotEqual: op = PairOperator.Equal; break;
+				case PairOperator.Less: op = PairOperator.GreaterOrEqual; break;
+				case PairOperator.LessOrEqual: op = PairOperator.Greater; break;
+				case PairOperator.Greater: op = PairOperator.LessOrEqual; break;
+				case PairOperator.GreaterOrEqual: op = PairOperator.Less; break;
+				default: return new WrappedType(x, WrapOperator.Not);
+			}
+			// PairType takes its operands the other way round.
+			return new PairType(pair.second, pair.first, op);
+		}
+		WrappedType unary = x as WrappedType;
+		if (unary != null && unary.opCode == WrapOperator.Not)
+		{
+			return unary.inner;
+		}
+		BoolLiteral flag = x as BoolLiteral;
+		if (flag != null)
+		{
+			return new BoolLiteral(!flag.Value);
+		}
+		SequenceNode3 sequence = x as SequenceNode3;
+		if (sequence != null)
+		{
+			DataType[] items = new DataType[sequence.Items.Length];
+			for (int i = 0; i < items.Length; i++)
+			{
+				items[i] = sequence.Items[i];
+			}
+			SequenceNode3 negated = new SequenceNode3(sequence.Separator, items);
+			_1(negated);
+			return negated;
+		}
+		return new WrappedType(x, WrapOperator.Not);
 	}
 
+	/// <summary>
+	/// Negates a chain of conditions in place: each term is negated and and/or swap.
+	/// </summary>
 	internal static void _1(SequenceNode3 x)
 	{
-		throw new System.NotImplementedException();
+		for (int i = 0; i < x.Items.Length; i++)
+		{
+			x.Items[i] = _1(x.Items[i], true);
+		}
+		x.Separator = x.Separator == SeparatorKind.LogicalAnd ? SeparatorKind.LogicalOr : SeparatorKind.LogicalAnd;
 	}
 }

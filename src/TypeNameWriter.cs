@@ -414,6 +414,13 @@ partial class TypeNameWriter
 		{
 			data = new byte[ 0 ];
 		}
+		// The blob begins with its 2-byte prolog (0x0001); the argument values follow it.
+		if( data.Length >= 2 )
+		{
+			byte[] values = new byte[ data.Length - 2 ];
+			Array.Copy( data, 2, values, 0, values.Length );
+			data = values;
+		}
 		if( attribute.Flags == 2 )
 		{
 			EntryTable.EntryRecord constructor = ResourceTable.EnumTable.entries[ attribute.Offset ] as EntryTable.EntryRecord;

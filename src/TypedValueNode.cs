@@ -49,4 +49,11 @@ class TypedValueNode : DataType
 		Inner = NodeFactory.ReadNode( x );
 	}
 
+
+	internal override DataType Normalize()
+	{
+		Inner = DecodeState.Simplify( Inner );
+		Inner = Inner.Normalize();
+		return this;
+	}
 }

@@ -30,10 +30,30 @@ internal partial class UShortLiteral : DataType
 		}
 	}
 	/// <summary>
-	/// Written as the prefix text followed by the number.
+	/// An argument of the method being decompiled, by its IL number: argument 0 of an instance
+	/// method is the instance, the others are written by their parameter's name (the prefix text and
+	/// the number when the parameter has no row).
 	/// </summary>
 	internal override void Emit(CodeWriter writer)
 	{
+		EntryTable.EntryRecord method = AppGlobals.Layout;
+		int index = this.Value;
+		// As in JumpBranch: flag 16 or 32768 means there is no instance argument.
+		if (!(method.HasFlag16() || method.HasFlag32768()))
+		{
+			if (index == 0)
+			{
+				writer.Write(Keywords.This);
+				return;
+			}
+			index--;
+		}
+		if (index < method.Layer)
+		{
+			FlagRecordCollection.FlagRecord parameter = ResourceTable.ResourcesTable.entries[method.Start + index] as FlagRecordCollection.FlagRecord;
+			writer.Write(new ResourceName(AppGlobals.Options.GetAt(parameter.Offset)));
+			return;
+		}
 		writer.Write(new ResourceName(UShortLiteral.prefixText + this.Value.ToString()));
 	}
 	internal override void SerializeBody(Writer writer)

@@ -36,7 +36,8 @@ internal class ValidationHelper
 			{
 				EntryTable.EntryRecord entry = entries[i] as EntryTable.EntryRecord;
 				TreeItem item = ((RecordItem)entry)._1;
-				if (item != null && IsUnder(item, root) && References(item, entry).Contains(target))
+				// The member's own code names it in its declaration, so it is left out.
+				if (item != null && item != target && IsUnder(item, root) && References(item, entry).Contains(target))
 				{
 					found.Add(item);
 				}

@@ -7,11 +7,11 @@ using System.Windows.Forms;
 /// </summary>
 internal class WindowLayout
 {
-    private static string LeftKey = "WindowLeft";
-    private static string TopKey = "WindowTop";
-    private static string WidthKey = "WindowWidth";
-    private static string HeightKey = "WindowHeight";
-    private static string MaximizedKey = "WindowMaximized";
+    private static string LeftKey = Strings.WindowLeftSetting();
+    private static string TopKey = Strings.WindowTopSetting();
+    private static string WidthKey = Strings.WindowWidthSetting();
+    private static string HeightKey = Strings.WindowHeightSetting();
+    private static string MaximizedKey = Strings.WindowMaximizedSetting();
 
     /// <summary>
     /// Empty until a layout has been stored; the form then keeps its own start layout.

@@ -5,6 +5,13 @@ partial class WrappedType
 {
 	internal WrapOperator opCode;
 
+	internal override DataType Normalize()
+	{
+		inner = DecodeState.Simplify(inner);
+		inner = inner.Normalize();
+		return this;
+	}
+
 	internal override void Emit(CodeWriter writer)
 	{
 		switch (opCode)

@@ -99,9 +99,11 @@ internal static partial class Strings
     internal static string KeywordStruct() => nameof(KeywordStruct);
     internal static string KeywordDelegate() => nameof(KeywordDelegate);
     internal static string KeywordEvent() => nameof(KeywordEvent);
+    internal static string KeywordVoid() => nameof(KeywordVoid);
     internal static string KeywordConst() => nameof(KeywordConst);
     internal static string KeywordReadOnly() => nameof(KeywordReadOnly);
     internal static string KeywordCase() => nameof(KeywordCase);
     internal static string KeywordDefault() => nameof(KeywordDefault);
     internal static string KeywordLock() => nameof(KeywordLock);
+    internal static string KeywordThis() => nameof(KeywordThis);
 }

@@ -6,7 +6,12 @@
 internal static partial class Strings
 {
     internal static string ResourceTypeName() => typeof(Strings).FullName;
-    internal static string FrameworkFolder() => System.IO.Path.GetDirectoryName(System.IO.Path.GetDirectoryName(typeof(object).Assembly.Location));
+    // The framework folder (ending in a separator), the pattern of its version folders and the
+    // first library are those of the running runtime's core library.
+    internal static string FrameworkFolder() => System.IO.Path.GetDirectoryName(System.IO.Path.GetDirectoryName(typeof(object).Assembly.Location)) + System.IO.Path.DirectorySeparatorChar;
+    internal static string VersionFolderPattern() => System.IO.Path.GetFileName(System.IO.Path.GetDirectoryName(typeof(object).Assembly.Location));
+    internal static string FirstLibraryName() => System.IO.Path.GetFileNameWithoutExtension(typeof(object).Assembly.Location);
+    internal static string LibraryExtension() => System.IO.Path.GetExtension(typeof(object).Assembly.Location);
     internal static string AboutText() => nameof(AboutText);
     internal static string AssemblerSetting() => nameof(AssemblerSetting);
     internal static string AutoDecompileSetting() => nameof(AutoDecompileSetting);
@@ -18,7 +23,8 @@ internal static partial class Strings
     internal static string ExitText() => nameof(ExitText);
     internal static string ExportTitle() => nameof(ExportTitle);
     internal static string FindText() => nameof(FindText);
-    internal static string FirstLibraryName() => nameof(FirstLibraryName);
+    internal static string FindMenuText() => nameof(FindMenuText);
+    internal static string FindAgainMenuText() => nameof(FindAgainMenuText);
     internal static string Fragment75() => nameof(Fragment75);
     internal static string Fragment221() => nameof(Fragment221);
     internal static string Fragment278() => nameof(Fragment278);
@@ -41,7 +47,6 @@ internal static partial class Strings
     internal static string InvalidNameMessage() => nameof(InvalidNameMessage);
     internal static string InvalidQualifiedNameCaption() => nameof(InvalidQualifiedNameCaption);
     internal static string InvalidQualifiedNameMessage() => nameof(InvalidQualifiedNameMessage);
-    internal static string LibraryExtension() => nameof(LibraryExtension);
     internal static string MethodItemName() => nameof(MethodItemName);
     internal static string MinEditorLengthSetting() => nameof(MinEditorLengthSetting);
     internal static string OpenText() => nameof(OpenText);
@@ -322,7 +327,11 @@ internal static partial class Strings
     internal static string TreeWidthSetting() => nameof(TreeWidthSetting);
     internal static string TypeDetailSetting() => nameof(TypeDetailSetting);
     internal static string UnicodeCharsSetting() => nameof(UnicodeCharsSetting);
-    internal static string VersionFolderPattern() => nameof(VersionFolderPattern);
+    internal static string WindowHeightSetting() => nameof(WindowHeightSetting);
+    internal static string WindowLeftSetting() => nameof(WindowLeftSetting);
+    internal static string WindowMaximizedSetting() => nameof(WindowMaximizedSetting);
+    internal static string WindowTopSetting() => nameof(WindowTopSetting);
+    internal static string WindowWidthSetting() => nameof(WindowWidthSetting);
     internal static string dcb() => nameof(dcb);
     internal static string _1() => nameof(_1);
     internal static string _2() => nameof(_2);

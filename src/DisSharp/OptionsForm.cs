@@ -6,11 +6,13 @@ namespace DisSharp
 {
     /// <summary>
     /// The options dialog: a property grid over an OptionsObject, closed with OK or Cancel. The
-    /// caller applies the object only when ShowDialog returns OK.
+    /// caller applies the object only when ShowDialog returns OK. Defaults puts the default layout,
+    /// font and colour values into the object being edited.
     /// </summary>
     public class OptionsForm : Form
     {
         internal PropertyGrid PropertyGrid;
+        private Button defaultsButton;
         private Button okButton;
         private Button cancelButton;
         private Container components = null;
@@ -30,6 +32,7 @@ namespace DisSharp
         private void InitializeComponent()
         {
             this.PropertyGrid = new PropertyGrid();
+            this.defaultsButton = new Button();
             this.okButton = new Button();
             this.cancelButton = new Button();
             this.SuspendLayout();
@@ -39,6 +42,14 @@ namespace DisSharp
             this.PropertyGrid.Size = new Size(376, 400);
             this.PropertyGrid.TabIndex = 0;
             this.PropertyGrid.ToolbarVisible = false;
+            this.defaultsButton.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
+            this.defaultsButton.FlatStyle = FlatStyle.System;
+            this.defaultsButton.Location = new Point(8, 420);
+            this.defaultsButton.Name = "Defaults";
+            this.defaultsButton.Size = new Size(88, 28);
+            this.defaultsButton.TabIndex = 3;
+            this.defaultsButton.Text = "Defaults";
+            this.defaultsButton.Click += new System.EventHandler(this.OnDefaults);
             this.okButton.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
             this.okButton.DialogResult = DialogResult.OK;
             this.okButton.FlatStyle = FlatStyle.System;
@@ -62,6 +73,7 @@ namespace DisSharp
             this.Controls.Add(this.PropertyGrid);
             this.Controls.Add(this.okButton);
             this.Controls.Add(this.cancelButton);
+            this.Controls.Add(this.defaultsButton);
             this.MaximizeBox = false;
             this.MinimizeBox = false;
             this.Name = "OptionsForm";
@@ -69,6 +81,14 @@ namespace DisSharp
             this.StartPosition = FormStartPosition.CenterParent;
             this.Text = "Options";
             this.ResumeLayout(false);
+        }
+
+        private void OnDefaults(object sender, System.EventArgs e)
+        {
+            OptionsObject options = (OptionsObject)this.PropertyGrid.SelectedObject;
+            DisplayOptions.ApplyDefaultOptions(options);
+            ColorSettings.LoadColorsFromOptions(options);
+            this.PropertyGrid.Refresh();
         }
     }
 }

@@ -141,8 +141,8 @@ abstract class CommandBase
 		ItemCommand40 = Register(new DeferredTask());
 		ItemCommand41 = Register(new ExecuteCommand());
 		ItemCommand42 = Register(new ShowDialogCommand2());
-		ItemCommand43 = Register(new NoopCommand());
-		ItemCommand44 = Register(new NoopCommand());
+		ItemCommand43 = Register(new ItemAction43());
+		ItemCommand44 = Register(new ItemAction44());
 		ItemCommand45 = Register(new NoopCommand());
 		ItemCommand46 = Register(new NoopCommand());
 		ItemCommand47 = Register(new NoopCommand());

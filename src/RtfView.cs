@@ -1,0 +1,51 @@
+using System;
+
+/// <summary>
+/// A code view's text as rich text, which the find dialog searches (SearchCommands): Fill copies in
+/// the view's text and selection, and a match shown here is selected in the view.
+/// </summary>
+internal class RtfView : ContextRichTextBox
+{
+    private GridView view;
+
+    private CodeWriter writer;
+
+    internal RtfView(GridView view, CodeWriter writer)
+    {
+        this.view = view;
+        this.writer = writer;
+        // Lines must not wrap, so a line of the box is a line of the view.
+        WordWrap = false;
+    }
+
+    /// <summary>
+    /// Refilled before each search, since a rename changes the text.
+    /// </summary>
+    internal void Fill()
+    {
+        Clear();
+        writer.AppendToRichText(this);
+        TextPosition[] range = view.SelectionTracker.GetRange();
+        int start = OffsetOf(range[0]);
+        Select(start, OffsetOf(range[1]) - start);
+    }
+
+    /// <summary>
+    /// A column counts characters of the line's text, as the view's copy does.
+    /// </summary>
+    private int OffsetOf(TextPosition position)
+    {
+        int length = writer.GetLine(position.Row).ToString().Length;
+        return GetFirstCharIndexFromLine(position.Row) + Math.Min(position.Column, length);
+    }
+
+    /// <summary>
+    /// Selects a match found at the offset, here and in the view.
+    /// </summary>
+    internal void ShowMatch(int offset, int length)
+    {
+        Select(offset, length);
+        int row = GetLineFromCharIndex(offset);
+        view.SelectText(offset - GetFirstCharIndexFromLine(row), row, length);
+    }
+}

@@ -1,0 +1,290 @@
+using System;
+using System.Collections;
+using System.IO;
+using System.Reflection;
+using System.Reflection.Emit;
+using System.Text;
+using System.Windows.Forms;
+using Xunit;
+
+namespace ClassViewInput
+{
+    [AttributeUsage(AttributeTargets.Class)]
+    public class NoteAttribute : Attribute
+    {
+        public NoteAttribute(string text) { }
+        public int Level { get; set; }
+    }
+
+    // Known input of the class views: attributes of both kinds (a constructor of this module with a
+    // named argument, a referenced one), a field, a property, an indexer, an event, methods and a
+    // nested type.
+    [Note("widget", Level = 2)]
+    [System.ComponentModel.Description("shown")]
+    public class ClassViewWidget
+    {
+        public int Count;
+        public string Label { get { return "w"; } }
+        public int this[int index] { get { return index; } }
+        public event EventHandler Changed;
+
+        public void Reset(int[] values)
+        {
+            Changed(this, EventArgs.Empty);
+        }
+
+        public static int Clamp(int value, int limit)
+        {
+            if (value > limit)
+                return Math.Min(value, limit);
+            return value;
+        }
+
+        public class Part
+        {
+        }
+    }
+}
+
+[Collection("App")]
+public class ClassViewTests
+{
+    static TreeItem Child(TreeItem parent, string name)
+    {
+        for (int i = 0; i < parent.Children.Count(); i++)
+            if (parent.Children.GetItem(i).Name == name)
+                return parent.Children.GetItem(i);
+        return null;
+    }
+
+    /// <summary>
+    /// Loads the test assembly as File › Load does and returns its widget class.
+    /// </summary>
+    static TreeItem LoadWidget()
+    {
+        App.Start();
+        // The views as they start: short names, decimal numbers.
+        DisplayOptions.FullNames(false);
+        DisplayOptions.HexValues = false;
+        Assert.True(TreeLoader.Open(typeof(ClassViewInput.ClassViewWidget).Assembly.Location));
+        TreeItem module = AppGlobals.ActiveView;
+        return Child(Child(module, "ClassViewInput"), "ClassViewWidget");
+    }
+
+    /// <summary>
+    /// Runs a Class (4) or Method (5) menu entry on the item and returns the text of the tab it
+    /// opened, which is closed again.
+    /// </summary>
+    static string RunView(int menu, int entry, TreeItem item, string title)
+    {
+        AppGlobals.SetActiveView(item);
+        ((CommandBase)((MenuEntry)Toolbar.MainMenu.MenuCommands[menu].MenuCommands[entry]).Tag).Invoke();
+        Assert.Equal(title, CommandHub.Tabs.SelectedTitle());
+        MemoryStream stream = new MemoryStream();
+        StreamWriter writer = new StreamWriter(stream);
+        CommandHub.Tabs.SelectedView().Export(writer);
+        writer.Flush();
+        CommandHub.Tabs.ClosePage(CommandHub.Tabs.SelectedIndex());
+        return Encoding.UTF8.GetString(stream.ToArray());
+    }
+
+    static string Join(params object[] parts)
+    {
+        return string.Concat(parts);
+    }
+
+    /// <summary>
+    /// The lines of a method's block: from its header line to the closing token at the header's
+    /// indentation.
+    /// </summary>
+    static string[] Block(string text, string header)
+    {
+        string[] lines = text.Replace("\r", "").Split('\n');
+        int start = Array.FindIndex(lines, l => l.Contains(header));
+        Assert.True(start >= 0, header);
+        string indent = lines[start].Substring(0, lines[start].Length - lines[start].TrimStart().Length);
+        int end = Array.FindIndex(lines, start + 1, l => l == indent + SyntaxTokens.SyntaxToken06);
+        string[] block = new string[end - start + 1];
+        Array.Copy(lines, start, block, 0, block.Length);
+        return block;
+    }
+
+    [Fact]
+    public void ClassViewShowsMembersWithTheirSignatures()
+    {
+        TreeItem widget = LoadWidget();
+        string text = RunView(4, 0, widget, "ClassViewWidget");
+        object sep = KnownNames.NoneValue;
+        object open = SyntaxTokens.SyntaxToken10, close = SyntaxTokens.SyntaxToken12, comma = SyntaxTokens.SyntaxToken15;
+        Assert.Contains(Join(SyntaxTokens.SyntaxToken08, "NoteAttribute", open, "\"widget\"", comma, "Level", SyntaxTokens.SyntaxToken28, "2", close, SyntaxTokens.SyntaxToken09), text);
+        Assert.Contains(Join(SyntaxTokens.SyntaxToken08, "DescriptionAttribute", open, "\"shown\"", close, SyntaxTokens.SyntaxToken09), text);
+        Assert.Contains(Join(Keywords._93, Keywords._116, "ClassViewWidget"), text);
+        Assert.Contains(Join(Keywords._93, Keywords.Int, sep, "Count", SyntaxTokens.SyntaxToken19), text);
+        Assert.Contains(Join(Keywords._93, Keywords.String, sep, "Label"), text);
+        Assert.Contains(Join(Keywords._93, Keywords.Int, sep, Keywords._119, SyntaxTokens.SyntaxToken08, Keywords.Int, sep, "index", SyntaxTokens.SyntaxToken09), text);
+        Assert.Contains(Join(Keywords._93, Keywords.Event, "EventHandler", sep, "Changed"), text);
+        Assert.Contains(Join(Keywords._93, Keywords.Void, sep, "Reset", open, Keywords.Int, SyntaxTokens.SyntaxToken08, SyntaxTokens.SyntaxToken09, sep, "values", close), text);
+        Assert.Contains(Join(Keywords._93, Keywords._112, Keywords.Int, sep, "Clamp", open, Keywords.Int, sep, "value", comma, Keywords.Int, sep, "limit", close), text);
+        Assert.Contains(Join(Keywords._93, Keywords._116, "Part"), text);
+    }
+
+    [Fact]
+    public void IlViewListsTheInstructionsOfEachMethod()
+    {
+        TreeItem widget = LoadWidget();
+        string[] block = Block(RunView(4, 3, widget, "ClassViewWidget"), Join("Clamp", SyntaxTokens.SyntaxToken10));
+
+        // Every instruction of the IL in its order, by mnemonic; plain jumps to the next
+        // instruction may be left out, so no jump is compared.
+        Hashtable mnemonics = new Hashtable();
+        for (int owner = 2; owner < 215; owner++)
+            mnemonics[BranchBase.FormatLabel((Owner)owner).ToString()] = owner;
+        ArrayList listed = new ArrayList();
+        foreach (string line in block)
+        {
+            string first = line.Trim().Split(' ')[0];
+            if (mnemonics.ContainsKey(first) && !Jumps.ContainsKey(first))
+                listed.Add(first);
+        }
+        Assert.Equal(Instructions(typeof(ClassViewInput.ClassViewWidget).GetMethod("Clamp")), listed);
+        Assert.Contains(Join("Math", SyntaxTokens.SyntaxToken13, "Min", SyntaxTokens.SyntaxToken10), string.Join("\n", block));
+    }
+
+    [Fact]
+    public void OutlineLeavesOutBodiesAndRawViewKeepsThem()
+    {
+        TreeItem widget = LoadWidget();
+        string[] outline = Block(RunView(4, 2, widget, "ClassViewWidget"), Join("Clamp", SyntaxTokens.SyntaxToken10));
+        Assert.Equal(3, outline.Length);
+        Assert.False(DisplayOptions.OptionFlag19);
+        string[] raw = Block(RunView(4, 1, widget, "ClassViewWidget"), Join("Clamp", SyntaxTokens.SyntaxToken10));
+        Assert.True(raw.Length > 3);
+        Assert.Equal(0, NodeFactory.wa);
+    }
+
+    [Fact]
+    public void MethodViewsOpenATabWithTheMethod()
+    {
+        TreeItem clamp = Child(LoadWidget(), "Clamp");
+        string header = Join(Keywords.Int, KnownNames.NoneValue, "Clamp", SyntaxTokens.SyntaxToken10);
+        for (int entry = 0; entry < 3; entry++)
+        {
+            string text = RunView(5, entry, clamp, "Clamp");
+            Assert.Contains(header, text);
+            Assert.True(Block(text, header).Length > 3);
+        }
+        Assert.Equal(0, NodeFactory.Mode);
+    }
+
+    [Fact]
+    public void DecompileAllGoesThroughEveryMethod()
+    {
+        LoadWidget();
+        CommandBase.ItemCommand26.Invoke();
+        foreach (object row in ResourceTable.EnumTable.entries)
+        {
+            EntryTable.EntryRecord entry = row as EntryTable.EntryRecord;
+            if (entry != null && entry.Payload != null && !entry.HasFlag8192())
+                Assert.True(entry.Tail != null || entry.HasFlag4096());
+        }
+        Assert.True(DecompileQueue.IsIdle);
+    }
+
+    [Fact]
+    public void DecompileAllStopsWhenItsProgressWindowIsCancelled()
+    {
+        App.Start();
+        // A big assembly, so that the run lasts long enough for its progress window to show.
+        string path = typeof(Uri).Assembly.Location;
+        // Read once directly, so that a load failure fails the test instead of waiting on the
+        // loader's message box.
+        Assert.NotNull(ModuleContext2._3(path));
+        Assert.True(TreeLoader.Open(path));
+        DisSharp.ProgressForm shown = null;
+        Timer timer = new Timer();
+        timer.Interval = 50;
+        timer.Tick += delegate
+        {
+            foreach (Form form in Application.OpenForms)
+                if (shown == null && form is DisSharp.ProgressForm && form.Visible)
+                {
+                    shown = (DisSharp.ProgressForm)form;
+                    ((Button)form.CancelButton).PerformClick();
+                }
+        };
+        timer.Start();
+        CommandBase.ItemCommand26.Invoke();
+        timer.Stop();
+        Assert.NotNull(shown);
+        Assert.False(shown.Visible);
+        // The methods after the point where the user cancelled are left as they were.
+        int left = 0;
+        foreach (object row in ResourceTable.EnumTable.entries)
+        {
+            EntryTable.EntryRecord entry = row as EntryTable.EntryRecord;
+            if (entry != null && entry.Payload != null && entry.Tail == null && !entry.HasFlag4096())
+                left++;
+        }
+        Assert.True(left > 0);
+    }
+
+    static Hashtable jumps;
+
+    /// <summary>
+    /// The mnemonics of the plain jumps (br, leave), which the listing leaves out when they go to
+    /// the next instruction.
+    /// </summary>
+    static Hashtable Jumps
+    {
+        get
+        {
+            if (jumps == null)
+            {
+                jumps = new Hashtable();
+                foreach (OpCode op in new OpCode[] { OpCodes.Br, OpCodes.Br_S, OpCodes.Leave, OpCodes.Leave_S })
+                    jumps[BranchBase.FormatLabel(OpcodeTable.ToLegacyOpcode((byte)op.Value)).ToString()] = op;
+            }
+            return jumps;
+        }
+    }
+
+    /// <summary>
+    /// The mnemonics of a method's instructions in IL order, read with the runtime's own opcode
+    /// list, without the plain jumps.
+    /// </summary>
+    static ArrayList Instructions(MethodInfo method)
+    {
+        Hashtable ops = new Hashtable();
+        foreach (FieldInfo field in typeof(OpCodes).GetFields())
+        {
+            OpCode op = (OpCode)field.GetValue(null);
+            ops[op.Value] = op;
+        }
+        byte[] il = method.GetMethodBody().GetILAsByteArray();
+        ArrayList names = new ArrayList();
+        int position = 0;
+        while (position < il.Length)
+        {
+            bool wide = il[position] == 0xFE;
+            OpCode op = (OpCode)ops[wide ? unchecked((short)(0xFE00 | il[position + 1])) : (short)il[position]];
+            Owner owner = wide ? OpcodeTable.ToExtendedOpcode(il[position + 1]) : OpcodeTable.ToLegacyOpcode(il[position]);
+            position += op.Size;
+            switch (op.OperandType)
+            {
+                case OperandType.InlineNone: break;
+                case OperandType.ShortInlineBrTarget:
+                case OperandType.ShortInlineI:
+                case OperandType.ShortInlineVar: position += 1; break;
+                case OperandType.InlineVar: position += 2; break;
+                case OperandType.InlineI8:
+                case OperandType.InlineR: position += 8; break;
+                case OperandType.InlineSwitch: position += 4 + 4 * BitConverter.ToInt32(il, position); break;
+                default: position += 4; break;
+            }
+            if (op.FlowControl != FlowControl.Branch)
+                names.Add(BranchBase.FormatLabel(owner).ToString());
+        }
+        return names;
+    }
+}
+

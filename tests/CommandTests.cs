@@ -1,0 +1,199 @@
+using System.Drawing;
+using System.IO;
+using System.Reflection;
+using System.Text;
+using System.Windows.Forms;
+using Xunit;
+
+/// <summary>
+/// Known input for the command and settings tests: a class with a method that returns a number.
+/// </summary>
+public class ShellSample
+{
+    public static int Mask()
+    {
+        return 255;
+    }
+}
+
+/// <summary>
+/// What the command and settings tests share: their own module and its nodes, clicks given as the
+/// user gives them, and the text of the view shown.
+/// </summary>
+internal static class Shell
+{
+    private static ModuleContext2 module;
+
+    internal static TreeItem Item(string name)
+    {
+        App.Start();
+        // Loaded once for these tests, and again if another test unloaded it.
+        if (module == null || module.GuiNode.TreeView == null)
+        {
+            Assert.True(TreeLoader.Open(typeof(ShellSample).Assembly.Location));
+            module = (ModuleContext2)AppGlobals.ActiveView;
+        }
+        // Names are read from the current project's tables, as for the program's own lookups.
+        AppGlobals.SetProject(module);
+        return name == null ? module : Find(module, name);
+    }
+
+    private static TreeItem Find(TreeItem item, string name)
+    {
+        if (item.Name == name)
+            return item;
+        for (int i = 0; i < item.Children.Count(); i++)
+        {
+            TreeItem found = Find(item.Children.GetItem(i), name);
+            if (found != null)
+                return found;
+        }
+        return null;
+    }
+
+    /// <summary>
+    /// Selects the item's node in the tree, as a click on it does.
+    /// </summary>
+    internal static void Select(TreeItem item)
+    {
+        TreeNavigator2.treeView.SelectedNode = null;
+        AppGlobals.Select(item);
+        Assert.Same(item, AppGlobals.ActiveView);
+    }
+
+    internal static MenuEntry MenuItem(CommandBase command)
+    {
+        return Find(Toolbar.MainMenu.MenuCommands, command);
+    }
+
+    private static MenuEntry Find(Crownwood.Magic.Menus.MenuCommandCollection items, CommandBase command)
+    {
+        for (int i = 0; i < items.Count; i++)
+        {
+            if (items[i].Tag == command)
+                return (MenuEntry)items[i];
+            MenuEntry found = Find(items[i].MenuCommands, command);
+            if (found != null)
+                return found;
+        }
+        return null;
+    }
+
+    internal static ToolBarButton Button(CommandBase command)
+    {
+        foreach (ToolBarButton button in Resources2.MainForm.ToolBar.Buttons)
+            if (button.Tag == command)
+                return button;
+        return null;
+    }
+
+    internal static void Click(ToolBarButton button)
+    {
+        MethodInfo click = typeof(ToolBar).GetMethod("OnButtonClick", BindingFlags.NonPublic | BindingFlags.Instance);
+        click.Invoke(button.Parent, new object[] { new ToolBarButtonClickEventArgs(button) });
+    }
+
+    internal static void RightClick(Control control, Point point)
+    {
+        MethodInfo up = typeof(Control).GetMethod("OnMouseUp", BindingFlags.NonPublic | BindingFlags.Instance);
+        up.Invoke(control, new object[] { new MouseEventArgs(MouseButtons.Right, 1, point.X, point.Y, 0) });
+    }
+
+    internal static string ViewText()
+    {
+        MemoryStream stream = new MemoryStream();
+        StreamWriter writer = new StreamWriter(stream);
+        CommandHub.Tabs.SelectedView().Export(writer);
+        writer.Flush();
+        return Encoding.UTF8.GetString(stream.ToArray());
+    }
+
+    internal static void CloseView()
+    {
+        CommandHub.Tabs.ClosePage(CommandHub.Tabs.SelectedIndex());
+    }
+}
+
+[Collection("App")]
+public class CommandTests
+{
+    [Fact]
+    public void MenuItemAndToolbarButtonRunTheirCommands()
+    {
+        DisSharp.MainForm form = App.Start();
+        Shell.Select(Shell.Item("ShellSample"));
+
+        // Edit › F12 hides the tree panel and its check mark follows; a second click shows it.
+        MenuEntry entry = Shell.MenuItem(CommandBase.ItemCommand10);
+        entry.Item.PerformClick();
+        Assert.False(form.LeftPanel.Visible);
+        Assert.False(entry.Checked);
+        entry.Item.PerformClick();
+        Assert.True(form.LeftPanel.Visible);
+        Assert.True(entry.Checked);
+
+        // The F5 button shows the selected class's code in a tab.
+        Shell.Click(Shell.Button(CommandBase.ItemCommand33));
+        Assert.Equal("ShellSample", CommandHub.Tabs.SelectedTitle());
+        Assert.Contains("Mask", Shell.ViewText());
+        Shell.CloseView();
+    }
+
+    [Fact]
+    public void EnablingFollowsEachBaseClassRule()
+    {
+        App.Start();
+        TreeItem module = Shell.Item(null);
+        TreeItem type = Shell.Item("ShellSample");
+        TreeItem method = Shell.Item("Mask");
+
+        // A module is loaded (ProtectedCommand); F5 wants a type or member (LoadedStateGuard), F6
+        // a method (PermissionCommand).
+        Shell.Select(module);
+        Assert.True(Shell.MenuItem(CommandBase.ItemCommand05).Enabled);
+        Assert.False(Shell.MenuItem(CommandBase.ItemCommand33).Enabled);
+        Shell.Select(type);
+        Assert.True(Shell.MenuItem(CommandBase.ItemCommand33).Enabled);
+        Assert.False(Shell.MenuItem(CommandBase.ItemCommand38).Enabled);
+        Assert.False(Shell.Button(CommandBase.ItemCommand38).Enabled);
+        Shell.Select(method);
+        Assert.True(Shell.MenuItem(CommandBase.ItemCommand38).Enabled);
+        Assert.True(Shell.Button(CommandBase.ItemCommand38).Enabled);
+
+        // Copy wants an open code view (ConfigurableCommand).
+        CommandBase.ItemCommand38.Invoke();
+        Assert.True(Shell.MenuItem(CommandBase.ItemCommand08).Enabled);
+        Shell.CloseView();
+        Assert.Equal(CommandHub.Tabs.SelectedView() != null, Shell.MenuItem(CommandBase.ItemCommand08).Enabled);
+    }
+
+    [Fact]
+    public void PopupsSelectTheNodeUnderTheMouseAndRunTheirCommands()
+    {
+        App.Start();
+        TreeItem method = Shell.Item("Mask");
+        Shell.Select(Shell.Item("ShellSample"));
+
+        // A right click on the method's node selects it first, so F6 is offered and shows it.
+        method.GuiNode.EnsureVisible();
+        Rectangle bounds = method.GuiNode.Bounds;
+        Shell.RightClick(TreeNavigator2.treeView, new Point(bounds.X + 2, bounds.Y + bounds.Height / 2));
+        Assert.Same(method, AppGlobals.ActiveView);
+        MenuEntry show = (MenuEntry)ContextMenus.EditorMenu.MenuCommands[1];
+        Assert.True(show.Enabled);
+        show.Item.PerformClick();
+        Assert.Equal("Mask", CommandHub.Tabs.SelectedTitle());
+
+        // In the code view, Copy is offered only over a selection; Select all makes one.
+        GridView view = CommandHub.Tabs.SelectedView();
+        MenuEntry copy = (MenuEntry)ContextMenus.TreeMenu.MenuCommands[0];
+        MenuEntry selectAll = (MenuEntry)ContextMenus.TreeMenu.MenuCommands[1];
+        Shell.RightClick(view, new Point(5, 5));
+        Assert.False(copy.Enabled);
+        selectAll.Item.PerformClick();
+        Shell.RightClick(view, new Point(5, 5));
+        Assert.True(copy.Enabled);
+        selectAll.Item.PerformClick();
+        Shell.CloseView();
+    }
+}

@@ -1,0 +1,188 @@
+using System;
+using System.IO;
+using System.Text;
+using Xunit;
+
+namespace DecompileInput
+{
+    // Known input of the decompiler: methods of this test assembly, built in Debug as the tests are.
+    public class Sample
+    {
+        internal static int Total;
+
+        // A loop, a condition with an else and a call.
+        public static int SumPositive(int[] values)
+        {
+            int sum = 0;
+            for (int i = 0; i < values.Length; i++)
+            {
+                if (values[i] > 0)
+                    sum += values[i];
+                else
+                    Record(values[i]);
+            }
+            return sum;
+        }
+
+        static void Record(int value)
+        {
+            Total = Total + value;
+        }
+
+        // Conditions joined with and / or, and a value chosen by a condition.
+        public static int Choose(int a, int b)
+        {
+            if (a > 0 && b > 0)
+                return 1;
+            if (a < 0 || b < 0)
+                return 2;
+            return a > b ? a : b;
+        }
+
+        public static int Pick(int k)
+        {
+            switch (k)
+            {
+                case 0:
+                    return 10;
+                case 1:
+                case 2:
+                    return 20;
+                case 3:
+                    return 30;
+                case 4:
+                    return 40;
+                default:
+                    return -1;
+            }
+        }
+
+        public static int Parse(string text)
+        {
+            try
+            {
+                return int.Parse(text);
+            }
+            catch (FormatException e)
+            {
+                Console.WriteLine(e.Message);
+                return -1;
+            }
+        }
+
+        // A call of a generic method: its instantiation (a MethodSpec token) is not decompiled.
+        public static int Count()
+        {
+            return Array.Empty<int>().Length;
+        }
+    }
+}
+
+[Collection("App")]
+public class DecompileTests
+{
+    static TreeItem Child(TreeItem parent, string name)
+    {
+        for (int i = 0; i < parent.Children.Count(); i++)
+            if (parent.Children.GetItem(i).Name == name)
+                return parent.Children.GetItem(i);
+        return null;
+    }
+
+    /// <summary>
+    /// Loads the test assembly as File › Load does, selects a method of Sample, runs a method view
+    /// command on it and returns the text of the tab it opened, which is closed again.
+    /// </summary>
+    static string View(CommandBase command, string method)
+    {
+        App.Start();
+        Assert.True(TreeLoader.Open(typeof(DecompileInput.Sample).Assembly.Location));
+        TreeItem type = Child(Child(AppGlobals.ActiveView, "DecompileInput"), "Sample");
+        AppGlobals.SetActiveView(Child(type, method));
+        command.Invoke();
+        Assert.Equal(method, CommandHub.Tabs.SelectedTitle());
+        MemoryStream stream = new MemoryStream();
+        StreamWriter writer = new StreamWriter(stream);
+        CommandHub.Tabs.SelectedView().Export(writer);
+        writer.Flush();
+        CommandHub.Tabs.ClosePage(CommandHub.Tabs.SelectedIndex());
+        return Encoding.UTF8.GetString(stream.ToArray());
+    }
+
+    static string Join(params object[] parts)
+    {
+        return string.Concat(parts);
+    }
+
+    /// <summary>
+    /// Asserts that the parts occur in the text in this order.
+    /// </summary>
+    static void InOrder(string text, params object[] parts)
+    {
+        int at = 0;
+        foreach (object part in parts)
+        {
+            int found = text.IndexOf(part.ToString(), at, StringComparison.Ordinal);
+            Assert.True(found >= 0, part + " after " + at + " in\n" + text);
+            at = found + part.ToString().Length;
+        }
+    }
+
+    [Fact]
+    public void MethodViewShowsTheLoopTheConditionAndTheCallInTheirOrder()
+    {
+        string text = View(CommandBase.ItemCommand38, "SumPositive");
+        object open = SyntaxTokens.SyntaxToken10;
+        InOrder(text,
+            Join(Keywords._143, open), "values", KnownNames.ProductName, SyntaxTokens.SyntaxToken04,
+            Join(Keywords.Keyword56, open), SyntaxTokens.SyntaxToken34, "0",
+            SyntaxTokens.SyntaxToken65, "values",
+            Keywords.Keyword33,
+            Join("Sample", SyntaxTokens.SyntaxToken13, "Record", open, "values", SyntaxTokens.SyntaxToken08),
+            Join(Keywords.Return, KnownNames.NoneValue));
+        Assert.DoesNotContain(Keywords._54.ToString(), text);
+    }
+
+    [Fact]
+    public void RawMethodViewKeepsTheJumpsAndTheDecompiledViewIsBackAfterIt()
+    {
+        string raw = View(CommandBase.ItemCommand39, "SumPositive");
+        InOrder(raw, Keywords._54, KnownNames.ToolName, Join(Keywords.Keyword56, SyntaxTokens.SyntaxToken10), Keywords.Keyword54);
+        Assert.DoesNotContain(Join(Keywords._143, SyntaxTokens.SyntaxToken10), raw);
+        Assert.Contains(Join(Keywords._143, SyntaxTokens.SyntaxToken10), View(CommandBase.ItemCommand38, "SumPositive"));
+    }
+
+    [Fact]
+    public void ConditionsJoinedWithAndOrAndValuesChosenByAConditionAreRebuilt()
+    {
+        string text = View(CommandBase.ItemCommand38, "Choose");
+        InOrder(text,
+            Join(Keywords.Keyword56, SyntaxTokens.SyntaxToken10), "a", SyntaxTokens.SyntaxToken34, SyntaxTokens.SyntaxToken38, "b", SyntaxTokens.SyntaxToken34,
+            Join(Keywords.Return, KnownNames.NoneValue, "1"),
+            Keywords.Keyword56, "a", SyntaxTokens.SyntaxToken30, SyntaxTokens.SyntaxToken40, "b", SyntaxTokens.SyntaxToken30,
+            Join(Keywords.Return, KnownNames.NoneValue, "2"),
+            Keywords.Return, SyntaxTokens.SyntaxToken58, SyntaxTokens.SyntaxToken18);
+        Assert.DoesNotContain(Keywords._54.ToString(), text);
+    }
+
+    [Fact]
+    public void SwitchAndTryCatchAreRebuilt()
+    {
+        string pick = View(CommandBase.ItemCommand38, "Pick");
+        InOrder(pick, Keywords.Switch, Join(Keywords.Case, KnownNames.NoneValue, "0"), Join(Keywords.Return, KnownNames.NoneValue, "10"),
+            Join(Keywords.Case, KnownNames.NoneValue, "1"), Join(Keywords.Case, KnownNames.NoneValue, "2"), Join(Keywords.Return, KnownNames.NoneValue, "20"),
+            Join(Keywords.Case, KnownNames.NoneValue, "4"), Keywords.Default, "-1");
+        string parse = View(CommandBase.ItemCommand38, "Parse");
+        InOrder(parse, Keywords.Keyword43, "Int32", "Parse", Keywords.Scope, "FormatException", "e", SyntaxTokens.SyntaxToken12, "Console", Join("e", SyntaxTokens.SyntaxToken13));
+        Assert.DoesNotContain(Keywords._54.ToString(), pick + parse);
+    }
+
+    [Fact]
+    public void AMethodTheEngineCannotRebuildShowsItsInstructions()
+    {
+        string text = View(CommandBase.ItemCommand38, "Count");
+        // The listing names each instruction: ldlen (Owner 141) follows the call.
+        InOrder(text, BranchBase.FormatLabel((Owner)41), BranchBase.FormatLabel((Owner)141), BranchBase.FormatLabel((Owner)43));
+        Assert.DoesNotContain(Keywords.Return.ToString(), text);
+    }
+}

@@ -1,0 +1,95 @@
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+
+/// <summary>
+/// Known input: a top-level type for the export.
+/// </summary>
+public class ExportSample
+{
+    public int Twice(int value)
+    {
+        return value * 2;
+    }
+}
+
+[Collection("App")]
+public class ExportTests
+{
+    [Fact]
+    public void ExportWritesSourcePerTypeAndProjectNamingItAndRefusesAnExistingFolder()
+    {
+        App.Start();
+        ModuleContext2 module = ProjectFileTests.Load(typeof(ExportSample).Assembly.Location);
+        string folder = ProjectFileTests.NewFolder();
+        string target = Path.Combine(folder, "Export");
+        bool full = DisplayOptions.Full;
+        DisplayOptions.Full = true;
+        try
+        {
+            Dialogs.Messages.Clear();
+            Dialogs.Choose(target);
+            // Answers an error box, should the export fail, instead of waiting on it.
+            Dialogs.Press(DialogResult.OK);
+            CommandBase.ItemCommand27.Run();
+            int unused = Dialogs.Stop();
+            Assert.Empty(Dialogs.Messages);
+            Assert.Equal(1, unused);
+
+            string sources = Path.Combine(target, Strings.Text667());
+            string source = Path.Combine(sources, "ExportSample" + Strings.Text259());
+            Assert.Contains("Twice", File.ReadAllText(source));
+            string project = File.ReadAllText(Path.Combine(sources, module.Name + ".csproj"));
+            Assert.Contains("RelPath=\"ExportSample" + Strings.Text259() + "\"", project);
+            Assert.Contains("RelPath=\"" + Strings.Text22() + Strings.Text259() + "\"", project);
+
+            Dialogs.Choose(target);
+            Dialogs.Press(DialogResult.OK);
+            CommandBase.ItemCommand27.Run();
+            Assert.Equal(0, Dialogs.Stop());
+            Assert.Equal(new object[] { Strings.Text668() + ": " + Strings.Text385() + "Export" + Strings.Text59() }, Dialogs.Messages.ToArray());
+        }
+        finally
+        {
+            DisplayOptions.Full = full;
+        }
+        ProjectFileTests.Unload(module);
+        Directory.Delete(folder, true);
+    }
+
+    [Fact]
+    public void ReferencesListingNamesTheAssemblysReferences()
+    {
+        App.Start();
+        Assembly assembly = typeof(ExportSample).Assembly;
+        ModuleContext2 module = ProjectFileTests.Load(assembly.Location);
+        CommandBase.ItemCommand30.Run();
+        string listing = ProjectFileTests.TabText();
+        foreach (AssemblyName reference in assembly.GetReferencedAssemblies())
+            Assert.Matches(@"(?m)^" + reference.Name.Replace(".", @"\.") + @" +" + reference.Version.ToString().Replace(".", @"\."), listing);
+        ProjectFileTests.Unload(module);
+    }
+
+    [Fact]
+    public void UsedByListsTheCallerNotTheMemberAndUsesListsTheCallee()
+    {
+        App.Start();
+        ModuleContext2 module = ProjectFileTests.Load(typeof(ProjectSample).Assembly.Location);
+        TreeItem caller = ProjectFileTests.Find(module, "CountPositive");
+        TreeItem callee = ProjectFileTests.Find(module, "Skip");
+
+        AppGlobals.Select(callee);
+        CommandBase.ItemCommand19.Run();
+        string usedBy = ProjectFileTests.TabText();
+        AppGlobals.Select(caller);
+        CommandBase.ItemCommand22.Run();
+        string uses = ProjectFileTests.TabText();
+
+        Assert.Contains("ProjectSample." + caller.GetDisplayName(), usedBy);
+        Assert.DoesNotContain(callee.GetDisplayName(), usedBy);
+        Assert.Contains("ProjectSample." + callee.GetDisplayName(), uses);
+        Assert.DoesNotContain(caller.GetDisplayName(), uses);
+        ProjectFileTests.Unload(module);
+    }
+}

@@ -1,0 +1,246 @@
+using System;
+using System.IO;
+using System.Reflection;
+using System.Reflection.Emit;
+using System.Windows.Forms;
+using Xunit;
+
+namespace LoadInput
+{
+    /// <summary>
+    /// Known input for LoadTests: a class with a field, a method, a property and an event.
+    /// </summary>
+    internal class Sample
+    {
+        private int count;
+
+        internal event EventHandler Changed;
+
+        internal int Size
+        {
+            get { return count; }
+        }
+
+        internal void Run()
+        {
+            count++;
+            if (Changed != null)
+                Changed(this, EventArgs.Empty);
+        }
+    }
+}
+
+[Collection("App")]
+public class LoadTests
+{
+    private static readonly string self = typeof(LoadTests).Assembly.Location;
+
+    /// <summary>
+    /// Runs what opens a file. A refused file shows a message box, which a timer closes; its
+    /// caption is given back (null when none showed).
+    /// </summary>
+    private static string CloseMessages(Action open)
+    {
+        string caption = null;
+        Timer timer = new Timer();
+        timer.Interval = 200;
+        timer.Tick += delegate
+        {
+            foreach (Form form in Application.OpenForms)
+            {
+                if (form != Resources2.MainForm)
+                {
+                    caption = form.Text;
+                    form.Close();
+                    break;
+                }
+            }
+        };
+        timer.Start();
+        try
+        {
+            open();
+        }
+        finally
+        {
+            timer.Stop();
+            timer.Dispose();
+        }
+        return caption;
+    }
+
+    /// <summary>
+    /// Opens a file as the Load command does once its dialog has given the path.
+    /// </summary>
+    private static bool Open(string path, out string messageCaption)
+    {
+        bool opened = false;
+        messageCaption = CloseMessages(delegate { opened = TreeLoader.Open(path); });
+        return opened;
+    }
+
+    private static TreeNavigator2.TreeNodeItem Child(TreeNode parent, string name)
+    {
+        foreach (TreeNavigator2.TreeNodeItem node in parent.Nodes)
+        {
+            if (node.Item.Name == name)
+                return node;
+        }
+        return null;
+    }
+
+    private static string WriteTemp(string name, byte[] bytes)
+    {
+        string folder = Path.Combine(Path.GetTempPath(), "LoadTests." + Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(folder);
+        string path = Path.Combine(folder, name);
+        File.WriteAllBytes(path, bytes);
+        return path;
+    }
+
+    [Fact]
+    public void LoadShowsModuleNamespacesTypesAndMembersAndSelectionFillsStatusBar()
+    {
+        App.Start();
+        int count = TreeNavigator2.treeView.Nodes.Count;
+        string caption;
+        Assert.True(Open(self, out caption));
+        Assert.Null(caption);
+        TreeNavigator2.TreeNodeItem module = (TreeNavigator2.TreeNodeItem)TreeNavigator2.treeView.Nodes[count];
+        try
+        {
+            Assert.Equal(count + 1, TreeNavigator2.treeView.Nodes.Count);
+            Assert.Same(module, TreeNavigator2.treeView.SelectedNode);
+            Assert.Equal("Security.Tests", module.Text);
+
+            TreeNavigator2.TreeNodeItem space = Child(module, "LoadInput");
+            Assert.Equal("LoadInput", space.Text);
+            TreeNavigator2.TreeNodeItem type = Child(space, "Sample");
+            Assert.Equal("Sample", type.Text);
+            Assert.IsAssignableFrom<SymbolElement>(Child(type, "count").Item);
+            Assert.IsType<ModelNode>(Child(type, "Run").Item);
+            Assert.StartsWith("Run", Child(type, "Run").Text);
+            // A property and an event hold their accessors, which leave the type's own list.
+            TreeItem property = Child(type, "Size").Item;
+            Assert.IsType<PooledNameSymbol>(property);
+            Assert.Equal("get_Size", property.Children.GetItem(0).Name);
+            Assert.Null(Child(type, "get_Size"));
+            TreeItem changed = null;
+            foreach (TreeNavigator2.TreeNodeItem node in type.Nodes)
+            {
+                if (node.Item is ValueItem)
+                    changed = node.Item;
+            }
+            Assert.Equal("Changed", changed.Name);
+            Assert.Equal(2, changed.Children.Count());
+            Assert.Null(Child(type, "add_Changed"));
+
+            TreeNavigator2.treeView.SelectedNode = type;
+            Assert.Same(type.Item, AppGlobals.ActiveView);
+            Assert.StartsWith(Strings._74() + "Security.Tests,  ", Resources2.StatusBar.Text);
+            Assert.EndsWith("Sample", Resources2.StatusBar.Text);
+        }
+        finally
+        {
+            TreeNavigator2.treeView.Nodes.Remove(module);
+            CommandHub.Remove((ModuleContext2)module.Item);
+        }
+    }
+
+    [Fact]
+    public void FileThatIsNotAnAssemblyIsRefusedWithTheProgramsMessage()
+    {
+        App.Start();
+        string text = WriteTemp("notes.dll", System.Text.Encoding.ASCII.GetBytes("This is a text file, not an assembly."));
+        // A PE image without a CLI header: this assembly with data directory 14 cleared.
+        byte[] image = File.ReadAllBytes(self);
+        int optional = BitConverter.ToInt32(image, 60) + 24;
+        int directories = optional + (BitConverter.ToUInt16(image, optional) == 0x20B ? 112 : 96);
+        Array.Clear(image, directories + 14 * 8, 8);
+        string native = WriteTemp("native.dll", image);
+
+        foreach (string path in new string[] { text, native })
+        {
+            ModuleException refused = Assert.Throws<ModuleException>(() => ModuleContext2._3(path));
+            Assert.Equal(Strings._740() + path + Strings._90(), refused.Message);
+        }
+
+        int count = TreeNavigator2.treeView.Nodes.Count;
+        string caption;
+        Assert.False(Open(text, out caption));
+        Assert.Equal(Strings._810(), caption);
+        Assert.Equal(count, TreeNavigator2.treeView.Nodes.Count);
+    }
+
+    [Fact]
+    public void LoadedFileJoinsRecentListOnTopOnceAndReopensFromIt()
+    {
+        App.Start();
+        string other = WriteTemp("other.dll", new byte[0]);
+        // What the Load command does after a successful load.
+        Resources2.ActionCatalog.AddFile(self);
+        Resources2.ActionCatalog.AddFile(other);
+        Resources2.ActionCatalog.AddFile(self);
+
+        Assert.True(Toolbar.SubMenu2.Visible);
+        Assert.Equal("&1 " + self, Toolbar.SubMenu2.MenuCommands[0].Text);
+        Assert.Equal("&2 " + other, Toolbar.SubMenu2.MenuCommands[1].Text);
+        for (int i = 2; i < Toolbar.SubMenu2.MenuCommands.Count; i++)
+            Assert.NotEqual(self, ((RecentItem)Toolbar.SubMenu2.MenuCommands[i].Tag).Path);
+
+        int count = TreeNavigator2.treeView.Nodes.Count;
+        Assert.Null(CloseMessages(delegate { Toolbar.SubMenu2.MenuCommands[0].Item.PerformClick(); }));
+        Assert.Equal(count + 1, TreeNavigator2.treeView.Nodes.Count);
+        TreeNavigator2.TreeNodeItem module = (TreeNavigator2.TreeNodeItem)TreeNavigator2.treeView.Nodes[count];
+        TreeNavigator2.treeView.Nodes.Remove(module);
+        CommandHub.Remove((ModuleContext2)module.Item);
+        Assert.Equal(self, ((ModuleContext2)module.Item).filePath);
+    }
+
+    [Fact]
+    public void TypeWithoutNamespaceIsShownEvenWhenItIsTheOnlyOne()
+    {
+        App.Start();
+        string folder = Path.GetDirectoryName(WriteTemp("placeholder", new byte[0]));
+        AssemblyName name = new AssemblyName("Lone" + Guid.NewGuid().ToString("N"));
+        AssemblyBuilder assembly = AppDomain.CurrentDomain.DefineDynamicAssembly(name, AssemblyBuilderAccess.Save, folder);
+        ModuleBuilder module = assembly.DefineDynamicModule(name.Name, name.Name + ".dll");
+        TypeBuilder type = module.DefineType("Lone", TypeAttributes.Public);
+        type.DefineDefaultConstructor(MethodAttributes.Public);
+        type.CreateType();
+        assembly.Save(name.Name + ".dll");
+
+        TreeNavigator2.TreeNodeItem root = ModuleContext2._3(Path.Combine(folder, name.Name + ".dll"));
+        Assert.Single(root.Nodes);
+        Assert.NotNull(Child(root.Nodes[0], "Lone"));
+    }
+
+    [Fact]
+    public void SectionTableMapsAddressesOfEverySection()
+    {
+        // Two 40-byte section headers: RVA 0x2000 at file offset 0x200, RVA 0x4000 at 0x600.
+        byte[] headers = new byte[80];
+        int[] fields = { 12, 0x2000, 16, 0x1000, 20, 0x200, 52, 0x4000, 56, 0x1000, 60, 0x600 };
+        for (int i = 0; i < fields.Length; i += 2)
+            BitConverter.GetBytes(fields[i + 1]).CopyTo(headers, fields[i]);
+        SegmentTable sections = new SegmentTable(0, 2);
+        sections.Load(new ByteReader(headers));
+
+        Assert.Equal(0x210, sections.Translate(0x2010));
+        Assert.Equal(0x610, sections.Translate(0x4010));
+        Assert.Equal(-1, sections.Translate(0x3010));
+    }
+
+    [Fact]
+    public void UserStringHeapIsReadUpToItsLastByte()
+    {
+        // The heap: its leading zero, then "a" (length 3 with its final byte), and nothing after;
+        // the next stream's bytes follow it.
+        byte[] bytes = { 0, 3, (byte)'a', 0, 0, 0xFF, 0xFF, 0xFF, 0xFF };
+        StringBlock strings = new StringBlock(0, 5);
+        strings.ReadStrings(new ByteReader(bytes));
+
+        Assert.Single(strings.strings);
+        Assert.Equal("a", strings.GetString(1));
+    }
+}
