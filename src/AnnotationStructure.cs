@@ -125,13 +125,22 @@ internal class GridView : Control
     }
 
     /// <summary>
-    /// Under Mono, hiding a scroll bar while PaintGrid runs paints the view again at once, and the
-    /// end of that inner paint frees the drawing surface the outer one still uses: it is skipped.
+    /// Two cases of Mono: hiding a scroll bar while PaintGrid runs paints the view again at once,
+    /// and the end of that inner paint frees the drawing surface the outer one still uses, so it is
+    /// skipped; and key releases come here without PreProcessMessage, so they are handled as there.
     /// </summary>
     protected override void WndProc(ref Message m)
     {
         if (m.Msg == WM_PAINT && painting)
             return;
+        if (m.Msg == WM_KEYUP)
+        {
+            EnterContext();
+            bool handled = KeyboardHandler.HandleKeyUp((Keys)(int)m.WParam);
+            LeaveContext();
+            if (handled)
+                return;
+        }
         base.WndProc(ref m);
     }
 

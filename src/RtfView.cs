@@ -1,8 +1,9 @@
 using System;
+using System.Text;
 
 /// <summary>
-/// A code view's text as rich text, which the find dialog searches (SearchCommands): Fill copies in
-/// the view's text and selection, and a match shown here is selected in the view.
+/// A code view's text in a rich text box, which the find dialog searches (SearchCommands): Fill
+/// copies in the view's text and selection, and a match shown here is selected in the view.
 /// </summary>
 internal class RtfView : ContextRichTextBox
 {
@@ -19,12 +20,15 @@ internal class RtfView : ContextRichTextBox
     }
 
     /// <summary>
-    /// Refilled before each search, since a rename changes the text.
+    /// Refilled before each search, since a rename changes the text. Set at once, as plain text:
+    /// this box is not shown, and appending item by item takes seconds for a long class.
     /// </summary>
     internal void Fill()
     {
-        Clear();
-        writer.AppendToRichText(this);
+        StringBuilder text = new StringBuilder();
+        for (int i = 0; i < writer.LineCount(); i++)
+            text.Append(writer.GetLine(i).ToString()).Append('\n');
+        Text = text.ToString();
         TextPosition[] range = view.SelectionTracker.GetRange();
         int start = OffsetOf(range[0]);
         Select(start, OffsetOf(range[1]) - start);
@@ -37,6 +41,14 @@ internal class RtfView : ContextRichTextBox
     {
         int length = writer.GetLine(position.Row).ToString().Length;
         return GetFirstCharIndexFromLine(position.Row) + Math.Min(position.Column, length);
+    }
+
+    /// <summary>
+    /// This text is not shown: the view it stands for takes the focus.
+    /// </summary>
+    internal new bool Focus()
+    {
+        return view.Focus();
     }
 
     /// <summary>

@@ -5,7 +5,7 @@ using System.Windows.Forms;
 using Xunit;
 
 /// <summary>
-/// Known input for the code view: a class with a field and a method whose name repeats.
+/// Known input for the code view: a class whose method uses its field, so that name repeats.
 /// </summary>
 public class CodeViewSample
 {

@@ -70,7 +70,7 @@ namespace Crownwood.Magic.Controls
         {
             tabs.Dock = DockStyle.Fill;
             closeButton.Text = "x";
-            closeButton.Size = new Size(20, 20);
+            closeButton.Size = new Size(22, 22);
             closeButton.Anchor = AnchorStyles.Top | AnchorStyles.Right;
             closeButton.Click += delegate { if (ClosePressed != null) ClosePressed(this, System.EventArgs.Empty); };
             tabs.Selecting += delegate { if (SelectionChanging != null) SelectionChanging(this, System.EventArgs.Empty); };
