@@ -99,44 +99,31 @@ internal partial class ArgumentReader
   /// </summary>
   static DataType _1()
   {
-    byte[] data = reader.Buffer;
-    int at = reader.Position;
     switch (cwt)
     {
       case Token.Bool:
-        reader.Position = at + 1;
-        return new BoolLiteral(data[at] != 0);
+        return new BoolLiteral(reader.ReadBool());
       case Token.SByte:
-        reader.Position = at + 1;
-        return new IntLiteral((sbyte)data[at]);
+        return new IntLiteral(reader.ReadSByte());
       case Token.Byte:
-        reader.Position = at + 1;
-        return new IntLiteral(data[at]);
+        return new IntLiteral(reader.ReadByte());
       case Token.Char:
-        reader.Position = at + 2;
-        return new CharConstant(System.BitConverter.ToUInt16(data, at));
+        return new CharConstant(reader.ReadUInt16());
       case Token.Short:
-        reader.Position = at + 2;
-        return new IntLiteral(System.BitConverter.ToInt16(data, at));
+        return new IntLiteral(reader.ReadInt16());
       case Token.UShort:
-        reader.Position = at + 2;
-        return new IntLiteral(System.BitConverter.ToUInt16(data, at));
+        return new IntLiteral(reader.ReadUInt16());
       case Token.Int:
-        reader.Position = at + 4;
-        return new IntLiteral(System.BitConverter.ToInt32(data, at));
+        return new IntLiteral(reader.ReadInt32());
       case Token.UInt:
-        reader.Position = at + 4;
-        return new UIntLiteral2(System.BitConverter.ToInt32(data, at));
+        return new UIntLiteral2(reader.ReadInt32());
       case Token.Long:
       case Token.ULong:
-        reader.Position = at + 8;
-        return new LongLiteralNode(System.BitConverter.ToInt64(data, at));
+        return new LongLiteralNode(reader.ReadInt64());
       case Token.Float:
-        reader.Position = at + 4;
-        return new DoubleLiteral(System.BitConverter.ToSingle(data, at));
+        return new DoubleLiteral(reader.ReadSingle());
       case Token.Double:
-        reader.Position = at + 8;
-        return new DoubleLiteral(System.BitConverter.ToDouble(data, at));
+        return new DoubleLiteral(reader.ReadDouble());
     }
     throw new _80();
   }

@@ -193,7 +193,7 @@ internal partial class BindingRegistry
 		int last = BindingRegistry.current + 1;
 		for (int i = 0; i < node.items.Count; i++)
 		{
-			int index = BindingRegistry.IndexOf(node.items[i]);
+			int index = BindingRegistry.nodes.IndexOf(node.items[i]);
 			if (index <= BindingRegistry.current + 1)
 			{
 				return false;
@@ -202,7 +202,7 @@ internal partial class BindingRegistry
 			BindingRegistry.scopeValues.Add(i);
 			last = System.Math.Max(last, index);
 		}
-		int defaultIndex = BindingRegistry.IndexOf(fallback.inner);
+		int defaultIndex = BindingRegistry.nodes.IndexOf(fallback.inner);
 		// The end: where the section before a later section jumps when it breaks.
 		BindingRegistry.position = -1;
 		for (int i = BindingRegistry.current + 3; i < BindingRegistry.nodes.Count; i++)
@@ -210,7 +210,7 @@ internal partial class BindingRegistry
 			Container2 jump = BindingRegistry.nodes[i - 1] as Container2;
 			if (jump != null && BindingRegistry.IsStart(i, defaultIndex) && i - 1 != BindingRegistry.current + 1)
 			{
-				int target = BindingRegistry.IndexOf(jump.inner);
+				int target = BindingRegistry.nodes.IndexOf(jump.inner);
 				if (target > last && (BindingRegistry.position == -1 || BindingRegistry.position == target))
 				{
 					BindingRegistry.position = target;
@@ -261,18 +261,6 @@ internal partial class BindingRegistry
 		return true;
 	}
 
-	private static int IndexOf(object x)
-	{
-		for (int i = 0; i < BindingRegistry.nodes.Count; i++)
-		{
-			if (BindingRegistry.nodes[i] == x)
-			{
-				return i;
-			}
-		}
-		return -1;
-	}
-
 	private static bool IsCaseTarget(int index)
 	{
 		for (int i = 0; i < BindingRegistry.scopeIndices.Count; i++)
@@ -311,7 +299,7 @@ internal partial class BindingRegistry
 		BindingRegistry.scopes.Sort(new ScopeOrder());
 		Container2 fallback = BindingRegistry.nodes[BindingRegistry.current + 1] as Container2;
 		CodeNode end = BindingRegistry.position < BindingRegistry.nodes.Count ? BindingRegistry.nodes[BindingRegistry.position] as CodeNode : null;
-		int defaultIndex = BindingRegistry.IndexOf(fallback.inner);
+		int defaultIndex = BindingRegistry.nodes.IndexOf(fallback.inner);
 		ArrayList sections = new ArrayList();
 		for (int i = 0; i < BindingRegistry.scopes.Count; i++)
 		{

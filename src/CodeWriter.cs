@@ -203,9 +203,6 @@ internal class CodeWriter {
     internal void Write(IEmitItem item) {
         this.Append(item);
     }
-    internal void WriteSuffix(IEmitItem item) {
-        this.Append(item);
-    }
     internal void Write(TextBuilderList line) {
         this.AppendRange(line);
     }

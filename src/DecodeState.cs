@@ -17,37 +17,49 @@ internal class DecodeState
   internal static BlockKind CurrentKind;
 
   /// <summary>
+  /// The row of the method a token names: an EntryTable.EntryRecord for a method of this module,
+  /// a ModifierTable.ModifierEntry for a referenced one; null when the token names no method.
+  /// </summary>
+  internal static object GetMethod(uint token)
+  {
+    int row = (int)(token & 0xFFFFFF);
+    ArrayList rows = null;
+    switch (token >> 24)
+    {
+      case 0x06:
+        rows = ResourceTable.EnumTable.entries;
+        break;
+      case 0x0A:
+        rows = ResourceTable.ConstantsTable.entries;
+        break;
+    }
+    if (rows == null || row < 1 || row >= rows.Count)
+    {
+      return null;
+    }
+    return rows[row];
+  }
+
+  /// <summary>
   /// Decodes the signature of a method token: sets CurrentKind and returns the index of its first
   /// parameter row (-1 for a token that names no method).
   /// </summary>
   internal static int GetSignatureIndex(uint token)
   {
-    int row = (int)(token & 0xFFFFFF);
-    switch (token >> 24)
+    object method = GetMethod(token);
+    EntryTable.EntryRecord definition = method as EntryTable.EntryRecord;
+    if (definition != null)
     {
-      case 0x06:
-        ArrayList methods = ResourceTable.EnumTable.entries;
-        if (row > 0 && row < methods.Count)
-        {
-          EntryTable.EntryRecord method = methods[row] as EntryTable.EntryRecord;
-          CurrentKind = BlockKind.MethodDef;
-          parameterCount = method.Layer;
-          return method.Start;
-        }
-        break;
-      case 0x0A:
-        ArrayList references = ResourceTable.ConstantsTable.entries;
-        if (row > 0 && row < references.Count)
-        {
-          ModifierTable.ModifierEntry reference = references[row] as ModifierTable.ModifierEntry;
-          if (reference != null)
-          {
-            CurrentKind = BlockKind.MemberRef;
-            parameterCount = reference.Rank;
-            return reference.Size;
-          }
-        }
-        break;
+      CurrentKind = BlockKind.MethodDef;
+      parameterCount = definition.Layer;
+      return definition.Start;
+    }
+    ModifierTable.ModifierEntry reference = method as ModifierTable.ModifierEntry;
+    if (reference != null)
+    {
+      CurrentKind = BlockKind.MemberRef;
+      parameterCount = reference.Rank;
+      return reference.Size;
     }
     CurrentKind = BlockKind.Invalid;
     parameterCount = 0;
@@ -198,12 +210,12 @@ internal class DecodeState
     CoercionNode cast = value as CoercionNode;
     if (cast != null)
     {
-      return (Token)GetPrimitiveToken(cast.bim);
+      return CoercionNode.GetToken(cast.bim);
     }
     TypedValueNode checkedCast = value as TypedValueNode;
     if (checkedCast != null)
     {
-      return (Token)GetPrimitiveToken(checkedCast.ConversionType);
+      return CoercionNode.GetToken(checkedCast.ConversionType);
     }
     ConditionalExpression choice = value as ConditionalExpression;
     if (choice != null)
@@ -284,37 +296,16 @@ internal class DecodeState
   /// </summary>
   private static Token GetReturnType(uint token)
   {
-    int row = (int)(token & 0xFFFFFF);
-    switch (token >> 24)
+    object method = GetMethod(token);
+    if (method is EntryTable.EntryRecord)
     {
-      case 0x06:
-        ArrayList methods = ResourceTable.EnumTable.entries;
-        if (row > 0 && row < methods.Count)
-        {
-          return (methods[row] as EntryTable.EntryRecord).dbn;
-        }
-        break;
-      case 0x0A:
-        ArrayList references = ResourceTable.ConstantsTable.entries;
-        if (row > 0 && row < references.Count)
-        {
-          return (references[row] as ModifierTable.ModifierEntry).ValueKind;
-        }
-        break;
+      return (method as EntryTable.EntryRecord).dbn;
+    }
+    if (method is ModifierTable.ModifierEntry)
+    {
+      return (method as ModifierTable.ModifierEntry).ValueKind;
     }
     return Token.Unknown;
-  }
-
-  /// <summary>
-  /// The signature kind of a primitive cast target (the element type numbers plus 13).
-  /// </summary>
-  private static int GetPrimitiveToken(PrimitiveType type)
-  {
-    if (type >= PrimitiveType.Boolean && type <= PrimitiveType.String)
-    {
-      return (int)type + 13;
-    }
-    return (int)Token.Unknown;
   }
   #endregion
 

@@ -648,10 +648,6 @@ internal class IndentInstruction {
 		cache.Add(key, indent);
 		return indent;
 	}
-
-	internal static ResourceName Create(int width) {
-		return GetIndent(width);
-	}
 }
 
 internal class LongOperand : DataType {
@@ -771,10 +767,7 @@ internal partial class DecimalFolder {
 
 	private static bool IsDecimalConstructor(uint constructor) {
 		// Only a member reference can name a constructor of the core library's decimal type.
-		if (constructor >> 24 != 0x0A) {
-			return false;
-		}
-		ModifierTable.ModifierEntry reference = ResourceTable.ConstantsTable.entries[(int)(constructor & 0xFFFFFF)] as ModifierTable.ModifierEntry;
+		ModifierTable.ModifierEntry reference = DecodeState.GetMethod(constructor) as ModifierTable.ModifierEntry;
 		if (reference == null) {
 			return false;
 		}

@@ -71,7 +71,7 @@ internal class EventQueue
 
 		CommandBase.ExecuteAll();
 	}
-
+	
 	/// <summary>
 	/// Returns true as soon as the user cancels for any changed project. AppGlobals.Project is
 	/// restored on both paths because Confirm may switch it.

@@ -515,7 +515,7 @@ internal partial class FlowGraphBuilder
 	/// Operand type of every opcode, from the runtime's own opcode list (two-byte opcodes keyed as
 	/// 0xFE00 plus their second byte).
 	/// </summary>
-	private static Hashtable OperandTypes
+	internal static Hashtable OperandTypes
 	{
 		get
 		{

@@ -6,7 +6,7 @@ internal class FontEmitter
   /// </summary>
   internal static void EmitFont(TreeItem x, CodeWriter y, Layout.FieldRow entry)
   {
-    y.Append((IEmitItem) new ResourceName(x.Name));
+    y.Append((IEmitItem) new ResourceName(AppGlobals.Options.GetAt(entry.NameIndex)));
     if (x.Parent is FieldNode)
       return;
     y.Append(SyntaxTokens.SyntaxToken18);

@@ -425,12 +425,6 @@ internal partial class IlWriter {
 	internal static void WriteFontArguments(CodeWriter writer, Token kind, int index, int depth) {
 		IlWriter._1(writer, kind, index, depth);
 	}
-	/// <summary>
-	/// A type-spec blob (LabelsTable row) written as a type; used for type tokens.
-	/// </summary>
-	internal static void WriteSpec(CodeWriter writer, int index) {
-		IlWriter.WriteBlob(writer, index);
-	}
 	private static void WriteSlot(CodeWriter writer, Token kind, int index, bool trailing) {
 		switch (kind) {
 		case Token.DefinedType:
@@ -481,7 +475,7 @@ internal partial class IlWriter {
 	/// <summary>
 	/// The keyword of a primitive slot kind (Kind15 bool … Kind28 object, Other void), or null.
 	/// </summary>
-	private static IEmitItem GetPrimitive(Token kind) {
+	internal static IEmitItem GetPrimitive(Token kind) {
 		switch (kind) {
 		case Token.Other: return Keywords.Void;
 		case Token.Bool: return Keywords.Bool;

@@ -51,7 +51,7 @@ internal partial class InstructionEmitter
 		_2(item, writer, entry);
         Guard.WriteGuardedBody(writer , entry);
 		LabelScope.End();
-	}
+	}	
 
     /// <summary>
     /// Tree text of the entry: written like a method's (MethodWriter.EmitHeader).

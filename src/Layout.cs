@@ -104,16 +104,6 @@ internal class Layout : ResourceTable
             return (Flags & 32768) != 0;
         }
 
-        internal bool HasFieldRva()
-        {
-            return (Flags & 256) != 0;
-        }
-
-        internal bool HasMarshal()
-        {
-            return (Flags & 4096) != 0;
-        }
-
         /// <summary>
         /// The field's own segment, then whatever its type generates for the qualifying part.
         /// </summary>

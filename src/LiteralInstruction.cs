@@ -23,16 +23,6 @@ internal class LiteralInstruction {
         labelCache.Add(key, (object)label);
         return label;
     }
-    // Numbered headings (a node's slot) and jump labels, under the names their callers use.
-    internal static ResourceName Create(ushort value) {
-        return GetText(value);
-    }
-    internal static ResourceName FromNumber(short value) {
-        return GetText(value);
-    }
-    internal static LiteralText Label(short value) {
-        return GetLabel(value);
-    }
     public LiteralInstruction() {
     }
 }

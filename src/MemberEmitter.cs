@@ -8,7 +8,7 @@ internal class MemberEmitter
     if (args.SmallTag > 0)
       ArgumentEmitter.Emit(y, args, 0);
     y.NewLine();
-    // Nested enums (StaticFieldNode) get the full access set, top-level ones only public/internal.
+    // Static fields get a different guard from all other members.
     if (x is StaticFieldNode)
       Guard.WriteMemberModifiers(y, args);
     else

@@ -405,12 +405,12 @@ internal partial class ModuleRewriter
                 }
                 code = 65024 | x[position++];
             }
-            object found = OpcodeSizes[code];
+            object found = FlowGraphBuilder.OperandTypes[code];
             if (found == null)
             {
                 throw new LoadException((int)LoadStatus.DecodeFailed);
             }
-            int size = (int)found;
+            int size = GetOperandSize((System.Reflection.Emit.OperandType)found);
             if (size == -1)
             {
                 // switch: a count, then that many 4-byte targets.
@@ -432,32 +432,10 @@ internal partial class ModuleRewriter
         }
     }
 
-    private static Hashtable opcodeSizes;
-
     /// <summary>
-    /// Operand size of every opcode, taken from the runtime's own opcode list (two-byte opcodes
-    /// keyed as 0xFE00 plus their second byte; -1 for switch).
+    /// Operand size of an opcode of this operand type (FlowGraphBuilder.OperandTypes); -1 for
+    /// switch.
     /// </summary>
-    private static Hashtable OpcodeSizes
-    {
-        get
-        {
-            if (opcodeSizes == null)
-            {
-                Hashtable sizes = new Hashtable();
-                System.Reflection.FieldInfo[] fields = typeof(System.Reflection.Emit.OpCodes).GetFields(System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Static);
-                for (int i = 0; i < fields.Length; i++)
-                {
-                    System.Reflection.Emit.OpCode op = (System.Reflection.Emit.OpCode)fields[i].GetValue(null);
-                    int key = op.Size == 1 ? (op.Value & 255) : (65024 | (op.Value & 255));
-                    sizes[key] = GetOperandSize(op.OperandType);
-                }
-                opcodeSizes = sizes;
-            }
-            return opcodeSizes;
-        }
-    }
-
     private static int GetOperandSize(System.Reflection.Emit.OperandType type)
     {
         switch (type)

@@ -101,35 +101,26 @@ internal partial class NodeFactory
 			WriteListing(entry, writer);
 			return;
 		}
-		if (mode == 1)
+		if (mode == 0 && _1(entry))
 		{
-			// The raw statements come from the first decompile of the entry.
-			if (entry.Tail == null)
-			{
-				_1(entry);
-			}
-			if (entry.Tail == null)
-			{
-				WriteListing(entry, writer);
-				return;
-			}
+			Constants.EmitPendingRenames(writer);
+			StatementSerializer._1(writer);
+			return;
+		}
+		// The raw statements come from the first decompile of the entry; they also stand in for
+		// a decompile that failed after keeping them.
+		if (mode == 1 && entry.Tail == null)
+		{
+			_1(entry);
+		}
+		if (entry.Tail != null)
+		{
 			ReadTail(entry, writer);
-			return;
 		}
-		if (!_1(entry))
+		else
 		{
-			if (entry.Tail != null)
-			{
-				ReadTail(entry, writer);
-			}
-			else
-			{
-				WriteListing(entry, writer);
-			}
-			return;
+			WriteListing(entry, writer);
 		}
-		Constants.EmitPendingRenames(writer);
-		StatementSerializer._1(writer);
 	}
 
 	/// <summary>

@@ -75,13 +75,39 @@ internal partial class NodeReplacer
 	/// </summary>
 	private static void MoveIntoContainer(int x, Container2 y)
 	{
-		ArrayList items = SharedState.Items;
 		int end = y.Parent.stamp;
 		if (end < x)
 		{
 			MoveBeforeContainer(x, y);
 			return;
 		}
+		MoveElse(x, y, end);
+	}
+
+	/// <summary>
+	/// The guarded statements end with a jump y that leaves this list. When it goes to where the
+	/// list runs on to (PendingNodes.Follow), the statements from x to the end of the list are the
+	/// else part; otherwise (a jump elsewhere, or back) it stays the last guarded statement and the
+	/// statements from x on follow the condition node.
+	/// </summary>
+	private static void MoveBeforeContainer(int x, Container2 y)
+	{
+		ArrayList items = SharedState.Items;
+		if (y.Parent == null || y.Parent != PendingNodes.Follow || x >= items.Count)
+		{
+			InsertUpTo(x);
+			return;
+		}
+		MoveElse(x, y, items.Count);
+	}
+
+	/// <summary>
+	/// The statements up to x are guarded and those from x to end (if any) are the else part; the
+	/// jump y goes, and what jumped to it jumps to its target.
+	/// </summary>
+	private static void MoveElse(int x, Container2 y, int end)
+	{
+		ArrayList items = SharedState.Items;
 		for (int i = SharedState.Counter + NodeSelection.Count; i < x - 1; i++)
 		{
 			conditionNode.AddSubNode(items[i] as CodeNode);
@@ -104,36 +130,5 @@ internal partial class NodeReplacer
 			items.Insert(SharedState.Counter, other);
 		}
 		items.Insert(SharedState.Counter, conditionNode);
-	}
-
-	/// <summary>
-	/// The guarded statements end with a jump y that leaves this list. When it goes to where the
-	/// list runs on to (PendingNodes.Follow), the statements from x to the end of the list are the
-	/// else part; otherwise (a jump elsewhere, or back) it stays the last guarded statement and the
-	/// statements from x on follow the condition node.
-	/// </summary>
-	private static void MoveBeforeContainer(int x, Container2 y)
-	{
-		ArrayList items = SharedState.Items;
-		if (y.Parent == null || y.Parent != PendingNodes.Follow || x >= items.Count)
-		{
-			InsertUpTo(x);
-			return;
-		}
-		for (int i = SharedState.Counter + NodeSelection.Count; i < x - 1; i++)
-		{
-			conditionNode.AddSubNode(items[i] as CodeNode);
-		}
-		ListNode other = new ListNode();
-		for (int i = x; i < items.Count; i++)
-		{
-			other.AddSubNode(items[i] as CodeNode);
-		}
-		NodeUtil.MoveChildren(y, y.Parent);
-		y.Parent.RemoveChild(y);
-		NodeUtil.MoveChildren(NodeSelection.Items[0].Entry, conditionNode);
-		NodeUtil.RemoveFrom(items, SharedState.Counter);
-		items.Add(conditionNode);
-		items.Add(other);
 	}
 }

@@ -19,6 +19,8 @@ internal class ExportedTypeTable : RecordBase
 	{
 		// The two names are string heap indexes, as ComputeSize counts them.
 		bool small = base.Options.HeaderInfo._3();
+		// The result of this call is not used.
+		base.Options.HeaderInfo._5();
 		for (int i = 0; i < base.Count; i++)
 		{
 			ExportedTypeTable.RangeEntry entry = new ExportedTypeTable.RangeEntry();

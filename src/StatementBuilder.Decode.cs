@@ -41,7 +41,7 @@ internal partial class StatementBuilder
                 continue;
             }
             int op = (int)node.owner;
-            if ((op >= 8 && op <= 11) || op == 19 || op == 201)
+            if (IsLoad(op))
             {
                 loads[local]++;
             }
@@ -54,6 +54,12 @@ internal partial class StatementBuilder
                 stores[local]++;
             }
         }
+    }
+
+    // ldloc.0 to ldloc.3, ldloc.s, ldloc
+    static bool IsLoad(int op)
+    {
+        return (op >= 8 && op <= 11) || op == 19 || op == 201;
     }
 
     /// <summary>
@@ -89,9 +95,7 @@ internal partial class StatementBuilder
             return false;
         }
         BranchBase next = instructions[position + 1] as BranchBase;
-        int op = (int)next.owner;
-        bool isLoad = (op >= 8 && op <= 11) || op == 19 || op == 201;
-        return isLoad && LocalOf(next) == local && !next.IsReferenced && !handlers.ContainsKey(next);
+        return IsLoad((int)next.owner) && LocalOf(next) == local && !next.IsReferenced && !handlers.ContainsKey(next);
     }
 
     static void StoreLocal(int local)
@@ -521,22 +525,23 @@ internal partial class StatementBuilder
     /// </summary>
     static void GetCallInfo(uint token, out int count, out bool hasThis, out bool returns)
     {
-        int row = (int)(token & 0xFFFFFF);
-        switch (token >> 24)
+        object method = DecodeState.GetMethod(token);
+        EntryTable.EntryRecord definition = method as EntryTable.EntryRecord;
+        if (definition != null)
         {
-            case 0x06:
-                EntryTable.EntryRecord method = ResourceTable.EnumTable.entries[row] as EntryTable.EntryRecord;
-                count = method.Layer;
-                // Calling convention bit 0x20 is HASTHIS.
-                hasThis = (method.dbi & 32) != 0;
-                returns = method.dbn != Token.Other;
-                return;
-            case 0x0A:
-                ModifierTable.ModifierEntry reference = ResourceTable.ConstantsTable.entries[row] as ModifierTable.ModifierEntry;
-                count = reference.Rank;
-                hasThis = !reference.IsStatic();
-                returns = reference.ValueKind != Token.Other;
-                return;
+            count = definition.Layer;
+            // Calling convention bit 0x20 is HASTHIS.
+            hasThis = (definition.dbi & 32) != 0;
+            returns = definition.dbn != Token.Other;
+            return;
+        }
+        ModifierTable.ModifierEntry reference = method as ModifierTable.ModifierEntry;
+        if (reference != null)
+        {
+            count = reference.Rank;
+            hasThis = !reference.IsStatic();
+            returns = reference.ValueKind != Token.Other;
+            return;
         }
         throw new DecompileException();
     }
@@ -602,12 +607,20 @@ internal partial class StatementBuilder
         return (current as OpcodeInstruction).Value;
     }
 
-    static void Binary(PairOperator op)
+    /// <summary>
+    /// The two values on top of the stack joined by op.
+    /// </summary>
+    static DataType PopPair(PairOperator op)
     {
         DataType right = PopValue();
         DataType left = PopValue();
         // PairType takes its operands the other way round.
-        PushValue(new PairType(right, left, op));
+        return new PairType(right, left, op);
+    }
+
+    static void Binary(PairOperator op)
+    {
+        PushValue(PopPair(op));
     }
 
     static void Convert(PrimitiveType type, bool isChecked)
@@ -644,9 +657,7 @@ internal partial class StatementBuilder
 
     static void Compare(PairOperator op)
     {
-        DataType right = PopValue();
-        DataType left = PopValue();
-        Branch(new PairType(right, left, op));
+        Branch(PopPair(op));
     }
 
     /// <summary>
@@ -907,12 +918,7 @@ internal partial class StatementBuilder
                 // drops the one that ends a block).
                 valueStack.Clear();
                 sourceStack.Clear();
-                if (!(current as SkipBranchNode).Suppressed)
-                {
-                    lastBranch = current;
-                    Emit(new Container2());
-                }
-                return;
+                goto case 44;
             // brfalse.s, brfalse
             case 45:
             case 58:

@@ -17,7 +17,7 @@ internal class SwitchOperand : BranchBase {
 		for (int i = 0; i < this.Cases.Count; i++) {
 			BranchBase branch = (BranchBase)this.Cases[i];
 			writer.Write(KnownNames.ToolName);
-			writer.Write(LiteralInstruction.Label(branch.slot));
+			writer.Write(LiteralInstruction.GetLabel(branch.slot));
 			if (i < last) {
 				writer.Write(SyntaxTokens.SyntaxToken14);
 			}

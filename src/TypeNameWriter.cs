@@ -446,7 +446,7 @@ partial class TypeNameWriter
 	/// </summary>
 	internal static void WriteElementType( CodeWriter writer, Token token )
 	{
-		IEmitItem keyword = GetElementKeyword( token );
+		IEmitItem keyword = token == Token.Other ? null : IlWriter.GetPrimitive( token );
 		if( keyword != null )
 		{
 			writer.Write( keyword );
@@ -538,26 +538,5 @@ partial class TypeNameWriter
 			return;
 		}
 		writer.Write( new ResourceName( value.ToString() ) );
-	}
-
-	static IEmitItem GetElementKeyword( Token token )
-	{
-		switch( token )
-		{
-			case Token.Bool: return Keywords.Bool;
-			case Token.Char: return Keywords.Char;
-			case Token.SByte: return Keywords.SByte;
-			case Token.Byte: return Keywords.Byte;
-			case Token.Short: return Keywords.Short;
-			case Token.UShort: return Keywords.UShort;
-			case Token.Int: return Keywords.Int;
-			case Token.UInt: return Keywords.UInt;
-			case Token.Long: return Keywords.Long;
-			case Token.ULong: return Keywords.ULong;
-			case Token.Float: return Keywords.Float;
-			case Token.Double: return Keywords.Double;
-			case Token.String: return Keywords.String;
-		}
-		return null;
 	}
 }

@@ -22,8 +22,6 @@ partial class VersionMenuBuilder
         AddMenuItem(text, Toolbar.SubMenu1, 2, Strings.SecondLibraryName(), new System.EventHandler(OnSecondLibrary));
         AddMenuItem(text, Toolbar.SubMenu1, 3, Strings.ThirdLibraryName(), new System.EventHandler(OnThirdLibrary));
         Toolbar.SubMenu1.Visible = true;
-        // With no version folder there is no library to open (and no choice to make).
-        Toolbar.SubMenu1.Enabled = directories.Count > 0;
     }
     private void AddMenuItem(System.Text.StringBuilder text, MenuEntry menu, int number, string name, System.EventHandler handler)
     {

@@ -1,11 +1,10 @@
 using System;
 using System.Collections;
-using System.IO;
 using System.Reflection;
 using System.Reflection.Emit;
-using System.Text;
 using System.Windows.Forms;
 using Xunit;
+using static App;
 
 namespace ClassViewInput
 {
@@ -49,14 +48,6 @@ namespace ClassViewInput
 [Collection("App")]
 public class ClassViewTests
 {
-    static TreeItem Child(TreeItem parent, string name)
-    {
-        for (int i = 0; i < parent.Children.Count(); i++)
-            if (parent.Children.GetItem(i).Name == name)
-                return parent.Children.GetItem(i);
-        return null;
-    }
-
     /// <summary>
     /// Loads the test assembly as File › Load does and returns its widget class.
     /// </summary>
@@ -80,17 +71,7 @@ public class ClassViewTests
         AppGlobals.SetActiveView(item);
         ((CommandBase)((MenuEntry)Toolbar.MainMenu.MenuCommands[menu].MenuCommands[entry]).Tag).Invoke();
         Assert.Equal(title, CommandHub.Tabs.SelectedTitle());
-        MemoryStream stream = new MemoryStream();
-        StreamWriter writer = new StreamWriter(stream);
-        CommandHub.Tabs.SelectedView().Export(writer);
-        writer.Flush();
-        CommandHub.Tabs.ClosePage(CommandHub.Tabs.SelectedIndex());
-        return Encoding.UTF8.GetString(stream.ToArray());
-    }
-
-    static string Join(params object[] parts)
-    {
-        return string.Concat(parts);
+        return TabText();
     }
 
     /// <summary>

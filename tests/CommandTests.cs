@@ -1,7 +1,5 @@
 using System.Drawing;
-using System.IO;
 using System.Reflection;
-using System.Text;
 using System.Windows.Forms;
 using Xunit;
 
@@ -17,8 +15,8 @@ public class ShellSample
 }
 
 /// <summary>
-/// What the command and settings tests share: their own module and its nodes, clicks given as the
-/// user gives them, and the text of the view shown.
+/// What the command and settings tests share: their own module and its nodes, and clicks given as
+/// the user gives them.
 /// </summary>
 internal static class Shell
 {
@@ -35,20 +33,7 @@ internal static class Shell
         }
         // Names are read from the current project's tables, as for the program's own lookups.
         AppGlobals.SetProject(module);
-        return name == null ? module : Find(module, name);
-    }
-
-    private static TreeItem Find(TreeItem item, string name)
-    {
-        if (item.Name == name)
-            return item;
-        for (int i = 0; i < item.Children.Count(); i++)
-        {
-            TreeItem found = Find(item.Children.GetItem(i), name);
-            if (found != null)
-                return found;
-        }
-        return null;
+        return name == null ? module : App.Find(module, name);
     }
 
     /// <summary>
@@ -98,20 +83,6 @@ internal static class Shell
         MethodInfo up = typeof(Control).GetMethod("OnMouseUp", BindingFlags.NonPublic | BindingFlags.Instance);
         up.Invoke(control, new object[] { new MouseEventArgs(MouseButtons.Right, 1, point.X, point.Y, 0) });
     }
-
-    internal static string ViewText()
-    {
-        MemoryStream stream = new MemoryStream();
-        StreamWriter writer = new StreamWriter(stream);
-        CommandHub.Tabs.SelectedView().Export(writer);
-        writer.Flush();
-        return Encoding.UTF8.GetString(stream.ToArray());
-    }
-
-    internal static void CloseView()
-    {
-        CommandHub.Tabs.ClosePage(CommandHub.Tabs.SelectedIndex());
-    }
 }
 
 [Collection("App")]
@@ -135,8 +106,7 @@ public class CommandTests
         // The F5 button shows the selected class's code in a tab.
         Shell.Click(Shell.Button(CommandBase.ItemCommand33));
         Assert.Equal("ShellSample", CommandHub.Tabs.SelectedTitle());
-        Assert.Contains("Mask", Shell.ViewText());
-        Shell.CloseView();
+        Assert.Contains("Mask", App.TabText());
     }
 
     [Fact]
@@ -163,7 +133,7 @@ public class CommandTests
         // Copy wants an open code view (ConfigurableCommand).
         CommandBase.ItemCommand38.Invoke();
         Assert.True(Shell.MenuItem(CommandBase.ItemCommand08).Enabled);
-        Shell.CloseView();
+        App.CloseView();
         Assert.Equal(CommandHub.Tabs.SelectedView() != null, Shell.MenuItem(CommandBase.ItemCommand08).Enabled);
     }
 
@@ -194,6 +164,48 @@ public class CommandTests
         Shell.RightClick(view, new Point(5, 5));
         Assert.True(copy.Enabled);
         selectAll.Item.PerformClick();
-        Shell.CloseView();
+        App.CloseView();
+    }
+
+    /// <summary>
+    /// Hands a key-down to the control as the message loop does: the message filters first, then
+    /// the control's own key processing.
+    /// </summary>
+    private static void Press(Control control, Keys key)
+    {
+        Message message = Message.Create(control.Handle, 0x100, (System.IntPtr)(int)key, System.IntPtr.Zero);
+        if (!Application.FilterMessage(ref message))
+            control.PreProcessMessage(ref message);
+    }
+
+    [Fact]
+    public void ShortcutsRunTheirCommandsFromTheTreeAndFromAReplacedView()
+    {
+        App.Start();
+        Shell.Select(Shell.Item("ShellSample"));
+
+        // F5 pressed in the tree shows the class.
+        Press(TreeNavigator2.treeView, Keys.F5);
+        Assert.Equal("ShellSample", CommandHub.Tabs.SelectedTitle());
+        GridView first = CommandHub.Tabs.SelectedView();
+
+        // With the same window reused and automatic display on, F5 in the view replaces it and the
+        // new view is not focused: Mono leaves the keyboard on the removed view, outside the form.
+        bool sameWindow = DisplayOptions.SameWindow, autoDecompile = DisplayOptions.AutoDecompile;
+        DisplayOptions.SameWindow = DisplayOptions.AutoDecompile = true;
+        try
+        {
+            Press(first, Keys.F5);
+            GridView second = CommandHub.Tabs.SelectedView();
+            Assert.Null(first.Parent);
+            Press(first, Keys.F5);
+            Assert.NotSame(second, CommandHub.Tabs.SelectedView());
+        }
+        finally
+        {
+            DisplayOptions.SameWindow = sameWindow;
+            DisplayOptions.AutoDecompile = autoDecompile;
+            App.CloseView();
+        }
     }
 }

@@ -1,7 +1,6 @@
 using System;
-using System.IO;
-using System.Text;
 using Xunit;
+using static App;
 
 namespace DecompileInput
 {
@@ -81,14 +80,6 @@ namespace DecompileInput
 [Collection("App")]
 public class DecompileTests
 {
-    static TreeItem Child(TreeItem parent, string name)
-    {
-        for (int i = 0; i < parent.Children.Count(); i++)
-            if (parent.Children.GetItem(i).Name == name)
-                return parent.Children.GetItem(i);
-        return null;
-    }
-
     /// <summary>
     /// Loads the test assembly as File › Load does, selects a method of Sample, runs a method view
     /// command on it and returns the text of the tab it opened, which is closed again.
@@ -101,17 +92,7 @@ public class DecompileTests
         AppGlobals.SetActiveView(Child(type, method));
         command.Invoke();
         Assert.Equal(method, CommandHub.Tabs.SelectedTitle());
-        MemoryStream stream = new MemoryStream();
-        StreamWriter writer = new StreamWriter(stream);
-        CommandHub.Tabs.SelectedView().Export(writer);
-        writer.Flush();
-        CommandHub.Tabs.ClosePage(CommandHub.Tabs.SelectedIndex());
-        return Encoding.UTF8.GetString(stream.ToArray());
-    }
-
-    static string Join(params object[] parts)
-    {
-        return string.Concat(parts);
+        return TabText();
     }
 
     /// <summary>

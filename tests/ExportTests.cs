@@ -65,7 +65,7 @@ public class ExportTests
         Assembly assembly = typeof(ExportSample).Assembly;
         ModuleContext2 module = ProjectFileTests.Load(assembly.Location);
         CommandBase.ItemCommand30.Run();
-        string listing = ProjectFileTests.TabText();
+        string listing = App.TabText();
         foreach (AssemblyName reference in assembly.GetReferencedAssemblies())
             Assert.Matches(@"(?m)^" + reference.Name.Replace(".", @"\.") + @" +" + reference.Version.ToString().Replace(".", @"\."), listing);
         ProjectFileTests.Unload(module);
@@ -76,15 +76,15 @@ public class ExportTests
     {
         App.Start();
         ModuleContext2 module = ProjectFileTests.Load(typeof(ProjectSample).Assembly.Location);
-        TreeItem caller = ProjectFileTests.Find(module, "CountPositive");
-        TreeItem callee = ProjectFileTests.Find(module, "Skip");
+        TreeItem caller = App.Find(module, "CountPositive");
+        TreeItem callee = App.Find(module, "Skip");
 
         AppGlobals.Select(callee);
         CommandBase.ItemCommand19.Run();
-        string usedBy = ProjectFileTests.TabText();
+        string usedBy = App.TabText();
         AppGlobals.Select(caller);
         CommandBase.ItemCommand22.Run();
-        string uses = ProjectFileTests.TabText();
+        string uses = App.TabText();
 
         Assert.Contains("ProjectSample." + caller.GetDisplayName(), usedBy);
         Assert.DoesNotContain(callee.GetDisplayName(), usedBy);

@@ -3,6 +3,7 @@ using System.IO;
 using System.Text;
 using System.Windows.Forms;
 using Xunit;
+using static App;
 
 /// <summary>
 /// Known input: a method with a loop, a condition and a call.
@@ -58,32 +59,6 @@ public class ProjectFileTests
         AppGlobals.Select(module);
         CommandBase.ItemCommand02.Run();
         Assert.Null(module.GuiNode.TreeView);
-    }
-
-    internal static TreeItem Find(TreeItem item, string name)
-    {
-        if (item.Name == name)
-            return item;
-        for (int i = 0; i < item.Children.Count(); i++)
-        {
-            TreeItem found = Find(item.Children.GetItem(i), name);
-            if (found != null)
-                return found;
-        }
-        return null;
-    }
-
-    /// <summary>
-    /// The text of the selected tab, which is then closed.
-    /// </summary>
-    internal static string TabText()
-    {
-        MemoryStream stream = new MemoryStream();
-        StreamWriter writer = new StreamWriter(stream);
-        CommandHub.Tabs.SelectedView().Export(writer);
-        writer.Flush();
-        CommandHub.Tabs.ClosePage(CommandHub.Tabs.SelectedIndex());
-        return Encoding.UTF8.GetString(stream.ToArray());
     }
 
     /// <summary>

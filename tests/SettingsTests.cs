@@ -16,16 +16,14 @@ public class SettingsTests
         {
             DisplayOptions.HexValues = false;
             CommandBase.ItemCommand38.Invoke();
-            string plain = Shell.ViewText();
-            Shell.CloseView();
+            string plain = App.TabText();
 
             Shell.MenuItem(CommandBase.ItemCommand12).Item.PerformClick();
             Assert.True(DisplayOptions.HexValues);
             Assert.True(Shell.MenuItem(CommandBase.ItemCommand12).Checked);
             Assert.True(Shell.Button(CommandBase.ItemCommand12).Pushed);
             CommandBase.ItemCommand38.Invoke();
-            string shown = Shell.ViewText();
-            Shell.CloseView();
+            string shown = App.TabText();
 
             Assert.Contains("255", plain);
             Assert.DoesNotContain(Strings.HexPrefix(), plain);
@@ -127,7 +125,7 @@ public class SettingsTests
             DisplayOptions.TabSpace = tabSpace;
             DisplayOptions.TextFontSize = textSize;
             ColorSettings.SetColor(4, keyword);
-            Shell.CloseView();
+            App.CloseView();
         }
     }
 }

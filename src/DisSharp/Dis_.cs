@@ -683,13 +683,6 @@ internal class LabelInstruction {
         return name;
     }
 
-    /// <summary>
-    /// The label of the i-th entry of a list (prefix, number, suffix).
-    /// </summary>
-    internal static ResourceName Create(int index) {
-        return LabelInstruction.GetLabelName(index);
-    }
-
     // Fields
     private static System.Text.StringBuilder builder = new System.Text.StringBuilder(20);
     private static string labelPrefix = Strings._216();

@@ -152,9 +152,11 @@ namespace Crownwood.Magic.Menus
     }
 
     /// <summary>
-    /// The menu bar at the top of a form.
+    /// The menu bar at the top of a form. The shortcuts of its commands work wherever the focus is:
+    /// it takes them from the message loop before the focused control does, so they also work when
+    /// the focus stays on a control that has left the form (Mono moves no focus off a removed one).
     /// </summary>
-    public class MenuControl : MenuStrip
+    public class MenuControl : MenuStrip, IMessageFilter
     {
         private readonly MenuCommandCollection commands;
         private VisualStyle style = VisualStyle.IDE;
@@ -163,9 +165,45 @@ namespace Crownwood.Magic.Menus
         {
             commands = new MenuCommandCollection(this);
             Dock = DockStyle.Top;
+            Application.AddMessageFilter(this);
         }
 
         public MenuCommandCollection MenuCommands { get { return commands; } }
+
+        /// <summary>
+        /// A key-down (WM_KEYDOWN, WM_SYSKEYDOWN) that is the shortcut of an enabled command runs it,
+        /// unless it goes to a control of another form, such as a dialog.
+        /// </summary>
+        bool IMessageFilter.PreFilterMessage(ref Message m)
+        {
+            if (m.Msg != 0x100 && m.Msg != 0x104)
+                return false;
+            Form form = FindForm();
+            Control target = Control.FromHandle(m.HWnd);
+            if (form == null || target == null || (target.FindForm() != null && target.FindForm() != form))
+                return false;
+            ToolStripMenuItem item = FindShortcut(Items, (Keys)(int)m.WParam | ModifierKeys);
+            if (item == null || !item.Enabled)
+                return false;
+            item.PerformClick();
+            return true;
+        }
+
+        private static ToolStripMenuItem FindShortcut(ToolStripItemCollection items, Keys keys)
+        {
+            foreach (ToolStripItem entry in items)
+            {
+                ToolStripMenuItem item = entry as ToolStripMenuItem;
+                if (item == null)
+                    continue;
+                if (item.ShortcutKeys == keys)
+                    return item;
+                ToolStripMenuItem found = item.HasDropDownItems ? FindShortcut(item.DropDownItems, keys) : null;
+                if (found != null)
+                    return found;
+            }
+            return null;
+        }
 
         public VisualStyle Style
         {

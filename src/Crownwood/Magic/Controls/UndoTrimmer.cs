@@ -1061,7 +1061,7 @@ abstract partial class CodeNode
 			// body.
 			writer.Indent--;
 			writer.AppendLine(KnownNames.ToolName);
-			writer.Append(LiteralInstruction.Create(handleId));
+			writer.Append(LiteralInstruction.GetText(handleId));
 			writer.Append(SyntaxTokens.SyntaxToken16);
 			writer.Indent++;
 
@@ -1082,7 +1082,7 @@ abstract partial class CodeNode
 	internal void EmitHeader(CodeWriter writer)
 	{
 		writer.Append(KnownNames.ToolName);
-		writer.Append(LiteralInstruction.Create(handleId));
+		writer.Append(LiteralInstruction.GetText(handleId));
 	}
 
 	/// <summary>
