@@ -1,8 +1,8 @@
 using System.Windows.Forms;
 
 /// <summary>
-/// Builds the tree nodes of a module read from a project file, and renews the text of every
-/// node once items have been renamed.
+/// Builds the tree nodes of a module read from a project file, and renews the text of the current
+/// project's nodes once its items have been renamed.
 /// </summary>
 internal class Initializer
 {
@@ -17,7 +17,10 @@ internal class Initializer
         tree.BeginUpdate();
         try
         {
-            Refresh(tree.Nodes);
+            // Names are read from the current project's tables: the other modules' nodes keep theirs.
+            TreeNavigator2.TreeNodeItem root = AppGlobals.Project.GuiNode;
+            root.Text = root.Item.GetDisplayName();
+            Refresh(root.Nodes);
         }
         finally
         {

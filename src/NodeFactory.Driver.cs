@@ -87,14 +87,14 @@ internal partial class NodeFactory
 	/// <summary>
 	/// Writes the body of a method entry. The IL listing is written for IL mode and for entries that
 	/// cannot be decompiled; raw mode reads the kept raw statements back from entry.Tail.
-	/// raw asks for the raw statements whatever the mode.
+	/// listing asks for the IL listing when no mode is set (a method's Alt+F6 view).
 	/// </summary>
-	internal static void _1(EntryTable.EntryRecord entry, CodeWriter writer, bool raw)
+	internal static void _1(EntryTable.EntryRecord entry, CodeWriter writer, bool listing)
 	{
 		int mode = Mode != 0 ? Mode : (OutputMode != 0 ? OutputMode : wa);
-		if (raw && mode == 0)
+		if (listing && mode == 0)
 		{
-			mode = 1;
+			mode = 2;
 		}
 		if (mode == 2)
 		{

@@ -1,5 +1,6 @@
 using System;
 using System.Text;
+using System.Windows.Forms;
 
 /// <summary>
 /// A code view's text in a rich text box, which the find dialog searches (SearchCommands): Fill
@@ -41,6 +42,37 @@ internal class RtfView : ContextRichTextBox
     {
         int length = writer.GetLine(position.Row).ToString().Length;
         return GetFirstCharIndexFromLine(position.Row) + Math.Min(position.Column, length);
+    }
+
+    /// <summary>
+    /// Searches the filled text itself, as RichTextBox.Find does (end -1: to the end of the
+    /// text): under Mono the box's own search fails on a text set anew before each search.
+    /// </summary>
+    internal new int Find(string word, int start, RichTextBoxFinds options)
+    {
+        return Find(word, start, -1, options);
+    }
+
+    internal new int Find(string word, int start, int end, RichTextBoxFinds options)
+    {
+        string text = Text;
+        if (end < 0 || end > text.Length)
+            end = text.Length;
+        StringComparison comparison = (options & RichTextBoxFinds.MatchCase) != 0 ? StringComparison.Ordinal : StringComparison.OrdinalIgnoreCase;
+        bool reverse = (options & RichTextBoxFinds.Reverse) != 0;
+        start = Math.Max(start, 0);
+        for (int pos = reverse ? end - word.Length : start; pos >= start && pos + word.Length <= end; pos += reverse ? -1 : 1)
+        {
+            if (string.Compare(text, pos, word, 0, word.Length, comparison) == 0
+                && ((options & RichTextBoxFinds.WholeWord) == 0 || !IsWordChar(text, pos - 1) && !IsWordChar(text, pos + word.Length)))
+                return pos;
+        }
+        return -1;
+    }
+
+    private static bool IsWordChar(string text, int index)
+    {
+        return index >= 0 && index < text.Length && (char.IsLetterOrDigit(text[index]) || text[index] == '_');
     }
 
     /// <summary>

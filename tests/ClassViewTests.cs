@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Linq;
 using System.Reflection;
 using System.Reflection.Emit;
 using System.Windows.Forms;
@@ -146,15 +147,32 @@ public class ClassViewTests
     [Fact]
     public void MethodViewsOpenATabWithTheMethod()
     {
-        TreeItem clamp = Child(LoadWidget(), "Clamp");
+        TreeItem widget = LoadWidget();
+        TreeItem clamp = Child(widget, "Clamp");
         string header = Join(Keywords.Int, KnownNames.NoneValue, "Clamp", SyntaxTokens.SyntaxToken10);
+        string[][] bodies = new string[3][];
         for (int entry = 0; entry < 3; entry++)
         {
             string text = RunView(5, entry, clamp, "Clamp");
             Assert.Contains(header, text);
-            Assert.True(Block(text, header).Length > 3);
+            bodies[entry] = Body(Block(text, header));
+            Assert.True(bodies[entry].Length > 1);
         }
         Assert.Equal(0, NodeFactory.Mode);
+
+        // Alt+F6 lists the method's IL, as the class's Alt+F5 view does; Ctrl+F6 shows raw statements.
+        string[] listing = Body(Block(RunView(4, 3, widget, "ClassViewWidget"), Join("Clamp", SyntaxTokens.SyntaxToken10)));
+        Assert.Equal(listing, bodies[2]);
+        Assert.NotEqual(bodies[1], bodies[2]);
+    }
+
+    /// <summary>
+    /// The lines between a block's opening and closing tokens, without their indentation.
+    /// </summary>
+    static string[] Body(string[] block)
+    {
+        int open = Array.FindIndex(block, l => l.Trim() == SyntaxTokens.SyntaxToken04.ToString());
+        return Array.ConvertAll(block, l => l.Trim()).Skip(open + 1).Take(block.Length - open - 2).ToArray();
     }
 
     [Fact]

@@ -279,6 +279,12 @@ public class CodeViewTests
         TextPosition[] next = view.SelectionTracker.GetRange();
         Assert.Equal(word, lines[next[0].Row].Substring(next[0].Column, word.Length));
         Assert.True(TextPosition.Less(match[0], next[0]));
+
+        // A second Edit › Find, for another word, selects that word, also after a word not found.
+        Assert.Equal(new object[] { Strings._397() }, Answer("missing", delegate { CommandBase.ItemCommand43.Invoke(); }).ToArray());
+        Assert.Empty(Answer("step", delegate { CommandBase.ItemCommand43.Invoke(); }));
+        TextPosition[] other = view.SelectionTracker.GetRange();
+        Assert.Equal("step", lines[other[0].Row].Substring(other[0].Column, other[1].Column - other[0].Column));
         CloseSelectedTab();
     }
 

@@ -1,5 +1,9 @@
+using System;
+using System.Collections;
 using System.Drawing;
+using System.IO;
 using System.Reflection;
+using System.Reflection.Emit;
 using System.Windows.Forms;
 using Xunit;
 
@@ -207,5 +211,49 @@ public class CommandTests
             DisplayOptions.AutoDecompile = autoDecompile;
             App.CloseView();
         }
+    }
+
+    /// <summary>
+    /// The text of the node and of every node below it, in tree order.
+    /// </summary>
+    private static ArrayList Texts(System.Windows.Forms.TreeNode node, ArrayList texts)
+    {
+        texts.Add(node.Text);
+        foreach (System.Windows.Forms.TreeNode child in node.Nodes)
+            Texts(child, texts);
+        return texts;
+    }
+
+    [Fact]
+    public void RenamingInvalidNamesChangesTheSelectedModuleOnly()
+    {
+        TreeItem other = Shell.Item(null);
+        other.GuiNode.ExpandAll();
+        ArrayList before = Texts(other.GuiNode, new ArrayList());
+
+        // A second module with a class and a method whose names are not valid in source.
+        string folder = Path.Combine(Path.GetTempPath(), "Invalid" + Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(folder);
+        AssemblyName name = new AssemblyName("Invalid" + Guid.NewGuid().ToString("N"));
+        AssemblyBuilder assembly = AppDomain.CurrentDomain.DefineDynamicAssembly(name, AssemblyBuilderAccess.Save, folder);
+        TypeBuilder type = assembly.DefineDynamicModule(name.Name, name.Name + ".dll").DefineType("N.a-b", TypeAttributes.Public);
+        type.DefineMethod("1run", MethodAttributes.Public | MethodAttributes.Static).GetILGenerator().Emit(OpCodes.Ret);
+        type.CreateType();
+        assembly.Save(name.Name + ".dll");
+        Assert.True(TreeLoader.Open(Path.Combine(folder, name.Name + ".dll")));
+        ModuleContext2 module = (ModuleContext2)AppGlobals.ActiveView;
+        TreeItem renamed = App.Find(module, "a-b");
+        TreeItem run = App.Find(module, "1run");
+
+        // Tools › first item: the selected module's names are renamed and the report is shown.
+        CommandBase.ItemCommand41.Invoke();
+        Assert.NotEqual("a-b", renamed.Name);
+        Assert.NotEqual("1run", run.Name);
+        Assert.Contains(renamed.Name, renamed.GuiNode.Text);
+        Assert.Equal(Strings._72(), CommandHub.Tabs.SelectedTitle());
+        Assert.Equal(before, Texts(other.GuiNode, new ArrayList()));
+        App.CloseView();
+        TreeNavigator2.treeView.Nodes.Remove(module.GuiNode);
+        CommandHub.Remove(module);
     }
 }
