@@ -18,9 +18,7 @@ internal class Initializer
         try
         {
             // Names are read from the current project's tables: the other modules' nodes keep theirs.
-            TreeNavigator2.TreeNodeItem root = AppGlobals.Project.GuiNode;
-            root.Text = root.Item.GetDisplayName();
-            Refresh(root.Nodes);
+            Refresh(AppGlobals.Project.GuiNode);
         }
         finally
         {
@@ -28,16 +26,16 @@ internal class Initializer
         }
     }
 
-    private static void Refresh(TreeNodeCollection nodes)
+    private static void Refresh(TreeNode node)
     {
-        for (int i = 0; i < nodes.Count; i++)
+        TreeNavigator2.TreeNodeItem item = node as TreeNavigator2.TreeNodeItem;
+        if (item != null)
         {
-            TreeNavigator2.TreeNodeItem node = nodes[i] as TreeNavigator2.TreeNodeItem;
-            if (node != null)
-            {
-                node.Text = node.Item.GetDisplayName();
-            }
-            Refresh(nodes[i].Nodes);
+            item.Text = item.Item.GetDisplayName();
+        }
+        foreach (TreeNode child in node.Nodes)
+        {
+            Refresh(child);
         }
     }
 }

@@ -70,9 +70,12 @@ internal class RtfView : ContextRichTextBox
         return -1;
     }
 
-    private static bool IsWordChar(string text, int index)
+    /// <summary>
+    /// A word is made of the characters the view's own word moves take.
+    /// </summary>
+    private bool IsWordChar(string text, int index)
     {
-        return index >= 0 && index < text.Length && (char.IsLetterOrDigit(text[index]) || text[index] == '_');
+        return index >= 0 && index < text.Length && view.Commands.IsWordChar(text[index]);
     }
 
     /// <summary>
