@@ -1,3 +1,4 @@
+using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
@@ -30,6 +31,14 @@ namespace DisSharp
     internal SearchForm()
     {
       this.InitializeComponent();
+    }
+
+    /// <summary>"Find what" takes the keyboard focus each time the dialog opens.</summary>
+    protected override void OnVisibleChanged(EventArgs e)
+    {
+      base.OnVisibleChanged(e);
+      if (this.Visible)
+        this.ActiveControl = (Control) this.cyk;
     }
 
     protected override void Dispose(bool x)
