@@ -99,18 +99,19 @@ internal partial class ExportCommand : ProjectCommand {
 	    // y is joined to the name by plain concatenation, so it must already end with a path
 	    // separator if one is needed.
 	    @as = y+ x.Name + Strings.Text259();
-	    if (this.projectWriter!=null) {
-		// The file is recorded in the project before it is written, so a file that fails to write
-		// is still listed.
-		this.projectWriter.AddFile(@as, 0);
-	    }
 	    using (FileBuffer by = new FileBuffer(@as, System.IO.FileMode.Create, System.IO.FileAccess.Write, System.IO.FileShare.None, 36863)) {
 		using (System.IO.StreamWriter @do = new System.IO.StreamWriter(by, System.Text.Encoding.Default)) {
 		    CodeWriter @if = MethodCompiler.Compile(x, false);
 		    @if.WriteTo(@do);
 		}
 	    }
-	} catch {
+	    if (this.projectWriter!=null) {
+		// The file is recorded in the project once it is written, so a file that fails to write
+		// is not listed.
+		this.projectWriter.AddFile(@as, 0);
+	    }
+	} catch (System.Exception @in) {
+	    System.Windows.Forms.MessageBox.Show(@in.Message, Strings.Text668(), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
 	}
     }
     private void WriteBlobs(string x) {
@@ -122,15 +123,16 @@ internal partial class ExportCommand : ProjectCommand {
 		BinaryBlobCollection.BlobEntry @do = y[by] as BinaryBlobCollection.BlobEntry;
 		try {
 		    string @if = @as + AppGlobals.Options.GetAt(@do.Id);
-		    if (this.projectWriter!=null) {
-			this.projectWriter.AddFile(@if, 1);
-		    }
 		    using (FileBuffer @in = new FileBuffer(@if, System.IO.FileMode.Create, System.IO.FileAccess.Write, System.IO.FileShare.None, 36863)) {
 			using (Writer @is = new Writer(@in, System.Text.Encoding.Default)) {
 			    @is.Write(@do.Data);
 			}
 		    }
-		} catch {
+		    if (this.projectWriter!=null) {
+			this.projectWriter.AddFile(@if, 1);
+		    }
+		} catch (System.Exception on) {
+		    System.Windows.Forms.MessageBox.Show(on.Message, Strings.Text668(), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
 		}
 	    }
 	}

@@ -1,5 +1,6 @@
 using System.IO;
 using System.Reflection;
+using System.Reflection.Emit;
 using System.Windows.Forms;
 using Xunit;
 
@@ -53,6 +54,54 @@ public class ExportTests
         finally
         {
             DisplayOptions.Full = full;
+        }
+        ProjectFileTests.Unload(module);
+        Directory.Delete(folder, true);
+    }
+
+    /// <summary>
+    /// A resource whose name holds a folder ("images/pic.txt"), as a build's LogicalName gives it,
+    /// cannot be written into the flat resource folder: the export must say so and leave it out
+    /// of the project, and still write the other resource.
+    /// </summary>
+    [Fact]
+    public void ExportReportsAResourceItCannotWriteAndLeavesItOutOfTheProject()
+    {
+        App.Start();
+        string folder = ProjectFileTests.NewFolder();
+        AssemblyBuilder builder = System.AppDomain.CurrentDomain.DefineDynamicAssembly(new AssemblyName("Blobs"), AssemblyBuilderAccess.Save, folder);
+        ModuleBuilder code = builder.DefineDynamicModule("Blobs", "Blobs.dll");
+        code.DefineType("Blobs.Widget", TypeAttributes.Public).CreateType();
+        code.DefineManifestResource("Blobs.note.txt", new MemoryStream(new byte[] { 104, 105 }), ResourceAttributes.Public);
+        code.DefineManifestResource("images/pic.txt", new MemoryStream(new byte[] { 104, 105 }), ResourceAttributes.Public);
+        builder.Save("Blobs.dll");
+        ModuleContext2 module = ProjectFileTests.Load(Path.Combine(folder, "Blobs.dll"));
+        string target = Path.Combine(folder, "Export");
+        bool full = DisplayOptions.Full, shortNames = DisplayOptions.Short;
+        DisplayOptions.Full = true;
+        DisplayOptions.Short = false;
+        try
+        {
+            Dialogs.Messages.Clear();
+            Dialogs.Choose(target);
+            Dialogs.Press(DialogResult.OK);
+            Dialogs.Press(DialogResult.OK);
+            CommandBase.ItemCommand27.Run();
+            Assert.Equal(1, Dialogs.Stop());
+            Assert.Single(Dialogs.Messages);
+            Assert.StartsWith(Strings.Text668() + ": ", (string)Dialogs.Messages[0]);
+            Assert.Contains("pic.txt", (string)Dialogs.Messages[0]);
+
+            string sources = Path.Combine(target, Strings.Text667());
+            Assert.Equal("hi", File.ReadAllText(Path.Combine(Path.Combine(sources, Strings.Text242()), "Blobs.note.txt")));
+            string project = File.ReadAllText(Path.Combine(sources, module.Name + ".csproj"));
+            Assert.Contains("Blobs.note.txt", project);
+            Assert.DoesNotContain("pic.txt", project);
+        }
+        finally
+        {
+            DisplayOptions.Full = full;
+            DisplayOptions.Short = shortNames;
         }
         ProjectFileTests.Unload(module);
         Directory.Delete(folder, true);
