@@ -28,55 +28,59 @@ internal partial class ExportCommand : ProjectCommand {
 		// change it.
 		bool @do = DisplayOptions.FullNames();
 		this.projectWriter = new ProjectFileWriter();
-		// Each enabled mode writes its own subfolder with its own naming and output settings. Only
-		// Full and Short also produce a project file.
-		if (DisplayOptions.Full) {
-		    this.projectWriter= new ProjectFileWriter();
-		    DisplayOptions.FullNames(true);
-		    string @if = PathUtil.Combine(by, Strings.Text667());
-		    this.WriteSupportFile(@if);
-		    this.WriteItem(AppGlobals.Project.Children, @if);
-		    this.WriteBlobs(@if);
-		    this.projectWriter.Create(@if);
-		    // The writer is cleared so that later modes which do not create a project do not
-		    // record files.
-		    this.projectWriter=null;
-		}
-		if (DisplayOptions.Short) {
-		    this.projectWriter= new ProjectFileWriter();
-		    DisplayOptions.FullNames(false);
-		    string @in = PathUtil.Combine(by, Strings.Text708());
-		    this.WriteItem(AppGlobals.Project.Children, @in);
-		    this.WriteSupportFile(@in);
-		    this.WriteBlobs(@in);
-		    this.projectWriter.Create(@in);
-		    this.projectWriter=null;
-		}
-		if (DisplayOptions.Raw) {
-		    DisplayOptions.FullNames(false);
-		    NodeFactory.OutputMode = 1;
-		    string @is = PathUtil.Combine(by, Strings.Text99());
-		    this.WriteItem(AppGlobals.Project.Children, @is);
-		    this.WriteSupportFile(@is);
-		}
-		if (DisplayOptions.Outline) {
-		    DisplayOptions.FullNames(false);
-		    DisplayOptions.OptionFlag19 = true;
-		    string on = PathUtil.Combine(by, Strings.Text402());
-		    this.WriteItem(AppGlobals.Project.Children, on);
-		    this.WriteSupportFile(on);
+		try {
+		    // Each enabled mode writes its own subfolder with its own naming and output settings. Only
+		    // Full and Short also produce a project file.
+		    if (DisplayOptions.Full) {
+			this.projectWriter= new ProjectFileWriter();
+			DisplayOptions.FullNames(true);
+			string @if = PathUtil.Combine(by, Strings.Text667());
+			this.WriteSupportFile(@if);
+			this.WriteItem(AppGlobals.Project.Children, @if);
+			this.WriteBlobs(@if);
+			this.projectWriter.Create(@if);
+			// The writer is cleared so that later modes which do not create a project do not
+			// record files.
+			this.projectWriter=null;
+		    }
+		    if (DisplayOptions.Short) {
+			this.projectWriter= new ProjectFileWriter();
+			DisplayOptions.FullNames(false);
+			string @in = PathUtil.Combine(by, Strings.Text708());
+			this.WriteItem(AppGlobals.Project.Children, @in);
+			this.WriteSupportFile(@in);
+			this.WriteBlobs(@in);
+			this.projectWriter.Create(@in);
+			this.projectWriter=null;
+		    }
+		    if (DisplayOptions.Raw) {
+			DisplayOptions.FullNames(false);
+			NodeFactory.OutputMode = 1;
+			string @is = PathUtil.Combine(by, Strings.Text99());
+			this.WriteItem(AppGlobals.Project.Children, @is);
+			this.WriteSupportFile(@is);
+		    }
+		    if (DisplayOptions.Outline) {
+			DisplayOptions.FullNames(false);
+			DisplayOptions.OptionFlag19 = true;
+			string on = PathUtil.Combine(by, Strings.Text402());
+			this.WriteItem(AppGlobals.Project.Children, on);
+			this.WriteSupportFile(on);
+			DisplayOptions.OptionFlag19 = false;
+		    }
+		    if (DisplayOptions.Assembler) {
+			DisplayOptions.FullNames(false);
+			NodeFactory.OutputMode = 2;
+			string @or = PathUtil.Combine(by, Strings.Text210());
+			this.WriteItem(AppGlobals.Project.Children, @or);
+		    }
+		} finally {
+		    // The saved setting, the output mode and the outline flag are put back even when a mode
+		    // throws.
+		    DisplayOptions.FullNames(@do);
+		    NodeFactory.OutputMode = 0;
 		    DisplayOptions.OptionFlag19 = false;
 		}
-		if (DisplayOptions.Assembler) {
-		    DisplayOptions.FullNames(false);
-		    NodeFactory.OutputMode = 2;
-		    string @or = PathUtil.Combine(by, Strings.Text210());
-		    this.WriteItem(AppGlobals.Project.Children, @or);
-		}
-		// The saved setting and output mode are restored only on success. If an exception is
-		// thrown they keep whatever the last mode set.
-		DisplayOptions.FullNames(@do);
-		NodeFactory.OutputMode = 0;
 	    } catch (System.Exception @add) {
 		System.Windows.Forms.MessageBox.Show(@add.Message, Strings.Text668(), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
 	    }
