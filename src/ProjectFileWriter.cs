@@ -104,6 +104,8 @@ internal class ProjectFileWriter
 		reader.XmlResolver = null;
 		XmlDocument document = new XmlDocument();
 		document.Load(reader);
+		// Closing the reader closes the resource stream too.
+		reader.Close();
 		return document;
 	}
 	private void SetAttribute(XmlNode node, string name, string value)
