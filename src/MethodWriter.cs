@@ -73,11 +73,11 @@ internal class MethodWriter
 
         #region --- write flags ---
 
-        // Entries with flag 2097152 write only a short declaration and return early.
-        // LabelScope.Begin is never called on this path, yet every caller still calls
-        // LabelScope.End.
+        // Entries with flag 2097152 write only a short declaration and return early. The label
+        // scope opens here too, as every caller closes it with LabelScope.End.
         if (entry.HasFlag2097152())
         {
+            LabelScope.Begin( writer , entry );
             writer._1( SyntaxTokens.SyntaxToken21 );
             writer._1( new ClassNameSegment(item.Parent) );
             writer._1( KnownNames.AssemblyName );
