@@ -1640,11 +1640,18 @@ internal partial class ModuleRewriter {
         this.defTypes = new System.Type[records.TypeDefs.entries.Count];
         bool flag = DisplayOptions.FullNames();
         DisplayOptions.FullNames(true);
-        this.LoadAssemblies();
-        this.ResolveRefTypes();
-        this.ResolveStaticMemberRefs();
-        this.ResolveOverrides();
-        DisplayOptions.FullNames(flag);
+        try
+        {
+            this.LoadAssemblies();
+            this.ResolveRefTypes();
+            this.ResolveStaticMemberRefs();
+            this.ResolveOverrides();
+        }
+        finally
+        {
+            // The full-name setting is put back even when a step throws.
+            DisplayOptions.FullNames(flag);
+        }
         this.references = null;
         this.loadedAssembly = null;
         this.helperAssembly = null;
@@ -1660,7 +1667,16 @@ internal partial class ModuleRewriter {
         System.IO.Directory.SetCurrentDirectory(directoryName);
         try
         {
-            this.loadedAssembly = System.Reflection.Assembly.LoadFrom(module.filePath);
+            // A module the running process cannot load (a reference assembly, another runtime's)
+            // is still shown; only what reflection adds about its own types is left out.
+            try
+            {
+                this.loadedAssembly = System.Reflection.Assembly.LoadFrom(module.filePath);
+            }
+            catch
+            {
+                this.loadedAssembly = null;
+            }
             System.Collections.ArrayList rows = records.AssemblyRefs.entries;
             this.references = new System.Reflection.Assembly[rows.Count];
             for (int i = 1; i < rows.Count; i++)

@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Reflection.Emit;
@@ -108,6 +109,38 @@ public class ClassViewTests
         Assert.Contains(Join(Keywords._93, Keywords.Void, sep, "Reset", open, Keywords.Int, SyntaxTokens.SyntaxToken08, SyntaxTokens.SyntaxToken09, sep, "values", close), text);
         Assert.Contains(Join(Keywords._93, Keywords._112, Keywords.Int, sep, "Clamp", open, Keywords.Int, sep, "value", comma, Keywords.Int, sep, "limit", close), text);
         Assert.Contains(Join(Keywords._93, Keywords._116, "Part"), text);
+    }
+
+    [Fact]
+    public void ReferenceAssemblyIsShownWithShortNames()
+    {
+        App.Start();
+        DisplayOptions.FullNames(false);
+        // A reference assembly: its metadata reads as any other, but the runtime refuses to load it
+        // for running.
+        string folder = Path.Combine(Path.GetTempPath(), "Refs" + Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(folder);
+        AssemblyName name = new AssemblyName("Refs" + Guid.NewGuid().ToString("N"));
+        AssemblyBuilder assembly = AppDomain.CurrentDomain.DefineDynamicAssembly(name, AssemblyBuilderAccess.Save, folder);
+        assembly.SetCustomAttribute(new CustomAttributeBuilder(typeof(System.Runtime.CompilerServices.ReferenceAssemblyAttribute).GetConstructor(Type.EmptyTypes), new object[0]));
+        TypeBuilder type = assembly.DefineDynamicModule(name.Name, name.Name + ".dll").DefineType("Refs.Shape", TypeAttributes.Public);
+        ILGenerator il = type.DefineMethod("Copy", MethodAttributes.Public, type, Type.EmptyTypes).GetILGenerator();
+        il.Emit(OpCodes.Ldnull);
+        il.Emit(OpCodes.Throw);
+        type.CreateType();
+        assembly.Save(name.Name + ".dll");
+        string path = Path.Combine(folder, name.Name + ".dll");
+
+        // Read once directly, so that a load failure fails the test instead of waiting on the
+        // loader's message box.
+        Assert.NotNull(ModuleContext2._3(path));
+        Assert.False(DisplayOptions.FullNames());
+        Assert.True(TreeLoader.Open(path));
+        ModuleContext2 module = (ModuleContext2)AppGlobals.ActiveView;
+        string text = RunView(4, 0, Child(Child(module, "Refs"), "Shape"), "Shape");
+        Assert.Contains(Join(Keywords._93, "Shape", KnownNames.NoneValue, "Copy"), text);
+        TreeNavigator2.treeView.Nodes.Remove(module.GuiNode);
+        CommandHub.Remove(module);
     }
 
     [Fact]
