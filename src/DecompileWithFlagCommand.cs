@@ -1,6 +1,5 @@
 /// <summary>
-/// Compiles the selection with OptionFlag19 set only for this call. If Compile throws, the flag
-/// stays set.
+/// Compiles the selection with OptionFlag19 set only for this call, even if Compile throws.
 /// </summary>
 internal class DecompileWithFlagCommand : LoadedStateGuard
 {
@@ -11,9 +10,15 @@ internal class DecompileWithFlagCommand : LoadedStateGuard
     if (selected.IsPersistent)
     {
       DisplayOptions.OptionFlag19 = true;
-      CodeWriter txt = MethodCompiler.Compile(selected, true);
-      CommandHub.AddNodeWithFlags(txt, selected, MethodCompiler.root.Name, Mode.ClassTile, Options.Listing);
-      DisplayOptions.OptionFlag19 = false;
+      try
+      {
+        CodeWriter txt = MethodCompiler.Compile(selected, true);
+        CommandHub.AddNodeWithFlags(txt, selected, MethodCompiler.root.Name, Mode.ClassTile, Options.Listing);
+      }
+      finally
+      {
+        DisplayOptions.OptionFlag19 = false;
+      }
     }
   }
 }
