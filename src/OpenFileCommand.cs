@@ -15,13 +15,14 @@ internal class OpenFileCommand : ProtectedCommand
         if (dialog.ShowDialog((DialogOptions)1) == DialogResult.OK)
             try
             {
-                // If SaveAs throws, the reset below is skipped.
+                // If SaveAs throws, the catch below does the reset.
                 DisplayOptions.OptionFlag20 = true;
                 AppGlobals.Project.SaveAs(dialog.FullPath());
                 DisplayOptions.OptionFlag20 = false;
             }
             catch (Exception ex)
             {
+                DisplayOptions.OptionFlag20 = false;
                 MessageBox.Show(ex.Message, Strings._404(), MessageBoxButtons.OK,
                     MessageBoxIcon.Hand);
             }
