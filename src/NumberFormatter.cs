@@ -5,8 +5,9 @@ internal class NumberFormatter {
     private static System.Text.StringBuilder buffer = new System.Text.StringBuilder();
 
     /// <summary>
-    /// Forces a '.' decimal point whatever the current culture, and adds ".0" to whole numbers so
-    /// the text reads as a floating literal. Example: 3 becomes "3.0" and "2,5" becomes "2.5".
+    /// Forces a '.' decimal point whatever the current culture, and adds ".0" to whole numbers
+    /// without an exponent so the text reads as a floating literal. Example: 3 becomes "3.0", "2,5"
+    /// becomes "2.5" and "1E-10" stays as it is.
     /// </summary>
     internal static string FormatFloat(float value) {
         bool hasPoint = false;
@@ -17,7 +18,7 @@ internal class NumberFormatter {
                 buffer[i] = '.';
                 hasPoint = true;
             }
-            if (buffer[i] == '.')
+            if (buffer[i] == '.' || buffer[i] == 'E')
                 hasPoint = true;
         }
         if (!hasPoint)
@@ -34,7 +35,7 @@ internal class NumberFormatter {
                 buffer[i] = '.';
                 hasPoint = true;
             }
-            if (buffer[i] == '.')
+            if (buffer[i] == '.' || buffer[i] == 'E')
                 hasPoint = true;
         }
         if (!hasPoint)

@@ -74,6 +74,17 @@ namespace DecompileInput
         {
             return Array.Empty<int>().Length;
         }
+
+        // Constants that print in exponent form.
+        public static double Tiny()
+        {
+            return 1e-10;
+        }
+
+        public static float Huge()
+        {
+            return 1e20f;
+        }
     }
 }
 
@@ -165,5 +176,13 @@ public class DecompileTests
         // The listing names each instruction: ldlen (Owner 141) follows the call.
         InOrder(text, BranchBase.FormatLabel((Owner)41), BranchBase.FormatLabel((Owner)141), BranchBase.FormatLabel((Owner)43));
         Assert.DoesNotContain(Keywords.Return.ToString(), text);
+    }
+
+    [Fact]
+    public void ConstantsInExponentFormKeepThatForm()
+    {
+        // The decompiled view writes the double, the IL listing (Alt+F6) the float as it is loaded.
+        Assert.Contains(Join(Keywords.Return, KnownNames.NoneValue, "1E-10", SyntaxTokens.SyntaxToken19), View(CommandBase.ItemCommand38, "Tiny"));
+        Assert.Matches(@" 1E\+20\r?\n", View(CommandBase.ItemCommand40, "Huge"));
     }
 }
