@@ -115,15 +115,14 @@ internal partial class IlWriter {
 		IlWriter.WriteSignature(writer, entry.Token, entry.Value, 0);
 	}
 	/// <summary>
-	/// Parses a signature blob into the shared items buffer, then writes the last slot first,
-	/// followed by the others in order.
+	/// Parses a signature blob (a kept raw signature or a type spec) into the shared items buffer,
+	/// then writes the last slot first, followed by the others in order.
 	/// </summary>
-	private static void WriteBlob(CodeWriter writer, int index) {
-		ByteBlobTable.ByteBlobEntry entry = ResourceTable.LabelsTable.entries[index] as ByteBlobTable.ByteBlobEntry;
-		IlWriter.reader.Buffer = entry.Data;
+	private static void WriteBlob(CodeWriter writer, byte[] data) {
+		IlWriter.reader.Buffer = data;
 		IlWriter.items.Reset();
-		// Only the leading kinds 20 and 29 are parsed; any other kind leaves the buffer empty, so
-		// last is -1.
+		// Only the leading kinds 20 and 29 are parsed; any other kind (a type spec of a generic
+		// instance, for one) leaves the buffer empty, so last is -1 and no type is written.
 		byte kind = IlWriter.reader.ReadByte();
 		if (kind == 20) {
 			IlWriter.ReadArray();
@@ -132,7 +131,9 @@ internal partial class IlWriter {
 			IlWriter.ReadSzArray();
 		}
 		int last = IlWriter.items.GetCount() - 1;
-		writer.WriteItems(IlWriter.items.GetItem(last));
+		if (last >= 0) {
+			writer.WriteItems(IlWriter.items.GetItem(last));
+		}
 		for (int i = 0; i < last; i++) {
 			writer.WriteItems(IlWriter.items.GetItem(i));
 		}
@@ -450,8 +451,10 @@ internal partial class IlWriter {
 			writer.Write(KeywordTokens2.KeywordText);
 			return;
 		case Token.SpecType:
+			IlWriter.WriteBlob(writer, (ResourceTable.MethodsTable.entries[index] as ByteRecordStore.ByteRecord).Bytes);
+			return;
 		case Token.RawSignature:
-			IlWriter.WriteBlob(writer, index);
+			IlWriter.WriteBlob(writer, (ResourceTable.LabelsTable.entries[index] as ByteBlobTable.ByteBlobEntry).Data);
 			return;
 		case Token.Kind29:
 			IlWriter.WriteNativeInt(writer, trailing);

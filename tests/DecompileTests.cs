@@ -75,6 +75,12 @@ namespace DecompileInput
             return Array.Empty<int>().Length;
         }
 
+        // Types named by a type specification: a generic instance and an array of two dimensions.
+        public static Type[] Specs()
+        {
+            return new Type[] { typeof(System.Collections.Generic.List<int>), typeof(int[,]) };
+        }
+
         // Constants that print in exponent form.
         public static double Tiny()
         {
@@ -176,6 +182,14 @@ public class DecompileTests
         // The listing names each instruction: ldlen (Owner 141) follows the call.
         InOrder(text, BranchBase.FormatLabel((Owner)41), BranchBase.FormatLabel((Owner)141), BranchBase.FormatLabel((Owner)43));
         Assert.DoesNotContain(Keywords.Return.ToString(), text);
+    }
+
+    [Fact]
+    public void TypesNamedByATypeSpecificationAreWrittenFromIt()
+    {
+        // The generic instance is not parsed and writes no name; the array is written as it is.
+        string text = View(CommandBase.ItemCommand38, "Specs");
+        InOrder(text, "GetTypeFromHandle", "GetTypeFromHandle", Join(Keywords.Int, SyntaxTokens.SyntaxToken08, SyntaxTokens.SyntaxToken14, SyntaxTokens.SyntaxToken09));
     }
 
     [Fact]
