@@ -1,6 +1,6 @@
 /// <summary>
 /// Gives each pending node its position as its stamp and copies it into Items, so Items[n].stamp
-/// equals n.
+/// equals n (stamps are 16 bits, so past 65535 they start again at 0).
 /// </summary>
 class IndexAssigner
 {
@@ -8,12 +8,10 @@ class IndexAssigner
     {
         System.Collections.ArrayList pending = CacheRegistry.Pending;
         CacheRegistry.Items = new CodeNode[pending.Count];
-        // The counter is a ushort, so more than 65535 pending nodes would wrap it and the loop
-        // would never end.
-        for (ushort index = 0; index < pending.Count; index++)
+        for (int index = 0; index < pending.Count; index++)
         {
             CodeNode node = pending[index] as CodeNode;
-            node.stamp = index;
+            node.stamp = (ushort)index;
             CacheRegistry.Items[index] = node;
         }
     }

@@ -193,6 +193,22 @@ public class DecompileTests
     }
 
     [Fact]
+    public void AMethodOfMoreThan65535StatementsHasEachStatementInItsPlace()
+    {
+        // The statements of one method, as the builder leaves them, are given their places before
+        // the passes run.
+        CacheRegistry.Reset();
+        for (int i = 0; i <= 65536; i++)
+            CacheRegistry.Pending.Add(new ListNode());
+        System.Threading.Thread worker = new System.Threading.Thread(IndexAssigner.AssignIndices);
+        worker.IsBackground = true;
+        worker.Start();
+        Assert.True(worker.Join(TimeSpan.FromSeconds(30)));
+        Assert.Same(CacheRegistry.Pending[65536], CacheRegistry.Items[65536]);
+        CacheRegistry.Reset();
+    }
+
+    [Fact]
     public void ConstantsInExponentFormKeepThatForm()
     {
         // The decompiled view writes the double, the IL listing (Alt+F6) the float as it is loaded.
