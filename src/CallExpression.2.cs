@@ -102,15 +102,15 @@ internal partial class CallAssignment : CodeNode
 	}
 
 	/// <summary>
-	/// Each argument is rebound to its position in the signature from Id. Arguments must be
-	/// non-null here.
+	/// Each argument is rebound to its position in the signature from Id. A null list (as read back
+	/// for a node written without one) is left as it is.
 	/// </summary>
 	internal override CodeNode Normalize()
 	{
 		int signature = DecodeState.GetSignatureIndex(Id);
 		BlockKind kind = DecodeState.CurrentKind;
 
-		for (int i = 0; i < Arguments.Length; i++)
+		for (int i = 0; Arguments != null && i < Arguments.Length; i++)
 		{
 			DataType arg = Arguments[i].Rebind(DecodeState.GetArgumentType(kind, signature, i));
 			arg = DecodeState.Simplify(arg);

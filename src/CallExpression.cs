@@ -74,7 +74,7 @@ class CallExpression : DataType
 	{
 		// A call whose token equals the session's FinalSeed and that has exactly one argument is
 		// rewritten as a normalized PairNode of owner and argument.
-		if (Token == AppGlobals.Session.FinalSeed && Arguments.Length == 1)
+		if (Token == AppGlobals.Session.FinalSeed && Arguments != null && Arguments.Length == 1)
 		{
 			PairNode ctor = new PairNode(Owner, Arguments[0]); return ctor.Normalize();
 		}
