@@ -41,9 +41,9 @@ internal class MemberNameCache
         currentNames = owner.Attributes;
         return;
       }
-      // Only read-only definitions gather names from their children. Any other definition gets an
-      // empty table.
-      if (parent.IsReadOnly)
+      // Read-only and selectable definitions gather names from their children, as in EnsureNames.
+      // Any other definition gets an empty table.
+      if (parent.IsReadOnly || parent.IsSelectable)
         currentNames = BuildNameTable(parent.Children);
       else
         currentNames = new Hashtable ();
