@@ -395,6 +395,7 @@ internal class KeyboardHandler
     {
         view.FirstColumn = view.CaretColumn = 0;
         view.FirstRow = view.CaretRow = 0;
+        verticalScroll.Value = horizontalScroll.Value = 0;
         owner.InvalidateAll();
         caret.PlaceAtCaret();
     }
@@ -405,6 +406,10 @@ internal class KeyboardHandler
         // Shows the last full page, or starts at row 0 when every line fits.
         view.FirstRow = view.LineCount > view.VisibleRows ? view.LineCount - view.VisibleRows : 0;
         view.CaretRow = view.LineCount - 1;
+        horizontalScroll.Value = 0;
+        // Before the first layout (no visible rows) the bar has no range: that layout sets it.
+        if (view.VisibleRows > 0)
+            verticalScroll.Value = view.FirstRow;
         owner.InvalidateAll();
         caret.PlaceAtCaret();
     }

@@ -188,22 +188,35 @@ public class CodeViewTests
         Pump(20);
     }
 
+    /// <summary>
+    /// Gives the main window that size, out of any maximized state, and lets the view lay itself
+    /// out; returns what puts the window back.
+    /// </summary>
+    static Action ResizeWindow(int width, int height)
+    {
+        Form form = Resources2.MainForm;
+        FormWindowState state = form.WindowState;
+        System.Drawing.Size size = form.Size;
+        form.WindowState = FormWindowState.Normal;
+        form.Size = new System.Drawing.Size(width, height);
+        Pump(50);
+        return delegate
+        {
+            form.Size = size;
+            form.WindowState = state;
+        };
+    }
+
     [Fact]
     public void SelectAllCopyAndSaveGiveTheTextTheViewShows()
     {
         GridView view;
         OpenSampleClass(out view);
-        Form form = Resources2.MainForm;
-        FormWindowState state = form.WindowState;
-        System.Drawing.Size size = form.Size;
-        form.WindowState = FormWindowState.Normal;
         // A resized page lays itself out anew: small, it needs both scroll bars; then wide enough
         // for every line, it hides the horizontal one.
-        form.Size = new System.Drawing.Size(500, 300);
-        Pump(50);
+        Action restore = ResizeWindow(500, 300);
         Assert.True(view.HorizontalScroll.Visible);
-        form.Size = new System.Drawing.Size(2400, 700);
-        Pump(50);
+        ResizeWindow(2400, 700);
         Assert.False(view.HorizontalScroll.Visible);
         string shown = ShownText(view);
         Assert.True(view.Model.VisibleColumns >= view.Model.MaxLineWidth);
@@ -222,8 +235,7 @@ public class CodeViewTests
             CommandHub.Tabs.SelectedView().Export(writer);
         Assert.Equal(shown, File.ReadAllText(path).Replace(Environment.NewLine, "\n"));
 
-        form.Size = size;
-        form.WindowState = state;
+        restore();
         CloseSelectedTab();
     }
 
@@ -285,6 +297,33 @@ public class CodeViewTests
         Assert.Empty(Answer("step", delegate { CommandBase.ItemCommand43.Invoke(); }));
         TextPosition[] other = view.SelectionTracker.GetRange();
         Assert.Equal("step", lines[other[0].Row].Substring(other[0].Column, other[1].Column - other[0].Column));
+        CloseSelectedTab();
+    }
+
+    /// <summary>
+    /// Ctrl+End and Ctrl+Home, each followed by a wheel notch handled before the next paint, as
+    /// when both wait in the queue: the wheel scrolls from where the key moved the view.
+    /// </summary>
+    [Fact]
+    public void TheWheelAfterCtrlEndOrCtrlHomeScrollsFromThere()
+    {
+        GridView view;
+        OpenSampleClass(out view);
+        Action restore = ResizeWindow(500, 300);
+        int lines = SystemInformation.MouseWheelScrollLines;
+        int last = view.Model.LineCount - view.Model.VisibleRows;
+        Assert.True(last > lines);
+
+        Key(view, Keys.ControlKey);
+        Key(view, Keys.End);
+        view.MouseHandler.HandleMouseWheel(new MouseEventArgs(MouseButtons.None, 0, 0, 0, 120));
+        Assert.Equal(last - lines, view.Model.FirstRow);
+        Key(view, Keys.Home);
+        view.MouseHandler.HandleMouseWheel(new MouseEventArgs(MouseButtons.None, 0, 0, 0, -120));
+        view.KeyboardHandler.HandleKeyUp(Keys.ControlKey);
+        Assert.Equal(lines, view.Model.FirstRow);
+
+        restore();
         CloseSelectedTab();
     }
 
