@@ -39,6 +39,8 @@ partial class VersionMenuBuilder
     private void OnFirstLibrary(object sender, System.EventArgs e)
     {
         EnsureBasePath();
+        if (basePath == null)
+            return;
         // LoadingLibrary is set to 1, 2 or 3 only while the open runs and is put back to 0
         // afterwards.
         LoadingLibrary = 1;
@@ -48,6 +50,8 @@ partial class VersionMenuBuilder
     private void OnSecondLibrary(object sender, System.EventArgs e)
     {
         EnsureBasePath();
+        if (basePath == null)
+            return;
         LoadingLibrary = 2;
         TreeLoader.Open(basePath + Strings.SecondLibraryName() + Strings.LibraryExtension());
         LoadingLibrary = 0;
@@ -55,6 +59,8 @@ partial class VersionMenuBuilder
     private void OnThirdLibrary(object sender, System.EventArgs e)
     {
         EnsureBasePath();
+        if (basePath == null)
+            return;
         LoadingLibrary = 3;
         TreeLoader.Open(basePath + Strings.ThirdLibraryName() + Strings.LibraryExtension());
         LoadingLibrary = 0;
@@ -78,6 +84,9 @@ partial class VersionMenuBuilder
             // The dialog lists sortedNames, so the chosen name is looked up in versionNames to
             // find its matching entry in directories.
             int selected = GlobalForms.ListWindow.listBox.SelectedIndex;
+            // Closed with nothing chosen (or nothing to choose): basePath stays unset.
+            if (selected < 0)
+                return;
             string name = (string)sortedNames[selected];
             // If no name matches, this falls back to the first directory.
             int found = 0;

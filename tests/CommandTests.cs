@@ -171,6 +171,41 @@ public class CommandTests
         App.CloseView();
     }
 
+    [Fact]
+    public void TheVersionChooserClosedWithNothingChosenOpensNothing()
+    {
+        App.Start();
+        int modules = TreeNavigator2.treeView.Nodes.Count;
+        DisSharp.ListForm chooser = GlobalForms.ListWindow;
+        int shown = 0;
+        // The user's part: no version is chosen (here none is listed) and the chooser is closed.
+        System.EventHandler user = delegate
+        {
+            if (!chooser.Visible)
+                return;
+            shown++;
+            chooser.BeginInvoke((MethodInvoker)delegate
+            {
+                chooser.listBox.SelectedIndex = -1;
+                chooser.DialogResult = DialogResult.OK;
+            });
+        };
+        chooser.VisibleChanged += user;
+        try
+        {
+            // File › framework libraries › first library, twice: the chooser comes back.
+            MenuEntry library = (MenuEntry)Toolbar.SubMenu1.MenuCommands[0];
+            library.Item.PerformClick();
+            library.Item.PerformClick();
+            Assert.Equal(2, shown);
+            Assert.Equal(modules, TreeNavigator2.treeView.Nodes.Count);
+        }
+        finally
+        {
+            chooser.VisibleChanged -= user;
+        }
+    }
+
     /// <summary>
     /// Hands a key-down to the control as the message loop does: the message filters first, then
     /// the control's own key processing.
