@@ -35,8 +35,8 @@ internal class BorderedPanel : Control
 	{
 		base.OnResize(x);
 		// Insets the tree two pixels on every side so the drawn border stays visible.
-		tree.Left = base.Left + 2;
-		tree.Top = base.Top + 2;
+		tree.Left = 2;
+		tree.Top = 2;
 		tree.Width = base.Width - 4;
 		tree.Height = base.Height - 4;
 		Invalidate();

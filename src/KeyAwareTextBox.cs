@@ -42,12 +42,12 @@ internal class KeyAwareTextBox : TextBox
 		{
 			if (checked((int)(long)x.WParam) == 13)
 			{
-				enterPressed.Invoke(this, Keys.Enter);
+				enterPressed?.Invoke(this, Keys.Enter);
 				return true;
 			}
 			if (checked((int)(long)x.WParam) == 27)
 			{
-				escapePressed.Invoke(this, Keys.Escape);
+				escapePressed?.Invoke(this, Keys.Escape);
 				return true;
 			}
 		}
