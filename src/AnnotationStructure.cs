@@ -215,8 +215,7 @@ internal class GridView : Control
     }
 
     /// <summary>
-    /// When a key is handled this returns early without calling LeaveContext, so the context stays
-    /// switched.
+    /// A key the keyboard handler takes stops here; any other goes on to the usual handling.
     /// </summary>
     public override bool PreProcessMessage(ref Message msg)
     {
@@ -224,12 +223,18 @@ internal class GridView : Control
         if (msg.Msg == WM_KEYDOWN)
         {
             if (KeyboardHandler.HandleKeyDown((Keys)(int)msg.WParam))
+            {
+                LeaveContext();
                 return true;
+            }
         }
         else if (msg.Msg == WM_KEYUP)
         {
             if (KeyboardHandler.HandleKeyUp((Keys)(int)msg.WParam))
+            {
+                LeaveContext();
                 return true;
+            }
         }
         LeaveContext();
         return base.PreProcessMessage(ref msg);

@@ -53,7 +53,8 @@ internal class CaretController
 	{
 		if (!caretCreated)
 		{
-			metrics.MeasureFont(grid.CreateGraphics());
+			using (System.Drawing.Graphics graphics = grid.CreateGraphics())
+				metrics.MeasureFont(graphics);
 			// Width is one character and height 2 pixels, giving an underline caret.
 			caretCreated = CreateCaret(handle, 0, (int)Math.Round((double)layout.charWidth), 2);
 			ShowNative();

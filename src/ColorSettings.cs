@@ -182,6 +182,7 @@ internal class ColorSettings
                      SetColor(c, Color.FromKnownColor((KnownColor) knonClrVal));
             }
         }
+        hkey.Close();
     }
 
     /// <summary>
@@ -211,5 +212,6 @@ internal class ColorSettings
               
 
         }
+        hkey.Close();
     }
 }

@@ -80,7 +80,7 @@ internal class DecompileQueue
         }
         if (showProgress)
         {
-          pf.Hide ();
+          pf.Close ();
           pf = null;
           Application.DoEvents ();
         }

@@ -5,8 +5,10 @@ class OpenHelpAction : AlwaysEnabledCommand
 {
     internal override void Execute(object parameter)
     {
-        System.Diagnostics.Process process = new System.Diagnostics.Process();
-        process.StartInfo.FileName = Strings.HelpFileName();
-        process.Start();
+        using (System.Diagnostics.Process process = new System.Diagnostics.Process())
+        {
+            process.StartInfo.FileName = Strings.HelpFileName();
+            process.Start();
+        }
     }
 }

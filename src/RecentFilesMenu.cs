@@ -72,6 +72,7 @@ partial class RecentFilesMenu
             }
             projects.Add(new RecentItem(path, _49.Project));
         }
+        key.Close();
     }
 
     internal void Save(Microsoft.Win32.RegistryKey root)
@@ -97,6 +98,7 @@ partial class RecentFilesMenu
             RecentItem item = projects[i - 1] as RecentItem;
             key.SetValue(projectValuePrefix + i.ToString(), item.Path);
         }
+        key.Close();
     }
 
     private void AddMenuItem(MenuEntry menu, int number, RecentItem item)

@@ -17,8 +17,8 @@ internal class ResourceLoader {
 	/// Loads the icon, then builds a second icon at the requested size from it.
 	/// </summary>
 	public static System.Drawing.Icon LoadIconSized(System.Type type, string name, System.Drawing.Size size) {
-		System.Drawing.Icon icon = ResourceLoader.LoadIcon(type, name);
-		return new System.Drawing.Icon(icon, size);
+		using (System.Drawing.Icon icon = ResourceLoader.LoadIcon(type, name))
+			return new System.Drawing.Icon(icon, size);
 	}
 	public static System.Drawing.Bitmap LoadBitmap(System.Type type, string name) {
 		return ResourceLoader.LoadBitmapCore(type, name, false, new System.Drawing.Point(0, 0));

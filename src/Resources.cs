@@ -8,9 +8,9 @@ internal class Resources {
         System.Reflection.Assembly assembly = System.Reflection.Assembly.GetAssembly(System.Type.GetType(typeName));
         // GetManifestResourceStream returns null for an unknown name, and the call then fails.
         System.IO.Stream stream = assembly.GetManifestResourceStream(name);
-        InputStream input = new InputStream(stream);
-        // Reads the whole resource in a single call sized by the stream length.
-        return input.ReadBytes((int)stream.Length);
+        using (InputStream input = new InputStream(stream))
+            // Reads the whole resource in a single call sized by the stream length.
+            return input.ReadBytes((int)stream.Length);
     }
     internal static System.IO.Stream OpenStream(string name) {
         System.Reflection.Assembly assembly = System.Reflection.Assembly.GetAssembly(System.Type.GetType(typeName));

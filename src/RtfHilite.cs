@@ -79,6 +79,8 @@ class RtfHilite {
 	lastColor= -1;
     }
     public override string ToString() {
+	// Built on a copy, so the text appended so far stays as it is for the next call
+	System.Text.StringBuilder output = new System.Text.StringBuilder(this.output.ToString());
 	// Build useful header
 	if (formatLine!=null) {
 	    // Drops the last 4 characters of the captured format line before reusing it as the

@@ -6,8 +6,10 @@ internal class StartProcessCommand : AlwaysEnabledCommand
     /// </summary>
     internal override void Execute(object x)
     {
-        System.Diagnostics.Process y = new System.Diagnostics.Process();
-        y.StartInfo.FileName = Strings._805();
-        y.Start();
+        using (System.Diagnostics.Process y = new System.Diagnostics.Process())
+        {
+            y.StartInfo.FileName = Strings._805();
+            y.Start();
+        }
     }
 }

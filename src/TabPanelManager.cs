@@ -159,7 +159,7 @@ internal class TabPanelManager
       if (tp == tpg)
       {
         tabControl.SelectedIndex = index;
-        return;
+        break;
       }
       index ++;
     }
