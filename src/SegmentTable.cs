@@ -5,11 +5,12 @@
 internal class SegmentTable {
     internal int startOffset;
     internal int Count;
-    private Segment[] segments = new Segment[20];
+    private Segment[] segments;
 
     internal SegmentTable(int offset, int count) {
         startOffset = offset;
         this.Count = count;
+        segments = new Segment[count];
     }
 
     /// <summary>

@@ -229,6 +229,13 @@ public class LoadTests
         Assert.Equal(0x210, sections.Translate(0x2010));
         Assert.Equal(0x610, sections.Translate(0x4010));
         Assert.Equal(-1, sections.Translate(0x3010));
+
+        // A file may have more than twenty sections: the second header as the twenty-first.
+        byte[] many = new byte[21 * 40];
+        Array.Copy(headers, 40, many, 20 * 40, 40);
+        sections = new SegmentTable(0, 21);
+        sections.Load(new ByteReader(many));
+        Assert.Equal(0x610, sections.Translate(0x4010));
     }
 
     [Fact]
