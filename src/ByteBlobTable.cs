@@ -21,9 +21,10 @@ class ByteBlobTable : ResourceTable
 		for( int n = 1; n < entries.Count; n++ )
 		{
 			ByteBlobTable.ByteBlobEntry entry = entries[n] as ByteBlobTable.ByteBlobEntry;
-			// Lengths are written as ushort, so data longer than 65535 bytes does not come back
-			// intact.
-			x.Write( ( ushort ) entry.Data.Length );
+			// Lengths are written as ushort; from 65535 up, 0xFFFF is followed by the length as an int.
+			x.Write( ( ushort ) System.Math.Min( entry.Data.Length, 0xFFFF ) );
+			if( entry.Data.Length >= 0xFFFF )
+				x.Write( entry.Data.Length );
 			x.Write( entry.Data );
 		}
 	}
@@ -35,6 +36,8 @@ class ByteBlobTable : ResourceTable
 		{
 			var entry = new ByteBlobTable.ByteBlobEntry();
 			int length = x.ReadUInt16();
+			if( length == 0xFFFF )
+				length = x.ReadInt32();
 			entry.Data = x.ReadBytes( length );
 			entries.Add( entry );
 		}

@@ -239,6 +239,26 @@ public class LoadTests
     }
 
     [Fact]
+    public void ProjectFileKeepsBlobsLongerThan65535Bytes()
+    {
+        // Such as the data of a large array initializer, then a blob after it.
+        byte[] large = new byte[70000];
+        large[large.Length - 1] = 7;
+        ByteBlobTable blobs = new ByteBlobTable(null);
+        blobs.Add(large);
+        blobs.Add(new byte[] { 1, 2 });
+        MemoryStream stream = new MemoryStream();
+        blobs.WriteTable(new Writer(stream));
+        stream.Position = 0;
+        ByteBlobTable read = new ByteBlobTable(null);
+        read.ReadTable(new InputStream(stream));
+
+        Assert.Equal(large, ((ByteBlobTable.ByteBlobEntry)read.entries[1]).Data);
+        Assert.Equal(new byte[] { 1, 2 }, ((ByteBlobTable.ByteBlobEntry)read.entries[2]).Data);
+        Assert.Equal(stream.Length, stream.Position);
+    }
+
+    [Fact]
     public void UserStringHeapIsReadUpToItsLastByte()
     {
         // The heap: its leading zero, then "a" (length 3 with its final byte), and nothing after;
