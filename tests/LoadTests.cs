@@ -98,6 +98,19 @@ public class LoadTests
         return path;
     }
 
+    /// <summary>
+    /// Saves a new assembly, whose one module define fills, in a folder of its own and loads it.
+    /// </summary>
+    private static TreeNavigator2.TreeNodeItem BuildAndLoad(string prefix, Action<ModuleBuilder> define)
+    {
+        string folder = Path.GetDirectoryName(WriteTemp("placeholder", new byte[0]));
+        AssemblyName name = new AssemblyName(prefix + Guid.NewGuid().ToString("N"));
+        AssemblyBuilder assembly = AppDomain.CurrentDomain.DefineDynamicAssembly(name, AssemblyBuilderAccess.Save, folder);
+        define(assembly.DefineDynamicModule(name.Name, name.Name + ".dll"));
+        assembly.Save(name.Name + ".dll");
+        return ModuleContext2._3(Path.Combine(folder, name.Name + ".dll"));
+    }
+
     [Fact]
     public void LoadShowsModuleNamespacesTypesAndMembersAndSelectionFillsStatusBar()
     {
@@ -201,18 +214,56 @@ public class LoadTests
     public void TypeWithoutNamespaceIsShownEvenWhenItIsTheOnlyOne()
     {
         App.Start();
-        string folder = Path.GetDirectoryName(WriteTemp("placeholder", new byte[0]));
-        AssemblyName name = new AssemblyName("Lone" + Guid.NewGuid().ToString("N"));
-        AssemblyBuilder assembly = AppDomain.CurrentDomain.DefineDynamicAssembly(name, AssemblyBuilderAccess.Save, folder);
-        ModuleBuilder module = assembly.DefineDynamicModule(name.Name, name.Name + ".dll");
-        TypeBuilder type = module.DefineType("Lone", TypeAttributes.Public);
-        type.DefineDefaultConstructor(MethodAttributes.Public);
-        type.CreateType();
-        assembly.Save(name.Name + ".dll");
-
-        TreeNavigator2.TreeNodeItem root = ModuleContext2._3(Path.Combine(folder, name.Name + ".dll"));
+        TreeNavigator2.TreeNodeItem root = BuildAndLoad("Lone", delegate(ModuleBuilder module)
+        {
+            TypeBuilder type = module.DefineType("Lone", TypeAttributes.Public);
+            type.DefineDefaultConstructor(MethodAttributes.Public);
+            type.CreateType();
+        });
         Assert.Single(root.Nodes);
         Assert.NotNull(Child(root.Nodes[0], "Lone"));
+    }
+
+    [Fact]
+    public void ModuleWithWideIndexesShowsItsNamesEventAndAttributes()
+    {
+        App.Start();
+        // A field name and an attribute argument of 70000 characters make the string and blob
+        // heap indexes four bytes wide, and 2048 resources the index of an attribute's owner.
+        string longName = new string('f', 70000);
+        TreeNavigator2.TreeNodeItem root = BuildAndLoad("Wide", delegate(ModuleBuilder module)
+        {
+            for (int i = 0; i < 2048; i++)
+                module.DefineManifestResource("r" + i, new MemoryStream(new byte[1]), ResourceAttributes.Public);
+            TypeBuilder type = module.DefineType("Wide.Sample", TypeAttributes.Public);
+            type.DefineField(longName, typeof(int), FieldAttributes.Public);
+            ConstructorInfo obsolete = typeof(ObsoleteAttribute).GetConstructor(new Type[] { typeof(string) });
+            type.SetCustomAttribute(new CustomAttributeBuilder(obsolete, new object[] { new string('o', 70000) }));
+            EventBuilder changed = type.DefineEvent("Changed", EventAttributes.None, typeof(EventHandler));
+            foreach (string accessor in new string[] { "add_Changed", "remove_Changed" })
+            {
+                MethodBuilder method = type.DefineMethod(accessor, MethodAttributes.Public | MethodAttributes.SpecialName, typeof(void), new Type[] { typeof(EventHandler) });
+                method.GetILGenerator().Emit(OpCodes.Ret);
+                method.SetCustomAttribute(new CustomAttributeBuilder(obsolete, new object[] { accessor }));
+                if (accessor[0] == 'a')
+                    changed.SetAddOnMethod(method);
+                else
+                    changed.SetRemoveOnMethod(method);
+            }
+            type.CreateType();
+        });
+
+        TreeNavigator2.TreeNodeItem sample = Child(Child(root, "Wide"), "Sample");
+        Assert.NotNull(Child(sample, longName));
+        Assert.Equal(2, Child(sample, "Changed").Item.Children.Count());
+        string values = "";
+        System.Collections.ArrayList attributes = ((ModuleContext2)root.Item).symbols.Section23.entries;
+        for (int i = 1; i < attributes.Count; i++)
+            values += System.Text.Encoding.UTF8.GetString(((ResourceTable2.ResourceEntry)attributes[i]).Data) + "|";
+        Assert.Equal(4, attributes.Count);
+        Assert.Contains("add_Changed\0\0|", values);
+        Assert.Contains("remove_Changed\0\0|", values);
+        Assert.Contains(new string('o', 70000) + "\0\0|", values);
     }
 
     [Fact]
