@@ -16,7 +16,8 @@ internal class SwitchTableSection : RecordBase {
 
     internal override void ReadEntries(ByteReader reader) {
         bool longMethod = Options.MethodTable.FitsIn16Bits();
-        // The association index is wide only when both referenced tables need wide indexes.
+        // The association index is narrow (true) only when both referenced tables fit in 15 bits,
+        // one bit holding the tag.
         bool longAssociation = Options.Events.FitsIn15Bits() && Options.ListTable.FitsIn15Bits();
         for (int i = 0; i < Count; i++) {
             SwitchEntry entry = new SwitchEntry();
