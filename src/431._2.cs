@@ -34,7 +34,7 @@ internal class CompositeBlock : CodeNode
     {
         // Left must be an IndexNode. Its Value, offset by dbt, selects the TagsTable entry.
         IndexNode index = Left as IndexNode;
-        AttributeTable.AttributeEntry entry = ResourceTable.TagsTable.entries[AppGlobals.Layout.Extent + index.Value] as AttributeTable.AttributeEntry;
+        AttributeTable.AttributeEntry entry = ResourceTable.AttributesTable.entries[AppGlobals.CurrentMethod.Extent + index.Value] as AttributeTable.AttributeEntry;
         _writer._2(Keywords._45);
         _writer._1(SyntaxTokens.SyntaxToken10);
 

@@ -19,9 +19,9 @@ internal class ArrayElementNode : DataType
 
     internal override void Emit(CodeWriter _writer)
     {
-        _writer._1(Keywords._76);
+        _writer._1(Keywords.NewOperator);
 
-        Flags._1(_writer, this._1, Rank);
+        Flags.WriteElementType(_writer, this._1, Rank);
 
         _writer._1(SyntaxTokens.SyntaxToken08);
 

@@ -16,7 +16,7 @@ internal class WrapperNode : CodeNode
 
 	internal override void EmitBody(CodeWriter _writer)
 	{
-		_writer._2(Keywords._121);
+		_writer._2(Keywords.Throw);
 
 		if (Inner != null)
 			Inner.Emit(_writer);

@@ -26,7 +26,7 @@ internal partial class SingleRunner
             System.Collections.ArrayList children = node.ChildNodes;
             if (children != null)
             {
-                RunSingle(children, node is BlockNode2 ? level + 1 : level);
+                RunSingle(children, node is TryBlockNode ? level + 1 : level);
             }
         }
     }

@@ -26,7 +26,7 @@ internal class ListNode : CodeNode
 
     internal override void EmitBody(CodeWriter _writer)
     {
-        _writer.WriteLine(Keywords.Keyword33);
+        _writer.WriteLine(Keywords.Else);
         _writer.WriteLine(SyntaxTokens.SyntaxToken04);
         if (statements != null)
         {

@@ -25,7 +25,7 @@ internal class AddressExpression : DataType
 	}
 	internal override void Emit(CodeWriter writer)
 	{
-		writer._1(Keywords._76);
+		writer._1(Keywords.NewOperator);
 		SessionState._8(writer, this.Address);
 		writer._1(SyntaxTokens.SyntaxToken08);
 		this.Inner.Emit(writer);

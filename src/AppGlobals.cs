@@ -1,11 +1,11 @@
 internal class AppGlobals {
     internal static ModuleContext2 Project;
-    internal static StringTable Options;
+    internal static StringTable NamePool;
     internal static EntryTable2 Session;
-    internal static FlagHolder Workspace;
-    internal static TreeItem ActiveView;
-    internal static EntryTable.EntryRecord Layout;
-    internal static TableBuilder.MethodEntry Renderer;
+    internal static FlagHolder ChangeTracker;
+    internal static TreeItem SelectedItem;
+    internal static EntryTable.EntryRecord CurrentMethod;
+    internal static TableBuilder.MethodEntry CurrentType;
     internal static TextBuilderList CurrentLine;
     /// <summary>
     /// Caches the project's tables in statics. Commands that read Options, Session or Workspace
@@ -18,14 +18,14 @@ internal class AppGlobals {
         if (project == null) {
             return;
         }
-        Options = project.stringTable;
+        NamePool = project.stringTable;
         Session = project.options;
-        Workspace = project.changeTracker;
+        ChangeTracker = project.changeTracker;
         ResourceTable.LoadTables(project.symbols);
         CommandHub.Begin(project);
     }
     internal static void SetActiveView(TreeItem item) {
-        ActiveView = item;
+        SelectedItem = item;
         // Switching views reloads the item's project, updates the status bar, then re-evaluates
         // every command.
         SetProject(item.Scope);
@@ -33,9 +33,9 @@ internal class AppGlobals {
         CommandBase.ExecuteAll();
     }
     internal static void SetActiveEntry(EntryTable.EntryRecord entry) {
-        Layout = entry;
+        CurrentMethod = entry;
         // Renderer is the method entry that owns the selected entry.
-        Renderer = MemberNameCache.FindOwner(entry);
+        CurrentType = MemberNameCache.FindOwner(entry);
     }
     /// <summary>
     /// Selects the item's node in the tree; the tree's selection handler then makes it the active
@@ -43,7 +43,7 @@ internal class AppGlobals {
     /// </summary>
     internal static void Select(TreeItem item) {
         if (item.GuiNode != null) {
-            TreeNavigator2.treeView.SelectedNode = item.GuiNode;
+            ModuleTree.treeView.SelectedNode = item.GuiNode;
         }
     }
     public AppGlobals() {

@@ -138,7 +138,7 @@ internal partial class ArgumentReader
     Layout.FieldRow field = ResourceTable.FieldsTable.entries[(int)(token & 0xFFFFFF)] as Layout.FieldRow;
     if (array == null || token >> 24 != 0x04 || field.ConstantKind != Token.RawSignature)
       throw new _80();
-    reader = new ByteReader((ResourceTable.LabelsTable.entries[field.ConstantIndex] as ByteBlobTable.ByteBlobEntry).Data);
+    reader = new ByteReader((ResourceTable.BlobsTable.entries[field.ConstantIndex] as ByteBlobTable.ByteBlobEntry).Data);
     return ReadFields(array, field);
   }
   

@@ -11,7 +11,7 @@ internal class AssemblyNameSegment : NamedSegment
 	protected override void ApplyEdit(string x)
 	{
 		base.ApplyEdit(x);
-		ResourceTable.StringsTable.hasDefault = false;
+		ResourceTable.NamespacesTable.hasDefault = false;
 	}
 
 	protected override bool ValidateValue(string x)

@@ -22,7 +22,7 @@ internal partial class BindingRegistry
 	{
 		try
 		{
-			int num = 0;
+			int passes = 0;
 			bool flag = true;
 			do
 			{
@@ -34,9 +34,9 @@ internal partial class BindingRegistry
 				{
 					flag = false;
 				}
-				num++;
+				passes++;
 			}
-			while (flag && num < 125);
+			while (flag && passes < 125);
 		}
 		catch
 		{
@@ -44,10 +44,10 @@ internal partial class BindingRegistry
 			StartupRunner.keepFlags = true;
 		}
 	}
-	private static void Begin(ArrayList x)
+	private static void Begin(ArrayList list)
 	{
 		BindingRegistry.scopes.Clear();
-		BindingRegistry.nodes = x;
+		BindingRegistry.nodes = list;
 		BindingRegistry.finished = false;
 		// Minus one marks that no node has been visited yet.
 		BindingRegistry.current = -1;
@@ -56,18 +56,18 @@ internal partial class BindingRegistry
 	/// Groups pairs by depth: a value goes into the first scope with a matching depth, otherwise a
 	/// new scope starts with it.
 	/// </summary>
-	private static void AddScope(int x, int y)
+	private static void AddScope(int index, int value)
 	{
 		for (int i = 0; i < BindingRegistry.scopes.Count; i++)
 		{
 			ScopeInfo scope = BindingRegistry.scopes[i] as ScopeInfo;
-			if (scope.Depth == x)
+			if (scope.Depth == index)
 			{
-				scope.Bits2.Add(y);
+				scope.Bits2.Add(value);
 				return;
 			}
 		}
-		BindingRegistry.scopes.Add(new ScopeInfo(x, y));
+		BindingRegistry.scopes.Add(new ScopeInfo(index, value));
 	}
 	private static void CollectScopes()
 	{
@@ -81,9 +81,9 @@ internal partial class BindingRegistry
 		BindingRegistry.PruneAll();
 		BindingRegistry.Apply();
 	}
-	private static bool HasOwner(ScopeInfo x)
+	private static bool HasOwner(ScopeInfo scope)
 	{
-		object obj = x.Owner;
+		object obj = scope.Owner;
 		if (obj == null)
 		{
 			return false;
@@ -97,20 +97,20 @@ internal partial class BindingRegistry
 		}
 		return false;
 	}
-	private static bool Contains(object x)
+	private static bool Contains(object node)
 	{
 		for (int i = 0; i < BindingRegistry.nodes.Count; i++)
 		{
-			if (BindingRegistry.nodes[i] == x)
+			if (BindingRegistry.nodes[i] == node)
 			{
 				return true;
 			}
 		}
 		return false;
 	}
-	private static void PruneChildren(ScopeInfo x)
+	private static void PruneChildren(ScopeInfo scope)
 	{
-		CodeNode node = BindingRegistry.nodes[x.Depth] as CodeNode;
+		CodeNode node = BindingRegistry.nodes[scope.Depth] as CodeNode;
 		ArrayList children = node.children;
 		if (children != null)
 		{
@@ -150,17 +150,17 @@ internal partial class BindingRegistry
 	/// where the cases jump when they break (position), and finished tells whether the default jump
 	/// leads to a section of its own rather than to that end.
 	/// </summary>
-	private static void Scan(ArrayList x)
+	private static void Scan(ArrayList list)
 	{
-		for (int i = 0; i < x.Count; i++)
+		for (int i = 0; i < list.Count; i++)
 		{
-			SequenceNode2 node = x[i] as SequenceNode2;
-			if (node != null && i + 1 < x.Count && x[i + 1] is Container2)
+			SequenceNode2 node = list[i] as SequenceNode2;
+			if (node != null && i + 1 < list.Count && list[i + 1] is Container2)
 			{
-				BindingRegistry.Begin(x);
-				for (int j = 0; j < x.Count; j++)
+				BindingRegistry.Begin(list);
+				for (int j = 0; j < list.Count; j++)
 				{
-					(x[j] as CodeNode).stamp = (ushort)j;
+					(list[j] as CodeNode).stamp = (ushort)j;
 				}
 				BindingRegistry.current = i;
 				BindingRegistry.currentNode = node;
@@ -172,7 +172,7 @@ internal partial class BindingRegistry
 					return;
 				}
 			}
-			ArrayList children = (x[i] as CodeNode).ChildNodes;
+			ArrayList children = (list[i] as CodeNode).ChildNodes;
 			if (children != null)
 			{
 				BindingRegistry.Scan(children);

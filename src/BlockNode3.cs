@@ -41,8 +41,8 @@ internal class BlockNode3 : CodeNode {
 	internal override void EmitBody(CodeWriter writer) {
 		// The tag row is found by adding Index to Constants.BaseIndex, so Index is relative to that
 		// base.
-		AttributeTable.AttributeEntry entry = ResourceTable.TagsTable.entries[Constants.BaseIndex + this.Index] as AttributeTable.AttributeEntry;
-		writer.WriteOnNewLine(Keywords.Keyword51);
+		AttributeTable.AttributeEntry entry = ResourceTable.AttributesTable.entries[Constants.BaseIndex + this.Index] as AttributeTable.AttributeEntry;
+		writer.WriteOnNewLine(Keywords.Catch);
 		writer.Write(SyntaxTokens.SyntaxToken10);
 		IlWriter.WriteSignature(writer, entry.Kind, entry.Offset, (int)entry.Level);
 		writer.Write(new ItemNameSegment(Constants.BaseIndex + this.Index));

@@ -36,9 +36,9 @@ internal class BlockNode4 : CodeNode
   }
   internal override void EmitBody(CodeWriter result)
   {
-    result._2(Keywords._143);
+    result._2(Keywords.While);
     result._1(SyntaxTokens.SyntaxToken10);
-    result._1(Keywords._122);
+    result._1(Keywords.True);
     result._1(SyntaxTokens.SyntaxToken12);
     result._2(SyntaxTokens.SyntaxToken04);
     // Indentation goes up for the children and comes back down before the closing token. The

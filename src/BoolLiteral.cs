@@ -23,11 +23,11 @@ internal class BoolLiteral : DataType
 	{
 		if (this.Value)
 		{
-			writer._1(Keywords._122);
+			writer._1(Keywords.True);
 		}
 		else
 		{
-			writer._1(Keywords._42);
+			writer._1(Keywords.False);
 		}
 	}
 	/// <summary>

@@ -10,13 +10,13 @@ internal class BorderedPanel : Control
 {
 	private ContextMenuTreeView tree;
 
-	internal BorderedPanel(ContextMenuTreeView x)
+	internal BorderedPanel(ContextMenuTreeView treeView)
 	{
 		InitializeStyles();
 		base.ResizeRedraw = true;
 		Dock = DockStyle.Fill;
-		tree = x;
-		base.Controls.Add(x);
+		tree = treeView;
+		base.Controls.Add(treeView);
 	}
 
 	private void InitializeStyles()
@@ -31,9 +31,9 @@ internal class BorderedPanel : Control
 		SetStyle(ControlStyles.SupportsTransparentBackColor, true);
 	}
 
-	protected override void OnResize(EventArgs x)
+	protected override void OnResize(EventArgs e)
 	{
-		base.OnResize(x);
+		base.OnResize(e);
 		// Insets the tree two pixels on every side so the drawn border stays visible.
 		tree.Left = 2;
 		tree.Top = 2;
@@ -42,20 +42,20 @@ internal class BorderedPanel : Control
 		Invalidate();
 	}
 
-	protected override void OnPaint(PaintEventArgs x)
+	protected override void OnPaint(PaintEventArgs e)
 	{
-		Graphics graphics = x.Graphics;
+		Graphics graphics = e.Graphics;
 		graphics.SmoothingMode = SmoothingMode.HighSpeed;
 		graphics.PageUnit = GraphicsUnit.Pixel;
 		ControlPaint.DrawBorder3D(graphics, base.DisplayRectangle, Border3DStyle.Sunken);
-		base.OnPaint(x);
+		base.OnPaint(e);
 	}
 
 	/// <summary>
 	/// Left empty on purpose to avoid flicker: painting is double buffered and OnPaint draws
 	/// everything.
 	/// </summary>
-	protected override void OnPaintBackground(PaintEventArgs x)
+	protected override void OnPaintBackground(PaintEventArgs e)
 	{
 	}
 }

@@ -44,8 +44,8 @@ internal partial class CallSiteType : DataType
     /// </summary>
     internal override void Emit( CodeWriter writer )
     {
-        writer._1(Keywords._76);
-        Flags._1( writer , this._1 , methodIndex );
+        writer._1(Keywords.NewOperator);
+        Flags.WriteElementType( writer , this._1 , methodIndex );
 
         writer._1( SyntaxTokens.SyntaxToken08 );
         writer._1( SyntaxTokens.SyntaxToken14 );

@@ -87,7 +87,7 @@ internal class CaretController
 		PlaceAt(view.CaretColumn, view.CaretRow);
 	}
 
-	internal void PlaceAt(int x, int y)
+	internal void PlaceAt(int column, int row)
 	{
 		try
 		{
@@ -97,15 +97,15 @@ internal class CaretController
 			}
 			if (caretCreated)
 			{
-				int num = x - view.FirstColumn;
-				int num2 = y - view.FirstRow;
+				int visibleColumn = column - view.FirstColumn;
+				int visibleRow = row - view.FirstRow;
 				// Converts cell to pixels: 5 pixels of inset minus 1, and the bottom of the row
 				// minus the caret height.
-				int x2 = layout.headerRect.Left + (int)Math.Round((double)((float)num * layout.charWidth)) + 5 - 1;
-				int y2 = layout.headerRect.Top + (num2 + 1) * layout.rowHeight - 2;
-				bool flag = SetCaretPos(x2, y2);
+				int left = layout.headerRect.Left + (int)Math.Round((double)((float)visibleColumn * layout.charWidth)) + 5 - 1;
+				int top = layout.headerRect.Top + (visibleRow + 1) * layout.rowHeight - 2;
+				bool placed = SetCaretPos(left, top);
 				// If positioning fails the caret is dropped, so the next call creates it again.
-				if (!flag)
+				if (!placed)
 				{
 					DestroyCaret();
 					caretCreated = false;

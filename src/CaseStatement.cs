@@ -40,14 +40,14 @@ internal class CaseStatement : CodeNode
 
 	internal override void EmitBody(CodeWriter writer)
 	{
-		writer.StartLine(Keywords.Keyword56);
+		writer.StartLine(Keywords.If);
 		writer.Write(SyntaxTokens.SyntaxToken10);
 		Value.Emit(writer);
 		PairType.WriteOperator(writer, PairOperator.Equal);
 		Label.Emit(writer);
 		writer.Write(SyntaxTokens.SyntaxToken12);
 		writer.Write(KnownNames.NoneValue);
-		writer.Write(Keywords.Keyword54);
+		writer.Write(Keywords.ConditionalGoto);
 		target.EmitHeader(writer);
 		writer.Write(SyntaxTokens.SyntaxToken19);
 	}

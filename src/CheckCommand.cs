@@ -1,6 +1,6 @@
 internal class CheckCommand : PermissionCommand {
     internal override void Execute(object x) {
 	// Runs the check with fixed arguments 1 and 0 and ignores the passed object.
-	ValidationHelper.Validate(1, 0);
+	ValidationHelper.ListReferences(1, 0);
     }
 }

@@ -1,6 +1,6 @@
 internal class ClassEmitter {
     internal static void Emit(PooledNameSymbol symbol, CodeWriter writer) {
-        writer._1(new ResourceName(AppGlobals.Options.GetAt(symbol.NameIndex)));
+        writer._1(new ResourceName(AppGlobals.NamePool.GetAt(symbol.NameIndex)));
         writer._1(SyntaxTokens.SyntaxToken18);
         IlWriter._1(writer, symbol.Attributes, symbol.Flags, (int)symbol.Modifier);
     }

@@ -5,6 +5,6 @@ internal class CloseLogCommand : AlwaysEnabledCommand
 {
   internal override void Execute(object x)
   {
-    Resources2.MainForm.Close();
+    AppComponents.MainForm.Close();
   }
 }

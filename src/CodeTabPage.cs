@@ -14,27 +14,27 @@ internal partial class CodeTabPage: Crownwood.Magic.Controls.TabPage
     /// <summary>
     /// What the page holds (code, class code, a control, the placeholder).
     /// </summary>
-    private        Mode       cbg;
+    private        Mode       mode;
 
     [System.Runtime.CompilerServices.SpecialName]
     internal Mode OwnerItem ()
     {
-        return cbg;
+        return mode;
     }
 
     internal CodeTabPage (
         TreeItem   item ,
-        Mode       owner  )
+        Mode       mode  )
     {
         pending = new ArrayList();
         this.item = item;
 
-        this.cbg = owner;
+        this.mode = mode;
     }
 
-    internal void AddPending(Item be)
+    internal void AddPending(Item pendingItem)
     {
-        pending.Add(be);
+        pending.Add(pendingItem);
     }
 
     /// <summary>
@@ -45,8 +45,8 @@ internal partial class CodeTabPage: Crownwood.Magic.Controls.TabPage
     {
         for (int i=0; i<pending.Count; i++)
         {
-            Item be = pending[i] as Item;
-            be.declaration.RemoveHandler( be );
+            Item pendingItem = pending[i] as Item;
+            pendingItem.ownerGroup.RemoveHandler( pendingItem );
         }
         pending.Clear();
     }

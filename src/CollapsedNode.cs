@@ -29,8 +29,8 @@ internal class CollapsedNode : CodeNode {
 	this.subNodes.Add(x);
     }
     internal override void EmitBody(CodeWriter x) {
-	x.WriteLine(Keywords.Keyword33);
-	x.Write(Keywords.Keyword56);
+	x.WriteLine(Keywords.Else);
+	x.Write(Keywords.If);
 	x.Write(SyntaxTokens.SyntaxToken10);
 	this.expression.Emit(x);
 	x.Write(SyntaxTokens.SyntaxToken12);

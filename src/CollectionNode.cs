@@ -63,7 +63,7 @@ internal partial class CollectionNode : CodeNode {
 			node.Emit(writer);
 		}
 		if (this.Mode == CollectionMode.Break) {
-			writer.StartLine(Keywords._9);
+			writer.StartLine(Keywords.Break);
 			writer.Write(SyntaxTokens.SyntaxToken19);
 		}
 		writer.IndentLevel--;

@@ -165,21 +165,21 @@ internal class ColorSettings
             string attr = (c+1).ToString();
             
             // When no stored value exists, the current ARGB is the fallback.
-            int clrVal = (int) hkey.GetValue( colorValuePrefix + attr , GetColor(c).ToArgb() );
+            int argb = (int) hkey.GetValue( colorValuePrefix + attr , GetColor(c).ToArgb() );
 
             // cant use fromknowncolor because it fails on ints outside the range (1-167)
-            int knonClrVal = (int) hkey.GetValue( knownColorPrefix + attr , 14540253 );
+            int knownColorValue = (int) hkey.GetValue( knownColorPrefix + attr , 14540253 );
 
             // A missing known-colour value leaves the current colour unchanged, even if an ARGB
             // value is stored.
-            if (knonClrVal != 14540253)
+            if (knownColorValue != 14540253)
             {
                 // Zero, or anything above 167, falls back to the stored ARGB value. The ARGB value
                 // is always written for exactly this case.
-                if (knonClrVal == 0 || knonClrVal > 167)
-                     SetColor(c, Color.FromArgb(clrVal));
+                if (knownColorValue == 0 || knownColorValue > 167)
+                     SetColor(c, Color.FromArgb(argb));
                 else
-                     SetColor(c, Color.FromKnownColor((KnownColor) knonClrVal));
+                     SetColor(c, Color.FromKnownColor((KnownColor) knownColorValue));
             }
         }
         hkey.Close();

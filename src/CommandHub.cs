@@ -9,7 +9,7 @@ internal class CommandHub {
     private static ItemFactory factory;
 
     internal static bool IsEmpty() {
-        return TreeNavigator2.treeView.Nodes.Count == 0;
+        return ModuleTree.treeView.Nodes.Count == 0;
     }
 
     internal static void ClearPending() {
@@ -61,7 +61,7 @@ internal class CommandHub {
             ArrayList items = writer.sl;
             for (int i = 0; i < items.Count; i++) {
                 Item entry = items[i] as Item;
-                entry.extra = page;
+                entry.tabPage = page;
                 page.AddPending(entry);
             }
         }
@@ -79,23 +79,23 @@ internal class CommandHub {
     /// The cache flag for AppGlobals.ActiveView makes ItemCommand33 run at most once for that item, and
     /// never while the tree is empty.
     /// </summary>
-    internal static void Commit() {
+    internal static void DecompileActiveOnce() {
         if (!IsEmpty()) {
-            if (!factory.Cache._1(AppGlobals.ActiveView, false)) {
-                CommandBase.ItemCommand33.Run();
-                factory.Cache._1(AppGlobals.ActiveView, true);
+            if (!factory.Cache.WasShown(AppGlobals.SelectedItem, false)) {
+                CommandBase.DecompileClass.Run();
+                factory.Cache.WasShown(AppGlobals.SelectedItem, true);
             }
         }
     }
 
-    internal static bool HasPending() {
+    internal static bool PromptUnsaved() {
         return Queue.PromptUnsaved();
     }
 
     /// <summary>
     /// Offers to save a changed module; true when the user cancels.
     /// </summary>
-    internal static bool Contains(ModuleContext2 context) {
+    internal static bool PromptSave(ModuleContext2 context) {
         return Queue.Confirm(context);
     }
 

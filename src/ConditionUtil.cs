@@ -11,6 +11,6 @@ internal class ConditionUtil
 	/// </summary>
 	internal static DataType Merge(DataType condition)
 	{
-		return TreeNavigator._1(condition, true);
+		return TreeNavigator.Negate(condition, true);
 	}
 }

@@ -81,7 +81,7 @@ internal class ConditionalExpression : DataType
         IntLiteral second = whenTrue as IntLiteral;
         if ((token == Token.Bool || token == Token.Condition) && first != null && second != null && first.Value + second.Value == 1 && first.Value * second.Value == 0)
         {
-            return TreeNavigator._1(condition, first.Value == 0);
+            return TreeNavigator.Negate(condition, first.Value == 0);
         }
         return this;
     }

@@ -8,16 +8,16 @@ internal class Config
 {
 	// The group kind (RangeOwner value: 0 plain, 1 try, 2 handler, 3 finally).
 	internal int Kind;
-	internal int ddq;
-	internal int ddr;
+	internal int First;
+	internal int Last;
 	// The range as IndexAssigner2 fixed it, kept when ddq/ddr move on.
 	internal int Low;
 	internal int High;
-	internal ArrayList ddt;
+	internal ArrayList SubScopes;
 	// The node built for this scope by StackTracker.
 	internal CodeNode Node;
 	// Set on scopes that are left out when the range of the parent is worked out.
-	internal bool ddv;
+	internal bool IsEmpty;
 	// The layout group the scope was made from (its kind, and a handler's catch type).
 	internal LayoutGroup Group;
 	// Sort key for ConfigSorter.
@@ -26,8 +26,8 @@ internal class Config
 	internal Config(int kind, int first, int last)
 	{
 		Kind = kind;
-		ddq = first;
-		ddr = last;
+		First = first;
+		Last = last;
 		Low = first;
 		High = last;
 		order = first;

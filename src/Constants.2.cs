@@ -54,8 +54,8 @@ internal class MouseHandler
         else if (e.Button == MouseButtons.Right)
         {
             var location = new Point(e.X, e.Y);
-            ContextMenus.SetOpenEnabled(selection.HasSelection());
-            ContextMenus.TreeMenu.TrackPopup(owner.PointToScreen(location));
+            ContextMenus.SetCopyEnabled(selection.HasSelection());
+            ContextMenus.CodeViewMenu.TrackPopup(owner.PointToScreen(location));
         }
     }
 

@@ -54,9 +54,9 @@ internal class Constants
         while (@as);
         renameCount++;
         lastIndex = x;
-        System.Collections.ArrayList by = ResourceTable.TagsTable.entries;
+        System.Collections.ArrayList by = ResourceTable.AttributesTable.entries;
         AttributeTable.AttributeEntry @do = by[BaseIndex + x] as AttributeTable.AttributeEntry;
-        AppGlobals.Options.SetAt(@do.Index, y);
+        AppGlobals.NamePool.SetAt(@do.Index, y);
         Names[x] = y;
         IsWritten[x] = true;
     }
@@ -72,9 +72,9 @@ internal class Constants
             string x = namePrefix;
             if (IsNameFree(x))
             {
-                System.Collections.ArrayList y = ResourceTable.TagsTable.entries;
+                System.Collections.ArrayList y = ResourceTable.AttributesTable.entries;
                 AttributeTable.AttributeEntry @as = y[BaseIndex + lastIndex] as AttributeTable.AttributeEntry;
-                AppGlobals.Options.SetAt(@as.Index, x);
+                AppGlobals.NamePool.SetAt(@as.Index, x);
                 Names[lastIndex] = x;
             }
         }
@@ -236,11 +236,11 @@ internal class Constants
         nameCounter = 0;
         renameCount = 0;
         lastIndex = 0;
-        System.Collections.ArrayList y = ResourceTable.TagsTable.entries;
+        System.Collections.ArrayList y = ResourceTable.AttributesTable.entries;
         for (int @as = 0; @as < EntryCount; @as++)
         {
             AttributeTable.AttributeEntry by = y[BaseIndex + @as] as AttributeTable.AttributeEntry;
-            Names[@as] = AppGlobals.Options.GetAt(by.Index);
+            Names[@as] = AppGlobals.NamePool.GetAt(by.Index);
             NameLengths[@as] = Names[@as] == null ? 0 : Names[@as].Length;
             _248 @do = null;
             for (int @if = 0; @if < pendingGroups.Count; @if++)
@@ -267,12 +267,12 @@ internal class Constants
     internal static void LoadNameTable(CodeWriter x, ByteReader y, EntryTable.EntryRecord @as)
     {
         Names = new string[@as.Weight];
-        System.Collections.ArrayList by = ResourceTable.TagsTable.entries;
+        System.Collections.ArrayList by = ResourceTable.AttributesTable.entries;
         BaseIndex = @as.Extent;
         for (int @do = 0; @do < @as.Weight; @do++)
         {
             AttributeTable.AttributeEntry @if = by[BaseIndex + @do] as AttributeTable.AttributeEntry;
-            Names[@do] = AppGlobals.Options.GetAt(@if.Index);
+            Names[@do] = AppGlobals.NamePool.GetAt(@if.Index);
         }
         int @in = y.ReadInt16();
         bool[] @is = new bool[@in];
@@ -300,7 +300,7 @@ internal class Constants
                     // dqg must be below the saved entry count, or this lookup throws.
                     if (!@is[dqg])
                     {
-                        AttributeTable.AttributeEntry dqh = ResourceTable.TagsTable.entries[BaseIndex + dqg] as AttributeTable.AttributeEntry;
+                        AttributeTable.AttributeEntry dqh = ResourceTable.AttributesTable.entries[BaseIndex + dqg] as AttributeTable.AttributeEntry;
                         // The group header comes from the first unwritten member. A group whose
                         // members are all written emits nothing.
                         if (dqd)

@@ -31,7 +31,7 @@ class Container2 : CodeNode
 
 	internal override void EmitBody(CodeWriter x)
 	{
-		x._2 (Keywords._54); inner.EmitHeader(x); x._1 (SyntaxTokens.SyntaxToken19);
+		x._2 (Keywords.Goto); inner.EmitHeader(x); x._1 (SyntaxTokens.SyntaxToken19);
 	}
 
 	internal override void SerializeBody(Writer w)

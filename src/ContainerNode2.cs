@@ -46,7 +46,7 @@ internal class ContainerNode2 : CodeNode {
 	/// child list prints an empty body.
 	/// </summary>
 	internal override void EmitBody(CodeWriter writer) {
-		writer._2((IEmitItem)Keywords._29);
+		writer._2((IEmitItem)Keywords.Do);
 		writer._2((IEmitItem)SyntaxTokens.SyntaxToken04);
 		if (this.childNodes != null) {
 			// Indent depth is raised only around the children and restored afterwards, so it stays
@@ -59,7 +59,7 @@ internal class ContainerNode2 : CodeNode {
 			writer.sj -= 1;
 		}
 		writer._2((IEmitItem)SyntaxTokens.SyntaxToken07);
-		writer._1((IEmitItem)Keywords._143);
+		writer._1((IEmitItem)Keywords.While);
 		writer._1((IEmitItem)SyntaxTokens.SyntaxToken10);
 		this.Content.Emit(writer);
 		writer._1((IEmitItem)SyntaxTokens.SyntaxToken12);

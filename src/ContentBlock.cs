@@ -10,7 +10,7 @@ internal class ContentBlock : DefinitionNode {
     }
     internal override int ImageIndex {
         get {
-            return Icons.ImageIndex5;
+            return Icons.FieldImage;
         }
     }
     internal override bool IsExpandable {

@@ -38,15 +38,15 @@ internal class ContextMenuTreeView : System.Windows.Forms.TreeView {
 			System.Windows.Forms.Control control = sender as System.Windows.Forms.Control;
 			System.Drawing.Point point = new System.Drawing.Point(e.X, e.Y);
 			// The menu is updated even when no node is under the cursor, and then receives false.
-			ContextMenus.UpdateEditorMenu(this.SelectNodeAt(point));
-			ContextMenus.EditorMenu.TrackPopup(control.PointToScreen(point));
+			ContextMenus.UpdateTreeNodeMenu(this.SelectNodeAt(point));
+			ContextMenus.TreeNodeMenu.TrackPopup(control.PointToScreen(point));
 		}
 	}
 	/// <summary>
 	/// Selects the item under the point if it is a navigator node.
 	/// </summary>
 	private bool SelectNodeAt(System.Drawing.Point point) {
-		TreeNavigator2.TreeNodeItem node = base.GetNodeAt(point) as TreeNavigator2.TreeNodeItem;
+		ModuleTree.TreeNodeItem node = base.GetNodeAt(point) as ModuleTree.TreeNodeItem;
 		if (node == null) {
 			return false;
 		}

@@ -7,25 +7,25 @@ using Crownwood.Magic.Menus;
 /// </summary>
 internal class ContextMenus
 {
-	internal static PopupMenu EditorMenu;
+	internal static PopupMenu TreeNodeMenu;
 
-	internal static PopupMenu TreeMenu;
+	internal static PopupMenu CodeViewMenu;
 
-	private static MenuEntry openItem;
+	private static MenuEntry copyItem;
 
-	private static MenuEntry closeItem;
+	private static MenuEntry selectAllItem;
 
-	private static MenuEntry exitItem;
+	private static MenuEntry saveTextItem;
 
-	private static MenuEntry findItem;
+	private static MenuEntry decompileClassItem;
 
-	private static MenuEntry gotoItem;
+	private static MenuEntry decompileMethodItem;
 
-	private static MenuEntry helpItem;
+	private static MenuEntry methodIlListingItem;
 
-	private static MenuEntry optionsItem;
+	private static MenuEntry saveProjectItem;
 
-	private static MenuEntry aboutItem;
+	private static MenuEntry unloadItem;
 
 	/// <summary>
 	/// Constructing an instance replaces both static menus, so it should run once before any static
@@ -33,45 +33,45 @@ internal class ContextMenus
 	/// </summary>
 	internal ContextMenus()
 	{
-		TreeMenu = new PopupMenu();
-		openItem = CreateItem(Strings.OpenText(), Icons.ImageIndex38, OnOpen);
-		closeItem = CreateItem(Strings.CloseText(), OnClose);
-		exitItem = CreateItem(Strings.ExitText(), OnExit);
-		TreeMenu.MenuCommands.AddRange(new MenuEntry[]
+		CodeViewMenu = new PopupMenu();
+		copyItem = CreateItem(Strings.OpenText(), Icons.CopyImage, OnCopy);
+		selectAllItem = CreateItem(Strings.CloseText(), OnSelectAll);
+		saveTextItem = CreateItem(Strings.ExitText(), OnSaveText);
+		CodeViewMenu.MenuCommands.AddRange(new MenuEntry[]
 		{
-			openItem,
-			closeItem,
+			copyItem,
+			selectAllItem,
 			CreateSeparator(),
-			exitItem
+			saveTextItem
 		});
-		EditorMenu = new PopupMenu();
-		findItem = CreateItem(Strings.FindText(), Icons.ImageIndex2, OnFind);
-		gotoItem = CreateItem(Strings.GotoText(), Icons.ImageIndex16, OnGoto);
-		helpItem = CreateItem(Strings.HelpText(), Icons.ImageIndex37, OnHelp);
-		optionsItem = CreateItem(Strings.OptionsText(), Icons.ImageIndex58, OnOptions);
-		aboutItem = CreateItem(Strings.AboutText(), Icons.ImageIndex63, OnAbout);
-		EditorMenu.MenuCommands.AddRange(new MenuEntry[]
+		TreeNodeMenu = new PopupMenu();
+		decompileClassItem = CreateItem(Strings.FindText(), Icons.ImageIndex2, OnDecompileClass);
+		decompileMethodItem = CreateItem(Strings.GotoText(), Icons.ImageIndex16, OnDecompileMethod);
+		methodIlListingItem = CreateItem(Strings.HelpText(), Icons.ImageIndex37, OnMethodIlListing);
+		saveProjectItem = CreateItem(Strings.OptionsText(), Icons.SaveProjectImage, OnSaveProject);
+		unloadItem = CreateItem(Strings.AboutText(), Icons.CloseModuleImage, OnUnload);
+		TreeNodeMenu.MenuCommands.AddRange(new MenuEntry[]
 		{
-			findItem,
-			gotoItem,
-			helpItem,
+			decompileClassItem,
+			decompileMethodItem,
+			methodIlListingItem,
 			CreateSeparator(),
-			optionsItem,
-			aboutItem
+			saveProjectItem,
+			unloadItem
 		});
 	}
 
-	private MenuEntry CreateItem(string x, EventHandler y)
+	private MenuEntry CreateItem(string text, EventHandler handler)
 	{
-		return new MenuEntry(x, y);
+		return new MenuEntry(text, handler);
 	}
 
 	/// <summary>
 	/// The int selects an image from the shared menu image list.
 	/// </summary>
-	private MenuEntry CreateItem(string x, int y, EventHandler a)
+	private MenuEntry CreateItem(string text, int imageIndex, EventHandler handler)
 	{
-		return new MenuEntry(x, Resources2.MainForm.ImageList, y, a);
+		return new MenuEntry(text, AppComponents.MainForm.ImageList, imageIndex, handler);
 	}
 
 	private MenuEntry CreateSeparator()
@@ -80,85 +80,85 @@ internal class ContextMenus
 		return new MenuEntry("-");
 	}
 
-	private void OnOpen(object x, EventArgs y)
+	private void OnCopy(object sender, EventArgs e)
 	{
-		CommandBase.ItemCommand08.Run();
+		CommandBase.Copy.Run();
 	}
 
-	private void OnClose(object x, EventArgs y)
+	private void OnSelectAll(object sender, EventArgs e)
 	{
-		CommandBase.ItemCommand09.Run();
+		CommandBase.SelectAll.Run();
 	}
 
-	private void OnExit(object x, EventArgs y)
+	private void OnSaveText(object sender, EventArgs e)
 	{
-		CommandBase.ItemCommand03.Run();
+		CommandBase.SaveViewText.Run();
 	}
 
-	internal static void SetOpenEnabled(bool x)
+	internal static void SetCopyEnabled(bool enabled)
 	{
-		if (x)
+		if (enabled)
 		{
-			openItem.Enabled = true;
+			copyItem.Enabled = true;
 			return;
 		}
-		openItem.Enabled = false;
+		copyItem.Enabled = false;
 	}
 
-	private void OnFind(object x, EventArgs y)
+	private void OnDecompileClass(object sender, EventArgs e)
 	{
-		CommandBase.ItemCommand33.Run();
+		CommandBase.DecompileClass.Run();
 	}
 
-	private void OnGoto(object x, EventArgs y)
+	private void OnDecompileMethod(object sender, EventArgs e)
 	{
-		CommandBase.ItemCommand38.Run();
+		CommandBase.DecompileMethod.Run();
 	}
 
-	private void OnHelp(object x, EventArgs y)
+	private void OnMethodIlListing(object sender, EventArgs e)
 	{
-		CommandBase.ItemCommand40.Run();
+		CommandBase.MethodIlListing.Run();
 	}
 
-	private void OnOptions(object x, EventArgs y)
+	private void OnSaveProject(object sender, EventArgs e)
 	{
-		CommandBase.ItemCommand05.Run();
+		CommandBase.SaveProject.Run();
 	}
 
-	private void OnAbout(object x, EventArgs y)
+	private void OnUnload(object sender, EventArgs e)
 	{
-		CommandBase.ItemCommand02.Run();
+		CommandBase.UnloadModule.Run();
 	}
 
 	/// <summary>
 	/// When the command hub is empty every editor item is disabled; otherwise options and about
 	/// stay on and the rest follow the active view.
 	/// </summary>
-	internal static void UpdateEditorMenu(bool x)
+	internal static void UpdateTreeNodeMenu(bool onNode)
 	{
 		if (CommandHub.IsEmpty())
 		{
-			findItem.Enabled = false;
-			gotoItem.Enabled = false;
-			helpItem.Enabled = false;
-			optionsItem.Enabled = false;
-			aboutItem.Enabled = false;
+			decompileClassItem.Enabled = false;
+			decompileMethodItem.Enabled = false;
+			methodIlListingItem.Enabled = false;
+			saveProjectItem.Enabled = false;
+			unloadItem.Enabled = false;
 			return;
 		}
-		if (x)
+		if (onNode)
 		{
 			// Help shares the navigation check with goto.
-			findItem.Enabled = AppGlobals.ActiveView.IsPersistent;
-			gotoItem.Enabled = AppGlobals.ActiveView.IsRelevant;
-			helpItem.Enabled = AppGlobals.ActiveView.IsRelevant;
+			decompileClassItem.Enabled = AppGlobals.SelectedItem.IsPersistent;
+			decompileMethodItem.Enabled = AppGlobals.SelectedItem.IsRelevant;
+			methodIlListingItem.Enabled = AppGlobals.SelectedItem.IsRelevant;
 		}
 		else
 		{
-			findItem.Enabled = false;
-			gotoItem.Enabled = false;
-			helpItem.Enabled = false;
+			decompileClassItem.Enabled = false;
+			decompileMethodItem.Enabled = false;
+			methodIlListingItem.Enabled = false;
 		}
-		optionsItem.Enabled = true;
-		aboutItem.Enabled = true;
+		saveProjectItem.Enabled = true;
+		unloadItem.Enabled = true;
 	}
 }

@@ -19,20 +19,20 @@ internal class ContextRichTextBox : System.Windows.Forms.RichTextBox
             System.Windows.Forms.Control control = sender as System.Windows.Forms.Control;
             System.Drawing.Point point = new System.Drawing.Point(e.X, e.Y);
 
-            ContextMenus.SetOpenEnabled(IsInSelection(point));
+            ContextMenus.SetCopyEnabled(IsInSelection(point));
 
-            ContextMenus.TreeMenu.TrackPopup(control.PointToScreen(point));
+            ContextMenus.CodeViewMenu.TrackPopup(control.PointToScreen(point));
         }
     }
 
     /// <summary>
     /// The selection end is exclusive, and an empty selection never counts as a hit.
     /// </summary>
-    private bool IsInSelection(System.Drawing.Point xy)
+    private bool IsInSelection(System.Drawing.Point point)
     {
         if (this.SelectionLength > 0)
         {
-            int charIndex = GetCharIndexFromPosition(xy);
+            int charIndex = GetCharIndexFromPosition(point);
             if (charIndex >= this.SelectionStart && charIndex < this.SelectionStart + this.SelectionLength)
             {
                 return true;

@@ -13,24 +13,24 @@ internal class ControlNameSegment : EditableSegment
 
 	internal ControlNameSegment(int x)
 	{
-		record = ResourceTable.ResourcesTable.entries[x] as FlagRecordCollection.FlagRecord;
+		record = ResourceTable.ParamsTable.entries[x] as FlagRecordCollection.FlagRecord;
 	}
 
 	internal override int Length
 	{
 		get
 		{
-			return AppGlobals.Options.GetAt(record.Offset).Length;
+			return AppGlobals.NamePool.GetAt(record.Offset).Length;
 		}
 	}
 
 	protected override void ApplyEdit(string x)
 	{
-		AppGlobals.Options.SetAt(record.Offset, x);
+		AppGlobals.NamePool.SetAt(record.Offset, x);
 	}
 
 	public override string ToString()
 	{
-		return AppGlobals.Options.GetAt(record.Offset);
+		return AppGlobals.NamePool.GetAt(record.Offset);
 	}
 }

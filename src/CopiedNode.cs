@@ -11,7 +11,7 @@ internal class CopiedNode : SymbolElement
 	{
 		Element = x.Element;
 		Parent = x.Parent;
-		((RecordItem)Element)._1 = this;
+		((RecordItem)Element).Node = this;
 	}
 
 	internal override NodeKind2 Kind

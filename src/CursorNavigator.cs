@@ -14,10 +14,10 @@ internal partial class CursorNavigator
 
 	private int column;
 
-	internal CursorNavigator(GridView x, CodeWriter y)
+	internal CursorNavigator(GridView gridView, CodeWriter codeWriter)
 	{
-		grid = x;
-		writer = y;
+		grid = gridView;
+		writer = codeWriter;
 	}
 
 	internal void Bind()
@@ -157,18 +157,18 @@ internal partial class CursorNavigator
 	/// </summary>
 	private bool ClampColumn()
 	{
-		int num = line.ToString().Length - 1;
-		if (column > num)
+		int lastIndex = line.ToString().Length - 1;
+		if (column > lastIndex)
 		{
-			column = num;
+			column = lastIndex;
 			return true;
 		}
 		return false;
 	}
 
-	private CharKind GetCharKind(char x)
+	private CharKind GetCharKind(char c)
 	{
-		if (IsWordChar(x))
+		if (IsWordChar(c))
 		{
 			return CharKind.Word;
 		}
@@ -178,13 +178,13 @@ internal partial class CursorNavigator
 	/// <summary>
 	/// Letters, digits and underscore form words, matching identifier characters.
 	/// </summary>
-	public bool IsWordChar(char x)
+	public bool IsWordChar(char c)
 	{
-		if (char.IsLetterOrDigit(x))
+		if (char.IsLetterOrDigit(c))
 		{
 			return true;
 		}
-		return x == '_';
+		return c == '_';
 	}
 
 	/// <summary>

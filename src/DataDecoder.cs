@@ -190,7 +190,7 @@ partial class DataDecoder
         int index = 0;
         for (int i = 0; i < count - 1; i++)
         {
-            _268 item = NodeSelection.Items[i];
+            SelectionStackEntry item = NodeSelection.Items[i];
             int digit;
             if (item.LinkKind == _237.From)
             {

@@ -27,10 +27,10 @@ internal class DecodeState
     switch (token >> 24)
     {
       case 0x06:
-        rows = ResourceTable.EnumTable.entries;
+        rows = ResourceTable.MethodDefsTable.entries;
         break;
       case 0x0A:
-        rows = ResourceTable.ConstantsTable.entries;
+        rows = ResourceTable.MemberRefsTable.entries;
         break;
     }
     if (rows == null || row < 1 || row >= rows.Count)
@@ -78,11 +78,11 @@ internal class DecodeState
     }
     if (kind == BlockKind.MethodDef)
     {
-      return (ResourceTable.ResourcesTable.entries[signature + index] as FlagRecordCollection.FlagRecord).Category;
+      return (ResourceTable.ParamsTable.entries[signature + index] as FlagRecordCollection.FlagRecord).Category;
     }
     if (kind == BlockKind.MemberRef)
     {
-      return (ResourceTable.DataTable.entries[signature + index] as DataRecordTable.DataRecord).SourceId;
+      return (ResourceTable.ParamTypesTable.entries[signature + index] as DataRecordTable.DataRecord).SourceId;
     }
     return Token.Unknown;
   }
@@ -156,12 +156,12 @@ internal class DecodeState
     IndexNode local = value as IndexNode;
     if (local != null)
     {
-      return (ResourceTable.TagsTable.entries[Constants.BaseIndex + local.Value] as AttributeTable.AttributeEntry).Kind;
+      return (ResourceTable.AttributesTable.entries[Constants.BaseIndex + local.Value] as AttributeTable.AttributeEntry).Kind;
     }
     UShortLiteral argument = value as UShortLiteral;
     if (argument != null)
     {
-      EntryTable.EntryRecord method = AppGlobals.Layout;
+      EntryTable.EntryRecord method = AppGlobals.CurrentMethod;
       int index = argument.Value;
       if (!(method.HasFlag16() || method.HasFlag32768()))
       {
@@ -171,7 +171,7 @@ internal class DecodeState
       {
         return Token.Unknown;
       }
-      return (ResourceTable.ResourcesTable.entries[method.Start + index] as FlagRecordCollection.FlagRecord).Category;
+      return (ResourceTable.ParamsTable.entries[method.Start + index] as FlagRecordCollection.FlagRecord).Category;
     }
     ScopedReference field = value as ScopedReference;
     if (field != null)
@@ -222,7 +222,7 @@ internal class DecodeState
     {
       return GetToken(choice.whenFalse);
     }
-    if (value is ReferenceNode || value is NullConstant || value is ListNode2 || value is ArrayInitializer || value is AddressExpression)
+    if (value is ReferenceNode || value is NullConstant || value is NewObjectNode || value is ArrayInitializer || value is AddressExpression)
     {
       return Token.Kind28;
     }
@@ -269,7 +269,7 @@ internal class DecodeState
     if (unary != null && unary.opCode == WrapOperator.Not)
     {
       DataType inner = Simplify(unary.inner);
-      DataType negated = TreeNavigator._1(inner, true);
+      DataType negated = TreeNavigator.Negate(inner, true);
       return negated is WrappedType ? (DataType)new WrappedType(inner, WrapOperator.Not) : negated;
     }
     PairType pair = value as PairType;
@@ -285,7 +285,7 @@ internal class DecodeState
       {
         // b == true and b != false are b; b == false and b != true are !b.
         bool keep = flag.Value == (pair.opCode == PairOperator.Equal);
-        return keep ? pair.first : TreeNavigator._1(pair.first, true);
+        return keep ? pair.first : TreeNavigator.Negate(pair.first, true);
       }
     }
     return value;

@@ -23,7 +23,7 @@ internal class DecompileQueue
   
   internal static void ProcessWithProgress()
   {
-    Process(true, ResourceTable.EnumTable.entries.Count - 1);
+    Process(true, ResourceTable.MethodDefsTable.entries.Count - 1);
   }
   internal static void ProcessRemaining()
   {
@@ -59,7 +59,7 @@ internal class DecompileQueue
           pf = new DisSharp.ProgressForm ("Decompiling");
           // The form starts at startIndex with param as its range, so the percentage depends on
           // what the caller passes.
-          pf._1(startIndex, param);
+          pf.StartProgress(startIndex, param);
           pf.Show ();
         }
         for (i = startIndex; i < queue.Count; i ++)
@@ -69,12 +69,12 @@ internal class DecompileQueue
             if (progressTime < DateTime.Now)
             {
               progressTime = DateTime.Now.AddMilliseconds(200);
-              pf._1(param - queue.Count + i);
+              pf.SetProgress(param - queue.Count + i);
             }
             // DoEvents keeps the form responsive and lets the user cancel through pf.deb.
             // Reentrant UI events can run during this loop.
             Application.DoEvents ();
-            if (pf.deb) break;
+            if (pf.Cancelled) break;
           }
           NodeFactory._1(queue[i] as EntryTable.EntryRecord);
         }

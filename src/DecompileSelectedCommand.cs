@@ -3,14 +3,14 @@ internal partial class DecompileSelectedCommand : LoadedStateGuard
   internal override void Execute(object x)
   {
     if (CommandHub.IsEmpty()) return;
-    TreeItem blockClass = AppGlobals.ActiveView;
+    TreeItem blockClass = AppGlobals.SelectedItem;
     if (blockClass.IsPersistent)
     {
       TreeItem block = ControlHelper.FindTopParent(blockClass);
       // Clears the queue before _1 fills it for the top-level block, so work left over from an
       // earlier run is dropped. ProcessRemaining then runs the rest.
       DecompileQueue.ClearQueue();
-      _1(block);
+      EnqueueMethods(block);
       DecompileQueue.ProcessRemaining();
       ShowDecompiled(blockClass);
     }
@@ -20,7 +20,7 @@ internal partial class DecompileSelectedCommand : LoadedStateGuard
   /// Queues the method records of the item and of everything below it: its methods, the accessors
   /// of its properties and events, and its nested types.
   /// </summary>
-  private void _1(TreeItem block)
+  private void EnqueueMethods(TreeItem block)
   {
     ModelNode method = block as ModelNode;
     if (method != null)
@@ -30,13 +30,13 @@ internal partial class DecompileSelectedCommand : LoadedStateGuard
       DecompileQueue.Enqueue(entry.symbol);
     TypeList children = block.Children;
     for (int i = 0; i < children.Count(); i++)
-      _1(children.GetItem(i));
+      EnqueueMethods(children.GetItem(i));
   }
 
   private void ShowDecompiled(TreeItem blockClass)
   {
     CodeWriter text = MethodCompiler.Compile(blockClass, true);
-    CommandHub.AddNodeWithFlags(text, blockClass, MethodCompiler.root.Name, Mode.ClassTile, Options.None);
+    CommandHub.AddNodeWithFlags(text, blockClass, MethodCompiler.root.Name, Mode.ClassCode, Options.None);
   }
   #endregion
 }

@@ -6,18 +6,18 @@ internal class DecompileWithFlagCommand : LoadedStateGuard
   internal override void Execute(object x)
   {
     if (CommandHub.IsEmpty()) return;
-    TreeItem selected = AppGlobals.ActiveView;
+    TreeItem selected = AppGlobals.SelectedItem;
     if (selected.IsPersistent)
     {
-      DisplayOptions.OptionFlag19 = true;
+      DisplayOptions.SkipMethodBodies = true;
       try
       {
-        CodeWriter txt = MethodCompiler.Compile(selected, true);
-        CommandHub.AddNodeWithFlags(txt, selected, MethodCompiler.root.Name, Mode.ClassTile, Options.Listing);
+        CodeWriter code = MethodCompiler.Compile(selected, true);
+        CommandHub.AddNodeWithFlags(code, selected, MethodCompiler.root.Name, Mode.ClassCode, Options.Listing);
       }
       finally
       {
-        DisplayOptions.OptionFlag19 = false;
+        DisplayOptions.SkipMethodBodies = false;
       }
     }
   }

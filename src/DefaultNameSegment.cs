@@ -26,7 +26,7 @@ internal class DefaultNameSegment : EditableSegment
 			{
 				return defaultLength;
 			}
-			return AppGlobals.Options.GetAt(nameIndex).Length;
+			return AppGlobals.NamePool.GetAt(nameIndex).Length;
 		}
 	}
 
@@ -34,8 +34,8 @@ internal class DefaultNameSegment : EditableSegment
 	{
 		// The old name is looked up before it is overwritten, so renaming by name sees the
 		// previous value.
-		ControlHelper.SetTextByName(AppGlobals.Options.GetAt(nameIndex), x);
-		AppGlobals.Options.SetAt(nameIndex, x);
+		ControlHelper.SetTextByName(AppGlobals.NamePool.GetAt(nameIndex), x);
+		AppGlobals.NamePool.SetAt(nameIndex, x);
 		pool.hasDefault = false;
 	}
 
@@ -50,7 +50,7 @@ internal class DefaultNameSegment : EditableSegment
 		{
 			return defaultText;
 		}
-		return AppGlobals.Options.GetAt(nameIndex);
+		return AppGlobals.NamePool.GetAt(nameIndex);
 	}
 
 	static DefaultNameSegment()

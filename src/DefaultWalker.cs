@@ -1,6 +1,6 @@
 /// <summary>
 /// Empty subclass. It keeps all behaviour of _69 unchanged.
 /// </summary>
-internal class DefaultWalker : _69
+internal class DefaultWalker : AssemblyDataCommand
 {
 }

@@ -5,7 +5,7 @@
 internal class DeferredTask : PermissionCommand {
     internal override void Execute(object parameter) {
         if (!CommandHub.IsEmpty()) {
-            TreeItem item = AppGlobals.ActiveView;
+            TreeItem item = AppGlobals.SelectedItem;
             if (item.IsBound) {
                 CodeWriter writer = new CodeWriter();
                 try {

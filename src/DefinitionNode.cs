@@ -6,7 +6,7 @@ abstract class DefinitionNode : TreeItem
     internal TableBuilder.MethodEntry Definition;
     internal byte Modifiers;
 
-    internal override string Name { get  { return AppGlobals.Options.GetAt(Definition.NameIndex); } set  { AppGlobals.Options.SetAt(Definition.NameIndex, value); } }
+    internal override string Name { get  { return AppGlobals.NamePool.GetAt(Definition.NameIndex); } set  { AppGlobals.NamePool.SetAt(Definition.NameIndex, value); } }
 
     internal override void Save(Writer writer)
     {
@@ -18,8 +18,8 @@ abstract class DefinitionNode : TreeItem
     {
         int index = input.ReadInt32();
         // SectionsTable must already be loaded. The record is then linked back to this node.
-        Definition = ResourceTable.SectionsTable.entries[index] as TableBuilder.MethodEntry;
-        ((RecordItem)Definition)._1 = this;
+        Definition = ResourceTable.TypeDefsTable.entries[index] as TableBuilder.MethodEntry;
+        ((RecordItem)Definition).Node = this;
         Modifiers = input.ReadByte();
     }
 

@@ -5,6 +5,6 @@ internal class DisablePermissionCommand : PermissionCommand
     /// </summary>
     internal override void Execute(object x)
     {
-        ValidationHelper.Validate(0, 0);
+        ValidationHelper.ListReferences(0, 0);
     }
 }

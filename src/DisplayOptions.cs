@@ -17,10 +17,10 @@ internal class DisplayOptions
 	/// <summary>
 	/// Setting saves the old value once, so only one level can be restored.
 	/// </summary>
-	internal static void FullNames(bool x)
+	internal static void FullNames(bool value)
 	{
 		savedFullNames = fullNames;
-		fullNames = x;
+		fullNames = value;
 	}
 
 	internal static void RestoreFullNames()
@@ -28,76 +28,76 @@ internal class DisplayOptions
 		fullNames = savedFullNames;
 	}
 
-	internal static void SaveOptions(OptionsObject x)
+	internal static void SaveOptions(OptionsObject options)
 	{
-		x.TabSpace = TabSpace;
-		x.MinEditorLength = MinEditorLength;
-		x.UnicodeChars = UnicodeChars;
-		x.EmptyLines = EmptyLines;
-		x.SingleStatementBrace = SingleStatementBrace;
-		x.Full = Full;
-		x.Short = Short;
-		x.Raw = Raw;
-		x.Outline = Outline;
-		x.Assembler = Assembler;
-		x.FullNames = FullNames();
-		x.HexValues = HexValues;
-		x.TypeDetail = TypeDetail;
-		x.SameWindow = SameWindow;
-		x.AutoDecompile = AutoDecompile;
-		x.RecentFiles = RecentFileCount;
+		options.TabSpace = TabSpace;
+		options.MinEditorLength = MinEditorLength;
+		options.UnicodeChars = UnicodeChars;
+		options.EmptyLines = EmptyLines;
+		options.SingleStatementBrace = SingleStatementBrace;
+		options.Full = Full;
+		options.Short = Short;
+		options.Raw = Raw;
+		options.Outline = Outline;
+		options.Assembler = Assembler;
+		options.FullNames = FullNames();
+		options.HexValues = HexValues;
+		options.TypeDetail = TypeDetail;
+		options.SameWindow = SameWindow;
+		options.AutoDecompile = AutoDecompile;
+		options.RecentFiles = RecentFileCount;
 		if (IdeMenuStyle)
 		{
-			x.MenuStyle = MenuStyle.IDE;
+			options.MenuStyle = MenuStyle.IDE;
 		}
 		else
 		{
-			x.MenuStyle = MenuStyle.Plain;
+			options.MenuStyle = MenuStyle.Plain;
 		}
-		x.TreeFont = new FontObject(TreeFontName, TreeFontSize, false);
-		x.TextFont = new FontObject(TextFontName, TextFontSize, true);
+		options.TreeFont = new FontObject(TreeFontName, TreeFontSize, false);
+		options.TextFont = new FontObject(TextFontName, TextFontSize, true);
 	}
 
 	/// <summary>
 	/// Sets only the layout, menu and font defaults; the view-mode flags are left unchanged.
 	/// </summary>
-	internal static void ApplyDefaultOptions(OptionsObject x)
+	internal static void ApplyDefaultOptions(OptionsObject options)
 	{
-		x.TabSpace = 4;
-		x.MinEditorLength = 10;
-		x.UnicodeChars = true;
-		x.EmptyLines = true;
-		x.SingleStatementBrace = false;
-		x.RecentFiles = 9;
-		x.MenuStyle = MenuStyle.IDE;
-		x.TreeFont = new FontObject("Microsoft Sans Serif", 8.25f, false);
-		x.TextFont = new FontObject("Courier New", 11f, true);
+		options.TabSpace = 4;
+		options.MinEditorLength = 10;
+		options.UnicodeChars = true;
+		options.EmptyLines = true;
+		options.SingleStatementBrace = false;
+		options.RecentFiles = 9;
+		options.MenuStyle = MenuStyle.IDE;
+		options.TreeFont = new FontObject("Microsoft Sans Serif", 8.25f, false);
+		options.TextFont = new FontObject("Courier New", 11f, true);
 	}
 
-	internal static void LoadOptions(OptionsObject x)
+	internal static void LoadOptions(OptionsObject options)
 	{
-		TabSpace = x.TabSpace;
-		MinEditorLength = x.MinEditorLength;
-		UnicodeChars = x.UnicodeChars;
-		EmptyLines = x.EmptyLines;
-		SingleStatementBrace = x.SingleStatementBrace;
-		Full = x.Full;
-		Short = x.Short;
-		Raw = x.Raw;
-		Outline = x.Outline;
-		Assembler = x.Assembler;
-		FullNames(x.FullNames);
-		HexValues = x.HexValues;
-		TypeDetail = x.TypeDetail;
-		SameWindow = x.SameWindow;
-		AutoDecompile = x.AutoDecompile;
+		TabSpace = options.TabSpace;
+		MinEditorLength = options.MinEditorLength;
+		UnicodeChars = options.UnicodeChars;
+		EmptyLines = options.EmptyLines;
+		SingleStatementBrace = options.SingleStatementBrace;
+		Full = options.Full;
+		Short = options.Short;
+		Raw = options.Raw;
+		Outline = options.Outline;
+		Assembler = options.Assembler;
+		FullNames(options.FullNames);
+		HexValues = options.HexValues;
+		TypeDetail = options.TypeDetail;
+		SameWindow = options.SameWindow;
+		AutoDecompile = options.AutoDecompile;
 		// Only the IDE value selects IDE style; any other value gives plain.
-		IdeMenuStyle = (x.MenuStyle == MenuStyle.IDE);
-		RecentFileCount = x.RecentFiles;
-		TreeFontName = x.TreeFont.Name;
-		TreeFontSize = x.TreeFont.Size;
-		TextFontName = x.TextFont.Name;
-		TextFontSize = x.TextFont.Size;
+		IdeMenuStyle = (options.MenuStyle == MenuStyle.IDE);
+		RecentFileCount = options.RecentFiles;
+		TreeFontName = options.TreeFont.Name;
+		TreeFontSize = options.TreeFont.Size;
+		TextFontName = options.TextFont.Name;
+		TextFontSize = options.TextFont.Size;
 	}
 
 	internal static void ApplyVisualStyle()
@@ -105,24 +105,24 @@ internal class DisplayOptions
 		if (IdeMenuStyle)
 		{
 			Toolbar.MainMenu.Style = VisualStyle.IDE;
-			ContextMenus.EditorMenu.Style = VisualStyle.IDE;
-			ContextMenus.TreeMenu.Style = VisualStyle.IDE;
+			ContextMenus.TreeNodeMenu.Style = VisualStyle.IDE;
+			ContextMenus.CodeViewMenu.Style = VisualStyle.IDE;
 		}
 		else
 		{
 			Toolbar.MainMenu.Style = VisualStyle.Plain;
-			ContextMenus.EditorMenu.Style = VisualStyle.Plain;
-			ContextMenus.TreeMenu.Style = VisualStyle.Plain;
+			ContextMenus.TreeNodeMenu.Style = VisualStyle.Plain;
+			ContextMenus.CodeViewMenu.Style = VisualStyle.Plain;
 		}
 		// These commands are reset so their checked state follows the new settings.
-		CommandBase.ItemCommand11.Reset();
-		CommandBase.ItemCommand12.Reset();
-		CommandBase.ItemCommand13.Reset();
-		CommandBase.ItemCommand14.Reset();
-		CommandBase.ItemCommand15.Reset();
-		((Control)TreeNavigator2.treeView).Font = new System.Drawing.Font(TreeFontName, TreeFontSize);
-		((Control)TreeNavigator2.treeView).BackColor = ColorSettings.GetColor(0);
-		((Control)TreeNavigator2.treeView).ForeColor = ColorSettings.GetColor(1);
+		CommandBase.ToggleFullNames.Reset();
+		CommandBase.ToggleHexValues.Reset();
+		CommandBase.ToggleTypeDetail.Reset();
+		CommandBase.ToggleSameWindow.Reset();
+		CommandBase.ToggleAutoDecompile.Reset();
+		((Control)ModuleTree.treeView).Font = new System.Drawing.Font(TreeFontName, TreeFontSize);
+		((Control)ModuleTree.treeView).BackColor = ColorSettings.GetColor(0);
+		((Control)ModuleTree.treeView).ForeColor = ColorSettings.GetColor(1);
 	}
 
 	internal static bool IdeMenuStyle = true;
@@ -147,7 +147,7 @@ internal class DisplayOptions
 
 	internal static int MinEditorLength = 10;
 
-	internal static bool OptionFlag5 = false;
+	internal static bool IndentWithTabs = false;
 
 	internal static bool UnicodeChars = true;
 
@@ -173,9 +173,9 @@ internal class DisplayOptions
 
 	private static bool fullNames = false;
 
-	internal static bool OptionFlag19 = false;
+	internal static bool SkipMethodBodies = false;
 
-	internal static bool OptionFlag20 = false;
+	internal static bool SavingProject = false;
 
-	internal static bool OptionFlag21 = false;
+	internal static bool MarkUsedStrings = false;
 }

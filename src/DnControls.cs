@@ -329,36 +329,36 @@ internal class ByteLineWriter {
 
 internal class ProfileTable : ByteLineWriter {
 
-	internal int Version;
+	internal int Signature;
 
-	internal short MajorMetric;
+	internal short MajorVersion;
 
-	internal short MinorMetric;
+	internal short MinorVersion;
 
-	internal int ChunkSize;
+	internal int Reserved;
 
-	internal int DataLength;
+	internal int VersionLength;
 
-	internal byte[] Data;
+	internal byte[] VersionString;
 
 	internal ushort Flags;
 
-	internal short EntryCount;
+	internal short StreamCount;
 
-	internal int[] baseOffsets;
+	internal int[] streamOffsets;
 
-	internal int[] lengths;
+	internal int[] streamSizes;
 
-	internal byte[][] names;
+	internal byte[][] streamNames;
 
-	internal int[] nameLengths;
+	internal int[] streamNameLengths;
 
 	internal int BaseOffset;
 
 	internal ProfileTable(int baseOffset) {
 		BaseOffset = baseOffset;
-		names = new byte[5][];
-		nameLengths = new int[5];
+		streamNames = new byte[5][];
+		streamNameLengths = new int[5];
 	}
 
 	/// <summary>
@@ -368,27 +368,27 @@ internal class ProfileTable : ByteLineWriter {
 	/// </summary>
 	internal void Read(ByteReader reader) {
 		reader.SetPosition(BaseOffset);
-		Version = reader.ReadInt32();
-		MajorMetric = reader.ReadInt16();
-		MinorMetric = reader.ReadInt16();
-		ChunkSize = reader.ReadInt32();
-		DataLength = reader.ReadInt32();
-		Data = reader.ReadBytes(DataLength);
+		Signature = reader.ReadInt32();
+		MajorVersion = reader.ReadInt16();
+		MinorVersion = reader.ReadInt16();
+		Reserved = reader.ReadInt32();
+		VersionLength = reader.ReadInt32();
+		VersionString = reader.ReadBytes(VersionLength);
 		Flags = reader.ReadUInt16();
-		EntryCount = reader.ReadInt16();
-		baseOffsets = new int[EntryCount];
-		lengths = new int[EntryCount];
-		if (EntryCount > names.Length) {
-			names = new byte[EntryCount][];
-			nameLengths = new int[EntryCount];
+		StreamCount = reader.ReadInt16();
+		streamOffsets = new int[StreamCount];
+		streamSizes = new int[StreamCount];
+		if (StreamCount > streamNames.Length) {
+			streamNames = new byte[StreamCount][];
+			streamNameLengths = new int[StreamCount];
 		}
-		for (int i = 0; i < EntryCount; i++) {
-			baseOffsets[i] = reader.ReadInt32();
-			lengths[i] = reader.ReadInt32();
+		for (int i = 0; i < StreamCount; i++) {
+			streamOffsets[i] = reader.ReadInt32();
+			streamSizes[i] = reader.ReadInt32();
 			// Each name starts in a 10-byte buffer that doubles when full. The check keeps one
 			// byte free so the terminator written after the loop always fits. A 9-character name
 			// fits as is; a 10th character grows the buffer to 20.
-			names[i] = new byte[10];
+			streamNames[i] = new byte[10];
 			int length = 0;
 			byte value;
 			while (true) {
@@ -396,14 +396,14 @@ internal class ProfileTable : ByteLineWriter {
 				if (value == 0) {
 					break;
 				}
-				if (length + 1 >= names[i].Length) {
-					System.Array.Resize(ref names[i], names[i].Length * 2);
+				if (length + 1 >= streamNames[i].Length) {
+					System.Array.Resize(ref streamNames[i], streamNames[i].Length * 2);
 				}
-				names[i][length] = value;
+				streamNames[i][length] = value;
 				length++;
 			}
-			names[i][length] = value;
-			nameLengths[i] = length;
+			streamNames[i][length] = value;
+			streamNameLengths[i] = length;
 			// Names are padded with zeros to a 4-byte boundary of the absolute reader position,
 			// which lines up with the headers only when BaseOffset is a multiple of 4. A nonzero
 			// byte is stepped back over so the next header's offset is not consumed.
@@ -421,9 +421,9 @@ internal class ProfileTable : ByteLineWriter {
 	/// Streams are matched by the byte after the leading '#', so "#Strings" matches 'S' and "#~"
 	/// matches '~'. A one-character name has its terminator there and never matches.
 	/// </summary>
-	private int FindEntry(int marker) {
-		for (int i = 0; i < EntryCount; i++) {
-			if (names[i][1] == marker) {
+	private int FindStream(int marker) {
+		for (int i = 0; i < StreamCount; i++) {
+			if (streamNames[i][1] == marker) {
 				return i;
 			}
 		}
@@ -435,17 +435,17 @@ internal class ProfileTable : ByteLineWriter {
 	/// and length 0.
 	/// </summary>
 	private int GetStart(char marker) {
-		int index = this.FindEntry(marker);
+		int index = this.FindStream(marker);
 		if (index != -1) {
-			return BaseOffset + baseOffsets[index];
+			return BaseOffset + streamOffsets[index];
 		}
 		return 0;
 	}
 
 	private int GetLength(char marker) {
-		int index = this.FindEntry(marker);
+		int index = this.FindStream(marker);
 		if (index != -1) {
-			return lengths[index];
+			return streamSizes[index];
 		}
 		return 0;
 	}
@@ -621,7 +621,7 @@ internal class ReindexCommand : ProtectedCommand {
 			return;
 		}
 		DecompileQueue.ClearQueue();
-		ArrayList records = ResourceTable.EnumTable.entries;
+		ArrayList records = ResourceTable.MethodDefsTable.entries;
 		// ClearQueue runs first so entries queued earlier are not processed again. Entry 0 is
 		// never queued.
 		for (int i = 1; i < records.Count; i++) {
@@ -729,7 +729,7 @@ internal partial class DecimalFolder {
 	/// constructor, state 1 for a constructor from one int, long or double literal. The decimal type
 	/// is the one the module registered with code 43 in the session's known types.
 	/// </summary>
-	internal static bool _1(uint constructor, DataType[] operands) {
+	internal static bool CanFold(uint constructor, DataType[] operands) {
 		state = 0;
 		if (!IsDecimalConstructor(constructor)) {
 			return false;
@@ -854,13 +854,13 @@ internal class Flags {
 			WriteTypeName(writer, index);
 			return;
 		case Token.DefinedTypeName:
-			WriteTypeNameWithSeparator(writer, index);
+			WriteTypeNameWithBrackets(writer, index);
 			return;
 		case Token.ReferencedType:
 			WriteMemberName(writer, index);
 			return;
 		case Token.ReferencedTypeName:
-			WriteMemberNameWithSeparator(writer, index);
+			WriteMemberNameWithBrackets(writer, index);
 			return;
 		case Token.SpecType:
 			EmitBlob(writer, index);
@@ -894,7 +894,7 @@ internal class Flags {
 		}
 	}
 
-	internal static void _1(CodeWriter writer, Token kind, int index) {
+	internal static void WriteElementType(CodeWriter writer, Token kind, int index) {
 		WritePrefix(writer, kind, index);
 	}
 
@@ -902,20 +902,20 @@ internal class Flags {
 	/// The WithSeparator variants write what their plain twins write, then append KeywordText to
 	/// Emitter.
 	/// </summary>
-	private static void WriteWithSeparator(CodeWriter writer, IEmitItem item) {
+	private static void WriteWithBrackets(CodeWriter writer, IEmitItem item) {
 		writer.Write(item);
-		Emitter.Add(KeywordTokens2.KeywordText);
+		Emitter.Add(ArrayBracketTokens.Brackets);
 	}
 
 	private static void WriteTypeName(CodeWriter writer, int index) {
-		TableBuilder.MethodEntry entry = ResourceTable.SectionsTable.entries[index] as TableBuilder.MethodEntry;
+		TableBuilder.MethodEntry entry = ResourceTable.TypeDefsTable.entries[index] as TableBuilder.MethodEntry;
 		NameBuilder.EmitTypeName(writer, entry);
 	}
 
-	private static void WriteTypeNameWithSeparator(CodeWriter writer, int index) {
-		TableBuilder.MethodEntry entry = ResourceTable.SectionsTable.entries[index] as TableBuilder.MethodEntry;
+	private static void WriteTypeNameWithBrackets(CodeWriter writer, int index) {
+		TableBuilder.MethodEntry entry = ResourceTable.TypeDefsTable.entries[index] as TableBuilder.MethodEntry;
 		NameBuilder.EmitTypeName(writer, entry);
-		Emitter.Add(KeywordTokens2.KeywordText);
+		Emitter.Add(ArrayBracketTokens.Brackets);
 	}
 
 	private static void WriteMemberName(CodeWriter writer, int index) {
@@ -923,18 +923,18 @@ internal class Flags {
 			writer.Write(Keywords.Keyword25);
 			return;
 		}
-		TypeRefTable.TypeRefRow member = ResourceTable.TypesTable.entries[index] as TypeRefTable.TypeRefRow;
+		TypeRefTable.TypeRefRow member = ResourceTable.TypeRefsTable.entries[index] as TypeRefTable.TypeRefRow;
 		writer.Write(new ResourceName(NameBuilder.FormatMemberName(member)));
 	}
 
-	private static void WriteMemberNameWithSeparator(CodeWriter writer, int index) {
+	private static void WriteMemberNameWithBrackets(CodeWriter writer, int index) {
 		if (index == AppGlobals.Session.ExtraIndex) {
 			writer.Write(Keywords.Keyword25);
 		} else {
-			TypeRefTable.TypeRefRow member = ResourceTable.TypesTable.entries[index] as TypeRefTable.TypeRefRow;
+			TypeRefTable.TypeRefRow member = ResourceTable.TypeRefsTable.entries[index] as TypeRefTable.TypeRefRow;
 			writer.Write(new ResourceName(NameBuilder.FormatMemberName(member)));
 		}
-		Emitter.Add(KeywordTokens2.KeywordText);
+		Emitter.Add(ArrayBracketTokens.Brackets);
 	}
 
 	private static void WriteFirstPrimitive(CodeWriter writer) {
@@ -945,13 +945,13 @@ internal class Flags {
 		writer.Write(PrimitiveNames.Primitive2);
 	}
 
-	private static void WriteFirstPrimitiveWithSeparator(CodeWriter writer) {
+	private static void WriteFirstPrimitiveWithBrackets(CodeWriter writer) {
 		if (DisplayOptions.FullNames()) {
 			writer.Write(PrimitiveNames.Primitive1);
 		} else {
 			writer.Write(PrimitiveNames.Primitive2);
 		}
-		Emitter.Add(KeywordTokens2.KeywordText);
+		Emitter.Add(ArrayBracketTokens.Brackets);
 	}
 
 	private static void WriteSecondPrimitive(CodeWriter writer) {
@@ -962,13 +962,13 @@ internal class Flags {
 		writer.Write(PrimitiveNames.Primitive4);
 	}
 
-	private static void WriteSecondPrimitiveWithSeparator(CodeWriter writer) {
+	private static void WriteSecondPrimitiveWithBrackets(CodeWriter writer) {
 		if (DisplayOptions.FullNames()) {
 			writer.Write(PrimitiveNames.Primitive3);
 		} else {
 			writer.Write(PrimitiveNames.Primitive4);
 		}
-		Emitter.Add(KeywordTokens2.KeywordText);
+		Emitter.Add(ArrayBracketTokens.Brackets);
 	}
 
 	private static void WriteThirdPrimitive(CodeWriter writer) {
@@ -979,13 +979,13 @@ internal class Flags {
 		writer.Write(PrimitiveNames.Primitive6);
 	}
 
-	private static void WriteThirdPrimitiveWithSeparator(CodeWriter writer) {
+	private static void WriteThirdPrimitiveWithBrackets(CodeWriter writer) {
 		if (DisplayOptions.FullNames()) {
 			writer.Write(PrimitiveNames.Primitive5);
 		} else {
 			writer.Write(PrimitiveNames.Primitive6);
 		}
-		Emitter.Add(KeywordTokens2.KeywordText);
+		Emitter.Add(ArrayBracketTokens.Brackets);
 	}
 
 	/// <summary>
@@ -995,7 +995,7 @@ internal class Flags {
 	internal static void EmitSequence(CodeWriter writer, int index) {
 		Emitter.Clear();
 		target = writer;
-		ByteRecordStore.ByteRecord record = ResourceTable.MethodsTable.entries[index] as ByteRecordStore.ByteRecord;
+		ByteRecordStore.ByteRecord record = ResourceTable.SignaturesTable.entries[index] as ByteRecordStore.ByteRecord;
 		reader.Buffer = record.Bytes;
 		items.Reset();
 		byte kind = reader.ReadByte();
@@ -1017,7 +1017,7 @@ internal class Flags {
 
 	private static void EmitBlob(CodeWriter writer, int index) {
 		target = writer;
-		ByteBlobTable.ByteBlobEntry entry = ResourceTable.LabelsTable.entries[index] as ByteBlobTable.ByteBlobEntry;
+		ByteBlobTable.ByteBlobEntry entry = ResourceTable.BlobsTable.entries[index] as ByteBlobTable.ByteBlobEntry;
 		reader.Buffer = entry.Data;
 		items.Reset();
 		byte kind = reader.ReadByte();
@@ -1162,7 +1162,7 @@ internal class Flags {
 		int tag = token & 3;
 		token >>= 2;
 		if (tag == 0) {
-			TableBuilder.MethodEntry entry = ResourceTable.SectionsTable.entries[token] as TableBuilder.MethodEntry;
+			TableBuilder.MethodEntry entry = ResourceTable.TypeDefsTable.entries[token] as TableBuilder.MethodEntry;
 			NameBuilder.EmitTypeName(target, entry);
 			return;
 		}
@@ -1171,7 +1171,7 @@ internal class Flags {
 				target.Write(Keywords.Keyword24);
 				return;
 			}
-			TypeRefTable.TypeRefRow member = ResourceTable.TypesTable.entries[token] as TypeRefTable.TypeRefRow;
+			TypeRefTable.TypeRefRow member = ResourceTable.TypeRefsTable.entries[token] as TypeRefTable.TypeRefRow;
 			target.Write(new ResourceName(NameBuilder.FormatMemberName(member)));
 		}
 	}

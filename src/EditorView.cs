@@ -66,18 +66,18 @@ internal class EditorView
 	/// The grid and writer are stored here; scroll bars and helpers are bound later in
 	/// BindControls.
 	/// </summary>
-	internal EditorView(GridView x, CodeWriter y)
+	internal EditorView(GridView gridView, CodeWriter codeWriter)
 	{
-		rows = new LineRowCollection(y);
-		grid = x;
-		writer = y;
+		rows = new LineRowCollection(codeWriter);
+		grid = gridView;
+		writer = codeWriter;
 		FirstColumn = (FirstRow = 0);
 		CaretColumn = (CaretRow = 0);
 		// Ensures the text ends with an empty line, so the caret has a row to rest on after the
 		// last content (or in a text with no lines); the extent then counts that row.
-		if (y.LineCount() == 0 || y.GetLine(y.LineCount() - 1).TotalLength() != 0)
+		if (codeWriter.LineCount() == 0 || codeWriter.GetLine(codeWriter.LineCount() - 1).TotalLength() != 0)
 		{
-			y.NewLine();
+			codeWriter.NewLine();
 		}
 		RecalculateExtent();
 	}
@@ -92,9 +92,9 @@ internal class EditorView
 		keyboard = grid.KeyboardHandler;
 	}
 
-	internal VisualLine GetLine(int x)
+	internal VisualLine GetLine(int row)
 	{
-		return rows[x];
+		return rows[row];
 	}
 
 	/// <summary>
@@ -103,19 +103,19 @@ internal class EditorView
 	/// </summary>
 	internal void RecalculateExtent()
 	{
-		int num = 0;
+		int longest = 0;
 		for (int i = 0; i < writer.LineCount(); i++)
 		{
-			int num2 = writer.GetLine(i).TotalLength();
-			if (num2 > num)
+			int length = writer.GetLine(i).TotalLength();
+			if (length > longest)
 			{
-				num = num2;
+				longest = length;
 			}
 		}
-		int num3 = num + DisplayOptions.MinEditorLength;
-		if (num3 > MaxLineWidth)
+		int width = longest + DisplayOptions.MinEditorLength;
+		if (width > MaxLineWidth)
 		{
-			MaxLineWidth = num3;
+			MaxLineWidth = width;
 		}
 		LineCount = writer.LineCount();
 	}
@@ -197,12 +197,12 @@ internal class EditorView
 		}
 	}
 
-	internal void MoveCaretToPoint(int x, int y, bool flag)
+	internal void MoveCaretToPoint(int x, int y, bool scrollAtEdges)
 	{
 		// The division is integer, so Floor acts on an already truncated value; a point 35 pixels
 		// below the header with 16-pixel rows lands on row FirstRow + 2.
-		int num = FirstRow + (int)Math.Floor((double)((y - layout.headerRect.Top) / layout.rowHeight));
-		if (num >= LineCount)
+		int row = FirstRow + (int)Math.Floor((double)((y - layout.headerRect.Top) / layout.rowHeight));
+		if (row >= LineCount)
 		{
 			CaretColumn = FirstColumn;
 			CaretRow = LineCount - 1;
@@ -210,12 +210,12 @@ internal class EditorView
 		else
 		{
 			CaretColumn = FirstColumn + (int)Math.Floor((double)((x - layout.headerRect.Left) / layout.charWidth));
-			CaretRow = num;
+			CaretRow = row;
 		}
 		ClampCaret();
 		// With the flag set, a point above or below the text area also steps the caret by a line,
 		// which lets a drag scroll the view.
-		if (!flag)
+		if (!scrollAtEdges)
 		{
 			return;
 		}
@@ -229,10 +229,10 @@ internal class EditorView
 		}
 	}
 
-	internal void GoToRow(int x)
+	internal void GoToRow(int row)
 	{
 		FirstColumn = (CaretColumn = 0);
-		FirstRow = (CaretRow = x);
+		FirstRow = (CaretRow = row);
 		// Pulls the origin back so the last page stays full; for example 100 lines and 30 visible
 		// rows give FirstRow 70 for any target past 70.
 		if (FirstRow + VisibleRows >= LineCount)
@@ -249,9 +249,9 @@ internal class EditorView
 		grid.Focus();
 	}
 
-	internal Rectangle GetCellRectangle(int x, int y)
+	internal Rectangle GetCellRectangle(int column, int row)
 	{
-		return new Rectangle((int)Math.Ceiling((double)((x - FirstColumn) * layout.charWidth)), (y - FirstRow) * layout.rowHeight, (int)Math.Ceiling((double)layout.charWidth), layout.rowHeight);
+		return new Rectangle((int)Math.Ceiling((double)((column - FirstColumn) * layout.charWidth)), (row - FirstRow) * layout.rowHeight, (int)Math.Ceiling((double)layout.charWidth), layout.rowHeight);
 	}
 
 	internal VisualRun GetCaretRun()
@@ -262,42 +262,42 @@ internal class EditorView
 	internal int CaretLineLength()
 	{
 		TextBuilderList line = writer.GetLine(CaretRow);
-		int num = 0;
+		int length = 0;
 		for (int i = 0; i < line.Count(); i++)
 		{
-			num += line.GetItem(i).Length;
+			length += line.GetItem(i).Length;
 		}
-		return num;
+		return length;
 	}
 
-	internal int GetLineLength(int x)
+	internal int GetLineLength(int row)
 	{
-		TextBuilderList line = writer.GetLine(x);
-		int num = 0;
+		TextBuilderList line = writer.GetLine(row);
+		int length = 0;
 		for (int i = 0; i < line.Count(); i++)
 		{
-			num += line.GetItem(i).Length;
+			length += line.GetItem(i).Length;
 		}
-		return num;
+		return length;
 	}
 
-	internal void WriteTo(StreamWriter x)
+	internal void WriteTo(StreamWriter stream)
 	{
-		writer.WriteTo(x);
+		writer.WriteTo(stream);
 	}
 
 	/// <summary>
 	/// Takes start column x, start row y, end column a, end row b; the end column is exclusive. Any
 	/// failure, such as a clipboard held by another process, is swallowed.
 	/// </summary>
-	internal void CopySelectionToClipboard(int x, int y, int a, int b)
+	internal void CopySelectionToClipboard(int startColumn, int startRow, int endColumn, int endRow)
 	{
 		try
 		{
 			StringBuilder stringBuilder = new StringBuilder();
-			for (int i = y; i <= b; i++)
+			for (int i = startRow; i <= endRow; i++)
 			{
-				if (i > y)
+				if (i > startRow)
 				{
 					stringBuilder.Append(Environment.NewLine);
 				}
@@ -305,22 +305,22 @@ internal class EditorView
 				int length = text.Length;
 				// A single-row selection is clipped to the line length, so a selection past the
 				// end copies only up to it.
-				if (y == b)
+				if (startRow == endRow)
 				{
-					stringBuilder.Append(text.Substring(x, Math.Min(a - x, length - x)));
+					stringBuilder.Append(text.Substring(startColumn, Math.Min(endColumn - startColumn, length - startColumn)));
 				}
-				else if (i == y)
+				else if (i == startRow)
 				{
-					if (x < length)
+					if (startColumn < length)
 					{
-						stringBuilder.Append(text.Substring(x));
+						stringBuilder.Append(text.Substring(startColumn));
 					}
 				}
-				else if (i == b)
+				else if (i == endRow)
 				{
-					if (a < length)
+					if (endColumn < length)
 					{
-						stringBuilder.Append(text.Substring(0, a));
+						stringBuilder.Append(text.Substring(0, endColumn));
 					}
 					else
 					{

@@ -13,7 +13,7 @@ internal class Emitter
 		else
 			Guard.WriteFieldModifiers(y, aa);
 		Guard.WriteAccessFlags(y, aa);
-		y._1(Keywords._116);
+		y._1(Keywords.Class);
 
 		y._1(new ClassNameSegment(x));
 

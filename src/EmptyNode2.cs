@@ -11,7 +11,7 @@ internal class EmptyNode2 : CodeNode {
     }
 
     internal override void EmitBody(CodeWriter writer) {
-        writer._2(Keywords._23);
+        writer._2(Keywords.Continue);
         writer._1(SyntaxTokens.SyntaxToken19);
     }
 }

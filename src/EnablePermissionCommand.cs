@@ -5,6 +5,6 @@ internal class EnablePermissionCommand : PermissionCommand
     /// </summary>
     internal override void Execute(object x)
     {
-        ValidationHelper.Validate(1, 1);
+        ValidationHelper.ListReferences(1, 1);
     }
 }

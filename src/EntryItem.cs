@@ -10,11 +10,11 @@ internal class EntryItem : TreeItem
     {
         get
         {
-            return AppGlobals.Options.GetAt(this.symbol.ResourceId);
+            return AppGlobals.NamePool.GetAt(this.symbol.ResourceId);
         }
         set
         {
-            AppGlobals.Options.SetAt(this.symbol.ResourceId, value);
+            AppGlobals.NamePool.SetAt(this.symbol.ResourceId, value);
         }
     }
 
@@ -38,8 +38,8 @@ internal class EntryItem : TreeItem
         int n = reader.ReadInt32();
         // Restores the link both ways: the item holds the record and the record names the item as
         // owner.
-        this.symbol = ResourceTable.EnumTable.entries[n] as EntryTable.EntryRecord;
-        ((RecordItem)this.symbol)._1 = this;
+        this.symbol = ResourceTable.MethodDefsTable.entries[n] as EntryTable.EntryRecord;
+        ((RecordItem)this.symbol).Node = this;
         state = reader.ReadByte();
     }
 

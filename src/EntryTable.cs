@@ -363,8 +363,8 @@ internal partial class EntryTable : ResourceTable {
 		}
 
 		internal void Serialize(CodeWriter writer, SegmentList segments, bool flag) {
-			segments.Add((IEmitItem)new TypeNameSegment(base._1));
-			TreeItem parent = base._1.Parent;
+			segments.Add((IEmitItem)new TypeNameSegment(base.Node));
+			TreeItem parent = base.Node.Parent;
 			// When the parent has children, generation starts from the grandparent instead of the
 			// parent.
 			if (parent.HasChildren) {
@@ -375,8 +375,8 @@ internal partial class EntryTable : ResourceTable {
 		}
 
 		internal void SerializeTo(NameBuilder builder, bool flag) {
-			builder.Push(AppGlobals.Options.GetAt(this.ResourceId));
-			TreeItem parent = base._1.Parent;
+			builder.Push(AppGlobals.NamePool.GetAt(this.ResourceId));
+			TreeItem parent = base.Node.Parent;
 			if (parent.HasChildren) {
 				parent.Parent.TryRender(builder, flag);
 				return;

@@ -141,7 +141,7 @@ internal partial class EntryTable2
             var opCodeNum = x.ReadInt32();
             Token Verb = (Token) x.ReadByte();
             var str = x.ReadString();
-            var byte3 = new HandlerEntry(b, opCodeNum, Verb, Keywords._1(str));
+            var byte3 = new HandlerEntry(b, opCodeNum, Verb, Keywords.FromText(str));
 
             AddEntry(int32_1, byte3);
         }

@@ -38,7 +38,7 @@ internal class EventQueue
 
 		ItemCache gRoot = gObj.Cache;
 		
-		Hashtable ht = gRoot._1();
+		Hashtable ht = gRoot.GetGroups();
 
 		foreach (object key in ht.Keys)
 		{
@@ -50,8 +50,8 @@ internal class EventQueue
 
 				// Each page is collected once, even when several groups share it, so it is deleted
 				// only once.
-				if (pendingPages.IndexOf(jim.extra) == -1)
-					pendingPages.Add(jim.extra);
+				if (pendingPages.IndexOf(jim.tabPage) == -1)
+					pendingPages.Add(jim.tabPage);
 			}
 			// The handler list is emptied in place after its pages are collected.
 			meths.Clear();
@@ -64,7 +64,7 @@ internal class EventQueue
 		}
 		
 		// The cache is cleared only after every collected page has been deleted.
-		gRoot._2();
+		gRoot.Clear();
 		pendingPages.Clear();
 		
 		factories.Remove(x);
@@ -80,9 +80,9 @@ internal class EventQueue
 	{
 		ModuleContext2 snp = AppGlobals.Project;
 
-		for (int i = 0; i < TreeNavigator2.treeView.Nodes.Count; i++)
+		for (int i = 0; i < ModuleTree.treeView.Nodes.Count; i++)
 		{
-			TreeNavigator2.TreeNodeItem na = TreeNavigator2.treeView.Nodes[i] as TreeNavigator2.TreeNodeItem;
+			ModuleTree.TreeNodeItem na = ModuleTree.treeView.Nodes[i] as ModuleTree.TreeNodeItem;
 			ModuleContext2 f = na.Item as ModuleContext2;
 			
 			if (f.changeTracker.IsSet && Confirm(f))
@@ -112,7 +112,7 @@ internal class EventQueue
 		{
 			case DialogResult.Yes:
 				AppGlobals.Project = x;
-				CommandBase.ItemCommand05.Run();
+				CommandBase.SaveProject.Run();
 				return false;
 
 			case DialogResult.No:

@@ -21,7 +21,7 @@ internal partial class ExportCommand : ProjectCommand {
 	    }
 	    // Pumps pending window messages so the dialog is repainted before the long export starts.
 	    System.Windows.Forms.Application.DoEvents();
-	    CommandBase.ItemCommand26.Run();
+	    CommandBase.DecompileAll.Run();
 	    try {
 		string by = PathUtil.Combine(y.Directory(), @as);
 		// The current full-name setting is saved so it can be put back after the export modes
@@ -62,11 +62,11 @@ internal partial class ExportCommand : ProjectCommand {
 		    }
 		    if (DisplayOptions.Outline) {
 			DisplayOptions.FullNames(false);
-			DisplayOptions.OptionFlag19 = true;
+			DisplayOptions.SkipMethodBodies = true;
 			string on = PathUtil.Combine(by, Strings.Text402());
 			this.WriteItem(AppGlobals.Project.Children, on);
 			this.WriteSupportFile(on);
-			DisplayOptions.OptionFlag19 = false;
+			DisplayOptions.SkipMethodBodies = false;
 		    }
 		    if (DisplayOptions.Assembler) {
 			DisplayOptions.FullNames(false);
@@ -79,7 +79,7 @@ internal partial class ExportCommand : ProjectCommand {
 		    // throws.
 		    DisplayOptions.FullNames(@do);
 		    NodeFactory.OutputMode = 0;
-		    DisplayOptions.OptionFlag19 = false;
+		    DisplayOptions.SkipMethodBodies = false;
 		}
 	    } catch (System.Exception @add) {
 		System.Windows.Forms.MessageBox.Show(@add.Message, Strings.Text668(), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
@@ -119,14 +119,14 @@ internal partial class ExportCommand : ProjectCommand {
 	}
     }
     private void WriteBlobs(string x) {
-	System.Collections.ArrayList y = ResourceTable.GuidsTable.entries;
+	System.Collections.ArrayList y = ResourceTable.ResourcesTable.entries;
 	// Slot 0 is skipped, so a table holding only that slot writes nothing.
 	if (y.Count > 1) {
 	    string @as = PathUtil.Combine(x, Strings.Text242());
 	    for (int by = 1; by < y.Count; by++) {
 		BinaryBlobCollection.BlobEntry @do = y[by] as BinaryBlobCollection.BlobEntry;
 		try {
-		    string @if = @as + AppGlobals.Options.GetAt(@do.Id);
+		    string @if = @as + AppGlobals.NamePool.GetAt(@do.Id);
 		    using (FileBuffer @in = new FileBuffer(@if, System.IO.FileMode.Create, System.IO.FileAccess.Write, System.IO.FileShare.None, 36863)) {
 			using (Writer @is = new Writer(@in, System.Text.Encoding.Default)) {
 			    @is.Write(@do.Data);

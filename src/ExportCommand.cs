@@ -5,7 +5,7 @@ internal class AssemblyInfoCommand : DocumentCommand {
 			return;
 		}
 		CodeWriter writer = new CodeWriter();
-		SourceHeaderWriter.Write2(writer);
+		SourceHeaderWriter.EmitTo(writer);
 		writer.StartLine();
 		// The assembly attributes are added as a text node, keyed to one of the project's own items.
 		CommandHub.AddNode(writer, (TreeItem)AppGlobals.Project.pendingEdits, Strings.ExportTitle(), Options.Text);

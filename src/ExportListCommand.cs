@@ -8,12 +8,12 @@ internal class ExportListCommand : ProtectedCommand {
         // The empty placeholder keeps names[i] aligned with references[i], because entry 0 is
         // skipped.
         names.Add(string.Empty);
-        System.Collections.ArrayList references = ResourceTable.UserStringsTable.entries;
+        System.Collections.ArrayList references = ResourceTable.AssemblyRefsTable.entries;
         int index;
         ProjectData.ReferenceInfo reference;
         for (index = 1; index < references.Count; index++) {
             reference = references[index] as ProjectData.ReferenceInfo;
-            names.Add(AppGlobals.Options.GetAt(reference.Id));
+            names.Add(AppGlobals.NamePool.GetAt(reference.Id));
         }
         int width = 0;
         for (int i = 1; i < references.Count; i++) {

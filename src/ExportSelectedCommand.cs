@@ -3,7 +3,7 @@ internal class ExportSelectedCommand : LoadedStateGuard {
 		if (CommandHub.IsEmpty()) {
 			return;
 		}
-		TreeItem item = AppGlobals.ActiveView;
+		TreeItem item = AppGlobals.SelectedItem;
 		// Only persistent items are compiled for export.
 		if (item.IsPersistent) {
 			// Mode is set to 2 only for this compile and reset afterwards; an exception from

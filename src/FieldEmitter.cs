@@ -29,7 +29,7 @@ internal class FieldEmitter
         IlWriter._1(y, entry.dbn, entry.Size, (int) entry.Priority);
         y.Write(new ClassNameSegment(x));
         y.Write(SyntaxTokens.SyntaxToken10);
-        System.Collections.ArrayList records = ResourceTable.ResourcesTable.entries;
+        System.Collections.ArrayList records = ResourceTable.ParamsTable.entries;
         for (int i = 0; i < entry.Layer; i++)
         {
             FlagRecordCollection.FlagRecord parameter = records[entry.Start + i] as FlagRecordCollection.FlagRecord;

@@ -27,18 +27,18 @@ internal class FileChooser
     /// </summary>
     internal DialogResult Show(int x)
     {
-        dialog.InitialDirectory = kind == 0 ? ProductInfo.Name : ProductInfo.Version;
+        dialog.InitialDirectory = kind == 0 ? ProductInfo.FirstFolder : ProductInfo.SecondFolder;
         DialogResult result = dialog.ShowDialog();
         if (x > 0 && result == DialogResult.OK)
         {
             string folder = Path.GetDirectoryName(dialog.FileName);
             if (kind == 0)
             {
-                ProductInfo.Name = folder;
+                ProductInfo.FirstFolder = folder;
             }
             else
             {
-                ProductInfo.Version = folder;
+                ProductInfo.SecondFolder = folder;
             }
         }
         return result;

@@ -35,7 +35,7 @@ internal partial class FlowGraphBuilder
 		builtState = new FlowGraphBuilder.StateKey();
 		groupState = new FlowGraphBuilder.StateKey();
 		entry = x;
-		AppGlobals.Layout = x;
+		AppGlobals.CurrentMethod = x;
 		try
 		{
 			// Order matters: branches need every node parsed, layout needs offsets mapped, and
@@ -82,7 +82,7 @@ internal partial class FlowGraphBuilder
 		{
 			x.WriteLine(new LiteralText(headerText));
 			x.Indent++;
-			ArrayList entries = ResourceTable.TagsTable.entries;
+			ArrayList entries = ResourceTable.AttributesTable.entries;
 			int start = entry.Extent;
 			for (int i = 0; i < entry.Weight; i++)
 			{
@@ -197,7 +197,7 @@ internal partial class FlowGraphBuilder
 
 	private void AddRanges(LayoutBuilder x)
 	{
-		ArrayList ranges = ResourceTable.ScopesTable.entries;
+		ArrayList ranges = ResourceTable.ClausesTable.entries;
 		int start = entry.Limit;
 		for (int i = 0; i < entry.Rank; i++)
 		{
@@ -271,7 +271,7 @@ internal partial class FlowGraphBuilder
 
 	private void AddOutlineRanges(TreeWriter x)
 	{
-		ArrayList ranges = ResourceTable.ScopesTable.entries;
+		ArrayList ranges = ResourceTable.ClausesTable.entries;
 		int start = entry.Limit;
 		for (int i = 0; i < entry.Rank; i++)
 		{
@@ -552,22 +552,22 @@ internal partial class FlowGraphBuilder
 		for (int i = 0; i < x.Segments.Count; i++)
 		{
 			LayoutGroup group = x.Segments[i] as LayoutGroup;
-			if (group.czn == RangeOwner.None)
+			if (group.OwnerKind == RangeOwner.None)
 			{
 				WriteGroup(group);
 				continue;
 			}
-			if (group.czn == RangeOwner.Try)
+			if (group.OwnerKind == RangeOwner.Try)
 			{
-				writer.WriteLine(Keywords.Keyword43);
+				writer.WriteLine(Keywords.Try);
 			}
-			else if (group.czn == RangeOwner.Finally || (group.czn == RangeOwner.Handler && group.Flags == LayoutBuilder.FinallyHandler))
+			else if (group.OwnerKind == RangeOwner.Finally || (group.OwnerKind == RangeOwner.Handler && group.Flags == LayoutBuilder.FinallyHandler))
 			{
-				writer.WriteLine(Keywords.Keyword123);
+				writer.WriteLine(Keywords.Finally);
 			}
 			else
 			{
-				writer.WriteLine(Keywords.Keyword51);
+				writer.WriteLine(Keywords.Catch);
 				// A catch names its type; a filter and its handler have none.
 				if (group.Flags == LayoutBuilder.CatchHandler && group.Offset != 0)
 				{

@@ -6,7 +6,7 @@ internal class FontEmitter
   /// </summary>
   internal static void EmitFont(TreeItem x, CodeWriter y, Layout.FieldRow entry)
   {
-    y.Append((IEmitItem) new ResourceName(AppGlobals.Options.GetAt(entry.NameIndex)));
+    y.Append((IEmitItem) new ResourceName(AppGlobals.NamePool.GetAt(entry.NameIndex)));
     if (x.Parent is FieldNode)
       return;
     y.Append(SyntaxTokens.SyntaxToken18);
@@ -46,21 +46,21 @@ internal class FontEmitter
     switch (entry.Flags & 7)
     {
       case 1:
-        y.Append(Keywords._89);
+        y.Append(Keywords.Private);
         break;
       case 2:
       case 3:
-        y.Append(Keywords._66);
+        y.Append(Keywords.Internal);
         break;
       case 4:
-        y.Append(Keywords._91);
+        y.Append(Keywords.Protected);
         break;
       case 5:
-        y.Append(Keywords._91);
-        y.Append(Keywords._66);
+        y.Append(Keywords.Protected);
+        y.Append(Keywords.Internal);
         break;
       case 6:
-        y.Append(Keywords._93);
+        y.Append(Keywords.Public);
         break;
     }
     if (entry.IsLiteral())
@@ -69,7 +69,7 @@ internal class FontEmitter
       return;
     }
     if (entry.IsStaticField())
-      y.Append(Keywords._112);
+      y.Append(Keywords.Static);
     if ((entry.Flags & 32) != 0)
       y.Append(Keywords.ReadOnly);
   }

@@ -283,50 +283,50 @@ internal class GraphicsHelper
     /// <summary>
     /// Convenience overload that wraps a single rectangle in an array.
     /// </summary>
-    public static void CreateRegion(Rectangle rect, int width)
+    public static void DrawDragRectangle(Rectangle rect, int width)
     {
-        Rectangle[] rgn = new Rectangle[1];
-        rgn[0] = rect;
-        CreateRegionFromArray(rgn, width);
+        Rectangle[] rects = new Rectangle[1];
+        rects[0] = rect;
+        DrawDragRectangles(rects, width);
     }
 
     /// <summary>
     /// Does nothing when the array is empty. Otherwise it combines the inset frames of all
     /// rectangles into one region and paints a checker pattern over it on the screen DC.
     /// </summary>
-    public static void CreateRegionFromArray(Rectangle[] rgn, int width)
+    public static void DrawDragRectangles(Rectangle[] rects, int width)
     {
-        if (rgn.Length > 0)
+        if (rects.Length > 0)
         {
-            System.IntPtr complexRgn = CreateInsetRegion(rgn[0], width);
+            System.IntPtr complexRgn = CreateInsetRegion(rects[0], width);
 
-            for (int r = 1; r < rgn.Length; r++)
+            for (int r = 1; r < rects.Length; r++)
             {
-                System.IntPtr newRgn = CreateInsetRegion(rgn[r], width);
+                System.IntPtr newRgn = CreateInsetRegion(rects[r], width);
                 // Mode 3 is passed to the region combine call. Every temporary region is deleted
                 // straight after it has been merged in.
-                NativeGdi._1(complexRgn, complexRgn, newRgn, 3);
-                NativeGdi._1(newRgn);
+                NativeGdi.CombineRgn(complexRgn, complexRgn, newRgn, 3);
+                NativeGdi.DeleteObject(newRgn);
             }
 
             // Uses the whole-screen DC, because IntPtr.Zero is passed. That DC is released at the
             // end with the same zero handle.
             System.IntPtr hDC = NativeMethods.GetDC(System.IntPtr.Zero);
 
-            NativeGdi._1(hDC, complexRgn);
+            NativeGdi.SelectClipRgn(hDC, complexRgn);
             NativeRect clipRect3 = new NativeRect();
-            NativeGdi._1(hDC, ref clipRect3);
+            NativeGdi.GetClipBox(hDC, ref clipRect3);
 
             System.IntPtr hEvenBrush = CreateCheckerBrush();
-            System.IntPtr oldBrush3 = NativeGdi._2(hDC, hEvenBrush);
+            System.IntPtr oldBrush3 = NativeGdi.SelectObject(hDC, hEvenBrush);
             // Fills the clip box of the region using the checker brush and the raster operation
             // 5898313.
-            NativeGdi._1(hDC, clipRect3._1, clipRect3._2, clipRect3._3 - clipRect3._1, clipRect3._4 - clipRect3._2, 5898313);
+            NativeGdi.PatBlt(hDC, clipRect3.Left, clipRect3.Top, clipRect3.Right - clipRect3.Left, clipRect3.Bottom - clipRect3.Top, 5898313);
             // Restores the previous brush and clears the clip region before deleting complexRgn,
             // so the DC is left as it was found.
-            NativeGdi._2(hDC, oldBrush3);
-            NativeGdi._1(hDC, System.IntPtr.Zero);
-            NativeGdi._1(complexRgn);
+            NativeGdi.SelectObject(hDC, oldBrush3);
+            NativeGdi.SelectClipRgn(hDC, System.IntPtr.Zero);
+            NativeGdi.DeleteObject(complexRgn);
             NativeMethods.ReleaseDC(System.IntPtr.Zero, hDC);
         }
     }
@@ -339,36 +339,36 @@ internal class GraphicsHelper
     protected static System.IntPtr CreateInsetRegion(Rectangle masterRect, int inset)
     {
         NativeRect baseRect = new NativeRect();
-        baseRect._1 = masterRect.Left;
-        baseRect._2 = masterRect.Top;
-        baseRect._3 = masterRect.Right;
-        baseRect._4 = masterRect.Bottom;
+        baseRect.Left = masterRect.Left;
+        baseRect.Top = masterRect.Top;
+        baseRect.Right = masterRect.Right;
+        baseRect.Bottom = masterRect.Bottom;
 
-        System.IntPtr bodyRegion = NativeGdi._1(ref baseRect);
+        System.IntPtr bodyRegion = NativeGdi.CreateRectRgnIndirect(ref baseRect);
 
         if ((inset > 0) && (masterRect.Width > inset) && (masterRect.Height > inset))
         {
-            baseRect._1 = baseRect._1 + inset;
-            baseRect._2 = baseRect._2 + inset;
-            baseRect._3 = baseRect._3 - inset;
-            baseRect._4 = baseRect._4 - inset;
+            baseRect.Left = baseRect.Left + inset;
+            baseRect.Top = baseRect.Top + inset;
+            baseRect.Right = baseRect.Right - inset;
+            baseRect.Bottom = baseRect.Bottom - inset;
 
-            System.IntPtr insetRegion = NativeGdi._1(ref baseRect);
+            System.IntPtr insetRegion = NativeGdi.CreateRectRgnIndirect(ref baseRect);
 
             NativeRect nullRect = new NativeRect();
-            nullRect._1 = 0;
-            nullRect._2 = 0;
-            nullRect._3 = 0;
-            nullRect._4 = 0;
+            nullRect.Left = 0;
+            nullRect.Top = 0;
+            nullRect.Right = 0;
+            nullRect.Bottom = 0;
 
             // An empty region is created first so it can act as the destination of the combine.
-            System.IntPtr frameRegion = NativeGdi._1(ref nullRect);
+            System.IntPtr frameRegion = NativeGdi.CreateRectRgnIndirect(ref nullRect);
             // Combines the outer and inset regions with mode 3 into frameRegion. Both source
             // regions are then deleted.
-            NativeGdi._1(frameRegion, bodyRegion, insetRegion, 3);
+            NativeGdi.CombineRgn(frameRegion, bodyRegion, insetRegion, 3);
 
-            NativeGdi._1(bodyRegion);
-            NativeGdi._1(insetRegion);
+            NativeGdi.DeleteObject(bodyRegion);
+            NativeGdi.DeleteObject(insetRegion);
 
             return frameRegion;
         }
@@ -407,9 +407,9 @@ internal class GraphicsHelper
             System.IntPtr hBmp = patternBmp.GetHbitmap();
             NativeBitmapInfo brushInfo = new NativeBitmapInfo();
             // Pattern-brush description: style 3, with the bitmap handle stored in _3.
-            brushInfo._1 = 3;
-            brushInfo._3 = (uint)(int)hBmp;
-            checkerBrush = NativeGdi._1(ref brushInfo);
+            brushInfo.Style = 3;
+            brushInfo.Hatch = (uint)(int)hBmp;
+            checkerBrush = NativeGdi.CreateBrushIndirect(ref brushInfo);
         }
 
         return checkerBrush;

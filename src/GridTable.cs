@@ -7,10 +7,10 @@ class GridTable
 {
 	private System.Windows.Forms.DataGrid grid = null; private System.Data.DataTable table = new System.Data.DataTable();
 
-	internal GridTable(System.Windows.Forms.DataGrid dg)
+	internal GridTable(System.Windows.Forms.DataGrid dataGrid)
 	{
 		// The grid itself allows edits, but Bind blocks adding and deleting rows through the view.
-		grid = dg; dg.CaptionVisible = false; dg.ReadOnly = false;
+		grid = dataGrid; dataGrid.CaptionVisible = false; dataGrid.ReadOnly = false;
 	}
 
 	internal object this[int x, int y]
@@ -24,15 +24,15 @@ class GridTable
 		table.Columns.Add (name, type);
 	}
 
-	internal void AddRow(params object[] o)
+	internal void AddRow(params object[] values)
 	{
-		table.Rows.Add (o);
+		table.Rows.Add (values);
 	}
 
-	internal void Bind(System.Windows.Forms.Form Form1)
+	internal void Bind(System.Windows.Forms.Form form)
 	{
 		// The binding context is read after DataSource is set, so the view returned is the one
 		// wrapping this table.
-		grid.DataSource = (object)table; CurrencyManager cm = (CurrencyManager)(Form1.BindingContext[grid.DataSource, grid.DataMember]); DataView dv = (DataView)(cm.List); dv.AllowNew = false; dv.AllowDelete = false;
+		grid.DataSource = (object)table; CurrencyManager currencyManager = (CurrencyManager)(form.BindingContext[grid.DataSource, grid.DataMember]); DataView view = (DataView)(currencyManager.List); view.AllowNew = false; view.AllowDelete = false;
 	}
 }

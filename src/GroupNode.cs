@@ -40,7 +40,7 @@ internal class GroupNode : CodeNode
 
   internal override void EmitBody(CodeWriter x)
   {
-    x.StartLine(Keywords.Keyword123);
+    x.StartLine(Keywords.Finally);
     x.StartLine(SyntaxTokens.SyntaxToken04);
     if (this.children != null)
     {

@@ -43,7 +43,7 @@ internal class GroupNode2 : CodeNode {
     }
 
     internal override void EmitBody(CodeWriter writer) {
-        writer._2(Keywords._143);
+        writer._2(Keywords.While);
         writer._1(SyntaxTokens.SyntaxToken10);
         this.Inner.Emit(writer);
         writer._1(SyntaxTokens.SyntaxToken12);

@@ -6,21 +6,21 @@ internal class Guard
 	internal static void WriteFieldModifiers(CodeWriter x, TableBuilder.MethodEntry y)
 	{
 		if (y.IsPublic())
-			x._1(Keywords._93);
+			x._1(Keywords.Public);
 		if (y.IsStatic())
-			x._1(Keywords._66);
+			x._1(Keywords.Internal);
 	}
 
 	internal static void WriteMemberModifiers(CodeWriter x, TableBuilder.MethodEntry y)
 	{
 		if (y.IsPublic())
-			x._1(Keywords._93);
+			x._1(Keywords.Public);
 		if (y.IsPrivate())
-			x._1(Keywords._89);
+			x._1(Keywords.Private);
 		if (y.IsFamily())
-			x._1(Keywords._91);
+			x._1(Keywords.Protected);
 		if (y.IsStatic())
-			x._1(Keywords._66);
+			x._1(Keywords.Internal);
 	}
 
 	internal static void WriteAccessFlags(CodeWriter x, TableBuilder.MethodEntry y)
@@ -37,15 +37,15 @@ internal class Guard
 	internal static void WriteEntryModifiers(CodeWriter x, EntryTable.EntryRecord y)
 	{
 		if (y.HasFlag1())
-			x._1(Keywords._93);
+			x._1(Keywords.Public);
 		if (y.HasFlag2())
-			x._1(Keywords._89);
+			x._1(Keywords.Private);
 		if (y.HasFlag4())
-			x._1(Keywords._91);
+			x._1(Keywords.Protected);
 		if (y.HasFlag8())
-			x._1(Keywords._66);
+			x._1(Keywords.Internal);
 		if (y.HasFlag16())
-			x._1(Keywords._112);
+			x._1(Keywords.Static);
 		if (y.HasFlag512())
 			x._1(Keywords._41);
 		if (y.HasFlag32())
@@ -80,7 +80,7 @@ internal class Guard
 		{
 			// The body is skipped when flag 524288 is set or OptionFlag19 is on. The checked
 			// variant ignores OptionFlag19 and passes true.
-			if (false == y.HasFlag524288() && false == DisplayOptions.OptionFlag19)
+			if (false == y.HasFlag524288() && false == DisplayOptions.SkipMethodBodies)
 				NodeFactory._1(y, x, false);
 		}
 		finally

@@ -20,16 +20,16 @@ internal abstract class IEmitItem
     /// Marks the change tracker only when ValidateValue accepts y; otherwise shows an error and applies
     /// nothing.
     /// </summary>
-    internal void Apply(ModuleContext2 x, string y)
+    internal void Apply(ModuleContext2 module, string value)
     {
-        if (ValidateValue(y))
+        if (ValidateValue(value))
         {
-            ApplyEdit(y);
-            x.changeTracker.IsSet = true;
+            ApplyEdit(value);
+            module.changeTracker.IsSet = true;
         }
         else
         {
-            IdentifierValidator.ShowError(y);
+            IdentifierValidator.ShowError(value);
         }
     }
 

@@ -23,8 +23,8 @@ internal class IdentifierSegment : IndexedSegment
 	{
 		// Reads the old name before replacing it, so other places holding that name are renamed as
 		// well.
-		ControlHelper.SetTextByName(AppGlobals.Options.GetAt(itemIndex), x);
-		AppGlobals.Options.SetAt(itemIndex, x);
+		ControlHelper.SetTextByName(AppGlobals.NamePool.GetAt(itemIndex), x);
+		AppGlobals.NamePool.SetAt(itemIndex, x);
 	}
 
 	protected override bool ValidateValue(string x)

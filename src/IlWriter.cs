@@ -4,23 +4,23 @@ internal partial class IlWriter {
 	private static CodeWriter nameWriter;
 	private static void WriteSpaced(CodeWriter writer, IEmitItem item) {
 		writer.Write(item);
-		writer.Write(KeywordTokens2.KeywordTextPadded);
+		writer.Write(ArrayBracketTokens.BracketsSpaced);
 	}
 	private static void WriteReference(CodeWriter writer, int index) {
-		ReferenceTable.Entry entry = ResourceTable.LayoutTable.entries[index] as ReferenceTable.Entry;
+		ReferenceTable.Entry entry = ResourceTable.DescriptorsTable.entries[index] as ReferenceTable.Entry;
 		IlWriter.WriteSignature(writer, entry.ValueKind, entry.Value, 0);
 	}
 	private static void WriteTypeName(CodeWriter writer, int index, bool trailing) {
-		TableBuilder.MethodEntry entry = ResourceTable.SectionsTable.entries[index] as TableBuilder.MethodEntry;
+		TableBuilder.MethodEntry entry = ResourceTable.TypeDefsTable.entries[index] as TableBuilder.MethodEntry;
 		NameBuilder.EmitTypeName(writer, entry);
 		if (trailing) {
 			writer.Write(KnownNames.NoneValue);
 		}
 	}
 	private static void WriteTypeNameSpaced(CodeWriter writer, int index) {
-		TableBuilder.MethodEntry entry = ResourceTable.SectionsTable.entries[index] as TableBuilder.MethodEntry;
+		TableBuilder.MethodEntry entry = ResourceTable.TypeDefsTable.entries[index] as TableBuilder.MethodEntry;
 		NameBuilder.EmitTypeName(writer, entry);
-		writer.Write(KeywordTokens2.KeywordTextPadded);
+		writer.Write(ArrayBracketTokens.BracketsSpaced);
 	}
 	private static void WriteMemberName(CodeWriter writer, int index, bool trailing) {
 		if (index == AppGlobals.Session.ExtraIndex) {
@@ -32,7 +32,7 @@ internal partial class IlWriter {
 			return;
 		}
 		else {
-			TypeRefTable.TypeRefRow member = ResourceTable.TypesTable.entries[index] as TypeRefTable.TypeRefRow;
+			TypeRefTable.TypeRefRow member = ResourceTable.TypeRefsTable.entries[index] as TypeRefTable.TypeRefRow;
 			writer.Write(new ResourceName(NameBuilder.FormatMemberName(member)));
 			if (trailing) {
 				writer.Write(KnownNames.NoneValue);
@@ -45,10 +45,10 @@ internal partial class IlWriter {
 			writer.Write(Keywords.Keyword25);
 		}
 		else {
-			TypeRefTable.TypeRefRow member = ResourceTable.TypesTable.entries[index] as TypeRefTable.TypeRefRow;
+			TypeRefTable.TypeRefRow member = ResourceTable.TypeRefsTable.entries[index] as TypeRefTable.TypeRefRow;
 			writer.Write(new ResourceName(NameBuilder.FormatMemberName(member)));
 		}
-		writer.Write(KeywordTokens2.KeywordTextPadded);
+		writer.Write(ArrayBracketTokens.BracketsSpaced);
 	}
 	private static void WriteNativeInt(CodeWriter writer, bool trailing) {
 		if (DisplayOptions.FullNames()) {
@@ -68,7 +68,7 @@ internal partial class IlWriter {
 		else {
 			writer.Write(PrimitiveNames.Primitive2);
 		}
-		writer.Write(KeywordTokens2.KeywordTextPadded);
+		writer.Write(ArrayBracketTokens.BracketsSpaced);
 	}
 	private static void WriteNativeUInt(CodeWriter writer, bool trailing) {
 		if (DisplayOptions.FullNames()) {
@@ -88,7 +88,7 @@ internal partial class IlWriter {
 		else {
 			writer.Write(PrimitiveNames.Primitive4);
 		}
-		writer.Write(KeywordTokens2.KeywordTextPadded);
+		writer.Write(ArrayBracketTokens.BracketsSpaced);
 	}
 	private static void WriteTypedReference(CodeWriter writer, bool trailing) {
 		if (DisplayOptions.FullNames()) {
@@ -108,7 +108,7 @@ internal partial class IlWriter {
 		else {
 			writer.Write(PrimitiveNames.Primitive6);
 		}
-		writer.Write(KeywordTokens2.KeywordTextPadded);
+		writer.Write(ArrayBracketTokens.BracketsSpaced);
 	}
 	private static void WriteProperty(CodeWriter writer, int index) {
 		PropertyRecordTable.PropertyEntry entry = ResourceTable.PropertiesTable.entries[index] as PropertyRecordTable.PropertyEntry;
@@ -313,7 +313,7 @@ internal partial class IlWriter {
 		int tag = token & 3;
 		token >>= 2;
 		if (tag == 0) {
-			TableBuilder.MethodEntry entry = ResourceTable.SectionsTable.entries[token] as TableBuilder.MethodEntry;
+			TableBuilder.MethodEntry entry = ResourceTable.TypeDefsTable.entries[token] as TableBuilder.MethodEntry;
 			// The shared name writer is cleared before reuse so that a previous name cannot leak
 			// into this slot.
 			IlWriter.nameWriter.GetOutput().Clear();
@@ -326,7 +326,7 @@ internal partial class IlWriter {
 				IlWriter.items.AddOperand(slot, Keywords.Keyword24);
 				return;
 			}
-			TypeRefTable.TypeRefRow member = ResourceTable.TypesTable.entries[token] as TypeRefTable.TypeRefRow;
+			TypeRefTable.TypeRefRow member = ResourceTable.TypeRefsTable.entries[token] as TypeRefTable.TypeRefRow;
 			IlWriter.items.AddOperand(slot, new ResourceName(NameBuilder.FormatMemberName(member)));
 			return;
 		}
@@ -440,7 +440,7 @@ internal partial class IlWriter {
 				return;
 			}
 			IlWriter.WriteTypeName(writer, index, false);
-			writer.Write(KeywordTokens2.KeywordText);
+			writer.Write(ArrayBracketTokens.Brackets);
 			return;
 		case Token.ReferencedTypeName:
 			if (trailing) {
@@ -448,13 +448,13 @@ internal partial class IlWriter {
 				return;
 			}
 			IlWriter.WriteMemberName(writer, index, false);
-			writer.Write(KeywordTokens2.KeywordText);
+			writer.Write(ArrayBracketTokens.Brackets);
 			return;
 		case Token.SpecType:
-			IlWriter.WriteBlob(writer, (ResourceTable.MethodsTable.entries[index] as ByteRecordStore.ByteRecord).Bytes);
+			IlWriter.WriteBlob(writer, (ResourceTable.SignaturesTable.entries[index] as ByteRecordStore.ByteRecord).Bytes);
 			return;
 		case Token.RawSignature:
-			IlWriter.WriteBlob(writer, (ResourceTable.LabelsTable.entries[index] as ByteBlobTable.ByteBlobEntry).Data);
+			IlWriter.WriteBlob(writer, (ResourceTable.BlobsTable.entries[index] as ByteBlobTable.ByteBlobEntry).Data);
 			return;
 		case Token.Kind29:
 			IlWriter.WriteNativeInt(writer, trailing);

@@ -7,7 +7,7 @@ internal class IndentSegment : IEmitItem
 	/// </summary>
 	internal IndentSegment(int x)
 	{
-		if (DisplayOptions.OptionFlag5)
+		if (DisplayOptions.IndentWithTabs)
 		{
 			text = new string('\t', x);
 		}

@@ -15,17 +15,17 @@ internal abstract class IndexedSegment : EditableSegment
 	{
 		get
 		{
-			return AppGlobals.Options.GetAt(itemIndex).Length;
+			return AppGlobals.NamePool.GetAt(itemIndex).Length;
 		}
 	}
 
 	protected override void ApplyEdit(string x)
 	{
-		AppGlobals.Options.SetAt(itemIndex, x);
+		AppGlobals.NamePool.SetAt(itemIndex, x);
 	}
 
 	public override string ToString()
 	{
-		return AppGlobals.Options.GetAt(itemIndex);
+		return AppGlobals.NamePool.GetAt(itemIndex);
 	}
 }

@@ -6,14 +6,14 @@ using System.Windows.Forms;
 /// </summary>
 internal class Initializer
 {
-    internal static TreeNavigator2.TreeNodeItem _1(ModuleContext2 module)
+    internal static ModuleTree.TreeNodeItem BuildTree(ModuleContext2 module)
     {
         return TreeBuilder.Build(module);
     }
 
-    internal static void _1()
+    internal static void RefreshNames()
     {
-        TreeView tree = TreeNavigator2.treeView;
+        TreeView tree = ModuleTree.treeView;
         tree.BeginUpdate();
         try
         {
@@ -28,7 +28,7 @@ internal class Initializer
 
     private static void Refresh(TreeNode node)
     {
-        TreeNavigator2.TreeNodeItem item = node as TreeNavigator2.TreeNodeItem;
+        ModuleTree.TreeNodeItem item = node as ModuleTree.TreeNodeItem;
         if (item != null)
         {
             item.Text = item.Item.GetDisplayName();

@@ -27,17 +27,17 @@ internal partial class InlineEditor
 	/// </summary>
 	private Options options;
 
-	internal InlineEditor(ModuleContext2 x, GridView y, Options a)
+	internal InlineEditor(ModuleContext2 module, GridView gridView, Options listing)
 	{
 		IsEditing = false;
-		context = x;
-		grid = y;
-		options = a;
+		context = module;
+		grid = gridView;
+		options = listing;
 		textBox = new KeyAwareTextBox();
 		textBox.Size = new Size(1, 1);
 		textBox.Visible = false;
 		textBox.BorderStyle = BorderStyle.Fixed3D;
-		y.Controls.Add(textBox);
+		gridView.Controls.Add(textBox);
 		textBox.LostFocus += OnLostFocus;
 		textBox.AddEnterHandler(OnEnter);
 		textBox.AddEscapeHandler(OnEscape);
@@ -56,9 +56,9 @@ internal partial class InlineEditor
 		layout = grid.Layout;
 	}
 
-	internal void SetFont(Font x)
+	internal void SetFont(Font font)
 	{
-		textBox.Font = x;
+		textBox.Font = font;
 	}
 
 	/// <summary>
@@ -97,7 +97,7 @@ internal partial class InlineEditor
 		timer.Start();
 	}
 
-	private void OnTimerTick(object x, EventArgs y)
+	private void OnTimerTick(object sender, EventArgs e)
 	{
 		timer.Stop();
 		IsEditing = true;
@@ -108,17 +108,17 @@ internal partial class InlineEditor
 	/// <summary>
 	/// Leaving the box cancels the edit; only Enter commits it.
 	/// </summary>
-	private void OnLostFocus(object x, EventArgs y)
+	private void OnLostFocus(object sender, EventArgs e)
 	{
 		Cancel();
 	}
 
-	private void OnEnter(object x, Keys y)
+	private void OnEnter(object sender, Keys key)
 	{
 		Commit();
 	}
 
-	private void OnEscape(object x, Keys y)
+	private void OnEscape(object sender, Keys key)
 	{
 		Cancel();
 	}

@@ -5,22 +5,22 @@ internal class Item
 {
     internal int index;
     internal TreeItem owner;
-    internal Group declaration;
-    internal CodeTabPage extra;
+    internal Group ownerGroup;
+    internal CodeTabPage tabPage;
     internal int slot = -1;
 
     internal Item(int position, TreeItem item, Group group)
     {
         this.index = position;
         owner = item;
-        declaration = group;
+        ownerGroup = group;
     }
 
     internal Item(int position, TreeItem item, Group group, CodeTabPage page)
     {
         this.index = position;
         owner = item;
-        declaration = group;
-        extra = page;
+        ownerGroup = group;
+        tabPage = page;
     }
 }

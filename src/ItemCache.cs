@@ -32,7 +32,7 @@ internal class ItemCache
     /// <summary>
     /// Returns whether the item's flag was set; passing true sets it.
     /// </summary>
-    internal bool _1(TreeItem item, bool set)
+    internal bool WasShown(TreeItem item, bool set)
     {
         bool wasSet = shown.Contains(item);
         if (set && !wasSet)
@@ -45,12 +45,12 @@ internal class ItemCache
     /// <summary>
     /// The groups, keyed by tree item.
     /// </summary>
-    internal Hashtable _1()
+    internal Hashtable GetGroups()
     {
         return groups;
     }
 
-    internal void _2()
+    internal void Clear()
     {
         groups.Clear();
         shown.Clear();

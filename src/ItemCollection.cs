@@ -8,9 +8,9 @@ internal class ItemCollection
 {
     private int count = -1;
 
-    internal TextBuilderList GetItem(int item)
+    internal TextBuilderList GetItem(int index)
     {
-        return theRegisters[item] as TextBuilderList;
+        return lists[index] as TextBuilderList;
     }
 
     internal int GetCount()
@@ -35,12 +35,12 @@ internal class ItemCollection
     {
         this.count++;
 
-        if (this.count > theRegisters.Count - 1)
+        if (this.count > lists.Count - 1)
         {
-            theRegisters.Add(new TextBuilderList());
+            lists.Add(new TextBuilderList());
         }
 
-        (theRegisters[this.count] as TextBuilderList).Clear();
+        (lists[this.count] as TextBuilderList).Clear();
         return this.count;
     }
 
@@ -48,15 +48,15 @@ internal class ItemCollection
     /// reg must be an index that Append returned. Other values hit a missing slot or a cleared list
     /// that is not in use.
     /// </summary>
-    internal void AddOperand(int reg, IEmitItem item)
+    internal void AddOperand(int index, IEmitItem item)
     {
-        TextBuilderList container = theRegisters[reg] as TextBuilderList;
+        TextBuilderList container = lists[index] as TextBuilderList;
         container.Add(item);
     }
 
-    internal void AddAll(int reg, TextBuilderList items)
+    internal void AddAll(int index, TextBuilderList items)
     {
-        TextBuilderList container = theRegisters[reg] as TextBuilderList;
+        TextBuilderList container = lists[index] as TextBuilderList;
 
         for (int i = 0; i < items._1(); i++)
         {
@@ -64,5 +64,5 @@ internal class ItemCollection
         }
     }
 
-    private System.Collections.ArrayList theRegisters = new System.Collections.ArrayList();
+    private System.Collections.ArrayList lists = new System.Collections.ArrayList();
 }

@@ -13,24 +13,24 @@ internal class ItemNameSegment : EditableSegment
 
 	internal ItemNameSegment(int x)
 	{
-		entry = ResourceTable.TagsTable.entries[x] as AttributeTable.AttributeEntry;
+		entry = ResourceTable.AttributesTable.entries[x] as AttributeTable.AttributeEntry;
 	}
 
 	internal override int Length
 	{
 		get
 		{
-			return AppGlobals.Options.GetAt(entry.Index).Length;
+			return AppGlobals.NamePool.GetAt(entry.Index).Length;
 		}
 	}
 
 	protected override void ApplyEdit(string x)
 	{
-		AppGlobals.Options.SetAt(entry.Index, x);
+		AppGlobals.NamePool.SetAt(entry.Index, x);
 	}
 
 	public override string ToString()
 	{
-		return AppGlobals.Options.GetAt(entry.Index);
+		return AppGlobals.NamePool.GetAt(entry.Index);
 	}
 }

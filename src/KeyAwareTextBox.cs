@@ -11,47 +11,47 @@ internal class KeyAwareTextBox : TextBox
 	private KeyCommandHandler escapePressed;
 
 	[MethodImpl(MethodImplOptions.Synchronized)]
-	internal void AddEnterHandler(KeyCommandHandler x)
+	internal void AddEnterHandler(KeyCommandHandler handler)
 	{
-		enterPressed += x;
+		enterPressed += handler;
 	}
 
 	[MethodImpl(MethodImplOptions.Synchronized)]
-	internal void RemoveEnterHandler(KeyCommandHandler x)
+	internal void RemoveEnterHandler(KeyCommandHandler handler)
 	{
-		enterPressed -= x;
+		enterPressed -= handler;
 	}
 
 	[MethodImpl(MethodImplOptions.Synchronized)]
-	internal void AddEscapeHandler(KeyCommandHandler x)
+	internal void AddEscapeHandler(KeyCommandHandler handler)
 	{
-		escapePressed += x;
+		escapePressed += handler;
 	}
 
 	[MethodImpl(MethodImplOptions.Synchronized)]
-	internal void RemoveEscapeHandler(KeyCommandHandler x)
+	internal void RemoveEscapeHandler(KeyCommandHandler handler)
 	{
-		escapePressed -= x;
+		escapePressed -= handler;
 	}
 
-	public override bool PreProcessMessage(ref Message x)
+	public override bool PreProcessMessage(ref Message msg)
 	{
 		// 256 is WM_KEYDOWN; 13 and 27 are the Enter and Escape virtual keys. Handled keys return
 		// true so the default action does not run.
-		if (x.Msg == 256)
+		if (msg.Msg == 256)
 		{
-			if (checked((int)(long)x.WParam) == 13)
+			if (checked((int)(long)msg.WParam) == 13)
 			{
 				enterPressed?.Invoke(this, Keys.Enter);
 				return true;
 			}
-			if (checked((int)(long)x.WParam) == 27)
+			if (checked((int)(long)msg.WParam) == 27)
 			{
 				escapePressed?.Invoke(this, Keys.Escape);
 				return true;
 			}
 		}
-		return base.PreProcessMessage(ref x);
+		return base.PreProcessMessage(ref msg);
 	}
 
 	public KeyAwareTextBox()

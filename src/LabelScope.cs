@@ -27,7 +27,7 @@ internal class LabelScope
 		{
 			// The insertion happens when a global setting asks for it or something set isEmitted
 			// during the body.
-			if (AppGlobals.Layout.HasFlag1024() || LabelScope.isEmitted)
+			if (AppGlobals.CurrentMethod.HasFlag1024() || LabelScope.isEmitted)
 			{
 				LabelScope.builder.InsertAt(LabelScope.insertIndex, Keywords._131);
 			}

@@ -109,16 +109,16 @@ internal class Layout : ResourceTable
         /// </summary>
         internal void WriteSegments(CodeWriter writer, SegmentList segments, bool full)
         {
-            segments.Add(new FieldNameSegment(base._1));
-            base._1.Parent.TryGenerate(writer, segments, full);
+            segments.Add(new FieldNameSegment(base.Node));
+            base.Node.Parent.TryGenerate(writer, segments, full);
         }
 
         internal void WriteName(NameBuilder builder, bool full)
         {
-            builder.Push(AppGlobals.Options.GetAt(NameIndex));
-            if (base._1 != null)
+            builder.Push(AppGlobals.NamePool.GetAt(NameIndex));
+            if (base.Node != null)
             {
-                base._1.Parent.TryRender(builder, full);
+                base.Node.Parent.TryRender(builder, full);
             }
         }
     }

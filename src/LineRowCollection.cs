@@ -56,16 +56,16 @@ internal class LineRowCollection
 	/// Parameters are first column, first row, visible columns, visible rows and character width.
 	/// Rows past the last line receive null, which gives a blank row.
 	/// </summary>
-	internal void Render(int x, int y, int a, int b, float c)
+	internal void Render(int firstColumn, int firstRow, int visibleColumns, int visibleRows, float charWidth)
 	{
-		EnsureRows(b);
-		for (int i = 0; i < b; i++)
+		EnsureRows(visibleRows);
+		for (int i = 0; i < visibleRows; i++)
 		{
-			TextBuilderList line = ((y + i < writer.LineCount()) ? writer.GetLine(y + i) : null);
+			TextBuilderList line = ((firstRow + i < writer.LineCount()) ? writer.GetLine(firstRow + i) : null);
 			VisualLine row = rows[i] as VisualLine;
-			row.Layout(line, x, a, c);
+			row.Layout(line, firstColumn, visibleColumns, charWidth);
 		}
-		RowCount = b;
+		RowCount = visibleRows;
 	}
 
 	internal VisualRun GetRunAt(int x, int y)

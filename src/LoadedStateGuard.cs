@@ -6,7 +6,7 @@ class LoadedStateGuard : CommandBase
         {
             // The empty check runs first, so SelectedItem is only read when CommandHub has
             // content.
-            return !CommandHub.IsEmpty() && AppGlobals.ActiveView.IsPersistent;
+            return !CommandHub.IsEmpty() && AppGlobals.SelectedItem.IsPersistent;
         }
     }
 }

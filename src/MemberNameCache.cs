@@ -12,7 +12,7 @@ internal class MemberNameCache
   /// </summary>
   internal static TableBuilder.MethodEntry FindOwner(EntryTable.EntryRecord x)
   {
-    TreeItem parent = ((RecordItem)x)._1.Parent;
+    TreeItem parent = ((RecordItem)x).Node.Parent;
     while (parent != null)
     {
       if (parent is DefinitionNode && !parent.IsStatic) break;
@@ -27,7 +27,7 @@ internal class MemberNameCache
   /// </summary>
   internal static void UpdateCache(EntryTable.EntryRecord x)
   {
-    TreeItem parent = ((RecordItem)x)._1.Parent;
+    TreeItem parent = ((RecordItem)x).Node.Parent;
     while (!(parent is DefinitionNode))
       parent = parent.Parent;
     TableBuilder.MethodEntry owner = (parent as DefinitionNode).Definition;
@@ -61,7 +61,7 @@ internal class MemberNameCache
     {
       currentOwner = null;
       Hashtable ht;
-      TreeItem item = ((RecordItem)x)._1;
+      TreeItem item = ((RecordItem)x).Node;
       if (item.IsReadOnly || item.IsSelectable)
         ht = BuildNameTable(item.Children);
       else

@@ -36,7 +36,7 @@ internal class MenuItemState
 
 	protected MenuCommand CommandValue;
 
-	public MenuItemState(Rectangle x)
+	public MenuItemState(Rectangle bounds)
 	{
 		ImageIndexValue = -1;
 		SelectedImageIndexValue = -1;
@@ -51,8 +51,8 @@ internal class MenuItemState
 		CheckedValue = false;
 		InfrequentValue = false;
 		VisibleValue = true;
-		BoundsValue = x;
-		ExtendedBoundsValue = x;
+		BoundsValue = bounds;
+		ExtendedBoundsValue = bounds;
 		CommandValue = null;
 	}
 
@@ -60,70 +60,70 @@ internal class MenuItemState
 	/// With y false the item is a hidden separator; with y true a highlighted non-separator. Either
 	/// way it starts invisible.
 	/// </summary>
-	public MenuItemState(Rectangle x, bool y)
+	public MenuItemState(Rectangle bounds, bool highlighted)
 	{
 		ImageIndexValue = -1;
 		SelectedImageIndexValue = -1;
 		MnemonicValue = '0';
 		EnabledValue = true;
 		HasChildrenValue = false;
-		HighlightedValue = y;
-		SeparatorValue = !y;
-		HiddenValue = !y;
+		HighlightedValue = highlighted;
+		SeparatorValue = !highlighted;
+		HiddenValue = !highlighted;
 		PressedValue = false;
 		CheckedValue = false;
 		InfrequentValue = false;
 		VisibleValue = false;
-		BoundsValue = x;
-		ExtendedBoundsValue = x;
+		BoundsValue = bounds;
+		ExtendedBoundsValue = bounds;
 		CommandValue = null;
 	}
 
-	public MenuItemState(MenuCommand x, Rectangle y)
+	public MenuItemState(MenuCommand command, Rectangle bounds)
 	{
-		Initialize(x, y, y, -1, -1);
+		Initialize(command, bounds, bounds, -1, -1);
 	}
 
-	public MenuItemState(MenuCommand x, Rectangle y, Rectangle a)
+	public MenuItemState(MenuCommand command, Rectangle bounds, Rectangle extendedBounds)
 	{
-		Initialize(x, y, a, -1, -1);
+		Initialize(command, bounds, extendedBounds, -1, -1);
 	}
 
-	public MenuItemState(MenuCommand x, Rectangle y, int a, int b)
+	public MenuItemState(MenuCommand command, Rectangle bounds, int imageIndex, int selectedImageIndex)
 	{
-		Initialize(x, y, y, a, b);
+		Initialize(command, bounds, bounds, imageIndex, selectedImageIndex);
 	}
 
 	/// <summary>
 	/// Image indexes of -1 mean no image.
 	/// </summary>
-	public void Initialize(MenuCommand x, Rectangle y, Rectangle a, int b, int c)
+	public void Initialize(MenuCommand command, Rectangle bounds, Rectangle extendedBounds, int imageIndex, int selectedImageIndex)
 	{
-		ImageIndexValue = b;
-		SelectedImageIndexValue = c;
-		EnabledValue = x.Enabled;
+		ImageIndexValue = imageIndex;
+		SelectedImageIndexValue = selectedImageIndex;
+		EnabledValue = command.Enabled;
 		HighlightedValue = false;
 		HiddenValue = false;
-		BoundsValue = y;
-		ExtendedBoundsValue = a;
-		CommandValue = x;
+		BoundsValue = bounds;
+		ExtendedBoundsValue = extendedBounds;
+		CommandValue = command;
 		PressedValue = false;
 		CheckedValue = false;
-		InfrequentValue = x.Infrequent;
+		InfrequentValue = command.Infrequent;
 		VisibleValue = false;
 		// Separator state follows the "-" text convention used when building menu entries.
 		SeparatorValue = ((CommandValue.Text == "-") ? true : false);
 		HasChildrenValue = CommandValue.MenuCommands.Count > 0;
-		int num = -1;
-		if (x.Text != null)
+		int ampersand = -1;
+		if (command.Text != null)
 		{
-			num = x.Text.IndexOf('&');
+			ampersand = command.Text.IndexOf('&');
 		}
 		// An '&' as the last character has no following letter, so no mnemonic is set; for "&Open"
 		// the mnemonic is 'O'.
-		if (num != -1 && num < x.Text.Length - 1)
+		if (ampersand != -1 && ampersand < command.Text.Length - 1)
 		{
-			MnemonicValue = char.ToUpper(x.Text[num + 1]);
+			MnemonicValue = char.ToUpper(command.Text[ampersand + 1]);
 		}
 	}
 
@@ -132,9 +132,9 @@ internal class MenuItemState
 		return BoundsValue;
 	}
 
-	public void Bounds(Rectangle x)
+	public void Bounds(Rectangle value)
 	{
-		BoundsValue = x;
+		BoundsValue = value;
 	}
 
 	public Rectangle ExtendedBounds()
@@ -142,9 +142,9 @@ internal class MenuItemState
 		return ExtendedBoundsValue;
 	}
 
-	public void ExtendedBounds(Rectangle x)
+	public void ExtendedBounds(Rectangle value)
 	{
-		ExtendedBoundsValue = x;
+		ExtendedBoundsValue = value;
 	}
 
 	public MenuCommand Command()
@@ -202,9 +202,9 @@ internal class MenuItemState
 		return PressedValue;
 	}
 
-	public void IsPressed(bool x)
+	public void IsPressed(bool value)
 	{
-		PressedValue = x;
+		PressedValue = value;
 	}
 
 	public bool IsChecked()
@@ -212,9 +212,9 @@ internal class MenuItemState
 		return CheckedValue;
 	}
 
-	public void IsChecked(bool x)
+	public void IsChecked(bool value)
 	{
-		CheckedValue = x;
+		CheckedValue = value;
 	}
 
 	public bool IsInfrequent()
@@ -222,8 +222,8 @@ internal class MenuItemState
 		return InfrequentValue;
 	}
 
-	public void IsInfrequent(bool x)
+	public void IsInfrequent(bool value)
 	{
-		InfrequentValue = x;
+		InfrequentValue = value;
 	}
 }

@@ -15,9 +15,9 @@ internal partial class MethodCompiler
   internal static CodeWriter Compile(TreeItem x, bool y)
   {
     // The flag is on only while the text is built; an exception before the end leaves it set.
-    DisplayOptions.OptionFlag21 = true;
+    DisplayOptions.MarkUsedStrings = true;
     // Marks are cleared first so only strings used by this item produce import lines.
-    ResourceTable.StringsTable.ClearMarks();
+    ResourceTable.NamespacesTable.ClearMarks();
     CodeWriter writer = new CodeWriter(y);
     TreeItem top = ControlHelper.FindTopParent(x);
     MethodCompiler.root = top;
@@ -28,7 +28,7 @@ internal partial class MethodCompiler
     MethodCompiler.EmitFooter(writer);
     // Imports run last because they depend on the marks set while emitting the body.
     MethodCompiler.EmitImports(top, writer);
-    DisplayOptions.OptionFlag21 = false;
+    DisplayOptions.MarkUsedStrings = false;
     return writer;
   }
 
@@ -99,7 +99,7 @@ internal partial class MethodCompiler
   private static void EmitHeader(TreeItem x, CodeWriter y)
   {
     y.NewLine();
-    y.Append(Keywords.Keyword74);
+    y.Append(Keywords.Namespace);
     y.Append((IEmitItem) new AssemblyNameSegment(x.Parent));
     y.NewLine();
     y.Append(SyntaxTokens.SyntaxToken04);
@@ -186,19 +186,19 @@ internal partial class MethodCompiler
   {
     string name = x.Parent.Name;
     bool flag = true;
-    if (!ResourceTable.StringsTable.HasMarks)
+    if (!ResourceTable.NamespacesTable.HasMarks)
       return;
     int num1 = 0;
-    short[] array = ResourceTable.StringsTable.indices;
-    bool[] flagArray = ResourceTable.StringsTable.marks;
-    System.Collections.ArrayList arrayList = ResourceTable.StringsTable.entries;
+    short[] array = ResourceTable.NamespacesTable.indices;
+    bool[] flagArray = ResourceTable.NamespacesTable.marks;
+    System.Collections.ArrayList arrayList = ResourceTable.NamespacesTable.entries;
     // Walks the indices backwards because each line is prepended, so the final order matches the
     // forward index order.
     for (int index = array.Length - 1; index >= 0; --index)
     {
       short num2 = array[index];
       StringPool.StringEntry entry = arrayList[(int) num2] as StringPool.StringEntry;
-      string s = AppGlobals.Options.GetAt(entry.Offset);
+      string s = AppGlobals.NamePool.GetAt(entry.Offset);
       if (flagArray[(int) num2] && s != "" && s != name)
       {
         // The first import also inserts a blank line, which ends up between the imports and the
@@ -210,7 +210,7 @@ internal partial class MethodCompiler
           flag = false;
         }
         TextBuilderList line = new TextBuilderList();
-        line.Add(Keywords.Keyword135);
+        line.Add(Keywords.Using);
         if (entry.IsDefault)
           line.Add(new IdentifierSegment(entry.Offset, entry.IsDefault));
         else

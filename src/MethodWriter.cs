@@ -20,7 +20,7 @@ internal class MethodWriter
         (
             new ResourceName
             ( item is ProxyNode ? item.Parent.Name :
-                         AppGlobals.Options.GetAt(entry.ResourceId) )
+                         AppGlobals.NamePool.GetAt(entry.ResourceId) )
         );
         writer._1( SyntaxTokens.SyntaxToken18 );
         
@@ -37,7 +37,7 @@ internal class MethodWriter
 
         writer._1( SyntaxTokens.SyntaxToken11 );
 
-        ArrayList lvEhl = ResourceTable.ResourcesTable.entries;
+        ArrayList lvEhl = ResourceTable.ParamsTable.entries;
         // finalSeh is the last index that needs a trailing separator. For example, with Layer 3,
         // separators follow entries 0 and 1 only.
         int finalSeh = entry.Layer - 1;
@@ -93,12 +93,12 @@ internal class MethodWriter
                 if (!(item is ProxyNode) ||
                       !entry.HasFlag16())
                 {
-                    if (entry.HasFlag1()) { writer._1( Keywords._93 ); }
-                    if (entry.HasFlag2()) { writer._1( Keywords._89 ); }
-                    if (entry.HasFlag4()) { writer._1( Keywords._91 ); }
-                    if (entry.HasFlag8()) { writer._1( Keywords._66 ); }
+                    if (entry.HasFlag1()) { writer._1( Keywords.Public ); }
+                    if (entry.HasFlag2()) { writer._1( Keywords.Private ); }
+                    if (entry.HasFlag4()) { writer._1( Keywords.Protected ); }
+                    if (entry.HasFlag8()) { writer._1( Keywords.Internal ); }
                 }
-                if (entry.HasFlag16()) { writer._1( Keywords._112 ); }
+                if (entry.HasFlag16()) { writer._1( Keywords.Static ); }
                 if (entry.HasFlag512()){ writer._1( Keywords._41 ); }
                 // Flag 32 is ignored when flag 512 is present, so the two keywords never appear
                 // together.
@@ -147,7 +147,7 @@ internal class MethodWriter
         writer._1( new TypeNameSegment(item) );
         writer._1( SyntaxTokens.SyntaxToken10 );
 
-        ArrayList lvEhl = ResourceTable.ResourcesTable.entries;
+        ArrayList lvEhl = ResourceTable.ParamsTable.entries;
         int finalSeh = entry.Layer - 1;
 
         int startSeh = entry.Start;

@@ -9,7 +9,7 @@ internal class MethodWriter2
   /// </summary>
   internal static void WriteSignature(SavedItem x, CodeWriter y)
   {
-    y._1(Keywords._119);
+    y._1(Keywords.IndexerThis);
     y._1(SyntaxTokens.SyntaxToken18);
     IlWriter._1(y, (Token)x.Modifier, x.Flags, (int)x.Level);
     y._1(KnownNames.NoneValue);
@@ -44,9 +44,9 @@ internal class MethodWriter2
     {
       OperandWriter._1(text, entry.Category, x.Parent as DefinitionNode);
     }
-    ArrayList conditions = ResourceTable.ResourcesTable.entries;
+    ArrayList conditions = ResourceTable.ParamsTable.entries;
     int condIndex = entry.Start;
-    text._1(Keywords._119);
+    text._1(Keywords.IndexerThis);
     text._1(SyntaxTokens.SyntaxToken08);
     ItemEntry[] srcp = x.Items;
     int lastSrc = srcp.Length - 1;

@@ -4,7 +4,7 @@
 internal enum Mode
 {
     Code,
-    ClassTile,
+    ClassCode,
     Control,
-    QuadrangleTile
+    Placeholder
 }

@@ -9,12 +9,12 @@ class ModelNode : TreeItem
     {
         get
         {
-            return AppGlobals.Options.GetAt(Definition.ResourceId);
+            return AppGlobals.NamePool.GetAt(Definition.ResourceId);
         }
 
         set
         {
-            AppGlobals.Options.SetAt(Definition.ResourceId, value);
+            AppGlobals.NamePool.SetAt(Definition.ResourceId, value);
         }
     }
 
@@ -62,8 +62,8 @@ class ModelNode : TreeItem
         int index = input.ReadInt32();
         // EnumTable must already be loaded before the tree is. The record is then linked back to
         // this node.
-        Definition = ResourceTable.EnumTable.entries[index] as EntryTable.EntryRecord;
-        ((RecordItem)Definition)._1 = this;
+        Definition = ResourceTable.MethodDefsTable.entries[index] as EntryTable.EntryRecord;
+        ((RecordItem)Definition).Node = this;
     }
 
     internal override bool IsPersistent

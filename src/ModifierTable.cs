@@ -86,8 +86,8 @@ partial class ModifierTable : ResourceTable
         {
             // The name is pushed before the owning type's parts. Because ToString reverses push
             // order, the name ends up last.
-            builder.Push(AppGlobals.Options.GetAt(NameIndex));
-            (ResourceTable.TypesTable.entries[DefinitionIndex] as TypeRefTable.TypeRefRow).WriteName(builder, fullNames);
+            builder.Push(AppGlobals.NamePool.GetAt(NameIndex));
+            (ResourceTable.TypeRefsTable.entries[DefinitionIndex] as TypeRefTable.TypeRefRow).WriteName(builder, fullNames);
         }
     }
 }

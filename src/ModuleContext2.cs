@@ -9,7 +9,7 @@ class ModuleContext2 : TreeItem
 	/// Reads a project file written by SaveAs. The reads must follow SaveAs field for field,
 	/// because the stream holds values in sequence with no tags.
 	/// </summary>
-	internal static TreeNavigator2.TreeNodeItem Load(string path)
+	internal static ModuleTree.TreeNodeItem Load(string path)
 	{
 		ModuleContext2 module = new ModuleContext2(path, false); AppGlobals.SetActiveView(module); using (FileBuffer fs = new FileBuffer(path, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.Read)) { using (InputStream r = new InputStream(fs, System.Text.Encoding.Unicode)) {
 			// SaveAs never writes string table entry 0, so n is one less than the saved table's
@@ -20,14 +20,14 @@ class ModuleContext2 : TreeItem
 				module.stringTable.Intern(r.ReadString());
 			}
 		}}
-		Resources2.NavigationPanel.Enqueue(module); return Initializer._1(module);
+		AppComponents.WorkPump.Enqueue(module); return Initializer.BuildTree(module);
 	}
 
 	/// <summary>
 	/// Opens either kind of file: one that starts with the project file's signature is read as a
 	/// project, any other is taken for an assembly and rebuilt from its metadata.
 	/// </summary>
-	internal static TreeNavigator2.TreeNodeItem _3(string path)
+	internal static ModuleTree.TreeNodeItem _3(string path)
 	{
 		byte[] head = new byte[4];
 		int read;
@@ -42,11 +42,11 @@ class ModuleContext2 : TreeItem
 		return LoadWithRebuild(path);
 	}
 
-	internal static TreeNavigator2.TreeNodeItem LoadWithRebuild(string path)
+	internal static ModuleTree.TreeNodeItem LoadWithRebuild(string path)
 	{
 		// Created as unsaved, so the module flags come from the file name. The module is
 		// registered with AppGlobals both before the rewrite and again after blkFrontEnd._1 runs.
-		ModuleContext2 module = new ModuleContext2(path, true); RewriteContext blkFrontEnd = new RewriteContext(path); AppGlobals.SetActiveView(module); ModuleRewriter disasm = new ModuleRewriter(blkFrontEnd, module); TreeNavigator2.TreeNodeItem result = disasm.Rewrite(); blkFrontEnd._1(); AppGlobals.SetActiveView(module); Resources2.NavigationPanel.Enqueue(module); return result;
+		ModuleContext2 module = new ModuleContext2(path, true); RewriteContext blkFrontEnd = new RewriteContext(path); AppGlobals.SetActiveView(module); ModuleRewriter disasm = new ModuleRewriter(blkFrontEnd, module); ModuleTree.TreeNodeItem result = disasm.Rewrite(); blkFrontEnd._1(); AppGlobals.SetActiveView(module); AppComponents.WorkPump.Enqueue(module); return result;
 	}
 	private static string moduleExtension = Strings._239();
 	private static string systemModuleName = Strings._586();
@@ -93,7 +93,7 @@ class ModuleContext2 : TreeItem
 
 	internal override int ImageIndex
 	{
-		get { return Icons.ImageIndex19; }
+		get { return Icons.ModuleImage; }
 	}
 
 	internal override ItemCategory Category

@@ -5,10 +5,10 @@ internal class ModuleOpener {
 	try {
 	    // Any failure while loading or attaching the tree is shown to the user, and false is
 	    // returned instead of throwing.
-	    TreeNavigator2.TreeNodeItem y = ModuleContext2.Load(x);
+	    ModuleTree.TreeNodeItem y = ModuleContext2.Load(x);
 	    y.Collapse();
-	    TreeNavigator2.treeView.Nodes.Add(y);
-	    TreeNavigator2.treeView.SelectedNode = y;
+	    ModuleTree.treeView.Nodes.Add(y);
+	    ModuleTree.treeView.SelectedNode = y;
 	    // The module is queued and set as the current module only after its node has been added
 	    // and selected in the tree.
 	    CommandHub.Enqueue((ModuleContext2)y.Item);
@@ -17,8 +17,8 @@ internal class ModuleOpener {
 	} catch (System.Exception @as) {
 	    // Load made the refused module current: the selected node's module is current again, so
 	    // that a save cannot write over the refused file.
-	    if (TreeNavigator2.treeView.SelectedNode != null) {
-		AppGlobals.SetActiveView(((TreeNavigator2.TreeNodeItem)TreeNavigator2.treeView.SelectedNode).Item);
+	    if (ModuleTree.treeView.SelectedNode != null) {
+		AppGlobals.SetActiveView(((ModuleTree.TreeNodeItem)ModuleTree.treeView.SelectedNode).Item);
 	    }
 	    System.Windows.Forms.MessageBox.Show(@as.Message, title, System.Windows.Forms.MessageBoxButtons.OK,
 		System.Windows.Forms.MessageBoxIcon.Hand);

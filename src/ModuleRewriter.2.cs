@@ -75,7 +75,7 @@ internal partial class ModuleRewriter
             node = y ? new FlaggedFieldItem() : new FieldItem();
         }
         node.Definition = x;
-        x._1 = node;
+        x.Node = node;
         return node;
     }
 
@@ -110,7 +110,7 @@ internal partial class ModuleRewriter
                 end = methods.Count;
             }
             typeRow.SmallTagC = (short)(end > start ? end - start : 0);
-            TreeItem typeNode = typeRow._1;
+            TreeItem typeNode = typeRow.Node;
             if (typeNode == null)
             {
                 continue;
@@ -126,7 +126,7 @@ internal partial class ModuleRewriter
                     ProxyNode node = new ProxyNode();
                     node.Parent = typeNode;
                     node.Definition = method;
-                    method._1 = node;
+                    method.Node = node;
                     constructors.Add(node);
                 }
                 else
@@ -156,7 +156,7 @@ internal partial class ModuleRewriter
         {
             PairListBlock.PairItem map = maps[i] as PairListBlock.PairItem;
             int end = i + 1 < maps.Count ? (maps[i + 1] as PairListBlock.PairItem).Second : properties.Count;
-            TreeItem typeNode = (typeRows[map.First] as TableBuilder.MethodEntry)._1;
+            TreeItem typeNode = (typeRows[map.First] as TableBuilder.MethodEntry).Node;
             if (typeNode == null)
             {
                 continue;
@@ -196,7 +196,7 @@ internal partial class ModuleRewriter
         {
             IntPairListSerializer.IntPair map = eventMaps[i] as IntPairListSerializer.IntPair;
             int end = i + 1 < eventMaps.Count ? (eventMaps[i + 1] as IntPairListSerializer.IntPair).Second : events.Count;
-            TreeItem typeNode = (typeRows[map.First] as TableBuilder.MethodEntry)._1;
+            TreeItem typeNode = (typeRows[map.First] as TableBuilder.MethodEntry).Node;
             if (typeNode == null)
             {
                 continue;
@@ -248,7 +248,7 @@ internal partial class ModuleRewriter
             {
                 continue;
             }
-            TreeItem typeNode = (typeRows[memberRef.Tag] as TableBuilder.MethodEntry)._1;
+            TreeItem typeNode = (typeRows[memberRef.Tag] as TableBuilder.MethodEntry).Node;
             if (typeNode == null)
             {
                 continue;
@@ -322,7 +322,7 @@ internal partial class ModuleRewriter
                 continue;
             }
             TreeItem owner = owners[row.Extra] as TreeItem;
-            TreeItem accessor = (methods[row.Flag] as EntryTable.EntryRecord)._1;
+            TreeItem accessor = (methods[row.Flag] as EntryTable.EntryRecord).Node;
             if (owner == null || accessor == null)
             {
                 continue;
@@ -1247,7 +1247,7 @@ internal partial class ModuleRewriter
     private void MarkEditableType(TableBuilder.MethodEntry x)
     {
         ArrayList fields = records.Fields.entries;
-        DefinitionNode node = x._1 as DefinitionNode;
+        DefinitionNode node = x.Node as DefinitionNode;
         int end = x.ExtraB + x.SmallTagB;
         for (int i = x.ExtraB; i < end && i < fields.Count; i++)
         {

@@ -16,7 +16,7 @@ internal partial class ModuleRewriter {
     private int secondHeapStart;
     private int blobStart;
     private int fourthHeapStart;
-    private TreeNavigator2.TreeNodeItem rootNode;
+    private ModuleTree.TreeNodeItem rootNode;
     private byte currentTable;
     private static string text206;
     private static string text587;
@@ -254,7 +254,7 @@ internal partial class ModuleRewriter {
         fourthHeapStart = x.Heaps.GStart;
     }
 
-    internal TreeNavigator2.TreeNodeItem Rewrite()
+    internal ModuleTree.TreeNodeItem Rewrite()
     {
         this.LoadTables();
         this.ReadHeaps();
@@ -422,11 +422,11 @@ internal partial class ModuleRewriter {
             case 'B':
                 if (y == text777 && ad == text206)
                 {
-                    knownTypes.Add(this.currentTable, x, (Token)15, Keywords.Keyword007);
+                    knownTypes.Add(this.currentTable, x, (Token)15, Keywords.BoolTypeName);
                 }
                 else if (y == text371 && ad == text206)
                 {
-                    knownTypes.Add(this.currentTable, x, (Token)18, Keywords.Keyword010);
+                    knownTypes.Add(this.currentTable, x, (Token)18, Keywords.ByteTypeName);
                 }
                 break;
             case 'C':
@@ -436,7 +436,7 @@ internal partial class ModuleRewriter {
                 }
                 else if (y == text297 && ad == text206)
                 {
-                    knownTypes.Add(this.currentTable, x, (Token)16, Keywords.Keyword016);
+                    knownTypes.Add(this.currentTable, x, (Token)16, Keywords.CharTypeName);
                 }
                 break;
             case 'D':
@@ -446,7 +446,7 @@ internal partial class ModuleRewriter {
                 }
                 else if (y == text773 && ad == text206)
                 {
-                    knownTypes.Add(this.currentTable, x, (Token)26, Keywords.Keyword030);
+                    knownTypes.Add(this.currentTable, x, (Token)26, Keywords.DoubleTypeName);
                 }
                 else if (y == text859 && ad == text206)
                 {
@@ -476,15 +476,15 @@ internal partial class ModuleRewriter {
                 }
                 else if (y == text846 && ad == text206)
                 {
-                    knownTypes.Add(this.currentTable, x, (Token)21, Keywords.Keyword061);
+                    knownTypes.Add(this.currentTable, x, (Token)21, Keywords.IntTypeName);
                 }
                 else if (y == text343 && ad == text206)
                 {
-                    knownTypes.Add(this.currentTable, x, (Token)19, Keywords.Keyword106);
+                    knownTypes.Add(this.currentTable, x, (Token)19, Keywords.ShortTypeName);
                 }
                 else if (y == text393 && ad == text206)
                 {
-                    knownTypes.Add(this.currentTable, x, (Token)23, Keywords.Keyword071);
+                    knownTypes.Add(this.currentTable, x, (Token)23, Keywords.LongTypeName);
                 }
                 break;
             case 'M':
@@ -500,7 +500,7 @@ internal partial class ModuleRewriter {
             case 'O':
                 if (y == text364 && ad == text206)
                 {
-                    knownTypes.Add(this.currentTable, x, (Token)28, Keywords.Keyword078);
+                    knownTypes.Add(this.currentTable, x, (Token)28, Keywords.ObjectTypeName);
                     knownTypes.AltIndex = x;
                     knownTypes.AltSeed = NodeUtil.MakeKey(this.currentTable, x);
                 }
@@ -514,16 +514,16 @@ internal partial class ModuleRewriter {
             case 'S':
                 if (y == text705 && ad == text206)
                 {
-                    knownTypes.Add(this.currentTable, x, (Token)27, Keywords.Keyword113);
+                    knownTypes.Add(this.currentTable, x, (Token)27, Keywords.StringTypeName);
                     knownTypes.HeaderIndex = x;
                 }
                 else if (y == text443 && ad == text206)
                 {
-                    knownTypes.Add(this.currentTable, x, (Token)25, Keywords.Keyword046);
+                    knownTypes.Add(this.currentTable, x, (Token)25, Keywords.FloatTypeName);
                 }
                 else if (y == text610 && ad == text206)
                 {
-                    knownTypes.Add(this.currentTable, x, (Token)17, Keywords.Keyword101);
+                    knownTypes.Add(this.currentTable, x, (Token)17, Keywords.SByteTypeName);
                 }
                 break;
             case 'T':
@@ -535,15 +535,15 @@ internal partial class ModuleRewriter {
             case 'U':
                 if (y == text560 && ad == text206)
                 {
-                    knownTypes.Add(this.currentTable, x, (Token)22, Keywords.Keyword125);
+                    knownTypes.Add(this.currentTable, x, (Token)22, Keywords.UIntTypeName);
                 }
                 else if (y == text511 && ad == text206)
                 {
-                    knownTypes.Add(this.currentTable, x, (Token)20, Keywords.Keyword132);
+                    knownTypes.Add(this.currentTable, x, (Token)20, Keywords.UShortTypeName);
                 }
                 else if (y == text690 && ad == text206)
                 {
-                    knownTypes.Add(this.currentTable, x, (Token)24, Keywords.Keyword127);
+                    knownTypes.Add(this.currentTable, x, (Token)24, Keywords.ULongTypeName);
                 }
                 break;
             case 'V':
@@ -643,7 +643,7 @@ internal partial class ModuleRewriter {
             temp.Parent = module;
             temp.Target = entry;
             module.Children.Add(temp);
-            entry._1 = temp;
+            entry.Node = temp;
         }
     }
 
@@ -668,7 +668,7 @@ internal partial class ModuleRewriter {
                 TableBuilder.MethodEntry typeRow = rows[i] as TableBuilder.MethodEntry;
                 StringPool.StringEntry entry = records.Namespaces.entries[typeRow.Slot] as StringPool.StringEntry;
                 TreeItem x = this.CreateTypeNode(typeRow, false);
-                this.AttachNode(entry._1, x);
+                this.AttachNode(entry.Node, x);
             }
         }
         this.isNested = null;
@@ -689,7 +689,7 @@ internal partial class ModuleRewriter {
                 {
                     PairListReader.Span pair = pairs[i] as PairListReader.Span;
                     TableBuilder.MethodEntry typeRow = rows[pair.End] as TableBuilder.MethodEntry;
-                    TreeItem x = typeRow._1;
+                    TreeItem x = typeRow.Node;
                     if (x != null)
                     {
                         TreeItem x2 = this.CreateTypeNode(rows[pair.Start] as TableBuilder.MethodEntry, true);
@@ -738,7 +738,7 @@ internal partial class ModuleRewriter {
             }
             if (num2 > 0)
             {
-                TreeItem typeNode = typeRow._1;
+                TreeItem typeNode = typeRow.Node;
                 TypeList children = typeNode.Children;
                 for (int j = 0; j < num2; j++)
                 {
@@ -766,7 +766,7 @@ internal partial class ModuleRewriter {
                     }
                     item.Element = field;
                     item.Parent = typeNode;
-                    field._1 = item;
+                    field.Node = item;
                 }
                 if (this.literalFields.Count() > 0)
                 {
@@ -806,7 +806,7 @@ internal partial class ModuleRewriter {
         ModelNode temp = new ModelNode();
         temp.Parent = y;
         temp.Definition = x;
-        x._1 = temp;
+        x.Node = temp;
         return temp;
     }
 
@@ -1370,11 +1370,11 @@ internal partial class ModuleRewriter {
         {
             RowTable.RowRecord assembly = rows[1] as RowTable.RowRecord;
             AssemblyInfo info = module.resources;
-            info.HashAlgorithm = assembly.Ordinal;
-            info.MajorVersion = assembly.Depth;
-            info.MinorVersion = assembly.Column;
-            info.BuildNumber = assembly.Row;
-            info.NameIndex = this.ReadName(assembly.TypeIndex);
+            info.HashAlgorithm = assembly.HashAlgId;
+            info.MajorVersion = assembly.MajorVersion;
+            info.MinorVersion = assembly.MinorVersion;
+            info.BuildNumber = assembly.BuildNumber;
+            info.NameIndex = this.ReadName(assembly.Name);
         }
     }
 
@@ -1608,16 +1608,16 @@ internal partial class ModuleRewriter {
         for (int i = 1; i < rows.Count; i++)
         {
             ManifestResourceTable.ResourceRecord resource = rows[i] as ManifestResourceTable.ResourceRecord;
-            if (resource.Secondary == 0)
+            if (resource.ImplementationRow == 0)
             {
                 BinaryBlobCollection.BlobEntry blob = new BinaryBlobCollection.BlobEntry();
-                string x = this.ReadString(resource.Primary);
+                string x = this.ReadString(resource.Name);
                 if (!flag && x == text696)
                 {
                     flag = true;
                 }
                 blob.Id = names.Intern(x);
-                reader.SetPosition(start + resource.Index);
+                reader.SetPosition(start + resource.Offset);
                 int num = reader.ReadInt32();
                 blob.Data = reader.ReadBytes(num);
                 records.Resources.entries.Add(blob);
@@ -1882,7 +1882,7 @@ internal partial class ModuleRewriter {
         System.Type type = null;
         try
         {
-            if (x._1.IsStatic)
+            if (x.Node.IsStatic)
             {
                 type = this.loadedAssembly.GetType(NameBuilder.FormatNestedTypeName(x));
             }
@@ -1905,7 +1905,7 @@ internal partial class ModuleRewriter {
         System.Type type = null;
         try
         {
-            if (typeRow._1.IsStatic)
+            if (typeRow.Node.IsStatic)
             {
                 type = this.loadedAssembly.GetType(NameBuilder.FormatNestedTypeName(typeRow) + text681);
             }
@@ -1931,7 +1931,7 @@ internal partial class ModuleRewriter {
         System.Type type = null;
         try
         {
-            if (typeRow._1.IsStatic)
+            if (typeRow.Node.IsStatic)
             {
                 type = this.loadedAssembly.GetType(NameBuilder.FormatNestedTypeName(typeRow));
             }
@@ -1954,7 +1954,7 @@ internal partial class ModuleRewriter {
         System.Type type = null;
         try
         {
-            type = this.loadedAssembly.GetType(NameBuilder.FormatTypeName(typeRow) + KeywordTokens2.Combined);
+            type = this.loadedAssembly.GetType(NameBuilder.FormatTypeName(typeRow) + ArrayBracketTokens.BracketText);
         }
         catch
         {
@@ -2175,12 +2175,12 @@ internal partial class ModuleRewriter {
             TableBuilder.MethodEntry typeRow = rows[i] as TableBuilder.MethodEntry;
             try
             {
-                if (typeRow._1.IsEditable)
+                if (typeRow.Node.IsEditable)
                 {
                     typeRow.FlagBits |= 4096;
                     this.MarkEditableType(typeRow);
                 }
-                else if (typeRow._1.IsDraggable)
+                else if (typeRow.Node.IsDraggable)
                 {
                     typeRow.FlagBits |= 8192;
                     this.MarkDraggableType(typeRow);
@@ -2194,12 +2194,12 @@ internal partial class ModuleRewriter {
 
     private void MarkDraggableType(TableBuilder.MethodEntry x)
     {
-        TypeList children = x._1.Children;
+        TypeList children = x.Node.Children;
         for (int i = 0; i < children.Count(); i++)
         {
             if (children.GetItem(i).Name == text818)
             {
-                (x._1 as DefinitionNode).Modifiers = (byte)i;
+                (x.Node as DefinitionNode).Modifiers = (byte)i;
                 (children.GetItem(i) as ModelNode).Definition.Category = 3;
                 return;
             }

@@ -19,7 +19,7 @@ class NameBuilder
     internal static void EmitTypeNameAt(CodeWriter writer, int index)
     {
         segments.Clear();
-        (ResourceTable.SectionsTable.entries[index] as TableBuilder.MethodEntry).WriteSegments(writer, segments, DisplayOptions.FullNames());
+        (ResourceTable.TypeDefsTable.entries[index] as TableBuilder.MethodEntry).WriteSegments(writer, segments, DisplayOptions.FullNames());
         segments.WriteTo(writer);
     }
 
@@ -54,7 +54,7 @@ class NameBuilder
     internal static string FormatTypeNameAt(int index)
     {
         shared.Reset();
-        (ResourceTable.SectionsTable.entries[index] as TableBuilder.MethodEntry).WriteName(shared, DisplayOptions.FullNames());
+        (ResourceTable.TypeDefsTable.entries[index] as TableBuilder.MethodEntry).WriteName(shared, DisplayOptions.FullNames());
         return shared.ToString();
     }
 
@@ -68,7 +68,7 @@ class NameBuilder
     internal static string FormatMemberNameAt(int index)
     {
         shared.Reset();
-        (ResourceTable.TypesTable.entries[index] as TypeRefTable.TypeRefRow).WriteName(shared, DisplayOptions.FullNames());
+        (ResourceTable.TypeRefsTable.entries[index] as TypeRefTable.TypeRefRow).WriteName(shared, DisplayOptions.FullNames());
         return shared.ToString();
     }
 
@@ -96,7 +96,7 @@ class NameBuilder
     internal static string FormatPropertyNameAt(int index)
     {
         shared.Reset();
-        (ResourceTable.ConstantsTable.entries[index] as ModifierTable.ModifierEntry).EmitDefinition(shared, DisplayOptions.FullNames());
+        (ResourceTable.MemberRefsTable.entries[index] as ModifierTable.ModifierEntry).EmitDefinition(shared, DisplayOptions.FullNames());
         return shared.ToString();
     }
 
@@ -138,7 +138,7 @@ class NameBuilder
     internal static string FormatParamNameAt(int index)
     {
         shared.Reset();
-        (ResourceTable.EnumTable.entries[index] as EntryTable.EntryRecord).SerializeTo(shared, DisplayOptions.FullNames());
+        (ResourceTable.MethodDefsTable.entries[index] as EntryTable.EntryRecord).SerializeTo(shared, DisplayOptions.FullNames());
         return shared.ToString();
     }
     

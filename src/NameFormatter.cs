@@ -30,8 +30,8 @@ internal class NameFormatter
     {
         // The index selects a type definition row. The name is converted to a camel-case variable
         // name.
-        TableBuilder.MethodEntry  lvAto = ResourceTable.SectionsTable.entries[index] as TableBuilder.MethodEntry;
-        return ToCamelCaseName( NameBuilder.FormatTypeName(lvAto) );
+        TableBuilder.MethodEntry  typeDef = ResourceTable.TypeDefsTable.entries[index] as TableBuilder.MethodEntry;
+        return ToCamelCaseName( NameBuilder.FormatTypeName(typeDef) );
     }
 
     private static string GetTypeRefName (
@@ -41,9 +41,9 @@ internal class NameFormatter
         if (index == AppGlobals.Session.ExtraIndex)
            return knownTypeName;
 
-        TypeRefTable.TypeRefRow  lvVto = ResourceTable.TypesTable.entries[index] as TypeRefTable.TypeRefRow;
+        TypeRefTable.TypeRefRow  typeRef = ResourceTable.TypeRefsTable.entries[index] as TypeRefTable.TypeRefRow;
 
-        return ToCamelCaseName( NameBuilder.FormatMemberName(lvVto) );
+        return ToCamelCaseName( NameBuilder.FormatMemberName(typeRef) );
     }
 
     /// <summary>
@@ -80,21 +80,21 @@ internal class NameFormatter
             nameBuilder[p] = Char.ToLower(c);
         }
 
-        String tempNonConst = nameBuilder.ToString();
+        String result = nameBuilder.ToString();
         // Names that clash with a symbol table entry get "_" appended, so they never equal a
         // reserved word.
-        if (SymbolTable.Entries.ContainsKey(tempNonConst))
-            return tempNonConst + "_";
-        return tempNonConst;
+        if (SymbolTable.Entries.ContainsKey(result))
+            return result + "_";
+        return result;
     }
 
     private static string GetBlobTypeName (
         int index)
     {
-        ByteBlobTable.ByteBlobEntry  lvPto = ResourceTable.LabelsTable.entries[index] as ByteBlobTable.ByteBlobEntry;
+        ByteBlobTable.ByteBlobEntry  blob = ResourceTable.BlobsTable.entries[index] as ByteBlobTable.ByteBlobEntry;
 
         // ignore what data type at this point
-        reader.Buffer = lvPto.Data;
+        reader.Buffer = blob.Data;
         // The first signature byte is skipped. The type code follows it.
         reader.ReadByte();
 
@@ -104,8 +104,8 @@ internal class NameFormatter
 
     private static string ReadTypeName ()
     {
-        byte lv = reader.ReadByte();
-        switch (lv)
+        byte elementType = reader.ReadByte();
+        switch (elementType)
         {
             case 2:   return boolName;
             case 3:   return charName;
@@ -136,24 +136,24 @@ internal class NameFormatter
 
     private static String ReadTypeTokenName()
     {
-        int lvTemp = ReadCompressedInt();
+        int token = ReadCompressedInt();
         // The low two bits select the table, and the rest is the row. For example, 0x0D gives
         // table 1, row 3. Other table values give an empty name.
-        int lvType = lvTemp & 3;
-        lvTemp >>= 2;
+        int table = token & 3;
+        token >>= 2;
 
-        if (lvType == 0)
+        if (table == 0)
         {
-            TableBuilder.MethodEntry  lvAto = ResourceTable.SectionsTable.entries[lvTemp] as TableBuilder.MethodEntry;
-            return ToCamelCaseName( NameBuilder.FormatTypeName(lvAto) );
+            TableBuilder.MethodEntry  typeDef = ResourceTable.TypeDefsTable.entries[token] as TableBuilder.MethodEntry;
+            return ToCamelCaseName( NameBuilder.FormatTypeName(typeDef) );
         }
-        else if (lvType == 1)
+        else if (table == 1)
         {
-            if (lvTemp == AppGlobals.Session.ExtraIndex)
+            if (token == AppGlobals.Session.ExtraIndex)
                 return knownTypeName;
 
-            TypeRefTable.TypeRefRow  lvVto = ResourceTable.TypesTable.entries[lvTemp] as TypeRefTable.TypeRefRow;
-            return ToCamelCaseName( NameBuilder.FormatMemberName(lvVto) );
+            TypeRefTable.TypeRefRow  typeRef = ResourceTable.TypeRefsTable.entries[token] as TypeRefTable.TypeRefRow;
+            return ToCamelCaseName( NameBuilder.FormatMemberName(typeRef) );
         }
 
         return string.Empty;
@@ -165,31 +165,31 @@ internal class NameFormatter
     /// </summary>
     private static int ReadCompressedInt()
     {
-        int  lvRV;
-        byte lv0 = reader.ReadByte();
-        if ((lv0 & 0x80) == 0)
+        int  value;
+        byte first = reader.ReadByte();
+        if ((first & 0x80) == 0)
         {
-           lvRV = lv0;
+           value = first;
 
-           return lvRV;
+           return value;
         }
 
-        byte lv1 = reader.ReadByte();
+        byte second = reader.ReadByte();
 
-        if ((lv0 & 0x40) == 0)
+        if ((first & 0x40) == 0)
         {
-           lv0 &= 0x3F;
+           first &= 0x3F;
            // For example, bytes 0x81 0x02 give 1*256 + 2 = 258.
-           lvRV = (lv0 << 8) + lv1;
+           value = (first << 8) + second;
 
-           return lvRV;
+           return value;
         }
 
-        byte lv2 = reader.ReadByte(),
-             lv3 = reader.ReadByte();
+        byte third = reader.ReadByte(),
+             fourth = reader.ReadByte();
         
-        lv0 &= 0x1F;
-        lvRV = (lv0 << 24) + (lv1 << 16) + (lv2 << 8) + lv3;
-        return lvRV;
+        first &= 0x1F;
+        value = (first << 24) + (second << 16) + (third << 8) + fourth;
+        return value;
     }
 }

@@ -6,10 +6,10 @@ using System.Runtime.InteropServices;
 [StructLayout(LayoutKind.Sequential)]
 internal struct NativeRect
 {
-    internal int _1;
-    internal int _2;
-    internal int _3;
-    internal int _4;
+    internal int Left;
+    internal int Top;
+    internal int Right;
+    internal int Bottom;
 }
 
 /// <summary>
@@ -18,9 +18,9 @@ internal struct NativeRect
 [StructLayout(LayoutKind.Sequential)]
 internal struct NativeBitmapInfo
 {
-    internal int _1;
-    internal int _2;
-    internal uint _3;
+    internal int Style;
+    internal int Color;
+    internal uint Hatch;
 }
 
 /// <summary>
@@ -29,26 +29,26 @@ internal struct NativeBitmapInfo
 internal class NativeGdi
 {
     [DllImport("Gdi32.dll", EntryPoint = "CombineRgn")]
-    internal static extern int _1(System.IntPtr dest, System.IntPtr src1, System.IntPtr src2, int mode);
+    internal static extern int CombineRgn(System.IntPtr dest, System.IntPtr src1, System.IntPtr src2, int mode);
 
     [DllImport("Gdi32.dll", EntryPoint = "DeleteObject")]
-    internal static extern bool _1(System.IntPtr handle);
+    internal static extern bool DeleteObject(System.IntPtr handle);
 
     [DllImport("Gdi32.dll", EntryPoint = "SelectClipRgn")]
-    internal static extern int _1(System.IntPtr hDC, System.IntPtr region);
+    internal static extern int SelectClipRgn(System.IntPtr hDC, System.IntPtr region);
 
     [DllImport("Gdi32.dll", EntryPoint = "GetClipBox")]
-    internal static extern int _1(System.IntPtr hDC, ref NativeRect rect);
+    internal static extern int GetClipBox(System.IntPtr hDC, ref NativeRect rect);
 
     [DllImport("Gdi32.dll", EntryPoint = "PatBlt")]
-    internal static extern bool _1(System.IntPtr hDC, int x, int y, int width, int height, int rop);
+    internal static extern bool PatBlt(System.IntPtr hDC, int x, int y, int width, int height, int rop);
 
     [DllImport("Gdi32.dll", EntryPoint = "CreateRectRgnIndirect")]
-    internal static extern System.IntPtr _1(ref NativeRect rect);
+    internal static extern System.IntPtr CreateRectRgnIndirect(ref NativeRect rect);
 
     [DllImport("Gdi32.dll", EntryPoint = "CreateBrushIndirect")]
-    internal static extern System.IntPtr _1(ref NativeBitmapInfo brush);
+    internal static extern System.IntPtr CreateBrushIndirect(ref NativeBitmapInfo brush);
 
     [DllImport("Gdi32.dll", EntryPoint = "SelectObject")]
-    internal static extern System.IntPtr _2(System.IntPtr hDC, System.IntPtr handle);
+    internal static extern System.IntPtr SelectObject(System.IntPtr hDC, System.IntPtr handle);
 }

@@ -129,7 +129,7 @@ internal partial class NodeFactory
 	private static void ReadTail(EntryTable.EntryRecord entry, CodeWriter writer)
 	{
 		// The arguments are written by the names of this entry's parameters (UShortLiteral).
-		AppGlobals.Layout = entry;
+		AppGlobals.CurrentMethod = entry;
 		ByteReader reader = new ByteReader(entry.Tail);
 		Constants.LoadNameTable(writer, reader, entry);
 		StatementSerializer.ReadAll(writer, reader);

@@ -52,7 +52,7 @@ internal partial class NodeFactory
 		switch (kind)
 		{
 			case ElementKind.ArrayValue: return new ArrayValueNode();
-			case ElementKind.Block: return new BlockNode2();
+			case ElementKind.Block: return new TryBlockNode();
 			case ElementKind.Box: return new BoxNode();
 			case ElementKind.branchDefeated: return new SequenceNode4();
 			case ElementKind.Call: return new CallNode();
@@ -137,7 +137,7 @@ internal partial class NodeFactory
 			case NodeKind.LongLiteral: return new LongLiteralNode();
 			case NodeKind.LongOperand: return new LongOperand();
 			case NodeKind.MethodCall: return new MethodCallNode();
-			case NodeKind.NewObject: return new ListNode2();
+			case NodeKind.NewObject: return new NewObjectNode();
 			case NodeKind.NumericZeroRef: return new NumericNodeZeroRef();
 			case NodeKind.Pair: return new PairType();
 			case NodeKind.Pointer: return new PointerType();

@@ -6,12 +6,12 @@ internal class NodeSelection
 {
     static NodeSelection()
     {
-        NodeSelection.Items = new _268[50];
+        NodeSelection.Items = new SelectionStackEntry[50];
         NodeSelection.capacity = 50;
     }
 
     internal static int Count;
-    internal static _268[] Items;
+    internal static SelectionStackEntry[] Items;
     private static int capacity;
     internal static void Reset()
     {
@@ -22,29 +22,29 @@ internal class NodeSelection
     /// Grows by doubling when Count reaches capacity, copying the Count - 1 earlier entries. The
     /// top slot gets x and its wrappedParent.
     /// </summary>
-    internal static void Push(SelectedEntry x)
+    internal static void Push(SelectedEntry entry)
     {
         NodeSelection.Count++;
         if (NodeSelection.Count >= NodeSelection.capacity)
         {
             NodeSelection.capacity = NodeSelection.capacity * 2;
-            _268[] y = NodeSelection.Items;
-            NodeSelection.Items = new _268[NodeSelection.capacity];
-            for (int @as = 0; @as < NodeSelection.Count - 1; @as++)
+            SelectionStackEntry[] old = NodeSelection.Items;
+            NodeSelection.Items = new SelectionStackEntry[NodeSelection.capacity];
+            for (int i = 0; i < NodeSelection.Count - 1; i++)
             {
-                NodeSelection.Items[@as] = y[@as];
+                NodeSelection.Items[i] = old[i];
             }
         }
-        int by = NodeSelection.Count - 1;
-        NodeSelection.Items[by].Entry = x;
-        NodeSelection.Items[by].Next = x.wrappedParent;
+        int top = NodeSelection.Count - 1;
+        NodeSelection.Items[top].Entry = entry;
+        NodeSelection.Items[top].Next = entry.wrappedParent;
     }
 
-    internal static void PushWithInfo(SelectedEntry x, _237 y, int @as)
+    internal static void PushWithInfo(SelectedEntry entry, _237 linkKind, int nextIndex)
     {
-        NodeSelection.Push(x);
-        int by = NodeSelection.Count - 1;
-        NodeSelection.Items[by].LinkKind = y;
-        NodeSelection.Items[by].NextIndex = @as;
+        NodeSelection.Push(entry);
+        int top = NodeSelection.Count - 1;
+        NodeSelection.Items[top].LinkKind = linkKind;
+        NodeSelection.Items[top].NextIndex = nextIndex;
     }
 }

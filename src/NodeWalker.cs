@@ -17,7 +17,7 @@ internal class NodeWalker
     /// </summary>
     internal static Config GetQueuedType(int x)
     {
-        return NodeWalker.nodes[x].ddt[NodeWalker.cursors[x].Position] as Config;
+        return NodeWalker.nodes[x].SubScopes[NodeWalker.cursors[x].Position] as Config;
     }
 
     internal static int GetCursorPosition(int x)
@@ -47,7 +47,7 @@ internal class NodeWalker
             }
         }
         NodeWalker.nodes[NodeWalker.top] = x;
-        NodeWalker.cursors[NodeWalker.top].Limit = x.ddt.Count - 1;
+        NodeWalker.cursors[NodeWalker.top].Limit = x.SubScopes.Count - 1;
         NodeWalker.cursors[NodeWalker.top].Position = 0;
     }
 
@@ -73,7 +73,7 @@ internal class NodeWalker
             if (NodeWalker.rootPending)
             {
                 NodeWalker.rootPending = false;
-                if (NodeWalker.root.ddt == null)
+                if (NodeWalker.root.SubScopes == null)
                 {
                     return NodeWalker.root;
                 }
@@ -90,8 +90,8 @@ internal class NodeWalker
     /// </summary>
     private static Config Descend()
     {
-        Config x = NodeWalker.nodes[NodeWalker.top].ddt[NodeWalker.cursors[NodeWalker.top].Position] as Config;
-        if (x.ddt == null)
+        Config x = NodeWalker.nodes[NodeWalker.top].SubScopes[NodeWalker.cursors[NodeWalker.top].Position] as Config;
+        if (x.SubScopes == null)
         {
             return x;
         }

@@ -9,7 +9,7 @@ internal class NullNode : DefinitionNode {
     }
     internal override int ImageIndex {
         get {
-            return Icons.ImageIndex15;
+            return Icons.MethodImage;
         }
     }
     internal override void EmitEntry(CodeWriter writer) {

@@ -5,7 +5,7 @@
 internal class NumberText : LiteralText
 {
 	internal NumberText(int value)
-		: base(NumberFormatter.EscapeString(AppGlobals.Options.GetAt(value)))
+		: base(NumberFormatter.EscapeString(AppGlobals.NamePool.GetAt(value)))
 	{
 	}
 }

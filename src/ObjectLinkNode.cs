@@ -13,32 +13,32 @@ class ObjectLinkNode : TreeItem
 	{
 		get
 		{
-			return AppGlobals.Options.GetAt( Target.Offset );
+			return AppGlobals.NamePool.GetAt( Target.Offset );
 		}
 		set
 		{
-			AppGlobals.Options.SetAt( Target.Offset, value );
+			AppGlobals.NamePool.SetAt( Target.Offset, value );
 		}
 	}
 
 	internal override NodeKind2 Kind { get { return NodeKind2.Link; } }
 
-	internal override int ImageIndex { get { return Icons.ImageIndex0; } }
+	internal override int ImageIndex { get { return Icons.NamespaceImage; } }
 
 	internal override ItemCategory Category { get { return ItemCategory.None; } }
 
-	internal override void Save( Writer x )
+	internal override void Save( Writer writer )
 	{
 		// Saved as the entry's position in the strings table, so Load only resolves it if the
 		// table is rebuilt in the same order.
-		x.Write( ResourceTable.StringsTable.entries.IndexOf( Target ) );
+		writer.Write( ResourceTable.NamespacesTable.entries.IndexOf( Target ) );
 	}
 
-	internal override void Load( InputStream x )
+	internal override void Load( InputStream reader )
 	{
-		int n = x.ReadInt32();
+		int index = reader.ReadInt32();
 		// An index outside the table throws here.
-		Target = ResourceTable.StringsTable.entries[ n ] as StringPool.StringEntry;
-		( ( RecordItem ) Target )._1 = this;
+		Target = ResourceTable.NamespacesTable.entries[ index ] as StringPool.StringEntry;
+		( ( RecordItem ) Target ).Node = this;
 	}
 }

@@ -16,13 +16,13 @@ internal class OpenFileCommand : ProtectedCommand
             try
             {
                 // If SaveAs throws, the catch below does the reset.
-                DisplayOptions.OptionFlag20 = true;
+                DisplayOptions.SavingProject = true;
                 AppGlobals.Project.SaveAs(dialog.FullPath());
-                DisplayOptions.OptionFlag20 = false;
+                DisplayOptions.SavingProject = false;
             }
             catch (Exception ex)
             {
-                DisplayOptions.OptionFlag20 = false;
+                DisplayOptions.SavingProject = false;
                 MessageBox.Show(ex.Message, Strings._404(), MessageBoxButtons.OK,
                     MessageBoxIcon.Hand);
             }

@@ -13,7 +13,7 @@ internal partial class PooledNameSymbol : TreeItem {
 	/// </summary>
 	internal override string Name {
 		get {
-			return AppGlobals.Options.GetAt(this.NameIndex);
+			return AppGlobals.NamePool.GetAt(this.NameIndex);
 		}
 		set {
 			ControlHelper.Rename(this, value);

@@ -6,8 +6,8 @@ internal class Program {
         // Visual styles must be enabled before any form is created. MainForm then runs the message
         // loop.
         System.Windows.Forms.Application.DoEvents();
-        Resources2.InitializeApplication();
-        System.Windows.Forms.Application.Run((System.Windows.Forms.Form)Resources2.MainForm);
+        AppComponents.InitializeApplication();
+        System.Windows.Forms.Application.Run((System.Windows.Forms.Form)AppComponents.MainForm);
     }
     public Program() {
     }

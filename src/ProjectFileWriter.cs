@@ -65,7 +65,7 @@ internal class ProjectFileWriter
 		}
 		XmlNode references = build.ChildNodes[1];
 		// Slot zero of the table is a placeholder, so references start at index 1.
-		ArrayList referenceList = ResourceTable.UserStringsTable.entries;
+		ArrayList referenceList = ResourceTable.AssemblyRefsTable.entries;
 		int index;
 		for (index = 1; index < referenceList.Count; index++)
 		{
@@ -74,8 +74,8 @@ internal class ProjectFileWriter
 			node.Attributes.Append(document.CreateAttribute("Name"));
 			node.Attributes.Append(document.CreateAttribute("AssemblyName"));
 			// Name and AssemblyName get the same resolved text.
-			this.SetAttribute(node, "Name", AppGlobals.Options.GetAt(reference.Id));
-			this.SetAttribute(node, "AssemblyName", AppGlobals.Options.GetAt(reference.Id));
+			this.SetAttribute(node, "Name", AppGlobals.NamePool.GetAt(reference.Id));
+			this.SetAttribute(node, "AssemblyName", AppGlobals.NamePool.GetAt(reference.Id));
 			references.AppendChild(node);
 		}
 		XmlNode include = files.ChildNodes[0];

@@ -13,8 +13,8 @@ partial class RecentFilesMenu
 
     internal RecentFilesMenu()
     {
-        Toolbar.SubMenu2.Visible = false;
-        Toolbar.SubMenu3.Visible = false;
+        Toolbar.RecentFilesSubMenu.Visible = false;
+        Toolbar.RecentProjectsSubMenu.Visible = false;
     }
 
     [System.Runtime.CompilerServices.SpecialName]
@@ -46,12 +46,12 @@ partial class RecentFilesMenu
         string folder = (string) key.GetValue(firstFolderValue, "");
         if (folder != "")
         {
-            ProductInfo.Name = folder;
+            ProductInfo.FirstFolder = folder;
         }
         folder = (string) key.GetValue(secondFolderValue, "");
         if (folder != "")
         {
-            ProductInfo.Version = folder;
+            ProductInfo.SecondFolder = folder;
         }
         // Reading stops at the first missing or empty value, so a gap cuts off every later entry.
         for (int i = 1; i <= DisplayOptions.RecentFileCount; ++i)
@@ -61,7 +61,7 @@ partial class RecentFilesMenu
             {
                 break;
             }
-            files.Add(new RecentItem(path, _49.File));
+            files.Add(new RecentItem(path, RecentItemKind.File));
         }
         for (int i = 1; i <= DisplayOptions.RecentFileCount; ++i)
         {
@@ -70,7 +70,7 @@ partial class RecentFilesMenu
             {
                 break;
             }
-            projects.Add(new RecentItem(path, _49.Project));
+            projects.Add(new RecentItem(path, RecentItemKind.Project));
         }
         key.Close();
     }
@@ -79,13 +79,13 @@ partial class RecentFilesMenu
     {
         Microsoft.Win32.RegistryKey key = root.CreateSubKey(subKeyName);
         key.SetValue(countValueName, DisplayOptions.RecentFileCount);
-        if (ProductInfo.Name != "")
+        if (ProductInfo.FirstFolder != "")
         {
-            key.SetValue(firstFolderValue, ProductInfo.Name);
+            key.SetValue(firstFolderValue, ProductInfo.FirstFolder);
         }
-        if (ProductInfo.Version != "")
+        if (ProductInfo.SecondFolder != "")
         {
-            key.SetValue(secondFolderValue, ProductInfo.Version);
+            key.SetValue(secondFolderValue, ProductInfo.SecondFolder);
         }
         // Values are numbered from 1 and capped by GetFileCount.
         for (int i = 1; i <= GetFileCount(); ++i)
@@ -124,23 +124,23 @@ partial class RecentFilesMenu
         // Menus are only made visible here, never hidden again.
         if (files.Count > 0)
         {
-            Toolbar.SubMenu2.Visible = true;
+            Toolbar.RecentFilesSubMenu.Visible = true;
         }
-        Toolbar.SubMenu2.MenuCommands.Clear();
+        Toolbar.RecentFilesSubMenu.MenuCommands.Clear();
         for (int i = 0; i < GetFileCount(); ++i)
         {
             RecentItem item = files[i] as RecentItem;
-            AddMenuItem(Toolbar.SubMenu2, i + 1, item);
+            AddMenuItem(Toolbar.RecentFilesSubMenu, i + 1, item);
         }
         if (projects.Count > 0)
         {
-            Toolbar.SubMenu3.Visible = true;
+            Toolbar.RecentProjectsSubMenu.Visible = true;
         }
-        Toolbar.SubMenu3.MenuCommands.Clear();
+        Toolbar.RecentProjectsSubMenu.MenuCommands.Clear();
         for (int i = 0; i < GetProjectCount(); ++i)
         {
             RecentItem item = projects[i] as RecentItem;
-            AddMenuItem(Toolbar.SubMenu3, i + 1, item);
+            AddMenuItem(Toolbar.RecentProjectsSubMenu, i + 1, item);
         }
     }
 
@@ -151,7 +151,7 @@ partial class RecentFilesMenu
     private void OnItemClick(object sender, System.EventArgs e)
     {
         RecentItem item = (sender as MenuEntry).Tag as RecentItem;
-        if (item.Kind == _49.File)
+        if (item.Kind == RecentItemKind.File)
         {
             if (TreeLoader.Open(item.Path))
             {
@@ -169,14 +169,14 @@ partial class RecentFilesMenu
         // Moves an existing path to the top, so the list never holds duplicates. The match is
         // exact and case-sensitive.
         RemovePath(files, path);
-        files.Insert(0, new RecentItem(path, _49.File));
+        files.Insert(0, new RecentItem(path, RecentItemKind.File));
         RebuildMenus();
     }
 
     internal void AddProject(string path)
     {
         RemovePath(projects, path);
-        projects.Insert(0, new RecentItem(path, _49.Project));
+        projects.Insert(0, new RecentItem(path, RecentItemKind.Project));
         RebuildMenus();
     }
 

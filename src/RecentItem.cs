@@ -4,9 +4,9 @@ partial class RecentItem
     /// One recent file or project path, tagged with its kind.
     /// </summary>
     internal string Path;
-    internal _49 Kind;
+    internal RecentItemKind Kind;
 
-    internal RecentItem(string path, _49 kind)
+    internal RecentItem(string path, RecentItemKind kind)
     {
         this.Path = path;
         Kind = kind;

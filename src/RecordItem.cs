@@ -3,5 +3,5 @@
 /// </summary>
 internal class RecordItem
 {
-    internal TreeItem _1;
+    internal TreeItem Node;
 }

@@ -21,7 +21,7 @@ internal class ReferenceNode2 : CodeNode
 
   internal override void EmitBody(CodeWriter text)
   {
-    text._2(Keywords._54);
+    text._2(Keywords.Goto);
     Child.EmitHeader(text);
     text._1(SyntaxTokens.SyntaxToken19);
   }

@@ -13,7 +13,7 @@ internal partial class RegistryRefresher
         do
         {
             changed = false;
-            _1(CacheRegistry.Pending);
+            Flatten(CacheRegistry.Pending);
 
             if (!changed)
             {
@@ -26,7 +26,7 @@ internal partial class RegistryRefresher
     /// Puts the statements of each plain scope list (ListNode, StackTracker) in place of the list,
     /// in every statement list of the tree.
     /// </summary>
-    private static void _1(System.Collections.ArrayList nodes)
+    private static void Flatten(System.Collections.ArrayList nodes)
     {
         for (int i = 0; i < nodes.Count; i++)
         {
@@ -45,7 +45,7 @@ internal partial class RegistryRefresher
             System.Collections.ArrayList children = (nodes[i] as CodeNode).ChildNodes;
             if (children != null)
             {
-                _1(children);
+                Flatten(children);
             }
         }
     }

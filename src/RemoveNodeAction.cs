@@ -10,12 +10,12 @@ class RemoveNodeAction : TreeCommand
         {
             return;
         }
-        System.Windows.Forms.TreeNodeCollection nodes = TreeNavigator2.treeView.Nodes;
+        System.Windows.Forms.TreeNodeCollection nodes = ModuleTree.treeView.Nodes;
         if (nodes.Count > 0)
         {
             ModuleContext2 module = AppGlobals.Project;
             // A modified module is offered for saving first; Cancel keeps it.
-            if (module.changeTracker.IsSet && CommandHub.Contains(module))
+            if (module.changeTracker.IsSet && CommandHub.PromptSave(module))
             {
                 return;
             }
@@ -31,11 +31,11 @@ class RemoveNodeAction : TreeCommand
             {
                 if (index < last)
                 {
-                    TreeNavigator2.treeView.SelectedNode = nodes[index + 1];
+                    ModuleTree.treeView.SelectedNode = nodes[index + 1];
                 }
                 else
                 {
-                    TreeNavigator2.treeView.SelectedNode = nodes[index - 1];
+                    ModuleTree.treeView.SelectedNode = nodes[index - 1];
                 }
             }
             nodes.Remove(module.GuiNode);

@@ -5,6 +5,6 @@ internal class RestartCommand : PermissionCommand
 {
   internal override void Execute(object x)
   {
-    ValidationHelper.Validate(2, 1);
+    ValidationHelper.ListReferences(2, 1);
   }
 }

@@ -63,8 +63,8 @@ internal class ExecuteCommand : ProtectedCommand {
     if (CommandHub.IsEmpty()) {
       return;
     }
-    NameMapper._1(AppGlobals.Project);
-    Initializer._1();
+    NameMapper.RenameUnreadableNames(AppGlobals.Project);
+    Initializer.RefreshNames();
     AppGlobals.Project.changeTracker.IsSet = true;
     AppGlobals.Project.codeBlocks._1();
     // SameWindow is turned off only while the report node is added, and the user's setting is put
@@ -77,10 +77,10 @@ internal class ExecuteCommand : ProtectedCommand {
   }
 }
 
-internal class ListNode2 : DataType {
-  internal ListNode2() {
+internal class NewObjectNode : DataType {
+  internal NewObjectNode() {
   }
-  internal ListNode2(uint id, DataType[] items) {
+  internal NewObjectNode(uint id, DataType[] items) {
     this.Id = id;
     Items = items;
   }
@@ -93,10 +93,10 @@ internal class ListNode2 : DataType {
     if (parenthesize) {
       writer._1((IEmitItem)SyntaxTokens.SyntaxToken10);
     }
-    if (DecimalFolder._1(this.Id, Items)) {
+    if (DecimalFolder.CanFold(this.Id, Items)) {
       DecimalFolder.EmitPending(writer, Items);
     } else {
-      writer._1((IEmitItem)Keywords._76);
+      writer._1((IEmitItem)Keywords.NewOperator);
       SessionState._7(writer, this.Id);
       writer._1((IEmitItem)SyntaxTokens.SyntaxToken10);
       // When isReady is set, the first item is left out. needsSeparator makes sure no separator
@@ -175,7 +175,7 @@ internal class ListNode2 : DataType {
 
 internal partial class SourceHeaderWriter {
   internal static void Save(string path) {
-    if (!_1()) {
+    if (!CollectAttributes()) {
       return;
     }
     using (FileBuffer buffer = new FileBuffer(path, FileMode.Create, FileAccess.Write, FileShare.None, 4095)) {
@@ -219,8 +219,8 @@ internal partial class SourceHeaderWriter {
       }
     }
   }
-  internal static void Write2(CodeWriter writer) {
-    if (!_1()) {
+  internal static void EmitTo(CodeWriter writer) {
+    if (!CollectAttributes()) {
       return;
     }
     TextInserter.AppendLines(writer, AssemblyInfoTemplates.UsingDirectives);
@@ -259,7 +259,7 @@ internal partial class SourceHeaderWriter {
   /// assembly's by attribute name. False when the module has no assembly row, so there is no
   /// assembly information to write.
   /// </summary>
-  internal static bool _1() {
+  internal static bool CollectAttributes() {
     generalAttributes.Clear();
     versionAttributes.Clear();
     keyAttributes.Clear();
@@ -431,17 +431,17 @@ internal class NumericSegment : BranchBase {
 
 internal partial class LayoutGroup {
   internal LayoutGroup(int start, int end) {
-    czn = default(RangeOwner);
+    OwnerKind = default(RangeOwner);
     Start = start;
     End = end;
   }
   internal LayoutGroup(RangeOwner owner, int start, int end) {
-    czn = owner;
+    OwnerKind = owner;
     Start = start;
     End = end;
   }
   internal LayoutGroup(RangeOwner owner, uint offset, int start, int end) {
-    czn = owner;
+    OwnerKind = owner;
     Offset = offset;
     Start = start;
     End = end;
@@ -516,7 +516,7 @@ internal partial class LayoutGroup {
         // depth and trackedDepth are static, so they are shared by every group. depth counts how
         // deep the recursion is, and the matching decrement keeps it balanced after each nested
         // call.
-        if (track && this._1()) {
+        if (track && this.HasOwner()) {
           depth++;
           (Segments[first] as LayoutGroup).Insert(group, true);
           depth--;
@@ -588,8 +588,8 @@ internal partial class LayoutGroup {
   /// True for a try, handler or finally group: a range inserted with tracking that falls inside
   /// one of its children goes down into that child.
   /// </summary>
-  internal bool _1() {
-    return czn != RangeOwner.None;
+  internal bool HasOwner() {
+    return OwnerKind != RangeOwner.None;
   }
 
   /// <summary>
@@ -602,18 +602,18 @@ internal partial class LayoutGroup {
     }
     for (int index = 0; index < Segments.Count; index++) {
       LayoutGroup segment = Segments[index] as LayoutGroup;
-      if (segment.czn == RangeOwner.Try) {
+      if (segment.OwnerKind == RangeOwner.Try) {
         key.Level++;
-      } else if (segment.czn == RangeOwner.Handler) {
+      } else if (segment.OwnerKind == RangeOwner.Handler) {
         key.Line++;
-      } else if (segment.czn == RangeOwner.Finally) {
+      } else if (segment.OwnerKind == RangeOwner.Finally) {
         key.Column++;
       }
       segment.Fill(key);
     }
   }
 
-  internal RangeOwner czn;
+  internal RangeOwner OwnerKind;
   // Set by FlowGraphBuilder.BuildOutline while it tries to build the groups with merging.
   internal static bool MergeMode;
   internal uint Offset;
@@ -630,44 +630,44 @@ internal partial class LayoutGroup {
 }
 
 internal class ProductInfo {
-  internal static string Name {
+  internal static string FirstFolder {
     get {
-      return name;
+      return firstFolder;
     }
     set {
       // An empty string is ignored, so once a value is set it cannot be cleared back to empty.
       // Null is still accepted.
       if (value != "") {
-        name = value;
+        firstFolder = value;
       }
     }
   }
-  internal static string Version {
+  internal static string SecondFolder {
     get {
-      return version;
+      return secondFolder;
     }
     set {
       if (value != "") {
-        version = value;
+        secondFolder = value;
       }
     }
   }
   /// <summary>
   /// The folder a file dialog of that kind last used: Name holds the first, Version the second.
   /// </summary>
-  internal static string _1(DialogOptions kind) {
+  internal static string GetFolder(DialogOptions kind) {
     if (kind == DialogOptions.Second) {
-      return Version;
+      return SecondFolder;
     }
-    return Name;
+    return FirstFolder;
   }
-  internal static void _1(DialogOptions kind, string folder) {
+  internal static void SetFolder(DialogOptions kind, string folder) {
     if (kind == DialogOptions.Second) {
-      Version = folder;
+      SecondFolder = folder;
     } else {
-      Name = folder;
+      FirstFolder = folder;
     }
   }
-  private static string name = "";
-  private static string version = "";
+  private static string firstFolder = "";
+  private static string secondFolder = "";
 }

@@ -49,14 +49,14 @@ internal class RewriteContext
         ub = new RecordHeader(optionalStart);
         ub.Read(tz);
         int directories;
-        if (ub.IsKindOne())
+        if (ub.IsPe32())
         {
             // PE32: 28 standard bytes, then the 68 bytes TableHeader reads.
             uc = new TableHeader(optionalStart + 28);
             uc.Read(tz);
             directories = optionalStart + 96;
         }
-        else if (ub.IsKindTwo())
+        else if (ub.IsPe32Plus())
         {
             // PE32+: the Windows part is 88 bytes and has no BaseOfData.
             directories = optionalStart + 112;

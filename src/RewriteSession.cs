@@ -90,11 +90,11 @@ internal partial class RewriteSession
     // Outside ldr style the value is rewritten before use and the result is post-processed to
     // match.
     if (!styleLdr)
-      testValue = TreeNavigator._1(testValue, true);
+      testValue = TreeNavigator.Negate(testValue, true);
     NodeSelection.PushWithInfo(new SelectedEntry (testValue, EntryMode._2), _237.Nested, 0);
     SequenceNode3 rt = StrandMerger.BuildAll(true) as SequenceNode3;
     if (!styleLdr)
-      TreeNavigator._1(rt);
+      TreeNavigator.Negate(rt);
     return rt;
   }
 
@@ -111,7 +111,7 @@ internal partial class RewriteSession
     else
     {
       SequenceNode3 rt = StrandMerger.BuildAll(true) as SequenceNode3;
-      TreeNavigator._1(rt);
+      TreeNavigator.Negate(rt);
       fin = rt;
     }
     // The third operand is 1 when an ldr follows and 0 otherwise.

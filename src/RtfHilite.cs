@@ -7,52 +7,52 @@ class RtfHilite {
     private string formatLine;
     // Output text
     private System.Text.StringBuilder output = new System.Text.StringBuilder(2000);
-    internal RtfHilite(RtfView x) {
-	string y = x.Rtf;
-	int @as = y.Length;
-	bool by = false;
+    internal RtfHilite(RtfView view) {
+	string rtf = view.Rtf;
+	int length = rtf.Length;
+	bool hasLineBreak = false;
 	// Splits the current RTF into its first line (the header) and the next non-blank line (the
 	// format line). Each is kept only if a line break follows the first line.
-	if (@as > 0) {
-	    int @do;
+	if (length > 0) {
+	    int headerEnd;
 	    // Starting at 1 means a line break in position 0 is not treated as the end of the header.
-	    for (@do = 1; @do < @as; @do++) {
-		if (y[@do] == '\r' || y[@do] == '\n') {
-		    by = true;
+	    for (headerEnd = 1; headerEnd < length; headerEnd++) {
+		if (rtf[headerEnd] == '\r' || rtf[headerEnd] == '\n') {
+		    hasLineBreak = true;
 		    break;
 		}
 	    }
-	    int @if;
-	    for (@if = @do; @if < @as && (y[@if] == '\r' || y[@if] == '\n');
-		 @if++) {
+	    int formatStart;
+	    for (formatStart = headerEnd; formatStart < length && (rtf[formatStart] == '\r' || rtf[formatStart] == '\n');
+		 formatStart++) {
 	    }
-	    int @in;
-	    for (@in = @if; @in < @as; @in++) {
-		if (y[@in] == '\r' || y[@in] == '\n') {
+	    int formatEnd;
+	    for (formatEnd = formatStart; formatEnd < length; formatEnd++) {
+		if (rtf[formatEnd] == '\r' || rtf[formatEnd] == '\n') {
 		    break;
 		}
 	    }
-	    if (by) {
-		header = y.Substring(0, @do);
-		if (@in > @if && @if < @as) {
-		    this.formatLine = y.Substring(@if, @in - @if);
+	    if (hasLineBreak) {
+		header = rtf.Substring(0, headerEnd);
+		if (formatEnd > formatStart && formatStart < length) {
+		    this.formatLine = rtf.Substring(formatStart, formatEnd - formatStart);
 		}
 	    }
 	}
     }
     // Append colored text to stream
-    internal void Append(int x, string y) {
+    internal void Append(int color, string text) {
 	// Writes a color switch only when the color changes. Index x maps to \cfx+1 because color
 	// table entry 0 is the default color.
-	if (x != lastColor) {
+	if (color != lastColor) {
 	    output.Append("\\cf");
-	    output.Append((x + 1).ToString());
+	    output.Append((color + 1).ToString());
 	    output.Append(" ");
-	    lastColor = x;
+	    lastColor = color;
 	}
-	for (int @as =0; @as < y.Length; @as++) {
-	    char by =y[@as];
-	    switch (by) {
+	for (int i =0; i < text.Length; i++) {
+	    char ch =text[i];
+	    switch (ch) {
 	    // Braces and backslashes are RTF control characters and must be escaped to appear as text.
 	    case '{':
 		output.Append("\\{");
@@ -67,7 +67,7 @@ class RtfHilite {
 		break;
 
 	    default:
-		output.Append(by);
+		output.Append(ch);
 		break;
 	    }
 	}
@@ -91,16 +91,16 @@ class RtfHilite {
 	    output.Insert(0, "\\viewkind4\\uc1\\pard\\f0\\fs26");
 	}
 	// Build color table
-	int x=9;
+	int lastIndex=9;
 	output.Insert(0, "}\r\n");
-	for (int y=0; y< 10;y++) {
-	    System.Drawing.Color @as = ColorSettings.GetColor(x - y);
+	for (int i=0; i< 10;i++) {
+	    System.Drawing.Color color = ColorSettings.GetColor(lastIndex - i);
 	    output.Insert(0, ";");
-	    output.Insert(0, @as.B.ToString());
+	    output.Insert(0, color.B.ToString());
 	    output.Insert(0, "\\blue");
-	    output.Insert(0, @as.G.ToString());
+	    output.Insert(0, color.G.ToString());
 	    output.Insert(0, "\\green");
-	    output.Insert(0, @as.R.ToString());
+	    output.Insert(0, color.R.ToString());
 	    output.Insert(0, "\\red");
 	}
 	output.Insert(0, "{\\colortbl ;");

@@ -5,7 +5,7 @@ internal class RunCommand : DocumentCommand {
 		}
 		// A project never saved has no file yet, so the command hands off to Save as.
 		if (AppGlobals.Project.isUnsaved) {
-			CommandBase.ItemCommand06.Run();
+			CommandBase.SaveProjectAs.Run();
 			return;
 		}
 		try {

@@ -52,10 +52,10 @@ internal class SaveDialogHelper
 	/// </summary>
 	internal System.Windows.Forms.DialogResult ShowDialog(DialogOptions x)
 	{
-		dialog.InitialDirectory = ProductInfo._1(x);
+		dialog.InitialDirectory = ProductInfo.GetFolder(x);
 		System.Windows.Forms.DialogResult nop = dialog.ShowDialog();
 		
-		ProductInfo._1(x, Directory());
+		ProductInfo.SetFolder(x, Directory());
 		return nop;
 	}
 

@@ -164,7 +164,7 @@ partial class ScopeTracker
 			IndexNode target = store == null ? null : store.Head as IndexNode;
 			if( target != null && target.Value == n )
 			{
-				AttributeTable.AttributeEntry local = ResourceTable.TagsTable.entries[Constants.BaseIndex + n] as AttributeTable.AttributeEntry;
+				AttributeTable.AttributeEntry local = ResourceTable.AttributesTable.entries[Constants.BaseIndex + n] as AttributeTable.AttributeEntry;
 				store.Head = new LocalRefNode( local.Kind, local.Offset, local.Level, (ushort)n );
 				Constants.IsWritten[n] = true;
 			}

@@ -44,7 +44,7 @@ class ScopedStatement : CodeNode
 		// left must be an IndexNode. Its Value, offset by the layout base dbt, selects the
 		// attribute entry printed in the header. Children are emitted one indent level deeper
 		// between the opening and closing tokens.
-		IndexNode var = left as IndexNode; AttributeTable.AttributeEntry ud = ResourceTable.TagsTable.entries[AppGlobals.Layout.Extent + var.Value] as AttributeTable.AttributeEntry; x._2 (Keywords._135); x._1 (SyntaxTokens.SyntaxToken10); IlWriter._1(x, ud.Kind, ud.Offset, (int)(ud.Level)); left.Emit(x); x._1 (SyntaxTokens.SyntaxToken28); right.Emit(x); x._1 (SyntaxTokens.SyntaxToken12); x._2 (SyntaxTokens.SyntaxToken04); if ((object)(subNodes) != null)
+		IndexNode var = left as IndexNode; AttributeTable.AttributeEntry ud = ResourceTable.AttributesTable.entries[AppGlobals.CurrentMethod.Extent + var.Value] as AttributeTable.AttributeEntry; x._2 (Keywords._135); x._1 (SyntaxTokens.SyntaxToken10); IlWriter._1(x, ud.Kind, ud.Offset, (int)(ud.Level)); left.Emit(x); x._1 (SyntaxTokens.SyntaxToken28); right.Emit(x); x._1 (SyntaxTokens.SyntaxToken12); x._2 (SyntaxTokens.SyntaxToken04); if ((object)(subNodes) != null)
 		{
 			++ x.IndentLevel; for (int i = 0; i < subNodes.Count; ++ i)
 			{

@@ -97,7 +97,7 @@ internal partial class ScriptSorter
     /// </summary>
     static void AnalyzeLabel(int index)
     {
-        ByteBlobTable.ByteBlobEntry entry = ResourceTable.LabelsTable.entries[index] as ByteBlobTable.ByteBlobEntry;
+        ByteBlobTable.ByteBlobEntry entry = ResourceTable.BlobsTable.entries[index] as ByteBlobTable.ByteBlobEntry;
         reader.Buffer = entry.Data;
         byte op = reader.ReadByte();
 
@@ -256,16 +256,16 @@ internal partial class ScriptSorter
         value >>= 2;
         if (mode == 0)
         {
-            TableBuilder.MethodEntry section = ResourceTable.SectionsTable.entries[value] as TableBuilder.MethodEntry;
+            TableBuilder.MethodEntry section = ResourceTable.TypeDefsTable.entries[value] as TableBuilder.MethodEntry;
             current.kind = Token.Kind35;
-            current.name = AppGlobals.Options.GetAt(section.NameIndex);
+            current.name = AppGlobals.NamePool.GetAt(section.NameIndex);
         }
         else if (mode == 1)
         {
-            TypeRefTable.TypeRefRow variable = ResourceTable.TypesTable.entries[value] as TypeRefTable.TypeRefRow;
+            TypeRefTable.TypeRefRow variable = ResourceTable.TypeRefsTable.entries[value] as TypeRefTable.TypeRefRow;
             current.kind = Token.Kind36;
             current.index = value;
-            current.name = AppGlobals.Options.GetAt(variable.NameIndex);
+            current.name = AppGlobals.NamePool.GetAt(variable.NameIndex);
         }
     }
 

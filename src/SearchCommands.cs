@@ -8,55 +8,55 @@ class SearchCommands
 	/// Returns at once if CommandHub reports true. Otherwise clears the search box and searches
 	/// only when the dialog closes with OK.
 	/// </summary>
-	internal static void FindNext()
+	internal static void Find()
 	{
 		if (CommandHub.Tabs.IsEmpty () == true)
 		{
 			return;
 		}
-		findForm.cyk.Text = ""; if (findForm.ShowDialog () == System.Windows.Forms.DialogResult.OK)
+		findForm.findWhatBox.Text = ""; if (findForm.ShowDialog () == System.Windows.Forms.DialogResult.OK)
 		{
 			currentRichTextBox = CommandHub.Tabs.SelectedView ().SearchText ();
 			// A new term goes to the top of the history list; a term already in the list keeps its
 			// place.
-			lastFindWhat = findForm.cyk.Text; if (! findForm.cyk.Items.Contains (lastFindWhat)) findForm.cyk.Items.Insert (0, lastFindWhat); UpdateFindOptions (); int beg = currentRichTextBox.SelectionStart; int end = currentRichTextBox.SelectionStart + currentRichTextBox.SelectionLength; int pos = 0; if (findForm.cyp.Checked)
+			lastFindWhat = findForm.findWhatBox.Text; if (! findForm.findWhatBox.Items.Contains (lastFindWhat)) findForm.findWhatBox.Items.Insert (0, lastFindWhat); UpdateFindOptions (); int start = currentRichTextBox.SelectionStart; int end = currentRichTextBox.SelectionStart + currentRichTextBox.SelectionLength; int pos = 0; if (findForm.wholeText.Checked)
 			{
 				// With cyp checked, the search runs from the selection start to the end of the
 				// text, or from the start of the text when _5 is checked.
-				if (findForm._5.Checked)
+				if (findForm.fromStart.Checked)
 				{
 					pos = currentRichTextBox.Find (lastFindWhat, 0, lastFindOptions);
 				}
 				else
 				{
-					pos = currentRichTextBox.Find (lastFindWhat, beg, lastFindOptions);
+					pos = currentRichTextBox.Find (lastFindWhat, start, lastFindOptions);
 				}
 			}
 			else
 			{
 				// Otherwise the search is limited to the current selection; a selection starting
 				// at 10 with length 5 searches positions 10 to 15.
-				pos = currentRichTextBox.Find (lastFindWhat, beg, end, lastFindOptions);
+				pos = currentRichTextBox.Find (lastFindWhat, start, end, lastFindOptions);
 			}
 			if (pos < 0) ShowNotFound (); else currentRichTextBox.ShowMatch (pos, lastFindWhat.Length); currentRichTextBox.Focus ();
 		}
 	}
 
-	internal static void FindPrevious()
+	internal static void FindAgain()
 	{
 		if (CommandHub.Tabs.IsEmpty () == true)
 		{
 			return;
 		}
-		RtfView trb = CommandHub.Tabs.SelectedView ().SearchText (); if (trb != null && trb == currentRichTextBox)
+		RtfView view = CommandHub.Tabs.SelectedView ().SearchText (); if (view != null && view == currentRichTextBox)
 		{
-			int beg = currentRichTextBox.SelectionStart; int pos = 0; if (findForm._4.Checked)
+			int start = currentRichTextBox.SelectionStart; int pos = 0; if (findForm.searchDown.Checked)
 			{
-				pos = currentRichTextBox.Find (lastFindWhat, beg + 1, lastFindOptions);
+				pos = currentRichTextBox.Find (lastFindWhat, start + 1, lastFindOptions);
 			}
 			else
 			{
-				pos = currentRichTextBox.Find (lastFindWhat, 0, beg - 1, lastFindOptions);
+				pos = currentRichTextBox.Find (lastFindWhat, 0, start - 1, lastFindOptions);
 			}
 			if (pos < 0) ShowNotFound (); else currentRichTextBox.ShowMatch (pos, lastFindWhat.Length); currentRichTextBox.Focus ();
 		}
@@ -66,7 +66,7 @@ class SearchCommands
 	{
 		// Options are rebuilt on every search, so a cleared box removes its flag. The initial
 		// WholeWord and MatchCase value lasts only until the first search.
-		lastFindOptions = System.Windows.Forms.RichTextBoxFinds.None; if (findForm.cyn.Checked) lastFindOptions |= System.Windows.Forms.RichTextBoxFinds.WholeWord; if (findForm.cym.Checked) lastFindOptions |= System.Windows.Forms.RichTextBoxFinds.MatchCase; if (findForm.cyr.Checked) lastFindOptions |= System.Windows.Forms.RichTextBoxFinds.Reverse;
+		lastFindOptions = System.Windows.Forms.RichTextBoxFinds.None; if (findForm.matchWholeWord.Checked) lastFindOptions |= System.Windows.Forms.RichTextBoxFinds.WholeWord; if (findForm.matchCase.Checked) lastFindOptions |= System.Windows.Forms.RichTextBoxFinds.MatchCase; if (findForm.reverse.Checked) lastFindOptions |= System.Windows.Forms.RichTextBoxFinds.Reverse;
 	}
 
 	/// <summary>

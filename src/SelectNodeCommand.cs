@@ -10,12 +10,12 @@ internal class SelectNodeCommand : ProtectedCommand
 		// A formatVersion of 0 means nothing to select. Otherwise it indexes EnumTable entries.
 		if (AppGlobals.Project.formatVersion != 0)
 		{
-			EntryTable.EntryRecord ft = ResourceTable.EnumTable.entries[AppGlobals.Project.formatVersion] as EntryTable.EntryRecord;
+			EntryTable.EntryRecord entryPoint = ResourceTable.MethodDefsTable.entries[AppGlobals.Project.formatVersion] as EntryTable.EntryRecord;
 			// Selects only when the record has a node with a tree node.
-			if (ft._1 != null && ft._1.GuiNode != null)
+			if (entryPoint.Node != null && entryPoint.Node.GuiNode != null)
 			{
-				TreeNavigator2.treeView.Focus();
-				TreeNavigator2.treeView.SelectedNode = ft._1.GuiNode;
+				ModuleTree.treeView.Focus();
+				ModuleTree.treeView.SelectedNode = entryPoint.Node.GuiNode;
 			}
 		}
 	}

@@ -48,12 +48,12 @@ internal class SelectedEntry : CodeNode
 
     internal override void EmitBody(CodeWriter writer)
     {
-        writer.StartLine(Keywords.Keyword56);
+        writer.StartLine(Keywords.If);
         writer.Append(SyntaxTokens.SyntaxToken10);
         this.innerExpression.Emit(writer);
         writer.Append(SyntaxTokens.SyntaxToken12);
         writer.Append(KnownNames.NoneValue);
-        writer.Append(Keywords.Keyword54);
+        writer.Append(Keywords.ConditionalGoto);
         wrappedParent.EmitHeader(writer);
         writer.Append(SyntaxTokens.SyntaxToken19);
     }

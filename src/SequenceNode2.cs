@@ -49,7 +49,7 @@ internal class SequenceNode2 : CodeNode
 
   internal override void EmitBody(CodeWriter x)
   {
-    x.StartLine(Keywords.Keyword118);
+    x.StartLine(Keywords.RawSwitch);
     x.Append(SyntaxTokens.SyntaxToken10);
     this.Owner.Emit(x);
     x.Append(SyntaxTokens.SyntaxToken12);

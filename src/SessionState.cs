@@ -32,7 +32,7 @@ internal class SessionState {
 			CodeEmitter.EmitOperand(x, ResourceTable.FieldsTable.entries[row] as Layout.FieldRow);
 			return;
 		case 0x06:
-			CodeEmitter.EmitCall(x, ResourceTable.EnumTable.entries[row] as EntryTable.EntryRecord);
+			CodeEmitter.EmitCall(x, ResourceTable.MethodDefsTable.entries[row] as EntryTable.EntryRecord);
 			return;
 		case 0x0A:
 			// Member references are kept in two tables: methods (ConstantsTable) and fields
@@ -46,7 +46,7 @@ internal class SessionState {
 			return;
 		case 0x70:
 			// A string operand: the loader keeps its index in the name table (DecodeBody).
-			x.Write(new LiteralText("\"" + NumberFormatter.EscapeString(AppGlobals.Options.GetAt(row)) + "\""));
+			x.Write(new LiteralText("\"" + NumberFormatter.EscapeString(AppGlobals.NamePool.GetAt(row)) + "\""));
 			return;
 		}
 		x.Write(new ResourceName(Prefix.Hex + y.ToString("X8")));
@@ -58,8 +58,8 @@ internal class SessionState {
 	internal static void _7(CodeWriter x, uint y) {
 		int row = (int)(y & 0xFFFFFF);
 		if (y >> 24 == 0x06) {
-			EntryTable.EntryRecord constructor = ResourceTable.EnumTable.entries[row] as EntryTable.EntryRecord;
-			NameBuilder.EmitTypeName(x, (constructor._1.Parent as DefinitionNode).Definition);
+			EntryTable.EntryRecord constructor = ResourceTable.MethodDefsTable.entries[row] as EntryTable.EntryRecord;
+			NameBuilder.EmitTypeName(x, (constructor.Node.Parent as DefinitionNode).Definition);
 			return;
 		}
 		ModifierTable.ModifierEntry reference = SessionState.FindMethodRef(row);
@@ -71,7 +71,7 @@ internal class SessionState {
 	}
 
 	private static ModifierTable.ModifierEntry FindMethodRef(int row) {
-		System.Collections.ArrayList entries = ResourceTable.ConstantsTable.entries;
+		System.Collections.ArrayList entries = ResourceTable.MemberRefsTable.entries;
 		if (row < entries.Count)
 			return entries[row] as ModifierTable.ModifierEntry;
 		return null;
@@ -85,22 +85,22 @@ internal class SessionState {
 		switch (y >> 24) {
 		case 0x04:
 			Layout.FieldRow field = ResourceTable.FieldsTable.entries[row] as Layout.FieldRow;
-			if (((RecordItem)field)._1 != null)
-				x.Write(new FieldNameSegment(((RecordItem)field)._1));
+			if (((RecordItem)field).Node != null)
+				x.Write(new FieldNameSegment(((RecordItem)field).Node));
 			else
-				x.Write(new ResourceName(AppGlobals.Options.GetAt(field.NameIndex)));
+				x.Write(new ResourceName(AppGlobals.NamePool.GetAt(field.NameIndex)));
 			return;
 		case 0x06:
-			EntryTable.EntryRecord method = ResourceTable.EnumTable.entries[row] as EntryTable.EntryRecord;
-			if (((RecordItem)method)._1 != null)
-				x.Write(new MethodNameSegment(((RecordItem)method)._1));
+			EntryTable.EntryRecord method = ResourceTable.MethodDefsTable.entries[row] as EntryTable.EntryRecord;
+			if (((RecordItem)method).Node != null)
+				x.Write(new MethodNameSegment(((RecordItem)method).Node));
 			else
-				x.Write(new ResourceName(AppGlobals.Options.GetAt(method.ResourceId)));
+				x.Write(new ResourceName(AppGlobals.NamePool.GetAt(method.ResourceId)));
 			return;
 		case 0x0A:
 			ModifierTable.ModifierEntry reference = SessionState.FindMethodRef(row);
 			if (reference != null) {
-				x.Write(new ResourceName(AppGlobals.Options.GetAt(reference.NameIndex)));
+				x.Write(new ResourceName(AppGlobals.NamePool.GetAt(reference.NameIndex)));
 				return;
 			}
 			break;
@@ -116,10 +116,10 @@ internal class SessionState {
 		TreeItem member = null;
 		switch (y >> 24) {
 		case 0x04:
-			member = ((RecordItem)(ResourceTable.FieldsTable.entries[row] as Layout.FieldRow))._1;
+			member = ((RecordItem)(ResourceTable.FieldsTable.entries[row] as Layout.FieldRow)).Node;
 			break;
 		case 0x06:
-			member = ((RecordItem)(ResourceTable.EnumTable.entries[row] as EntryTable.EntryRecord))._1;
+			member = ((RecordItem)(ResourceTable.MethodDefsTable.entries[row] as EntryTable.EntryRecord)).Node;
 			break;
 		case 0x0A:
 			ModifierTable.ModifierEntry reference = SessionState.FindMethodRef(row);

@@ -21,13 +21,13 @@ class SettingsRegistry
     private void OnClosed(object sender, System.EventArgs e)
     {
         SaveSettings();
-        Resources2.SearchPanel.Shutdown();
+        AppComponents.Search.Shutdown();
     }
     private void OnClosing(object sender, System.ComponentModel.CancelEventArgs e)
     {
         // Closing is cancelled while CommandHub reports pending work, so the save in OnClosed does
         // not run then.
-        e.Cancel = CommandHub.HasPending();
+        e.Cancel = CommandHub.PromptUnsaved();
     }
     /// <summary>
     /// CreateSubKey opens the key and also creates it on first run, so the reads below fall back to
@@ -61,7 +61,7 @@ class SettingsRegistry
                 DisplayOptions.UnicodeChars = (int)key.GetValue(UnicodeCharsKey, ToFlag(true)) == 1;
                 DisplayOptions.EmptyLines = (int)key.GetValue(EmptyLinesKey, ToFlag(true)) == 1;
                 DisplayOptions.SingleStatementBrace = (int)key.GetValue(SingleStatementBraceKey, ToFlag(false)) == 1;
-                Resources2.MainForm.LeftPanel.Width = (int)key.GetValue(TreeWidthKey, 250);
+                AppComponents.MainForm.LeftPanel.Width = (int)key.GetValue(TreeWidthKey, 250);
                 recentFiles.Load(key);
                 recentFiles.RebuildMenus();
                 ColorSettings.LoadFromRegistry(key);
@@ -113,7 +113,7 @@ class SettingsRegistry
                 key.SetValue(UnicodeCharsKey, DisplayOptions.UnicodeChars ? 1 : 0);
                 key.SetValue(EmptyLinesKey, DisplayOptions.EmptyLines ? 1 : 0);
                 key.SetValue(SingleStatementBraceKey, DisplayOptions.SingleStatementBrace ? 1 : 0);
-                key.SetValue(TreeWidthKey, Resources2.MainForm.LeftPanel.Width);
+                key.SetValue(TreeWidthKey, AppComponents.MainForm.LeftPanel.Width);
                 key.SetValue(TreeFontNameKey, DisplayOptions.TreeFontName);
                 // Passing a float to SetValue stores it as a string, which is why LoadSettings
                 // parses it back from text.

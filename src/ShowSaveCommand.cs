@@ -8,11 +8,11 @@ internal class ShowSaveCommand : ProtectedCommand
 			return;
 
 		// ItemCommand26 runs first. The listing is then built and added as a node.
-		CommandBase.ItemCommand26.Execute(null);
+		CommandBase.DecompileAll.Execute(null);
 
 		CodeWriter f = new CodeWriter();
 
-		ListingWriter._1(f);
+		ListingWriter.WriteFailedMethods(f);
 		f._3();
 		CommandHub.AddNode(f, (TreeItem)AppGlobals.Project.redoStack, Strings._581(), (Options)1);
 	}

@@ -5,15 +5,15 @@ class ShowSelectedItemCommand : PermissionCommand
 		// With nothing loaded there is no selected item to show.
 		if( CommandHub.IsEmpty() )
 			return;
-		TreeItem item = AppGlobals.ActiveView;
+		TreeItem item = AppGlobals.SelectedItem;
 		if( item.IsRelevant )
 		{
 			// Output is built in a fresh writer and handed to the hub as a new node labelled with
 			// the item's name.
-			var bw = new CodeWriter( true );
-			item.EmitExit( bw );
-			bw.NewLine();
-			CommandHub.AddNodeWithFlags( bw, item, item.Name, 0, 0 );
+			var writer = new CodeWriter( true );
+			item.EmitExit( writer );
+			writer.NewLine();
+			CommandHub.AddNodeWithFlags( writer, item, item.Name, 0, 0 );
 		}
 	}
 }

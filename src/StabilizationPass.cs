@@ -34,7 +34,7 @@ internal partial class StabilizationPass
             ListNode other = i + 1 < nodes.Count ? nodes[i + 1] as ListNode : null;
             if (condition != null && other != null && NodeUtil.AllDeadEnds(condition.ChildNodes))
             {
-                ConditionNode replacement = new ConditionNode(TreeNavigator._1(condition.condition, true));
+                ConditionNode replacement = new ConditionNode(TreeNavigator.Negate(condition.condition, true));
                 System.Collections.ArrayList children = other.ChildNodes;
                 for (int j = 0; children != null && j < children.Count; j++)
                 {

@@ -8,7 +8,7 @@ internal partial class StackTracker
   /// </summary>
   internal static void BuildNodes()
   {
-    ArrayList configs = CacheRegistry.Current.ddt;
+    ArrayList configs = CacheRegistry.Current.SubScopes;
     if (configs != null)
     {
       CacheRegistry.Pending = new ArrayList ();
@@ -26,20 +26,20 @@ internal partial class StackTracker
   /// </summary>
   private static void MarkFirst(Config config)
   {
-    if (config.ddt == null)
+    if (config.SubScopes == null)
     {
-      CacheRegistry.Items[config.ddq].isEmpty = true;
-      config.ddq ++;
+      CacheRegistry.Items[config.First].isEmpty = true;
+      config.First ++;
     }
     else
-      MarkFirst(config.ddt[0] as Config);
+      MarkFirst(config.SubScopes[0] as Config);
   }
   private static void MigrateLast(Config config)
   {
-    if (config.ddt != null)
-      MigrateLast(config.ddt[config.ddt.Count - 1] as Config);
+    if (config.SubScopes != null)
+      MigrateLast(config.SubScopes[config.SubScopes.Count - 1] as Config);
     else
-      CacheRegistry.Items[config.ddr] = ((CodeNode)(((Container2) CacheRegistry.Items[config.ddr]))).Migrate();
+      CacheRegistry.Items[config.Last] = ((CodeNode)(((Container2) CacheRegistry.Items[config.Last]))).Migrate();
   }
   /// <summary>
   /// Takes the value of the leftmost leaf's front item and consumes that item by marking it empty
@@ -47,12 +47,12 @@ internal partial class StackTracker
   /// </summary>
   private static DataType TakeFirst(Config config)
   {
-    if (config.ddt != null)
-      return TakeFirst(config.ddt[0] as Config);
-    _196 first = (_196) CacheRegistry.Items[config.ddq];
+    if (config.SubScopes != null)
+      return TakeFirst(config.SubScopes[0] as Config);
+    _196 first = (_196) CacheRegistry.Items[config.First];
     DataType value = first._1();
-    CacheRegistry.Items[config.ddq].isEmpty = true;
-    config.ddq ++;
+    CacheRegistry.Items[config.First].isEmpty = true;
+    config.First ++;
     return value;
   }
   /// <summary>
@@ -61,11 +61,11 @@ internal partial class StackTracker
   /// </summary>
   private static DataType TakeLast(Config config, int count)
   {
-    if (config.ddt != null)
-      return TakeLast(config.ddt[config.ddt.Count - 1] as Config, count);
-    _196 last = (_196) CacheRegistry.Items[config.ddr - 1];
+    if (config.SubScopes != null)
+      return TakeLast(config.SubScopes[config.SubScopes.Count - 1] as Config, count);
+    _196 last = (_196) CacheRegistry.Items[config.Last - 1];
     DataType value = last._1();
-    CacheRegistry.Items[config.ddr - 1] = last._2();
+    CacheRegistry.Items[config.Last - 1] = last._2();
     return value;
   }
   /// <summary>
@@ -75,16 +75,16 @@ internal partial class StackTracker
   /// </summary>
   private static DataType MergeLast(Config config, int count)
   {
-    if (config.ddt != null)
-      return MergeLast(config.ddt[config.ddt.Count - 1] as Config, count);
+    if (config.SubScopes != null)
+      return MergeLast(config.SubScopes[config.SubScopes.Count - 1] as Config, count);
     for (int i = 0; i < count - 1; i ++)
     {
-      CodeNode e = CacheRegistry.Items[config.ddr - i];
+      CodeNode e = CacheRegistry.Items[config.Last - i];
       e.Parent.RemoveChild(e);
       e.isEmpty = true;
     }
-    CacheRegistry.Items[config.ddr - count + 1] = ((SelectedEntry) CacheRegistry.Items[config.ddr - count + 1]).Migrate();
-    config.ddr -= count - 1;
+    CacheRegistry.Items[config.Last - count + 1] = ((SelectedEntry) CacheRegistry.Items[config.Last - count + 1]).Migrate();
+    config.Last -= count - 1;
     return null;
   }
 
@@ -98,14 +98,14 @@ internal partial class StackTracker
   {
     CodeNode node;
     if (config.Kind == (int)RangeOwner.Try)
-      node = new BlockNode2 ();
+      node = new TryBlockNode ();
     else if (config.Kind == (int)RangeOwner.Finally || (config.Kind == (int)RangeOwner.Handler && config.Group.Flags == LayoutBuilder.FinallyHandler))
       node = new GroupNode ();
     else if (config.Kind == (int)RangeOwner.Handler && config.Group.Flags == LayoutBuilder.CatchHandler)
     {
       ContainerNode handler = new ContainerNode ();
       handler.Position = config.Group.Offset;
-      if (!config.ddv && FirstItem(config) is _196)
+      if (!config.IsEmpty && FirstItem(config) is _196)
       {
         IndexNode variable = TakeFirst(config) as IndexNode;
         if (variable != null)
@@ -124,17 +124,17 @@ internal partial class StackTracker
     else
       // Filters are not rebuilt.
       throw new DecompileException ();
-    if (config.ddt == null)
+    if (config.SubScopes == null)
     {
-      for (int i = config.ddq; !config.ddv && i <= config.ddr; i ++)
+      for (int i = config.First; !config.IsEmpty && i <= config.Last; i ++)
         node.AddSubNode(CacheRegistry.Items[i]);
     }
     else
     {
-      for (int i = 0; i < config.ddt.Count; i ++)
+      for (int i = 0; i < config.SubScopes.Count; i ++)
       {
-        Config child = config.ddt[i] as Config;
-        if (!child.ddv || child.Kind != (int)RangeOwner.None)
+        Config child = config.SubScopes[i] as Config;
+        if (!child.IsEmpty || child.Kind != (int)RangeOwner.None)
           node.AddSubNode(_1(child));
       }
     }
@@ -145,9 +145,9 @@ internal partial class StackTracker
 
   private static CodeNode FirstItem(Config config)
   {
-    if (config.ddt != null)
-      return FirstItem(config.ddt[0] as Config);
-    return CacheRegistry.Items[config.ddq];
+    if (config.SubScopes != null)
+      return FirstItem(config.SubScopes[0] as Config);
+    return CacheRegistry.Items[config.First];
   }
 
   /// <summary>
@@ -158,11 +158,11 @@ internal partial class StackTracker
   {
     int end = EndOfStatement(CacheRegistry.Current, config);
     Config last = config;
-    while (last.ddt != null)
-      last = last.ddt[last.ddt.Count - 1] as Config;
-    if (last.ddv || last.ddr < 0)
+    while (last.SubScopes != null)
+      last = last.SubScopes[last.SubScopes.Count - 1] as Config;
+    if (last.IsEmpty || last.Last < 0)
       return;
-    Container2 jump = CacheRegistry.Items[last.ddr] as Container2;
+    Container2 jump = CacheRegistry.Items[last.Last] as Container2;
     if (jump != null && jump.inner != null && jump.inner.stamp == end && end < CacheRegistry.Items.Length && CacheRegistry.Items[end] == jump.inner)
       jump.isEmpty = true;
   }
@@ -173,18 +173,18 @@ internal partial class StackTracker
   /// </summary>
   private static int EndOfStatement(Config scope, Config config)
   {
-    if (scope.ddt == null)
+    if (scope.SubScopes == null)
       return -1;
-    for (int i = 0; i < scope.ddt.Count; i ++)
+    for (int i = 0; i < scope.SubScopes.Count; i ++)
     {
-      if (scope.ddt[i] == config)
+      if (scope.SubScopes[i] == config)
       {
         int last = i;
-        while (last + 1 < scope.ddt.Count && (scope.ddt[last + 1] as Config).Kind == (int)RangeOwner.Handler)
+        while (last + 1 < scope.SubScopes.Count && (scope.SubScopes[last + 1] as Config).Kind == (int)RangeOwner.Handler)
           last ++;
-        return (scope.ddt[last] as Config).High + 1;
+        return (scope.SubScopes[last] as Config).High + 1;
       }
-      int found = EndOfStatement(scope.ddt[i] as Config, config);
+      int found = EndOfStatement(scope.SubScopes[i] as Config, config);
       if (found != -1)
         return found;
     }

@@ -34,11 +34,11 @@ internal class StartupRunner {
 					BranchIndex.ApplyBranches();
 					TreeInitializer.Initialize(builder);
 					IndexAssigner.AssignIndices();
-					IndexAssigner2.AssignAllIndices();
+					ScopeRangeAssigner.AssignAllIndices();
 					StackTracker.BuildNodes();
 					RegistryRefresher.RunUntilStable();
 					AnalysisPass2.Run();
-					EntryTable.EntryRecord entry = AppGlobals.Layout;
+					EntryTable.EntryRecord entry = AppGlobals.CurrentMethod;
 					// The serialized constants are only produced once per entry; a later run
 					// reuses the existing Tail.
 					if (entry.Tail == null) {
@@ -89,7 +89,7 @@ internal class StartupRunner {
 		}
 		else if (!keepFlags) {
 			// Reached only when every action completed.
-			AppGlobals.Layout.Flags |= 65536u;
+			AppGlobals.CurrentMethod.Flags |= 65536u;
 		}
 	}
 	static StartupRunner() {

@@ -114,8 +114,8 @@ internal partial class StatementBuilder
     static void MarkHandlers()
     {
         handlers.Clear();
-        EntryTable.EntryRecord entry = AppGlobals.Layout;
-        ArrayList ranges = ResourceTable.ScopesTable.entries;
+        EntryTable.EntryRecord entry = AppGlobals.CurrentMethod;
+        ArrayList ranges = ResourceTable.ClausesTable.entries;
         for (int i = 0; i < entry.Rank; i++)
         {
             RangeTable.RangeEntry range = ranges[entry.Limit + i] as RangeTable.RangeEntry;
@@ -361,7 +361,7 @@ internal partial class StatementBuilder
             {
                 return new SequenceNode3(SeparatorKind.LogicalAnd, new DataType[] { condition, then });
             }
-            return new SequenceNode3(SeparatorKind.LogicalOr, new DataType[] { TreeNavigator._1(condition, true), then });
+            return new SequenceNode3(SeparatorKind.LogicalOr, new DataType[] { TreeNavigator.Negate(condition, true), then });
         }
         return new ConditionalExpression(condition, other, then);
     }
@@ -744,7 +744,7 @@ internal partial class StatementBuilder
             }
             arguments = new DataType[] { target };
         }
-        PushValue(new ListNode2(token, arguments));
+        PushValue(new NewObjectNode(token, arguments));
     }
 
     static void LoadToken()
@@ -922,7 +922,7 @@ internal partial class StatementBuilder
             // brfalse.s, brfalse
             case 45:
             case 58:
-                Branch(TreeNavigator._1(Truth(PopValue()), true));
+                Branch(TreeNavigator.Negate(Truth(PopValue()), true));
                 return;
             // brtrue.s, brtrue
             case 46:

@@ -7,7 +7,7 @@ partial class StatementSerializer
 	{
 		// The count of pending statements is written as a ushort, and ReadAll reads it back as
 		// one. The secondary map is written after all statements.
-		CodeNode.NodeRegistry.Reset (); NullHolder._1 (CacheRegistry.Pending, 0); w.Write ((ushort)(CacheRegistry.Pending.Count)); for (int i = 0; i < CacheRegistry.Pending.Count; ++ i)
+		CodeNode.NodeRegistry.Reset (); NullHolder.AssignStamps (CacheRegistry.Pending, 0); w.Write ((ushort)(CacheRegistry.Pending.Count)); for (int i = 0; i < CacheRegistry.Pending.Count; ++ i)
 		{
 			CodeNode stmt = CacheRegistry.Pending[i] as CodeNode; stmt.Serialize(w);
 		}

@@ -37,7 +37,7 @@ internal partial class StatusBarUpdater
     /// <summary>
     /// The label for the kind of item, or an empty string for a module.
     /// </summary>
-    internal static string _2(TreeItem item)
+    internal static string KindLabel(TreeItem item)
     {
         if (item is ObjectLinkNode) return label01;
         if (item is DefinitionEntry) return label02;
@@ -57,7 +57,7 @@ internal partial class StatusBarUpdater
 
     internal static void ClearStatus ()
     {
-        Resources2.StatusBar.Text = "";
+        AppComponents.StatusBar.Text = "";
     }
 
 
@@ -76,16 +76,16 @@ internal partial class StatusBarUpdater
             statusText.Append(scopeLabel);
             statusText.Append(item.Scope.Name);
 
-            String lv = _2(item);
+            String kindLabel = KindLabel(item);
             // An empty result from _2 leaves only the scope part. The separator and the item name
             // are then skipped too.
-            if (lv != "")
+            if (kindLabel != "")
             {
 	            statusText.Append(",  "); 
-                statusText.Append(lv);
+                statusText.Append(kindLabel);
                 statusText.Append(item.Name);
             }
-            Resources2.StatusBar.Text = statusText.ToString();
+            AppComponents.StatusBar.Text = statusText.ToString();
         }
     }
 }

@@ -28,7 +28,7 @@ internal class StoreStatement : CodeNode
 		writer._3();
 		this.Target.Emit(writer);
 		writer._1(SyntaxTokens.SyntaxToken28);
-		writer._1(Keywords._76);
+		writer._1(Keywords.NewOperator);
 		SessionState._1(writer, this.Offset);
 		writer._1(KnownNames.AssemblyName);
 		writer._1(SyntaxTokens.SyntaxToken19);

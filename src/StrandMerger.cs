@@ -18,8 +18,8 @@ internal partial class StrandMerger {
 	internal bool Polarity;
 	// Construct a leaf node
 	// The selection entry the leaf was made from.
-	internal _268 Info;
-	internal Strand(SelectedEntry x, _268 y) {
+	internal SelectionStackEntry Info;
+	internal Strand(SelectedEntry x, SelectionStackEntry y) {
 	    this.Leaf = x;
 	    this.Info = y;
 	}
@@ -214,7 +214,7 @@ internal partial class StrandMerger {
 	System.Collections.ArrayList heads = new System.Collections.ArrayList();
 	System.Collections.ArrayList targets = new System.Collections.ArrayList();
 	for (int i = 0; i < count; i++) {
-	    _268 info = NodeSelection.Items[i];
+	    SelectionStackEntry info = NodeSelection.Items[i];
 	    strands.Add(new StrandMerger.Strand(info.Entry, info));
 	    heads.Add(info.Entry);
 	    if (info.LinkKind == _237.From) {

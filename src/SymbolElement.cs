@@ -10,11 +10,11 @@ internal class SymbolElement : TreeItem
     {
         get
         {
-            return AppGlobals.Options.GetAt(Element.NameIndex);
+            return AppGlobals.NamePool.GetAt(Element.NameIndex);
         }
         set
         {
-            AppGlobals.Options.SetAt(Element.NameIndex, value);
+            AppGlobals.NamePool.SetAt(Element.NameIndex, value);
         }
     }
 
@@ -26,16 +26,16 @@ internal class SymbolElement : TreeItem
     /// Load treats the saved vo as a FieldsTable index and links that element back to this item, so
     /// vo must be the element's index there.
     /// </summary>
-    internal override void Save(Writer _writer)
+    internal override void Save(Writer writer)
     {
-        _writer.Write(Element.Number);
+        writer.Write(Element.Number);
     }
 
-    internal override void Load(InputStream _reader)
+    internal override void Load(InputStream reader)
     {
-        int index = _reader.ReadInt32();
+        int index = reader.ReadInt32();
         Element = ResourceTable.FieldsTable.entries[index] as Layout.FieldRow;
-        ((RecordItem)Element)._1 = this;
+        ((RecordItem)Element).Node = this;
     }
 
     internal override bool IsPersistent { get { return true; } }
@@ -47,8 +47,8 @@ internal class SymbolElement : TreeItem
         return true;
     }
 
-    internal override void EmitEntry(CodeWriter _writer)
+    internal override void EmitEntry(CodeWriter writer)
     {
-        FontEmitter._2(this, _writer, Element);
+        FontEmitter._2(this, writer, Element);
     }
 }

@@ -19,28 +19,28 @@ internal class TabPanelManager
   /// </summary>
   internal CodeTabPage AddDecompiledPage(CodeWriter text, TreeItem hintBox, string title, Mode hintIndex, Options userType)
   {
-    CodeTabPage tpg;
+    CodeTabPage page;
     // The placeholder is removed first so that it never sits beside a real tab.
     UpdatePlaceholder(false);
     if (!DisplayOptions.SameWindow || pages.Count == 0)
     {
-      tpg = new CodeTabPage(hintBox, hintIndex);
-      AddPage(tpg);
+      page = new CodeTabPage(hintBox, hintIndex);
+      AddPage(page);
     }
     else
     {
-      tpg = pages[SelectedIndex()] as CodeTabPage;
-      tpg.Controls.Clear();
+      page = pages[SelectedIndex()] as CodeTabPage;
+      page.Controls.Clear();
     }
 
-    GridView tbox = new GridView (AppGlobals.Project, text, userType);
-    tpg.Controls.Add(tbox);
-    tpg.Title = title;
-    tpg.Selected = true;
-    tabControl.MakePageVisible (tpg);
-    if (!DisplayOptions.AutoDecompile) tbox.Focus();
+    GridView view = new GridView (AppGlobals.Project, text, userType);
+    page.Controls.Add(view);
+    page.Title = title;
+    page.Selected = true;
+    tabControl.MakePageVisible (page);
+    if (!DisplayOptions.AutoDecompile) view.Focus();
     CommandBase.ExecuteAll();
-    return tpg;
+    return page;
   }	// AddDecompiledPage
 
   /// <param name="control">The control to add.</param>
@@ -49,31 +49,31 @@ internal class TabPanelManager
   /// <param name="hintIndex">The index to the best block form bitmap.</param>
   internal CodeTabPage AddControlPage(System.Windows.Forms.Control control, TreeItem hintBox, string title, Mode hintIndex)
   {
-    CodeTabPage tpg;
+    CodeTabPage page;
     UpdatePlaceholder(false);
     if (!DisplayOptions.SameWindow || pages.Count == 0)
     {
-      tpg = new CodeTabPage(hintBox, hintIndex);
-      AddPage(tpg);
+      page = new CodeTabPage(hintBox, hintIndex);
+      AddPage(page);
     }
     else
     {
-      tpg = pages[SelectedIndex()] as CodeTabPage;
-      tpg.Controls.Clear();
+      page = pages[SelectedIndex()] as CodeTabPage;
+      page.Controls.Clear();
     }
 
-    tpg.Title = title;
-    tpg.Selected = true;
-    tpg.Controls.Add(control);
-    tabControl.MakePageVisible (tpg);
+    page.Title = title;
+    page.Selected = true;
+    page.Controls.Add(control);
+    tabControl.MakePageVisible (page);
     CommandBase.ExecuteAll();
-    return tpg;
+    return page;
   }	// AddControlPage
 
-  private void AddPage(CodeTabPage tpg)
+  private void AddPage(CodeTabPage page)
   {
-    tabPages.Add (tpg);
-    pages.Add (tpg);
+    tabPages.Add (page);
+    pages.Add (page);
   }
   /// <summary>
   /// Pending edits are flushed before the page is removed. If no tabs are left, the placeholder
@@ -81,17 +81,17 @@ internal class TabPanelManager
   /// </summary>
   internal void ClosePage(int index)
   {
-    CodeTabPage tpg = pages[index] as CodeTabPage;
-    tpg.FlushPending ();
+    CodeTabPage page = pages[index] as CodeTabPage;
+    page.FlushPending ();
     tabPages.RemoveAt (index);
     pages.RemoveAt (index);
     UpdatePlaceholder(true);
     CommandBase.ExecuteAll();
   }
-  internal void RemovePage(CodeTabPage tpg)
+  internal void RemovePage(CodeTabPage page)
   {
     int index;
-    if ((index = pages.IndexOf (tpg)) != -1)
+    if ((index = pages.IndexOf (page)) != -1)
       ClosePage(index);
     CommandBase.ExecuteAll();
   }
@@ -106,11 +106,11 @@ internal class TabPanelManager
     {
       if (tabPages.Count == 0)
       {
-        CodeTabPage tpg = new CodeTabPage (null, Mode.QuadrangleTile);
-        tpg.Selected = true;
-        tpg.Controls.Add (placeholder);
-        AddPage(tpg);
-        tabControl.MakePageVisible (tpg);
+        CodeTabPage page = new CodeTabPage (null, Mode.Placeholder);
+        page.Selected = true;
+        page.Controls.Add (placeholder);
+        AddPage(page);
+        tabControl.MakePageVisible (page);
         showingPlaceholder = true;
       }
     }
@@ -129,9 +129,9 @@ internal class TabPanelManager
   /// </summary>
   internal void Refresh()
   {
-    foreach (CodeTabPage tp in pages)
+    foreach (CodeTabPage page in pages)
     {
-      GridView view = tp.Controls.Count > 0 ? tp.Controls[0] as GridView : null;
+      GridView view = page.Controls.Count > 0 ? page.Controls[0] as GridView : null;
       if (view != null)
       {
         view.ApplyFont();
@@ -150,13 +150,13 @@ internal class TabPanelManager
         text.RefreshTrialText ();
     }
   }
-  /// <param name="tpg">The tab to mark.</param>
-  internal void SelectPage(CodeTabPage tpg)
+  /// <param name="target">The tab to mark.</param>
+  internal void SelectPage(CodeTabPage target)
   {
     int index = 0;
-    foreach (CodeTabPage tp in pages)
+    foreach (CodeTabPage page in pages)
     {
-      if (tp == tpg)
+      if (page == target)
       {
         tabControl.SelectedIndex = index;
         break;
@@ -205,8 +205,8 @@ internal class TabPanelManager
   {
     if (showingPlaceholder || pages.Count == 0)
       return null;
-    CodeTabPage tp = pages[SelectedIndex()] as CodeTabPage;
-    return tp.Controls[0] as GridView;
+    CodeTabPage page = pages[SelectedIndex()] as CodeTabPage;
+    return page.Controls[0] as GridView;
   }
   
   [System.Runtime.CompilerServices.SpecialName]
@@ -214,8 +214,8 @@ internal class TabPanelManager
   {
     if (showingPlaceholder || pages.Count == 0)
       return "";
-    CodeTabPage tp = pages[SelectedIndex()] as CodeTabPage;
-    return tp.Title;
+    CodeTabPage page = pages[SelectedIndex()] as CodeTabPage;
+    return page.Title;
   }
 
   [System.Runtime.CompilerServices.SpecialName]

@@ -268,12 +268,12 @@ internal partial class TableBuilder : ResourceTable
 		/// </summary>
 		internal void WriteSegments(CodeWriter x, SegmentList y, bool z)
 		{
-			y.Add(new ClassNameSegment(base._1));
+			y.Add(new ClassNameSegment(base.Node));
 
-			if (base._1.Parent.TryGenerate(x, y, z))
+			if (base.Node.Parent.TryGenerate(x, y, z))
 				return;
 
-			StringPool a = ResourceTable.StringsTable;
+			StringPool a = ResourceTable.NamespacesTable;
 
 			if (z)
 			{
@@ -289,7 +289,7 @@ internal partial class TableBuilder : ResourceTable
 			}
 
 			// Slot is marked whenever OptionFlag21 is on, even if z was false.
-			if (DisplayOptions.OptionFlag21)
+			if (DisplayOptions.MarkUsedStrings)
 				a.marks[Slot] = true;
 		}
 
@@ -305,13 +305,13 @@ internal partial class TableBuilder : ResourceTable
 		/// </summary>
 		internal void WriteName(NameBuilder x, bool y)
 		{
-			x.Push(AppGlobals.Options.GetAt(NameIndex));
+			x.Push(AppGlobals.NamePool.GetAt(NameIndex));
 
-			if (base._1 != null)
+			if (base.Node != null)
 			{
-				if (false == base._1.Parent.TryRender(x, y))
+				if (false == base.Node.Parent.TryRender(x, y))
 				{
-					StringPool a = ResourceTable.StringsTable;
+					StringPool a = ResourceTable.NamespacesTable;
 
 					if (y)
 					{
@@ -321,7 +321,7 @@ internal partial class TableBuilder : ResourceTable
 							x.Push(a[Slot]);
 					}
 
-					if (DisplayOptions.OptionFlag21)
+					if (DisplayOptions.MarkUsedStrings)
 						a.marks[Slot] = true;
 				}
 

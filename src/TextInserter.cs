@@ -8,25 +8,25 @@ internal class TextInserter
 	/// Splits on CR and drops LF, so both CRLF and bare CR end a line; the final segment is always
 	/// added, even when empty.
 	/// </summary>
-	internal static void AppendLines(CodeWriter x, string y)
+	internal static void AppendLines(CodeWriter writer, string text)
 	{
 		buffer.Length = 0;
-		for (int i = 0; i < y.Length; i++)
+		for (int i = 0; i < text.Length; i++)
 		{
-			int c = y[i];
+			int c = text[i];
 			if (c != 10)
 			{
 				if (c != 13)
 				{
-					buffer.Append(y[i]);
+					buffer.Append(text[i]);
 				}
 				else
 				{
-					x.AddLine(new ResourceName(buffer.ToString()));
+					writer.AddLine(new ResourceName(buffer.ToString()));
 					buffer.Length = 0;
 				}
 			}
 		}
-		x.AddLine(new ResourceName(buffer.ToString()));
+		writer.AddLine(new ResourceName(buffer.ToString()));
 	}
 }

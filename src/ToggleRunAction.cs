@@ -6,7 +6,7 @@ class ToggleRunAction : PermissionCommand
         {
             return;
         }
-        TreeItem item = AppGlobals.ActiveView;
+        TreeItem item = AppGlobals.SelectedItem;
         if (item.IsRelevant)
         {
             CodeWriter writer = new CodeWriter();

@@ -60,33 +60,33 @@ internal class ToolBarBuilder
     {
         // Fixed host panel height for the toolbar.
         panel.Height = 25;
-        this.AddButton(Strings.Text282(), Icons.ImageIndex19, CommandBase.ItemCommand01);
-        this.AddButton(Strings.Text650(), Icons.ImageIndex63, CommandBase.ItemCommand02);
+        this.AddButton(Strings.Text282(), Icons.ModuleImage, CommandBase.OpenAssembly);
+        this.AddButton(Strings.Text650(), Icons.CloseModuleImage, CommandBase.UnloadModule);
         this.AddSeparator();
-        this.AddButton(Strings.Text675(), Icons.ImageIndex53, CommandBase.ItemCommand04);
-        this.AddButton(Strings.Text495(), Icons.ImageIndex58, CommandBase.ItemCommand05);
+        this.AddButton(Strings.Text675(), Icons.OpenProjectImage, CommandBase.OpenProject);
+        this.AddButton(Strings.Text495(), Icons.SaveProjectImage, CommandBase.SaveProject);
         this.AddSeparator();
-        this.AddButton(Strings.Text603(), Icons.ImageIndex55, CommandBase.ItemCommand10);
-        this.AddButton(Strings.Text394(), Icons.ImageIndex48, CommandBase.ItemCommand11);
-        this.AddButton(Strings.Text754(), Icons.ImageIndex50, CommandBase.ItemCommand12);
+        this.AddButton(Strings.Text603(), Icons.TreePanelImage, CommandBase.ToggleTreePanel);
+        this.AddButton(Strings.Text394(), Icons.FullNamesImage, CommandBase.ToggleFullNames);
+        this.AddButton(Strings.Text754(), Icons.HexValuesImage, CommandBase.ToggleHexValues);
         this.AddSeparator();
-        this.AddButton(Strings.Text211(), Icons.ImageIndex61, CommandBase.ItemCommand25);
-        this.AddButton(Strings.Text314(), Icons.ImageIndex2, CommandBase.ItemCommand33);
-        this.AddButton(Strings.Text317(), Icons.ImageIndex16, CommandBase.ItemCommand38);
-        this.AddButton(Strings.Text577(), Icons.ImageIndex37, CommandBase.ItemCommand40);
+        this.AddButton(Strings.Text211(), Icons.EntryPointImage, CommandBase.GoToEntryPoint);
+        this.AddButton(Strings.Text314(), Icons.ImageIndex2, CommandBase.DecompileClass);
+        this.AddButton(Strings.Text317(), Icons.ImageIndex16, CommandBase.DecompileMethod);
+        this.AddButton(Strings.Text577(), Icons.ImageIndex37, CommandBase.MethodIlListing);
         this.AddSeparator();
         this.AddButton(Strings.Text633(), Icons.ImageIndex40, CommandBase.ItemCommand18);
-        this.AddButton(Strings.Text331(), Icons.ImageIndex41, CommandBase.ItemCommand19);
-        this.AddButton(Strings.Text769(), Icons.ImageIndex42, CommandBase.ItemCommand20);
-        this.AddButton(Strings.Text330(), Icons.ImageIndex43, CommandBase.ItemCommand21);
-        this.AddButton(Strings.Text231(), Icons.ImageIndex44, CommandBase.ItemCommand22);
-        this.AddButton(Strings.Text571(), Icons.ImageIndex45, CommandBase.ItemCommand23);
-        this.AddButton(Strings.Text701(), Icons.ImageIndex46, CommandBase.ItemCommand24);
+        this.AddButton(Strings.Text331(), Icons.UsedByInTypeImage, CommandBase.UsedByInType);
+        this.AddButton(Strings.Text769(), Icons.UsedByInNamespaceImage, CommandBase.UsedByInNamespace);
+        this.AddButton(Strings.Text330(), Icons.UsedByInModuleImage, CommandBase.UsedByInModule);
+        this.AddButton(Strings.Text231(), Icons.UsesInTypeImage, CommandBase.UsesInType);
+        this.AddButton(Strings.Text571(), Icons.UsesInNamespaceImage, CommandBase.UsesInNamespace);
+        this.AddButton(Strings.Text701(), Icons.UsesInModuleImage, CommandBase.UsesInModule);
         this.AddSeparator();
-        this.AddButton(Strings.Text720(), Icons.ImageIndex47, CommandBase.ItemCommand27);
-        this.AddButton(Strings.Text366(), Icons.ImageIndex25, CommandBase.ItemCommand30);
-        this.AddButton(Strings.Text23(), Icons.ImageIndex57, CommandBase.ItemCommand31);
+        this.AddButton(Strings.Text720(), Icons.ExportImage, CommandBase.ExportProject);
+        this.AddButton(Strings.Text366(), Icons.ImageIndex25, CommandBase.ListReferences);
+        this.AddButton(Strings.Text23(), Icons.ImageIndex57, CommandBase.ListResources);
         this.AddSeparator();
-        this.AddButton(Strings.Text811(), Icons.ImageIndex54, CommandBase.ItemCommand48);
+        this.AddButton(Strings.Text811(), Icons.OptionsImage, CommandBase.ShowOptions);
     }
 }

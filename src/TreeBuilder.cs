@@ -6,14 +6,14 @@ using System.Windows.Forms;
 /// </summary>
 internal class TreeBuilder
 {
-    internal static TreeNavigator2.TreeNodeItem Build(ModuleContext2 module)
+    internal static ModuleTree.TreeNodeItem Build(ModuleContext2 module)
     {
         return BuildNode(module);
     }
 
-    internal static TreeNavigator2.TreeNodeItem BuildNode(TreeItem item)
+    internal static ModuleTree.TreeNodeItem BuildNode(TreeItem item)
     {
-        TreeNavigator2.TreeNodeItem node = new TreeNavigator2.TreeNodeItem(item);
+        ModuleTree.TreeNodeItem node = new ModuleTree.TreeNodeItem(item);
         node.ImageIndex = item.ImageIndex;
         node.SelectedImageIndex = item.ImageIndex;
         item.GuiNode = node;

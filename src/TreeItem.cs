@@ -1,6 +1,6 @@
 abstract partial class TreeItem
 {
-    internal TreeNavigator2.TreeNodeItem GuiNode;
+    internal ModuleTree.TreeNodeItem GuiNode;
     internal TreeItem Parent;
     protected static CodeWriter Context;
 

@@ -2,36 +2,36 @@ internal partial class TreeItemSorter {
     // List needs sorting
     private System.Collections.ArrayList list;
     // Standard in-place QuickSort algorithm
-    private void QuickSort(int x, int y) {
-	int @as;
+    private void QuickSort(int low, int high) {
+	int left;
 	do {
-	    @as = x;
-	    int by = y;
+	    left = low;
+	    int right = high;
 	    // x + y >> 1 parses as (x + y) >> 1, the midpoint. The pivot is a reference held by value,
 	    // so swaps do not change it.
-	    TreeItem @do = list[x + y >> 1] as TreeItem;
+	    TreeItem pivot = list[low + high >> 1] as TreeItem;
 	    do {
-		while (this.Compare(list[@as] as TreeItem, @do) < 0) {
-		    @as++;
+		while (this.Compare(list[left] as TreeItem, pivot) < 0) {
+		    left++;
 		}
-		while (this.Compare(list[by] as TreeItem, @do) > 0) {
-		    by--;
+		while (this.Compare(list[right] as TreeItem, pivot) > 0) {
+		    right--;
 		}
-		if (@as <= by) {
-		    object @if = list[@as];
-		    list[@as] = list[by];
-		    list[by] = @if;
-		    @as++;
-		    by--;
+		if (left <= right) {
+		    object swap = list[left];
+		    list[left] = list[right];
+		    list[right] = swap;
+		    left++;
+		    right--;
 		}
-	    } while (@as <= by);
+	    } while (left <= right);
 	    // Recurses only on the left part and loops on the right part, which limits stack depth for
 	    // the right side.
-	    if (x < by) {
-		this.QuickSort(x, by);
+	    if (low < right) {
+		this.QuickSort(low, right);
 	    }
-	    x = @as;
-	} while (@as < y);
+	    low = left;
+	} while (left < high);
     }
     /// <summary>
     /// Groups items by kind, then orders each group by name.
@@ -43,20 +43,20 @@ internal partial class TreeItemSorter {
 	}
 	return string.Compare(x.Name, y.Name);
     }
-    internal void Sort(System.Collections.ArrayList x) {
+    internal void Sort(System.Collections.ArrayList items) {
 	// Lists with fewer than two items are already sorted and are left untouched.
-	if (x.Count > 1) {
-	    this.list = x;
-	    this.QuickSort(0, x.Count - 1);
+	if (items.Count > 1) {
+	    this.list = items;
+	    this.QuickSort(0, items.Count - 1);
 	}
     }
     // Sort from element n onwards
-    internal void Sort(System.Collections.ArrayList x, int y) {
-	int @as = x.Count;
+    internal void Sort(System.Collections.ArrayList items, int start) {
+	int count = items.Count;
 	// A start index at or past the end does nothing. Items before y are left where they are.
-	if (@as > 1 && y < @as) {
-	    this.list = x;
-	    this.QuickSort(y, x.Count - 1);
+	if (count > 1 && start < count) {
+	    this.list = items;
+	    this.QuickSort(start, items.Count - 1);
 	}
     }
 }

@@ -25,12 +25,12 @@ class TreeLoader
     {
         try
         {
-            TreeNavigator2.TreeNodeItem node = ModuleContext2._3(path);
+            ModuleTree.TreeNodeItem node = ModuleContext2._3(path);
             if (!hidden)
             {
                 node.Collapse();
-                TreeNavigator2.treeView.Nodes.Add(node);
-                TreeNavigator2.treeView.SelectedNode = node;
+                ModuleTree.treeView.Nodes.Add(node);
+                ModuleTree.treeView.SelectedNode = node;
             }
             CommandHub.Enqueue((ModuleContext2)node.Item);
             AppGlobals.SetActiveView(node.Item);
@@ -39,8 +39,8 @@ class TreeLoader
         catch (System.Exception ex)
         {
             // The refused module was made current while loading: the selected node's is again.
-            if (TreeNavigator2.treeView.SelectedNode != null)
-                AppGlobals.SetActiveView(((TreeNavigator2.TreeNodeItem)TreeNavigator2.treeView.SelectedNode).Item);
+            if (ModuleTree.treeView.SelectedNode != null)
+                AppGlobals.SetActiveView(((ModuleTree.TreeNodeItem)ModuleTree.treeView.SelectedNode).Item);
             // Any failure is shown in a message box, and the method then returns false.
             System.Windows.Forms.MessageBox.Show(ex.Message, errorCaption, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
             return false;

@@ -19,14 +19,14 @@ internal partial class TreeNavigator
 	/// <summary>
 	/// Only items after SharedState.Counter count as queued. The match is by reference.
 	/// </summary>
-	internal static bool IsQueued(object blh)
+	internal static bool IsQueued(object item)
 	{
-		System.Collections.ArrayList ijf = SharedState.Items;
+		System.Collections.ArrayList items = SharedState.Items;
 		
-		for (int i = SharedState.Counter + 1; i < ijf.Count; i++)
+		for (int i = SharedState.Counter + 1; i < items.Count; i++)
 		{
 
-			if (ijf[i] == blh)
+			if (items[i] == item)
 				return true;
 		}
 
@@ -54,7 +54,7 @@ internal partial class TreeNavigator
 	{
 		if (d)
 		{
-			x.innerExpression = _1(x.innerExpression, true);
+			x.innerExpression = Negate(x.innerExpression, true);
 		}
 	}
 
@@ -86,7 +86,7 @@ internal partial class TreeNavigator
 	/// negation is dropped, a chain of conditions is negated term by term; anything else is negated
 	/// with the not operator.
 	/// </summary>
-	internal static DataType _1(DataType x, bool y)
+	internal static DataType Negate(DataType x, bool y)
 	{
 		if (!y)
 		{
@@ -128,7 +128,7 @@ internal partial class TreeNavigator
 				items[i] = sequence.Items[i];
 			}
 			SequenceNode3 negated = new SequenceNode3(sequence.Separator, items);
-			_1(negated);
+			Negate(negated);
 			return negated;
 		}
 		return new WrappedType(x, WrapOperator.Not);
@@ -137,11 +137,11 @@ internal partial class TreeNavigator
 	/// <summary>
 	/// Negates a chain of conditions in place: each term is negated and and/or swap.
 	/// </summary>
-	internal static void _1(SequenceNode3 x)
+	internal static void Negate(SequenceNode3 x)
 	{
 		for (int i = 0; i < x.Items.Length; i++)
 		{
-			x.Items[i] = _1(x.Items[i], true);
+			x.Items[i] = Negate(x.Items[i], true);
 		}
 		x.Separator = x.Separator == SeparatorKind.LogicalAnd ? SeparatorKind.LogicalOr : SeparatorKind.LogicalAnd;
 	}

@@ -65,7 +65,7 @@ partial class TypeNameWriter
 		int n = entry.Layer;
 		if( n > 0 )
 		{
-			ArrayList list = ResourceTable.ResourcesTable.entries;
+			ArrayList list = ResourceTable.ParamsTable.entries;
 			for( int n2 = 0; n2 < n; n2++ )
 			{
 				if( first )
@@ -131,7 +131,7 @@ partial class TypeNameWriter
 		int n = z.Rank;
 		if( n > 0 )
 		{
-			ArrayList list = ResourceTable.DataTable.entries;
+			ArrayList list = ResourceTable.ParamTypesTable.entries;
 			for( int n2 = 0; n2 < n; n2++ )
 			{
 				if( first )
@@ -281,7 +281,7 @@ partial class TypeNameWriter
 
 	static void WriteBlobElementType( CodeWriter x, int y )
 	{
-		ByteBlobTable.ByteBlobEntry entry = ResourceTable.LabelsTable.entries[y] as ByteBlobTable.ByteBlobEntry;
+		ByteBlobTable.ByteBlobEntry entry = ResourceTable.BlobsTable.entries[y] as ByteBlobTable.ByteBlobEntry;
 		blobReader.Buffer = entry.Data;
 		// Skips the byte ahead of the element type, as in WriteArguments.
 		blobReader.Position++;
@@ -423,8 +423,8 @@ partial class TypeNameWriter
 		}
 		if( attribute.Flags == 2 )
 		{
-			EntryTable.EntryRecord constructor = ResourceTable.EnumTable.entries[ attribute.Offset ] as EntryTable.EntryRecord;
-			DefinitionNode owner = constructor._1.Parent as DefinitionNode;
+			EntryTable.EntryRecord constructor = ResourceTable.MethodDefsTable.entries[ attribute.Offset ] as EntryTable.EntryRecord;
+			DefinitionNode owner = constructor.Node.Parent as DefinitionNode;
 			writer.Write( new ResourceName( TrimSuffix( NameBuilder.FormatTypeName( owner.Definition ) ) ) );
 			if( data.Length > 0 )
 			{
@@ -432,8 +432,8 @@ partial class TypeNameWriter
 			}
 			return;
 		}
-		ModifierTable.ModifierEntry reference = ResourceTable.ConstantsTable.entries[ attribute.Offset ] as ModifierTable.ModifierEntry;
-		TypeRefTable.TypeRefRow type = ResourceTable.TypesTable.entries[ reference.DefinitionIndex ] as TypeRefTable.TypeRefRow;
+		ModifierTable.ModifierEntry reference = ResourceTable.MemberRefsTable.entries[ attribute.Offset ] as ModifierTable.ModifierEntry;
+		TypeRefTable.TypeRefRow type = ResourceTable.TypeRefsTable.entries[ reference.DefinitionIndex ] as TypeRefTable.TypeRefRow;
 		writer.Write( new ResourceName( TrimSuffix( NameBuilder.FormatMemberName( type ) ) ) );
 		if( data.Length > 0 )
 		{
@@ -463,7 +463,7 @@ partial class TypeNameWriter
 		switch( token )
 		{
 			case Token.Bool:
-				writer.Write( reader.ReadByte() != 0 ? Keywords._122 : Keywords._42 );
+				writer.Write( reader.ReadByte() != 0 ? Keywords.True : Keywords.False );
 				return;
 			case Token.Char:
 				writer.Write( CharHelper._1( ( char ) reader.ReadUInt16() ) );
@@ -523,7 +523,7 @@ partial class TypeNameWriter
 		if( reader.Buffer[ reader.Position ] == 0xFF )
 		{
 			reader.Position++;
-			writer.Write( Keywords._77 );
+			writer.Write( Keywords.Null );
 			return;
 		}
 		string text = reader.ReadString( ReadCompressedLength() );

@@ -66,15 +66,15 @@ internal class TypeRefTable : ResourceTable
         /// </summary>
         internal void WriteName(NameBuilder builder, bool full)
         {
-            builder.Push(AppGlobals.Options.GetAt(NameIndex));
+            builder.Push(AppGlobals.NamePool.GetAt(NameIndex));
             if (ScopeTable == 1)
             {
-                (ResourceTable.TypesTable.entries[ScopeIndex] as TypeRefTable.TypeRefRow).WriteName(builder, full);
+                (ResourceTable.TypeRefsTable.entries[ScopeIndex] as TypeRefTable.TypeRefRow).WriteName(builder, full);
                 return;
             }
             if (full)
             {
-                string space = ResourceTable.StringsTable[NamespaceIndex];
+                string space = ResourceTable.NamespacesTable[NamespaceIndex];
                 if (space.Length > 0)
                 {
                     builder.Push(space);

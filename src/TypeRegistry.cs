@@ -94,37 +94,37 @@ internal class TypeRegistry
         // LoadWithPartialName is marked obsolete in .NET Framework. It loads by simple name only.
         System.Reflection.Assembly asm = System.Reflection.Assembly.LoadWithPartialName(Strings._586());
         // akt is added as a suffix to many of the lookup names below.
-        string akt = Strings._681();
+        string suffix = Strings._681();
 
-        DecimalType = asm.GetType(Strings._725() + akt);
-        DateTimeType = asm.GetType(Strings._118() + akt);
-        GuidType = asm.GetType(Strings._530() + akt);
-        EncodingType = asm.GetType(Strings._686() + akt);
-        StreamType = asm.GetType(Strings._254() + akt);
-        RegexType = asm.GetType(Strings._776() + akt);
-        UriType = asm.GetType(Strings._632() + akt);
-        VersionType = asm.GetType(Strings._238() + akt);
-        ExceptionType = asm.GetType(Strings._795() + akt);
-        HashtableType = asm.GetType(Strings._661() + akt);
-        ArrayListType = asm.GetType(Strings._188() + akt);
-        ColorType = asm.GetType(Strings._743() + akt);
+        DecimalType = asm.GetType(Strings._725() + suffix);
+        DateTimeType = asm.GetType(Strings._118() + suffix);
+        GuidType = asm.GetType(Strings._530() + suffix);
+        EncodingType = asm.GetType(Strings._686() + suffix);
+        StreamType = asm.GetType(Strings._254() + suffix);
+        RegexType = asm.GetType(Strings._776() + suffix);
+        UriType = asm.GetType(Strings._632() + suffix);
+        VersionType = asm.GetType(Strings._238() + suffix);
+        ExceptionType = asm.GetType(Strings._795() + suffix);
+        HashtableType = asm.GetType(Strings._661() + suffix);
+        ArrayListType = asm.GetType(Strings._188() + suffix);
+        ColorType = asm.GetType(Strings._743() + suffix);
 
-        string sc = Strings._68();
-        string isd = Strings._379();
-        string dao = Strings._857();
+        string firstName = Strings._68();
+        string secondName = Strings._379();
+        string thirdName = Strings._857();
         // Combined suffix used for the second group of nested lookups.
-        string giss = Strings._674() + Strings._625();
+        string combinedSuffix = Strings._674() + Strings._625();
 
         // Three base names are each looked up alone, then with giss, then with akt, giving nine
         // fields.
-        PlainType = asm.GetType(sc);
-        SimpleTypeAlt = asm.GetType(isd);
-        NestedTypeA = asm.GetType(dao);
-        NestedTypeB = asm.GetType(sc + giss);
-        NestedTypeC = asm.GetType(isd + giss);
-        NestedTypeD = asm.GetType(dao + giss);
-        NestedTypeE = asm.GetType(sc + akt);
-        NestedTypeF = asm.GetType(isd + akt);
-        NestedTypeG = asm.GetType(dao + akt);
+        PlainType = asm.GetType(firstName);
+        SimpleTypeAlt = asm.GetType(secondName);
+        NestedTypeA = asm.GetType(thirdName);
+        NestedTypeB = asm.GetType(firstName + combinedSuffix);
+        NestedTypeC = asm.GetType(secondName + combinedSuffix);
+        NestedTypeD = asm.GetType(thirdName + combinedSuffix);
+        NestedTypeE = asm.GetType(firstName + suffix);
+        NestedTypeF = asm.GetType(secondName + suffix);
+        NestedTypeG = asm.GetType(thirdName + suffix);
     }
 }

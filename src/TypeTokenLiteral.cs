@@ -30,7 +30,7 @@ internal class TypeTokenLiteral : DataType
 	}
 	internal override void Emit(CodeWriter writer)
 	{
-		writer._1(Keywords._108);
+		writer._1(Keywords.TypeOf);
 		writer._1(SyntaxTokens.SyntaxToken10);
 		SessionState._1(writer, this.Value);
 		writer._1(SyntaxTokens.SyntaxToken12);

@@ -36,7 +36,7 @@ internal partial class UShortLiteral : DataType
 	/// </summary>
 	internal override void Emit(CodeWriter writer)
 	{
-		EntryTable.EntryRecord method = AppGlobals.Layout;
+		EntryTable.EntryRecord method = AppGlobals.CurrentMethod;
 		int index = this.Value;
 		// As in JumpBranch: flag 16 or 32768 means there is no instance argument.
 		if (!(method.HasFlag16() || method.HasFlag32768()))
@@ -50,8 +50,8 @@ internal partial class UShortLiteral : DataType
 		}
 		if (index < method.Layer)
 		{
-			FlagRecordCollection.FlagRecord parameter = ResourceTable.ResourcesTable.entries[method.Start + index] as FlagRecordCollection.FlagRecord;
-			writer.Write(new ResourceName(AppGlobals.Options.GetAt(parameter.Offset)));
+			FlagRecordCollection.FlagRecord parameter = ResourceTable.ParamsTable.entries[method.Start + index] as FlagRecordCollection.FlagRecord;
+			writer.Write(new ResourceName(AppGlobals.NamePool.GetAt(parameter.Offset)));
 			return;
 		}
 		writer.Write(new ResourceName(UShortLiteral.prefixText + this.Value.ToString()));

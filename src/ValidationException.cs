@@ -5,7 +5,7 @@ internal class ValidationException : Exception
     /// <summary>
     /// The message is x placed between two fixed text pieces.
     /// </summary>
-    internal ValidationException(string x) : base(string.Concat(Strings._166(), x, Strings._308()))
+    internal ValidationException(string text) : base(string.Concat(Strings._166(), text, Strings._308()))
     {
     }
 }

@@ -8,13 +8,13 @@ internal class ValidationHelper
 	/// module. kind 0 lists the methods in that part whose code refers to the member; kind 1 lists
 	/// the members in that part that the member's own code refers to. The list opens in a tab.
 	/// </summary>
-	internal static void Validate(int scope, int kind)
+	internal static void ListReferences(int scope, int kind)
 	{
 		if (CommandHub.IsEmpty())
 		{
 			return;
 		}
-		TreeItem target = AppGlobals.ActiveView;
+		TreeItem target = AppGlobals.SelectedItem;
 		if (!target.IsRelevant)
 		{
 			return;
@@ -29,13 +29,13 @@ internal class ValidationHelper
 			root = target.Scope;
 		}
 		ArrayList found = new ArrayList();
-		ArrayList entries = ResourceTable.EnumTable.entries;
+		ArrayList entries = ResourceTable.MethodDefsTable.entries;
 		if (kind == 0)
 		{
 			for (int i = 1; i < entries.Count; i++)
 			{
 				EntryTable.EntryRecord entry = entries[i] as EntryTable.EntryRecord;
-				TreeItem item = ((RecordItem)entry)._1;
+				TreeItem item = ((RecordItem)entry).Node;
 				// The member's own code names it in its declaration, so it is left out.
 				if (item != null && item != target && IsUnder(item, root) && References(item, entry).Contains(target))
 				{
@@ -45,17 +45,17 @@ internal class ValidationHelper
 		}
 		else
 		{
-			EntryTable.EntryRecord own = null;
+			EntryTable.EntryRecord targetEntry = null;
 			for (int i = 1; i < entries.Count; i++)
 			{
 				EntryTable.EntryRecord entry = entries[i] as EntryTable.EntryRecord;
-				if (((RecordItem)entry)._1 == target)
+				if (((RecordItem)entry).Node == target)
 				{
-					own = entry;
+					targetEntry = entry;
 					break;
 				}
 			}
-			ArrayList used = References(target, own);
+			ArrayList used = References(target, targetEntry);
 			for (int i = 0; i < used.Count; i++)
 			{
 				TreeItem item = used[i] as TreeItem;
@@ -86,7 +86,7 @@ internal class ValidationHelper
 		{
 			if (entry != null)
 			{
-				Validate(entry);
+				DecompileIfNeeded(entry);
 			}
 			CodeWriter writer = new CodeWriter();
 			item.EmitExit(writer);
@@ -124,7 +124,7 @@ internal class ValidationHelper
 	/// <summary>
 	/// Entries without flag 8192 are handed to the node factory.
 	/// </summary>
-	private static void Validate(EntryTable.EntryRecord entry)
+	private static void DecompileIfNeeded(EntryTable.EntryRecord entry)
 	{
 		if (!entry.HasFlag8192())
 		{

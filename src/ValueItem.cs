@@ -15,12 +15,12 @@ partial class ValueItem : TreeItem
     {
         get
         {
-            return AppGlobals.Options.GetAt(NameId);
+            return AppGlobals.NamePool.GetAt(NameId);
         }
 
         set
         {
-            ControlHelper._1(this, value);
+            ControlHelper.Rename(this, value);
         }
     }
 
@@ -68,22 +68,22 @@ partial class ValueItem : TreeItem
     /// </summary>
     internal override bool Activate()
     {
-        _166._1(this, Context);
+        EventEmitter.Emit(this, Context);
         return true;
     }
 
     internal override void EmitEntry(CodeWriter writer)
     {
-        _166._2(this, writer);
+        EventEmitter.EmitEntry(this, writer);
     }
 
     internal override void EmitBody(CodeWriter writer)
     {
-        _166._3(this, writer);
+        EventEmitter.EmitBody(this, writer);
     }
 
     internal override void EmitExit(CodeWriter writer)
     {
-        _166._4(this, writer);
+        EventEmitter.EmitExit(this, writer);
     }
 }

@@ -10,7 +10,7 @@ internal class ValueKindResolver
     {
         // Kind46 is returned when the label has no call or event call prefix.
         result = Token.Kind46;
-        ByteBlobTable.ByteBlobEntry entry = ResourceTable.LabelsTable.entries[index] as ByteBlobTable.ByteBlobEntry;
+        ByteBlobTable.ByteBlobEntry entry = ResourceTable.BlobsTable.entries[index] as ByteBlobTable.ByteBlobEntry;
         reader.Buffer = entry.Data;
         byte op = reader.ReadByte();
         if (op == 20)

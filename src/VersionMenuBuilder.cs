@@ -18,10 +18,10 @@ partial class VersionMenuBuilder
         basePath = null;
         FindVersions();
         System.Text.StringBuilder text = new System.Text.StringBuilder(100);
-        AddMenuItem(text, Toolbar.SubMenu1, 1, Strings.FirstLibraryName(), new System.EventHandler(OnFirstLibrary));
-        AddMenuItem(text, Toolbar.SubMenu1, 2, Strings.SecondLibraryName(), new System.EventHandler(OnSecondLibrary));
-        AddMenuItem(text, Toolbar.SubMenu1, 3, Strings.ThirdLibraryName(), new System.EventHandler(OnThirdLibrary));
-        Toolbar.SubMenu1.Visible = true;
+        AddMenuItem(text, Toolbar.LibrariesSubMenu, 1, Strings.FirstLibraryName(), new System.EventHandler(OnFirstLibrary));
+        AddMenuItem(text, Toolbar.LibrariesSubMenu, 2, Strings.SecondLibraryName(), new System.EventHandler(OnSecondLibrary));
+        AddMenuItem(text, Toolbar.LibrariesSubMenu, 3, Strings.ThirdLibraryName(), new System.EventHandler(OnThirdLibrary));
+        Toolbar.LibrariesSubMenu.Visible = true;
     }
     private void AddMenuItem(System.Text.StringBuilder text, MenuEntry menu, int number, string name, System.EventHandler handler)
     {

@@ -21,49 +21,49 @@ internal class VisualLine
 
 	private float charWidth;
 
-	internal VisualRun this[int x]
+	internal VisualRun this[int index]
 	{
 		get
 		{
-			return runs[x] as VisualRun;
+			return runs[index] as VisualRun;
 		}
 		set
 		{
-			runs[x] = value;
+			runs[index] = value;
 		}
 	}
 
-	internal int this[VisualRun x]
+	internal int this[VisualRun run]
 	{
 		get
 		{
-			return runs.IndexOf(x);
+			return runs.IndexOf(run);
 		}
 	}
 
-	internal void AddRun(VisualRun x)
+	internal void AddRun(VisualRun run)
 	{
-		runs.Add(x);
+		runs.Add(run);
 	}
 
-	internal void Layout(TextBuilderList x, int y, int a, float b)
+	internal void Layout(TextBuilderList textLine, int startColumn, int columnCount, float cellWidth)
 	{
 		// A null line becomes one padding run spanning the whole visible width.
-		if (x == null)
+		if (textLine == null)
 		{
 			usedRuns = 0;
 			VisualRun run = NextRun();
-			run.InitializeSegment(0, 0, IndentInstruction.GetIndent(a), RunStyle.Padding);
+			run.InitializeSegment(0, 0, IndentInstruction.GetIndent(columnCount), RunStyle.Padding);
 			RunCount = 1;
 			return;
 		}
-		line = x;
-		charWidth = b;
+		line = textLine;
+		charWidth = cellWidth;
 		column = 0;
-		firstColumn = y;
-		lastColumn = y + a - 1;
+		firstColumn = startColumn;
+		lastColumn = startColumn + columnCount - 1;
 		usedRuns = 0;
-		for (int i = 0; i < x.Count(); i++)
+		for (int i = 0; i < textLine.Count(); i++)
 		{
 			// Items that start past the right edge are skipped; runs stay in column order.
 			if (column > lastColumn)
@@ -71,7 +71,7 @@ internal class VisualLine
 				RunCount = usedRuns;
 				return;
 			}
-			IEmitItem item = x.GetItem(i);
+			IEmitItem item = textLine.GetItem(i);
 			AddSegment(item);
 			column += item.Length;
 		}
@@ -110,44 +110,44 @@ internal class VisualLine
 	/// Clips one item to the visible columns. An item that ends left of the first column gets no
 	/// run; one that begins left of it is cut at the front and drawn at X 0.
 	/// </summary>
-	private void AddSegment(IEmitItem x)
+	private void AddSegment(IEmitItem item)
 	{
-		int num = column + x.Length - 1;
-		if (num >= firstColumn)
+		int itemEnd = column + item.Length - 1;
+		if (itemEnd >= firstColumn)
 		{
 			VisualRun run = NextRun();
 			if (column >= firstColumn)
 			{
-				if (num <= lastColumn)
+				if (itemEnd <= lastColumn)
 				{
-					run.InitializeSegment(CurrentX(), column, x, RunStyle.Normal);
+					run.InitializeSegment(CurrentX(), column, item, RunStyle.Normal);
 				}
 				else
 				{
-					run.InitializeSegmentText(CurrentX(), column, x, x.ToString().Substring(0, lastColumn - column + 1), RunStyle.Normal);
+					run.InitializeSegmentText(CurrentX(), column, item, item.ToString().Substring(0, lastColumn - column + 1), RunStyle.Normal);
 				}
 				return;
 			}
-			string text = x.ToString();
-			int num2 = firstColumn - column;
-			if (num <= lastColumn)
+			string text = item.ToString();
+			int cut = firstColumn - column;
+			if (itemEnd <= lastColumn)
 			{
-				run.InitializeSegmentText(0, column, x, text.Substring(num2, text.Length - num2), RunStyle.Normal);
+				run.InitializeSegmentText(0, column, item, text.Substring(cut, text.Length - cut), RunStyle.Normal);
 			}
 			else
 			{
-				run.InitializeSegmentText(0, column, x, text.Substring(num2, lastColumn - column + 1 - num2), RunStyle.Normal);
+				run.InitializeSegmentText(0, column, item, text.Substring(cut, lastColumn - column + 1 - cut), RunStyle.Normal);
 			}
 		}
 	}
 
-	internal VisualRun FindRunAt(int x)
+	internal VisualRun FindRunAt(int targetColumn)
 	{
 		for (int i = 0; i < RunCount; i++)
 		{
 			VisualRun run = runs[i] as VisualRun;
 			// Matches on the full item length, so a clipped run still covers all its columns.
-			if (x < run.StartColumn + run.segment.Length)
+			if (targetColumn < run.StartColumn + run.segment.Length)
 			{
 				return run;
 			}

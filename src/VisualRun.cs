@@ -20,34 +20,34 @@ internal partial class VisualRun
 	/// A run with plain text and no backing item uses the shared empty segment, so its length
 	/// counts as zero.
 	/// </summary>
-	internal void InitializeText(int x, int y, string a, int b, RunStyle c)
+	internal void InitializeText(int x, int column, string runText, int kind, RunStyle runStyle)
 	{
 		X = x;
-		StartColumn = y;
+		StartColumn = column;
 		segment = emptySegment;
-		text = a;
-		Kind = b;
-		style = c;
+		text = runText;
+		Kind = kind;
+		style = runStyle;
 	}
 
-	internal void InitializeSegment(int x, int y, IEmitItem a, RunStyle b)
+	internal void InitializeSegment(int x, int column, IEmitItem item, RunStyle runStyle)
 	{
 		X = x;
-		StartColumn = y;
-		segment = a;
-		text = a.ToString();
-		Kind = a.SegmentKind;
-		style = b;
+		StartColumn = column;
+		segment = item;
+		text = item.ToString();
+		Kind = item.SegmentKind;
+		style = runStyle;
 	}
 
-	internal void InitializeSegmentText(int x, int y, IEmitItem a, string b, RunStyle c)
+	internal void InitializeSegmentText(int x, int column, IEmitItem item, string runText, RunStyle runStyle)
 	{
 		X = x;
-		StartColumn = y;
-		segment = a;
-		text = b;
-		Kind = a.SegmentKind;
-		style = c;
+		StartColumn = column;
+		segment = item;
+		text = runText;
+		Kind = item.SegmentKind;
+		style = runStyle;
 	}
 
 	private static EmptySegment emptySegment = new EmptySegment();

@@ -33,7 +33,7 @@ internal class WindowLayout
 
     internal static void Apply()
     {
-        Form form = Resources2.MainForm;
+        Form form = AppComponents.MainForm;
         // A stored position that no screen shows any more is dropped, so the window cannot open
         // out of sight.
         if (!bounds.IsEmpty && Screen.FromRectangle(bounds).WorkingArea.IntersectsWith(bounds))
@@ -47,7 +47,7 @@ internal class WindowLayout
 
     internal static void Save(Microsoft.Win32.RegistryKey key)
     {
-        Form form = Resources2.MainForm;
+        Form form = AppComponents.MainForm;
         // While maximized or minimized the form's Bounds are not its normal ones.
         Rectangle normal = form.WindowState == FormWindowState.Normal ? form.Bounds : form.RestoreBounds;
         key.SetValue(LeftKey, normal.Left);

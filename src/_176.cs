@@ -29,7 +29,7 @@ internal class _176 : DataType
 
 	internal override void Emit(CodeWriter writer)
 	{
-		writer.Write(Keywords._76);
+		writer.Write(Keywords.NewOperator);
 		SessionState._8(writer, Address);
 		writer.Write(KnownNames.NoneValue);
 		writer.Write(SyntaxTokens.SyntaxToken05);

@@ -18,6 +18,6 @@ internal class _698
 
     internal void _1()
     {
-        Resources2.NavigationPanel.Enqueue(module);
+        AppComponents.WorkPump.Enqueue(module);
     }
 }

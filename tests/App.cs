@@ -19,12 +19,12 @@ internal static class App
             if (!started)
             {
                 Application.EnableVisualStyles();
-                Resources2.InitializeApplication();
-                Resources2.MainForm.Show();
+                AppComponents.InitializeApplication();
+                AppComponents.MainForm.Show();
                 Application.DoEvents();
                 started = true;
             }
-            return Resources2.MainForm;
+            return AppComponents.MainForm;
         }
     }
 

@@ -60,7 +60,7 @@ public class ClassViewTests
         DisplayOptions.FullNames(false);
         DisplayOptions.HexValues = false;
         Assert.True(TreeLoader.Open(typeof(ClassViewInput.ClassViewWidget).Assembly.Location));
-        TreeItem module = AppGlobals.ActiveView;
+        TreeItem module = AppGlobals.SelectedItem;
         return Child(Child(module, "ClassViewInput"), "ClassViewWidget");
     }
 
@@ -101,14 +101,14 @@ public class ClassViewTests
         object open = SyntaxTokens.SyntaxToken10, close = SyntaxTokens.SyntaxToken12, comma = SyntaxTokens.SyntaxToken15;
         Assert.Contains(Join(SyntaxTokens.SyntaxToken08, "NoteAttribute", open, "\"widget\"", comma, "Level", SyntaxTokens.SyntaxToken28, "2", close, SyntaxTokens.SyntaxToken09), text);
         Assert.Contains(Join(SyntaxTokens.SyntaxToken08, "DescriptionAttribute", open, "\"shown\"", close, SyntaxTokens.SyntaxToken09), text);
-        Assert.Contains(Join(Keywords._93, Keywords._116, "ClassViewWidget"), text);
-        Assert.Contains(Join(Keywords._93, Keywords.Int, sep, "Count", SyntaxTokens.SyntaxToken19), text);
-        Assert.Contains(Join(Keywords._93, Keywords.String, sep, "Label"), text);
-        Assert.Contains(Join(Keywords._93, Keywords.Int, sep, Keywords._119, SyntaxTokens.SyntaxToken08, Keywords.Int, sep, "index", SyntaxTokens.SyntaxToken09), text);
-        Assert.Contains(Join(Keywords._93, Keywords.Event, "EventHandler", sep, "Changed"), text);
-        Assert.Contains(Join(Keywords._93, Keywords.Void, sep, "Reset", open, Keywords.Int, SyntaxTokens.SyntaxToken08, SyntaxTokens.SyntaxToken09, sep, "values", close), text);
-        Assert.Contains(Join(Keywords._93, Keywords._112, Keywords.Int, sep, "Clamp", open, Keywords.Int, sep, "value", comma, Keywords.Int, sep, "limit", close), text);
-        Assert.Contains(Join(Keywords._93, Keywords._116, "Part"), text);
+        Assert.Contains(Join(Keywords.Public, Keywords.Class, "ClassViewWidget"), text);
+        Assert.Contains(Join(Keywords.Public, Keywords.Int, sep, "Count", SyntaxTokens.SyntaxToken19), text);
+        Assert.Contains(Join(Keywords.Public, Keywords.String, sep, "Label"), text);
+        Assert.Contains(Join(Keywords.Public, Keywords.Int, sep, Keywords.IndexerThis, SyntaxTokens.SyntaxToken08, Keywords.Int, sep, "index", SyntaxTokens.SyntaxToken09), text);
+        Assert.Contains(Join(Keywords.Public, Keywords.Event, "EventHandler", sep, "Changed"), text);
+        Assert.Contains(Join(Keywords.Public, Keywords.Void, sep, "Reset", open, Keywords.Int, SyntaxTokens.SyntaxToken08, SyntaxTokens.SyntaxToken09, sep, "values", close), text);
+        Assert.Contains(Join(Keywords.Public, Keywords.Static, Keywords.Int, sep, "Clamp", open, Keywords.Int, sep, "value", comma, Keywords.Int, sep, "limit", close), text);
+        Assert.Contains(Join(Keywords.Public, Keywords.Class, "Part"), text);
     }
 
     [Fact]
@@ -136,10 +136,10 @@ public class ClassViewTests
         Assert.NotNull(ModuleContext2._3(path));
         Assert.False(DisplayOptions.FullNames());
         Assert.True(TreeLoader.Open(path));
-        ModuleContext2 module = (ModuleContext2)AppGlobals.ActiveView;
+        ModuleContext2 module = (ModuleContext2)AppGlobals.SelectedItem;
         string text = RunView(4, 0, Child(Child(module, "Refs"), "Shape"), "Shape");
-        Assert.Contains(Join(Keywords._93, "Shape", KnownNames.NoneValue, "Copy"), text);
-        TreeNavigator2.treeView.Nodes.Remove(module.GuiNode);
+        Assert.Contains(Join(Keywords.Public, "Shape", KnownNames.NoneValue, "Copy"), text);
+        ModuleTree.treeView.Nodes.Remove(module.GuiNode);
         CommandHub.Remove(module);
     }
 
@@ -171,7 +171,7 @@ public class ClassViewTests
         TreeItem widget = LoadWidget();
         string[] outline = Block(RunView(4, 2, widget, "ClassViewWidget"), Join("Clamp", SyntaxTokens.SyntaxToken10));
         Assert.Equal(3, outline.Length);
-        Assert.False(DisplayOptions.OptionFlag19);
+        Assert.False(DisplayOptions.SkipMethodBodies);
         string[] raw = Block(RunView(4, 1, widget, "ClassViewWidget"), Join("Clamp", SyntaxTokens.SyntaxToken10));
         Assert.True(raw.Length > 3);
         Assert.Equal(0, NodeFactory.wa);
@@ -212,8 +212,8 @@ public class ClassViewTests
     public void DecompileAllGoesThroughEveryMethod()
     {
         LoadWidget();
-        CommandBase.ItemCommand26.Invoke();
-        foreach (object row in ResourceTable.EnumTable.entries)
+        CommandBase.DecompileAll.Invoke();
+        foreach (object row in ResourceTable.MethodDefsTable.entries)
         {
             EntryTable.EntryRecord entry = row as EntryTable.EntryRecord;
             if (entry != null && entry.Payload != null && !entry.HasFlag8192())
@@ -245,13 +245,13 @@ public class ClassViewTests
                 }
         };
         timer.Start();
-        CommandBase.ItemCommand26.Invoke();
+        CommandBase.DecompileAll.Invoke();
         timer.Stop();
         Assert.NotNull(shown);
         Assert.False(shown.Visible);
         // The methods after the point where the user cancelled are left as they were.
         int left = 0;
-        foreach (object row in ResourceTable.EnumTable.entries)
+        foreach (object row in ResourceTable.MethodDefsTable.entries)
         {
             EntryTable.EntryRecord entry = row as EntryTable.EntryRecord;
             if (entry != null && entry.Payload != null && entry.Tail == null && !entry.HasFlag4096())

@@ -31,10 +31,10 @@ public class CodeViewTests
     {
         App.Start();
         Assert.True(TreeLoader.Open(typeof(CodeViewSample).Assembly.Location));
-        TreeItem module = ((TreeNavigator2.TreeNodeItem)TreeNavigator2.treeView.SelectedNode).Item;
+        TreeItem module = ((ModuleTree.TreeNodeItem)ModuleTree.treeView.SelectedNode).Item;
         TreeItem type = Find(module, typeof(CodeViewSample).Name);
-        TreeNavigator2.treeView.SelectedNode = type.GuiNode;
-        CommandBase.ItemCommand33.Invoke();
+        ModuleTree.treeView.SelectedNode = type.GuiNode;
+        CommandBase.DecompileClass.Invoke();
         view = CommandHub.Tabs.SelectedView();
         Assert.NotNull(view);
         Pump(50);
@@ -79,13 +79,13 @@ public class CodeViewTests
         {
             foreach (Form open in new System.Collections.ArrayList(Application.OpenForms))
             {
-                if (open == Resources2.MainForm || !open.Visible)
+                if (open == AppComponents.MainForm || !open.Visible)
                     continue;
                 DisSharp.SearchForm find = open as DisSharp.SearchForm;
                 if (find != null)
                 {
-                    find.cyk.Text = word;
-                    find.cyn.Checked = false;
+                    find.findWhatBox.Text = word;
+                    find.matchWholeWord.Checked = false;
                     find.DialogResult = DialogResult.OK;
                 }
                 else
@@ -194,7 +194,7 @@ public class CodeViewTests
     /// </summary>
     static Action ResizeWindow(int width, int height)
     {
-        Form form = Resources2.MainForm;
+        Form form = AppComponents.MainForm;
         FormWindowState state = form.WindowState;
         System.Drawing.Size size = form.Size;
         form.WindowState = FormWindowState.Normal;
@@ -224,9 +224,9 @@ public class CodeViewTests
         Assert.Contains("Next", shown);
 
         // Edit › Select all, then Ctrl+C.
-        CommandBase.ItemCommand09.Invoke();
+        CommandBase.SelectAll.Invoke();
         Assert.True(view.HasSelection());
-        CommandBase.ItemCommand08.Invoke();
+        CommandBase.Copy.Invoke();
         Assert.Equal(shown.TrimEnd('\n'), Clipboard.GetText().Replace(Environment.NewLine, "\n").TrimEnd('\n'));
 
         // File › Save text writes, below its save dialog, what the view shows.
@@ -279,7 +279,7 @@ public class CodeViewTests
         int first = shown.IndexOf(word);
         Assert.True(first >= 0 && shown.IndexOf(word, first + 1) > first);
         // Edit › Find, from the top of the view.
-        Assert.Empty(Answer(word, delegate { CommandBase.ItemCommand43.Invoke(); }));
+        Assert.Empty(Answer(word, delegate { CommandBase.Find.Invoke(); }));
 
         TextPosition[] match = view.SelectionTracker.GetRange();
         string[] lines = shown.Split('\n');
@@ -287,14 +287,14 @@ public class CodeViewTests
         Assert.Equal(match[1].Column, view.Model.CaretColumn);
 
         // Edit › Find again: the next match lies after the first one.
-        Assert.Empty(Answer(word, delegate { CommandBase.ItemCommand44.Invoke(); }));
+        Assert.Empty(Answer(word, delegate { CommandBase.FindAgain.Invoke(); }));
         TextPosition[] next = view.SelectionTracker.GetRange();
         Assert.Equal(word, lines[next[0].Row].Substring(next[0].Column, word.Length));
         Assert.True(TextPosition.Less(match[0], next[0]));
 
         // A second Edit › Find, for another word, selects that word, also after a word not found.
-        Assert.Equal(new object[] { Strings._397() }, Answer("missing", delegate { CommandBase.ItemCommand43.Invoke(); }).ToArray());
-        Assert.Empty(Answer("step", delegate { CommandBase.ItemCommand43.Invoke(); }));
+        Assert.Equal(new object[] { Strings._397() }, Answer("missing", delegate { CommandBase.Find.Invoke(); }).ToArray());
+        Assert.Empty(Answer("step", delegate { CommandBase.Find.Invoke(); }));
         TextPosition[] other = view.SelectionTracker.GetRange();
         Assert.Equal("step", lines[other[0].Row].Substring(other[0].Column, other[1].Column - other[0].Column));
         CloseSelectedTab();
@@ -346,6 +346,6 @@ public class CodeViewTests
         Pump(50);
         Assert.Null(CommandHub.Tabs.SelectedView());
         Assert.IsType<SplashPanel>(DocumentTabHost.DocumentTabs.TabPages[0].Controls[0]);
-        Assert.False(CommandBase.ItemCommand08.CheckItem.Enabled);
+        Assert.False(CommandBase.Copy.CheckItem.Enabled);
     }
 }

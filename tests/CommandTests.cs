@@ -33,7 +33,7 @@ internal static class Shell
         if (module == null || module.GuiNode.TreeView == null)
         {
             Assert.True(TreeLoader.Open(typeof(ShellSample).Assembly.Location));
-            module = (ModuleContext2)AppGlobals.ActiveView;
+            module = (ModuleContext2)AppGlobals.SelectedItem;
         }
         // Names are read from the current project's tables, as for the program's own lookups.
         AppGlobals.SetProject(module);
@@ -45,9 +45,9 @@ internal static class Shell
     /// </summary>
     internal static void Select(TreeItem item)
     {
-        TreeNavigator2.treeView.SelectedNode = null;
+        ModuleTree.treeView.SelectedNode = null;
         AppGlobals.Select(item);
-        Assert.Same(item, AppGlobals.ActiveView);
+        Assert.Same(item, AppGlobals.SelectedItem);
     }
 
     internal static MenuEntry MenuItem(CommandBase command)
@@ -70,7 +70,7 @@ internal static class Shell
 
     internal static ToolBarButton Button(CommandBase command)
     {
-        foreach (ToolBarButton button in Resources2.MainForm.ToolBar.Buttons)
+        foreach (ToolBarButton button in AppComponents.MainForm.ToolBar.Buttons)
             if (button.Tag == command)
                 return button;
         return null;
@@ -99,7 +99,7 @@ public class CommandTests
         Shell.Select(Shell.Item("ShellSample"));
 
         // Edit › F12 hides the tree panel and its check mark follows; a second click shows it.
-        MenuEntry entry = Shell.MenuItem(CommandBase.ItemCommand10);
+        MenuEntry entry = Shell.MenuItem(CommandBase.ToggleTreePanel);
         entry.Item.PerformClick();
         Assert.False(form.LeftPanel.Visible);
         Assert.False(entry.Checked);
@@ -108,7 +108,7 @@ public class CommandTests
         Assert.True(entry.Checked);
 
         // The F5 button shows the selected class's code in a tab.
-        Shell.Click(Shell.Button(CommandBase.ItemCommand33));
+        Shell.Click(Shell.Button(CommandBase.DecompileClass));
         Assert.Equal("ShellSample", CommandHub.Tabs.SelectedTitle());
         Assert.Contains("Mask", App.TabText());
     }
@@ -124,21 +124,21 @@ public class CommandTests
         // A module is loaded (ProtectedCommand); F5 wants a type or member (LoadedStateGuard), F6
         // a method (PermissionCommand).
         Shell.Select(module);
-        Assert.True(Shell.MenuItem(CommandBase.ItemCommand05).Enabled);
-        Assert.False(Shell.MenuItem(CommandBase.ItemCommand33).Enabled);
+        Assert.True(Shell.MenuItem(CommandBase.SaveProject).Enabled);
+        Assert.False(Shell.MenuItem(CommandBase.DecompileClass).Enabled);
         Shell.Select(type);
-        Assert.True(Shell.MenuItem(CommandBase.ItemCommand33).Enabled);
-        Assert.False(Shell.MenuItem(CommandBase.ItemCommand38).Enabled);
-        Assert.False(Shell.Button(CommandBase.ItemCommand38).Enabled);
+        Assert.True(Shell.MenuItem(CommandBase.DecompileClass).Enabled);
+        Assert.False(Shell.MenuItem(CommandBase.DecompileMethod).Enabled);
+        Assert.False(Shell.Button(CommandBase.DecompileMethod).Enabled);
         Shell.Select(method);
-        Assert.True(Shell.MenuItem(CommandBase.ItemCommand38).Enabled);
-        Assert.True(Shell.Button(CommandBase.ItemCommand38).Enabled);
+        Assert.True(Shell.MenuItem(CommandBase.DecompileMethod).Enabled);
+        Assert.True(Shell.Button(CommandBase.DecompileMethod).Enabled);
 
         // Copy wants an open code view (ConfigurableCommand).
-        CommandBase.ItemCommand38.Invoke();
-        Assert.True(Shell.MenuItem(CommandBase.ItemCommand08).Enabled);
+        CommandBase.DecompileMethod.Invoke();
+        Assert.True(Shell.MenuItem(CommandBase.Copy).Enabled);
         App.CloseView();
-        Assert.Equal(CommandHub.Tabs.SelectedView() != null, Shell.MenuItem(CommandBase.ItemCommand08).Enabled);
+        Assert.Equal(CommandHub.Tabs.SelectedView() != null, Shell.MenuItem(CommandBase.Copy).Enabled);
     }
 
     [Fact]
@@ -151,17 +151,17 @@ public class CommandTests
         // A right click on the method's node selects it first, so F6 is offered and shows it.
         method.GuiNode.EnsureVisible();
         Rectangle bounds = method.GuiNode.Bounds;
-        Shell.RightClick(TreeNavigator2.treeView, new Point(bounds.X + 2, bounds.Y + bounds.Height / 2));
-        Assert.Same(method, AppGlobals.ActiveView);
-        MenuEntry show = (MenuEntry)ContextMenus.EditorMenu.MenuCommands[1];
+        Shell.RightClick(ModuleTree.treeView, new Point(bounds.X + 2, bounds.Y + bounds.Height / 2));
+        Assert.Same(method, AppGlobals.SelectedItem);
+        MenuEntry show = (MenuEntry)ContextMenus.TreeNodeMenu.MenuCommands[1];
         Assert.True(show.Enabled);
         show.Item.PerformClick();
         Assert.Equal("Mask", CommandHub.Tabs.SelectedTitle());
 
         // In the code view, Copy is offered only over a selection; Select all makes one.
         GridView view = CommandHub.Tabs.SelectedView();
-        MenuEntry copy = (MenuEntry)ContextMenus.TreeMenu.MenuCommands[0];
-        MenuEntry selectAll = (MenuEntry)ContextMenus.TreeMenu.MenuCommands[1];
+        MenuEntry copy = (MenuEntry)ContextMenus.CodeViewMenu.MenuCommands[0];
+        MenuEntry selectAll = (MenuEntry)ContextMenus.CodeViewMenu.MenuCommands[1];
         Shell.RightClick(view, new Point(5, 5));
         Assert.False(copy.Enabled);
         selectAll.Item.PerformClick();
@@ -175,7 +175,7 @@ public class CommandTests
     public void TheVersionChooserClosedWithNothingChosenOpensNothing()
     {
         App.Start();
-        int modules = TreeNavigator2.treeView.Nodes.Count;
+        int modules = ModuleTree.treeView.Nodes.Count;
         DisSharp.ListForm chooser = GlobalForms.ListWindow;
         int shown = 0;
         // The user's part: no version is chosen (here none is listed) and the chooser is closed.
@@ -194,11 +194,11 @@ public class CommandTests
         try
         {
             // File › framework libraries › first library, twice: the chooser comes back.
-            MenuEntry library = (MenuEntry)Toolbar.SubMenu1.MenuCommands[0];
+            MenuEntry library = (MenuEntry)Toolbar.LibrariesSubMenu.MenuCommands[0];
             library.Item.PerformClick();
             library.Item.PerformClick();
             Assert.Equal(2, shown);
-            Assert.Equal(modules, TreeNavigator2.treeView.Nodes.Count);
+            Assert.Equal(modules, ModuleTree.treeView.Nodes.Count);
         }
         finally
         {
@@ -224,7 +224,7 @@ public class CommandTests
         Shell.Select(Shell.Item("ShellSample"));
 
         // F5 pressed in the tree shows the class.
-        Press(TreeNavigator2.treeView, Keys.F5);
+        Press(ModuleTree.treeView, Keys.F5);
         Assert.Equal("ShellSample", CommandHub.Tabs.SelectedTitle());
         GridView first = CommandHub.Tabs.SelectedView();
 
@@ -276,19 +276,19 @@ public class CommandTests
         type.CreateType();
         assembly.Save(name.Name + ".dll");
         Assert.True(TreeLoader.Open(Path.Combine(folder, name.Name + ".dll")));
-        ModuleContext2 module = (ModuleContext2)AppGlobals.ActiveView;
+        ModuleContext2 module = (ModuleContext2)AppGlobals.SelectedItem;
         TreeItem renamed = App.Find(module, "a-b");
         TreeItem run = App.Find(module, "1run");
 
         // Tools › first item: the selected module's names are renamed and the report is shown.
-        CommandBase.ItemCommand41.Invoke();
+        CommandBase.RenameInvalidNames.Invoke();
         Assert.NotEqual("a-b", renamed.Name);
         Assert.NotEqual("1run", run.Name);
         Assert.Contains(renamed.Name, renamed.GuiNode.Text);
         Assert.Equal(Strings._72(), CommandHub.Tabs.SelectedTitle());
         Assert.Equal(before, Texts(other.GuiNode, new ArrayList()));
         App.CloseView();
-        TreeNavigator2.treeView.Nodes.Remove(module.GuiNode);
+        ModuleTree.treeView.Nodes.Remove(module.GuiNode);
         CommandHub.Remove(module);
     }
 }

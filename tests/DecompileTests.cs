@@ -105,7 +105,7 @@ public class DecompileTests
     {
         App.Start();
         Assert.True(TreeLoader.Open(typeof(DecompileInput.Sample).Assembly.Location));
-        TreeItem type = Child(Child(AppGlobals.ActiveView, "DecompileInput"), "Sample");
+        TreeItem type = Child(Child(AppGlobals.SelectedItem, "DecompileInput"), "Sample");
         AppGlobals.SetActiveView(Child(type, method));
         command.Invoke();
         Assert.Equal(method, CommandHub.Tabs.SelectedTitle());
@@ -129,56 +129,56 @@ public class DecompileTests
     [Fact]
     public void MethodViewShowsTheLoopTheConditionAndTheCallInTheirOrder()
     {
-        string text = View(CommandBase.ItemCommand38, "SumPositive");
+        string text = View(CommandBase.DecompileMethod, "SumPositive");
         object open = SyntaxTokens.SyntaxToken10;
         InOrder(text,
-            Join(Keywords._143, open), "values", KnownNames.ProductName, SyntaxTokens.SyntaxToken04,
-            Join(Keywords.Keyword56, open), SyntaxTokens.SyntaxToken34, "0",
+            Join(Keywords.While, open), "values", KnownNames.ProductName, SyntaxTokens.SyntaxToken04,
+            Join(Keywords.If, open), SyntaxTokens.SyntaxToken34, "0",
             SyntaxTokens.SyntaxToken65, "values",
-            Keywords.Keyword33,
+            Keywords.Else,
             Join("Sample", SyntaxTokens.SyntaxToken13, "Record", open, "values", SyntaxTokens.SyntaxToken08),
             Join(Keywords.Return, KnownNames.NoneValue));
-        Assert.DoesNotContain(Keywords._54.ToString(), text);
+        Assert.DoesNotContain(Keywords.Goto.ToString(), text);
     }
 
     [Fact]
     public void RawMethodViewKeepsTheJumpsAndTheDecompiledViewIsBackAfterIt()
     {
-        string raw = View(CommandBase.ItemCommand39, "SumPositive");
-        InOrder(raw, Keywords._54, KnownNames.ToolName, Join(Keywords.Keyword56, SyntaxTokens.SyntaxToken10), Keywords.Keyword54);
-        Assert.DoesNotContain(Join(Keywords._143, SyntaxTokens.SyntaxToken10), raw);
-        Assert.Contains(Join(Keywords._143, SyntaxTokens.SyntaxToken10), View(CommandBase.ItemCommand38, "SumPositive"));
+        string raw = View(CommandBase.DecompileMethodRaw, "SumPositive");
+        InOrder(raw, Keywords.Goto, KnownNames.ToolName, Join(Keywords.If, SyntaxTokens.SyntaxToken10), Keywords.ConditionalGoto);
+        Assert.DoesNotContain(Join(Keywords.While, SyntaxTokens.SyntaxToken10), raw);
+        Assert.Contains(Join(Keywords.While, SyntaxTokens.SyntaxToken10), View(CommandBase.DecompileMethod, "SumPositive"));
     }
 
     [Fact]
     public void ConditionsJoinedWithAndOrAndValuesChosenByAConditionAreRebuilt()
     {
-        string text = View(CommandBase.ItemCommand38, "Choose");
+        string text = View(CommandBase.DecompileMethod, "Choose");
         InOrder(text,
-            Join(Keywords.Keyword56, SyntaxTokens.SyntaxToken10), "a", SyntaxTokens.SyntaxToken34, SyntaxTokens.SyntaxToken38, "b", SyntaxTokens.SyntaxToken34,
+            Join(Keywords.If, SyntaxTokens.SyntaxToken10), "a", SyntaxTokens.SyntaxToken34, SyntaxTokens.SyntaxToken38, "b", SyntaxTokens.SyntaxToken34,
             Join(Keywords.Return, KnownNames.NoneValue, "1"),
-            Keywords.Keyword56, "a", SyntaxTokens.SyntaxToken30, SyntaxTokens.SyntaxToken40, "b", SyntaxTokens.SyntaxToken30,
+            Keywords.If, "a", SyntaxTokens.SyntaxToken30, SyntaxTokens.SyntaxToken40, "b", SyntaxTokens.SyntaxToken30,
             Join(Keywords.Return, KnownNames.NoneValue, "2"),
             Keywords.Return, SyntaxTokens.SyntaxToken58, SyntaxTokens.SyntaxToken18);
-        Assert.DoesNotContain(Keywords._54.ToString(), text);
+        Assert.DoesNotContain(Keywords.Goto.ToString(), text);
     }
 
     [Fact]
     public void SwitchAndTryCatchAreRebuilt()
     {
-        string pick = View(CommandBase.ItemCommand38, "Pick");
+        string pick = View(CommandBase.DecompileMethod, "Pick");
         InOrder(pick, Keywords.Switch, Join(Keywords.Case, KnownNames.NoneValue, "0"), Join(Keywords.Return, KnownNames.NoneValue, "10"),
             Join(Keywords.Case, KnownNames.NoneValue, "1"), Join(Keywords.Case, KnownNames.NoneValue, "2"), Join(Keywords.Return, KnownNames.NoneValue, "20"),
             Join(Keywords.Case, KnownNames.NoneValue, "4"), Keywords.Default, "-1");
-        string parse = View(CommandBase.ItemCommand38, "Parse");
-        InOrder(parse, Keywords.Keyword43, "Int32", "Parse", Keywords.Scope, "FormatException", "e", SyntaxTokens.SyntaxToken12, "Console", Join("e", SyntaxTokens.SyntaxToken13));
-        Assert.DoesNotContain(Keywords._54.ToString(), pick + parse);
+        string parse = View(CommandBase.DecompileMethod, "Parse");
+        InOrder(parse, Keywords.Try, "Int32", "Parse", Keywords.Scope, "FormatException", "e", SyntaxTokens.SyntaxToken12, "Console", Join("e", SyntaxTokens.SyntaxToken13));
+        Assert.DoesNotContain(Keywords.Goto.ToString(), pick + parse);
     }
 
     [Fact]
     public void AMethodTheEngineCannotRebuildShowsItsInstructions()
     {
-        string text = View(CommandBase.ItemCommand38, "Count");
+        string text = View(CommandBase.DecompileMethod, "Count");
         // The listing names each instruction: ldlen (Owner 141) follows the call.
         InOrder(text, BranchBase.FormatLabel((Owner)41), BranchBase.FormatLabel((Owner)141), BranchBase.FormatLabel((Owner)43));
         Assert.DoesNotContain(Keywords.Return.ToString(), text);
@@ -188,7 +188,7 @@ public class DecompileTests
     public void TypesNamedByATypeSpecificationAreWrittenFromIt()
     {
         // The generic instance is not parsed and writes no name; the array is written as it is.
-        string text = View(CommandBase.ItemCommand38, "Specs");
+        string text = View(CommandBase.DecompileMethod, "Specs");
         InOrder(text, "GetTypeFromHandle", "GetTypeFromHandle", Join(Keywords.Int, SyntaxTokens.SyntaxToken08, SyntaxTokens.SyntaxToken14, SyntaxTokens.SyntaxToken09));
     }
 
@@ -212,7 +212,7 @@ public class DecompileTests
     public void ConstantsInExponentFormKeepThatForm()
     {
         // The decompiled view writes the double, the IL listing (Alt+F6) the float as it is loaded.
-        Assert.Contains(Join(Keywords.Return, KnownNames.NoneValue, "1E-10", SyntaxTokens.SyntaxToken19), View(CommandBase.ItemCommand38, "Tiny"));
-        Assert.Matches(@" 1E\+20\r?\n", View(CommandBase.ItemCommand40, "Huge"));
+        Assert.Contains(Join(Keywords.Return, KnownNames.NoneValue, "1E-10", SyntaxTokens.SyntaxToken19), View(CommandBase.DecompileMethod, "Tiny"));
+        Assert.Matches(@" 1E\+20\r?\n", View(CommandBase.MethodIlListing, "Huge"));
     }
 }

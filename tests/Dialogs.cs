@@ -26,7 +26,7 @@ internal static class Dialogs
     /// </summary>
     internal static void Choose(string path)
     {
-        ProductInfo.Name = ProductInfo.Version = System.IO.Path.GetDirectoryName(path);
+        ProductInfo.FirstFolder = ProductInfo.SecondFolder = System.IO.Path.GetDirectoryName(path);
         Answer(delegate (Form dialog)
         {
             foreach (Control control in dialog.Controls)

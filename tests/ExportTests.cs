@@ -33,7 +33,7 @@ public class ExportTests
             Dialogs.Choose(target);
             // Answers an error box, should the export fail, instead of waiting on it.
             Dialogs.Press(DialogResult.OK);
-            CommandBase.ItemCommand27.Run();
+            CommandBase.ExportProject.Run();
             int unused = Dialogs.Stop();
             Assert.Empty(Dialogs.Messages);
             Assert.Equal(1, unused);
@@ -47,7 +47,7 @@ public class ExportTests
 
             Dialogs.Choose(target);
             Dialogs.Press(DialogResult.OK);
-            CommandBase.ItemCommand27.Run();
+            CommandBase.ExportProject.Run();
             Assert.Equal(0, Dialogs.Stop());
             Assert.Equal(new object[] { Strings.Text668() + ": " + Strings.Text385() + "Export" + Strings.Text59() }, Dialogs.Messages.ToArray());
         }
@@ -86,7 +86,7 @@ public class ExportTests
             Dialogs.Choose(target);
             Dialogs.Press(DialogResult.OK);
             Dialogs.Press(DialogResult.OK);
-            CommandBase.ItemCommand27.Run();
+            CommandBase.ExportProject.Run();
             Assert.Equal(1, Dialogs.Stop());
             Assert.Single(Dialogs.Messages);
             Assert.StartsWith(Strings.Text668() + ": ", (string)Dialogs.Messages[0]);
@@ -113,7 +113,7 @@ public class ExportTests
         App.Start();
         Assembly assembly = typeof(ExportSample).Assembly;
         ModuleContext2 module = ProjectFileTests.Load(assembly.Location);
-        CommandBase.ItemCommand30.Run();
+        CommandBase.ListReferences.Run();
         string listing = App.TabText();
         foreach (AssemblyName reference in assembly.GetReferencedAssemblies())
             Assert.Matches(@"(?m)^" + reference.Name.Replace(".", @"\.") + @" +" + reference.Version.ToString().Replace(".", @"\."), listing);
@@ -129,10 +129,10 @@ public class ExportTests
         TreeItem callee = App.Find(module, "Skip");
 
         AppGlobals.Select(callee);
-        CommandBase.ItemCommand19.Run();
+        CommandBase.UsedByInType.Run();
         string usedBy = App.TabText();
         AppGlobals.Select(caller);
-        CommandBase.ItemCommand22.Run();
+        CommandBase.UsesInType.Run();
         string uses = App.TabText();
 
         Assert.Contains("ProjectSample." + caller.GetDisplayName(), usedBy);

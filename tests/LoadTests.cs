@@ -48,7 +48,7 @@ public class LoadTests
         {
             foreach (Form form in Application.OpenForms)
             {
-                if (form != Resources2.MainForm)
+                if (form != AppComponents.MainForm)
                 {
                     caption = form.Text;
                     form.Close();
@@ -79,9 +79,9 @@ public class LoadTests
         return opened;
     }
 
-    private static TreeNavigator2.TreeNodeItem Child(TreeNode parent, string name)
+    private static ModuleTree.TreeNodeItem Child(TreeNode parent, string name)
     {
-        foreach (TreeNavigator2.TreeNodeItem node in parent.Nodes)
+        foreach (ModuleTree.TreeNodeItem node in parent.Nodes)
         {
             if (node.Item.Name == name)
                 return node;
@@ -101,7 +101,7 @@ public class LoadTests
     /// <summary>
     /// Saves a new assembly, whose one module define fills, in a folder of its own and loads it.
     /// </summary>
-    private static TreeNavigator2.TreeNodeItem BuildAndLoad(string prefix, Action<ModuleBuilder> define)
+    private static ModuleTree.TreeNodeItem BuildAndLoad(string prefix, Action<ModuleBuilder> define)
     {
         string folder = Path.GetDirectoryName(WriteTemp("placeholder", new byte[0]));
         AssemblyName name = new AssemblyName(prefix + Guid.NewGuid().ToString("N"));
@@ -115,20 +115,20 @@ public class LoadTests
     public void LoadShowsModuleNamespacesTypesAndMembersAndSelectionFillsStatusBar()
     {
         App.Start();
-        int count = TreeNavigator2.treeView.Nodes.Count;
+        int count = ModuleTree.treeView.Nodes.Count;
         string caption;
         Assert.True(Open(self, out caption));
         Assert.Null(caption);
-        TreeNavigator2.TreeNodeItem module = (TreeNavigator2.TreeNodeItem)TreeNavigator2.treeView.Nodes[count];
+        ModuleTree.TreeNodeItem module = (ModuleTree.TreeNodeItem)ModuleTree.treeView.Nodes[count];
         try
         {
-            Assert.Equal(count + 1, TreeNavigator2.treeView.Nodes.Count);
-            Assert.Same(module, TreeNavigator2.treeView.SelectedNode);
+            Assert.Equal(count + 1, ModuleTree.treeView.Nodes.Count);
+            Assert.Same(module, ModuleTree.treeView.SelectedNode);
             Assert.Equal("Security.Tests", module.Text);
 
-            TreeNavigator2.TreeNodeItem space = Child(module, "LoadInput");
+            ModuleTree.TreeNodeItem space = Child(module, "LoadInput");
             Assert.Equal("LoadInput", space.Text);
-            TreeNavigator2.TreeNodeItem type = Child(space, "Sample");
+            ModuleTree.TreeNodeItem type = Child(space, "Sample");
             Assert.Equal("Sample", type.Text);
             Assert.IsAssignableFrom<SymbolElement>(Child(type, "count").Item);
             Assert.IsType<ModelNode>(Child(type, "Run").Item);
@@ -139,7 +139,7 @@ public class LoadTests
             Assert.Equal("get_Size", property.Children.GetItem(0).Name);
             Assert.Null(Child(type, "get_Size"));
             TreeItem changed = null;
-            foreach (TreeNavigator2.TreeNodeItem node in type.Nodes)
+            foreach (ModuleTree.TreeNodeItem node in type.Nodes)
             {
                 if (node.Item is ValueItem)
                     changed = node.Item;
@@ -148,14 +148,14 @@ public class LoadTests
             Assert.Equal(2, changed.Children.Count());
             Assert.Null(Child(type, "add_Changed"));
 
-            TreeNavigator2.treeView.SelectedNode = type;
-            Assert.Same(type.Item, AppGlobals.ActiveView);
-            Assert.StartsWith(Strings._74() + "Security.Tests,  ", Resources2.StatusBar.Text);
-            Assert.EndsWith("Sample", Resources2.StatusBar.Text);
+            ModuleTree.treeView.SelectedNode = type;
+            Assert.Same(type.Item, AppGlobals.SelectedItem);
+            Assert.StartsWith(Strings._74() + "Security.Tests,  ", AppComponents.StatusBar.Text);
+            Assert.EndsWith("Sample", AppComponents.StatusBar.Text);
         }
         finally
         {
-            TreeNavigator2.treeView.Nodes.Remove(module);
+            ModuleTree.treeView.Nodes.Remove(module);
             CommandHub.Remove((ModuleContext2)module.Item);
         }
     }
@@ -178,11 +178,11 @@ public class LoadTests
             Assert.Equal(Strings._740() + path + Strings._90(), refused.Message);
         }
 
-        int count = TreeNavigator2.treeView.Nodes.Count;
+        int count = ModuleTree.treeView.Nodes.Count;
         string caption;
         Assert.False(Open(text, out caption));
         Assert.Equal(Strings._810(), caption);
-        Assert.Equal(count, TreeNavigator2.treeView.Nodes.Count);
+        Assert.Equal(count, ModuleTree.treeView.Nodes.Count);
     }
 
     [Fact]
@@ -191,21 +191,21 @@ public class LoadTests
         App.Start();
         string other = WriteTemp("other.dll", new byte[0]);
         // What the Load command does after a successful load.
-        Resources2.ActionCatalog.AddFile(self);
-        Resources2.ActionCatalog.AddFile(other);
-        Resources2.ActionCatalog.AddFile(self);
+        AppComponents.RecentFiles.AddFile(self);
+        AppComponents.RecentFiles.AddFile(other);
+        AppComponents.RecentFiles.AddFile(self);
 
-        Assert.True(Toolbar.SubMenu2.Visible);
-        Assert.Equal("&1 " + self, Toolbar.SubMenu2.MenuCommands[0].Text);
-        Assert.Equal("&2 " + other, Toolbar.SubMenu2.MenuCommands[1].Text);
-        for (int i = 2; i < Toolbar.SubMenu2.MenuCommands.Count; i++)
-            Assert.NotEqual(self, ((RecentItem)Toolbar.SubMenu2.MenuCommands[i].Tag).Path);
+        Assert.True(Toolbar.RecentFilesSubMenu.Visible);
+        Assert.Equal("&1 " + self, Toolbar.RecentFilesSubMenu.MenuCommands[0].Text);
+        Assert.Equal("&2 " + other, Toolbar.RecentFilesSubMenu.MenuCommands[1].Text);
+        for (int i = 2; i < Toolbar.RecentFilesSubMenu.MenuCommands.Count; i++)
+            Assert.NotEqual(self, ((RecentItem)Toolbar.RecentFilesSubMenu.MenuCommands[i].Tag).Path);
 
-        int count = TreeNavigator2.treeView.Nodes.Count;
-        Assert.Null(CloseMessages(delegate { Toolbar.SubMenu2.MenuCommands[0].Item.PerformClick(); }));
-        Assert.Equal(count + 1, TreeNavigator2.treeView.Nodes.Count);
-        TreeNavigator2.TreeNodeItem module = (TreeNavigator2.TreeNodeItem)TreeNavigator2.treeView.Nodes[count];
-        TreeNavigator2.treeView.Nodes.Remove(module);
+        int count = ModuleTree.treeView.Nodes.Count;
+        Assert.Null(CloseMessages(delegate { Toolbar.RecentFilesSubMenu.MenuCommands[0].Item.PerformClick(); }));
+        Assert.Equal(count + 1, ModuleTree.treeView.Nodes.Count);
+        ModuleTree.TreeNodeItem module = (ModuleTree.TreeNodeItem)ModuleTree.treeView.Nodes[count];
+        ModuleTree.treeView.Nodes.Remove(module);
         CommandHub.Remove((ModuleContext2)module.Item);
         Assert.Equal(self, ((ModuleContext2)module.Item).filePath);
     }
@@ -214,7 +214,7 @@ public class LoadTests
     public void TypeWithoutNamespaceIsShownEvenWhenItIsTheOnlyOne()
     {
         App.Start();
-        TreeNavigator2.TreeNodeItem root = BuildAndLoad("Lone", delegate(ModuleBuilder module)
+        ModuleTree.TreeNodeItem root = BuildAndLoad("Lone", delegate(ModuleBuilder module)
         {
             TypeBuilder type = module.DefineType("Lone", TypeAttributes.Public);
             type.DefineDefaultConstructor(MethodAttributes.Public);
@@ -231,7 +231,7 @@ public class LoadTests
         // A field name and an attribute argument of 70000 characters make the string and blob
         // heap indexes four bytes wide, and 2048 resources the index of an attribute's owner.
         string longName = new string('f', 70000);
-        TreeNavigator2.TreeNodeItem root = BuildAndLoad("Wide", delegate(ModuleBuilder module)
+        ModuleTree.TreeNodeItem root = BuildAndLoad("Wide", delegate(ModuleBuilder module)
         {
             for (int i = 0; i < 2048; i++)
                 module.DefineManifestResource("r" + i, new MemoryStream(new byte[1]), ResourceAttributes.Public);
@@ -253,7 +253,7 @@ public class LoadTests
             type.CreateType();
         });
 
-        TreeNavigator2.TreeNodeItem sample = Child(Child(root, "Wide"), "Sample");
+        ModuleTree.TreeNodeItem sample = Child(Child(root, "Wide"), "Sample");
         Assert.NotNull(Child(sample, longName));
         Assert.Equal(2, Child(sample, "Changed").Item.Children.Count());
         string values = "";

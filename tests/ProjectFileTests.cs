@@ -57,7 +57,7 @@ public class ProjectFileTests
     {
         Assert.False(module.changeTracker.IsSet);
         AppGlobals.Select(module);
-        CommandBase.ItemCommand02.Run();
+        CommandBase.UnloadModule.Run();
         Assert.Null(module.GuiNode.TreeView);
     }
 
@@ -89,28 +89,28 @@ public class ProjectFileTests
         File.Copy(typeof(ProjectSample).Assembly.Location, assembly);
         ModuleContext2 module = Load(assembly);
         string tree = Tree(module.GuiNode);
-        string method = View(CommandBase.ItemCommand38, Find(module, "CountPositive"));
-        string type = View(CommandBase.ItemCommand33, Find(module, "ProjectSample"));
+        string method = View(CommandBase.DecompileMethod, Find(module, "CountPositive"));
+        string type = View(CommandBase.DecompileClass, Find(module, "ProjectSample"));
         Assert.Contains("CountPositive", method);
 
         Dialogs.Choose(project);
-        CommandBase.ItemCommand06.Run();
+        CommandBase.SaveProjectAs.Run();
         Assert.Equal(0, Dialogs.Stop());
         Unload(module);
         File.Delete(assembly);
 
         Dialogs.Choose(project);
-        CommandBase.ItemCommand04.Run();
+        CommandBase.OpenProject.Run();
         Assert.Equal(0, Dialogs.Stop());
         ModuleContext2 opened = AppGlobals.Project;
         Assert.NotSame(module, opened);
         Assert.Equal(tree, Tree(opened.GuiNode));
-        Assert.Equal(method, View(CommandBase.ItemCommand38, Find(opened, "CountPositive")));
-        Assert.Equal(type, View(CommandBase.ItemCommand33, Find(opened, "ProjectSample")));
+        Assert.Equal(method, View(CommandBase.DecompileMethod, Find(opened, "CountPositive")));
+        Assert.Equal(type, View(CommandBase.DecompileClass, Find(opened, "ProjectSample")));
         Unload(opened);
 
         // File › recent projects lists it first and opens it again.
-        ((MenuEntry)Toolbar.SubMenu3.MenuCommands[0]).Item.PerformClick();
+        ((MenuEntry)Toolbar.RecentProjectsSubMenu.MenuCommands[0]).Item.PerformClick();
         Assert.Equal(project, AppGlobals.Project.filePath);
         Assert.Equal(tree, Tree(AppGlobals.Project.GuiNode));
         Unload(AppGlobals.Project);
@@ -122,7 +122,7 @@ public class ProjectFileTests
     {
         App.Start();
         ModuleContext2 module = Load(typeof(ProjectSample).Assembly.Location);
-        int nodes = TreeNavigator2.treeView.Nodes.Count;
+        int nodes = ModuleTree.treeView.Nodes.Count;
         // "Dis$" where a project file starts with "Dis#".
         string folder = NewFolder();
         string path = Path.Combine(folder, "Wrong.project");
@@ -131,11 +131,11 @@ public class ProjectFileTests
         Dialogs.Messages.Clear();
         Dialogs.Choose(path);
         Dialogs.Press(DialogResult.OK);
-        CommandBase.ItemCommand04.Run();
+        CommandBase.OpenProject.Run();
         Assert.Equal(0, Dialogs.Stop());
 
         Assert.Equal(new object[] { Strings.Text426() + ": " + new HeaderException(path).Message }, Dialogs.Messages.ToArray());
-        Assert.Equal(nodes, TreeNavigator2.treeView.Nodes.Count);
+        Assert.Equal(nodes, ModuleTree.treeView.Nodes.Count);
         // The module selected before stays current, so a save cannot write over the refused file.
         Assert.Same(module, AppGlobals.Project);
         Unload(module);
@@ -152,9 +152,9 @@ public class ProjectFileTests
 
         Dialogs.Messages.Clear();
         Dialogs.Press(DialogResult.Cancel);
-        CommandBase.ItemCommand02.Run();
+        CommandBase.UnloadModule.Run();
         Dialogs.Press(DialogResult.Cancel);
-        CommandBase.ItemCommand07.Run();
+        CommandBase.Exit.Run();
         Assert.Equal(0, Dialogs.Stop());
         Assert.Equal(2, Dialogs.Messages.Count);
         Assert.Contains(module.Name, (string)Dialogs.Messages[0]);
@@ -163,7 +163,7 @@ public class ProjectFileTests
 
         // Not saving it unloads it.
         Dialogs.Press(DialogResult.No);
-        CommandBase.ItemCommand02.Run();
+        CommandBase.UnloadModule.Run();
         Assert.Equal(0, Dialogs.Stop());
         Assert.Null(module.GuiNode.TreeView);
     }

@@ -15,14 +15,14 @@ public class SettingsTests
         try
         {
             DisplayOptions.HexValues = false;
-            CommandBase.ItemCommand38.Invoke();
+            CommandBase.DecompileMethod.Invoke();
             string plain = App.TabText();
 
-            Shell.MenuItem(CommandBase.ItemCommand12).Item.PerformClick();
+            Shell.MenuItem(CommandBase.ToggleHexValues).Item.PerformClick();
             Assert.True(DisplayOptions.HexValues);
-            Assert.True(Shell.MenuItem(CommandBase.ItemCommand12).Checked);
-            Assert.True(Shell.Button(CommandBase.ItemCommand12).Pushed);
-            CommandBase.ItemCommand38.Invoke();
+            Assert.True(Shell.MenuItem(CommandBase.ToggleHexValues).Checked);
+            Assert.True(Shell.Button(CommandBase.ToggleHexValues).Pushed);
+            CommandBase.DecompileMethod.Invoke();
             string shown = App.TabText();
 
             Assert.Contains("255", plain);
@@ -32,7 +32,7 @@ public class SettingsTests
         finally
         {
             DisplayOptions.HexValues = hex;
-            CommandBase.ItemCommand12.Reset();
+            CommandBase.ToggleHexValues.Reset();
         }
     }
 
@@ -41,7 +41,7 @@ public class SettingsTests
     {
         App.Start();
         // The form's Load and Closed events run these two; closing the shared window is no option.
-        object registry = typeof(Resources2).GetField("settingsRegistry", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+        object registry = typeof(AppComponents).GetField("settingsRegistry", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
         MethodInfo save = registry.GetType().GetMethod("SaveSettings", BindingFlags.NonPublic | BindingFlags.Instance);
         MethodInfo load = registry.GetType().GetMethod("LoadSettings", BindingFlags.NonPublic | BindingFlags.Instance);
         bool sameWindow = DisplayOptions.SameWindow;
@@ -88,7 +88,7 @@ public class SettingsTests
     {
         App.Start();
         Shell.Select(Shell.Item("ShellSample"));
-        CommandBase.ItemCommand33.Invoke();
+        CommandBase.DecompileClass.Invoke();
         GridView view = CommandHub.Tabs.SelectedView();
         int tabSpace = DisplayOptions.TabSpace;
         float textSize = DisplayOptions.TextFontSize;
@@ -113,7 +113,7 @@ public class SettingsTests
         dialog.VisibleChanged += user;
         try
         {
-            Shell.MenuItem(CommandBase.ItemCommand48).Item.PerformClick();
+            Shell.MenuItem(CommandBase.ShowOptions).Item.PerformClick();
             Assert.Equal(tabSpace, shownTabSpace);
             Assert.Equal(tabSpace + 2, DisplayOptions.TabSpace);
             Assert.Equal(textSize + 3, view.Font.Size);

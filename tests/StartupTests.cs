@@ -10,10 +10,10 @@ public class StartupTests
         DisSharp.MainForm form = App.Start();
 
         Assert.Equal(8, Toolbar.MainMenu.MenuCommands.Count);
-        Assert.Same(CommandBase.ItemCommand01, ((MenuEntry)Toolbar.MainMenu.MenuCommands[0].MenuCommands[0]).Tag);
+        Assert.Same(CommandBase.OpenAssembly, ((MenuEntry)Toolbar.MainMenu.MenuCommands[0].MenuCommands[0]).Tag);
         Assert.True(form.ToolBar.Buttons.Count > 20);
-        Assert.Same(CommandBase.ItemCommand01, form.ToolBar.Buttons[0].Tag);
-        Control parent = TreeNavigator2.treeView.Parent;
+        Assert.Same(CommandBase.OpenAssembly, form.ToolBar.Buttons[0].Tag);
+        Control parent = ModuleTree.treeView.Parent;
         while (parent != null && parent != form.LeftPanel)
             parent = parent.Parent;
         Assert.Same(form.LeftPanel, parent);

@@ -18,15 +18,15 @@ internal class RowTable : RecordBase {
         bool wideNameIndex = Options.HeaderInfo._5();
         for (int i = 0; i < Count; i++) {
             RowTable.RowRecord record = new RowTable.RowRecord();
-            record.Ordinal = reader.ReadInt32();
-            record.Depth = reader.ReadUInt16();
-            record.Column = reader.ReadUInt16();
-            record.Row = reader.ReadUInt16();
-            record.Level = reader.ReadUInt16();
-            record.Mask = reader.ReadUInt32();
-            record.NameIndex = reader.ReadCount(wideNameIndex);
-            record.TypeIndex = reader.ReadCount(wideIndex);
-            record.SignatureIndex = reader.ReadCount(wideIndex);
+            record.HashAlgId = reader.ReadInt32();
+            record.MajorVersion = reader.ReadUInt16();
+            record.MinorVersion = reader.ReadUInt16();
+            record.BuildNumber = reader.ReadUInt16();
+            record.RevisionNumber = reader.ReadUInt16();
+            record.Flags = reader.ReadUInt32();
+            record.PublicKey = reader.ReadCount(wideNameIndex);
+            record.Name = reader.ReadCount(wideIndex);
+            record.Culture = reader.ReadCount(wideIndex);
             Entries.Add(record);
         }
     }
@@ -39,15 +39,15 @@ internal class RowTable : RecordBase {
     // Nested Types
     internal class RowRecord {
         // Fields
-        internal int Ordinal;
-        internal ushort Depth;
-        internal ushort Column;
-        internal ushort Row;
-        internal ushort Level;
-        internal uint Mask;
-        internal int NameIndex;
-        internal int TypeIndex;
-        internal int SignatureIndex;
+        internal int HashAlgId;
+        internal ushort MajorVersion;
+        internal ushort MinorVersion;
+        internal ushort BuildNumber;
+        internal ushort RevisionNumber;
+        internal uint Flags;
+        internal int PublicKey;
+        internal int Name;
+        internal int Culture;
 
         // Methods
         public RowRecord() { }
@@ -63,7 +63,7 @@ internal partial class ListingWriter {
             // writer is disposed first, so its buffer is flushed before the file closes.
             using (System.IO.StreamWriter stream = new System.IO.StreamWriter(file, System.Text.Encoding.Unicode)) {
                 CodeWriter writer = new CodeWriter();
-                ListingWriter._1(writer);
+                ListingWriter.WriteFailedMethods(writer);
                 writer._1(stream);
             }
         }
@@ -73,8 +73,8 @@ internal partial class ListingWriter {
     /// Lists the methods whose body could not be read or decompiled, one a line: the method's name,
     /// then the reason kept in its record (listing texts 1 to 4 for LoadStatus 1 to 4).
     /// </summary>
-    internal static void _1(CodeWriter writer) {
-        System.Collections.ArrayList records = ResourceTable.EnumTable.entries;
+    internal static void WriteFailedMethods(CodeWriter writer) {
+        System.Collections.ArrayList records = ResourceTable.MethodDefsTable.entries;
         for (int i = 1; i < records.Count; i++) {
             EntryTable.EntryRecord record = records[i] as EntryTable.EntryRecord;
             if (!record.HasFlag4096()) {
@@ -125,7 +125,7 @@ internal class SessionSaver : LoadedStateGuard {
         if (CommandHub.IsEmpty()) {
             return;
         }
-        TreeItem view = AppGlobals.ActiveView;
+        TreeItem view = AppGlobals.SelectedItem;
         if (view.IsPersistent) {
             // The NodeFactory flag is set to 1 only while the view is compiled and added, and is
             // put back to 0 afterwards.
@@ -178,7 +178,7 @@ internal class PairListNode : CodeNode {
             IndexNode index = this.LeftNodes[i] as IndexNode;
             // Each left node must be an IndexNode. Its value is offset by Layout.Extent to find
             // the attribute entry used for that pair.
-            AttributeTable.AttributeEntry entry = ResourceTable.TagsTable.entries[AppGlobals.Layout.Extent + index.Value] as AttributeTable.AttributeEntry;
+            AttributeTable.AttributeEntry entry = ResourceTable.AttributesTable.entries[AppGlobals.CurrentMethod.Extent + index.Value] as AttributeTable.AttributeEntry;
             writer._2(Keywords._135);
             writer._1(SyntaxTokens.SyntaxToken10);
             IlWriter._1(writer, entry.Kind, entry.Offset, entry.Level);
@@ -277,7 +277,7 @@ internal partial class TreeInitializer {
         }
         CacheRegistry.Current = new Config(0);
         TreeInitializer.nodes = builder.Nodes;
-        TreeInitializer._1(CacheRegistry.Current, builder.RootGroup);
+        TreeInitializer.AddSubScopes(CacheRegistry.Current, builder.RootGroup);
     }
 
     /// <summary>
@@ -286,14 +286,14 @@ internal partial class TreeInitializer {
     /// children gets its range later from its sub-scopes (IndexAssigner2). A leaf without any
     /// statement is marked ddv so that it is left out.
     /// </summary>
-    private static void _1(Config config, LayoutGroup group) {
+    private static void AddSubScopes(Config config, LayoutGroup group) {
         if (group.Segments == null) {
             return;
         }
         if (config == CacheRegistry.Current) {
             TreeInitializer.MapStatements();
         }
-        config.ddt = new System.Collections.ArrayList();
+        config.SubScopes = new System.Collections.ArrayList();
         for (int i = 0; i < group.Segments.Count; i++) {
             LayoutGroup segment = group.Segments[i] as LayoutGroup;
             Config child;
@@ -301,17 +301,17 @@ internal partial class TreeInitializer {
                 int first = TreeInitializer.FirstStatement(segment.Start);
                 int last = TreeInitializer.FirstStatement(segment.End + 1) - 1;
                 if (first > last) {
-                    child = new Config((int)segment.czn);
-                    child.ddv = true;
+                    child = new Config((int)segment.OwnerKind);
+                    child.IsEmpty = true;
                 } else {
-                    child = new Config((int)segment.czn, first, last);
+                    child = new Config((int)segment.OwnerKind, first, last);
                 }
             } else {
-                child = new Config((int)segment.czn);
-                TreeInitializer._1(child, segment);
+                child = new Config((int)segment.OwnerKind);
+                TreeInitializer.AddSubScopes(child, segment);
             }
             child.Group = segment;
-            config.ddt.Add(child);
+            config.SubScopes.Add(child);
         }
     }
 
@@ -374,9 +374,9 @@ internal partial class ManifestResourceTable : RecordBase {
         Options.Section38Reader.FitsIn14Bits();
         for (int i = 0; i < Count; i++) {
             ManifestResourceTable.ResourceRecord record = new ManifestResourceTable.ResourceRecord();
-            record.Index = reader.ReadInt32();
-            record.Token = reader.ReadUInt32();
-            record.Primary = reader.ReadCount(wideIndex);
+            record.Offset = reader.ReadInt32();
+            record.Flags = reader.ReadUInt32();
+            record.Name = reader.ReadCount(wideIndex);
             int implementation = reader.ReadCount(wideImplementation);
             // The implementation value is a coded index: the low two bits choose the target kind
             // and the rest is the row number. For example, 13 (binary 1101) gives tag 1,
@@ -384,22 +384,22 @@ internal partial class ManifestResourceTable : RecordBase {
             int tag = implementation & 3;
             switch (tag) {
                 case 0:
-                    record.aim = _370.File;
+                    record.ImplementationTable = ImplementationKind.File;
                     break;
                 case 1:
-                    record.aim = _370.AssemblyRef;
+                    record.ImplementationTable = ImplementationKind.AssemblyRef;
                     break;
                 case 2:
-                    record.aim = _370.ExportedType;
+                    record.ImplementationTable = ImplementationKind.ExportedType;
                     break;
                 // Tag 3 has no target kind and is stored as None.
                 default:
-                    record.aim = _370.None;
+                    record.ImplementationTable = ImplementationKind.None;
                     break;
             }
             // The shift is done as unsigned so a value with the top bit set still yields a
             // non-negative row number.
-            record.Secondary = ((int)((uint)implementation >> 2));
+            record.ImplementationRow = ((int)((uint)implementation >> 2));
             Entries.Add(record);
         }
     }
@@ -413,11 +413,11 @@ internal partial class ManifestResourceTable : RecordBase {
     // Nested Types
     internal partial class ResourceRecord {
         // Fields
-        internal _370 aim;
-        internal int Index;
-        internal uint Token;
-        internal int Primary;
-        internal int Secondary;
+        internal ImplementationKind ImplementationTable;
+        internal int Offset;
+        internal uint Flags;
+        internal int Name;
+        internal int ImplementationRow;
 
         // Methods
         public ResourceRecord() { }
@@ -727,15 +727,15 @@ namespace Crownwood.Magic.Menus {
 }
 internal class RecordHeader {
     // Fields
-    internal short Code;
-    internal byte Level;
-    internal byte Mark;
-    internal int Start;
-    internal int End;
-    internal int Stride;
-    internal int Padding;
-    internal int Alignment;
-    internal int Extra;
+    internal short Magic;
+    internal byte MajorLinkerVersion;
+    internal byte MinorLinkerVersion;
+    internal int SizeOfCode;
+    internal int SizeOfInitializedData;
+    internal int SizeOfUninitializedData;
+    internal int AddressOfEntryPoint;
+    internal int BaseOfCode;
+    internal int BaseOfData;
     internal int Offset;
 
     // Methods
@@ -746,29 +746,29 @@ internal class RecordHeader {
         // Seeks to the stored offset first, so the header is read the same way whatever the reader
         // position. It spans 28 bytes: 2 + 1 + 1 + 6 × 4.
         reader.SetPosition(this.Offset);
-        this.Code = reader.ReadInt16();
-        this.Level = reader.ReadByte();
-        this.Mark = reader.ReadByte();
-        this.Start = reader.ReadInt32();
-        this.End = reader.ReadInt32();
-        this.Stride = reader.ReadInt32();
-        this.Padding = reader.ReadInt32();
-        this.Alignment = reader.ReadInt32();
-        this.Extra = reader.ReadInt32();
+        this.Magic = reader.ReadInt16();
+        this.MajorLinkerVersion = reader.ReadByte();
+        this.MinorLinkerVersion = reader.ReadByte();
+        this.SizeOfCode = reader.ReadInt32();
+        this.SizeOfInitializedData = reader.ReadInt32();
+        this.SizeOfUninitializedData = reader.ReadInt32();
+        this.AddressOfEntryPoint = reader.ReadInt32();
+        this.BaseOfCode = reader.ReadInt32();
+        this.BaseOfData = reader.ReadInt32();
     }
-    internal bool IsKindOne() {
-        return this.Code == 267;
+    internal bool IsPe32() {
+        return this.Magic == 267;
     }
-    internal bool IsKindTwo() {
-        return this.Code == 523;
+    internal bool IsPe32Plus() {
+        return this.Magic == 523;
     }
 }
-internal class IndexAssigner2 {
+internal class ScopeRangeAssigner {
     // Methods
     internal static void AssignAllIndices() {
-        System.Collections.ArrayList groups = CacheRegistry.Current.ddt;
+        System.Collections.ArrayList groups = CacheRegistry.Current.SubScopes;
         if (groups != null) {
-            IndexAssigner2.AssignIndices(groups);
+            ScopeRangeAssigner.AssignIndices(groups);
         }
     }
     private static void AssignIndices(System.Collections.ArrayList groups) {
@@ -776,62 +776,62 @@ internal class IndexAssigner2 {
             Config group = groups[i] as Config;
             // -1 marks a group with no range yet. Only those groups get one, taken from their
             // first and last visible children.
-            if (group.ddq == -1) {
-                group.ddq = IndexAssigner2.FindFirstIndex(group);
-                group.ddr = IndexAssigner2.FindLastIndex(group);
+            if (group.First == -1) {
+                group.First = ScopeRangeAssigner.FindFirstIndex(group);
+                group.Last = ScopeRangeAssigner.FindLastIndex(group);
             }
-            group.Low = group.ddq;
-            group.High = group.ddr;
-            if (group.ddt != null) {
-                IndexAssigner2.AssignIndices(group.ddt);
+            group.Low = group.First;
+            group.High = group.Last;
+            if (group.SubScopes != null) {
+                ScopeRangeAssigner.AssignIndices(group.SubScopes);
             }
         }
     }
     private static int FindFirstIndex(Config group) {
-        System.Collections.ArrayList children = group.ddt;
+        System.Collections.ArrayList children = group.SubScopes;
         if (children == null) {
             return -1;
         }
-        Config first = IndexAssigner2.FirstVisible(children);
+        Config first = ScopeRangeAssigner.FirstVisible(children);
         if (first == null) {
             return -1;
         }
         // If the first visible child has no range yet, the search goes down through it rather than
         // using -1.
-        if (first.ddq == -1) {
-            return IndexAssigner2.FindFirstIndex(first);
+        if (first.First == -1) {
+            return ScopeRangeAssigner.FindFirstIndex(first);
         }
-        return first.ddq;
+        return first.First;
     }
     private static Config FirstVisible(System.Collections.ArrayList groups) {
         for (int i = 0; i < groups.Count; i++) {
             Config group = groups[i] as Config;
             // Groups with ddv set are skipped. If every child is skipped, or there are none, the
             // result is -1.
-            if (!group.ddv) {
+            if (!group.IsEmpty) {
                 return group;
             }
         }
         return null;
     }
     private static int FindLastIndex(Config group) {
-        System.Collections.ArrayList children = group.ddt;
+        System.Collections.ArrayList children = group.SubScopes;
         if (children == null) {
             return -1;
         }
-        Config last = IndexAssigner2.LastVisible(children);
+        Config last = ScopeRangeAssigner.LastVisible(children);
         if (last == null) {
             return -1;
         }
-        if (last.ddr == -1) {
-            return IndexAssigner2.FindLastIndex(last);
+        if (last.Last == -1) {
+            return ScopeRangeAssigner.FindLastIndex(last);
         }
-        return last.ddr;
+        return last.Last;
     }
     private static Config LastVisible(System.Collections.ArrayList groups) {
         for (int i = groups.Count - 1; i >= 0; i--) {
             Config group = groups[i] as Config;
-            if (!group.ddv) {
+            if (!group.IsEmpty) {
                 return group;
             }
         }
@@ -858,12 +858,12 @@ internal class MethodTable : RecordBase {
         bool wideExtentIndex = Options.Section9Reader.FitsIn16Bits();
         for (int i = 0; i < Count; i++) {
             MethodTable.MethodRecord record = new MethodTable.MethodRecord();
-            record.Index = reader.ReadInt32();
-            record.Sequence = reader.ReadUInt16();
+            record.Rva = reader.ReadInt32();
+            record.ImplFlags = reader.ReadUInt16();
             record.Flags = reader.ReadUInt16();
-            record.Offset = reader.ReadCount(wideIndex);
-            record.Size = reader.ReadCount(wideSizeIndex);
-            record.Extent = reader.ReadCount(wideExtentIndex);
+            record.Name = reader.ReadCount(wideIndex);
+            record.Signature = reader.ReadCount(wideSizeIndex);
+            record.ParamList = reader.ReadCount(wideExtentIndex);
             Entries.Add(record);
         }
     }
@@ -903,12 +903,12 @@ internal class MethodTable : RecordBase {
     // Nested Types
     internal class MethodRecord {
         // Fields
-        internal int Index;
-        internal ushort Sequence;
+        internal int Rva;
+        internal ushort ImplFlags;
         internal ushort Flags;
-        internal int Offset;
-        internal int Size;
-        internal int Extent;
+        internal int Name;
+        internal int Signature;
+        internal int ParamList;
 
         // Methods
         public MethodRecord() { }

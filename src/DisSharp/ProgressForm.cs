@@ -14,19 +14,19 @@ namespace DisSharp
     private ProgressBar progressBar;
     private Button cancelButton;
     private Container components = (Container) null;
-    internal bool deb;
+    internal bool Cancelled;
 
-    internal ProgressForm(string x)
+    internal ProgressForm(string title)
     {
       this.InitializeComponent();
-      this.Text = x;
+      this.Text = title;
     }
 
-    protected override void Dispose(bool x)
+    protected override void Dispose(bool disposing)
     {
-      if (x && this.components != null)
+      if (disposing && this.components != null)
         this.components.Dispose();
-      base.Dispose(x);
+      base.Dispose(disposing);
     }
 
     private void InitializeComponent()
@@ -65,21 +65,21 @@ namespace DisSharp
     /// <summary>
     /// Starts the bar at x of a range 0..y.
     /// </summary>
-    internal void _1(int x, int y)
+    internal void StartProgress(int value, int maximum)
     {
       this.progressBar.Minimum = 0;
-      this.progressBar.Maximum = y;
-      this.progressBar.Value = x;
+      this.progressBar.Maximum = maximum;
+      this.progressBar.Value = value;
     }
 
-    internal void _1(int x)
+    internal void SetProgress(int value)
     {
-      this.progressBar.Value = x;
+      this.progressBar.Value = value;
     }
 
     private void OnCancel(object sender, EventArgs e)
     {
-      this.deb = true;
+      this.Cancelled = true;
     }
   }
 }

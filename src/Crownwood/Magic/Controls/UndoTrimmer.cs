@@ -43,7 +43,7 @@ class UndoTrimmer
 		for (int index = NodeSelection.Count - 2; index >= 0; index--)
 		{
 			// Get the current candidate and check for enough indent
-			_268 candidate = NodeSelection.Items[index];
+			SelectionStackEntry candidate = NodeSelection.Items[index];
 			if ((candidate.Entry.stamp > limit) && (candidate.Entry != current))
 			{
 				NodeSelection.Count = index + 1;
@@ -62,15 +62,15 @@ abstract class CommandBase
 	/// <summary>
 	/// The commands are created in the static constructor below.
 	/// </summary>
-	internal static CommandBase ItemCommand01, ItemCommand02, ItemCommand03, ItemCommand04,
-		ItemCommand05, ItemCommand06, ItemCommand07, ItemCommand08, ItemCommand09, ItemCommand10,
-		ItemCommand11, ItemCommand12, ItemCommand13, ItemCommand14, ItemCommand15, ItemCommand16,
-		ItemCommand17, ItemCommand18, ItemCommand19, ItemCommand20, ItemCommand21, ItemCommand22,
-		ItemCommand23, ItemCommand24, ItemCommand25, ItemCommand26, ItemCommand27, ItemCommand28,
-		ItemCommand29, ItemCommand30, ItemCommand31, ItemCommand32, ItemCommand33, ItemCommand34,
-		ItemCommand35, ItemCommand36, ItemCommand37, ItemCommand38, ItemCommand39, ItemCommand40,
-		ItemCommand41, ItemCommand42, ItemCommand43, ItemCommand44, ItemCommand45, ItemCommand46,
-		ItemCommand47, ItemCommand48, ItemCommand49, ItemCommand50, ItemCommand51, ItemCommand52,
+	internal static CommandBase OpenAssembly, UnloadModule, SaveViewText, OpenProject,
+		SaveProject, SaveProjectAs, Exit, Copy, SelectAll, ToggleTreePanel,
+		ToggleFullNames, ToggleHexValues, ToggleTypeDetail, ToggleSameWindow, ToggleAutoDecompile, ItemCommand16,
+		ItemCommand17, ItemCommand18, UsedByInType, UsedByInNamespace, UsedByInModule, UsesInType,
+		UsesInNamespace, UsesInModule, GoToEntryPoint, DecompileAll, ExportProject, ItemCommand28,
+		ShowAssemblyInfo, ListReferences, ListResources, ListFailedMethods, DecompileClass, DecompileClassRaw,
+		ClassOutline, ClassIlListing, ItemCommand37, DecompileMethod, DecompileMethodRaw, MethodIlListing,
+		RenameInvalidNames, SaveNameMappings, Find, FindAgain, ItemCommand45, ItemCommand46,
+		ItemCommand47, ShowOptions, ItemCommand49, ItemCommand50, OpenHelp, ItemCommand52,
 		ItemCommand53;
 
 	/// <summary>
@@ -99,57 +99,57 @@ abstract class CommandBase
 		CommandList = new ArrayList();
 		// Each command derived straight from CommandBase must override IsAvailable, or ExecuteAll
 		// throws when it reaches that entry.
-		ItemCommand01 = Register(new ShowDialogCommand());
-		ItemCommand02 = Register(new RemoveNodeAction());
-		ItemCommand03 = Register(new SaveTextCommand());
-		ItemCommand04 = Register(new ItemAction04());
-		ItemCommand05 = Register(new RunCommand());
-		ItemCommand06 = Register(new ConfirmAndApplyCommand());
-		ItemCommand07 = Register(new CloseLogCommand());
-		ItemCommand08 = Register(new ItemAction08());
-		ItemCommand09 = Register(new RefreshCommand());
-		ItemCommand10 = Register(new ToggleViewCommand());
-		ItemCommand11 = Register(new ToggleFullNamesCommand());
-		ItemCommand12 = Register(new ToggleHexValuesCommand());
-		ItemCommand13 = Register(new ToggleFlagCommand());
-		ItemCommand14 = Register(new ToggleOptionAction());
-		ItemCommand15 = Register(new ToggleCommand());
+		OpenAssembly = Register(new ShowDialogCommand());
+		UnloadModule = Register(new RemoveNodeAction());
+		SaveViewText = Register(new SaveTextCommand());
+		OpenProject = Register(new OpenProjectCommand());
+		SaveProject = Register(new RunCommand());
+		SaveProjectAs = Register(new ConfirmAndApplyCommand());
+		Exit = Register(new CloseLogCommand());
+		Copy = Register(new CopySelectionCommand());
+		SelectAll = Register(new RefreshCommand());
+		ToggleTreePanel = Register(new ToggleViewCommand());
+		ToggleFullNames = Register(new ToggleFullNamesCommand());
+		ToggleHexValues = Register(new ToggleHexValuesCommand());
+		ToggleTypeDetail = Register(new ToggleFlagCommand());
+		ToggleSameWindow = Register(new ToggleOptionAction());
+		ToggleAutoDecompile = Register(new ToggleCommand());
 		ItemCommand16 = Register(new EmptyCommand());
 		ItemCommand17 = Register(new EmptyHandler());
 		ItemCommand18 = Register(new DefaultWalker());
-		ItemCommand19 = Register(new DisablePermissionCommand());
-		ItemCommand20 = Register(new CheckCommand());
-		ItemCommand21 = Register(new ItemAction21());
-		ItemCommand22 = Register(new LayoutCommand());
-		ItemCommand23 = Register(new EnablePermissionCommand());
-		ItemCommand24 = Register(new RestartCommand());
-		ItemCommand25 = Register(new SelectNodeCommand());
-		ItemCommand26 = Register(new ReindexCommand());
-		ItemCommand27 = Register(new ExportCommand());
+		UsedByInType = Register(new DisablePermissionCommand());
+		UsedByInNamespace = Register(new CheckCommand());
+		UsedByInModule = Register(new UsedByInModuleCommand());
+		UsesInType = Register(new LayoutCommand());
+		UsesInNamespace = Register(new EnablePermissionCommand());
+		UsesInModule = Register(new RestartCommand());
+		GoToEntryPoint = Register(new SelectNodeCommand());
+		DecompileAll = Register(new ReindexCommand());
+		ExportProject = Register(new ExportCommand());
 		ItemCommand28 = Register(new OpenFileCommand());
-		ItemCommand29 = Register(new AssemblyInfoCommand());
-		ItemCommand30 = Register(new ExportListCommand());
-		ItemCommand31 = Register(new AssemblyListingCommand());
-		ItemCommand32 = Register(new ShowSaveCommand());
-		ItemCommand33 = Register(new DecompileSelectedCommand());
-		ItemCommand34 = Register(new SessionSaver());
-		ItemCommand35 = Register(new DecompileWithFlagCommand());
-		ItemCommand36 = Register(new ExportSelectedCommand());
+		ShowAssemblyInfo = Register(new AssemblyInfoCommand());
+		ListReferences = Register(new ExportListCommand());
+		ListResources = Register(new AssemblyListingCommand());
+		ListFailedMethods = Register(new ShowSaveCommand());
+		DecompileClass = Register(new DecompileSelectedCommand());
+		DecompileClassRaw = Register(new SessionSaver());
+		ClassOutline = Register(new DecompileWithFlagCommand());
+		ClassIlListing = Register(new ExportSelectedCommand());
 		ItemCommand37 = Register(new DerivedLoadedStateGuard());
-		ItemCommand38 = Register(new ShowSelectedItemCommand());
-		ItemCommand39 = Register(new ToggleRunAction());
-		ItemCommand40 = Register(new DeferredTask());
-		ItemCommand41 = Register(new ExecuteCommand());
-		ItemCommand42 = Register(new ShowDialogCommand2());
-		ItemCommand43 = Register(new ItemAction43());
-		ItemCommand44 = Register(new ItemAction44());
+		DecompileMethod = Register(new ShowSelectedItemCommand());
+		DecompileMethodRaw = Register(new ToggleRunAction());
+		MethodIlListing = Register(new DeferredTask());
+		RenameInvalidNames = Register(new ExecuteCommand());
+		SaveNameMappings = Register(new SaveNameMappingsCommand());
+		Find = Register(new FindCommand());
+		FindAgain = Register(new FindAgainCommand());
 		ItemCommand45 = Register(new NoopCommand());
 		ItemCommand46 = Register(new NoopCommand());
 		ItemCommand47 = Register(new NoopCommand());
-		ItemCommand48 = Register(new OptionsDialogCommand());
+		ShowOptions = Register(new OptionsDialogCommand());
 		ItemCommand49 = Register(new DefaultCommand1());
 		ItemCommand50 = Register(new ItemAction50());
-		ItemCommand51 = Register(new OpenHelpAction());
+		OpenHelp = Register(new OpenHelpAction());
 		ItemCommand52 = Register(new StartProcessCommand());
 		ItemCommand53 = Register(new DefaultCommand2());
 	}
@@ -289,7 +289,7 @@ class ShowDialogCommand : AlwaysEnabledCommand
 			TreeLoader.Open(dialog.SelectedPath()))
 		{
 			// We have successfully loaded the file so add to list
-			Resources2.ActionCatalog.AddFile(dialog.SelectedPath());
+			AppComponents.RecentFiles.AddFile(dialog.SelectedPath());
 		}
 	}
 }
@@ -301,7 +301,7 @@ class NullHolder
 	/// children), from next on, so a reference written as a stamp (Container2, SelectedEntry...)
 	/// is the position the reader gives the node. Returns the next free number.
 	/// </summary>
-	internal static int _1(ArrayList nodes, int next)
+	internal static int AssignStamps(ArrayList nodes, int next)
 	{
 		for (int index = 0; index < nodes.Count; index++)
 		{
@@ -311,7 +311,7 @@ class NullHolder
 			ArrayList children = node.ChildNodes;
 			if (children != null)
 			{
-				next = _1(children, next);
+				next = AssignStamps(children, next);
 			}
 		}
 		return next;
@@ -371,13 +371,13 @@ class ControlHelper
 	/// </summary>
 	internal static void Rename(PooledNameSymbol item, string name)
 	{
-		AppGlobals.Options.SetAt(item.NameIndex, name);
+		AppGlobals.NamePool.SetAt(item.NameIndex, name);
 		RefreshItem(item);
 	}
 
-	internal static void _1(ValueItem item, string name)
+	internal static void Rename(ValueItem item, string name)
 	{
-		AppGlobals.Options.SetAt(item.NameId, name);
+		AppGlobals.NamePool.SetAt(item.NameId, name);
 		RefreshItem(item);
 	}
 
@@ -447,32 +447,32 @@ class BindingPatcher
 abstract class ResourceTable
 {
 	internal RecordContext Source;
-	internal static StringPool StringsTable;
-	internal static TableBuilder SectionsTable;
-	internal static TypeRefTable TypesTable;
-	internal static ByteRecordStore MethodsTable;
+	internal static StringPool NamespacesTable;
+	internal static TableBuilder TypeDefsTable;
+	internal static TypeRefTable TypeRefsTable;
+	internal static ByteRecordStore SignaturesTable;
 	internal static Layout FieldsTable;
 	internal static EventRecordTable EventsTable;
 	internal static PropertyRecordTable PropertiesTable;
-	internal static EntryTable EnumTable;
-	internal static FlagRecordCollection ResourcesTable;
+	internal static EntryTable MethodDefsTable;
+	internal static FlagRecordCollection ParamsTable;
 	internal static TableSerializer ExportsTable;
 	internal static RefTable ImportsTable;
-	internal static ModifierTable ConstantsTable;
-	internal static DataRecordTable DataTable;
-	internal static ReferenceTable LayoutTable;
+	internal static ModifierTable MemberRefsTable;
+	internal static DataRecordTable ParamTypesTable;
+	internal static ReferenceTable DescriptorsTable;
 	internal static SingleTable MetaTable;
 	internal static DoubleTable RefsTable;
 	internal static UintTable FlagsTable;
 	internal static IndexRecordTable IndexTable;
 	internal static ULongTable OffsetsTable;
-	internal static ByteBlobTable LabelsTable;
-	internal static AttributeTable TagsTable;
-	internal static RangeTable ScopesTable;
+	internal static ByteBlobTable BlobsTable;
+	internal static AttributeTable AttributesTable;
+	internal static RangeTable ClausesTable;
 	internal static ResourceTable2 NamesTable;
-	internal static LocalTable BlobsTable;
-	internal static BinaryBlobCollection GuidsTable;
-	internal static ProjectData UserStringsTable;
+	internal static LocalTable LayoutsTable;
+	internal static BinaryBlobCollection ResourcesTable;
+	internal static ProjectData AssemblyRefsTable;
 
 	internal abstract void WriteTable(Writer writer);
 	internal abstract void ReadTable(InputStream input);
@@ -497,32 +497,32 @@ abstract class ResourceTable
 	/// <param name="context">The context.</param>
 	internal static void LoadTables(RecordContext context)
 	{
-		StringsTable = context.Section1;
-		SectionsTable = context.Section2;
-		TypesTable = context.Section3;
-		MethodsTable = context.Section4;
+		NamespacesTable = context.Section1;
+		TypeDefsTable = context.Section2;
+		TypeRefsTable = context.Section3;
+		SignaturesTable = context.Section4;
 		FieldsTable = context.Section5;
 		EventsTable = context.Section6;
 		PropertiesTable = context.Section7;
-		EnumTable = context.Section8;
-		ResourcesTable = context.Section9;
+		MethodDefsTable = context.Section8;
+		ParamsTable = context.Section9;
 		ExportsTable = context.Section10;
 		ImportsTable = context.Section11;
-		ConstantsTable = context.Section12;
-		DataTable = context.Section13;
-		LayoutTable = context.Section14;
+		MemberRefsTable = context.Section12;
+		ParamTypesTable = context.Section13;
+		DescriptorsTable = context.Section14;
 		MetaTable = context.Section15;
 		RefsTable = context.Section16;
 		FlagsTable = context.Section17;
 		IndexTable = context.Section18;
 		OffsetsTable = context.Section19;
-		LabelsTable = context.Section20;
-		TagsTable = context.Section21;
-		ScopesTable = context.Section22;
+		BlobsTable = context.Section20;
+		AttributesTable = context.Section21;
+		ClausesTable = context.Section22;
 		NamesTable = context.Section23;
-		BlobsTable = context.Section24;
-		GuidsTable = context.Section25;
-		UserStringsTable = context.Section26;
+		LayoutsTable = context.Section24;
+		ResourcesTable = context.Section25;
+		AssemblyRefsTable = context.Section26;
 	}
 }
 
@@ -552,7 +552,7 @@ class StringPool : ResourceTable
 	/// Each distinct literal is interned once, so a repeated literal returns its first index. The
 	/// result is always 1 or more.
 	/// </summary>
-	internal int GetOrAddIndex(string literal, bool worthit)
+	internal int GetOrAddIndex(string literal, bool isDefault)
 	{
 		int index = 0;
 
@@ -569,7 +569,7 @@ class StringPool : ResourceTable
 			new_literal.Offset = literal_set.Intern(literal);
 			// The flag is taken only on first insertion; later calls with a different flag do not
 			// change it.
-			new_literal.IsDefault = worthit;
+			new_literal.IsDefault = isDefault;
 
 			// Add this instance to the collection
 			entries.Add(new_literal);
@@ -729,8 +729,8 @@ class StringPool : ResourceTable
 		// Iterate through the entries, look for the default one
 		for (int index = 1; index < entries.Count; index++)
 		{
-			StringPool.StringEntry watchable = entries[index] as StringPool.StringEntry;
-			if (literal_set.GetAt(watchable.Offset) == item)
+			StringPool.StringEntry entry = entries[index] as StringPool.StringEntry;
+			if (literal_set.GetAt(entry.Offset) == item)
 				return index;
 		}
 
@@ -788,8 +788,8 @@ abstract partial class DataType
 	internal virtual DataType Resolve()
 	{
 		// pendingCount is set before Rebind because the rebind may read it.
-		DecodeState.pendingCount = AppGlobals.Layout.Size;
-		return Rebind(AppGlobals.Layout.dbn);
+		DecodeState.pendingCount = AppGlobals.CurrentMethod.Size;
+		return Rebind(AppGlobals.CurrentMethod.dbn);
 	}
 }
 
@@ -1242,11 +1242,11 @@ abstract partial class CodeNode
 	}
 }
 
-class BlockNode2 : CodeNode
+class TryBlockNode : CodeNode
 {
 	private ArrayList items;
 
-	internal BlockNode2()
+	internal TryBlockNode()
 	{
 	}
 
@@ -1270,7 +1270,7 @@ class BlockNode2 : CodeNode
 
 	internal override void EmitBody(CodeWriter writer)
 	{
-		writer.AppendLine(Keywords.Keyword43);
+		writer.AppendLine(Keywords.Try);
 		writer.AppendLine(SyntaxTokens.SyntaxToken04);
 
 		if (this.items != null)
@@ -1331,7 +1331,7 @@ class PermissionCommand : CommandBase
 	{
 		// Reads SelectedItem without a null check, so a selection must exist when the hub is not
 		// empty.
-		get { return !CommandHub.IsEmpty() && AppGlobals.ActiveView.IsRelevant; }
+		get { return !CommandHub.IsEmpty() && AppGlobals.SelectedItem.IsRelevant; }
 	}
 }
 
@@ -1339,7 +1339,7 @@ class LayoutCommand : PermissionCommand
 {
 	internal override void Execute(object sender)
 	{
-		ValidationHelper.Validate(0, 1);
+		ValidationHelper.ListReferences(0, 1);
 	}
 }
 
@@ -1479,7 +1479,7 @@ class ConditionNode : CodeNode
 
 	internal override void EmitBody(CodeWriter writer)
 	{
-		writer.AppendLine(Keywords.Keyword56);
+		writer.AppendLine(Keywords.If);
 		writer.Append(SyntaxTokens.SyntaxToken10);
 		this.condition.Emit(writer);
 		writer.Append(SyntaxTokens.SyntaxToken12);
@@ -1598,7 +1598,7 @@ class CodeEmitter
 			int count = entry.Layer;
 			if (count > 0)
 			{
-				ArrayList records = ResourceTable.ResourcesTable.entries;
+				ArrayList records = ResourceTable.ParamsTable.entries;
 				int start = entry.Start;
 				for (int index = 0; index < count; index++)
 				{
@@ -1635,7 +1635,7 @@ class CodeEmitter
 			int count = entry.Rank;
 			if (count > 0)
 			{
-				ArrayList records = ResourceTable.DataTable.entries;
+				ArrayList records = ResourceTable.ParamTypesTable.entries;
 				int start = entry.Size;
 				for (int index = 0; index < count; index++)
 				{
@@ -1657,7 +1657,7 @@ class CodeEmitter
 	{
 		NameBuilder.EmitTypeName(writer, type);
 		writer.Append(SyntaxTokens.SyntaxToken13);
-		writer.Append(new TypeNameSegment(entry._1));
+		writer.Append(new TypeNameSegment(entry.Node));
 
 		// Write out the spans
 		if (DisplayOptions.TypeDetail)
@@ -1667,7 +1667,7 @@ class CodeEmitter
 			int count = entry.Layer;
 			if (count > 0)
 			{
-				ArrayList records = ResourceTable.ResourcesTable.entries;
+				ArrayList records = ResourceTable.ParamsTable.entries;
 				int start = entry.Start;
 				for (int index = 0; index < count; index++)
 				{
@@ -1764,8 +1764,8 @@ class RefTable : ResourceTable
 
 		internal void Emit(NameBuilder builder, bool full)
 		{
-			builder.Push(AppGlobals.Options.GetAt(this.nameIndex));
-			(ResourceTable.TypesTable.entries[scopeIndex] as TypeRefTable.TypeRefRow).WriteName(builder, full);
+			builder.Push(AppGlobals.NamePool.GetAt(this.nameIndex));
+			(ResourceTable.TypeRefsTable.entries[scopeIndex] as TypeRefTable.TypeRefRow).WriteName(builder, full);
 		}
 	}
 }
@@ -1878,8 +1878,8 @@ class JumpBranch : BranchBase
 	{
 		// The base offset is Start - 1 unless flag 16 or 32768 is set. For example, Start 10 with
 		// target 3 gives index 12, or 13 with either flag set.
-		int index = AppGlobals.Layout.Start + this.targetOffset - (AppGlobals.Layout.HasFlag16() || AppGlobals.Layout.HasFlag32768() ? 0 : 1);
-		FlagRecordCollection.FlagRecord record = ResourceTable.ResourcesTable.entries[index] as FlagRecordCollection.FlagRecord;
-		writer.Append(new ResourceName(AppGlobals.Options.GetAt(record.Offset)));
+		int index = AppGlobals.CurrentMethod.Start + this.targetOffset - (AppGlobals.CurrentMethod.HasFlag16() || AppGlobals.CurrentMethod.HasFlag32768() ? 0 : 1);
+		FlagRecordCollection.FlagRecord record = ResourceTable.ParamsTable.entries[index] as FlagRecordCollection.FlagRecord;
+		writer.Append(new ResourceName(AppGlobals.NamePool.GetAt(record.Offset)));
 	}
 }

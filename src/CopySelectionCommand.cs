@@ -1,7 +1,7 @@
 /// <summary>
 /// Copies the selection of the current code view to the clipboard.
 /// </summary>
-internal class ItemAction08 : ConfigurableCommand
+internal class CopySelectionCommand : ConfigurableCommand
 {
     internal override void Execute(object parameter)
     {

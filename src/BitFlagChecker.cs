@@ -9,10 +9,10 @@ internal class BitFlagChecker
     /// </summary>
     internal static bool TryReadFlag(int index)
     {
-        TableBuilder.MethodEntry entry = ResourceTable.SectionsTable.entries[index] as TableBuilder.MethodEntry;
+        TableBuilder.MethodEntry entry = ResourceTable.TypeDefsTable.entries[index] as TableBuilder.MethodEntry;
         if (entry.HasSecurity())
         {
-            DefinitionNode definition = ((RecordItem)entry)._1 as DefinitionNode;
+            DefinitionNode definition = ((RecordItem)entry).Node as DefinitionNode;
             if ((definition.Modifiers & 0x1) != 0)
             {
                 isFlagSet = true;
@@ -31,7 +31,7 @@ internal class BitFlagChecker
     /// </summary>
     internal static bool TryReadState(int index)
     {
-        TypeRefTable.TypeRefRow entry = ResourceTable.TypesTable.entries[index] as TypeRefTable.TypeRefRow;
+        TypeRefTable.TypeRefRow entry = ResourceTable.TypeRefsTable.entries[index] as TypeRefTable.TypeRefRow;
         if (entry._1())
         {
             isFlagSet = entry._3();

@@ -2,6 +2,6 @@
 /// Base of the commands that list or walk the loaded assembly's data; enabled while a module is
 /// loaded, as ProtectedCommand.
 /// </summary>
-internal class _69 : ProtectedCommand
+internal class AssemblyDataCommand : ProtectedCommand
 {
 }

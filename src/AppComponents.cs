@@ -1,14 +1,14 @@
-internal class Resources2
+internal class AppComponents
 {
     internal static DisSharp.MainForm MainForm;
-    internal static Toolbar ToolbarController;
-    internal static TreeNavigator2 StatusController;
+    internal static Toolbar MainMenuController;
+    internal static ModuleTree TreeController;
     internal static DocumentTabHost DocumentTabsController;
     internal static System.Windows.Forms.StatusBar StatusBar;
-    internal static RecentFilesMenu ActionCatalog;
-    internal static VersionMenuBuilder CommandPanel;
-    internal static PendingWorkPump NavigationPanel;
-    internal static SearchCommands SearchPanel;
+    internal static RecentFilesMenu RecentFiles;
+    internal static VersionMenuBuilder VersionMenu;
+    internal static PendingWorkPump WorkPump;
+    internal static SearchCommands Search;
     private static ToolBarBuilder toolBarBuilder;
     private static SettingsRegistry settingsRegistry;
     private static ContextMenus contextMenus;
@@ -26,20 +26,20 @@ internal class Resources2
     {
         MainForm = new DisSharp.MainForm();
         Icons.LoadImages(MainForm.ImageList.Images);
-        ToolbarController = new Toolbar(MainForm.ImageList);
-        StatusController = new TreeNavigator2();
+        MainMenuController = new Toolbar(MainForm.ImageList);
+        TreeController = new ModuleTree();
         DocumentTabsController = new DocumentTabHost();
         StatusBar = MainForm.StatusBar;
-        ActionCatalog = new RecentFilesMenu();
-        CommandPanel = new VersionMenuBuilder();
-        NavigationPanel = new PendingWorkPump();
-        TreeNavigator2.treeView.ImageList = MainForm.ImageList;
+        RecentFiles = new RecentFilesMenu();
+        VersionMenu = new VersionMenuBuilder();
+        WorkPump = new PendingWorkPump();
+        ModuleTree.treeView.ImageList = MainForm.ImageList;
         toolBarBuilder = new ToolBarBuilder(MainForm.ToolBar, MainForm.TopPanel, MainForm.ImageList);
-        settingsRegistry = new SettingsRegistry(MainForm, ActionCatalog);
+        settingsRegistry = new SettingsRegistry(MainForm, RecentFiles);
         contextMenus = new ContextMenus();
-        SearchPanel = new SearchCommands();
+        Search = new SearchCommands();
         MainForm.Controls.Add(Toolbar.MainMenu);
-        MainForm.LeftPanel.Controls.Add(new BorderedPanel(TreeNavigator2.treeView));
+        MainForm.LeftPanel.Controls.Add(new BorderedPanel(ModuleTree.treeView));
         // DocumentTabs is only created by the DocumentTabHost constructor, so this line must
         // follow that construction.
         MainForm.RightPanel.Controls.Add(DocumentTabHost.DocumentTabs);

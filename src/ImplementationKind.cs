@@ -1,7 +1,7 @@
 /// <summary>
 /// Table an Implementation coded index of a manifest resource points to.
 /// </summary>
-internal enum _370 : byte
+internal enum ImplementationKind : byte
 {
     None = 0,
     File = 1,

@@ -1,7 +1,7 @@
 /// <summary>
 /// Opens a saved project: the chosen file is loaded into the tree and added to the recent projects.
 /// </summary>
-internal class ItemAction04 : AlwaysEnabledCommand
+internal class OpenProjectCommand : AlwaysEnabledCommand
 {
     internal override void Execute(object sender)
     {
@@ -9,7 +9,7 @@ internal class ItemAction04 : AlwaysEnabledCommand
         if ((dialog.Show(1) == System.Windows.Forms.DialogResult.OK) &&
             ModuleOpener.Open(dialog.SelectedPath()))
         {
-            Resources2.ActionCatalog.AddProject(dialog.SelectedPath());
+            AppComponents.RecentFiles.AddProject(dialog.SelectedPath());
         }
     }
 }

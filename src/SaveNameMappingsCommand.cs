@@ -1,4 +1,4 @@
-internal class ShowDialogCommand2 : ProtectedCommand
+internal class SaveNameMappingsCommand : ProtectedCommand
 {
 	internal override void Execute(object parameter)
 	{

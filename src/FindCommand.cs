@@ -1,10 +1,10 @@
 /// <summary>
 /// Find: the find dialog, then the first match from the current code view's caret or selection.
 /// </summary>
-internal class ItemAction43 : ConfigurableCommand
+internal class FindCommand : ConfigurableCommand
 {
     internal override void Execute(object parameter)
     {
-        SearchCommands.FindNext();
+        SearchCommands.Find();
     }
 }

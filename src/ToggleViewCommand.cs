@@ -20,13 +20,13 @@ internal class ToggleViewCommand : AlwaysEnabledCommand
         SetChecked(visible);
         if (visible)
         {
-            Resources2.MainForm.LeftPanel.Visible = true;
-            Resources2.MainForm.LeftSplitter.Visible = true;
+            AppComponents.MainForm.LeftPanel.Visible = true;
+            AppComponents.MainForm.LeftSplitter.Visible = true;
         }
         else
         {
-            Resources2.MainForm.LeftPanel.Visible = false;
-            Resources2.MainForm.LeftSplitter.Visible = false;
+            AppComponents.MainForm.LeftPanel.Visible = false;
+            AppComponents.MainForm.LeftSplitter.Visible = false;
         }
     }
 }

@@ -6,7 +6,7 @@ using System.Windows.Forms;
 /// <summary>
 /// The disassembler tree.
 /// </summary>
-internal class TreeNavigator2
+internal class ModuleTree
 { 
 	/// <summary>
 	/// Static, so constructing a second navigator replaces the shared tree view.
@@ -16,7 +16,7 @@ internal class TreeNavigator2
 	/// <summary>
 	/// Constructor.
 	/// </summary>
-	internal TreeNavigator2()
+	internal ModuleTree()
 	{
 		treeView = new ContextMenuTreeView();
 
@@ -43,15 +43,15 @@ internal class TreeNavigator2
         {
             // SameWindow is forced on only during automatic display, then restored. The command
             // must not throw, or the old value is lost.
-            bool lvLimiter = DisplayOptions.SameWindow;
+            bool sameWindow = DisplayOptions.SameWindow;
             DisplayOptions.SameWindow = true;
 
             if (item.IsRelevant)
             {
-                CommandBase.ItemCommand38.Run();
+                CommandBase.DecompileMethod.Run();
             }
 
-            DisplayOptions.SameWindow = lvLimiter;
+            DisplayOptions.SameWindow = sameWindow;
         }
     }
    
@@ -61,19 +61,19 @@ internal class TreeNavigator2
         // again.
         if (e.KeyCode == Keys.Enter)
         {
-            CommandHub.Commit();
+            CommandHub.DecompileActiveOnce();
             e.Handled = true;
         }
     }
 
-    private void OnKey(object sender, Keys kd)
+    private void OnKey(object sender, Keys key)
     {
-        CommandHub.Commit();
+        CommandHub.DecompileActiveOnce();
     }
         
     private void OnDoubleClick(object sender, EventArgs e)
     {
-        CommandHub.Commit();
+        CommandHub.DecompileActiveOnce();
     }
 
     internal class TreeNodeItem : TreeNode

@@ -1,10 +1,10 @@
 /// <summary>
 /// Find again: the next match of the last search, in the view it ran in.
 /// </summary>
-internal class ItemAction44 : ConfigurableCommand
+internal class FindAgainCommand : ConfigurableCommand
 {
     internal override void Execute(object parameter)
     {
-        SearchCommands.FindPrevious();
+        SearchCommands.FindAgain();
     }
 }

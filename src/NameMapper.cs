@@ -6,7 +6,7 @@ internal partial class NameMapper
     /// excludedName and plain names such as "Foo". "1abc" is true because a leading digit fails the
     /// last check.
     /// </summary>
-    internal static bool IsValidIdentifier(string text, bool lowerCaseOnly)
+    internal static bool IsUnreadableName(string text, bool lowerCaseOnly)
     {
         if (text == null || text == "")
         {
@@ -87,7 +87,7 @@ internal partial class NameMapper
     /// kind and a running number, and records each pair for the report. Namespaces may be
     /// lower-case, so only the other items get the lower-case rule.
     /// </summary>
-    internal static void _1(ModuleContext2 module)
+    internal static void RenameUnreadableNames(ModuleContext2 module)
     {
         mappings.Clear();
         counter = 0;
@@ -100,7 +100,7 @@ internal partial class NameMapper
         {
             TreeItem item = parent.Children.GetItem(index);
             string name = item.Name;
-            if (IsValidIdentifier(name, !(item is ObjectLinkNode)))
+            if (IsUnreadableName(name, !(item is ObjectLinkNode)))
             {
                 counter++;
                 string kind = item.Kind.ToString();
@@ -237,7 +237,7 @@ internal partial class NameMapper
         ModelNode model = item.Children.GetItem(0) as ModelNode;
         System.Collections.ArrayList nodes = NodeFactory._2(model.Definition);
         Layout.FieldRow element = FindElement(nodes, model.Definition.HasFlag16());
-        SymbolElement symbol = ((RecordItem)element)._1 as SymbolElement;
+        SymbolElement symbol = ((RecordItem)element).Node as SymbolElement;
         if (symbol != null)
         {
             symbol.Name = item.Name;

@@ -1,10 +1,10 @@
 /// <summary>
 /// The third scope of the F3 analysis (Alt+F3): passes 2, 0, as RestartCommand passes 2, 1 for F2.
 /// </summary>
-internal class ItemAction21 : PermissionCommand
+internal class UsedByInModuleCommand : PermissionCommand
 {
     internal override void Execute(object x)
     {
-        ValidationHelper.Validate(2, 0);
+        ValidationHelper.ListReferences(2, 0);
     }
 }
