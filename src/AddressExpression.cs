@@ -4,17 +4,17 @@ using System;
 /// </summary>
 internal class AddressExpression : DataType
 {
-	internal uint Address;
-	internal DataType Inner;
+	internal uint ElementType;
+	internal DataType Length;
 	internal AddressExpression()
 	{
 	}
-	internal AddressExpression(uint address, DataType inner)
+	internal AddressExpression(uint elementType, DataType length)
 	{
 		// The address passes through the converter when the node is built; deserialization stores
 		// the raw value.
-		this.Address = Converter.Resolve(address);
-		this.Inner = inner;
+		this.ElementType = Converter.Resolve(elementType);
+		this.Length = length;
 	}
 	internal override NodeKind Type
 	{
@@ -26,10 +26,10 @@ internal class AddressExpression : DataType
 	internal override void Emit(CodeWriter writer)
 	{
 		writer._1(Keywords.NewOperator);
-		SessionState._8(writer, this.Address);
-		writer._1(SyntaxTokens.SyntaxToken08);
-		this.Inner.Emit(writer);
-		writer._1(SyntaxTokens.SyntaxToken09);
+		SessionState.WriteArrayElementType(writer, this.ElementType);
+		writer._1(SyntaxTokens.BracketOpen);
+		this.Length.Emit(writer);
+		writer._1(SyntaxTokens.BracketClose);
 		// When the session is locked, an extra flag token follows the expression.
 		if (SessionState.isLocked)
 		{
@@ -38,19 +38,19 @@ internal class AddressExpression : DataType
 	}
 	internal override void SerializeBody(Writer writer)
 	{
-		writer.Write(this.Address);
-		this.Inner.Serialize(writer);
+		writer.Write(this.ElementType);
+		this.Length.Serialize(writer);
 	}
 	internal override void DeserializeBody(ByteReader reader)
 	{
-		this.Address = reader.ReadUInt32();
-		this.Inner = NodeFactory._2(reader);
+		this.ElementType = reader.ReadUInt32();
+		this.Length = NodeFactory.ReadExpressionNode(reader);
 	}
 	internal override DataType Normalize()
 	{
 		// The inner node is rewritten by the decode state before it is normalized.
-		this.Inner = DecodeState.Simplify(this.Inner);
-		this.Inner = this.Inner.Normalize();
+		this.Length = DecodeState.Simplify(this.Length);
+		this.Length = this.Length.Normalize();
 		return this;
 	}
 }

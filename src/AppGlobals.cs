@@ -1,7 +1,7 @@
 internal class AppGlobals {
     internal static ModuleContext2 Project;
     internal static StringTable NamePool;
-    internal static EntryTable2 Session;
+    internal static KnownTypeTable Session;
     internal static FlagHolder ChangeTracker;
     internal static TreeItem SelectedItem;
     internal static EntryTable.EntryRecord CurrentMethod;

@@ -11,11 +11,11 @@ class ArgumentEmitter
 	{
 		for( int n = 0; n < y.Group; n++ )
 		{
-			ResourceTable2.ResourceEntry attribute = ResourceTable.NamesTable.entries[y.Length + n] as ResourceTable2.ResourceEntry;
+			CustomAttributeTable.ResourceEntry attribute = ResourceTable.NamesTable.entries[y.Length + n] as CustomAttributeTable.ResourceEntry;
 			x.NewLine();
-			x.Write( SyntaxTokens.SyntaxToken08 );
+			x.Write( SyntaxTokens.BracketOpen );
 			TypeNameWriter.WriteAttribute( x, attribute );
-			x.Write( SyntaxTokens.SyntaxToken09 );
+			x.Write( SyntaxTokens.BracketClose );
 		}
 	}
 
@@ -25,17 +25,17 @@ class ArgumentEmitter
 	/// </summary>
 	internal static void Emit( CodeWriter x, FlagRecordCollection.FlagRecord y, DefinitionStyle style )
 	{
-		x.Write( SyntaxTokens.SyntaxToken08 );
+		x.Write( SyntaxTokens.BracketOpen );
 		for( int n = 0; n < y.Priority; n++ )
 		{
-			ResourceTable2.ResourceEntry attribute = ResourceTable.NamesTable.entries[y.Tag + n] as ResourceTable2.ResourceEntry;
+			CustomAttributeTable.ResourceEntry attribute = ResourceTable.NamesTable.entries[y.Tag + n] as CustomAttributeTable.ResourceEntry;
 			if( n > 0 )
 			{
-				x.Write( SyntaxTokens.SyntaxToken15 );
+				x.Write( SyntaxTokens.ListSeparatorTrailingSpace );
 			}
 			TypeNameWriter.WriteAttribute( x, attribute );
 		}
-		x.Write( SyntaxTokens.SyntaxToken09 );
+		x.Write( SyntaxTokens.BracketClose );
 		x.Write( KnownNames.NoneValue );
 	}
 
@@ -46,11 +46,11 @@ class ArgumentEmitter
 	{
 		for( int n = 0; n < y.AttributeCount; n++ )
 		{
-			ResourceTable2.ResourceEntry attribute = ResourceTable.NamesTable.entries[y.AttributeStart + n] as ResourceTable2.ResourceEntry;
+			CustomAttributeTable.ResourceEntry attribute = ResourceTable.NamesTable.entries[y.AttributeStart + n] as CustomAttributeTable.ResourceEntry;
 			x.NewLine();
-			x.Write( SyntaxTokens.SyntaxToken08 );
+			x.Write( SyntaxTokens.BracketOpen );
 			TypeNameWriter.WriteAttribute( x, attribute );
-			x.Write( SyntaxTokens.SyntaxToken09 );
+			x.Write( SyntaxTokens.BracketClose );
 		}
 	}
 
@@ -61,11 +61,11 @@ class ArgumentEmitter
 	{
 		for( int n = 0; n < y.Offset; n++ )
 		{
-			ResourceTable2.ResourceEntry attribute = ResourceTable.NamesTable.entries[y.Token + n] as ResourceTable2.ResourceEntry;
+			CustomAttributeTable.ResourceEntry attribute = ResourceTable.NamesTable.entries[y.Token + n] as CustomAttributeTable.ResourceEntry;
 			x.NewLine();
-			x.Write( SyntaxTokens.SyntaxToken08 );
+			x.Write( SyntaxTokens.BracketOpen );
 			TypeNameWriter.WriteAttribute( x, attribute );
-			x.Write( SyntaxTokens.SyntaxToken09 );
+			x.Write( SyntaxTokens.BracketClose );
 		}
 	}
 
@@ -76,11 +76,11 @@ class ArgumentEmitter
 	{
 		for( int n = 0; n < y.Code; n++ )
 		{
-			ResourceTable2.ResourceEntry attribute = ResourceTable.NamesTable.entries[y.Extra + n] as ResourceTable2.ResourceEntry;
+			CustomAttributeTable.ResourceEntry attribute = ResourceTable.NamesTable.entries[y.Extra + n] as CustomAttributeTable.ResourceEntry;
 			x.NewLine();
-			x.Write( SyntaxTokens.SyntaxToken08 );
+			x.Write( SyntaxTokens.BracketOpen );
 			TypeNameWriter.WriteAttribute( x, attribute );
-			x.Write( SyntaxTokens.SyntaxToken09 );
+			x.Write( SyntaxTokens.BracketClose );
 		}
 	}
 
@@ -91,11 +91,11 @@ class ArgumentEmitter
 	{
 		for( int n = 0; n < y.SortOrder; n++ )
 		{
-			ResourceTable2.ResourceEntry attribute = ResourceTable.NamesTable.entries[y.Size + n] as ResourceTable2.ResourceEntry;
+			CustomAttributeTable.ResourceEntry attribute = ResourceTable.NamesTable.entries[y.Size + n] as CustomAttributeTable.ResourceEntry;
 			x.NewLine();
-			x.Write( SyntaxTokens.SyntaxToken08 );
+			x.Write( SyntaxTokens.BracketOpen );
 			TypeNameWriter.WriteAttribute( x, attribute );
-			x.Write( SyntaxTokens.SyntaxToken09 );
+			x.Write( SyntaxTokens.BracketClose );
 		}
 	}
 
@@ -106,11 +106,11 @@ class ArgumentEmitter
 	{
 		for( int n = 0; n < y.SmallTag; n++ )
 		{
-			ResourceTable2.ResourceEntry attribute = ResourceTable.NamesTable.entries[y.Extra + n] as ResourceTable2.ResourceEntry;
+			CustomAttributeTable.ResourceEntry attribute = ResourceTable.NamesTable.entries[y.Extra + n] as CustomAttributeTable.ResourceEntry;
 			x.NewLine();
-			x.Write( SyntaxTokens.SyntaxToken08 );
+			x.Write( SyntaxTokens.BracketOpen );
 			TypeNameWriter.WriteAttribute( x, attribute );
-			x.Write( SyntaxTokens.SyntaxToken09 );
+			x.Write( SyntaxTokens.BracketClose );
 		}
 	}
 

@@ -13,41 +13,41 @@ internal partial class ArgumentReader
   /// </summary>
   static DataType ReadFields(AddressExpression x, Layout.FieldRow y)
   {
-    cwt = AppGlobals.Session.FindByHash(x.Address);
-    IntLiteral fieldInfo = x.Inner as IntLiteral;
+    elementKind = AppGlobals.Session.FindByHash(x.ElementType);
+    IntLiteral fieldInfo = x.Length as IntLiteral;
     if (fieldInfo == null)
-      throw new _80();
+      throw new ArgumentReadException();
     int cFields = fieldInfo.Value;
     DataType[] fields = new DataType [cFields];
     for (int fieldNum = 0; fieldNum < cFields; fieldNum ++)
-      fields[fieldNum] = _1();
-    return new _176(x.Address, fields);
+      fields[fieldNum] = ReadElementValue();
+    return new InitializedArrayExpression(x.ElementType, fields);
   }
 
   /// <summary>
   /// Reads rowCount times columnCount values in row-major order. For 2 rows of 3 columns that is 6
   /// reads, with each row stored as its own array.
   /// </summary>
-  static DataType ReadRows(_204 source, Layout.FieldRow y)
+  static DataType ReadRows(TwoDimensionalInitializer source, Layout.FieldRow y)
   {
-    cwt = (Token)source._1;
-    IntLiteral rowInfo = source.xe as IntLiteral;
+    elementKind = (Token)source.ElementTypeKind;
+    IntLiteral rowInfo = source.RowCount as IntLiteral;
     if (rowInfo == null)
-      throw new _80();
+      throw new ArgumentReadException();
     int rowCount = rowInfo.Value;
-    IntLiteral columnInfo = source._2 as IntLiteral;
+    IntLiteral columnInfo = source.ColumnCount as IntLiteral;
     if (columnInfo == null)
-      throw new _80();
+      throw new ArgumentReadException();
     int columnCount = columnInfo.Value;
     ArrayList rows = new ArrayList ();
     for (int row = 0; row < rowCount; row ++)
     {
       DataType [] values = new DataType[columnCount];
       for (int column = 0; column < columnCount; column ++)
-        values[column] = _1();
+        values[column] = ReadElementValue();
       rows.Add(values);
     }
-    return new CallSiteType((Token)source._1, source.xd, rows);
+    return new CallSiteType((Token)source.ElementTypeKind, source.ElementTypeRow, rows);
     }
 
   /// <summary>
@@ -91,15 +91,15 @@ internal partial class ArgumentReader
 
   static ByteReader reader = new ByteReader ();
   // Element type of the values being read.
-  static Token cwt;
+  static Token elementKind;
 
   /// <summary>
   /// Reads one value of the element type cwt from the field's data (little-endian, as the data
   /// of a field is kept); _80 for a type that has no constant form.
   /// </summary>
-  static DataType _1()
+  static DataType ReadElementValue()
   {
-    switch (cwt)
+    switch (elementKind)
     {
       case Token.Bool:
         return new BoolLiteral(reader.ReadBool());
@@ -116,7 +116,7 @@ internal partial class ArgumentReader
       case Token.Int:
         return new IntLiteral(reader.ReadInt32());
       case Token.UInt:
-        return new UIntLiteral2(reader.ReadInt32());
+        return new UInt32Literal(reader.ReadInt32());
       case Token.Long:
       case Token.ULong:
         return new LongLiteralNode(reader.ReadInt64());
@@ -125,7 +125,7 @@ internal partial class ArgumentReader
       case Token.Double:
         return new DoubleLiteral(reader.ReadDouble());
     }
-    throw new _80();
+    throw new ArgumentReadException();
   }
 
   /// <summary>
@@ -137,7 +137,7 @@ internal partial class ArgumentReader
     AddressExpression array = value as AddressExpression;
     Layout.FieldRow field = ResourceTable.FieldsTable.entries[(int)(token & 0xFFFFFF)] as Layout.FieldRow;
     if (array == null || token >> 24 != 0x04 || field.ConstantKind != Token.RawSignature)
-      throw new _80();
+      throw new ArgumentReadException();
     reader = new ByteReader((ResourceTable.BlobsTable.entries[field.ConstantIndex] as ByteBlobTable.ByteBlobEntry).Data);
     return ReadFields(array, field);
   }

@@ -5,7 +5,7 @@ using System;
 /// </summary>
 internal class ArrayElement : SymbolElement
 {
-    internal override NodeKind2 Kind { get { return NodeKind2.Array; } }
+    internal override TreeItemKind Kind { get { return TreeItemKind.Array; } }
 
     internal override int ImageIndex { get { return (int)Icons.ImageIndex3; } }
 }

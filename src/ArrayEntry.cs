@@ -4,6 +4,6 @@
 /// </summary>
 internal struct ArrayEntry
 {
-    internal byte _1;
-    internal int bvw;
+    internal byte Table;
+    internal int Row;
 }

@@ -35,7 +35,7 @@ internal class ArrayInitializer : DataType
     internal override void Emit(CodeWriter writer)
     {
         SessionState.EmitTypeReference(writer, this.elementTypeToken);
-        writer.Append(SyntaxTokens.SyntaxToken08);
+        writer.Append(SyntaxTokens.BracketOpen);
         // With no elements only the open and close tokens are written around the type.
         if (elements != null)
         {
@@ -43,12 +43,12 @@ internal class ArrayInitializer : DataType
             {
                 if (i > 0)
                 {
-                    writer.Append(SyntaxTokens.SyntaxToken15);
+                    writer.Append(SyntaxTokens.ListSeparatorTrailingSpace);
                 }
                 elements[i].Emit(writer);
             }
         }
-        writer.Append(SyntaxTokens.SyntaxToken09);
+        writer.Append(SyntaxTokens.BracketClose);
     }
 
     internal override void SerializeBody(Writer writer)

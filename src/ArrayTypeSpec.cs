@@ -25,12 +25,12 @@ internal partial class ArrayTypeSpec : DataType
     {
         Elements = elements;
         // Kinds are kept separately from elements. Normalization never touches them.
-        cax = kinds;
+        Operators = kinds;
     }
     
     internal override NodeKind Type 
     {
-        get{ return NodeKind._1; }     
+        get{ return NodeKind.AssignmentChain; }     
     }
 
     /// <summary>
@@ -56,7 +56,7 @@ internal partial class ArrayTypeSpec : DataType
     /// <summary>
     /// Operator between element i and element i + 1.
     /// </summary>
-    internal BinaryOperator[] cax;
+    internal BinaryOperator[] Operators;
 
     /// <summary>
     /// Writes the elements joined by their operators, in parentheses unless final.
@@ -64,17 +64,17 @@ internal partial class ArrayTypeSpec : DataType
     internal override void Emit (CodeWriter writer)
     {
         if (!isFinal)
-            writer.Write(SyntaxTokens.SyntaxToken10);
+            writer.Write(SyntaxTokens.ParenOpen);
 
         for (int i=0; i<Elements.Length; i++)
         {
             if (i > 0)
-                BinaryNode.WriteOperator(writer, cax[i - 1]);
+                BinaryNode.WriteOperator(writer, Operators[i - 1]);
             Elements[i].Emit(writer);
         }
 
         if (!isFinal)
-            writer.Write(SyntaxTokens.SyntaxToken12);
+            writer.Write(SyntaxTokens.ParenClose);
     }
 
     /// <summary>
@@ -86,9 +86,9 @@ internal partial class ArrayTypeSpec : DataType
         for (int i=0; i<Elements.Length; i++)
             Elements[i].Serialize(writer);
 
-        writer.Write((ushort)cax.Length);
-        for (int i=0; i<cax.Length; i++)
-            writer.Write((byte)cax[i]);
+        writer.Write((ushort)Operators.Length);
+        for (int i=0; i<Operators.Length; i++)
+            writer.Write((byte)Operators[i]);
 
         writer.Write(isFinal);
     }
@@ -98,12 +98,12 @@ internal partial class ArrayTypeSpec : DataType
         int count = reader.ReadUInt16();
         Elements = new DataType[count];
         for (int i=0; i<count; i++)
-            Elements[i] = NodeFactory._2(reader);
+            Elements[i] = NodeFactory.ReadExpressionNode(reader);
 
         count = reader.ReadUInt16();
-        cax = new BinaryOperator[count];
+        Operators = new BinaryOperator[count];
         for (int i=0; i<count; i++)
-            cax[i] = (BinaryOperator)reader.ReadByte();
+            Operators[i] = (BinaryOperator)reader.ReadByte();
 
         isFinal = reader.ReadBool();
     }

@@ -34,12 +34,12 @@ internal class ArrayValueNode : CodeNode
         for (int i = 0; i < Labels.Length; i++)
         {
             if (i > 0)
-                writer.Append(SyntaxTokens.SyntaxToken15);
+                writer.Append(SyntaxTokens.ListSeparatorTrailingSpace);
             writer.Append(new ItemNameSegment(Constants.BaseIndex + Labels[i]));
-            writer.Append(SyntaxTokens.SyntaxToken28);
+            writer.Append(SyntaxTokens.AssignOperatorPadded);
             Values[i].Emit(writer);
         }
-        writer.Append(SyntaxTokens.SyntaxToken19);
+        writer.Append(SyntaxTokens.StatementEnd);
     }
 
     internal override void SerializeBody(Writer writer)

@@ -23,9 +23,9 @@ internal class AssignmentInstruction : CodeNode {
         this.Target.Emit(writer);
         writer.Append((IEmitItem)SyntaxTokens.SyntaxToken13);
         SessionState.EmitMemberName(writer, Scope);
-        writer.Append((IEmitItem)SyntaxTokens.SyntaxToken28);
+        writer.Append((IEmitItem)SyntaxTokens.AssignOperatorPadded);
         this.Value.Emit(writer);
-        writer.Append((IEmitItem)SyntaxTokens.SyntaxToken19);
+        writer.Append((IEmitItem)SyntaxTokens.StatementEnd);
     }
     internal override void SerializeBody(Writer writer) {
         this.Target.Serialize(writer);

@@ -25,7 +25,7 @@ partial class BinaryNode : CodeNode
         Left.Emit(writer);
         WriteOperator(writer, Operator);
         Right.Emit(writer);
-        writer.Write(SyntaxTokens.SyntaxToken19);
+        writer.Write(SyntaxTokens.StatementEnd);
     }
     internal override void SerializeBody(Writer writer)
     {
@@ -60,17 +60,17 @@ partial class BinaryNode : CodeNode
     {
         switch (op)
         {
-            case BinaryOperator.Assign: writer.Write(SyntaxTokens.SyntaxToken28); break;
-            case BinaryOperator.AddAssign: writer.Write(SyntaxTokens.SyntaxToken65); break;
-            case BinaryOperator.SubtractAssign: writer.Write(SyntaxTokens.SyntaxToken66); break;
-            case BinaryOperator.MultiplyAssign: writer.Write(SyntaxTokens.SyntaxToken67); break;
-            case BinaryOperator.DivideAssign: writer.Write(SyntaxTokens.SyntaxToken68); break;
-            case BinaryOperator.RemainderAssign: writer.Write(SyntaxTokens.SyntaxToken69); break;
-            case BinaryOperator.AndAssign: writer.Write(SyntaxTokens.SyntaxToken70); break;
-            case BinaryOperator.OrAssign: writer.Write(SyntaxTokens.SyntaxToken71); break;
-            case BinaryOperator.XorAssign: writer.Write(SyntaxTokens.SyntaxToken72); break;
-            case BinaryOperator.ShiftLeftAssign: writer.Write(SyntaxTokens.SyntaxToken73); break;
-            case BinaryOperator.ShiftRightAssign: writer.Write(SyntaxTokens.SyntaxToken74); break;
+            case BinaryOperator.Assign: writer.Write(SyntaxTokens.AssignOperatorPadded); break;
+            case BinaryOperator.AddAssign: writer.Write(SyntaxTokens.AddAssignOperatorPadded); break;
+            case BinaryOperator.SubtractAssign: writer.Write(SyntaxTokens.SubtractAssignOperatorPadded); break;
+            case BinaryOperator.MultiplyAssign: writer.Write(SyntaxTokens.MultiplyAssignOperatorPadded); break;
+            case BinaryOperator.DivideAssign: writer.Write(SyntaxTokens.DivideAssignOperatorPadded); break;
+            case BinaryOperator.RemainderAssign: writer.Write(SyntaxTokens.RemainderAssignOperatorPadded); break;
+            case BinaryOperator.AndAssign: writer.Write(SyntaxTokens.AndAssignOperatorPadded); break;
+            case BinaryOperator.OrAssign: writer.Write(SyntaxTokens.OrAssignOperatorPadded); break;
+            case BinaryOperator.XorAssign: writer.Write(SyntaxTokens.XorAssignOperatorPadded); break;
+            case BinaryOperator.ShiftLeftAssign: writer.Write(SyntaxTokens.ShiftLeftAssignOperatorPadded); break;
+            case BinaryOperator.ShiftRightAssign: writer.Write(SyntaxTokens.ShiftRightAssignOperatorPadded); break;
         }
     }
 }

@@ -154,8 +154,8 @@ internal partial class BindingRegistry
 	{
 		for (int i = 0; i < list.Count; i++)
 		{
-			SequenceNode2 node = list[i] as SequenceNode2;
-			if (node != null && i + 1 < list.Count && list[i + 1] is Container2)
+			RawSwitchNode node = list[i] as RawSwitchNode;
+			if (node != null && i + 1 < list.Count && list[i + 1] is GotoStatement)
 			{
 				BindingRegistry.Begin(list);
 				for (int j = 0; j < list.Count; j++)
@@ -186,8 +186,8 @@ internal partial class BindingRegistry
 	/// </summary>
 	private static bool Collect()
 	{
-		SequenceNode2 node = BindingRegistry.currentNode as SequenceNode2;
-		Container2 fallback = BindingRegistry.nodes[BindingRegistry.current + 1] as Container2;
+		RawSwitchNode node = BindingRegistry.currentNode as RawSwitchNode;
+		GotoStatement fallback = BindingRegistry.nodes[BindingRegistry.current + 1] as GotoStatement;
 		BindingRegistry.scopeIndices.Clear();
 		BindingRegistry.scopeValues.Clear();
 		int last = BindingRegistry.current + 1;
@@ -207,7 +207,7 @@ internal partial class BindingRegistry
 		BindingRegistry.position = -1;
 		for (int i = BindingRegistry.current + 3; i < BindingRegistry.nodes.Count; i++)
 		{
-			Container2 jump = BindingRegistry.nodes[i - 1] as Container2;
+			GotoStatement jump = BindingRegistry.nodes[i - 1] as GotoStatement;
 			if (jump != null && BindingRegistry.IsStart(i, defaultIndex) && i - 1 != BindingRegistry.current + 1)
 			{
 				int target = BindingRegistry.nodes.IndexOf(jump.inner);
@@ -223,7 +223,7 @@ internal partial class BindingRegistry
 		}
 		// Without such a jump, a default jump past every case that the last case jumps to too
 		// leads to the end.
-		if (BindingRegistry.position == -1 && defaultIndex > last && BindingRegistry.nodes[defaultIndex - 1] is Container2 && (BindingRegistry.nodes[defaultIndex - 1] as Container2).inner == fallback.inner)
+		if (BindingRegistry.position == -1 && defaultIndex > last && BindingRegistry.nodes[defaultIndex - 1] is GotoStatement && (BindingRegistry.nodes[defaultIndex - 1] as GotoStatement).inner == fallback.inner)
 		{
 			BindingRegistry.position = defaultIndex;
 		}
@@ -297,7 +297,7 @@ internal partial class BindingRegistry
 	private static void Apply()
 	{
 		BindingRegistry.scopes.Sort(new ScopeOrder());
-		Container2 fallback = BindingRegistry.nodes[BindingRegistry.current + 1] as Container2;
+		GotoStatement fallback = BindingRegistry.nodes[BindingRegistry.current + 1] as GotoStatement;
 		CodeNode end = BindingRegistry.position < BindingRegistry.nodes.Count ? BindingRegistry.nodes[BindingRegistry.position] as CodeNode : null;
 		int defaultIndex = BindingRegistry.nodes.IndexOf(fallback.inner);
 		ArrayList sections = new ArrayList();
@@ -311,7 +311,7 @@ internal partial class BindingRegistry
 				items.Add(BindingRegistry.nodes[j]);
 			}
 			CollectionMode mode = CollectionMode.None;
-			Container2 jump = items[items.Count - 1] as Container2;
+			GotoStatement jump = items[items.Count - 1] as GotoStatement;
 			if (jump != null && end != null && jump.inner == end)
 			{
 				jump.inner.RemoveChild(jump);

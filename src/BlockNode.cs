@@ -32,19 +32,19 @@ class BlockNode : DataType
     {
         writer.Write(Keywords.New);
         Flags.WritePrefix(writer, Marker, Index);
-        writer.Write(SyntaxTokens.SyntaxToken08);
+        writer.Write(SyntaxTokens.BracketOpen);
         int last = Operands.Count - 1;
         for (int i = 0; i < Operands.Count; i++)
         {
             if (i > 0)
             {
-                writer.Write(SyntaxTokens.SyntaxToken15);
+                writer.Write(SyntaxTokens.ListSeparatorTrailingSpace);
             }
             // Operands are stored last-first, so the final one is printed first.
             DataType operand = Operands[last - i] as DataType;
             operand.Emit(writer);
         }
-        writer.Write(SyntaxTokens.SyntaxToken09);
+        writer.Write(SyntaxTokens.BracketClose);
         writer.Write(Flags.Emitter);
     }
     internal override void SerializeBody(Writer writer)

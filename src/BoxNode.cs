@@ -19,7 +19,7 @@ internal class BoxNode : CodeNode {
 			writer.Write(KnownNames.NoneValue);
 			this.Operand.Emit(writer);
 		}
-		writer.Write(SyntaxTokens.SyntaxToken19);
+		writer.Write(SyntaxTokens.StatementEnd);
 	}
 	/// <summary>
 	/// A flag byte says whether an operand follows; an absent operand is written as a single zero

@@ -12,7 +12,7 @@ internal partial class BoxedValueNode : CodeNode
   {
     Flags = flags;
     operand = value;
-    cwr = kind;
+    Operator = kind;
   }
   internal override ElementKind Type
   {
@@ -21,16 +21,16 @@ internal partial class BoxedValueNode : CodeNode
   internal override void EmitBody(CodeWriter writer)
   {
     writer._3();
-    SessionState._10(writer, Flags);
-    BinaryNode.WriteOperator(writer, cwr);
+    SessionState.WriteStaticFieldTarget(writer, Flags);
+    BinaryNode.WriteOperator(writer, Operator);
     operand.Emit(writer);
-    writer._1(SyntaxTokens.SyntaxToken19);
+    writer._1(SyntaxTokens.StatementEnd);
   }
-  internal override void SerializeBody(Writer aw)
+  internal override void SerializeBody(Writer writer)
   {
-    aw.Write(Flags);
-    operand.Serialize(aw);
-    aw.Write((byte)cwr);
+    writer.Write(Flags);
+    operand.Serialize(writer);
+    writer.Write((byte)Operator);
   }
   /// <summary>
   /// Fields are read in the order SerializeBody writes them: flags, operand, then the kind byte.
@@ -39,8 +39,8 @@ internal partial class BoxedValueNode : CodeNode
   internal override void DeserializeBody(ByteReader r)
   {
     Flags = r.ReadUInt32();
-    operand = NodeFactory._2(r);
-    cwr = (BinaryOperator)r.ReadByte();
+    operand = NodeFactory.ReadExpressionNode(r);
+    Operator = (BinaryOperator)r.ReadByte();
   }
 
 
@@ -57,5 +57,5 @@ internal partial class BoxedValueNode : CodeNode
   }
   internal uint Flags;
   internal DataType operand;
-  internal BinaryOperator cwr;
+  internal BinaryOperator Operator;
 }

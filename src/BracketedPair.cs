@@ -3,9 +3,9 @@ internal class BracketedPair : DataType {
     internal DataType right;
     internal BracketedPair() {
     }
-    internal BracketedPair(DataType x, DataType y) {
-	this.left = x;
-	this.right = y;
+    internal BracketedPair(DataType left, DataType right) {
+	this.left = left;
+	this.right = right;
     }
     internal override NodeKind Type {
 	get {
@@ -23,9 +23,9 @@ internal class BracketedPair : DataType {
     internal override void Emit(CodeWriter x) {
 	// Emitted as left, an opening token, right, then a closing token.
 	this.left.Emit(x);
-	x.Write(SyntaxTokens.SyntaxToken08);
+	x.Write(SyntaxTokens.BracketOpen);
 	this.right.Emit(x);
-	x.Write(SyntaxTokens.SyntaxToken09);
+	x.Write(SyntaxTokens.BracketClose);
     }
     internal override void SerializeBody(Writer x) {
 	this.left.Serialize(x);

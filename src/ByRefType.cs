@@ -35,7 +35,7 @@ internal class ByRefType : DataType
     internal override void Emit(CodeWriter x)
     {
         this.Inner.Emit(x);
-        x._1(SyntaxTokens.SyntaxToken59);
+        x._1(SyntaxTokens.ReferenceMarker);
     }
 
     internal override void SerializeBody(Writer x)
@@ -45,7 +45,7 @@ internal class ByRefType : DataType
 
     internal override void DeserializeBody(ByteReader x)
     {
-        this.Inner = NodeFactory._2(x);
+        this.Inner = NodeFactory.ReadExpressionNode(x);
     }
 
     /// <summary>

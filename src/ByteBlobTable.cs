@@ -7,9 +7,9 @@ class ByteBlobTable : ResourceTable
 
 	internal int Add( byte[] y )
 	{
-		var bw = new ByteBlobTable.ByteBlobEntry();
-		bw.Data = y;
-		entries.Add( bw );
+		var entry = new ByteBlobTable.ByteBlobEntry();
+		entry.Data = y;
+		entries.Add( entry );
 		return entries.Count - 1;
 	}
 

@@ -33,18 +33,18 @@ class CallExpression : DataType
 	{
 		Owner.Emit(w);
 		w.Write(SyntaxTokens.SyntaxToken13);
-		SessionState._5(w, Token);
-		w.Write(SyntaxTokens.SyntaxToken10);
+		SessionState.WriteMethodName(w, Token);
+		w.Write(SyntaxTokens.ParenOpen);
 		if (Arguments != null)
 		{
 			for (int i = 0; i < Arguments.Length; ++ i)
 			{
 				if (i > 0)
-					w.Write(SyntaxTokens.SyntaxToken15);
+					w.Write(SyntaxTokens.ListSeparatorTrailingSpace);
 				Arguments[i].Emit(w);
 			}
 		}
-		w.Write(SyntaxTokens.SyntaxToken12);
+		w.Write(SyntaxTokens.ParenClose);
 	}
 
 	internal override void SerializeBody(Writer w)
@@ -64,9 +64,9 @@ class CallExpression : DataType
 
 	internal override void DeserializeBody(ByteReader r)
 	{
-		Owner = NodeFactory._2(r); Token = r.ReadUInt32(); byte flag = r.ReadByte(); if (flag == 1)
+		Owner = NodeFactory.ReadExpressionNode(r); Token = r.ReadUInt32(); byte flag = r.ReadByte(); if (flag == 1)
 		{
-			int n = r.ReadUInt16(); Arguments = new DataType[n]; for (int i = 0; i < n; ++ i) Arguments[i] = NodeFactory._2(r);
+			int n = r.ReadUInt16(); Arguments = new DataType[n]; for (int i = 0; i < n; ++ i) Arguments[i] = NodeFactory.ReadExpressionNode(r);
 		}
 	}
 
@@ -80,13 +80,13 @@ class CallExpression : DataType
 		}
 		Owner = Owner.Normalize(); if (Arguments != null)
 		{
-			int nDType = DecodeState.GetSignatureIndex(Token);
-			BlockKind decl = DecodeState.CurrentKind;
+			int signature = DecodeState.GetSignatureIndex(Token);
+			BlockKind kind = DecodeState.CurrentKind;
 			for (int i = 0; i < Arguments.Length; ++ i)
 			{
 				// Each argument is rebound using the declaration kind, the value derived from
 				// Token and the argument's position before its final normalization.
-				DataType argExpr = Arguments[i].Rebind(DecodeState.GetArgumentType(decl, nDType, i));
+				DataType argExpr = Arguments[i].Rebind(DecodeState.GetArgumentType(kind, signature, i));
 				argExpr = DecodeState.Simplify(argExpr);
 				Arguments[i] = argExpr.NormalizeFinal();
 			}

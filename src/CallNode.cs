@@ -27,22 +27,22 @@ internal partial class CallNode : CodeNode {
 	internal override void EmitBody(CodeWriter writer) {
 		writer.StartLine();
 		this.Target.Emit(writer);
-		writer.Write(SyntaxTokens.SyntaxToken08);
+		writer.Write(SyntaxTokens.BracketOpen);
 		if (this.Arguments != null) {
 			for (int i = 0; i < this.Arguments.Length - 1; i++) {
 				// The separator goes before every argument after the first.
 				if (i > 0) {
-					writer.Write(SyntaxTokens.SyntaxToken15);
+					writer.Write(SyntaxTokens.ListSeparatorTrailingSpace);
 				}
 				this.Arguments[i].Emit(writer);
 			}
 		}
-		writer.Write(SyntaxTokens.SyntaxToken09);
+		writer.Write(SyntaxTokens.BracketClose);
 		BinaryNode.WriteOperator(writer, this.Operator);
 		if (this.Arguments != null) {
 			this.Arguments[this.Arguments.Length - 1].Emit(writer);
 		}
-		writer.Write(SyntaxTokens.SyntaxToken19);
+		writer.Write(SyntaxTokens.StatementEnd);
 	}
 	internal override void SerializeBody(Writer writer) {
 		this.Target.Serialize(writer);

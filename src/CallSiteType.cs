@@ -11,7 +11,7 @@ internal partial class CallSiteType : DataType
     /// <summary>
     /// Token of the element type.
     /// </summary>
-    internal Token _1;
+    internal Token elementType;
     /// <summary>
     /// ArrayList of DataType[] of Method Parameters
     /// </summary>
@@ -29,14 +29,14 @@ internal partial class CallSiteType : DataType
         ArrayList    parameters )
     {
         // _1 holds the token. It is written and read back as a single byte.
-        this._1  = token;
+        this.elementType  = token;
         methodIndex = index;
         parameterLists = parameters;
     }
     
     internal override NodeKind Type 
     {
-        get{ return NodeKind._11; }     
+        get{ return NodeKind.ArrayInitializer2D; }     
     }
 
     /// <summary>
@@ -45,16 +45,16 @@ internal partial class CallSiteType : DataType
     internal override void Emit( CodeWriter writer )
     {
         writer._1(Keywords.NewOperator);
-        Flags.WriteElementType( writer , this._1 , methodIndex );
+        Flags.WriteElementType( writer , this.elementType , methodIndex );
 
-        writer._1( SyntaxTokens.SyntaxToken08 );
-        writer._1( SyntaxTokens.SyntaxToken14 );
-        writer._1( SyntaxTokens.SyntaxToken09 );
+        writer._1( SyntaxTokens.BracketOpen );
+        writer._1( SyntaxTokens.ListSeparator );
+        writer._1( SyntaxTokens.BracketClose );
         writer._1( KnownNames.NoneValue );
-        writer._1( SyntaxTokens.SyntaxToken05 );
+        writer._1( SyntaxTokens.BlockOpenTrailingSpace );
 
         // spacing...
-        int prevIndentSpacing = writer._5()._2() + 1;
+        int prevIndentSpacing = writer._5().TextLength() + 1;
 
         // for commas
         int max = parameterLists.Count - 1;
@@ -64,28 +64,28 @@ internal partial class CallSiteType : DataType
         {
             writer._4( prevIndentSpacing );       // set indent
 
-            writer._1( SyntaxTokens.SyntaxToken04 );
+            writer._1( SyntaxTokens.BlockOpen );
             DataType[] parList = parameterLists[i] as DataType[];
 
             // commas separate parms
             for (int p=0; p<parList.Length ; p++)
             {
                 if (p > 0)
-                    writer._1( SyntaxTokens.SyntaxToken15 );
+                    writer._1( SyntaxTokens.ListSeparatorTrailingSpace );
 
                 parList[p].Emit( writer );
             }
 
-            writer._1( SyntaxTokens.SyntaxToken06 );
+            writer._1( SyntaxTokens.BlockClose );
 
             if (i < max)
-                writer._1( SyntaxTokens.SyntaxToken14 );
+                writer._1( SyntaxTokens.ListSeparator );
         }
 
         // After the lists, indentation returns to two columns less than the list indent, before
         // the closing token.
         writer._4( prevIndentSpacing - 2 );
-        writer._1( SyntaxTokens.SyntaxToken06 );
+        writer._1( SyntaxTokens.BlockClose );
     }
 
     /// <summary>
@@ -93,7 +93,7 @@ internal partial class CallSiteType : DataType
     /// </summary>
     internal override void SerializeBody( Writer outbuf )
     {
-        outbuf.Write( (byte) this._1 );
+        outbuf.Write( (byte) this.elementType );
         outbuf.Write( methodIndex );
         // Layout: the token, the index, a ushort list count, then one ushort parameter count
         // shared by all lists. The count is taken from the first list.
@@ -121,7 +121,7 @@ internal partial class CallSiteType : DataType
     /// </summary>
     internal override void DeserializeBody( ByteReader stream )
     {
-        this._1 = (Token) stream.ReadByte();
+        this.elementType = (Token) stream.ReadByte();
         methodIndex = stream.ReadInt32();
         int listCount = stream.ReadUInt16();
         // The parameter count read here applies to every list. For example, 2 lists of 3
@@ -133,7 +133,7 @@ internal partial class CallSiteType : DataType
         {
             DataType[] parList = new DataType[paramCount];
             for (int p=0; p<paramCount ; p++)
-                parList[p] = NodeFactory._2( stream );
+                parList[p] = NodeFactory.ReadExpressionNode( stream );
 
             parameterLists.Add( parList );
         }

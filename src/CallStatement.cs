@@ -28,7 +28,7 @@ internal class CallStatement : CodeNode
 	{
 		writer._3();
 		this.Target.Emit(writer);
-		writer._1(SyntaxTokens.SyntaxToken08);
+		writer._1(SyntaxTokens.BracketOpen);
 		if (this.Arguments != null)
 		{
 			// Every argument except the last goes inside the parentheses; with one argument, the
@@ -37,19 +37,19 @@ internal class CallStatement : CodeNode
 			{
 				if (i > 0)
 				{
-					writer._1(SyntaxTokens.SyntaxToken15);
+					writer._1(SyntaxTokens.ListSeparatorTrailingSpace);
 				}
 				this.Arguments[i].Emit(writer);
 			}
 		}
-		writer._1(SyntaxTokens.SyntaxToken09);
-		writer._1(SyntaxTokens.SyntaxToken28);
+		writer._1(SyntaxTokens.BracketClose);
+		writer._1(SyntaxTokens.AssignOperatorPadded);
 		if (this.Arguments != null)
 		{
 			// Throws for an empty array but not for null, since the null check comes first.
 			this.Arguments[this.Arguments.Length - 1].Emit(writer);
 		}
-		writer._1(SyntaxTokens.SyntaxToken19);
+		writer._1(SyntaxTokens.StatementEnd);
 	}
 	internal override void SerializeBody(Writer writer)
 	{
@@ -70,7 +70,7 @@ internal class CallStatement : CodeNode
 	}
 	internal override void DeserializeBody(ByteReader reader)
 	{
-		this.Target = NodeFactory._2(reader);
+		this.Target = NodeFactory.ReadExpressionNode(reader);
 		this.Signature = reader.ReadUInt32();
 		byte hasArguments = reader.ReadByte();
 		if (hasArguments == 1)
@@ -79,7 +79,7 @@ internal class CallStatement : CodeNode
 			this.Arguments = new DataType[count];
 			for (int i = 0; i < count; i++)
 			{
-				this.Arguments[i] = NodeFactory._2(reader);
+				this.Arguments[i] = NodeFactory.ReadExpressionNode(reader);
 			}
 		}
 	}

@@ -41,15 +41,15 @@ internal class CaseStatement : CodeNode
 	internal override void EmitBody(CodeWriter writer)
 	{
 		writer.StartLine(Keywords.If);
-		writer.Write(SyntaxTokens.SyntaxToken10);
+		writer.Write(SyntaxTokens.ParenOpen);
 		Value.Emit(writer);
 		PairType.WriteOperator(writer, PairOperator.Equal);
 		Label.Emit(writer);
-		writer.Write(SyntaxTokens.SyntaxToken12);
+		writer.Write(SyntaxTokens.ParenClose);
 		writer.Write(KnownNames.NoneValue);
 		writer.Write(Keywords.ConditionalGoto);
 		target.EmitHeader(writer);
-		writer.Write(SyntaxTokens.SyntaxToken19);
+		writer.Write(SyntaxTokens.StatementEnd);
 	}
 
 	internal override void SerializeBody(Writer writer)
@@ -65,8 +65,8 @@ internal class CaseStatement : CodeNode
 	/// </summary>
 	internal override void DeserializeBody(ByteReader reader)
 	{
-		Value = NodeFactory._2(reader);
-		Label = NodeFactory._2(reader);
+		Value = NodeFactory.ReadExpressionNode(reader);
+		Label = NodeFactory.ReadExpressionNode(reader);
 		ushort id = reader.ReadUInt16();
 		CodeNode.NodeRegistry.orphans.Add(this);
 		CodeNode.NodeRegistry.primaryMap.Add(id);

@@ -30,10 +30,10 @@ internal class ChainNode : CodeNode
 		for (int i = 0; i < Items.Length; i++)
 		{
 			if (i > 0)
-				writer.Write(SyntaxTokens.SyntaxToken15);
+				writer.Write(SyntaxTokens.ListSeparatorTrailingSpace);
 			Items[i].Emit(writer);
 		}
-		writer.Write(SyntaxTokens.SyntaxToken19);
+		writer.Write(SyntaxTokens.StatementEnd);
 	}
 
 	/// <summary>
@@ -53,6 +53,6 @@ internal class ChainNode : CodeNode
 		int count = reader.ReadUInt16();
 		Items = new DataType[count];
 		for (int i = 0; i < count; i++)
-			Items[i] = NodeFactory._2(reader);
+			Items[i] = NodeFactory.ReadExpressionNode(reader);
 	}
 }

@@ -7,7 +7,7 @@ internal class CharHelper
 	/// Quotes the character; quotes, backslashes and control characters are escaped, and any other
 	/// character that is not a letter, digit, punctuation or symbol is written as a \u escape.
 	/// </summary>
-	internal static IEmitItem _1(char value)
+	internal static IEmitItem FormatCharLiteral(char value)
 	{
 		string text;
 		switch (value)

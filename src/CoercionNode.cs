@@ -3,7 +3,7 @@
 /// </summary>
 internal partial class CoercionNode
 {
-	internal PrimitiveType bim;
+	internal PrimitiveType TargetType;
 
 	/// <summary>
 	/// Writes the keyword of a primitive type. Nullable is written as object, which any value and
@@ -31,9 +31,9 @@ internal partial class CoercionNode
 	/// <summary>
 	/// True when an operand of this type needs no cast to the target type.
 	/// </summary>
-	internal bool _1(Token token)
+	internal bool MatchesTargetType(Token token)
 	{
-		Token type = GetToken(bim);
+		Token type = GetToken(TargetType);
 		return type != Token.Unknown && token == type;
 	}
 }

@@ -31,23 +31,23 @@ internal class CollapsedNode : CodeNode {
     internal override void EmitBody(CodeWriter x) {
 	x.WriteLine(Keywords.Else);
 	x.Write(Keywords.If);
-	x.Write(SyntaxTokens.SyntaxToken10);
+	x.Write(SyntaxTokens.ParenOpen);
 	this.expression.Emit(x);
-	x.Write(SyntaxTokens.SyntaxToken12);
+	x.Write(SyntaxTokens.ParenClose);
 	// With hasBraces false, the child nodes are still indented but are not wrapped in braces.
 	if (this.hasBraces) {
-	    x.WriteLine(SyntaxTokens.SyntaxToken04);
+	    x.WriteLine(SyntaxTokens.BlockOpen);
 	}
 	if (this.subNodes != null) {
 	    x.Indent++;
 	    for (int y=0; y< this.subNodes.Count; y++) {
-		CodeNode @as = this.subNodes[y] as CodeNode;
-		@as.Emit(x);
+		CodeNode child = this.subNodes[y] as CodeNode;
+		child.Emit(x);
 	    }
 	    x.Indent--;
 	}
 	if (this.hasBraces) {
-	    x.WriteLine(SyntaxTokens.SyntaxToken06);
+	    x.WriteLine(SyntaxTokens.BlockClose);
 	}
     }
     // Serialize
@@ -62,8 +62,8 @@ internal class CollapsedNode : CodeNode {
 	    // correctly.
 	    x.Write((ushort)this.subNodes.Count);
 	    for (int y=0; y< this.subNodes.Count; y++) {
-		CodeNode @as = this.subNodes[y] as CodeNode;
-		@as.Serialize(x);
+		CodeNode child = this.subNodes[y] as CodeNode;
+		child.Serialize(x);
 	    }
 	} else {
 	    x.Write((byte)0);
@@ -77,9 +77,9 @@ internal class CollapsedNode : CodeNode {
 	// Any byte other than 1 leaves subNodes null.
 	if (y == 1) {
 	    this.subNodes = new System.Collections.ArrayList();
-	    for (int @as = x.ReadUInt16(), by = 0; by < @as; by++) {
-		CodeNode @do = NodeFactory._1(x);
-		this.subNodes.Add(@do);
+	    for (int count = x.ReadUInt16(), i = 0; i < count; i++) {
+		CodeNode child = NodeFactory.ReadStatement(x);
+		this.subNodes.Add(child);
 	    }
 	}
     }

@@ -64,7 +64,7 @@ internal partial class CollectionNode : CodeNode {
 		}
 		if (this.Mode == CollectionMode.Break) {
 			writer.StartLine(Keywords.Break);
-			writer.Write(SyntaxTokens.SyntaxToken19);
+			writer.Write(SyntaxTokens.StatementEnd);
 		}
 		writer.IndentLevel--;
 	}
@@ -93,7 +93,7 @@ internal partial class CollectionNode : CodeNode {
 		int count = reader.ReadUInt16();
 		this.Items = new System.Collections.ArrayList();
 		for (int i = 0; i < count; i++) {
-			CodeNode node = NodeFactory._1(reader);
+			CodeNode node = NodeFactory.ReadStatement(reader);
 			this.Items.Add(node);
 		}
 		count = reader.ReadUInt16();

@@ -12,7 +12,7 @@ partial class CommaExpressionPass
 	{
 		int nIterations = 0; do
 		{
-			optCommaExpressions = false; _1(CacheRegistry.Pending); if (! optCommaExpressions) break;
+			optCommaExpressions = false; FoldLocks(CacheRegistry.Pending); if (! optCommaExpressions) break;
 		}
 		while ((++nIterations) < 125);
 	}
@@ -25,9 +25,9 @@ partial class CommaExpressionPass
 		// fails.
 		if (p < 0) return false; ExpressionStatement es1 = l2[0] as ExpressionStatement; if (es1 == null) return false; CompositeValue as1 = es1.Target as CompositeValue; if (as1 == null) return false; if (as1.Tag != (AppGlobals.Session.EndSeed)) return false; DataType o1 = as1.Elements[0]; ExpressionStatement es2 = l1[p] as ExpressionStatement; if (es2 == null) return false; CompositeValue as2 = es2.Target as CompositeValue; if (as2 == null) return false; if (as2.Tag != (AppGlobals.Session.StartSeed)) return false; DataType o2 = as2.Elements[0]; if (o1.Matches(o2))
 		{
-			_169 newExprSt = new _169 (o2); ArrayList ann = cond.ChildNodes; if ((object)ann != null)
+			LockStatement newExprSt = new LockStatement (o2); ArrayList body = cond.ChildNodes; if ((object)body != null)
 			{
-				for (int i = 0; i < ann.Count; ++ i) newExprSt.AddSubNode(ann[i] as CodeNode);
+				for (int i = 0; i < body.Count; ++ i) newExprSt.AddSubNode(body[i] as CodeNode);
 			}
 			// The new statement is inserted at p, where es2 stood.
 			NodeUtil.MoveChildren(es2, newExprSt); NodeUtil.RemoveRange(l1, p, 3); l1.Insert (p, newExprSt);
@@ -37,11 +37,11 @@ partial class CommaExpressionPass
 			// Fallback path: it needs the ExpressionPair just before p, whose head matches o1 and
 			// whose tail matches o2; p of 0 has no such entry. A matching variable head is marked
 			// as written.
-			if (p == 0) return false; ExpressionPair ras = l1[p - 1] as ExpressionPair; if (ras == null) return false; DataType o3 = ras.Head; if (! o1.Matches(o3)) return false; DataType o4 = ras.Tail; if (! o2.Matches(o4)) return false; IndexNode var = o3 as IndexNode; if (var != null) Constants.IsWritten[(int)var.Value] = true; _169 newExprSt = new _169 (o2); ArrayList ann = cond.ChildNodes; if ((object)ann != null)
+			if (p == 0) return false; ExpressionPair pair = l1[p - 1] as ExpressionPair; if (pair == null) return false; DataType o3 = pair.Head; if (! o1.Matches(o3)) return false; DataType o4 = pair.Tail; if (! o2.Matches(o4)) return false; IndexNode variable = o3 as IndexNode; if (variable != null) Constants.IsWritten[(int)variable.Value] = true; LockStatement newExprSt = new LockStatement (o2); ArrayList body = cond.ChildNodes; if ((object)body != null)
 			{
-				for (int i = 0; i < ann.Count; ++ i) newExprSt.AddSubNode(ann[i] as CodeNode);
+				for (int i = 0; i < body.Count; ++ i) newExprSt.AddSubNode(body[i] as CodeNode);
 			}
-			NodeUtil.MoveChildren(ras, newExprSt); NodeUtil.RemoveRange(l1, p - 1, 4); l1.Insert (p - 1, newExprSt);
+			NodeUtil.MoveChildren(pair, newExprSt); NodeUtil.RemoveRange(l1, p - 1, 4); l1.Insert (p - 1, newExprSt);
 		}
 		return true;
 	}
@@ -51,7 +51,7 @@ partial class CommaExpressionPass
 	/// which the enter call precedes, and folds the first one found (TryFoldCondition); the walk
 	/// stops after a change because the list has moved.
 	/// </summary>
-	private static void _1(ArrayList nodes)
+	private static void FoldLocks(ArrayList nodes)
 	{
 		for (int i = 0; i < nodes.Count; i++)
 		{
@@ -68,7 +68,7 @@ partial class CommaExpressionPass
 			ArrayList children = (nodes[i] as CodeNode).ChildNodes;
 			if (children != null)
 			{
-				_1(children);
+				FoldLocks(children);
 			}
 		}
 	}

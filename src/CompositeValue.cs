@@ -24,17 +24,17 @@ internal class CompositeValue : DataType {
     /// Written as the method named by Tag and the elements in parentheses.
     /// </summary>
     internal override void Emit(CodeWriter writer) {
-        SessionState._1(writer, this.Tag);
-        writer.Write(SyntaxTokens.SyntaxToken10);
+        SessionState.WriteTypeOrStaticMember(writer, this.Tag);
+        writer.Write(SyntaxTokens.ParenOpen);
         if (Elements != null) {
             for (int i = 0; i < Elements.Length; i++) {
                 if (i > 0) {
-                    writer.Write(SyntaxTokens.SyntaxToken15);
+                    writer.Write(SyntaxTokens.ListSeparatorTrailingSpace);
                 }
                 Elements[i].Emit(writer);
             }
         }
-        writer.Write(SyntaxTokens.SyntaxToken12);
+        writer.Write(SyntaxTokens.ParenClose);
     }
     internal override void SerializeBody(Writer writer) {
         writer.Write(this.Tag);

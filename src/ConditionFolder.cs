@@ -2,7 +2,7 @@ internal class ConditionFolder {
     // Flag
     private static bool changed;
     // Single child found by the last test
-    private static Container2 lastChild= null;
+    private static GotoStatement lastChild= null;
     internal static void Run() {
 	int x =0;
 	bool y =true;
@@ -66,7 +66,7 @@ internal class ConditionFolder {
 	    return false;
 	}
 	// Stored in a static field so that Fold can remove it after a successful test.
-	ConditionFolder.lastChild=list[0] as Container2;
+	ConditionFolder.lastChild=list[0] as GotoStatement;
 	if (ConditionFolder.lastChild== null) {
 	    return false;
 	}

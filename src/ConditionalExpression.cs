@@ -42,16 +42,16 @@ internal class ConditionalExpression : DataType
         // Brackets are written unless the expression was normalized as a final result.
         if (!inline)
         {
-            writer.Append(SyntaxTokens.SyntaxToken10);
+            writer.Append(SyntaxTokens.ParenOpen);
         }
         this.condition.Emit(writer);
-        writer.Append(SyntaxTokens.SyntaxToken58);
+        writer.Append(SyntaxTokens.ConditionalOperatorPadded);
         whenFalse.Emit(writer);
         writer.Append(SyntaxTokens.SyntaxToken18);
         this.whenTrue.Emit(writer);
         if (!inline)
         {
-            writer.Append(SyntaxTokens.SyntaxToken12);
+            writer.Append(SyntaxTokens.ParenClose);
         }
     }
 

@@ -39,24 +39,24 @@ internal class Constants
     internal static void AssignUniqueName(int x)
     {
         string y;
-        bool @as = true;
+        bool searching = true;
         do
         {
             y = namePrefix + nameCounter.ToString();
             if (IsNameFree(y))
             {
-                @as = false;
+                searching = false;
             }
             // The counter also moves past the name that was taken, so the next call starts at the
             // following number.
             nameCounter++;
         }
-        while (@as);
+        while (searching);
         renameCount++;
         lastIndex = x;
-        System.Collections.ArrayList by = ResourceTable.AttributesTable.entries;
-        AttributeTable.AttributeEntry @do = by[BaseIndex + x] as AttributeTable.AttributeEntry;
-        AppGlobals.NamePool.SetAt(@do.Index, y);
+        System.Collections.ArrayList tags = ResourceTable.AttributesTable.entries;
+        AttributeTable.AttributeEntry entry = tags[BaseIndex + x] as AttributeTable.AttributeEntry;
+        AppGlobals.NamePool.SetAt(entry.Index, y);
         Names[x] = y;
         IsWritten[x] = true;
     }
@@ -73,8 +73,8 @@ internal class Constants
             if (IsNameFree(x))
             {
                 System.Collections.ArrayList y = ResourceTable.AttributesTable.entries;
-                AttributeTable.AttributeEntry @as = y[BaseIndex + lastIndex] as AttributeTable.AttributeEntry;
-                AppGlobals.NamePool.SetAt(@as.Index, x);
+                AttributeTable.AttributeEntry entry = y[BaseIndex + lastIndex] as AttributeTable.AttributeEntry;
+                AppGlobals.NamePool.SetAt(entry.Index, x);
                 Names[lastIndex] = x;
             }
         }
@@ -97,9 +97,9 @@ internal class Constants
                 }
             }
         }
-        for (int @as = 0; @as < EntryCount; @as++)
+        for (int i = 0; i < EntryCount; i++)
         {
-            if (Names[@as] != null && Names[@as] == x)
+            if (Names[i] != null && Names[i] == x)
             {
                 return false;
             }
@@ -138,33 +138,33 @@ internal class Constants
     {
         if (pendingGroups.Count > 0)
         {
-            bool y = false;
-            for (int @as = 0; @as < pendingGroups.Count; @as++)
+            bool anyWritten = false;
+            for (int i = 0; i < pendingGroups.Count; i++)
             {
-                _248 by = pendingGroups[@as] as _248;
-                if (HasUnwrittenEntries(by))
+                LocalDeclarationGroup group = pendingGroups[i] as LocalDeclarationGroup;
+                if (HasUnwrittenEntries(group))
                 {
-                    y = true;
+                    anyWritten = true;
                     x._3();
-                    IlWriter._1(x, by._1, by.aab, (int)by.aac);
-                    bool @do = false;
-                    for (int @if = 0; @if < by.aag.Count; @if++)
+                    IlWriter._1(x, group.Kind, group.Offset, (int)group.Level);
+                    bool needsSeparator = false;
+                    for (int j = 0; j < group.Members.Count; j++)
                     {
-                        int @in = by.aag[@if];
-                        if (!IsWritten[@in])
+                        int index = group.Members[j];
+                        if (!IsWritten[index])
                         {
-                            if (@do)
+                            if (needsSeparator)
                             {
-                                x._1(SyntaxTokens.SyntaxToken15);
+                                x._1(SyntaxTokens.ListSeparatorTrailingSpace);
                             }
-                            @do = true;
-                            x._1(new ItemNameSegment(BaseIndex + @in));
+                            needsSeparator = true;
+                            x._1(new ItemNameSegment(BaseIndex + index));
                         }
                     }
-                    x._1(SyntaxTokens.SyntaxToken19);
+                    x._1(SyntaxTokens.StatementEnd);
                 }
             }
-            if (y)
+            if (anyWritten)
             {
                 x._3();
             }
@@ -174,18 +174,18 @@ internal class Constants
     /// <summary>
     /// Stops at the first member that is not yet written.
     /// </summary>
-    private static bool HasUnwrittenEntries(_248 x)
+    private static bool HasUnwrittenEntries(LocalDeclarationGroup x)
     {
-        bool y = false;
-        for (int @as = 0; @as < x.aag.Count; @as++)
+        bool found = false;
+        for (int i = 0; i < x.Members.Count; i++)
         {
-            if (!IsWritten[x.aag[@as]])
+            if (!IsWritten[x.Members[i]])
             {
-                y = true;
+                found = true;
                 break;
             }
         }
-        return y;
+        return found;
     }
 
     /// <summary>
@@ -207,13 +207,13 @@ internal class Constants
             }
         }
         x.Write((short)pendingGroups.Count);
-        for (int @as = 0; @as < pendingGroups.Count; @as++)
+        for (int i = 0; i < pendingGroups.Count; i++)
         {
-            _248 by = pendingGroups[@as] as _248;
-            x.Write(by.aag.Count);
-            for (int @do = 0; @do < by.aag.Count; @do++)
+            LocalDeclarationGroup group = pendingGroups[i] as LocalDeclarationGroup;
+            x.Write(group.Members.Count);
+            for (int j = 0; j < group.Members.Count; j++)
             {
-                x.Write(by.aag[@do]);
+                x.Write(group.Members[j]);
             }
         }
     }
@@ -236,94 +236,94 @@ internal class Constants
         nameCounter = 0;
         renameCount = 0;
         lastIndex = 0;
-        System.Collections.ArrayList y = ResourceTable.AttributesTable.entries;
-        for (int @as = 0; @as < EntryCount; @as++)
+        System.Collections.ArrayList tags = ResourceTable.AttributesTable.entries;
+        for (int i = 0; i < EntryCount; i++)
         {
-            AttributeTable.AttributeEntry by = y[BaseIndex + @as] as AttributeTable.AttributeEntry;
-            Names[@as] = AppGlobals.NamePool.GetAt(by.Index);
-            NameLengths[@as] = Names[@as] == null ? 0 : Names[@as].Length;
-            _248 @do = null;
-            for (int @if = 0; @if < pendingGroups.Count; @if++)
+            AttributeTable.AttributeEntry entry = tags[BaseIndex + i] as AttributeTable.AttributeEntry;
+            Names[i] = AppGlobals.NamePool.GetAt(entry.Index);
+            NameLengths[i] = Names[i] == null ? 0 : Names[i].Length;
+            LocalDeclarationGroup group = null;
+            for (int j = 0; j < pendingGroups.Count; j++)
             {
-                _248 @in = pendingGroups[@if] as _248;
-                if (@in._1 == by.Kind && @in.aab == by.Offset && @in.aac == by.Level)
+                LocalDeclarationGroup candidate = pendingGroups[j] as LocalDeclarationGroup;
+                if (candidate.Kind == entry.Kind && candidate.Offset == entry.Offset && candidate.Level == entry.Level)
                 {
-                    @do = @in;
+                    group = candidate;
                     break;
                 }
             }
-            if (@do == null)
+            if (group == null)
             {
-                @do = new _248();
-                @do._1 = by.Kind;
-                @do.aab = by.Offset;
-                @do.aac = by.Level;
-                pendingGroups.Add(@do);
+                group = new LocalDeclarationGroup();
+                group.Kind = entry.Kind;
+                group.Offset = entry.Offset;
+                group.Level = entry.Level;
+                pendingGroups.Add(group);
             }
-            @do.aag.Add((short)@as);
+            group.Members.Add((short)i);
         }
     }
 
-    internal static void LoadNameTable(CodeWriter x, ByteReader y, EntryTable.EntryRecord @as)
+    internal static void LoadNameTable(CodeWriter x, ByteReader y, EntryTable.EntryRecord record)
     {
-        Names = new string[@as.Weight];
-        System.Collections.ArrayList by = ResourceTable.AttributesTable.entries;
-        BaseIndex = @as.Extent;
-        for (int @do = 0; @do < @as.Weight; @do++)
+        Names = new string[record.Weight];
+        System.Collections.ArrayList tags = ResourceTable.AttributesTable.entries;
+        BaseIndex = record.Extent;
+        for (int i = 0; i < record.Weight; i++)
         {
-            AttributeTable.AttributeEntry @if = by[BaseIndex + @do] as AttributeTable.AttributeEntry;
-            Names[@do] = AppGlobals.NamePool.GetAt(@if.Index);
+            AttributeTable.AttributeEntry entry = tags[BaseIndex + i] as AttributeTable.AttributeEntry;
+            Names[i] = AppGlobals.NamePool.GetAt(entry.Index);
         }
-        int @in = y.ReadInt16();
-        bool[] @is = new bool[@in];
-        for (int @on = 0; @on < @in; @on++)
+        int count = y.ReadInt16();
+        bool[] written = new bool[count];
+        for (int i = 0; i < count; i++)
         {
-            int @or = y.ReadByte();
+            int flag = y.ReadByte();
             // Any byte other than 1 counts as not written.
-            if (@or == 1)
+            if (flag == 1)
             {
-                @is[@on] = true;
+                written[i] = true;
             }
         }
-        @in = y.ReadInt16();
-        if (@in > 0)
+        count = y.ReadInt16();
+        if (count > 0)
         {
-            bool @add = false;
-            for (int @and = 0; @and < @in; @and++)
+            bool anyWritten = false;
+            for (int g = 0; g < count; g++)
             {
-                bool dqc = false;
-                bool dqd = true;
-                int dqe = y.ReadInt16();
-                for (int dqf = 0; dqf < dqe; dqf++)
+                bool wroteAny = false;
+                bool isFirst = true;
+                int memberCount = y.ReadInt16();
+                for (int j = 0; j < memberCount; j++)
                 {
-                    int dqg = y.ReadInt16();
+                    int member = y.ReadInt16();
                     // dqg must be below the saved entry count, or this lookup throws.
-                    if (!@is[dqg])
+                    if (!written[member])
                     {
-                        AttributeTable.AttributeEntry dqh = ResourceTable.AttributesTable.entries[BaseIndex + dqg] as AttributeTable.AttributeEntry;
+                        AttributeTable.AttributeEntry entry = ResourceTable.AttributesTable.entries[BaseIndex + member] as AttributeTable.AttributeEntry;
                         // The group header comes from the first unwritten member. A group whose
                         // members are all written emits nothing.
-                        if (dqd)
+                        if (isFirst)
                         {
-                            @add = true;
+                            anyWritten = true;
                             x._3();
-                            IlWriter._1(x, dqh.Kind, dqh.Offset, (int)dqh.Level);
-                            dqd = false;
+                            IlWriter._1(x, entry.Kind, entry.Offset, (int)entry.Level);
+                            isFirst = false;
                         }
                         else
                         {
-                            x._1(SyntaxTokens.SyntaxToken15);
+                            x._1(SyntaxTokens.ListSeparatorTrailingSpace);
                         }
-                        dqc = true;
-                        x._1(new ItemNameSegment(BaseIndex + dqg));
+                        wroteAny = true;
+                        x._1(new ItemNameSegment(BaseIndex + member));
                     }
                 }
-                if (dqc)
+                if (wroteAny)
                 {
-                    x._1(SyntaxTokens.SyntaxToken19);
+                    x._1(SyntaxTokens.StatementEnd);
                 }
             }
-            if (@add)
+            if (anyWritten)
             {
                 x._3();
             }

@@ -49,16 +49,16 @@ internal class ContainerNode : CodeNode
 		x.WriteLine(Keywords.Scope);
 		if (Position != AppGlobals.Session.AltSeed)
 		{
-			x.Write(SyntaxTokens.SyntaxToken10);
+			x.Write(SyntaxTokens.ParenOpen);
 			SessionState.WritePosition(x, Position);
 			if (HasExtra)
 			{
 				x.Write(KnownNames.NoneValue);
 				x.Write(new ItemNameSegment(Constants.BaseIndex + ExtraValue));
 			}
-			x.Write(SyntaxTokens.SyntaxToken12);
+			x.Write(SyntaxTokens.ParenClose);
 		}
-		x.WriteLine(SyntaxTokens.SyntaxToken04);
+		x.WriteLine(SyntaxTokens.BlockOpen);
 		if (children != null)
 		{
 			x.Indent++;
@@ -69,7 +69,7 @@ internal class ContainerNode : CodeNode
 			}
 			x.Indent--;
 		}
-		x.WriteLine(SyntaxTokens.SyntaxToken06);
+		x.WriteLine(SyntaxTokens.BlockClose);
 	}
 
 	internal override void SerializeBody(Writer x)
@@ -88,8 +88,8 @@ internal class ContainerNode : CodeNode
 			x.Write((ushort)children.Count);
 			for (int i = 0; i < children.Count; i++)
 			{
-				CodeNode x2 = children[i] as CodeNode;
-				x2.Serialize(x);
+				CodeNode child = children[i] as CodeNode;
+				child.Serialize(x);
 			}
 			return;
 		}
@@ -108,11 +108,11 @@ internal class ContainerNode : CodeNode
 		if (b == 1)
 		{
 			children = new ArrayList();
-			ushort num = x.ReadUInt16();
-			for (int i = 0; i < num; i++)
+			ushort count = x.ReadUInt16();
+			for (int i = 0; i < count; i++)
 			{
-				CodeNode x2 = NodeFactory._1(x);
-				children.Add(x2);
+				CodeNode child = NodeFactory.ReadStatement(x);
+				children.Add(child);
 			}
 		}
 	}

@@ -3,9 +3,9 @@
 /// writes its entry.
 /// </summary>
 internal class ContentBlock : DefinitionNode {
-    internal override NodeKind2 Kind {
+    internal override TreeItemKind Kind {
         get {
-            return NodeKind2.Field;
+            return TreeItemKind.Field;
         }
     }
     internal override int ImageIndex {

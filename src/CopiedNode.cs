@@ -7,18 +7,18 @@ internal class CopiedNode : SymbolElement
 	{
 	}
 
-	internal CopiedNode(SymbolElement x)
+	internal CopiedNode(SymbolElement source)
 	{
-		Element = x.Element;
-		Parent = x.Parent;
+		Element = source.Element;
+		Parent = source.Parent;
 		((RecordItem)Element).Node = this;
 	}
 
-	internal override NodeKind2 Kind
+	internal override TreeItemKind Kind
 	{
 		get
 		{
-			return NodeKind2.Copied;
+			return TreeItemKind.Copied;
 		}
 	}
 }

@@ -99,21 +99,21 @@ partial class DataDecoder
             return false;
         }
         SelectedEntry entry = null;
-        SequenceNode3 current = new SequenceNode3();
+        LogicalChainExpression current = new LogicalChainExpression();
         int index = 0;
         while (true)
         {
             code = data[position];
-            SequenceNode3 inner;
+            LogicalChainExpression inner;
             switch (code)
             {
                 case 1:
                     pending.Push(current);
-                    current = new SequenceNode3();
+                    current = new LogicalChainExpression();
                     break;
                 case 2:
                     inner = current;
-                    current = pending.Pop() as SequenceNode3;
+                    current = pending.Pop() as LogicalChainExpression;
                     Append(current, inner);
                     break;
                 case 3:
@@ -153,7 +153,7 @@ partial class DataDecoder
     /// <summary>
     /// Builds a new array one element longer every time, which is quadratic in the number of items.
     /// </summary>
-    private static void Append(SequenceNode3 sequence, DataType item)
+    private static void Append(LogicalChainExpression sequence, DataType item)
     {
         DataType[] items = sequence.Items;
         if (items == null)

@@ -138,7 +138,7 @@ internal class DecodeState
   {
     // The known primitive types are registered by their type token (EntryTable2.FindByHash).
     elementType = AppGlobals.Session.FindByHash(token);
-    if (elementType == Token.id)
+    if (elementType == Token.NoMatch)
     {
       CurrentKind = BlockKind.Invalid;
       elementType = Token.Unknown;
@@ -163,7 +163,7 @@ internal class DecodeState
     {
       EntryTable.EntryRecord method = AppGlobals.CurrentMethod;
       int index = argument.Value;
-      if (!(method.HasFlag16() || method.HasFlag32768()))
+      if (!(method.IsStatic() || method.HasFlag32768()))
       {
         index--;
       }
@@ -210,7 +210,7 @@ internal class DecodeState
     CoercionNode cast = value as CoercionNode;
     if (cast != null)
     {
-      return CoercionNode.GetToken(cast.bim);
+      return CoercionNode.GetToken(cast.TargetType);
     }
     TypedValueNode checkedCast = value as TypedValueNode;
     if (checkedCast != null)
@@ -224,13 +224,13 @@ internal class DecodeState
     }
     if (value is ReferenceNode || value is NullConstant || value is NewObjectNode || value is ArrayInitializer || value is AddressExpression)
     {
-      return Token.Kind28;
+      return Token.Object;
     }
-    if (value is SequenceNode3 || value is BoolLiteral)
+    if (value is LogicalChainExpression || value is BoolLiteral)
     {
       return Token.Bool;
     }
-    if (value is IntLiteral || value is WrappedExpression2)
+    if (value is IntLiteral || value is ArrayLengthExpression)
     {
       return Token.Int;
     }
@@ -246,7 +246,7 @@ internal class DecodeState
     {
       return Token.Char;
     }
-    if (value is IntegerLiteralNode2)
+    if (value is StringLiteralNode)
     {
       return Token.String;
     }
@@ -299,7 +299,7 @@ internal class DecodeState
     object method = GetMethod(token);
     if (method is EntryTable.EntryRecord)
     {
-      return (method as EntryTable.EntryRecord).dbn;
+      return (method as EntryTable.EntryRecord).ReturnKind;
     }
     if (method is ModifierTable.ModifierEntry)
     {

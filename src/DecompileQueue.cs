@@ -12,7 +12,7 @@ internal class DecompileQueue
   /// </summary>
   internal static void Enqueue(EntryTable.EntryRecord x)
   {
-    if (!x.HasFlag8192())
+    if (!x.IsDeferred())
       queue.Add(x);
   }
   
@@ -49,7 +49,7 @@ internal class DecompileQueue
           startIndex = i;
           break;
         }
-        NodeFactory._1(queue[i] as EntryTable.EntryRecord);
+        NodeFactory.Decompile(queue[i] as EntryTable.EntryRecord);
       }
       DisSharp.ProgressForm pf = null;
       if (showPF)
@@ -76,7 +76,7 @@ internal class DecompileQueue
             Application.DoEvents ();
             if (pf.Cancelled) break;
           }
-          NodeFactory._1(queue[i] as EntryTable.EntryRecord);
+          NodeFactory.Decompile(queue[i] as EntryTable.EntryRecord);
         }
         if (showProgress)
         {

@@ -3,11 +3,11 @@
 /// </summary>
 internal class DefinitionEntry : DefinitionNode
 {
-    internal override NodeKind2 Kind
+    internal override TreeItemKind Kind
     {
         get
         {
-            return NodeKind2.Definition;
+            return TreeItemKind.Definition;
         }
     }
 

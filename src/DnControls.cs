@@ -771,7 +771,7 @@ internal partial class DecimalFolder {
 		if (reference == null) {
 			return false;
 		}
-		return AppGlobals.Session.TryGetEntry(reference.DefinitionIndex) && (int)AppGlobals.Session.jt == 43;
+		return AppGlobals.Session.TryGetEntry(reference.DefinitionIndex) && (int)AppGlobals.Session.FoundKind == 43;
 	}
 
 	/// <summary>
@@ -868,13 +868,13 @@ internal class Flags {
 		case Token.RawSignature:
 			EmitSequence(writer, index);
 			return;
-		case Token.Kind29:
+		case Token.NativeInt:
 			WriteFirstPrimitive(writer);
 			return;
-		case Token.Kind30:
+		case Token.NativeUInt:
 			WriteSecondPrimitive(writer);
 			return;
-		case Token.Kind33:
+		case Token.TypedReference:
 			WriteThirdPrimitive(writer);
 			return;
 		case Token.Bool: writer.Write(Keywords.Bool); return;
@@ -890,7 +890,7 @@ internal class Flags {
 		case Token.Float: writer.Write(Keywords.Float); return;
 		case Token.Double: writer.Write(Keywords.Double); return;
 		case Token.String: writer.Write(Keywords.String); return;
-		case Token.Kind28: writer.Write(Keywords.Object); return;
+		case Token.Object: writer.Write(Keywords.Object); return;
 		}
 	}
 
@@ -1036,8 +1036,8 @@ internal class Flags {
 	private static void EmitArray() {
 		int position = items.Append();
 		EmitType();
-		items.AddOperand(position, SyntaxTokens.SyntaxToken08);
-		items.AddOperand(position, SyntaxTokens.SyntaxToken09);
+		items.AddOperand(position, SyntaxTokens.BracketOpen);
+		items.AddOperand(position, SyntaxTokens.BracketClose);
 	}
 
 	/// <summary>
@@ -1058,13 +1058,13 @@ internal class Flags {
 		for (int boundCount = ReadCompressed(), j = 0; j < boundCount; j++) {
 			ReadCompressed();
 		}
-		items.AddOperand(position, SyntaxTokens.SyntaxToken08);
+		items.AddOperand(position, SyntaxTokens.BracketOpen);
 		for (int k = 0; k < rank; k++) {
 			if (k < last) {
-				items.AddOperand(position, SyntaxTokens.SyntaxToken14);
+				items.AddOperand(position, SyntaxTokens.ListSeparator);
 			}
 		}
-		items.AddOperand(position, SyntaxTokens.SyntaxToken09);
+		items.AddOperand(position, SyntaxTokens.BracketClose);
 	}
 
 	/// <summary>

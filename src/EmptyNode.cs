@@ -16,6 +16,6 @@ class EmptyNode : CodeNode
     internal override void EmitBody(CodeWriter writer)
     {
         writer.WriteOnNewLine(Keywords.Return);
-        writer.Write(SyntaxTokens.SyntaxToken19);
+        writer.Write(SyntaxTokens.StatementEnd);
     }
 }

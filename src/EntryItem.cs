@@ -18,11 +18,11 @@ internal class EntryItem : TreeItem
         }
     }
 
-    internal override NodeKind2 Kind
+    internal override TreeItemKind Kind
     {
         get
         {
-            return NodeKind2.Entry;
+            return TreeItemKind.Entry;
         }
     }
 

@@ -11,12 +11,12 @@ internal partial class EntryTable : ResourceTable {
 		for (int index = 1; index < this.entries.Count; index++) {
 			EntryTable.EntryRecord record = this.entries[index] as EntryTable.EntryRecord;
 			writer.Write(record.Flags);
-			writer.Write(record.dbi);
+			writer.Write(record.CallingConvention);
 			writer.Write(record.ResourceId);
 			writer.Write(record.Category);
 			writer.Write(record.Group);
 			writer.Write(record.Length);
-			writer.Write((byte)record.dbn);
+			writer.Write((byte)record.ReturnKind);
 			writer.Write(record.Size);
 			writer.Write(record.Priority);
 			writer.Write(record.Layer);
@@ -28,7 +28,7 @@ internal partial class EntryTable : ResourceTable {
 			WriteBlock(writer, record.Payload);
 			WriteBlock(writer, record.Extra);
 			WriteBlock(writer, record.Tail);
-			writer.Write(record.dbz);
+			writer.Write(record.FailureStatus);
 		}
 	}
 
@@ -49,12 +49,12 @@ internal partial class EntryTable : ResourceTable {
 			// Entry numbers are one-based: the first record read gets 1, not 0.
 			record.EntryIndex = index + 1;
 			record.Flags = input.ReadUInt32();
-			record.dbi = input.ReadByte();
+			record.CallingConvention = input.ReadByte();
 			record.ResourceId = input.ReadInt32();
 			record.Category = input.ReadByte();
 			record.Group = input.ReadInt16();
 			record.Length = input.ReadInt32();
-			record.dbn = (Token)input.ReadByte();
+			record.ReturnKind = (Token)input.ReadByte();
 			record.Size = input.ReadInt32();
 			record.Priority = input.ReadByte();
 			record.Layer = input.ReadInt16();
@@ -77,7 +77,7 @@ internal partial class EntryTable : ResourceTable {
 			if (blockLength > 0) {
 				record.Tail = input.ReadBytes(blockLength);
 			}
-			record.dbz = input.ReadByte();
+			record.FailureStatus = input.ReadByte();
 			this.entries.Add((object)record);
 		}
 	}
@@ -166,13 +166,13 @@ internal partial class EntryTable : ResourceTable {
 		internal uint Flags;
 
 		// Calling convention byte of the signature.
-		internal byte dbi;
+		internal byte CallingConvention;
 
 		// The return type: its kind (dbn), its row (Size) and its modifiers (Priority).
-		internal Token dbn;
+		internal Token ReturnKind;
 
 		// 0, or the LoadStatus of a body that could not be read or decoded.
-		internal byte dbz;
+		internal byte FailureStatus;
 
 		internal int ResourceId;
 
@@ -205,52 +205,52 @@ internal partial class EntryTable : ResourceTable {
 		internal byte[] Tail;
 
 		[System.Runtime.CompilerServices.SpecialName]
-				internal bool HasFlag1() {
+				internal bool IsPublic() {
 					return ((this.Flags & 1u) != 0u);
 				}
 
 		[System.Runtime.CompilerServices.SpecialName]
-				internal bool HasFlag2() {
+				internal bool IsPrivate() {
 					return ((this.Flags & 2u) != 0u);
 				}
 
 		[System.Runtime.CompilerServices.SpecialName]
-				internal bool HasFlag4() {
+				internal bool IsFamily() {
 					return ((this.Flags & 4u) != 0u);
 				}
 
 		[System.Runtime.CompilerServices.SpecialName]
-				internal bool HasFlag8() {
+				internal bool IsAssembly() {
 					return ((this.Flags & 8u) != 0u);
 				}
 
 		[System.Runtime.CompilerServices.SpecialName]
-				internal bool HasFlag16() {
+				internal bool IsStatic() {
 					return ((this.Flags & 16u) != 0u);
 				}
 
 		[System.Runtime.CompilerServices.SpecialName]
-				internal bool HasFlag32() {
+				internal bool IsFinal() {
 					return ((this.Flags & 32u) != 0u);
 				}
 
 		[System.Runtime.CompilerServices.SpecialName]
-				internal bool HasFlag128() {
+				internal bool IsOverride() {
 					return ((this.Flags & 128u) != 0u);
 				}
 
 		[System.Runtime.CompilerServices.SpecialName]
-				internal bool HasFlag64() {
+				internal bool IsVirtual() {
 					return ((this.Flags & 64u) != 0u);
 				}
 
 		[System.Runtime.CompilerServices.SpecialName]
-				internal bool HasFlag256() {
+				internal bool IsAbstract() {
 					return ((this.Flags & 256u) != 0u);
 				}
 
 		[System.Runtime.CompilerServices.SpecialName]
-				internal bool HasFlag512() {
+				internal bool IsPInvoke() {
 					return ((this.Flags & 512u) != 0u);
 				}
 
@@ -265,17 +265,17 @@ internal partial class EntryTable : ResourceTable {
 				}
 
 		[System.Runtime.CompilerServices.SpecialName]
-				internal bool HasFlag2048() {
+				internal bool WasDeferred() {
 					return ((this.Flags & 2048u) != 0u);
 				}
 
 		[System.Runtime.CompilerServices.SpecialName]
-				internal bool HasFlag4096() {
+				internal bool HasLoadFailure() {
 					return ((this.Flags & 4096u) != 0u);
 				}
 
 		[System.Runtime.CompilerServices.SpecialName]
-				internal bool HasFlag8192() {
+				internal bool IsDeferred() {
 					return ((this.Flags & 8192u) != 0u);
 				}
 
@@ -295,12 +295,12 @@ internal partial class EntryTable : ResourceTable {
 				}
 
 		[System.Runtime.CompilerServices.SpecialName]
-				internal bool HasFlag262144() {
+				internal bool IsRuntimeImplemented() {
 					return ((this.Flags & 262144u) != 0u);
 				}
 
 		[System.Runtime.CompilerServices.SpecialName]
-				internal bool HasFlag524288() {
+				internal bool IsInternalCall() {
 					return ((this.Flags & 524288u) != 0u);
 				}
 
@@ -310,7 +310,7 @@ internal partial class EntryTable : ResourceTable {
 				}
 
 		[System.Runtime.CompilerServices.SpecialName]
-				internal bool HasFlag2097152() {
+				internal bool IsMethodImplBody() {
 					return ((this.Flags & 2097152u) != 0u);
 				}
 
@@ -318,7 +318,7 @@ internal partial class EntryTable : ResourceTable {
 			// Setting the source also marks flag 4096, so the flag and the stored value stay in
 			// step.
 			this.Flags |= 4096u;
-			this.dbz = (byte)source;
+			this.FailureStatus = (byte)source;
 		}
 
 		/// <summary>
@@ -355,7 +355,7 @@ internal partial class EntryTable : ResourceTable {
 		internal void UpdateFlags() {
 			// Flag 8192 is carried into 2048 before the mask runs, so the deferred state survives
 			// as 2048.
-			if (this.HasFlag8192()) {
+			if (this.IsDeferred()) {
 				this.Flags |= 2048u;
 			}
 			// This mask clears bits 4096, 8192, 65536 and 131072 and keeps all others.

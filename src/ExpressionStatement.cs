@@ -23,7 +23,7 @@ internal class ExpressionStatement : CodeNode
 	{
 		writer._3();
 		this.Target.Emit(writer);
-		writer._1(SyntaxTokens.SyntaxToken19);
+		writer._1(SyntaxTokens.StatementEnd);
 	}
 	internal override void SerializeBody(Writer writer)
 	{
@@ -31,7 +31,7 @@ internal class ExpressionStatement : CodeNode
 	}
 	internal override void DeserializeBody(ByteReader reader)
 	{
-		this.Target = NodeFactory._2(reader);
+		this.Target = NodeFactory.ReadExpressionNode(reader);
 	}
 	internal override CodeNode Normalize()
 	{

@@ -22,19 +22,19 @@ internal class FieldEmitter
         if (invoke == null)
         {
             y.Write(new ClassNameSegment(x));
-            y.Write(SyntaxTokens.SyntaxToken19);
+            y.Write(SyntaxTokens.StatementEnd);
             return;
         }
         EntryTable.EntryRecord entry = invoke.Definition;
-        IlWriter._1(y, entry.dbn, entry.Size, (int) entry.Priority);
+        IlWriter._1(y, entry.ReturnKind, entry.Size, (int) entry.Priority);
         y.Write(new ClassNameSegment(x));
-        y.Write(SyntaxTokens.SyntaxToken10);
+        y.Write(SyntaxTokens.ParenOpen);
         System.Collections.ArrayList records = ResourceTable.ParamsTable.entries;
         for (int i = 0; i < entry.Layer; i++)
         {
             FlagRecordCollection.FlagRecord parameter = records[entry.Start + i] as FlagRecordCollection.FlagRecord;
             if (i > 0)
-                y.Write(SyntaxTokens.SyntaxToken15);
+                y.Write(SyntaxTokens.ListSeparatorTrailingSpace);
             if (parameter.Priority > 0)
                 ArgumentEmitter.Emit(y, parameter, DefinitionStyle.Parameter);
             if (parameter.HasFirstFlag())
@@ -42,7 +42,7 @@ internal class FieldEmitter
             IlWriter._1(y, parameter.Category, parameter.Length, (int) parameter.Mode);
             y.Write(new ControlNameSegment(parameter));
         }
-        y.Write(SyntaxTokens.SyntaxToken12);
-        y.Write(SyntaxTokens.SyntaxToken19);
+        y.Write(SyntaxTokens.ParenClose);
+        y.Write(SyntaxTokens.StatementEnd);
     }
 }

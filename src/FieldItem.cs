@@ -3,11 +3,11 @@ internal class FieldItem : DefinitionNode
 	/// <summary>
 	/// Tree node for a field definition; output and rendering both go to the attached definition.
 	/// </summary>
-	internal override NodeKind2 Kind
+	internal override TreeItemKind Kind
 	{
 		get
 		{
-			return NodeKind2.ef;
+			return TreeItemKind.ef;
 		}
 	}
 	internal override int ImageIndex

@@ -3,7 +3,7 @@
 /// </summary>
 class FieldNode : DefinitionNode
 {
-    internal override NodeKind2 Kind { get  { return NodeKind2.ec; } }
+    internal override TreeItemKind Kind { get  { return TreeItemKind.ec; } }
     internal override int ImageIndex { get  { return Icons.ImageIndex6; } }
     internal override bool IsEditable { get  { return true; } }
 

@@ -12,21 +12,21 @@ internal partial class FlagTable : ResourceTable {
 	// Slot 0 is not written.
 	x.Write(entries.Count - 1);
 	for (int y=1; y< entries.Count; y++) {
-	    FlagTable.FlagEntry @as = entries[y] as FlagTable.FlagEntry;
-	    x.Write(@as.First);
+	    FlagTable.FlagEntry entry = entries[y] as FlagTable.FlagEntry;
+	    x.Write(entry.First);
 	    // The flag byte sits between the two ints, and ReadTable must read them in the same order.
-	    x.Write(@as.Flag);
-	    x.Write(@as.Second);
+	    x.Write(entry.Flag);
+	    x.Write(entry.Second);
 	}
     }
     // Deserialize
     internal override void ReadTable(InputStream x) {
-	for (int y=x.ReadInt32(), @as = 0; @as < y; @as++) {
-	    FlagTable.FlagEntry by = new FlagTable.FlagEntry();
-	    by.First = x.ReadInt32();
-	    by.Flag = x.ReadByte();
-	    by.Second = x.ReadInt32();
-	    entries.Add(by);
+	for (int y=x.ReadInt32(), index = 0; index < y; index++) {
+	    FlagTable.FlagEntry entry = new FlagTable.FlagEntry();
+	    entry.First = x.ReadInt32();
+	    entry.Flag = x.ReadByte();
+	    entry.Second = x.ReadInt32();
+	    entries.Add(entry);
 	}
     }
 }

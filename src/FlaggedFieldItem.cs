@@ -3,11 +3,11 @@
 /// </summary>
 internal class FlaggedFieldItem : FieldItem
 {
-	internal override NodeKind2 Kind
+	internal override TreeItemKind Kind
 	{
 		get
 		{
-			return NodeKind2.eg;
+			return TreeItemKind.eg;
 		}
 	}
 	internal override bool IsStatic

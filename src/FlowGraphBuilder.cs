@@ -571,16 +571,16 @@ internal partial class FlowGraphBuilder
 				// A catch names its type; a filter and its handler have none.
 				if (group.Flags == LayoutBuilder.CatchHandler && group.Offset != 0)
 				{
-					writer.Write(SyntaxTokens.SyntaxToken10);
+					writer.Write(SyntaxTokens.ParenOpen);
 					SessionState.WriteToken(writer, group.Offset);
-					writer.Write(SyntaxTokens.SyntaxToken12);
+					writer.Write(SyntaxTokens.ParenClose);
 				}
 			}
-			writer.WriteLine(SyntaxTokens.SyntaxToken04);
+			writer.WriteLine(SyntaxTokens.BlockOpen);
 			writer.Indent++;
 			WriteGroup(group);
 			writer.Indent--;
-			writer.WriteLine(SyntaxTokens.SyntaxToken06);
+			writer.WriteLine(SyntaxTokens.BlockClose);
 		}
 	}
 

@@ -25,7 +25,7 @@ internal class FontEmitter
         return;
       y.NewLine();
       y.Append((IEmitItem) new FieldNameSegment(x));
-      y.Append(SyntaxTokens.SyntaxToken14);
+      y.Append(SyntaxTokens.ListSeparator);
       return;
     }
     if (entry.AttributeCount > 0)
@@ -34,7 +34,7 @@ internal class FontEmitter
     FontEmitter.WriteModifiers(y, entry);
     IlWriter._1(y, entry.SourceId, entry.Position, (int) entry.Modifiers);
     y.Append((IEmitItem) new FieldNameSegment(x));
-    y.Append(SyntaxTokens.SyntaxToken19);
+    y.Append(SyntaxTokens.StatementEnd);
   }
 
   /// <summary>

@@ -32,7 +32,7 @@ internal class ForwardingNode : DataType
 
 	internal override void Emit(CodeWriter x)
 	{
-		x.Write(SyntaxTokens.SyntaxToken59);
+		x.Write(SyntaxTokens.ReferenceMarker);
 		Inner.Emit(x);
 	}
 

@@ -41,7 +41,7 @@ internal class GroupNode : CodeNode
   internal override void EmitBody(CodeWriter x)
   {
     x.StartLine(Keywords.Finally);
-    x.StartLine(SyntaxTokens.SyntaxToken04);
+    x.StartLine(SyntaxTokens.BlockOpen);
     if (this.children != null)
     {
       ++x.IndentLevel;
@@ -49,7 +49,7 @@ internal class GroupNode : CodeNode
         (this.children[index] as CodeNode).Emit(x);
       --x.IndentLevel;
     }
-    x.StartLine(SyntaxTokens.SyntaxToken06);
+    x.StartLine(SyntaxTokens.BlockClose);
   }
 
   /// <summary>
@@ -74,14 +74,14 @@ internal class GroupNode : CodeNode
   /// </summary>
   internal override void DeserializeBody(ByteReader x)
   {
-    int num1 = (int) x.ReadByte();
-    if (num1 != 1)
+    int hasChildren = (int) x.ReadByte();
+    if (hasChildren != 1)
       return;
     this.children = new ArrayList();
-    int num2 = (int) x.ReadUInt16();
-    for (int index1 = 0; index1 < num2; ++index1)
+    int count = (int) x.ReadUInt16();
+    for (int i = 0; i < count; ++i)
     {
-      CodeNode node = NodeFactory._1(x);
+      CodeNode node = NodeFactory.ReadStatement(x);
       this.children.Add((object) node);
     }
   }

@@ -36,27 +36,27 @@ internal class Guard
 	/// </summary>
 	internal static void WriteEntryModifiers(CodeWriter x, EntryTable.EntryRecord y)
 	{
-		if (y.HasFlag1())
+		if (y.IsPublic())
 			x._1(Keywords.Public);
-		if (y.HasFlag2())
+		if (y.IsPrivate())
 			x._1(Keywords.Private);
-		if (y.HasFlag4())
+		if (y.IsFamily())
 			x._1(Keywords.Protected);
-		if (y.HasFlag8())
+		if (y.IsAssembly())
 			x._1(Keywords.Internal);
-		if (y.HasFlag16())
+		if (y.IsStatic())
 			x._1(Keywords.Static);
-		if (y.HasFlag512())
+		if (y.IsPInvoke())
 			x._1(Keywords._41);
-		if (y.HasFlag32())
+		if (y.IsFinal())
 			x._1(Keywords._104);
 		// Flag256 suppresses the Flag64 branch. With Flag64 set, Flag128 chooses between two
 		// keywords.
-		if (y.HasFlag256())
+		if (y.IsAbstract())
 			x._1(Keywords._2);
-		else if (y.HasFlag64())
+		else if (y.IsVirtual())
 		{
-			if (y.HasFlag128())
+			if (y.IsOverride())
 				x._1(Keywords._85);
 			else
 				x._1(Keywords._137);
@@ -72,7 +72,7 @@ internal class Guard
 	/// </summary>
 	internal static void WriteGuardedBody(CodeWriter x, EntryTable.EntryRecord y)
 	{
-		x._2(SyntaxTokens.SyntaxToken04);
+		x._2(SyntaxTokens.BlockOpen);
 		int i = x.IndentLevel;
 		x.IndentLevel++;
 
@@ -80,31 +80,31 @@ internal class Guard
 		{
 			// The body is skipped when flag 524288 is set or OptionFlag19 is on. The checked
 			// variant ignores OptionFlag19 and passes true.
-			if (false == y.HasFlag524288() && false == DisplayOptions.SkipMethodBodies)
-				NodeFactory._1(y, x, false);
+			if (false == y.IsInternalCall() && false == DisplayOptions.SkipMethodBodies)
+				NodeFactory.WriteEntryBody(y, x, false);
 		}
 		finally
 		{
 			x.IndentLevel = i;
-			x._2(SyntaxTokens.SyntaxToken06);
+			x._2(SyntaxTokens.BlockClose);
 		}
 	}
 
 	internal static void WriteGuardedBodyChecked(CodeWriter x, EntryTable.EntryRecord y)
 	{
-		x._2(SyntaxTokens.SyntaxToken04);
+		x._2(SyntaxTokens.BlockOpen);
 		int i = x.IndentLevel;
 		x.IndentLevel++;
 
 		try
 		{
-			if (false == y.HasFlag524288())
-				NodeFactory._1(y, x, true);
+			if (false == y.IsInternalCall())
+				NodeFactory.WriteEntryBody(y, x, true);
 		}
 		finally
 		{
 			x.IndentLevel = i;
-			x._2(SyntaxTokens.SyntaxToken06);
+			x._2(SyntaxTokens.BlockClose);
 		}
 	}
 }

@@ -6,15 +6,15 @@ internal partial class HandlerEntry
     internal int Offset;
     internal uint Hash;
     internal IEmitItem Target;
-    internal Token jc;
+    internal Token Kind;
 
-    internal HandlerEntry(byte x, int y, Token Verb, IEmitItem verbDirection)
+    internal HandlerEntry(byte x, int y, Token kind, IEmitItem keyword)
     {
         this.Flags = x;
         Offset = y;
         // Hash is computed only here; later changes to Flags or Offset leave it unchanged.
         Hash = NodeUtil.MakeKey(x, y);
-        jc = Verb;
-        Target = verbDirection;
+        Kind = kind;
+        Target = keyword;
     }
 }

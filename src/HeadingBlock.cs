@@ -2,9 +2,9 @@
 /// Static-field variant of ContentBlock, marked static and not modifiable.
 /// </summary>
 internal class HeadingBlock : ContentBlock {
-    internal override NodeKind2 Kind {
+    internal override TreeItemKind Kind {
         get {
-            return NodeKind2.StaticField;
+            return TreeItemKind.StaticField;
         }
     }
     internal override bool IsStatic {

@@ -6,16 +6,16 @@ using System.Collections;
 /// </summary>
 internal class IfStatement : CodeNode
 {
+	internal DataType Initializer;
 	internal DataType Condition;
-	internal DataType ThenBranch;
-	internal DataType ElseBranch;
+	internal DataType Iterator;
 	private ArrayList children;
 	internal IfStatement()
 	{
 	}
-	internal IfStatement(DataType thenBranch)
+	internal IfStatement(DataType condition)
 	{
-		this.ThenBranch = thenBranch;
+		this.Condition = condition;
 	}
 	internal override ElementKind Type
 	{
@@ -56,14 +56,14 @@ internal class IfStatement : CodeNode
 	internal override void EmitBody(CodeWriter writer)
 	{
 		writer._2(Keywords._49);
-		writer._1(SyntaxTokens.SyntaxToken10);
+		writer._1(SyntaxTokens.ParenOpen);
+		this.Initializer.Emit(writer);
+		writer._1(SyntaxTokens.StatementEndTrailingSpace);
 		this.Condition.Emit(writer);
-		writer._1(SyntaxTokens.SyntaxToken20);
-		this.ThenBranch.Emit(writer);
-		writer._1(SyntaxTokens.SyntaxToken20);
-		this.ElseBranch.Emit(writer);
-		writer._1(SyntaxTokens.SyntaxToken12);
-		writer._2(SyntaxTokens.SyntaxToken04);
+		writer._1(SyntaxTokens.StatementEndTrailingSpace);
+		this.Iterator.Emit(writer);
+		writer._1(SyntaxTokens.ParenClose);
+		writer._2(SyntaxTokens.BlockOpen);
 		// The indent depth sj is raised around the children and must be restored before the
 		// closing brace.
 		writer.sj++;
@@ -76,13 +76,13 @@ internal class IfStatement : CodeNode
 			}
 		}
 		writer.sj--;
-		writer._2(SyntaxTokens.SyntaxToken06);
+		writer._2(SyntaxTokens.BlockClose);
 	}
 	internal override void SerializeBody(Writer writer)
 	{
+		this.Initializer.Serialize(writer);
 		this.Condition.Serialize(writer);
-		this.ThenBranch.Serialize(writer);
-		this.ElseBranch.Serialize(writer);
+		this.Iterator.Serialize(writer);
 		// A marker byte of 1 means a ushort count and the children follow, 0 means no children;
 		// counts above 65535 would be cut short.
 		if (this.children != null)
@@ -100,9 +100,9 @@ internal class IfStatement : CodeNode
 	}
 	internal override void DeserializeBody(ByteReader reader)
 	{
-		this.Condition = NodeFactory._2(reader);
-		this.ThenBranch = NodeFactory._2(reader);
-		this.ElseBranch = NodeFactory._2(reader);
+		this.Initializer = NodeFactory.ReadExpressionNode(reader);
+		this.Condition = NodeFactory.ReadExpressionNode(reader);
+		this.Iterator = NodeFactory.ReadExpressionNode(reader);
 		byte hasChildren = reader.ReadByte();
 		// Without the marker, children stays null and emission skips the block.
 		if (hasChildren == 1)
@@ -111,7 +111,7 @@ internal class IfStatement : CodeNode
 			int count = reader.ReadUInt16();
 			for (int i = 0; i < count; i++)
 			{
-				CodeNode child = NodeFactory._1(reader);
+				CodeNode child = NodeFactory.ReadStatement(reader);
 				this.children.Add(child);
 			}
 		}
@@ -121,9 +121,9 @@ internal class IfStatement : CodeNode
 	/// </summary>
 	internal override CodeNode Normalize()
 	{
+		this.Initializer = this.Initializer.NormalizeFinal();
 		this.Condition = this.Condition.NormalizeFinal();
-		this.ThenBranch = this.ThenBranch.NormalizeFinal();
-		this.ElseBranch = this.ElseBranch.NormalizeFinal();
+		this.Iterator = this.Iterator.NormalizeFinal();
 		return this;
 	}
 }

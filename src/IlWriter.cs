@@ -145,8 +145,8 @@ internal partial class IlWriter {
 	private static void ReadSzArray() {
 		int slot = IlWriter.items.Append();
 		IlWriter.ReadType();
-		IlWriter.items.AddOperand(slot, SyntaxTokens.SyntaxToken08);
-		IlWriter.items.AddOperand(slot, SyntaxTokens.SyntaxToken09);
+		IlWriter.items.AddOperand(slot, SyntaxTokens.BracketOpen);
+		IlWriter.items.AddOperand(slot, SyntaxTokens.BracketClose);
 	}
 	/// <summary>
 	/// General array: the element type and rank, then a list of sizes and a list of lower bounds,
@@ -163,14 +163,14 @@ internal partial class IlWriter {
 		for (int boundCount = IlWriter.ReadCompressed(), i = 0; i < boundCount; i++) {
 			IlWriter.ReadCompressed();
 		}
-		IlWriter.items.AddOperand(slot, SyntaxTokens.SyntaxToken08);
+		IlWriter.items.AddOperand(slot, SyntaxTokens.BracketOpen);
 		// Writes rank minus 1 separators between the brackets, so rank 3 gives two commas.
 		for (int i = 0; i < rank; i++) {
 			if (i < lastIndex) {
-				IlWriter.items.AddOperand(slot, SyntaxTokens.SyntaxToken14);
+				IlWriter.items.AddOperand(slot, SyntaxTokens.ListSeparator);
 			}
 		}
-		IlWriter.items.AddOperand(slot, SyntaxTokens.SyntaxToken09);
+		IlWriter.items.AddOperand(slot, SyntaxTokens.BracketClose);
 	}
 	/// <summary>
 	/// Maps one element-type byte to a keyword; codes with no mapping reserve a slot and leave it
@@ -397,7 +397,7 @@ internal partial class IlWriter {
 		}
 		IlWriter.WriteSlot(writer, kind, index, false);
 		for (int i = 0; i < depth; i++) {
-			writer.Write(SyntaxTokens.SyntaxToken60);
+			writer.Write(SyntaxTokens.PointerMarker);
 		}
 		writer.Write(KnownNames.NoneValue);
 	}
@@ -456,13 +456,13 @@ internal partial class IlWriter {
 		case Token.RawSignature:
 			IlWriter.WriteBlob(writer, (ResourceTable.BlobsTable.entries[index] as ByteBlobTable.ByteBlobEntry).Data);
 			return;
-		case Token.Kind29:
+		case Token.NativeInt:
 			IlWriter.WriteNativeInt(writer, trailing);
 			return;
-		case Token.Kind30:
+		case Token.NativeUInt:
 			IlWriter.WriteNativeUInt(writer, trailing);
 			return;
-		case Token.Kind33:
+		case Token.TypedReference:
 			IlWriter.WriteTypedReference(writer, trailing);
 			return;
 		}
@@ -494,7 +494,7 @@ internal partial class IlWriter {
 		case Token.Float: return Keywords.Float;
 		case Token.Double: return Keywords.Double;
 		case Token.String: return Keywords.String;
-		case Token.Kind28: return Keywords.Object;
+		case Token.Object: return Keywords.Object;
 		}
 		return null;
 	}

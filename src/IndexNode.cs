@@ -43,9 +43,9 @@ internal class IndexNode : DataType
         tmp.Write(this.Value);
     }
 
-    internal override void DeserializeBody(ByteReader cr)
+    internal override void DeserializeBody(ByteReader reader)
     {
-        this.Value = cr.ReadUInt16();
+        this.Value = reader.ReadUInt16();
     }
 
     internal override DataType Normalize()

@@ -58,9 +58,9 @@ internal class ItemCollection
     {
         TextBuilderList container = lists[index] as TextBuilderList;
 
-        for (int i = 0; i < items._1(); i++)
+        for (int i = 0; i < items.ItemCount(); i++)
         {
-            container.Add(items._1(i));
+            container.Add(items.ItemAt(i));
         }
     }
 

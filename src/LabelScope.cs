@@ -19,7 +19,7 @@ internal class LabelScope
 		LabelScope.isEmitted = false;
 		LabelScope.builder = writer._5();
 		// Remembers the insert position now; End puts the keyword there afterwards.
-		LabelScope.insertIndex = LabelScope.builder._1();
+		LabelScope.insertIndex = LabelScope.builder.ItemCount();
 	}
 	internal static void End()
 	{

@@ -14,12 +14,12 @@ class LinkMarker
         for (int i = 0; i < nodes.Count; ++i)
         {
             CodeNode node = nodes[i] as CodeNode;
-            Container2 container;
-            ReferenceNode2 reference;
+            GotoStatement container;
+            JumpStatement reference;
             // The last node of each list has no next sibling and is never marked.
             if (i < last)
             {
-                container = node as Container2;
+                container = node as GotoStatement;
                 if ((container != null))
                 {
                     // A container whose inner is the very next sibling is flagged empty. References
@@ -31,7 +31,7 @@ class LinkMarker
                 }
                 else
                 {
-                    reference = node as ReferenceNode2;
+                    reference = node as JumpStatement;
                     if ((reference != null) && (reference.Child == nodes[i + 1]))
                     {
                         reference.isEmpty = true;

@@ -3,9 +3,9 @@
 /// </summary>
 internal class LiteralText : ResourceName
 {
-	internal LiteralText(string x)
+	internal LiteralText(string value)
 	{
-		text = x;
+		text = value;
 	}
 
 	internal override int SegmentKind

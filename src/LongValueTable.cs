@@ -7,18 +7,18 @@ internal class LongValueTable : ResourceTable {
 	// slot writes a count of zero.
 	x.Write(entries.Count - 1);
 	for (int y = 1; y < entries.Count; y++) {
-	    LongValueTable.LongEntry @as = entries[y] as LongValueTable.LongEntry;
-	    x.Write(@as.Value);
+	    LongValueTable.LongEntry entry = entries[y] as LongValueTable.LongEntry;
+	    x.Write(entry.Value);
 	}
     }
     // Deserialize
     internal override void ReadTable(InputStream x) {
 	// Read entries are appended after whatever is already present, so slot 0 is expected to exist
 	// before reading.
-	for (int y = x.ReadInt32(), @as = 0; @as < y; @as++) {
-	    LongValueTable.LongEntry by = new LongValueTable.LongEntry();
-	    by.Value = x.ReadInt64();
-	    entries.Add(by);
+	for (int count = x.ReadInt32(), i = 0; i < count; i++) {
+	    LongValueTable.LongEntry entry = new LongValueTable.LongEntry();
+	    entry.Value = x.ReadInt64();
+	    entries.Add(entry);
 	}
     }
     internal class LongEntry {

@@ -31,7 +31,7 @@ internal class ManagedReferenceExpression : ReferenceExpression
 	{
 		Target.Emit(x);
 		x._1(SyntaxTokens.SyntaxToken13);
-		SessionState._3(x, Index);
+		SessionState.WriteObjectMemberName(x, Index);
 	}
 
 	internal override DataType Normalize()

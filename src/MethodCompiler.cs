@@ -32,7 +32,7 @@ internal partial class MethodCompiler
     return writer;
   }
 
-  internal static NodeKind2 CurrentNode()
+  internal static TreeItemKind CurrentNode()
   {
     return MethodCompiler.current.Node;
   }
@@ -64,7 +64,7 @@ internal partial class MethodCompiler
   /// Frames are reused from the frames list instead of allocated per push; a new one is made only
   /// when every allocated frame is in use.
   /// </summary>
-  private static void PushFrame(NodeKind2 x, int y, int z, bool bl)
+  private static void PushFrame(TreeItemKind x, int y, int z, bool bl)
   {
     if (MethodCompiler.frameCount == MethodCompiler.allocatedCount)
     {
@@ -102,7 +102,7 @@ internal partial class MethodCompiler
     y.Append(Keywords.Namespace);
     y.Append((IEmitItem) new AssemblyNameSegment(x.Parent));
     y.NewLine();
-    y.Append(SyntaxTokens.SyntaxToken04);
+    y.Append(SyntaxTokens.BlockOpen);
   }
 
   /// <summary>
@@ -115,7 +115,7 @@ internal partial class MethodCompiler
     x.EmitEntry(y);
     if (!(x is DefinitionNode) || !x.IsExpandable)
       return;
-    y.StartLine(SyntaxTokens.SyntaxToken04);
+    y.StartLine(SyntaxTokens.BlockOpen);
     ++y.IndentLevel;
     TypeList children = x.Children;
     int depth = MethodCompiler.CurrentDepth() + 1;
@@ -127,7 +127,7 @@ internal partial class MethodCompiler
       MethodCompiler.PopFrame();
     }
     --y.IndentLevel;
-    y.StartLine(SyntaxTokens.SyntaxToken06);
+    y.StartLine(SyntaxTokens.BlockClose);
   }
 
   /// <summary>
@@ -156,7 +156,7 @@ internal partial class MethodCompiler
   /// </summary>
   internal static void EmitAccessors(TreeItem x, CodeWriter y, int how)
   {
-    y.StartLine(SyntaxTokens.SyntaxToken04);
+    y.StartLine(SyntaxTokens.BlockOpen);
     ++y.IndentLevel;
     TypeList children = x.Children;
     for (int index = 0; index < children.Count(); ++index)
@@ -170,12 +170,12 @@ internal partial class MethodCompiler
         accessor.EmitEntry(y);
     }
     --y.IndentLevel;
-    y.StartLine(SyntaxTokens.SyntaxToken06);
+    y.StartLine(SyntaxTokens.BlockClose);
   }
 
   private static void EmitFooter(CodeWriter x)
   {
-    x.StartLine(SyntaxTokens.SyntaxToken06);
+    x.StartLine(SyntaxTokens.BlockClose);
     x.NewLine();
   }
 
@@ -215,7 +215,7 @@ internal partial class MethodCompiler
           line.Add(new IdentifierSegment(entry.Offset, entry.IsDefault));
         else
           line.Add((IEmitItem) new ResourceName(s));
-        line.Add(SyntaxTokens.SyntaxToken19);
+        line.Add(SyntaxTokens.StatementEnd);
         y.PrependLine(line);
         ++num1;
       }
@@ -231,7 +231,7 @@ internal partial class MethodCompiler
 
   private class StackFrame
   {
-    internal NodeKind2 Node;
+    internal TreeItemKind Node;
     internal int Depth;
     internal int Index;
     internal bool IsFlagged;

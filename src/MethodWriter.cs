@@ -29,13 +29,13 @@ internal class MethodWriter
             IlWriter._1
             (
                 writer ,
-                entry.dbn ,
+                entry.ReturnKind ,
                 entry.Size ,
                 (int) entry.Priority
             );
         }
 
-        writer._1( SyntaxTokens.SyntaxToken11 );
+        writer._1( SyntaxTokens.ParenOpenTrailingSpace );
 
         ArrayList lvEhl = ResourceTable.ParamsTable.entries;
         // finalSeh is the last index that needs a trailing separator. For example, with Layer 3,
@@ -51,10 +51,10 @@ internal class MethodWriter
             IlWriter._1( writer , ch.Category , ch.Length , (int) ch.Mode );
             
             // comma if more are following
-            if (i<finalSeh) writer._1( SyntaxTokens.SyntaxToken15 );
+            if (i<finalSeh) writer._1( SyntaxTokens.ListSeparatorTrailingSpace );
         }
 
-        writer._1( SyntaxTokens.SyntaxToken12 );
+        writer._1( SyntaxTokens.ParenClose );
     }
 
     /// <summary>
@@ -75,7 +75,7 @@ internal class MethodWriter
 
         // Entries with flag 2097152 write only a short declaration and return early. The label
         // scope opens here too, as every caller closes it with LabelScope.End.
-        if (entry.HasFlag2097152())
+        if (entry.IsMethodImplBody())
         {
             LabelScope.Begin( writer , entry );
             writer._1( SyntaxTokens.SyntaxToken21 );
@@ -91,26 +91,26 @@ internal class MethodWriter
                 // The first four flag keywords are skipped only for proxy items that also carry
                 // flag 16.
                 if (!(item is ProxyNode) ||
-                      !entry.HasFlag16())
+                      !entry.IsStatic())
                 {
-                    if (entry.HasFlag1()) { writer._1( Keywords.Public ); }
-                    if (entry.HasFlag2()) { writer._1( Keywords.Private ); }
-                    if (entry.HasFlag4()) { writer._1( Keywords.Protected ); }
-                    if (entry.HasFlag8()) { writer._1( Keywords.Internal ); }
+                    if (entry.IsPublic()) { writer._1( Keywords.Public ); }
+                    if (entry.IsPrivate()) { writer._1( Keywords.Private ); }
+                    if (entry.IsFamily()) { writer._1( Keywords.Protected ); }
+                    if (entry.IsAssembly()) { writer._1( Keywords.Internal ); }
                 }
-                if (entry.HasFlag16()) { writer._1( Keywords.Static ); }
-                if (entry.HasFlag512()){ writer._1( Keywords._41 ); }
+                if (entry.IsStatic()) { writer._1( Keywords.Static ); }
+                if (entry.IsPInvoke()){ writer._1( Keywords._41 ); }
                 // Flag 32 is ignored when flag 512 is present, so the two keywords never appear
                 // together.
-                if (entry.HasFlag32() &&
-                    !entry.HasFlag512()){ writer._1( Keywords._104 ); }
+                if (entry.IsFinal() &&
+                    !entry.IsPInvoke()){ writer._1( Keywords._104 ); }
 
                 // Flag 256 takes precedence. Flags 64 and 128 are consulted only when flag 256 is
                 // absent.
-                if (entry.HasFlag256()) {  writer._1( Keywords._2 );}
-                else if (entry.HasFlag64 ())
+                if (entry.IsAbstract()) {  writer._1( Keywords._2 );}
+                else if (entry.IsVirtual ())
                 {
-                    if (entry.HasFlag128()) {  writer._1( Keywords._85 );}
+                    if (entry.IsOverride()) {  writer._1( Keywords._85 );}
                     else           {  writer._1( Keywords._137 );}
                 }
 
@@ -130,7 +130,7 @@ internal class MethodWriter
             IlWriter._1
             (
                 writer ,
-                entry.dbn ,
+                entry.ReturnKind ,
                 entry.Size ,
                 (int) entry.Priority
             );
@@ -145,7 +145,7 @@ internal class MethodWriter
         #region --- write entries ---
 
         writer._1( new TypeNameSegment(item) );
-        writer._1( SyntaxTokens.SyntaxToken10 );
+        writer._1( SyntaxTokens.ParenOpen );
 
         ArrayList lvEhl = ResourceTable.ParamsTable.entries;
         int finalSeh = entry.Layer - 1;
@@ -178,10 +178,10 @@ internal class MethodWriter
 
 
             // comma if more are following
-            if (i<finalSeh)  writer._1( SyntaxTokens.SyntaxToken15 );
+            if (i<finalSeh)  writer._1( SyntaxTokens.ListSeparatorTrailingSpace );
         }
 
-        writer._1( SyntaxTokens.SyntaxToken12 );
+        writer._1( SyntaxTokens.ParenClose );
 
         #endregion
     }
@@ -203,9 +203,9 @@ internal class MethodWriter
 
         // Entries with flag 256 or 512 end with a terminator token and are handed to AppGlobals.
         // They never go through the Guard closing step.
-        if (entry.HasFlag256() || entry.HasFlag512())
+        if (entry.IsAbstract() || entry.IsPInvoke())
         {
-            writer._1( SyntaxTokens.SyntaxToken19 );
+            writer._1( SyntaxTokens.StatementEnd );
 
             AppGlobals.SetActiveEntry( entry );
         }
@@ -225,9 +225,9 @@ internal class MethodWriter
 	{
 		EmitCommon(item , writer , entry);
 
-        if (entry.HasFlag256() || entry.HasFlag512())
+        if (entry.IsAbstract() || entry.IsPInvoke())
         {
-            writer._1( SyntaxTokens.SyntaxToken19 );
+            writer._1( SyntaxTokens.StatementEnd );
 
             AppGlobals.SetActiveEntry( entry );
         }
@@ -256,9 +256,9 @@ internal class MethodWriter
 		}
 		EmitCommon(item , writer , entry);
 
-        if (entry.HasFlag256() || entry.HasFlag512())
+        if (entry.IsAbstract() || entry.IsPInvoke())
         {
-            writer._1( SyntaxTokens.SyntaxToken19 );
+            writer._1( SyntaxTokens.StatementEnd );
 
             AppGlobals.SetActiveEntry( entry );
         }

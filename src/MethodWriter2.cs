@@ -13,7 +13,7 @@ internal class MethodWriter2
     y._1(SyntaxTokens.SyntaxToken18);
     IlWriter._1(y, (Token)x.Modifier, x.Flags, (int)x.Level);
     y._1(KnownNames.NoneValue);
-    y._1(SyntaxTokens.SyntaxToken08);
+    y._1(SyntaxTokens.BracketOpen);
     y._1(KnownNames.NoneValue);
     ItemEntry[] srcp = x.Items;
     for (int dest = 0; dest < srcp.Length; dest ++)
@@ -21,11 +21,11 @@ internal class MethodWriter2
       IlWriter._1(y, (Token)srcp[dest].Tag, srcp[dest].Value, (int)srcp[dest].Size);
       if (dest < srcp.Length - 1)
       {
-        y._1(SyntaxTokens.SyntaxToken14);
+        y._1(SyntaxTokens.ListSeparator);
         y._1(KnownNames.NoneValue);
       }
     }
-    y._1(SyntaxTokens.SyntaxToken09);
+    y._1(SyntaxTokens.BracketClose);
   }
 
   /// <summary>
@@ -47,7 +47,7 @@ internal class MethodWriter2
     ArrayList conditions = ResourceTable.ParamsTable.entries;
     int condIndex = entry.Start;
     text._1(Keywords.IndexerThis);
-    text._1(SyntaxTokens.SyntaxToken08);
+    text._1(SyntaxTokens.BracketOpen);
     ItemEntry[] srcp = x.Items;
     int lastSrc = srcp.Length - 1;
     for (int dest = 0; dest < srcp.Length; dest ++)
@@ -57,10 +57,10 @@ internal class MethodWriter2
       text._1(new ControlNameSegment (record));
       if (dest < lastSrc)
       {
-        text._1(SyntaxTokens.SyntaxToken15);
+        text._1(SyntaxTokens.ListSeparatorTrailingSpace);
       }
     }
-    text._1(SyntaxTokens.SyntaxToken09);
+    text._1(SyntaxTokens.BracketClose);
   }
   /// <summary>
   /// Class view: the attributes, the declaration, then the accessors.

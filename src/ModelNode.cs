@@ -18,11 +18,11 @@ class ModelNode : TreeItem
         }
     }
 
-    internal override NodeKind2 Kind
+    internal override TreeItemKind Kind
     {
         get
         {
-            return NodeKind2.ea;
+            return TreeItemKind.ea;
         }
     }
 
@@ -32,17 +32,17 @@ class ModelNode : TreeItem
         {
             // Flags are tested in this order, 512 then 64 then 16, and the first match picks the
             // icon.
-            if (Definition.HasFlag512())
+            if (Definition.IsPInvoke())
             {
                 return Icons.ImageIndex9;
             }
 
-            if (Definition.HasFlag64())
+            if (Definition.IsVirtual())
             {
                 return Icons.ImageIndex35;
             }
 
-            if (Definition.HasFlag16())
+            if (Definition.IsStatic())
             {
                 return Icons.ImageIndex27;
             }

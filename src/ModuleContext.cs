@@ -41,7 +41,7 @@ internal partial class ModuleContext
     internal ManifestResourceTable Section39Reader;
     internal PairListReader Section40Reader;
     internal RewriteContext Source;
-    internal StringPool2 StringTable;
+    internal StringHeap StringTable;
     internal _245 HeaderInfo;
     internal SegmentTable BlobTable;
     internal ByteReader TextTable;

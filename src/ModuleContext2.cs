@@ -52,14 +52,14 @@ class ModuleContext2 : TreeItem
 	private static string systemModuleName = Strings._586();
 	private static string coreModuleName = Strings._97();
 
-	private string name = null; internal string extension = null; internal string filePath = null; internal bool isUnsaved = false; internal bool isModule = false; internal bool isSystemModule = false; internal int formatVersion = 0; internal StringTable stringTable = null; internal EntryTable2 options = null; internal RecordContext symbols = null; internal FlagHolder changeTracker = null; internal DisFileHeader metadata = null; internal _698 codeBlocks = null; internal AssemblyInfo resources = null; internal ObjectSymbol pendingEdits = new ObjectSymbol(); internal ObjectSymbol undoStack = new ObjectSymbol(); internal ObjectSymbol redoStack = new ObjectSymbol(); internal ObjectSymbol bookmarks = new ObjectSymbol(); internal ObjectSymbol history = new ObjectSymbol();
+	private string name = null; internal string extension = null; internal string filePath = null; internal bool isUnsaved = false; internal bool isModule = false; internal bool isSystemModule = false; internal int formatVersion = 0; internal StringTable stringTable = null; internal KnownTypeTable options = null; internal RecordContext symbols = null; internal FlagHolder changeTracker = null; internal DisFileHeader metadata = null; internal _698 codeBlocks = null; internal AssemblyInfo resources = null; internal ObjectSymbol pendingEdits = new ObjectSymbol(); internal ObjectSymbol undoStack = new ObjectSymbol(); internal ObjectSymbol redoStack = new ObjectSymbol(); internal ObjectSymbol bookmarks = new ObjectSymbol(); internal ObjectSymbol history = new ObjectSymbol();
 
 	internal ModuleContext2(string path, bool unsaved) : base()
 	{
 		// The extension is lower-cased before comparison. Only an unsaved file with the module
 		// extension is marked as a module. Files opened by Load are not marked here; their flags
 		// are read from the stream.
-		stringTable = new StringTable(); options = new EntryTable2(); symbols = new RecordContext(this); changeTracker = new FlagHolder(); metadata = new DisFileHeader(); codeBlocks = new _698(this); resources = new AssemblyInfo(); filePath = path; name = System.IO.Path.GetFileNameWithoutExtension(path); extension = System.IO.Path.GetExtension(path).ToLower(); isUnsaved = unsaved; if (unsaved == true && extension == moduleExtension)
+		stringTable = new StringTable(); options = new KnownTypeTable(); symbols = new RecordContext(this); changeTracker = new FlagHolder(); metadata = new DisFileHeader(); codeBlocks = new _698(this); resources = new AssemblyInfo(); filePath = path; name = System.IO.Path.GetFileNameWithoutExtension(path); extension = System.IO.Path.GetExtension(path).ToLower(); isUnsaved = unsaved; if (unsaved == true && extension == moduleExtension)
 		{
 			// The system-module check compares the lower-cased name against two fixed names, so
 			// letter case in the file name does not matter.
@@ -81,9 +81,9 @@ class ModuleContext2 : TreeItem
 		get { return name; }
 	}
 
-	internal override NodeKind2 Kind
+	internal override TreeItemKind Kind
 	{
-		get { return NodeKind2.Module; }
+		get { return TreeItemKind.Module; }
 	}
 
 	internal override ModuleContext2 Scope

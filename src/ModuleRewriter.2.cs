@@ -540,7 +540,7 @@ internal partial class ModuleRewriter
     private void ReadCustomAttributes()
     {
         ArrayList rows = tables.Table08.Entries;
-        ResourceTable2 table = records.Section23;
+        CustomAttributeTable table = records.Section23;
         // HasCustomAttribute tag of each owner table, by table number.
         int[] tags = new int[] { 7, 2, 3, -1, 1, -1, 0, -1, 4, 5, 6, -1, -1, -1, 8, -1, -1, 11, -1, -1, 10, -1, -1, 9, -1, -1, 12, 13, -1, -1, -1, -1, 14, -1, -1, 15, -1, -1, 16, 17, 18 };
         int previousKind = -1;
@@ -549,7 +549,7 @@ internal partial class ModuleRewriter
         for (int i = 1; i < rows.Count; i++)
         {
             OperandMappingTable.OperandMapping row = rows[i] as OperandMappingTable.OperandMapping;
-            ResourceTable2.ResourceEntry entry = new ResourceTable2.ResourceEntry();
+            CustomAttributeTable.ResourceEntry entry = new CustomAttributeTable.ResourceEntry();
             entry.Kind = (byte)(row.primaryKind < tags.Length && tags[row.primaryKind] >= 0 ? tags[row.primaryKind] : 255);
             // The constructor's table (6 MethodDef, 10 MemberRef) as its CustomAttributeType tag.
             entry.Flags = (byte)(row.secondaryKind == 6 ? 2 : 3);
@@ -821,7 +821,7 @@ internal partial class ModuleRewriter
             {
                 reader.SetPosition(blobStart + method.Size);
                 this.ReadCompressed();
-                method.dbi = reader.ReadByte();
+                method.CallingConvention = reader.ReadByte();
                 int count = this.ReadCompressed();
                 // Parameters that have no Param rows (as in compiler-made methods) get records of
                 // their own after the rows, so that their types are kept all the same.
@@ -836,7 +836,7 @@ internal partial class ModuleRewriter
                 }
                 int size;
                 byte modifiers;
-                this.ReadTypeInto(out method.dbn, out size, out modifiers);
+                this.ReadTypeInto(out method.ReturnKind, out size, out modifiers);
                 method.Size = size;
                 method.Priority = modifiers;
                 int rows = 0;
@@ -1008,7 +1008,7 @@ internal partial class ModuleRewriter
                 this.SetPrimitive(Token.String);
                 break;
             case ElementType.Object:
-                this.SetPrimitive(Token.Kind28);
+                this.SetPrimitive(Token.Object);
                 break;
             case ElementType.IntPtr:
             case ElementType.FnPtr:
@@ -1016,13 +1016,13 @@ internal partial class ModuleRewriter
                 {
                     this.SkipMethodSignature();
                 }
-                this.SetPrimitive(Token.Kind29);
+                this.SetPrimitive(Token.NativeInt);
                 break;
             case ElementType.UIntPtr:
-                this.SetPrimitive(Token.Kind30);
+                this.SetPrimitive(Token.NativeUInt);
                 break;
             case ElementType.TypedByRef:
-                this.SetPrimitive(Token.Kind33);
+                this.SetPrimitive(Token.TypedReference);
                 break;
             case ElementType.Class:
             case ElementType.ValueType:
@@ -1109,7 +1109,7 @@ internal partial class ModuleRewriter
         }
         if (knownTypes.TryGetEntry(this.operand.argument))
         {
-            this.operand.kind = knownTypes.jt;
+            this.operand.kind = knownTypes.FoundKind;
             this.operand.argument = 0;
             this.depth++;
         }
@@ -1210,11 +1210,11 @@ internal partial class ModuleRewriter
                 return typeof(double);
             case Token.String:
                 return typeof(string);
-            case Token.Kind28:
+            case Token.Object:
                 return typeof(object);
-            case Token.Kind29:
+            case Token.NativeInt:
                 return typeof(System.IntPtr);
-            case Token.Kind30:
+            case Token.NativeUInt:
                 return typeof(System.UIntPtr);
             case Token.DefinedType:
                 return this.GetDefinedType(y);

@@ -5,7 +5,7 @@ internal partial class ModuleRewriter {
     private SegmentTable segments;
     private ModuleContext2 module;
     private StringTable names;
-    private EntryTable2 knownTypes;
+    private KnownTypeTable knownTypes;
     private RecordContext records;
     private ByteBlobTable blobs;
     private AttributeTable attributes;
@@ -1384,7 +1384,7 @@ internal partial class ModuleRewriter {
         for (int i = 1; i < rows.Count; i++)
         {
             EntryTable.EntryRecord method = rows[i] as EntryTable.EntryRecord;
-            if (method.HasFlag524288())
+            if (method.IsInternalCall())
             {
                 AnnotationList.Annotation y = new AnnotationList.Annotation();
                 y.Kind = AnnotationKind.Marshal;
@@ -1803,7 +1803,7 @@ internal partial class ModuleRewriter {
                 for (int j = 0; j < typeRow.SmallTagC; j++)
                 {
                     EntryTable.EntryRecord method = methods[methodStart + j] as EntryTable.EntryRecord;
-                    if (!method.HasFlag256() && method.HasFlag64())
+                    if (!method.IsAbstract() && method.IsVirtual())
                     {
                         if (flag)
                         {
@@ -1989,8 +1989,8 @@ internal partial class ModuleRewriter {
     {
         int j = items.Append();
         this.ReadElement();
-        items.AddOperand(j, SyntaxTokens.SyntaxToken08);
-        items.AddOperand(j, SyntaxTokens.SyntaxToken09);
+        items.AddOperand(j, SyntaxTokens.BracketOpen);
+        items.AddOperand(j, SyntaxTokens.BracketClose);
     }
 
     private void ReadArray()
@@ -2009,15 +2009,15 @@ internal partial class ModuleRewriter {
         {
             this.ReadBlobCompressed();
         }
-        items.AddOperand(i, SyntaxTokens.SyntaxToken08);
+        items.AddOperand(i, SyntaxTokens.BracketOpen);
         for (int l = 0; l < num; l++)
         {
             if (l < num2)
             {
-                items.AddOperand(i, SyntaxTokens.SyntaxToken14);
+                items.AddOperand(i, SyntaxTokens.ListSeparator);
             }
         }
-        items.AddOperand(i, SyntaxTokens.SyntaxToken09);
+        items.AddOperand(i, SyntaxTokens.BracketClose);
     }
 
     private void ReadElement()

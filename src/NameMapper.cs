@@ -235,8 +235,8 @@ internal partial class NameMapper
     private static void ReplaceSymbol(TreeItem parent, ValueItem item)
     {
         ModelNode model = item.Children.GetItem(0) as ModelNode;
-        System.Collections.ArrayList nodes = NodeFactory._2(model.Definition);
-        Layout.FieldRow element = FindElement(nodes, model.Definition.HasFlag16());
+        System.Collections.ArrayList nodes = NodeFactory.DecompileStatements(model.Definition);
+        Layout.FieldRow element = FindElement(nodes, model.Definition.IsStatic());
         SymbolElement symbol = ((RecordItem)element).Node as SymbolElement;
         if (symbol != null)
         {

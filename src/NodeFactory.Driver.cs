@@ -20,7 +20,7 @@ internal partial class NodeFactory
 	/// <summary>
 	/// Raw class view (Ctrl+F5): 1 while it is written.
 	/// </summary>
-	internal static int wa;
+	internal static int ClassViewMode;
 
 	/// <summary>
 	/// Background decompiling (PendingWorkPump): decompiles an entry that has not been decompiled
@@ -28,9 +28,9 @@ internal partial class NodeFactory
 	/// </summary>
 	internal static void Process(EntryTable.EntryRecord entry)
 	{
-		if (entry.Tail == null && !entry.HasFlag4096())
+		if (entry.Tail == null && !entry.HasLoadFailure())
 		{
-			_1(entry);
+			Decompile(entry);
 		}
 	}
 
@@ -40,10 +40,10 @@ internal partial class NodeFactory
 	/// once). A failure is recorded on the entry as its load status instead of being thrown.
 	/// Returns false when the entry has no usable result.
 	/// </summary>
-	internal static bool _1(EntryTable.EntryRecord entry)
+	internal static bool Decompile(EntryTable.EntryRecord entry)
 	{
 		CacheRegistry.Reset();
-		if (entry.Payload == null || entry.HasFlag4096())
+		if (entry.Payload == null || entry.HasLoadFailure())
 		{
 			return false;
 		}
@@ -75,9 +75,9 @@ internal partial class NodeFactory
 	/// Decompiles the entry and returns its statements (the top-level list), or null when it cannot
 	/// be decompiled.
 	/// </summary>
-	internal static ArrayList _2(EntryTable.EntryRecord entry)
+	internal static ArrayList DecompileStatements(EntryTable.EntryRecord entry)
 	{
-		if (!_1(entry))
+		if (!Decompile(entry))
 		{
 			return null;
 		}
@@ -89,9 +89,9 @@ internal partial class NodeFactory
 	/// cannot be decompiled; raw mode reads the kept raw statements back from entry.Tail.
 	/// listing asks for the IL listing when no mode is set (a method's Alt+F6 view).
 	/// </summary>
-	internal static void _1(EntryTable.EntryRecord entry, CodeWriter writer, bool listing)
+	internal static void WriteEntryBody(EntryTable.EntryRecord entry, CodeWriter writer, bool listing)
 	{
-		int mode = Mode != 0 ? Mode : (OutputMode != 0 ? OutputMode : wa);
+		int mode = Mode != 0 ? Mode : (OutputMode != 0 ? OutputMode : ClassViewMode);
 		if (listing && mode == 0)
 		{
 			mode = 2;
@@ -101,17 +101,17 @@ internal partial class NodeFactory
 			WriteListing(entry, writer);
 			return;
 		}
-		if (mode == 0 && _1(entry))
+		if (mode == 0 && Decompile(entry))
 		{
 			Constants.EmitPendingRenames(writer);
-			StatementSerializer._1(writer);
+			StatementSerializer.EmitAll(writer);
 			return;
 		}
 		// The raw statements come from the first decompile of the entry; they also stand in for
 		// a decompile that failed after keeping them.
 		if (mode == 1 && entry.Tail == null)
 		{
-			_1(entry);
+			Decompile(entry);
 		}
 		if (entry.Tail != null)
 		{

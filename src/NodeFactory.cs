@@ -8,7 +8,7 @@ internal partial class NodeFactory
 	/// <summary>
 	/// Reads one statement node.
 	/// </summary>
-	internal static CodeNode _1(ByteReader reader)
+	internal static CodeNode ReadStatement(ByteReader reader)
 	{
 		ElementKind kind = (ElementKind)reader.ReadByte();
 		CodeNode node = CreateNode(kind);
@@ -19,7 +19,7 @@ internal partial class NodeFactory
 	/// <summary>
 	/// Reads one expression node.
 	/// </summary>
-	internal static DataType _2(ByteReader reader)
+	internal static DataType ReadExpressionNode(ByteReader reader)
 	{
 		NodeKind kind = (NodeKind)reader.ReadByte();
 		DataType node = CreateType(kind);
@@ -29,22 +29,22 @@ internal partial class NodeFactory
 
 	internal static DataType ReadNode(ByteReader reader)
 	{
-		return _2(reader);
+		return ReadExpressionNode(reader);
 	}
 
 	internal static DataType ReadDataType(ByteReader reader)
 	{
-		return _2(reader);
+		return ReadExpressionNode(reader);
 	}
 
 	internal static DataType ReadType(ByteReader reader)
 	{
-		return _2(reader);
+		return ReadExpressionNode(reader);
 	}
 
 	internal static DataType ReadExpression(ByteReader reader)
 	{
-		return _2(reader);
+		return ReadExpressionNode(reader);
 	}
 
 	private static CodeNode CreateNode(ElementKind kind)
@@ -54,7 +54,7 @@ internal partial class NodeFactory
 			case ElementKind.ArrayValue: return new ArrayValueNode();
 			case ElementKind.Block: return new TryBlockNode();
 			case ElementKind.Box: return new BoxNode();
-			case ElementKind.branchDefeated: return new SequenceNode4();
+			case ElementKind.branchDefeated: return new ChainedAssignment();
 			case ElementKind.Call: return new CallNode();
 			case ElementKind.CaseInformation: return new BoxedValueNode();
 			case ElementKind.CIL_NewArr: return new PairExpression();
@@ -64,31 +64,31 @@ internal partial class NodeFactory
 			case ElementKind.CompositeBlock: return new CompositeBlock();
 			case ElementKind.Condition: return new ConditionNode();
 			case ElementKind.Container: return new ContainerNode();
-			case ElementKind.DoWhile: return new ContainerNode2();
+			case ElementKind.DoWhile: return new DoWhileStatement();
 			case ElementKind.Expression: return new ExpressionStatement();
 			case ElementKind.ExpressionPair: return new ExpressionPair();
 			case ElementKind.FieldAssignment: return new AssignmentInstruction();
-			case ElementKind.Goto: return new Container2();
+			case ElementKind.Goto: return new GotoStatement();
 			case ElementKind.Group: return new GroupNode();
-			case ElementKind.Identifier: return new ReferenceNode2();
+			case ElementKind.Identifier: return new JumpStatement();
 			case ElementKind.If: return new IfStatement();
-			case ElementKind.KeywordBlock: return new GroupNode2();
-			case ElementKind.KeywordStatement: return new EmptyNode2();
+			case ElementKind.KeywordBlock: return new WhileStatement();
+			case ElementKind.KeywordStatement: return new ContinueStatement();
 			case ElementKind.List: return new ListNode();
 			case ElementKind.PairList: return new PairListNode();
 			case ElementKind.Resource: return new ResourceEmitter();
 			case ElementKind.ResourceReference: return new ResourceRefNode();
 			case ElementKind.Scoped: return new ScopedStatement();
 			case ElementKind.Selected: return new SelectedEntry();
-			case ElementKind.Sequence: return new SequenceNode2();
-			case ElementKind.SequentialStatementList: return new BlockNode4();
+			case ElementKind.Sequence: return new RawSwitchNode();
+			case ElementKind.SequentialStatementList: return new InfiniteLoopNode();
 			case ElementKind.Store: return new StoreStatement();
 			case ElementKind.Switch: return new SequenceBlock();
 			case ElementKind.Wrapper: return new WrapperNode();
-			case ElementKind.TypedBlock: return new BlockNode3();
+			case ElementKind.TypedBlock: return new TypedBlockNode();
 			case ElementKind.CallStatement: return new CallStatement();
-			case ElementKind.Lock: return new _169();
-			case ElementKind.StackValue: return new _196();
+			case ElementKind.Lock: return new LockStatement();
+			case ElementKind.StackValue: return new StackValueStatement();
 			case ElementKind.Case: return new CaseStatement();
 			case ElementKind.Chain: return new ChainNode();
 			case ElementKind.Owner: return new OwnerNode();
@@ -103,16 +103,16 @@ internal partial class NodeFactory
 	{
 		switch (kind)
 		{
-			case NodeKind._1: return new ArrayTypeSpec();
+			case NodeKind.AssignmentChain: return new ArrayTypeSpec();
 			case NodeKind.ArrayElement: return new ArrayElementNode();
 			case NodeKind.ArrayIndex: return new ConcatNode();
-			case NodeKind._4: return new MemberAccess();
+			case NodeKind.MemberAccess: return new MemberAccess();
 			case NodeKind.ArrayInitializer: return new ArrayInitializer();
 			case NodeKind.Address: return new AddressExpression();
 			case NodeKind.Bool: return new BoolLiteral();
 			case NodeKind.BracketedPair: return new BracketedPair();
 			case NodeKind.ByRef: return new ByRefType();
-			case NodeKind._11: return new CallSiteType();
+			case NodeKind.ArrayInitializer2D: return new CallSiteType();
 			case NodeKind.ByReference: return new ForwardingNode();
 			case NodeKind.Call: return new CallExpression();
 			case NodeKind.CheckedConversion: return new TypedValueNode();
@@ -123,15 +123,15 @@ internal partial class NodeFactory
 			case NodeKind.Coercion: return new CoercionNode();
 			case NodeKind.Conditional: return new ConditionalExpression();
 			case NodeKind.Double: return new DoubleLiteral();
-			case NodeKind.ej: return new UIntLiteral();
-			case NodeKind.er: return new WrappedExpression();
-			case NodeKind.et: return new TernaryExpression2();
-			case NodeKind.eu: return new NullConstant();
+			case NodeKind.StaticMemberReference: return new UIntLiteral();
+			case NodeKind.WrappedExpression: return new WrappedExpression();
+			case NodeKind.ConditionalSelect: return new ConditionalSelect();
+			case NodeKind.NullConstant: return new NullConstant();
 			case NodeKind.FieldAccess: return new ScopedReference();
 			case NodeKind.HexNaturalMnemonic: return new UnsignedLongConstant();
 			case NodeKind.Index: return new IndexNode();
 			case NodeKind.IntConstant: return new IntConstant();
-			case NodeKind.IntegerLiteral: return new IntegerLiteralNode2();
+			case NodeKind.IntegerLiteral: return new StringLiteralNode();
 			case NodeKind.Invocation: return new CompositeValue();
 			case NodeKind.LocalRef: return new LocalRefNode();
 			case NodeKind.LongLiteral: return new LongLiteralNode();
@@ -145,20 +145,20 @@ internal partial class NodeFactory
 			case NodeKind.Scoped: return new ScopedNode();
 			case NodeKind.ScopedUShort: return new ScopedUShortLiteral();
 			case NodeKind.SeparatedPair: return new SeparatedPair();
-			case NodeKind.Sequence: return new SequenceNode3();
+			case NodeKind.Sequence: return new LogicalChainExpression();
 			case NodeKind.Ternary: return new TernaryExpression();
 			case NodeKind.Token: return new TokenExpression();
 			case NodeKind.TypeToken: return new TypeTokenLiteral();
-			case NodeKind.UInt: return new UIntLiteral2();
+			case NodeKind.UInt: return new UInt32Literal();
 			case NodeKind.UIntConstant: return new UintConstant();
 			case NodeKind.UnsignedLiteral: return new UnsignedLiteralNode();
 			case NodeKind.UShort: return new UShortLiteral();
 			case NodeKind.ValueWrap: return new ValueWrapper();
-			case NodeKind.Wrapped: return new WrappedExpression2();
+			case NodeKind.Wrapped: return new ArrayLengthExpression();
 			case NodeKind.ElementAccess: return new PairNode();
 			case NodeKind.UnaryOperator: return new WrappedType();
-			case NodeKind.Signature: return new _153();
-			case NodeKind.RecordValue: return new _176();
+			case NodeKind.Signature: return new SignatureCallExpression();
+			case NodeKind.RecordValue: return new InitializedArrayExpression();
 			case NodeKind.DefaultValue: return new DefaultValue();
 			case NodeKind.IntLiteral: return new IntLiteral();
 			case (NodeKind)0: return new UnaryNode();

@@ -5,16 +5,16 @@
 internal enum NodeKind : byte
 {
 	// 0 is UnaryNode, 7 SequenceNode, 49 BlockNode and 53 ConstantNode (they return the bare number).
-	_1 = 1,
+	AssignmentChain = 1,
 	ArrayElement = 2,
 	ArrayIndex = 3,
-	_4 = 4,
+	MemberAccess = 4,
 	ArrayInitializer = 5,
 	Address = 6,
 	Bool = 8,
 	BracketedPair = 9,
 	ByRef = 10,
-	_11 = 11,
+	ArrayInitializer2D = 11,
 	ByReference = 12,
 	Call = 13,
 	CheckedConversion = 14,
@@ -25,10 +25,10 @@ internal enum NodeKind : byte
 	Coercion = 19,
 	Conditional = 20,
 	Double = 21,
-	ej = 22,
-	er = 23,
-	et = 24,
-	eu = 25,
+	StaticMemberReference = 22,
+	WrappedExpression = 23,
+	ConditionalSelect = 24,
+	NullConstant = 25,
 	FieldAccess = 26,
 	HexNaturalMnemonic = 27,
 	Index = 28,
@@ -121,8 +121,8 @@ internal enum ElementKind : byte
 /// </summary>
 internal enum EntryMode : byte
 {
-	_1 = 1,
-	_2 = 2,
+	ConditionalJump = 1,
+	MergedCondition = 2,
 }
 
 /// <summary>

@@ -12,25 +12,25 @@ internal partial class NodeReplacer
 	{
 		TreeNavigator.Refresh();
 		conditionNode = new ConditionNode(x);
-		SelectedEntry xx = NodeSelection.Items[NodeSelection.Count - 1].Entry;
-		if (TreeNavigator.IsQueued(xx.wrappedParent))
+		SelectedEntry selected = NodeSelection.Items[NodeSelection.Count - 1].Entry;
+		if (TreeNavigator.IsQueued(selected.wrappedParent))
 		{
-			int num = xx.wrappedParent.stamp;
+			int stamp = selected.wrappedParent.stamp;
 			// Stamps are list indexes (TreeNavigator.Refresh): the item before the target ends the
 			// guarded statements.
-			Container2 x2 = SharedState.Items[num - 1] as Container2;
-			if (x2 == null)
+			GotoStatement jump = SharedState.Items[stamp - 1] as GotoStatement;
+			if (jump == null)
 			{
 				// No container at the stamp: gather only the items up to it.
-				InsertUpTo(num);
+				InsertUpTo(stamp);
 			}
-			else if (TreeNavigator.IsQueued(x2.Parent))
+			else if (TreeNavigator.IsQueued(jump.Parent))
 			{
-				MoveIntoContainer(num, x2);
+				MoveIntoContainer(stamp, jump);
 			}
 			else
 			{
-				MoveBeforeContainer(num, x2);
+				MoveBeforeContainer(stamp, jump);
 			}
 		}
 		else
@@ -42,16 +42,16 @@ internal partial class NodeReplacer
 
 	private static void InsertUpTo(int x)
 	{
-		ArrayList x2 = SharedState.Items;
+		ArrayList items = SharedState.Items;
 		// Starts after the selected items, which are replaced rather than moved in.
 		for (int i = SharedState.Counter + NodeSelection.Count; i < x; i++)
 		{
-			conditionNode.AddSubNode(x2[i] as CodeNode);
+			conditionNode.AddSubNode(items[i] as CodeNode);
 		}
 		NodeUtil.MoveChildren(NodeSelection.Items[0].Entry, conditionNode);
 		// Removes the selection and the gathered items before the new node is inserted at the same
 		// start index, keeping later indexes consistent.
-		NodeUtil.RemoveRange(x2, SharedState.Counter, x - SharedState.Counter);
+		NodeUtil.RemoveRange(items, SharedState.Counter, x - SharedState.Counter);
 		SharedState.Items.Insert(SharedState.Counter, conditionNode);
 	}
 
@@ -73,7 +73,7 @@ internal partial class NodeReplacer
 	/// target, which become the else part (a ListNode after the condition node). The jump goes,
 	/// and what jumped to it jumps to its target.
 	/// </summary>
-	private static void MoveIntoContainer(int x, Container2 y)
+	private static void MoveIntoContainer(int x, GotoStatement y)
 	{
 		int end = y.Parent.stamp;
 		if (end < x)
@@ -90,7 +90,7 @@ internal partial class NodeReplacer
 	/// else part; otherwise (a jump elsewhere, or back) it stays the last guarded statement and the
 	/// statements from x on follow the condition node.
 	/// </summary>
-	private static void MoveBeforeContainer(int x, Container2 y)
+	private static void MoveBeforeContainer(int x, GotoStatement y)
 	{
 		ArrayList items = SharedState.Items;
 		if (y.Parent == null || y.Parent != PendingNodes.Follow || x >= items.Count)
@@ -105,7 +105,7 @@ internal partial class NodeReplacer
 	/// The statements up to x are guarded and those from x to end (if any) are the else part; the
 	/// jump y goes, and what jumped to it jumps to its target.
 	/// </summary>
-	private static void MoveElse(int x, Container2 y, int end)
+	private static void MoveElse(int x, GotoStatement y, int end)
 	{
 		ArrayList items = SharedState.Items;
 		for (int i = SharedState.Counter + NodeSelection.Count; i < x - 1; i++)

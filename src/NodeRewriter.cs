@@ -31,35 +31,35 @@ internal class NodeRewriter
 		}
 	}
 
-	static void Rewrite(System.Collections.ArrayList x)
+	static void Rewrite(System.Collections.ArrayList nodes)
 	{
-		BoxNode nop;
-		for (int i = 0; i < x.Count; i++)
+		BoxNode replacement;
+		for (int i = 0; i < nodes.Count; i++)
 		{
-			CodeNode a = x[i] as CodeNode;
+			CodeNode node = nodes[i] as CodeNode;
 
-			Container2 b = a as Container2;
-			if (b != null && !b.isEmpty && b.inner == target)
+			GotoStatement jump = node as GotoStatement;
+			if (jump != null && !jump.isEmpty && jump.inner == target)
 			{
-				target.RemoveChild(b);
+				target.RemoveChild(jump);
 
-				nop = new BoxNode(target.Operand);
-				NodeUtil.MoveChildren(a, nop);
-				x[i] = nop;
+				replacement = new BoxNode(target.Operand);
+				NodeUtil.MoveChildren(node, replacement);
+				nodes[i] = replacement;
 
 				if (target.children == null)
 					throw new RewriteAbortException();
 			}
 			else
 			{
-				ReferenceNode2 c = a as ReferenceNode2;
-				if (c != null && c.Child == target)
+				JumpStatement reference = node as JumpStatement;
+				if (reference != null && reference.Child == target)
 				{
-					target.RemoveChild(c);
+					target.RemoveChild(reference);
 
-					nop = new BoxNode(target.Operand);
-					NodeUtil.MoveChildren(a, nop);
-					x[i] = nop;
+					replacement = new BoxNode(target.Operand);
+					NodeUtil.MoveChildren(node, replacement);
+					nodes[i] = replacement;
 
 					if (target.children == null)
 						throw new RewriteAbortException();
@@ -68,9 +68,9 @@ internal class NodeRewriter
 
 			// Recurses into the children of the original node a, even after it has been swapped
 			// out of x.
-			System.Collections.ArrayList f = a.ChildNodes;
-			if (f != null)
-				Rewrite(f);
+			System.Collections.ArrayList children = node.ChildNodes;
+			if (children != null)
+				Rewrite(children);
 		}
 
 	}

@@ -27,7 +27,7 @@ internal partial class NodeTreeRunner
                 last++;
             }
             object next = last + 1 < nodes.Count ? nodes[last + 1] : owner;
-            Container2 jump = node as Container2;
+            GotoStatement jump = node as GotoStatement;
             if (jump != null && !jump.isEmpty && jump.inner == next && i == last)
             {
                 jump.isEmpty = true;

@@ -4,41 +4,41 @@ internal class NodeUtil {
 	new System.Collections.ArrayList();
     internal static uint MakeKey(byte x, int y) {
 	// Puts x in the top 8 bits. y should fit in 24 bits, or it overflows into the x bits.
-	int @as = x << 24;
-	return (uint)(@as + y);
+	int high = x << 24;
+	return (uint)(high + y);
     }
-    internal static void RemoveRange(System.Collections.ArrayList x, int y, int @as) {
-	for (int by =0; by < @as; by++) {
+    internal static void RemoveRange(System.Collections.ArrayList x, int y, int count) {
+	for (int i =0; i < count; i++) {
 	    // Removing at the same index each time takes out @as consecutive items starting at y.
 	    x.RemoveAt(y);
 	}
     }
     internal static void RemoveFrom(System.Collections.ArrayList x, int y) {
-	for (int @as = x.Count - y, by = 0; by < @as; by++) {
+	for (int count = x.Count - y, i = 0; i < count; i++) {
 	    x.RemoveAt(y);
 	}
     }
-    internal static void MoveNode(CodeNode x, CodeNode y, CodeNode @as) {
+    internal static void MoveNode(CodeNode node, CodeNode oldParent, CodeNode newParent) {
 	// The node is detached first, told about its new parent, and then attached.
-	y.RemoveChild(x);
-	x.OnReplace(y, @as);
-	@as.AddChild(x);
+	oldParent.RemoveChild(node);
+	node.OnReplace(oldParent, newParent);
+	newParent.AddChild(node);
     }
     internal static void MoveChildren(CodeNode x, CodeNode y) {
 	if (x.children != null) {
-	    System.Collections.ArrayList @as= x.children;
+	    System.Collections.ArrayList children= x.children;
 	    // Removal is deferred to a second loop because removing children while iterating over them
 	    // would shift the indices.
 	    NodeUtil.scratch.Clear();
-	    for (int by =0; by <@as.Count; by++) {
-		CodeNode @do = @as[by] as CodeNode;
-		NodeUtil.scratch.Add(@do);
-		@do.OnReplace(x, y);
-		y.AddChild(@do);
+	    for (int i =0; i <children.Count; i++) {
+		CodeNode child = children[i] as CodeNode;
+		NodeUtil.scratch.Add(child);
+		child.OnReplace(x, y);
+		y.AddChild(child);
 	    }
-	    for (int @if =0; @if < NodeUtil.scratch.Count;@if++) {
-		CodeNode @in =NodeUtil.scratch[@if] as CodeNode;
-		x.RemoveChild(@in);
+	    for (int i =0; i < NodeUtil.scratch.Count;i++) {
+		CodeNode child =NodeUtil.scratch[i] as CodeNode;
+		x.RemoveChild(child);
 	    }
 	}
     }
@@ -49,8 +49,8 @@ internal class NodeUtil {
 	    return true;
 	}
 	for (int y=0; y< x.Count; y++) {
-	    CodeNode @as = x[y] as CodeNode;
-	    if (!@as.IsDeadEnd) {
+	    CodeNode node = x[y] as CodeNode;
+	    if (!node.IsDeadEnd) {
 		return false;
 	    }
 	}

@@ -15,48 +15,48 @@ internal class NodeWalker
     /// <summary>
     /// x is a stack level. Returns that level's child at its current cursor.
     /// </summary>
-    internal static Config GetQueuedType(int x)
+    internal static Config GetQueuedType(int level)
     {
-        return NodeWalker.nodes[x].SubScopes[NodeWalker.cursors[x].Position] as Config;
+        return NodeWalker.nodes[level].SubScopes[NodeWalker.cursors[level].Position] as Config;
     }
 
-    internal static int GetCursorPosition(int x)
+    internal static int GetCursorPosition(int level)
     {
-        return NodeWalker.cursors[x].Position;
+        return NodeWalker.cursors[level].Position;
     }
 
     /// <summary>
     /// Capacity doubles when the count reaches it, and the queueCount - 1 existing levels are
     /// copied. Limit is the last child index, so 3 children give 2.
     /// </summary>
-    private static void PushNode(Config x)
+    private static void PushNode(Config node)
     {
         NodeWalker.queueCount++;
         NodeWalker.top++;
         if (NodeWalker.queueCount >= NodeWalker.capacity)
         {
             NodeWalker.capacity = NodeWalker.capacity * 2;
-            Config[] y = NodeWalker.nodes;
-            NodeWalker.QueueCursor[] @as = NodeWalker.cursors;
+            Config[] oldNodes = NodeWalker.nodes;
+            NodeWalker.QueueCursor[] oldCursors = NodeWalker.cursors;
             NodeWalker.nodes = new Config[NodeWalker.capacity];
             NodeWalker.cursors = new NodeWalker.QueueCursor[NodeWalker.capacity];
-            for (int by = 0; by < NodeWalker.queueCount - 1; by++)
+            for (int level = 0; level < NodeWalker.queueCount - 1; level++)
             {
-                NodeWalker.nodes[by] = y[by];
-                NodeWalker.cursors[by] = @as[by];
+                NodeWalker.nodes[level] = oldNodes[level];
+                NodeWalker.cursors[level] = oldCursors[level];
             }
         }
-        NodeWalker.nodes[NodeWalker.top] = x;
-        NodeWalker.cursors[NodeWalker.top].Limit = x.SubScopes.Count - 1;
+        NodeWalker.nodes[NodeWalker.top] = node;
+        NodeWalker.cursors[NodeWalker.top].Limit = node.SubScopes.Count - 1;
         NodeWalker.cursors[NodeWalker.top].Position = 0;
     }
 
     /// <summary>
     /// Must run before Dequeue. It clears the stack and arms the root.
     /// </summary>
-    internal static void SetRoot(Config x)
+    internal static void SetRoot(Config root)
     {
-        NodeWalker.root = x;
+        NodeWalker.root = root;
         NodeWalker.rootPending = true;
         NodeWalker.queueCount = 0;
         NodeWalker.top = -1;
@@ -90,12 +90,12 @@ internal class NodeWalker
     /// </summary>
     private static Config Descend()
     {
-        Config x = NodeWalker.nodes[NodeWalker.top].SubScopes[NodeWalker.cursors[NodeWalker.top].Position] as Config;
-        if (x.SubScopes == null)
+        Config child = NodeWalker.nodes[NodeWalker.top].SubScopes[NodeWalker.cursors[NodeWalker.top].Position] as Config;
+        if (child.SubScopes == null)
         {
-            return x;
+            return child;
         }
-        NodeWalker.PushNode(x);
+        NodeWalker.PushNode(child);
         return NodeWalker.Descend();
     }
 
@@ -107,8 +107,8 @@ internal class NodeWalker
     {
         if (NodeWalker.queueCount > 0)
         {
-            int x = NodeWalker.cursors[NodeWalker.top].Position = NodeWalker.cursors[NodeWalker.top].Position + 1;
-            if (x > NodeWalker.cursors[NodeWalker.top].Limit)
+            int position = NodeWalker.cursors[NodeWalker.top].Position = NodeWalker.cursors[NodeWalker.top].Position + 1;
+            if (position > NodeWalker.cursors[NodeWalker.top].Limit)
             {
                 NodeWalker.queueCount--;
                 NodeWalker.top--;

@@ -4,7 +4,7 @@ class NullConstant : DataType
     {
     }
 
-    internal override NodeKind Type { get  { return NodeKind.eu; } }
+    internal override NodeKind Type { get  { return NodeKind.NullConstant; } }
 
     /// <summary>
     /// Writes only the keyword. The node has no stored fields.

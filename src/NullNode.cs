@@ -2,9 +2,9 @@
 /// Tree node for a method. MethodEmitter writes its entry as a call.
 /// </summary>
 internal class NullNode : DefinitionNode {
-    internal override NodeKind2 Kind {
+    internal override TreeItemKind Kind {
         get {
-            return NodeKind2.Method;
+            return TreeItemKind.Method;
         }
     }
     internal override int ImageIndex {

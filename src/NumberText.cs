@@ -4,8 +4,8 @@
 /// </summary>
 internal class NumberText : LiteralText
 {
-	internal NumberText(int value)
-		: base(NumberFormatter.EscapeString(AppGlobals.NamePool.GetAt(value)))
+	internal NumberText(int index)
+		: base(NumberFormatter.EscapeString(AppGlobals.NamePool.GetAt(index)))
 	{
 	}
 }

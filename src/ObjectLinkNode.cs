@@ -21,7 +21,7 @@ class ObjectLinkNode : TreeItem
 		}
 	}
 
-	internal override NodeKind2 Kind { get { return NodeKind2.Link; } }
+	internal override TreeItemKind Kind { get { return TreeItemKind.Link; } }
 
 	internal override int ImageIndex { get { return Icons.NamespaceImage; } }
 

@@ -2,9 +2,9 @@ internal class ObjectSymbol : TreeItem {
 	/// <summary>
 	/// Marks this tree item as an object node.
 	/// </summary>
-	internal override NodeKind2 Kind {
+	internal override TreeItemKind Kind {
 		get {
-			return NodeKind2.Object;
+			return TreeItemKind.Object;
 		}
 	}
 }

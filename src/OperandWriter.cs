@@ -17,7 +17,7 @@ internal partial class OperandWriter {
 		writer.Write(SyntaxTokens.SyntaxToken18);
 		for (int i = 0; i < operands.Length; i++) {
 			if (i > 0) {
-				writer.Write(SyntaxTokens.SyntaxToken15);
+				writer.Write(SyntaxTokens.ListSeparatorTrailingSpace);
 			}
 			OperandWriter.WriteType(writer, operands[i]);
 		}
@@ -43,15 +43,15 @@ internal partial class OperandWriter {
 	/// The entry's table is 1 (a type reference), 2 (a type of this module) or 27 (a type spec).
 	/// </summary>
 	private static void WriteType(CodeWriter writer, ArrayEntry entry) {
-		switch (entry._1) {
+		switch (entry.Table) {
 		case 1:
-			IlWriter._1(writer, Token.ReferencedType, entry.bvw);
+			IlWriter._1(writer, Token.ReferencedType, entry.Row);
 			return;
 		case 2:
-			IlWriter._1(writer, Token.DefinedType, entry.bvw);
+			IlWriter._1(writer, Token.DefinedType, entry.Row);
 			return;
 		case 27:
-			IlWriter._1(writer, Token.SpecType, entry.bvw);
+			IlWriter._1(writer, Token.SpecType, entry.Row);
 			return;
 		}
 	}

@@ -107,16 +107,16 @@ internal partial class OptimizerPass
     if (matched)
     {
       IfStatement conditional = new IfStatement();
-      conditional.Condition = first.Assign();
-      conditional.ThenBranch = OptimizerPass.CollectCondition(true);
-      conditional.ElseBranch = second.Assign();
+      conditional.Initializer = first.Assign();
+      conditional.Condition = OptimizerPass.CollectCondition(true);
+      conditional.Iterator = second.Assign();
       OptimizerPass.nodes[OptimizerPass.currentIndex - OptimizerPass.span] = (object) second.Migrate();
       // Offset 2 lets the replaced span start at the first pair, two nodes before startIndex.
       OptimizerPass.Replace((CodeNode) conditional, 2, 1);
     }
     else
     {
-      GroupNode2 group = new GroupNode2();
+      WhileStatement group = new WhileStatement();
       group.Inner = OptimizerPass.CollectCondition(false);
       OptimizerPass.Replace((CodeNode) group, 1, 0);
     }
@@ -126,8 +126,8 @@ internal partial class OptimizerPass
   {
     OptimizerPass.span = 1;
     OptimizerPass.AssignRange(1);
-    BlockNode4 block = new BlockNode4();
-    OptimizerPass.nodes[OptimizerPass.currentIndex] = (object) (OptimizerPass.nodes[OptimizerPass.currentIndex] as Container2).Migrate();
+    InfiniteLoopNode block = new InfiniteLoopNode();
+    OptimizerPass.nodes[OptimizerPass.currentIndex] = (object) (OptimizerPass.nodes[OptimizerPass.currentIndex] as GotoStatement).Migrate();
     OptimizerPass.Replace((CodeNode) block, 1, 0);
   }
 
@@ -135,7 +135,7 @@ internal partial class OptimizerPass
   {
     OptimizerPass.LocateStart();
     OptimizerPass.AssignRange(OptimizerPass.span);
-    ContainerNode2 container = new ContainerNode2();
+    DoWhileStatement container = new DoWhileStatement();
     container.Content = OptimizerPass.CollectCondition(false);
     OptimizerPass.Replace((CodeNode) container, 0, 0);
   }
@@ -144,8 +144,8 @@ internal partial class OptimizerPass
   {
     OptimizerPass.span = 1;
     OptimizerPass.AssignRange(1);
-    BlockNode4 block = new BlockNode4();
-    OptimizerPass.nodes[OptimizerPass.currentIndex] = (object) (OptimizerPass.nodes[OptimizerPass.currentIndex] as Container2).Migrate();
+    InfiniteLoopNode block = new InfiniteLoopNode();
+    OptimizerPass.nodes[OptimizerPass.currentIndex] = (object) (OptimizerPass.nodes[OptimizerPass.currentIndex] as GotoStatement).Migrate();
     OptimizerPass.Replace((CodeNode) block, 0, 0);
   }
 
@@ -157,7 +157,7 @@ internal partial class OptimizerPass
   {
     for (int index = OptimizerPass.startIndex; index <= OptimizerPass.currentIndex - count; ++index)
     {
-      Container2 container = OptimizerPass.nodes[index] as Container2;
+      GotoStatement container = OptimizerPass.nodes[index] as GotoStatement;
       if (container != null)
       {
         int position = index;
@@ -291,7 +291,7 @@ internal partial class OptimizerPass
       CodeNode condition = OptimizerPass.nodes[OptimizerPass.currentIndex - OptimizerPass.span + 1] as CodeNode;
       // The last statement of the body, the step of a for loop when nothing jumps to it.
       OptimizerPass.anchor = OptimizerPass.nodes[OptimizerPass.currentIndex - OptimizerPass.span] as CodeNode;
-      Container2 entry = OptimizerPass.startIndex > 0 ? OptimizerPass.nodes[OptimizerPass.startIndex - 1] as Container2 : null;
+      GotoStatement entry = OptimizerPass.startIndex > 0 ? OptimizerPass.nodes[OptimizerPass.startIndex - 1] as GotoStatement : null;
       OptimizerPass.MarkJumps(condition);
       if (entry != null && entry.inner == condition)
       {
@@ -303,12 +303,12 @@ internal partial class OptimizerPass
         OptimizerPass.ReduceContainer();
       return;
     }
-    Container2 jump = node as Container2;
+    GotoStatement jump = node as GotoStatement;
     if (jump == null)
       throw new DecompileException();
     OptimizerPass.startIndex = (int) parent.stamp;
     OptimizerPass.span = 1;
-    Container2 before = OptimizerPass.startIndex > 0 ? OptimizerPass.nodes[OptimizerPass.startIndex - 1] as Container2 : null;
+    GotoStatement before = OptimizerPass.startIndex > 0 ? OptimizerPass.nodes[OptimizerPass.startIndex - 1] as GotoStatement : null;
     OptimizerPass.MarkJumps(node);
     OptimizerPass.MarkJumps(parent);
     int position = OptimizerPass.startIndex;
@@ -341,7 +341,7 @@ internal partial class OptimizerPass
         continue;
       CodeNode replacement;
       if (target == next)
-        replacement = new EmptyNode2();
+        replacement = new ContinueStatement();
       else
         replacement = new ResourceEmitter();
       SelectedEntry entry = node as SelectedEntry;
@@ -351,7 +351,7 @@ internal partial class OptimizerPass
         conditional.AddSubNode(replacement);
         replacement = conditional;
       }
-      else if (!(node is Container2))
+      else if (!(node is GotoStatement))
         continue;
       target.RemoveChild(node);
       NodeUtil.MoveChildren(node, replacement);

@@ -28,7 +28,7 @@ internal class OwnerNode : CodeNode
 		SessionState.WriteToken(writer, Token);
 		writer.Write(KnownNames.NoneValue);
 		Child.Emit(writer);
-		writer.Write(SyntaxTokens.SyntaxToken19);
+		writer.Write(SyntaxTokens.StatementEnd);
 	}
 
 	internal override void SerializeBody(Writer writer)
@@ -39,7 +39,7 @@ internal class OwnerNode : CodeNode
 
 	internal override void DeserializeBody(ByteReader reader)
 	{
-		Child = NodeFactory._2(reader);
+		Child = NodeFactory.ReadExpressionNode(reader);
 		Token = reader.ReadUInt32();
 	}
 }

@@ -5,18 +5,18 @@ internal partial class PairExpression : CodeNode
 	internal DataType Left;
 	internal uint Flags;
 	internal DataType Right;
-	internal BinaryOperator bvr;
+	internal BinaryOperator Operator;
 
 	internal PairExpression()
 	{
 	}
 
-	internal PairExpression(DataType x, uint y, DataType z, BinaryOperator aa)
+	internal PairExpression(DataType x, uint y, DataType z, BinaryOperator op)
 	{
 		Left = x;
 		Flags = y;
 		Right = z;
-		bvr = aa;
+		Operator = op;
 	}
 
 	internal override ElementKind Type
@@ -35,10 +35,10 @@ internal partial class PairExpression : CodeNode
 		x._3();
 		Left.Emit(x);
 		x._1(SyntaxTokens.SyntaxToken13);
-		SessionState._9(x, Flags);
-		BinaryNode.WriteOperator(x, bvr);
+		SessionState.WriteAssignedFieldName(x, Flags);
+		BinaryNode.WriteOperator(x, Operator);
 		Right.Emit(x);
-		x._1(SyntaxTokens.SyntaxToken19);
+		x._1(SyntaxTokens.StatementEnd);
 	}
 
 	/// <summary>
@@ -51,15 +51,15 @@ internal partial class PairExpression : CodeNode
 		x.Write(Flags);
 
 		Right.Serialize(x);
-		x.Write((byte)bvr);
+		x.Write((byte)Operator);
 	}
 
 	internal override void DeserializeBody(ByteReader x)
 	{
-		Left = NodeFactory._2(x);
+		Left = NodeFactory.ReadExpressionNode(x);
 		Flags = x.ReadUInt32();
-		Right = NodeFactory._2(x);
-		bvr = (BinaryOperator)x.ReadByte();
+		Right = NodeFactory.ReadExpressionNode(x);
+		Operator = (BinaryOperator)x.ReadByte();
 	}
 
 	/// <summary>

@@ -11,10 +11,10 @@ class PairNode : DataType
 
 	internal PairNode() { }
 
-	internal PairNode( DataType x, DataType y )
+	internal PairNode( DataType first, DataType second )
 	{
-		First = x;
-		Second = y;
+		First = first;
+		Second = second;
 	}
 
 	internal override NodeKind Type { get { return NodeKind.Call; } }
@@ -24,9 +24,9 @@ class PairNode : DataType
 	internal override void Emit( CodeWriter x )
 	{
 		First.Emit( x );
-		x.Write( SyntaxTokens.SyntaxToken08 );
+		x.Write( SyntaxTokens.BracketOpen );
 		Second.Emit( x );
-		x.Write( SyntaxTokens.SyntaxToken09 );
+		x.Write( SyntaxTokens.BracketClose );
 	}
 
 	internal override void SerializeBody( Writer x )

@@ -18,12 +18,12 @@ partial class PairType
 	internal override void Emit(CodeWriter writer)
 	{
 		if (!finalized)
-			writer.Write(SyntaxTokens.SyntaxToken10);
+			writer.Write(SyntaxTokens.ParenOpen);
 		first.Emit(writer);
 		WriteOperator(writer, opCode);
 		second.Emit(writer);
 		if (!finalized)
-			writer.Write(SyntaxTokens.SyntaxToken12);
+			writer.Write(SyntaxTokens.ParenClose);
 	}
 
 	/// <summary>
@@ -33,24 +33,24 @@ partial class PairType
 	{
 		switch (op)
 		{
-			case PairOperator.Equal: writer.Write(SyntaxTokens.SyntaxToken23); break;
-			case PairOperator.NotEqual: writer.Write(SyntaxTokens.SyntaxToken25); break;
-			case PairOperator.Less: writer.Write(SyntaxTokens.SyntaxToken30); break;
-			case PairOperator.LessOrEqual: writer.Write(SyntaxTokens.SyntaxToken32); break;
-			case PairOperator.Greater: writer.Write(SyntaxTokens.SyntaxToken34); break;
-			case PairOperator.GreaterOrEqual: writer.Write(SyntaxTokens.SyntaxToken36); break;
-			case PairOperator.LogicalAnd: writer.Write(SyntaxTokens.SyntaxToken38); break;
-			case PairOperator.LogicalOr: writer.Write(SyntaxTokens.SyntaxToken40); break;
-			case PairOperator.ShiftLeft: writer.Write(SyntaxTokens.SyntaxToken42); break;
-			case PairOperator.Add: writer.Write(SyntaxTokens.SyntaxToken44); break;
-			case PairOperator.Subtract: writer.Write(SyntaxTokens.SyntaxToken46); break;
-			case PairOperator.Multiply: writer.Write(SyntaxTokens.SyntaxToken48); break;
-			case PairOperator.Divide: writer.Write(SyntaxTokens.SyntaxToken50); break;
-			case PairOperator.Remainder: writer.Write(SyntaxTokens.SyntaxToken52); break;
-			case PairOperator.And: writer.Write(SyntaxTokens.SyntaxToken54); break;
-			case PairOperator.Or: writer.Write(SyntaxTokens.SyntaxToken56); break;
-			case PairOperator.Xor: writer.Write(SyntaxTokens.SyntaxToken62); break;
-			case PairOperator.ShiftRight: writer.Write(SyntaxTokens.SyntaxToken64); break;
+			case PairOperator.Equal: writer.Write(SyntaxTokens.EqualOperatorPadded); break;
+			case PairOperator.NotEqual: writer.Write(SyntaxTokens.NotEqualOperatorPadded); break;
+			case PairOperator.Less: writer.Write(SyntaxTokens.LessOperatorPadded); break;
+			case PairOperator.LessOrEqual: writer.Write(SyntaxTokens.LessOrEqualOperatorPadded); break;
+			case PairOperator.Greater: writer.Write(SyntaxTokens.GreaterOperatorPadded); break;
+			case PairOperator.GreaterOrEqual: writer.Write(SyntaxTokens.GreaterOrEqualOperatorPadded); break;
+			case PairOperator.LogicalAnd: writer.Write(SyntaxTokens.LogicalAndOperatorPadded); break;
+			case PairOperator.LogicalOr: writer.Write(SyntaxTokens.LogicalOrOperatorPadded); break;
+			case PairOperator.ShiftLeft: writer.Write(SyntaxTokens.ShiftLeftOperatorPadded); break;
+			case PairOperator.Add: writer.Write(SyntaxTokens.AddOperatorPadded); break;
+			case PairOperator.Subtract: writer.Write(SyntaxTokens.MinusOperatorPadded); break;
+			case PairOperator.Multiply: writer.Write(SyntaxTokens.MultiplyOperatorPadded); break;
+			case PairOperator.Divide: writer.Write(SyntaxTokens.DivideOperatorPadded); break;
+			case PairOperator.Remainder: writer.Write(SyntaxTokens.RemainderOperatorPadded); break;
+			case PairOperator.And: writer.Write(SyntaxTokens.AndOperatorPadded); break;
+			case PairOperator.Or: writer.Write(SyntaxTokens.OrOperatorPadded); break;
+			case PairOperator.Xor: writer.Write(SyntaxTokens.XorOperatorPadded); break;
+			case PairOperator.ShiftRight: writer.Write(SyntaxTokens.ShiftRightOperatorPadded); break;
 		}
 	}
 }

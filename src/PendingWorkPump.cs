@@ -25,12 +25,12 @@ class PendingWorkPump
 		timer.Tick += this.OnTick;
 	}
 
-	internal void Enqueue( ModuleContext2 x )
+	internal void Enqueue( ModuleContext2 module )
 	{
-		pending.Add( x );
+		pending.Add( module );
 	}
 
-	void OnTick( object sender, EventArgs y )
+	void OnTick( object sender, EventArgs e )
 	{
 		timer.Stop();
 
@@ -83,11 +83,11 @@ class PendingWorkPump
 			return;
 		}
 
-		EntryTable.EntryRecord y = records[position] as EntryTable.EntryRecord;
+		EntryTable.EntryRecord entry = records[position] as EntryTable.EntryRecord;
 		// Records with flag 8192 set are skipped.
-		if( !y.HasFlag8192() )
+		if( !entry.IsDeferred() )
 		{
-			NodeFactory.Process( y );
+			NodeFactory.Process( entry );
 		}
 	}
  

@@ -3,7 +3,7 @@
 /// </summary>
 internal class PointerElement : SymbolElement
 {
-    internal override NodeKind2 Kind { get { return NodeKind2.Pointer; } }
+    internal override TreeItemKind Kind { get { return TreeItemKind.Pointer; } }
 
     internal override int ImageIndex { get { return (int)Icons.ImageIndex23; } }
 }

@@ -8,9 +8,9 @@ internal class PointerType : DataType
     {
     }
 
-    internal PointerType(DataType x)
+    internal PointerType(DataType inner)
     {
-        this.Inner = x;
+        this.Inner = inner;
     }
 
     internal override NodeKind Type
@@ -35,7 +35,7 @@ internal class PointerType : DataType
     internal override void Emit(CodeWriter x)
     {
         this.Inner.Emit(x);
-        x._1(SyntaxTokens.SyntaxToken60);
+        x._1(SyntaxTokens.PointerMarker);
     }
 
     internal override void SerializeBody(Writer x)
@@ -45,7 +45,7 @@ internal class PointerType : DataType
 
     internal override void DeserializeBody(ByteReader x)
     {
-        this.Inner = NodeFactory._2(x);
+        this.Inner = NodeFactory.ReadExpressionNode(x);
     }
 
     /// <summary>

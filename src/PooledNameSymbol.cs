@@ -19,9 +19,9 @@ internal partial class PooledNameSymbol : TreeItem {
 			ControlHelper.Rename(this, value);
 		}
 	}
-	internal override NodeKind2 Kind {
+	internal override TreeItemKind Kind {
 		get {
-			return NodeKind2.PooledName;
+			return TreeItemKind.PooledName;
 		}
 	}
 	internal override bool IsCollapsible {

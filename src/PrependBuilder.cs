@@ -38,7 +38,7 @@ internal class PrependBuilder
   /// </summary>
   internal static string FormatNode(Token y, int flags, int level) 
   {
-    writer._5()._3 ();
+    writer._5().ClearItems ();
     IlWriter._1(writer, y, flags, level);
     return writer._5().ToString();
   }

@@ -16,11 +16,11 @@ class ProxyNode : ModelNode
         }
     }
 
-    internal override NodeKind2 Kind
+    internal override TreeItemKind Kind
     {
         get
         {
-            return NodeKind2.eb;
+            return TreeItemKind.eb;
         }
     }
 

@@ -2,9 +2,9 @@
 /// Static-method variant of NullNode. Only Kind and IsStatic differ.
 /// </summary>
 internal class QuoteBlock : NullNode {
-    internal override NodeKind2 Kind {
+    internal override TreeItemKind Kind {
         get {
-            return NodeKind2.StaticMethod;
+            return TreeItemKind.StaticMethod;
         }
     }
     internal override bool IsStatic {

@@ -13,7 +13,7 @@ abstract partial class RecordBase
     protected bool UseLongRef;
 
     internal abstract BlockKind RecordType { get; }
-    internal abstract void ReadEntries(ByteReader p0);
+    internal abstract void ReadEntries(ByteReader reader);
     internal abstract void ComputeSize();
 
     internal RecordBase(ModuleContext options)

@@ -30,7 +30,7 @@ internal class RecordContext
   internal ByteBlobTable Section20;
   internal AttributeTable Section21;
   internal RangeTable Section22;
-  internal ResourceTable2 Section23;
+  internal CustomAttributeTable Section23;
   internal LocalTable Section24;
   internal BinaryBlobCollection Section25;
   internal ProjectData Section26;
@@ -84,7 +84,7 @@ internal class RecordContext
     this.Section20 = new ByteBlobTable(this);
     this.Section21 = new AttributeTable(this);
     this.Section22 = new RangeTable(this);
-    this.Section23 = new ResourceTable2(this);
+    this.Section23 = new CustomAttributeTable(this);
     this.Section24 = new LocalTable(this);
     this.Section25 = new BinaryBlobCollection(this);
     this.Section26 = new ProjectData(this);

@@ -3,7 +3,7 @@
 /// </summary>
 internal class RefElement : SymbolElement
 {
-    internal override NodeKind2 Kind { get { return NodeKind2.Ref; } }
+    internal override TreeItemKind Kind { get { return TreeItemKind.Ref; } }
 
     internal override int ImageIndex { get { return (int)Icons.ImageIndex26; } }
 }

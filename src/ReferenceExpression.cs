@@ -9,12 +9,12 @@ internal class ReferenceExpression : DataType
 	{
 	}
 
-	internal ReferenceExpression(DataType x, uint y)
+	internal ReferenceExpression(DataType target, uint token)
 	{
 		// Target is the result of MemberNameCache for x and y, not x itself.
-		Target = MemberNameCache._1(x, y);
+		Target = MemberNameCache._1(target, token);
 
-		Index = y;
+		Index = token;
 	}
 
 	internal override NodeKind Type
@@ -40,7 +40,7 @@ internal class ReferenceExpression : DataType
 	{
 		Target.Emit(x);
 		x._1(SyntaxTokens.SyntaxToken13);
-		SessionState._3(x, Index);
+		SessionState.WriteObjectMemberName(x, Index);
 	}
 
 	/// <summary>
@@ -54,7 +54,7 @@ internal class ReferenceExpression : DataType
 
 	internal override void DeserializeBody(ByteReader x)
 	{
-		Target = NodeFactory._2(x);
+		Target = NodeFactory.ReadExpressionNode(x);
 		Index = x.ReadUInt32();
 	}
 

@@ -10,11 +10,11 @@ internal class ReferenceNode : DataType
     {
     }
 
-    internal ReferenceNode(DataType ext, uint reg)
+    internal ReferenceNode(DataType operand, uint typeToken)
     {
-        this.Child = ext;
+        this.Child = operand;
         // The register value passes through Converter before it is stored as Id.
-        this.Id = Converter.Resolve(reg);
+        this.Id = Converter.Resolve(typeToken);
     }
 
     internal override NodeKind Type
@@ -41,7 +41,7 @@ internal class ReferenceNode : DataType
     {
         if (!this.noParens)
         {
-            tmp._1((IEmitItem) SyntaxTokens.SyntaxToken10);
+            tmp._1((IEmitItem) SyntaxTokens.ParenOpen);
         }
 
         this.Child.Emit(tmp);
@@ -55,11 +55,11 @@ internal class ReferenceNode : DataType
             tmp._1((IEmitItem) Keywords._4);
         }
 
-        SessionState._1(tmp, this.Id);
+        SessionState.WriteTypeOrStaticMember(tmp, this.Id);
 
         if (!this.noParens)
         {
-            tmp._1((IEmitItem) SyntaxTokens.SyntaxToken12);
+            tmp._1((IEmitItem) SyntaxTokens.ParenClose);
         }
     }
 
@@ -75,12 +75,12 @@ internal class ReferenceNode : DataType
         tmp.Write(this.Signed);
     }
 
-    internal override void DeserializeBody(ByteReader cr)
+    internal override void DeserializeBody(ByteReader reader)
     {
-        this.Child = NodeFactory._2(cr);
-        this.Id = cr.ReadUInt32();
-        this.noParens = cr.ReadBool();
-        this.Signed = cr.ReadBool();
+        this.Child = NodeFactory.ReadExpressionNode(reader);
+        this.Id = reader.ReadUInt32();
+        this.noParens = reader.ReadBool();
+        this.Signed = reader.ReadBool();
     }
 
     internal override DataType Normalize()

@@ -18,6 +18,6 @@ internal class ResourceEmitter : CodeNode
     internal override void EmitBody(CodeWriter writer)
     {
         writer._2((IEmitItem) Keywords.Break);
-        writer._1((IEmitItem) SyntaxTokens.SyntaxToken19);
+        writer._1((IEmitItem) SyntaxTokens.StatementEnd);
     }
 }

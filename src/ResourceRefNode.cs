@@ -21,10 +21,10 @@ internal class ResourceRefNode : CodeNode {
 
     internal override void EmitBody(CodeWriter writer) {
         writer._3();
-        SessionState._10(writer, this.Id);
-        writer._1(SyntaxTokens.SyntaxToken28);
+        SessionState.WriteStaticFieldTarget(writer, this.Id);
+        writer._1(SyntaxTokens.AssignOperatorPadded);
         Inner.Emit(writer);
-        writer._1(SyntaxTokens.SyntaxToken19);
+        writer._1(SyntaxTokens.StatementEnd);
     }
 
     internal override void SerializeBody(Writer writer) {
@@ -34,7 +34,7 @@ internal class ResourceRefNode : CodeNode {
 
     internal override void DeserializeBody(ByteReader reader) {
         this.Id = reader.ReadUInt32();
-        Inner = NodeFactory._2(reader);
+        Inner = NodeFactory.ReadExpressionNode(reader);
     }
 
     /// <summary>

@@ -30,9 +30,9 @@ internal class ConcatNode : DataType {
   internal override void Emit(CodeWriter writer) {
     this.Left.Emit(writer);
     if (!omitRight) {
-      writer._1((IEmitItem)SyntaxTokens.SyntaxToken08);
+      writer._1((IEmitItem)SyntaxTokens.BracketOpen);
       this.Right.Emit(writer);
-      writer._1((IEmitItem)SyntaxTokens.SyntaxToken09);
+      writer._1((IEmitItem)SyntaxTokens.BracketClose);
     }
   }
   internal override void SerializeBody(Writer writer) {
@@ -43,8 +43,8 @@ internal class ConcatNode : DataType {
     writer.Write(omitRight);
   }
   internal override void DeserializeBody(ByteReader reader) {
-    this.Left = NodeFactory._2(reader);
-    this.Right = NodeFactory._2(reader);
+    this.Left = NodeFactory.ReadExpressionNode(reader);
+    this.Right = NodeFactory.ReadExpressionNode(reader);
     omitRight = reader.ReadBool();
   }
   internal override DataType Normalize() {
@@ -91,14 +91,14 @@ internal class NewObjectNode : DataType {
   }
   internal override void Emit(CodeWriter writer) {
     if (parenthesize) {
-      writer._1((IEmitItem)SyntaxTokens.SyntaxToken10);
+      writer._1((IEmitItem)SyntaxTokens.ParenOpen);
     }
     if (DecimalFolder.CanFold(this.Id, Items)) {
       DecimalFolder.EmitPending(writer, Items);
     } else {
       writer._1((IEmitItem)Keywords.NewOperator);
-      SessionState._7(writer, this.Id);
-      writer._1((IEmitItem)SyntaxTokens.SyntaxToken10);
+      SessionState.WriteConstructedType(writer, this.Id);
+      writer._1((IEmitItem)SyntaxTokens.ParenOpen);
       // When isReady is set, the first item is left out. needsSeparator makes sure no separator
       // comes before the first item that is printed.
       bool skipFirst = SessionState.isReady;
@@ -107,17 +107,17 @@ internal class NewObjectNode : DataType {
         for (int i = 0; i < Items.Length; i++) {
           if (i > 0 || !skipFirst) {
             if (needsSeparator) {
-              writer._1((IEmitItem)SyntaxTokens.SyntaxToken15);
+              writer._1((IEmitItem)SyntaxTokens.ListSeparatorTrailingSpace);
             }
             needsSeparator = true;
             Items[i].Emit(writer);
           }
         }
       }
-      writer._1((IEmitItem)SyntaxTokens.SyntaxToken12);
+      writer._1((IEmitItem)SyntaxTokens.ParenClose);
     }
     if (parenthesize) {
-      writer._1((IEmitItem)SyntaxTokens.SyntaxToken12);
+      writer._1((IEmitItem)SyntaxTokens.ParenClose);
     }
   }
   internal override void SerializeBody(Writer writer) {
@@ -143,7 +143,7 @@ internal class NewObjectNode : DataType {
       int count = reader.ReadUInt16();
       Items = new DataType[count];
       for (int i = 0; i < count; i++) {
-        Items[i] = NodeFactory._2(reader);
+        Items[i] = NodeFactory.ReadExpressionNode(reader);
       }
     }
     parenthesize = reader.ReadBool();
@@ -270,7 +270,7 @@ internal partial class SourceHeaderWriter {
     }
     ArrayList entries = ResourceTable.NamesTable.entries;
     for (int i = 1; i < entries.Count; i++) {
-      ResourceTable2.ResourceEntry entry = entries[i] as ResourceTable2.ResourceEntry;
+      CustomAttributeTable.ResourceEntry entry = entries[i] as CustomAttributeTable.ResourceEntry;
       if (entry.Kind == moduleOwner) {
         moduleAttributes.Add(entry);
       } else if (entry.Kind == assemblyOwner) {
@@ -292,8 +292,8 @@ internal partial class SourceHeaderWriter {
   /// <summary>
   /// The attribute's name as TypeNameWriter writes it, without its argument list.
   /// </summary>
-  private static string AttributeName(ResourceTable2.ResourceEntry entry) {
-    lineWriter._5()._3();
+  private static string AttributeName(CustomAttributeTable.ResourceEntry entry) {
+    lineWriter._5().ClearItems();
     TypeNameWriter.WriteAttribute(lineWriter, entry);
     string text = lineWriter._5().ToString();
     int end = text.IndexOf('(');
@@ -305,11 +305,11 @@ internal partial class SourceHeaderWriter {
 
   private static void WriteEntries(ArrayList entries, StreamWriter writer, bool assemblyLevel) {
     for (int i = 0; i < entries.Count; i++) {
-      ResourceTable2.ResourceEntry entry = entries[i] as ResourceTable2.ResourceEntry;
+      CustomAttributeTable.ResourceEntry entry = entries[i] as CustomAttributeTable.ResourceEntry;
       // One shared lineWriter is reused for every entry. Its text is read back after each entry
       // and written out as one line.
-      lineWriter._5()._3();
-      lineWriter._1((IEmitItem)SyntaxTokens.SyntaxToken08);
+      lineWriter._5().ClearItems();
+      lineWriter._1((IEmitItem)SyntaxTokens.BracketOpen);
       if (assemblyLevel) {
         lineWriter._1((IEmitItem)KnownNames.ModuleName);
       } else {
@@ -317,15 +317,15 @@ internal partial class SourceHeaderWriter {
       }
       lineWriter._1((IEmitItem)SyntaxTokens.SyntaxToken17);
       TypeNameWriter.WriteAttribute(lineWriter, entry);
-      lineWriter._1((IEmitItem)SyntaxTokens.SyntaxToken09);
+      lineWriter._1((IEmitItem)SyntaxTokens.BracketClose);
       writer.WriteLine(lineWriter._5().ToString());
     }
   }
 
   private static void EmitEntries(CodeWriter writer, ArrayList entries, bool assemblyLevel) {
     for (int i = 0; i < entries.Count; i++) {
-      ResourceTable2.ResourceEntry entry = entries[i] as ResourceTable2.ResourceEntry;
-      writer._2((IEmitItem)SyntaxTokens.SyntaxToken08);
+      CustomAttributeTable.ResourceEntry entry = entries[i] as CustomAttributeTable.ResourceEntry;
+      writer._2((IEmitItem)SyntaxTokens.BracketOpen);
       if (assemblyLevel) {
         writer._1((IEmitItem)KnownNames.ModuleName);
       } else {
@@ -333,7 +333,7 @@ internal partial class SourceHeaderWriter {
       }
       writer._1((IEmitItem)SyntaxTokens.SyntaxToken17);
       TypeNameWriter.WriteAttribute(writer, entry);
-      writer._1((IEmitItem)SyntaxTokens.SyntaxToken09);
+      writer._1((IEmitItem)SyntaxTokens.BracketClose);
     }
   }
 

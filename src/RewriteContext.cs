@@ -6,7 +6,7 @@
 internal class RewriteContext
 {
     internal ByteReader tz;
-    internal StringPool2 ua;
+    internal StringHeap ua;
     internal RecordHeader ub;
     internal TableHeader uc;
     internal SectionOffsets ud;
@@ -88,7 +88,7 @@ internal class RewriteContext
         ug = new ProfileTable(metadata);
         ug.Read(tz);
 
-        ua = new StringPool2(ug.SStart, ug.SLength);
+        ua = new StringHeap(ug.SStart, ug.SLength);
 
         tz.SetPosition(ug.TildeStart);
         uh = new _245();

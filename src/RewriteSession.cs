@@ -91,8 +91,8 @@ internal partial class RewriteSession
     // match.
     if (!styleLdr)
       testValue = TreeNavigator.Negate(testValue, true);
-    NodeSelection.PushWithInfo(new SelectedEntry (testValue, EntryMode._2), _237.Nested, 0);
-    SequenceNode3 rt = StrandMerger.BuildAll(true) as SequenceNode3;
+    NodeSelection.PushWithInfo(new SelectedEntry (testValue, EntryMode.MergedCondition), _237.Nested, 0);
+    LogicalChainExpression rt = StrandMerger.BuildAll(true) as LogicalChainExpression;
     if (!styleLdr)
       TreeNavigator.Negate(rt);
     return rt;
@@ -110,12 +110,12 @@ internal partial class RewriteSession
     }
     else
     {
-      SequenceNode3 rt = StrandMerger.BuildAll(true) as SequenceNode3;
+      LogicalChainExpression rt = StrandMerger.BuildAll(true) as LogicalChainExpression;
       TreeNavigator.Negate(rt);
       fin = rt;
     }
     // The third operand is 1 when an ldr follows and 0 otherwise.
-    return new TernaryExpression2 (fin, testValue, hasLdrAfter ? (DataType)(new IntLiteral (1)) : new IntLiteral (0));
+    return new ConditionalSelect (fin, testValue, hasLdrAfter ? (DataType)(new IntLiteral (1)) : new IntLiteral (0));
   }
 
   private static ArrayList changes = new ArrayList ();

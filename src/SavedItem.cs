@@ -21,11 +21,11 @@ partial class SavedItem : TreeItem
         {
         }
     }
-    internal override NodeKind2 Kind
+    internal override TreeItemKind Kind
     {
         get
         {
-            return (NodeKind2)19;
+            return (TreeItemKind)19;
         }
     }
     internal override bool IsRoot

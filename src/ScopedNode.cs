@@ -1,6 +1,6 @@
 internal partial class ScopedNode : DataType
 {
-    internal Token _1;
+    internal Token Kind;
     internal int Index;
     internal DataType Inner;
 
@@ -11,11 +11,11 @@ internal partial class ScopedNode : DataType
     /// <summary>
     /// flags is stored in Index and ext becomes the inner type.
     /// </summary>
-    internal ScopedNode(Token type, int flags, DataType ext)
+    internal ScopedNode(Token type, int flags, DataType inner)
     {
-        this._1 = type;
+        this.Kind = type;
         Index = flags;
-        Inner = ext;
+        Inner = inner;
     }
 
     internal override NodeKind Type
@@ -31,9 +31,9 @@ internal partial class ScopedNode : DataType
     /// </summary>
     internal override void Emit(CodeWriter tmp)
     {
-        tmp._1((IEmitItem) SyntaxTokens.SyntaxToken10);
-        IlWriter._1(tmp, this._1, Index);
-        tmp._1((IEmitItem) SyntaxTokens.SyntaxToken12);
+        tmp._1((IEmitItem) SyntaxTokens.ParenOpen);
+        IlWriter._1(tmp, this.Kind, Index);
+        tmp._1((IEmitItem) SyntaxTokens.ParenClose);
         Inner.Emit(tmp);
     }
 
@@ -42,16 +42,16 @@ internal partial class ScopedNode : DataType
     /// </summary>
     internal override void SerializeBody(Writer tmp)
     {
-        tmp.Write((byte)this._1);
+        tmp.Write((byte)this.Kind);
         tmp.Write(Index);
         Inner.Serialize(tmp);
     }
 
-    internal override void DeserializeBody(ByteReader cr)
+    internal override void DeserializeBody(ByteReader reader)
     {
-        this._1 = (Token)cr.ReadByte();
-        Index = cr.ReadInt32();
-        Inner = NodeFactory._2(cr);
+        this.Kind = (Token)reader.ReadByte();
+        Index = reader.ReadInt32();
+        Inner = NodeFactory.ReadExpressionNode(reader);
     }
 
     internal override DataType Normalize()

@@ -44,7 +44,7 @@ class ScopedStatement : CodeNode
 		// left must be an IndexNode. Its Value, offset by the layout base dbt, selects the
 		// attribute entry printed in the header. Children are emitted one indent level deeper
 		// between the opening and closing tokens.
-		IndexNode var = left as IndexNode; AttributeTable.AttributeEntry ud = ResourceTable.AttributesTable.entries[AppGlobals.CurrentMethod.Extent + var.Value] as AttributeTable.AttributeEntry; x._2 (Keywords._135); x._1 (SyntaxTokens.SyntaxToken10); IlWriter._1(x, ud.Kind, ud.Offset, (int)(ud.Level)); left.Emit(x); x._1 (SyntaxTokens.SyntaxToken28); right.Emit(x); x._1 (SyntaxTokens.SyntaxToken12); x._2 (SyntaxTokens.SyntaxToken04); if ((object)(subNodes) != null)
+		IndexNode local = left as IndexNode; AttributeTable.AttributeEntry entry = ResourceTable.AttributesTable.entries[AppGlobals.CurrentMethod.Extent + local.Value] as AttributeTable.AttributeEntry; x._2 (Keywords._135); x._1 (SyntaxTokens.ParenOpen); IlWriter._1(x, entry.Kind, entry.Offset, (int)(entry.Level)); left.Emit(x); x._1 (SyntaxTokens.AssignOperatorPadded); right.Emit(x); x._1 (SyntaxTokens.ParenClose); x._2 (SyntaxTokens.BlockOpen); if ((object)(subNodes) != null)
 		{
 			++ x.IndentLevel; for (int i = 0; i < subNodes.Count; ++ i)
 			{
@@ -52,7 +52,7 @@ class ScopedStatement : CodeNode
 			}
 			-- x.IndentLevel;
 		}
-		x._2 (SyntaxTokens.SyntaxToken06);
+		x._2 (SyntaxTokens.BlockClose);
 	}
 
 	internal override void SerializeBody(Writer w)
@@ -75,11 +75,11 @@ class ScopedStatement : CodeNode
 
 	internal override void DeserializeBody(ByteReader r)
 	{
-		left = NodeFactory._2(r); right = NodeFactory._2(r); byte flag = r.ReadByte(); if (flag == 1)
+		left = NodeFactory.ReadExpressionNode(r); right = NodeFactory.ReadExpressionNode(r); byte flag = r.ReadByte(); if (flag == 1)
 		{
 			subNodes = new ArrayList (); int n = r.ReadUInt16(); for (int i = 0; i < n; ++ i)
 			{
-				CodeNode stmt = NodeFactory._1(r); subNodes.Add (stmt);
+				CodeNode stmt = NodeFactory.ReadStatement(r); subNodes.Add (stmt);
 			}
 		}
 	}

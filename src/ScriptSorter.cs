@@ -212,22 +212,22 @@ internal partial class ScriptSorter
                 break;
             case 22:
                 {
-                    current.kind = Token.Kind33;
+                    current.kind = Token.TypedReference;
                 }
                 break;
             case 24:
                 {
-                    current.kind = Token.Kind29;
+                    current.kind = Token.NativeInt;
                 }
                 break;
             case 25:
                 {
-                    current.kind = Token.Kind29;
+                    current.kind = Token.NativeInt;
                 }
                 break;
             case 28:
                 {
-                    current.kind = Token.Kind28;
+                    current.kind = Token.Object;
                 }
                 break;
             case 29:

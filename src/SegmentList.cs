@@ -7,25 +7,25 @@ internal class SegmentList
 		items.Clear();
 	}
 
-	internal void Add(IEmitItem x)
+	internal void Add(IEmitItem item)
 	{
-		items.Add(x);
+		items.Add(item);
 	}
 
 	/// <summary>
 	/// Writes items newest first, with SyntaxToken13 between them; for items A, B, C the output is
 	/// C, B, A.
 	/// </summary>
-	internal void WriteTo(CodeWriter x)
+	internal void WriteTo(CodeWriter writer)
 	{
 		int count = items.Count;
 		for (int i = 0; i < count; i++)
 		{
 			if (i > 0)
 			{
-				x.Write(SyntaxTokens.SyntaxToken13);
+				writer.Write(SyntaxTokens.SyntaxToken13);
 			}
-			x.Write(items[count - 1 - i] as IEmitItem);
+			writer.Write(items[count - 1 - i] as IEmitItem);
 		}
 	}
 

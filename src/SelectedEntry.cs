@@ -49,13 +49,13 @@ internal class SelectedEntry : CodeNode
     internal override void EmitBody(CodeWriter writer)
     {
         writer.StartLine(Keywords.If);
-        writer.Append(SyntaxTokens.SyntaxToken10);
+        writer.Append(SyntaxTokens.ParenOpen);
         this.innerExpression.Emit(writer);
-        writer.Append(SyntaxTokens.SyntaxToken12);
+        writer.Append(SyntaxTokens.ParenClose);
         writer.Append(KnownNames.NoneValue);
         writer.Append(Keywords.ConditionalGoto);
         wrappedParent.EmitHeader(writer);
-        writer.Append(SyntaxTokens.SyntaxToken19);
+        writer.Append(SyntaxTokens.StatementEnd);
     }
 
     internal override void SerializeBody(Writer writer)

@@ -12,7 +12,7 @@ class SelectionBuilder
             TreeNavigator.MarkEntry(NodeSelection.Items[i].Entry, false, true, false);
             parts[i] = NodeSelection.Items[i].Entry.innerExpression;
         }
-        result = new SequenceNode3(8, parts);
+        result = new LogicalChainExpression(8, parts);
     }
     /// <summary>
     /// All but the last entry are marked one way and the last another, then joined as a style-1
@@ -29,7 +29,7 @@ class SelectionBuilder
         }
         TreeNavigator.MarkEntry(NodeSelection.Items[NodeSelection.Count - 1].Entry, false, true, false);
         parts[NodeSelection.Count - 1] = NodeSelection.Items[NodeSelection.Count - 1].Entry.innerExpression;
-        result = new SequenceNode3(1, parts);
+        result = new LogicalChainExpression(1, parts);
     }
     private static void BuildLinked(CodeNode last)
     {

@@ -17,7 +17,7 @@ internal class SeparatedPair : DataType {
     /// </summary>
     internal override void Emit(CodeWriter x) {
 	this.left.Emit(x);
-	x.Write(SyntaxTokens.SyntaxToken28);
+	x.Write(SyntaxTokens.AssignOperatorPadded);
 	this.right.Emit(x);
     }
     internal override void SerializeBody(Writer x) {

@@ -49,10 +49,10 @@ internal partial class SequenceBlock : CodeNode
   internal override void EmitBody(CodeWriter writer)
   {
     writer.StartLine((IEmitItem) Keywords.Switch);
-    writer.Append((IEmitItem) SyntaxTokens.SyntaxToken10);
+    writer.Append((IEmitItem) SyntaxTokens.ParenOpen);
     this.Condition.Emit(writer);
-    writer.Append((IEmitItem) SyntaxTokens.SyntaxToken12);
-    writer.StartLine((IEmitItem) SyntaxTokens.SyntaxToken04);
+    writer.Append((IEmitItem) SyntaxTokens.ParenClose);
+    writer.StartLine((IEmitItem) SyntaxTokens.BlockOpen);
     // Cases are indented one level, with a blank line between consecutive cases.
     ++writer.IndentLevel;
     for (int index = 0; index < this.cases.Count; ++index)
@@ -62,7 +62,7 @@ internal partial class SequenceBlock : CodeNode
       ((CodeNode) this.cases[index]).Emit(writer);
     }
     --writer.IndentLevel;
-    writer.StartLine((IEmitItem) SyntaxTokens.SyntaxToken06);
+    writer.StartLine((IEmitItem) SyntaxTokens.BlockClose);
   }
 
   internal override void SerializeBody(Writer writer)
@@ -81,12 +81,12 @@ internal partial class SequenceBlock : CodeNode
   internal override void DeserializeBody(ByteReader reader)
   {
     this.Condition = NodeFactory.ReadDataType(reader);
-    int num = (int) reader.ReadUInt16();
+    int count = (int) reader.ReadUInt16();
     this.cases = new ArrayList();
-    for (int index = 0; index < num; ++index)
+    for (int index = 0; index < count; ++index)
     {
       // Every case must be a CollectionNode.
-      CollectionNode node = NodeFactory._1(reader) as CollectionNode;
+      CollectionNode node = NodeFactory.ReadStatement(reader) as CollectionNode;
       // Each case's Target is set back to this switch after reading.
       node.Target = (CodeNode) this;
       this.cases.Add((object) node);

@@ -29,19 +29,19 @@ class SequenceNode : DataType
     internal override void Emit(CodeWriter writer)
     {
         Head.Emit(writer);
-        writer.Write(SyntaxTokens.SyntaxToken08);
+        writer.Write(SyntaxTokens.BracketOpen);
         int last = Elements.Count - 1;
         for (int i = 0; i < Elements.Count; i++)
         {
             if (i > 0)
             {
-                writer.Write(SyntaxTokens.SyntaxToken15);
+                writer.Write(SyntaxTokens.ListSeparatorTrailingSpace);
             }
             // Emits from the last element to the first, so element 0 is printed at the end.
             DataType element = Elements[last - i] as DataType;
             element.Emit(writer);
         }
-        writer.Write(SyntaxTokens.SyntaxToken09);
+        writer.Write(SyntaxTokens.BracketClose);
     }
     internal override void SerializeBody(Writer writer)
     {

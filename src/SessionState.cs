@@ -55,7 +55,7 @@ internal class SessionState {
 	/// <summary>
 	/// The type a constructor token belongs to (object creation).
 	/// </summary>
-	internal static void _7(CodeWriter x, uint y) {
+	internal static void WriteConstructedType(CodeWriter x, uint y) {
 		int row = (int)(y & 0xFFFFFF);
 		if (y >> 24 == 0x06) {
 			EntryTable.EntryRecord constructor = ResourceTable.MethodDefsTable.entries[row] as EntryTable.EntryRecord;
@@ -148,12 +148,12 @@ internal class SessionState {
 
 	// The token writers under the names the code nodes use: a type or static member, or a member
 	// reached through an object.
-	internal static void _1(CodeWriter x, uint y) { SessionState.WriteQualifiedName(x, y); }
-	internal static void _3(CodeWriter x, uint y) { SessionState.WriteMemberName(x, y); }
-	internal static void _5(CodeWriter x, uint y) { SessionState.WriteMemberName(x, y); }
-	internal static void _8(CodeWriter x, uint y) { SessionState.WriteToken(x, y); }
-	internal static void _9(CodeWriter x, uint y) { SessionState.WriteMemberName(x, y); }
-	internal static void _10(CodeWriter x, uint y) { SessionState.WriteQualifiedName(x, y); }
+	internal static void WriteTypeOrStaticMember(CodeWriter x, uint y) { SessionState.WriteQualifiedName(x, y); }
+	internal static void WriteObjectMemberName(CodeWriter x, uint y) { SessionState.WriteMemberName(x, y); }
+	internal static void WriteMethodName(CodeWriter x, uint y) { SessionState.WriteMemberName(x, y); }
+	internal static void WriteArrayElementType(CodeWriter x, uint y) { SessionState.WriteToken(x, y); }
+	internal static void WriteAssignedFieldName(CodeWriter x, uint y) { SessionState.WriteMemberName(x, y); }
+	internal static void WriteStaticFieldTarget(CodeWriter x, uint y) { SessionState.WriteQualifiedName(x, y); }
 	internal static void EmitMemberName(CodeWriter x, uint y) { SessionState.WriteMemberName(x, y); }
 	internal static void EmitTypeReference(CodeWriter x, uint y) { SessionState.WriteToken(x, y); }
 	internal static void WritePosition(CodeWriter x, uint y) { SessionState.WriteToken(x, y); }
@@ -169,7 +169,7 @@ internal class SessionState {
 	}
 
 	// A static field read (UIntLiteral).
-	internal static void _4(CodeWriter x, uint y) { SessionState.WriteQualifiedName(x, y); }
+	internal static void WriteStaticFieldName(CodeWriter x, uint y) { SessionState.WriteQualifiedName(x, y); }
 
 	// The literal writer under the names its callers use.
 	internal static void WriteNumber(CodeWriter x, uint y) { SessionState.WriteUnsigned(x, y); }

@@ -39,7 +39,7 @@ internal partial class StackTracker
     if (config.SubScopes != null)
       MigrateLast(config.SubScopes[config.SubScopes.Count - 1] as Config);
     else
-      CacheRegistry.Items[config.Last] = ((CodeNode)(((Container2) CacheRegistry.Items[config.Last]))).Migrate();
+      CacheRegistry.Items[config.Last] = ((CodeNode)(((GotoStatement) CacheRegistry.Items[config.Last]))).Migrate();
   }
   /// <summary>
   /// Takes the value of the leftmost leaf's front item and consumes that item by marking it empty
@@ -49,8 +49,8 @@ internal partial class StackTracker
   {
     if (config.SubScopes != null)
       return TakeFirst(config.SubScopes[0] as Config);
-    _196 first = (_196) CacheRegistry.Items[config.First];
-    DataType value = first._1();
+    StackValueStatement first = (StackValueStatement) CacheRegistry.Items[config.First];
+    DataType value = first.GetValue();
     CacheRegistry.Items[config.First].isEmpty = true;
     config.First ++;
     return value;
@@ -63,9 +63,9 @@ internal partial class StackTracker
   {
     if (config.SubScopes != null)
       return TakeLast(config.SubScopes[config.SubScopes.Count - 1] as Config, count);
-    _196 last = (_196) CacheRegistry.Items[config.Last - 1];
-    DataType value = last._1();
-    CacheRegistry.Items[config.Last - 1] = last._2();
+    StackValueStatement last = (StackValueStatement) CacheRegistry.Items[config.Last - 1];
+    DataType value = last.GetValue();
+    CacheRegistry.Items[config.Last - 1] = last.LeavePlaceholder();
     return value;
   }
   /// <summary>
@@ -105,7 +105,7 @@ internal partial class StackTracker
     {
       ContainerNode handler = new ContainerNode ();
       handler.Position = config.Group.Offset;
-      if (!config.IsEmpty && FirstItem(config) is _196)
+      if (!config.IsEmpty && FirstItem(config) is StackValueStatement)
       {
         IndexNode variable = TakeFirst(config) as IndexNode;
         if (variable != null)
@@ -162,7 +162,7 @@ internal partial class StackTracker
       last = last.SubScopes[last.SubScopes.Count - 1] as Config;
     if (last.IsEmpty || last.Last < 0)
       return;
-    Container2 jump = CacheRegistry.Items[last.Last] as Container2;
+    GotoStatement jump = CacheRegistry.Items[last.Last] as GotoStatement;
     if (jump != null && jump.inner != null && jump.inner.stamp == end && end < CacheRegistry.Items.Length && CacheRegistry.Items[end] == jump.inner)
       jump.isEmpty = true;
   }

@@ -359,9 +359,9 @@ internal partial class StatementBuilder
         {
             if (constant.Value == 0)
             {
-                return new SequenceNode3(SeparatorKind.LogicalAnd, new DataType[] { condition, then });
+                return new LogicalChainExpression(SeparatorKind.LogicalAnd, new DataType[] { condition, then });
             }
-            return new SequenceNode3(SeparatorKind.LogicalOr, new DataType[] { TreeNavigator.Negate(condition, true), then });
+            return new LogicalChainExpression(SeparatorKind.LogicalOr, new DataType[] { TreeNavigator.Negate(condition, true), then });
         }
         return new ConditionalExpression(condition, other, then);
     }
@@ -488,7 +488,7 @@ internal partial class StatementBuilder
     {
         if (value == caught)
         {
-            Emit(new _196(target));
+            Emit(new StackValueStatement(target));
             return;
         }
         if (valueStack.Count > 0 && PeekValue() == value && IsVariable(target))
@@ -531,8 +531,8 @@ internal partial class StatementBuilder
         {
             count = definition.Layer;
             // Calling convention bit 0x20 is HASTHIS.
-            hasThis = (definition.dbi & 32) != 0;
-            returns = definition.dbn != Token.Other;
+            hasThis = (definition.CallingConvention & 32) != 0;
+            returns = definition.ReturnKind != Token.Other;
             return;
         }
         ModifierTable.ModifierEntry reference = method as ModifierTable.ModifierEntry;
@@ -642,7 +642,7 @@ internal partial class StatementBuilder
     static void Branch(DataType condition)
     {
         lastBranch = current;
-        SelectedEntry entry = new SelectedEntry(condition, EntryMode._1);
+        SelectedEntry entry = new SelectedEntry(condition, EntryMode.ConditionalJump);
         // A jump with values on the stack can only be part of a value chosen by a condition
         // (BeginMerge), which takes it back.
         if (valueStack.Count > 0)
@@ -877,7 +877,7 @@ internal partial class StatementBuilder
                 value = PopValue();
                 if (value == caught)
                 {
-                    Emit(new _196(value));
+                    Emit(new StackValueStatement(value));
                 }
                 else
                 {
@@ -908,7 +908,7 @@ internal partial class StatementBuilder
                 if (!(current as SkipBranchNode).Suppressed)
                 {
                     lastBranch = current;
-                    Emit(new Container2());
+                    Emit(new GotoStatement());
                 }
                 return;
             // leave, leave.s
@@ -978,7 +978,7 @@ internal partial class StatementBuilder
                     throw new DecompileException();
                 }
                 lastBranch = current;
-                Emit(new SequenceNode2(value));
+                Emit(new RawSwitchNode(value));
                 return;
             // ldind.* and ldobj
             case 71:
@@ -1131,7 +1131,7 @@ internal partial class StatementBuilder
                 return;
             // ldstr: the loader keeps the string's index in the name table
             case 115:
-                PushValue(new IntegerLiteralNode2((int)(Operand() & 0xFFFFFF)));
+                PushValue(new StringLiteralNode((int)(Operand() & 0xFFFFFF)));
                 return;
             // newobj
             case 116:
@@ -1193,7 +1193,7 @@ internal partial class StatementBuilder
                 return;
             // ldlen
             case 141:
-                PushValue(new WrappedExpression2(PopValue()));
+                PushValue(new ArrayLengthExpression(PopValue()));
                 return;
             // ldelema, ldelem.*
             case 142:

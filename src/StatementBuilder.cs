@@ -275,7 +275,7 @@ internal partial class StatementBuilder
             {
                 targets[i + 1] = (queued[queued.Count - 1 - i] as ExpressionPair).Head;
             }
-            return new SequenceNode4(targets, value);
+            return new ChainedAssignment(targets, value);
         }
         ArrayList stores = new ArrayList(queued);
         queued.Clear();

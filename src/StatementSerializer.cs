@@ -20,7 +20,7 @@ partial class StatementSerializer
 		// matched by references in this one.
 		CacheRegistry.Reset(); CodeNode.NodeRegistry.Reset (); ushort n = r.ReadUInt16(); for (int i = 0; i < n; ++ i)
 		{
-			CodeNode stmt = NodeFactory._1(r); CacheRegistry.Pending.Add (stmt);
+			CodeNode stmt = NodeFactory.ReadStatement(r); CacheRegistry.Pending.Add (stmt);
 		}
 		// References are resolved only after every statement and the map are read: orphan i is
 		// linked to the node at the index primaryMap stores for i.
@@ -35,7 +35,7 @@ partial class StatementSerializer
 				CodeNode stmt = CacheRegistry.Pending[i] as CodeNode; stmt.Assign ();
 			}
 		}
-		_1(writer);
+		EmitAll(writer);
 	}
 
 	private static CodeWriter codeWriter = null;
@@ -43,7 +43,7 @@ partial class StatementSerializer
 	/// <summary>
 	/// Writes the statements of CacheRegistry.Pending.
 	/// </summary>
-	internal static void _1(CodeWriter writer)
+	internal static void EmitAll(CodeWriter writer)
 	{
 		codeWriter = writer;
 		for (int i = 0; i < CacheRegistry.Pending.Count; ++ i)

@@ -3,11 +3,11 @@
 /// </summary>
 internal class StaticDefinitionEntry : DefinitionEntry
 {
-    internal override NodeKind2 Kind
+    internal override TreeItemKind Kind
     {
         get
         {
-            return NodeKind2.StaticDefinition;
+            return TreeItemKind.StaticDefinition;
         }
     }
 

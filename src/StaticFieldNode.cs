@@ -3,6 +3,6 @@
 /// </summary>
 class StaticFieldNode : FieldNode
 {
-    internal override NodeKind2 Kind { get  { return NodeKind2.ee; } }
+    internal override TreeItemKind Kind { get  { return TreeItemKind.ee; } }
     internal override bool IsStatic { get  { return true; } }
 }

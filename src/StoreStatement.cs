@@ -27,11 +27,11 @@ internal class StoreStatement : CodeNode
 	{
 		writer._3();
 		this.Target.Emit(writer);
-		writer._1(SyntaxTokens.SyntaxToken28);
+		writer._1(SyntaxTokens.AssignOperatorPadded);
 		writer._1(Keywords.NewOperator);
-		SessionState._1(writer, this.Offset);
+		SessionState.WriteTypeOrStaticMember(writer, this.Offset);
 		writer._1(KnownNames.AssemblyName);
-		writer._1(SyntaxTokens.SyntaxToken19);
+		writer._1(SyntaxTokens.StatementEnd);
 	}
 	/// <summary>
 	/// Target comes before Offset; DeserializeBody reads them in the same order.
@@ -43,7 +43,7 @@ internal class StoreStatement : CodeNode
 	}
 	internal override void DeserializeBody(ByteReader reader)
 	{
-		this.Target = NodeFactory._2(reader);
+		this.Target = NodeFactory.ReadExpressionNode(reader);
 		this.Offset = reader.ReadUInt32();
 	}
 	internal override CodeNode Normalize()

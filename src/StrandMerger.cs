@@ -108,7 +108,7 @@ internal partial class StrandMerger {
 	    } else {
 		@in = 8;
 	    }
-	    return new SequenceNode3(@in, by);
+	    return new LogicalChainExpression(@in, by);
 	}
 	int @is;
 	if (!y) {
@@ -116,7 +116,7 @@ internal partial class StrandMerger {
 	} else {
 	    @is = 1;
 	}
-	return new SequenceNode3(@is, by);
+	return new LogicalChainExpression(@is, by);
     }
     // Replace leaf strand with activities
     private static DataType BuildLeaf(SelectedEntry x, bool y, bool @as) {

@@ -13,16 +13,16 @@ internal class SwitchOperand : BranchBase {
 	internal override void EmitJump(CodeWriter writer) {
 		// Comma separators go between labels only, never after the last one.
 		int last = this.Cases.Count - 1;
-		writer.Write(SyntaxTokens.SyntaxToken10);
+		writer.Write(SyntaxTokens.ParenOpen);
 		for (int i = 0; i < this.Cases.Count; i++) {
 			BranchBase branch = (BranchBase)this.Cases[i];
 			writer.Write(KnownNames.ToolName);
 			writer.Write(LiteralInstruction.GetLabel(branch.slot));
 			if (i < last) {
-				writer.Write(SyntaxTokens.SyntaxToken14);
+				writer.Write(SyntaxTokens.ListSeparator);
 			}
 		}
-		writer.Write(SyntaxTokens.SyntaxToken12);
+		writer.Write(SyntaxTokens.ParenClose);
 	}
 	/// <summary>
 	/// Links the node to the resolved target of every case; each case must already be present in

@@ -18,7 +18,7 @@ internal class SymbolElement : TreeItem
         }
     }
 
-    internal override NodeKind2 Kind { get { return NodeKind2.Symbol; } }
+    internal override TreeItemKind Kind { get { return TreeItemKind.Symbol; } }
 
     internal override int ImageIndex { get { return (int)Icons.ImageIndex10; } }
 

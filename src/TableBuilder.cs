@@ -37,8 +37,8 @@ internal partial class TableBuilder : ResourceTable
 				x.Write(g.bxa.Length);
 				for (int j = 0; j < g.bxa.Length; j++)
 				{
-					x.Write(g.bxa[j]._1);
-					x.Write(g.bxa[j].bvw);
+					x.Write(g.bxa[j].Table);
+					x.Write(g.bxa[j].Row);
 				}
 			}
 			else
@@ -74,8 +74,8 @@ internal partial class TableBuilder : ResourceTable
 				h.bxa = new ArrayEntry[f];
 				for (int j = 0; j < f; j++)
 				{
-					h.bxa[j]._1 = x.ReadByte();
-					h.bxa[j].bvw = x.ReadInt32();
+					h.bxa[j].Table = x.ReadByte();
+					h.bxa[j].Row = x.ReadInt32();
 				}
 			}
 			entries.Add(h);

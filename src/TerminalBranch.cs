@@ -3,10 +3,10 @@
 /// </summary>
 internal class TerminalBranch : BranchBase
 {
-    internal TerminalBranch(int x, Owner y)
+    internal TerminalBranch(int offset, Owner opcode)
     {
-        base.offset = x;
-        base.owner = y;
+        base.offset = offset;
+        base.owner = opcode;
     }
 
     internal override bool CanFallThrough

@@ -24,13 +24,13 @@ internal partial class TernaryExpression : DataType {
 	/// </summary>
 	internal override void Emit(CodeWriter writer) {
 		if (!this.IsFinal) {
-			writer.Write(SyntaxTokens.SyntaxToken10);
+			writer.Write(SyntaxTokens.ParenOpen);
 		}
 		this.Consequent.Emit(writer);
 		BinaryNode.WriteOperator(writer, this.Operator);
 		this.Alternative.Emit(writer);
 		if (!this.IsFinal) {
-			writer.Write(SyntaxTokens.SyntaxToken12);
+			writer.Write(SyntaxTokens.ParenClose);
 		}
 	}
 	/// <summary>

@@ -122,33 +122,33 @@ internal class TextBuilderList
     }
     
     // add text to a streamwriter
-    internal void WriteTo(System.IO.StreamWriter sw)
+    internal void WriteTo(System.IO.StreamWriter writer)
     {
         for (int i=0; i<items.Count; i++)
-            sw.Write( (items[i] as IEmitItem).ToString() );
+            writer.Write( (items[i] as IEmitItem).ToString() );
     }
     
     // add text to a richtextbox
-    internal void AppendToRichText(ContextRichTextBox rt)
+    internal void AppendToRichText(ContextRichTextBox richText)
     {
         for (int i=0; i<items.Count; i++)
         {
             IEmitItem  item = items[i] as IEmitItem;
             // The colour is set before appending, so each segment takes the current colour for its
             // kind. An unknown kind throws from GetColor.
-            rt.SelectionColor = ColorSettings.GetColor( item.SegmentKind );
-            rt.AppendText( item.ToString() );
+            richText.SelectionColor = ColorSettings.GetColor( item.SegmentKind );
+            richText.AppendText( item.ToString() );
         }
     }
 
     // Callers use these short names for Count, GetItem, TotalLength and Clear.
-    internal int _1() { return Count(); }
+    internal int ItemCount() { return Count(); }
 
-    internal IEmitItem _1(int index) { return GetItem(index); }
+    internal IEmitItem ItemAt(int index) { return GetItem(index); }
 
-    internal int _2() { return TotalLength(); }
+    internal int TextLength() { return TotalLength(); }
 
-    internal void _3() { Clear(); }
+    internal void ClearItems() { Clear(); }
 
     public override string ToString ()
     {

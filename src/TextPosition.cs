@@ -4,16 +4,16 @@ internal class TextPosition
 
 	internal int Row;
 
-	internal TextPosition(int x, int y)
+	internal TextPosition(int column, int row)
 	{
-		Column = x;
-		Row = y;
+		Column = column;
+		Row = row;
 	}
 
-	internal TextPosition(TextPosition x)
+	internal TextPosition(TextPosition other)
 	{
-		Column = x.Column;
-		Row = x.Row;
+		Column = other.Column;
+		Row = other.Row;
 	}
 
 	/// <summary>
@@ -69,12 +69,12 @@ internal class TextPosition
 
 	internal static void Swap(TextPosition x, TextPosition y)
 	{
-		int num = x.Column;
-		int num2 = x.Row;
+		int column = x.Column;
+		int row = x.Row;
 		x.Column = y.Column;
 		x.Row = y.Row;
-		y.Column = num;
-		y.Row = num2;
+		y.Column = column;
+		y.Row = row;
 	}
 
 	public override bool Equals(object x)

@@ -13,6 +13,6 @@ internal partial class TokenChecker
 	/// </summary>
 	internal static bool IsKnownToken(Token token)
 	{
-		return token != Token.id;
+		return token != Token.NoMatch;
 	}
 }

@@ -26,9 +26,9 @@ internal class TokenExpression : DataType
     internal override void Emit(CodeWriter writer)
     {
         writer.Append(Keywords.Keyword124);
-        writer.Append(SyntaxTokens.SyntaxToken10);
+        writer.Append(SyntaxTokens.ParenOpen);
         SessionState.EmitTypeReference(writer, this.valueToken);
-        writer.Append(SyntaxTokens.SyntaxToken12);
+        writer.Append(SyntaxTokens.ParenClose);
     }
 
     internal override void SerializeBody(Writer writer)

@@ -15,7 +15,7 @@ abstract partial class TreeItem
     }
 
     internal virtual string Name { get { return string.Empty; } set { } }
-    internal virtual NodeKind2 Kind { get  { return NodeKind2.eh; } }
+    internal virtual TreeItemKind Kind { get  { return TreeItemKind.eh; } }
     internal virtual bool IsStatic { get  { return false; } }
     /// <summary>
     /// Walks up the Parent chain. An item with no Parent must override this, or the call throws.
@@ -23,7 +23,7 @@ abstract partial class TreeItem
     internal virtual ModuleContext2 Scope { get  { return Parent.Scope; } }
     internal virtual int ImageIndex { get  { return 0; } }
     internal virtual bool IsExpandable { get  { return true; } }
-    internal virtual ItemCategory Category { get  { return ItemCategory.ee; } }
+    internal virtual ItemCategory Category { get  { return ItemCategory.Other; } }
     internal virtual bool HasChildren { get  { return false; } }
 
     [System.Runtime.CompilerServices.SpecialName]
@@ -84,31 +84,31 @@ abstract partial class TreeItem
     /// </summary>
     internal static TreeItem CreateItem(byte kind)
     {
-        switch ((NodeKind2)kind)
+        switch ((TreeItemKind)kind)
         {
-            case NodeKind2.Link: return new ObjectLinkNode();
-            case NodeKind2.Definition: return new DefinitionEntry();
-            case NodeKind2.StaticDefinition: return new StaticDefinitionEntry();
-            case NodeKind2.Field: return new ContentBlock();
-            case NodeKind2.StaticField: return new HeadingBlock();
-            case NodeKind2.ef: return new FieldItem();
-            case NodeKind2.eg: return new FlaggedFieldItem();
-            case NodeKind2.Method: return new NullNode();
-            case NodeKind2.StaticMethod: return new QuoteBlock();
-            case NodeKind2.ec: return new FieldNode();
-            case NodeKind2.ee: return new StaticFieldNode();
-            case NodeKind2.ea: return new ModelNode();
-            case NodeKind2.eb: return new ProxyNode();
-            case NodeKind2.ed: return new ValueItem();
-            case NodeKind2.Entry: return new EntryItem();
-            case NodeKind2.Object: return new ObjectSymbol();
-            case NodeKind2.PooledName: return new PooledNameSymbol();
-            case NodeKind2.Symbol: return new SymbolElement();
-            case NodeKind2.Array: return new ArrayElement();
-            case NodeKind2.Pointer: return new PointerElement();
-            case NodeKind2.Ref: return new RefElement();
-            case NodeKind2.Copied: return new CopiedNode();
-            case (NodeKind2)19: return new SavedItem();
+            case TreeItemKind.Link: return new ObjectLinkNode();
+            case TreeItemKind.Definition: return new DefinitionEntry();
+            case TreeItemKind.StaticDefinition: return new StaticDefinitionEntry();
+            case TreeItemKind.Field: return new ContentBlock();
+            case TreeItemKind.StaticField: return new HeadingBlock();
+            case TreeItemKind.ef: return new FieldItem();
+            case TreeItemKind.eg: return new FlaggedFieldItem();
+            case TreeItemKind.Method: return new NullNode();
+            case TreeItemKind.StaticMethod: return new QuoteBlock();
+            case TreeItemKind.ec: return new FieldNode();
+            case TreeItemKind.ee: return new StaticFieldNode();
+            case TreeItemKind.ea: return new ModelNode();
+            case TreeItemKind.eb: return new ProxyNode();
+            case TreeItemKind.ed: return new ValueItem();
+            case TreeItemKind.Entry: return new EntryItem();
+            case TreeItemKind.Object: return new ObjectSymbol();
+            case TreeItemKind.PooledName: return new PooledNameSymbol();
+            case TreeItemKind.Symbol: return new SymbolElement();
+            case TreeItemKind.Array: return new ArrayElement();
+            case TreeItemKind.Pointer: return new PointerElement();
+            case TreeItemKind.Ref: return new RefElement();
+            case TreeItemKind.Copied: return new CopiedNode();
+            case (TreeItemKind)19: return new SavedItem();
             default: throw new InvalidIndexException(kind);
         }
     }

@@ -119,7 +119,7 @@ internal partial class TreeNavigator
 		{
 			return new BoolLiteral(!flag.Value);
 		}
-		SequenceNode3 sequence = x as SequenceNode3;
+		LogicalChainExpression sequence = x as LogicalChainExpression;
 		if (sequence != null)
 		{
 			DataType[] items = new DataType[sequence.Items.Length];
@@ -127,7 +127,7 @@ internal partial class TreeNavigator
 			{
 				items[i] = sequence.Items[i];
 			}
-			SequenceNode3 negated = new SequenceNode3(sequence.Separator, items);
+			LogicalChainExpression negated = new LogicalChainExpression(sequence.Separator, items);
 			Negate(negated);
 			return negated;
 		}
@@ -137,7 +137,7 @@ internal partial class TreeNavigator
 	/// <summary>
 	/// Negates a chain of conditions in place: each term is negated and and/or swap.
 	/// </summary>
-	internal static void Negate(SequenceNode3 x)
+	internal static void Negate(LogicalChainExpression x)
 	{
 		for (int i = 0; i < x.Items.Length; i++)
 		{

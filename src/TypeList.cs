@@ -121,9 +121,9 @@ internal class TypeList
         sorter.Sort( items );
     }
 
-    internal void SortItemsFrom(int ia)
+    internal void SortItemsFrom(int start)
     {
-        sorter.SortFrom( items , ia );
+        sorter.SortFrom( items , start );
     }
 
     /// <summary>

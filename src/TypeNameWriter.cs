@@ -70,12 +70,12 @@ partial class TypeNameWriter
 			{
 				if( first )
 				{
-					writer.Write( SyntaxTokens.SyntaxToken10 );
+					writer.Write( SyntaxTokens.ParenOpen );
 					first = false;
 				}
 				if( n2 > 0 )
 				{
-					writer.Write( SyntaxTokens.SyntaxToken15 );
+					writer.Write( SyntaxTokens.ListSeparatorTrailingSpace );
 				}
 				// Generic parameter records are stored next to each other, starting at
 				// entry.Start.
@@ -90,14 +90,14 @@ partial class TypeNameWriter
 		{
 			if( first )
 			{
-				writer.Write( SyntaxTokens.SyntaxToken10 );
+				writer.Write( SyntaxTokens.ParenOpen );
 				first = false;
 			}
 			// A separator is needed before the first named argument when generic arguments were
 			// already written.
 			if( n2 > 0 || n > 0 )
 			{
-				writer.Write( SyntaxTokens.SyntaxToken15 );
+				writer.Write( SyntaxTokens.ListSeparatorTrailingSpace );
 			}
 
 			// Skips the byte ahead of the element type.
@@ -106,14 +106,14 @@ partial class TypeNameWriter
 			
 			// The name is a length-prefixed string whose length uses the compressed encoding.
 			writer.Write( new ResourceName( reader.ReadString( ReadCompressedLength() ) ) );
-			writer.Write( SyntaxTokens.SyntaxToken28 );
+			writer.Write( SyntaxTokens.AssignOperatorPadded );
 			WriteValue( writer, token, 0 );
 		}
 
 		// Nothing is written, not even brackets, when both lists are empty.
 		if( !first )
 		{
-			writer.Write( SyntaxTokens.SyntaxToken12 );
+			writer.Write( SyntaxTokens.ParenClose );
 		}
 	}
 
@@ -136,12 +136,12 @@ partial class TypeNameWriter
 			{
 				if( first )
 				{
-					x.Write( SyntaxTokens.SyntaxToken10 );
+					x.Write( SyntaxTokens.ParenOpen );
 					first = false;
 				}
 				if( n2 > 0 )
 				{
-					x.Write( SyntaxTokens.SyntaxToken15 );
+					x.Write( SyntaxTokens.ListSeparatorTrailingSpace );
 				}
 				DataRecordTable.DataRecord parameter = list[z.Size + n2] as DataRecordTable.DataRecord;
 				WriteValue( x, parameter.SourceId, parameter.Position );
@@ -154,23 +154,23 @@ partial class TypeNameWriter
 		{
 			if( first )
 			{
-				x.Write( SyntaxTokens.SyntaxToken10 );
+				x.Write( SyntaxTokens.ParenOpen );
 				first = false;
 			}
 			if( n2 > 0 || n > 0 )
 			{
-				x.Write( SyntaxTokens.SyntaxToken15 );
+				x.Write( SyntaxTokens.ListSeparatorTrailingSpace );
 			}
 			reader.Position++;
 			Token token = ReadElementType( reader );
 			x.Write( new ResourceName( reader.ReadString( ReadCompressedLength() ) ) );
-			x.Write( SyntaxTokens.SyntaxToken28 );
+			x.Write( SyntaxTokens.AssignOperatorPadded );
 			WriteValue( x, token, 0 );
 		}
 
 		if( !first )
 		{
-			x.Write( SyntaxTokens.SyntaxToken12 );
+			x.Write( SyntaxTokens.ParenClose );
 		}
 	}
 
@@ -407,7 +407,7 @@ partial class TypeNameWriter
 	/// Flags is the constructor's CustomAttributeType tag (2 a method of this module, 3 a member
 	/// reference) and Offset the constructor's row.
 	/// </summary>
-	internal static void WriteAttribute( CodeWriter writer, ResourceTable2.ResourceEntry attribute )
+	internal static void WriteAttribute( CodeWriter writer, CustomAttributeTable.ResourceEntry attribute )
 	{
 		byte[] data = attribute.Data;
 		if( data == null )
@@ -466,7 +466,7 @@ partial class TypeNameWriter
 				writer.Write( reader.ReadByte() != 0 ? Keywords.True : Keywords.False );
 				return;
 			case Token.Char:
-				writer.Write( CharHelper._1( ( char ) reader.ReadUInt16() ) );
+				writer.Write( CharHelper.FormatCharLiteral( ( char ) reader.ReadUInt16() ) );
 				return;
 			case Token.SByte:
 				WriteNumber( writer, reader.ReadSByte(), false );
@@ -504,12 +504,12 @@ partial class TypeNameWriter
 				return;
 			case Token.DefinedType:
 			case Token.ReferencedType:
-				writer.Write( SyntaxTokens.SyntaxToken10 );
+				writer.Write( SyntaxTokens.ParenOpen );
 				IlWriter._1( writer, token, index );
-				writer.Write( SyntaxTokens.SyntaxToken12 );
+				writer.Write( SyntaxTokens.ParenClose );
 				WriteNumber( writer, reader.ReadInt32(), false );
 				return;
-			case Token.Kind28:
+			case Token.Object:
 				WriteValue( writer, ReadElementType( reader ), 0 );
 				return;
 		}

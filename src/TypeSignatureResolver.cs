@@ -1,6 +1,6 @@
 using System.Windows.Forms;
 
-internal class TypeSignatureResolver : _153
+internal class TypeSignatureResolver : SignatureCallExpression
 {
 	/// <summary>
 	/// Constructor.
@@ -9,8 +9,8 @@ internal class TypeSignatureResolver : _153
         uint         signature ,
         DataType[]   parameters  ) 
 	{
-		this._1 = signature;
-		si = parameters;
+		this.MethodToken = signature;
+		Arguments = parameters;
 	}
 
     /// <summary>
@@ -19,21 +19,21 @@ internal class TypeSignatureResolver : _153
     /// </summary>
     internal override DataType ResolveSignature ()
     {
-        if (si != null)
+        if (Arguments != null)
         {
-            int depth = DecodeState.GetSignatureIndex(_1);
-            BlockKind opTypesDepth = DecodeState.CurrentKind;
+            int signature = DecodeState.GetSignatureIndex(MethodToken);
+            BlockKind kind = DecodeState.CurrentKind;
 
-            for (int i=0; i<si.Length; i++)
+            for (int i=0; i<Arguments.Length; i++)
             {
-                DataType expTemp;
+                DataType argument;
 
                 // Each slot gets its own binding index i. Slots are not interchangeable.
-                expTemp = si[i].Rebind( DecodeState.GetArgumentType( opTypesDepth , depth , i ) );
+                argument = Arguments[i].Rebind( DecodeState.GetArgumentType( kind , signature , i ) );
 
-                expTemp = DecodeState.Simplify(expTemp);
+                argument = DecodeState.Simplify(argument);
 
-                si[i] = expTemp.NormalizeFinal();
+                Arguments[i] = argument.NormalizeFinal();
             }
         }
         return this;

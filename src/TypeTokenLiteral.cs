@@ -31,9 +31,9 @@ internal class TypeTokenLiteral : DataType
 	internal override void Emit(CodeWriter writer)
 	{
 		writer._1(Keywords.TypeOf);
-		writer._1(SyntaxTokens.SyntaxToken10);
-		SessionState._1(writer, this.Value);
-		writer._1(SyntaxTokens.SyntaxToken12);
+		writer._1(SyntaxTokens.ParenOpen);
+		SessionState.WriteTypeOrStaticMember(writer, this.Value);
+		writer._1(SyntaxTokens.ParenClose);
 	}
 	internal override void SerializeBody(Writer writer)
 	{

@@ -26,12 +26,12 @@ class TypedValueNode : DataType
 		// Two opening tokens are written and then two closing ones: one pair wraps the checked
 		// body and the other the type, with the operand placed between them.
 		x.Write( Keywords.Checked );
-		x.Write( SyntaxTokens.SyntaxToken10 );
-		x.Write( SyntaxTokens.SyntaxToken10 );
+		x.Write( SyntaxTokens.ParenOpen );
+		x.Write( SyntaxTokens.ParenOpen );
 		CoercionNode.WriteTypeName( x, ConversionType );
-		x.Write( SyntaxTokens.SyntaxToken12 );
+		x.Write( SyntaxTokens.ParenClose );
 		Inner.Emit( x );
-		x.Write( SyntaxTokens.SyntaxToken12 );
+		x.Write( SyntaxTokens.ParenClose );
 	}
 
 	internal override void SerializeBody( Writer x )

@@ -14,12 +14,12 @@ class UIntLiteral : DataType
         this.Value = value;
     }
 
-    internal override NodeKind Type { get  { return NodeKind.ej; } }
+    internal override NodeKind Type { get  { return NodeKind.StaticMemberReference; } }
     internal override bool IsReference { get  { return true; } }
 
     internal override void Emit(CodeWriter writer)
     {
-        SessionState._4(writer, Value);
+        SessionState.WriteStaticFieldName(writer, Value);
     }
 
     internal override void SerializeBody(Writer writer)

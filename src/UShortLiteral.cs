@@ -39,7 +39,7 @@ internal partial class UShortLiteral : DataType
 		EntryTable.EntryRecord method = AppGlobals.CurrentMethod;
 		int index = this.Value;
 		// As in JumpBranch: flag 16 or 32768 means there is no instance argument.
-		if (!(method.HasFlag16() || method.HasFlag32768()))
+		if (!(method.IsStatic() || method.HasFlag32768()))
 		{
 			if (index == 0)
 			{

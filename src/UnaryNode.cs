@@ -21,7 +21,7 @@ class UnaryNode : DataType
     }
     internal override void Emit(CodeWriter writer)
     {
-        writer.Write(SyntaxTokens.SyntaxToken45);
+        writer.Write(SyntaxTokens.MinusOperator);
         Inner.Emit(writer);
     }
     internal override void SerializeBody(Writer writer)

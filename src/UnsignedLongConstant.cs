@@ -19,14 +19,14 @@ internal class UnsignedLongConstant : DataType
       writer._1(new ResourceName(Value.ToString()));
   }
 
-  internal override void SerializeBody(Writer aw)
+  internal override void SerializeBody(Writer writer)
   {
-    aw.Write(Value);
+    writer.Write(Value);
   }
 
-  internal override void DeserializeBody(ByteReader qs)
+  internal override void DeserializeBody(ByteReader reader)
   {
-    Value = qs.ReadUInt64();
+    Value = reader.ReadUInt64();
   }
 
   internal UnsignedLongConstant()

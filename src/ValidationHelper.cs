@@ -126,9 +126,9 @@ internal class ValidationHelper
 	/// </summary>
 	private static void DecompileIfNeeded(EntryTable.EntryRecord entry)
 	{
-		if (!entry.HasFlag8192())
+		if (!entry.IsDeferred())
 		{
-			NodeFactory._1(entry);
+			NodeFactory.Decompile(entry);
 		}
 	}
 }

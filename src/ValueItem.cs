@@ -24,7 +24,7 @@ partial class ValueItem : TreeItem
         }
     }
 
-    internal override NodeKind2 Kind { get  { return NodeKind2.ed; } }
+    internal override TreeItemKind Kind { get  { return TreeItemKind.ed; } }
     internal override int ImageIndex { get  { return Icons.ImageIndex7; } }
     internal override bool IsExpandable { get  { return false; } }
     internal override bool HasChildren { get  { return true; } }

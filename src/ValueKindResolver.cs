@@ -101,17 +101,17 @@ internal class ValueKindResolver
                 ReadCall();
                 break;
             case 22:
-                result = Token.Kind33;
+                result = Token.TypedReference;
                 break;
             case 24:
-                result = Token.Kind29;
+                result = Token.NativeInt;
                 break;
             // Here 25 yields Kind30, while ScriptSorter maps 25 to Kind29.
             case 25:
-                result = Token.Kind30;
+                result = Token.NativeUInt;
                 break;
             case 28:
-                result = Token.Kind28;
+                result = Token.Object;
                 break;
             case 29:
                 ReadEventCall();

@@ -16,7 +16,7 @@ class WrappedExpression : DataType
         Code = Converter.Resolve(code);
     }
 
-    internal override NodeKind Type { get  { return NodeKind.er; } }
+    internal override NodeKind Type { get  { return NodeKind.WrappedExpression; } }
     internal override bool IsReference { get  { return true; } }
 
     internal override void Emit(CodeWriter writer)
@@ -24,9 +24,9 @@ class WrappedExpression : DataType
         // When IsChecked is set, three tokens go before the operand.
         if (IsChecked)
         {
-            writer._1(SyntaxTokens.SyntaxToken10);
+            writer._1(SyntaxTokens.ParenOpen);
             writer._1(Keywords._78);
-            writer._1(SyntaxTokens.SyntaxToken12);
+            writer._1(SyntaxTokens.ParenClose);
         }
         Operand.Emit(writer);
     }
@@ -43,7 +43,7 @@ class WrappedExpression : DataType
 
     internal override void DeserializeBody(ByteReader reader)
     {
-        Operand = NodeFactory._2(reader);
+        Operand = NodeFactory.ReadExpressionNode(reader);
         Code = reader.ReadUInt32();
         IsChecked = reader.ReadBool();
     }

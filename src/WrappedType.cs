@@ -16,9 +16,9 @@ partial class WrappedType
 	{
 		switch (opCode)
 		{
-			case WrapOperator.Negate: writer.Write(SyntaxTokens.SyntaxToken45); break;
-			case WrapOperator.Not: writer.Write(SyntaxTokens.SyntaxToken26); break;
-			case WrapOperator.Complement: writer.Write(SyntaxTokens.SyntaxToken75); break;
+			case WrapOperator.Negate: writer.Write(SyntaxTokens.MinusOperator); break;
+			case WrapOperator.Not: writer.Write(SyntaxTokens.NotOperator); break;
+			case WrapOperator.Complement: writer.Write(SyntaxTokens.ComplementOperator); break;
 		}
 		inner.Emit(writer);
 	}

@@ -9,9 +9,9 @@ internal class WrapperExpression : DataType
 	{
 	}
 
-	internal WrapperExpression(DataType x)
+	internal WrapperExpression(DataType inner)
 	{
-		Inner = x;
+		Inner = inner;
 	}
 
 	internal override NodeKind Type
@@ -35,7 +35,7 @@ internal class WrapperExpression : DataType
 	/// </summary>
 	internal override void Emit(CodeWriter x)
 	{
-		x._1(SyntaxTokens.SyntaxToken60);
+		x._1(SyntaxTokens.PointerMarker);
 		Inner.Emit(x);
 	}
 
@@ -49,7 +49,7 @@ internal class WrapperExpression : DataType
 
 	internal override void DeserializeBody(ByteReader x)
 	{
-		Inner = NodeFactory._2(x);
+		Inner = NodeFactory.ReadExpressionNode(x);
 	}
 
 	/// <summary>

@@ -86,7 +86,7 @@ public class ClassViewTests
         int start = Array.FindIndex(lines, l => l.Contains(header));
         Assert.True(start >= 0, header);
         string indent = lines[start].Substring(0, lines[start].Length - lines[start].TrimStart().Length);
-        int end = Array.FindIndex(lines, start + 1, l => l == indent + SyntaxTokens.SyntaxToken06);
+        int end = Array.FindIndex(lines, start + 1, l => l == indent + SyntaxTokens.BlockClose);
         string[] block = new string[end - start + 1];
         Array.Copy(lines, start, block, 0, block.Length);
         return block;
@@ -98,15 +98,15 @@ public class ClassViewTests
         TreeItem widget = LoadWidget();
         string text = RunView(4, 0, widget, "ClassViewWidget");
         object sep = KnownNames.NoneValue;
-        object open = SyntaxTokens.SyntaxToken10, close = SyntaxTokens.SyntaxToken12, comma = SyntaxTokens.SyntaxToken15;
-        Assert.Contains(Join(SyntaxTokens.SyntaxToken08, "NoteAttribute", open, "\"widget\"", comma, "Level", SyntaxTokens.SyntaxToken28, "2", close, SyntaxTokens.SyntaxToken09), text);
-        Assert.Contains(Join(SyntaxTokens.SyntaxToken08, "DescriptionAttribute", open, "\"shown\"", close, SyntaxTokens.SyntaxToken09), text);
+        object open = SyntaxTokens.ParenOpen, close = SyntaxTokens.ParenClose, comma = SyntaxTokens.ListSeparatorTrailingSpace;
+        Assert.Contains(Join(SyntaxTokens.BracketOpen, "NoteAttribute", open, "\"widget\"", comma, "Level", SyntaxTokens.AssignOperatorPadded, "2", close, SyntaxTokens.BracketClose), text);
+        Assert.Contains(Join(SyntaxTokens.BracketOpen, "DescriptionAttribute", open, "\"shown\"", close, SyntaxTokens.BracketClose), text);
         Assert.Contains(Join(Keywords.Public, Keywords.Class, "ClassViewWidget"), text);
-        Assert.Contains(Join(Keywords.Public, Keywords.Int, sep, "Count", SyntaxTokens.SyntaxToken19), text);
+        Assert.Contains(Join(Keywords.Public, Keywords.Int, sep, "Count", SyntaxTokens.StatementEnd), text);
         Assert.Contains(Join(Keywords.Public, Keywords.String, sep, "Label"), text);
-        Assert.Contains(Join(Keywords.Public, Keywords.Int, sep, Keywords.IndexerThis, SyntaxTokens.SyntaxToken08, Keywords.Int, sep, "index", SyntaxTokens.SyntaxToken09), text);
+        Assert.Contains(Join(Keywords.Public, Keywords.Int, sep, Keywords.IndexerThis, SyntaxTokens.BracketOpen, Keywords.Int, sep, "index", SyntaxTokens.BracketClose), text);
         Assert.Contains(Join(Keywords.Public, Keywords.Event, "EventHandler", sep, "Changed"), text);
-        Assert.Contains(Join(Keywords.Public, Keywords.Void, sep, "Reset", open, Keywords.Int, SyntaxTokens.SyntaxToken08, SyntaxTokens.SyntaxToken09, sep, "values", close), text);
+        Assert.Contains(Join(Keywords.Public, Keywords.Void, sep, "Reset", open, Keywords.Int, SyntaxTokens.BracketOpen, SyntaxTokens.BracketClose, sep, "values", close), text);
         Assert.Contains(Join(Keywords.Public, Keywords.Static, Keywords.Int, sep, "Clamp", open, Keywords.Int, sep, "value", comma, Keywords.Int, sep, "limit", close), text);
         Assert.Contains(Join(Keywords.Public, Keywords.Class, "Part"), text);
     }
@@ -147,7 +147,7 @@ public class ClassViewTests
     public void IlViewListsTheInstructionsOfEachMethod()
     {
         TreeItem widget = LoadWidget();
-        string[] block = Block(RunView(4, 3, widget, "ClassViewWidget"), Join("Clamp", SyntaxTokens.SyntaxToken10));
+        string[] block = Block(RunView(4, 3, widget, "ClassViewWidget"), Join("Clamp", SyntaxTokens.ParenOpen));
 
         // Every instruction of the IL in its order, by mnemonic; plain jumps to the next
         // instruction may be left out, so no jump is compared.
@@ -162,19 +162,19 @@ public class ClassViewTests
                 listed.Add(first);
         }
         Assert.Equal(Instructions(typeof(ClassViewInput.ClassViewWidget).GetMethod("Clamp")), listed);
-        Assert.Contains(Join("Math", SyntaxTokens.SyntaxToken13, "Min", SyntaxTokens.SyntaxToken10), string.Join("\n", block));
+        Assert.Contains(Join("Math", SyntaxTokens.SyntaxToken13, "Min", SyntaxTokens.ParenOpen), string.Join("\n", block));
     }
 
     [Fact]
     public void OutlineLeavesOutBodiesAndRawViewKeepsThem()
     {
         TreeItem widget = LoadWidget();
-        string[] outline = Block(RunView(4, 2, widget, "ClassViewWidget"), Join("Clamp", SyntaxTokens.SyntaxToken10));
+        string[] outline = Block(RunView(4, 2, widget, "ClassViewWidget"), Join("Clamp", SyntaxTokens.ParenOpen));
         Assert.Equal(3, outline.Length);
         Assert.False(DisplayOptions.SkipMethodBodies);
-        string[] raw = Block(RunView(4, 1, widget, "ClassViewWidget"), Join("Clamp", SyntaxTokens.SyntaxToken10));
+        string[] raw = Block(RunView(4, 1, widget, "ClassViewWidget"), Join("Clamp", SyntaxTokens.ParenOpen));
         Assert.True(raw.Length > 3);
-        Assert.Equal(0, NodeFactory.wa);
+        Assert.Equal(0, NodeFactory.ClassViewMode);
     }
 
     [Fact]
@@ -182,7 +182,7 @@ public class ClassViewTests
     {
         TreeItem widget = LoadWidget();
         TreeItem clamp = Child(widget, "Clamp");
-        string header = Join(Keywords.Int, KnownNames.NoneValue, "Clamp", SyntaxTokens.SyntaxToken10);
+        string header = Join(Keywords.Int, KnownNames.NoneValue, "Clamp", SyntaxTokens.ParenOpen);
         string[][] bodies = new string[3][];
         for (int entry = 0; entry < 3; entry++)
         {
@@ -194,7 +194,7 @@ public class ClassViewTests
         Assert.Equal(0, NodeFactory.Mode);
 
         // Alt+F6 lists the method's IL, as the class's Alt+F5 view does; Ctrl+F6 shows raw statements.
-        string[] listing = Body(Block(RunView(4, 3, widget, "ClassViewWidget"), Join("Clamp", SyntaxTokens.SyntaxToken10)));
+        string[] listing = Body(Block(RunView(4, 3, widget, "ClassViewWidget"), Join("Clamp", SyntaxTokens.ParenOpen)));
         Assert.Equal(listing, bodies[2]);
         Assert.NotEqual(bodies[1], bodies[2]);
     }
@@ -204,7 +204,7 @@ public class ClassViewTests
     /// </summary>
     static string[] Body(string[] block)
     {
-        int open = Array.FindIndex(block, l => l.Trim() == SyntaxTokens.SyntaxToken04.ToString());
+        int open = Array.FindIndex(block, l => l.Trim() == SyntaxTokens.BlockOpen.ToString());
         return Array.ConvertAll(block, l => l.Trim()).Skip(open + 1).Take(block.Length - open - 2).ToArray();
     }
 
@@ -216,8 +216,8 @@ public class ClassViewTests
         foreach (object row in ResourceTable.MethodDefsTable.entries)
         {
             EntryTable.EntryRecord entry = row as EntryTable.EntryRecord;
-            if (entry != null && entry.Payload != null && !entry.HasFlag8192())
-                Assert.True(entry.Tail != null || entry.HasFlag4096());
+            if (entry != null && entry.Payload != null && !entry.IsDeferred())
+                Assert.True(entry.Tail != null || entry.HasLoadFailure());
         }
         Assert.True(DecompileQueue.IsIdle);
     }
@@ -254,7 +254,7 @@ public class ClassViewTests
         foreach (object row in ResourceTable.MethodDefsTable.entries)
         {
             EntryTable.EntryRecord entry = row as EntryTable.EntryRecord;
-            if (entry != null && entry.Payload != null && entry.Tail == null && !entry.HasFlag4096())
+            if (entry != null && entry.Payload != null && entry.Tail == null && !entry.HasLoadFailure())
                 left++;
         }
         Assert.True(left > 0);

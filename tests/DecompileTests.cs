@@ -130,13 +130,13 @@ public class DecompileTests
     public void MethodViewShowsTheLoopTheConditionAndTheCallInTheirOrder()
     {
         string text = View(CommandBase.DecompileMethod, "SumPositive");
-        object open = SyntaxTokens.SyntaxToken10;
+        object open = SyntaxTokens.ParenOpen;
         InOrder(text,
-            Join(Keywords.While, open), "values", KnownNames.ProductName, SyntaxTokens.SyntaxToken04,
-            Join(Keywords.If, open), SyntaxTokens.SyntaxToken34, "0",
-            SyntaxTokens.SyntaxToken65, "values",
+            Join(Keywords.While, open), "values", KnownNames.ProductName, SyntaxTokens.BlockOpen,
+            Join(Keywords.If, open), SyntaxTokens.GreaterOperatorPadded, "0",
+            SyntaxTokens.AddAssignOperatorPadded, "values",
             Keywords.Else,
-            Join("Sample", SyntaxTokens.SyntaxToken13, "Record", open, "values", SyntaxTokens.SyntaxToken08),
+            Join("Sample", SyntaxTokens.SyntaxToken13, "Record", open, "values", SyntaxTokens.BracketOpen),
             Join(Keywords.Return, KnownNames.NoneValue));
         Assert.DoesNotContain(Keywords.Goto.ToString(), text);
     }
@@ -145,9 +145,9 @@ public class DecompileTests
     public void RawMethodViewKeepsTheJumpsAndTheDecompiledViewIsBackAfterIt()
     {
         string raw = View(CommandBase.DecompileMethodRaw, "SumPositive");
-        InOrder(raw, Keywords.Goto, KnownNames.ToolName, Join(Keywords.If, SyntaxTokens.SyntaxToken10), Keywords.ConditionalGoto);
-        Assert.DoesNotContain(Join(Keywords.While, SyntaxTokens.SyntaxToken10), raw);
-        Assert.Contains(Join(Keywords.While, SyntaxTokens.SyntaxToken10), View(CommandBase.DecompileMethod, "SumPositive"));
+        InOrder(raw, Keywords.Goto, KnownNames.ToolName, Join(Keywords.If, SyntaxTokens.ParenOpen), Keywords.ConditionalGoto);
+        Assert.DoesNotContain(Join(Keywords.While, SyntaxTokens.ParenOpen), raw);
+        Assert.Contains(Join(Keywords.While, SyntaxTokens.ParenOpen), View(CommandBase.DecompileMethod, "SumPositive"));
     }
 
     [Fact]
@@ -155,11 +155,11 @@ public class DecompileTests
     {
         string text = View(CommandBase.DecompileMethod, "Choose");
         InOrder(text,
-            Join(Keywords.If, SyntaxTokens.SyntaxToken10), "a", SyntaxTokens.SyntaxToken34, SyntaxTokens.SyntaxToken38, "b", SyntaxTokens.SyntaxToken34,
+            Join(Keywords.If, SyntaxTokens.ParenOpen), "a", SyntaxTokens.GreaterOperatorPadded, SyntaxTokens.LogicalAndOperatorPadded, "b", SyntaxTokens.GreaterOperatorPadded,
             Join(Keywords.Return, KnownNames.NoneValue, "1"),
-            Keywords.If, "a", SyntaxTokens.SyntaxToken30, SyntaxTokens.SyntaxToken40, "b", SyntaxTokens.SyntaxToken30,
+            Keywords.If, "a", SyntaxTokens.LessOperatorPadded, SyntaxTokens.LogicalOrOperatorPadded, "b", SyntaxTokens.LessOperatorPadded,
             Join(Keywords.Return, KnownNames.NoneValue, "2"),
-            Keywords.Return, SyntaxTokens.SyntaxToken58, SyntaxTokens.SyntaxToken18);
+            Keywords.Return, SyntaxTokens.ConditionalOperatorPadded, SyntaxTokens.SyntaxToken18);
         Assert.DoesNotContain(Keywords.Goto.ToString(), text);
     }
 
@@ -171,7 +171,7 @@ public class DecompileTests
             Join(Keywords.Case, KnownNames.NoneValue, "1"), Join(Keywords.Case, KnownNames.NoneValue, "2"), Join(Keywords.Return, KnownNames.NoneValue, "20"),
             Join(Keywords.Case, KnownNames.NoneValue, "4"), Keywords.Default, "-1");
         string parse = View(CommandBase.DecompileMethod, "Parse");
-        InOrder(parse, Keywords.Try, "Int32", "Parse", Keywords.Scope, "FormatException", "e", SyntaxTokens.SyntaxToken12, "Console", Join("e", SyntaxTokens.SyntaxToken13));
+        InOrder(parse, Keywords.Try, "Int32", "Parse", Keywords.Scope, "FormatException", "e", SyntaxTokens.ParenClose, "Console", Join("e", SyntaxTokens.SyntaxToken13));
         Assert.DoesNotContain(Keywords.Goto.ToString(), pick + parse);
     }
 
@@ -189,7 +189,7 @@ public class DecompileTests
     {
         // The generic instance is not parsed and writes no name; the array is written as it is.
         string text = View(CommandBase.DecompileMethod, "Specs");
-        InOrder(text, "GetTypeFromHandle", "GetTypeFromHandle", Join(Keywords.Int, SyntaxTokens.SyntaxToken08, SyntaxTokens.SyntaxToken14, SyntaxTokens.SyntaxToken09));
+        InOrder(text, "GetTypeFromHandle", "GetTypeFromHandle", Join(Keywords.Int, SyntaxTokens.BracketOpen, SyntaxTokens.ListSeparator, SyntaxTokens.BracketClose));
     }
 
     [Fact]
@@ -212,7 +212,7 @@ public class DecompileTests
     public void ConstantsInExponentFormKeepThatForm()
     {
         // The decompiled view writes the double, the IL listing (Alt+F6) the float as it is loaded.
-        Assert.Contains(Join(Keywords.Return, KnownNames.NoneValue, "1E-10", SyntaxTokens.SyntaxToken19), View(CommandBase.DecompileMethod, "Tiny"));
+        Assert.Contains(Join(Keywords.Return, KnownNames.NoneValue, "1E-10", SyntaxTokens.StatementEnd), View(CommandBase.DecompileMethod, "Tiny"));
         Assert.Matches(@" 1E\+20\r?\n", View(CommandBase.MethodIlListing, "Huge"));
     }
 }

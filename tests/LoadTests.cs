@@ -259,7 +259,7 @@ public class LoadTests
         string values = "";
         System.Collections.ArrayList attributes = ((ModuleContext2)root.Item).symbols.Section23.entries;
         for (int i = 1; i < attributes.Count; i++)
-            values += System.Text.Encoding.UTF8.GetString(((ResourceTable2.ResourceEntry)attributes[i]).Data) + "|";
+            values += System.Text.Encoding.UTF8.GetString(((CustomAttributeTable.ResourceEntry)attributes[i]).Data) + "|";
         Assert.Equal(4, attributes.Count);
         Assert.Contains("add_Changed\0\0|", values);
         Assert.Contains("remove_Changed\0\0|", values);

@@ -77,13 +77,13 @@ internal partial class ListingWriter {
         System.Collections.ArrayList records = ResourceTable.MethodDefsTable.entries;
         for (int i = 1; i < records.Count; i++) {
             EntryTable.EntryRecord record = records[i] as EntryTable.EntryRecord;
-            if (!record.HasFlag4096()) {
+            if (!record.HasLoadFailure()) {
                 continue;
             }
             writer.NewLine();
             writer.Write(new ResourceName(NameBuilder.FormatParamName(record)));
             writer.Write(SyntaxTokens.SyntaxToken18);
-            writer.Write(new ResourceName(ListingWriter.GetReason(record.dbz)));
+            writer.Write(new ResourceName(ListingWriter.GetReason(record.FailureStatus)));
         }
     }
 
@@ -129,10 +129,10 @@ internal class SessionSaver : LoadedStateGuard {
         if (view.IsPersistent) {
             // The NodeFactory flag is set to 1 only while the view is compiled and added, and is
             // put back to 0 afterwards.
-            NodeFactory.wa = 1;
+            NodeFactory.ClassViewMode = 1;
             CodeWriter writer = MethodCompiler.Compile(view, false);
             CommandHub.AddNode(writer, view, MethodCompiler.root.Name, Options.Listing);
-            NodeFactory.wa = 0;
+            NodeFactory.ClassViewMode = 0;
         }
     }
 }
@@ -180,14 +180,14 @@ internal class PairListNode : CodeNode {
             // the attribute entry used for that pair.
             AttributeTable.AttributeEntry entry = ResourceTable.AttributesTable.entries[AppGlobals.CurrentMethod.Extent + index.Value] as AttributeTable.AttributeEntry;
             writer._2(Keywords._135);
-            writer._1(SyntaxTokens.SyntaxToken10);
+            writer._1(SyntaxTokens.ParenOpen);
             IlWriter._1(writer, entry.Kind, entry.Offset, entry.Level);
             this.LeftNodes[i].Emit(writer);
-            writer._1(SyntaxTokens.SyntaxToken28);
+            writer._1(SyntaxTokens.AssignOperatorPadded);
             this.RightNodes[i].Emit(writer);
-            writer._1(SyntaxTokens.SyntaxToken12);
+            writer._1(SyntaxTokens.ParenClose);
         }
-        writer._2(SyntaxTokens.SyntaxToken04);
+        writer._2(SyntaxTokens.BlockOpen);
         if (children != null) {
             writer.IndentLevel++;
             for (int j = 0; j < children.Count; j++) {
@@ -196,7 +196,7 @@ internal class PairListNode : CodeNode {
             }
             writer.IndentLevel--;
         }
-        writer._2(SyntaxTokens.SyntaxToken06);
+        writer._2(SyntaxTokens.BlockClose);
     }
     /// <summary>
     /// Format: a ushort pair count, then each left node followed by its right node, then a 1/0 flag
@@ -228,8 +228,8 @@ internal class PairListNode : CodeNode {
         this.LeftNodes = new DataType[pairCount];
         this.RightNodes = new DataType[pairCount];
         for (int i = 0; i < pairCount; i++) {
-            this.LeftNodes[i] = NodeFactory._2(reader);
-            this.RightNodes[i] = NodeFactory._2(reader);
+            this.LeftNodes[i] = NodeFactory.ReadExpressionNode(reader);
+            this.RightNodes[i] = NodeFactory.ReadExpressionNode(reader);
         }
         byte hasChildren = reader.ReadByte();
         // Any flag other than 1 leaves children null, which makes EmitBody skip the indented
@@ -238,7 +238,7 @@ internal class PairListNode : CodeNode {
             children = new System.Collections.ArrayList();
             int childCount = reader.ReadUInt16();
             for (int j = 0; j < childCount; j++) {
-                CodeNode child = NodeFactory._1(reader);
+                CodeNode child = NodeFactory.ReadStatement(reader);
                 children.Add(child);
             }
         }
@@ -600,7 +600,7 @@ internal partial class CoercionNode : DataType {
     internal CoercionNode() { }
     internal CoercionNode(DataType operand, PrimitiveType kind) {
         this.Operand = operand;
-        this.bim = kind;
+        this.TargetType = kind;
     }
 
     // Properties
@@ -617,19 +617,19 @@ internal partial class CoercionNode : DataType {
 
     // Methods
     internal override void Emit(CodeWriter writer) {
-        writer._1(SyntaxTokens.SyntaxToken10);
-        CoercionNode.WriteTypeName(writer, this.bim);
-        writer._1(SyntaxTokens.SyntaxToken12);
+        writer._1(SyntaxTokens.ParenOpen);
+        CoercionNode.WriteTypeName(writer, this.TargetType);
+        writer._1(SyntaxTokens.ParenClose);
         this.Operand.Emit(writer);
     }
     internal override void SerializeBody(Writer writer) {
         // The kind is stored as one byte, so PrimitiveType values must fit in 0 to 255 to round-trip.
-        writer.Write((byte)this.bim);
+        writer.Write((byte)this.TargetType);
         this.Operand.Serialize(writer);
     }
     internal override void DeserializeBody(ByteReader reader) {
-        this.bim = (PrimitiveType)reader.ReadByte();
-        this.Operand = NodeFactory._2(reader);
+        this.TargetType = (PrimitiveType)reader.ReadByte();
+        this.Operand = NodeFactory.ReadExpressionNode(reader);
     }
     /// <summary>
     /// The operand is unwrapped and normalized before the token test. When the test passes, the
@@ -639,7 +639,7 @@ internal partial class CoercionNode : DataType {
         this.Operand = DecodeState.Simplify(this.Operand);
         this.Operand = this.Operand.Normalize();
         Token token = DecodeState.GetToken(this.Operand);
-        if (this._1(token)) {
+        if (this.MatchesTargetType(token)) {
             return this.Operand;
         }
         return this;

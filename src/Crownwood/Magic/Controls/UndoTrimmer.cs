@@ -469,7 +469,7 @@ abstract class ResourceTable
 	internal static ByteBlobTable BlobsTable;
 	internal static AttributeTable AttributesTable;
 	internal static RangeTable ClausesTable;
-	internal static ResourceTable2 NamesTable;
+	internal static CustomAttributeTable NamesTable;
 	internal static LocalTable LayoutsTable;
 	internal static BinaryBlobCollection ResourcesTable;
 	internal static ProjectData AssemblyRefsTable;
@@ -789,7 +789,7 @@ abstract partial class DataType
 	{
 		// pendingCount is set before Rebind because the rebind may read it.
 		DecodeState.pendingCount = AppGlobals.CurrentMethod.Size;
-		return Rebind(AppGlobals.CurrentMethod.dbn);
+		return Rebind(AppGlobals.CurrentMethod.ReturnKind);
 	}
 }
 
@@ -1067,7 +1067,7 @@ abstract partial class CodeNode
 
 			// Is it an empty node?
 			if (isEmpty)
-				writer.Append(SyntaxTokens.SyntaxToken19);
+				writer.Append(SyntaxTokens.StatementEnd);
 		}
 
 		// Write out content
@@ -1271,7 +1271,7 @@ class TryBlockNode : CodeNode
 	internal override void EmitBody(CodeWriter writer)
 	{
 		writer.AppendLine(Keywords.Try);
-		writer.AppendLine(SyntaxTokens.SyntaxToken04);
+		writer.AppendLine(SyntaxTokens.BlockOpen);
 
 		if (this.items != null)
 		{
@@ -1284,7 +1284,7 @@ class TryBlockNode : CodeNode
 			writer.Indent--;
 		}
 
-		writer.AppendLine(SyntaxTokens.SyntaxToken06);
+		writer.AppendLine(SyntaxTokens.BlockClose);
 	}
 
 	/// <summary>
@@ -1317,7 +1317,7 @@ class TryBlockNode : CodeNode
 			this.items = new ArrayList();
 			for (int count = reader.ReadUInt16(), index = 0; index < count; index++)
 			{
-				CodeNode item = NodeFactory._1(reader);
+				CodeNode item = NodeFactory.ReadStatement(reader);
 				this.items.Add(item);
 			}
 		}
@@ -1350,7 +1350,7 @@ class PaddingCache
 		// Indent 1 uses a fixed token. Other values build a run of '*' and cache it; for example,
 		// 3 gives "***".
 		if (indent == 1)
-			return SyntaxTokens.SyntaxToken49;
+			return SyntaxTokens.DivideOperator;
 
 		object key = indent;
 		if (cache.ContainsKey(key))
@@ -1480,12 +1480,12 @@ class ConditionNode : CodeNode
 	internal override void EmitBody(CodeWriter writer)
 	{
 		writer.AppendLine(Keywords.If);
-		writer.Append(SyntaxTokens.SyntaxToken10);
+		writer.Append(SyntaxTokens.ParenOpen);
 		this.condition.Emit(writer);
-		writer.Append(SyntaxTokens.SyntaxToken12);
+		writer.Append(SyntaxTokens.ParenClose);
 
 		if (hasScope)
-			writer.AppendLine(SyntaxTokens.SyntaxToken04);
+			writer.AppendLine(SyntaxTokens.BlockOpen);
 
 		if (body != null)
 		{
@@ -1499,7 +1499,7 @@ class ConditionNode : CodeNode
 		}
 
 		if (hasScope)
-			writer.AppendLine(SyntaxTokens.SyntaxToken06);
+			writer.AppendLine(SyntaxTokens.BlockClose);
 	}
 
 	/// <summary>
@@ -1537,7 +1537,7 @@ class ConditionNode : CodeNode
 			body = new ArrayList();
 			for (int count = reader.ReadUInt16(), index = 0; index < count; index++)
 			{
-				CodeNode item = NodeFactory._1(reader);
+				CodeNode item = NodeFactory.ReadStatement(reader);
 				body.Add(item);
 			}
 		}
@@ -1583,7 +1583,7 @@ class CodeEmitter
 		// Write out source information
 		if (DisplayOptions.TypeDetail && !entry.HasFlag32768())
 		{
-			IlWriter.WriteSource(writer, entry.dbn, entry.Size, (int)entry.Priority);
+			IlWriter.WriteSource(writer, entry.ReturnKind, entry.Size, (int)entry.Priority);
 		}
 
 		NameBuilder.EmitParamName(writer, entry);
@@ -1591,7 +1591,7 @@ class CodeEmitter
 		// Write out the spans
 		if (DisplayOptions.TypeDetail)
 		{
-			writer.Append(SyntaxTokens.SyntaxToken10);
+			writer.Append(SyntaxTokens.ParenOpen);
 
 			// Spans are entries Start to Start + Layer - 1 of the resources table. The brackets
 			// are written even when Layer is 0.
@@ -1606,13 +1606,13 @@ class CodeEmitter
 
 					// Add delimitor
 					if (index > 0)
-						writer.Append(SyntaxTokens.SyntaxToken15);
+						writer.Append(SyntaxTokens.ListSeparatorTrailingSpace);
 
 					IlWriter.WriteSpan(writer, record.Category, record.Length, (int)record.Mode);
 				}
 			}
 
-			writer.Append(SyntaxTokens.SyntaxToken12);
+			writer.Append(SyntaxTokens.ParenClose);
 		}
 	}
 
@@ -1629,7 +1629,7 @@ class CodeEmitter
 		// Write out the spans
 		if (DisplayOptions.TypeDetail)
 		{
-			writer.Append(SyntaxTokens.SyntaxToken10);
+			writer.Append(SyntaxTokens.ParenOpen);
 
 			// Here Rank is the span count and Size is the first index into the data table.
 			int count = entry.Rank;
@@ -1643,13 +1643,13 @@ class CodeEmitter
 
 					// Add delimitor
 					if (index > 0)
-						writer.Append(SyntaxTokens.SyntaxToken15);
+						writer.Append(SyntaxTokens.ListSeparatorTrailingSpace);
 
 					IlWriter.WriteSpan(writer, record.SourceId, record.Position, 0);
 				}
 			}
 
-			writer.Append(SyntaxTokens.SyntaxToken12);
+			writer.Append(SyntaxTokens.ParenClose);
 		}
 	}
 
@@ -1662,7 +1662,7 @@ class CodeEmitter
 		// Write out the spans
 		if (DisplayOptions.TypeDetail)
 		{
-			writer.Append(SyntaxTokens.SyntaxToken10);
+			writer.Append(SyntaxTokens.ParenOpen);
 
 			int count = entry.Layer;
 			if (count > 0)
@@ -1675,13 +1675,13 @@ class CodeEmitter
 
 					// Add delimitor
 					if (index > 0)
-						writer.Append(SyntaxTokens.SyntaxToken15);
+						writer.Append(SyntaxTokens.ListSeparatorTrailingSpace);
 
 					IlWriter.WriteSpan(writer, record.Category, record.Length, (int)record.Mode);
 				}
 			}
 
-			writer.Append(SyntaxTokens.SyntaxToken12);
+			writer.Append(SyntaxTokens.ParenClose);
 		}
 	}
 }
@@ -1798,9 +1798,9 @@ class ValueWrapper : DataType
 
 	internal override void Emit(CodeWriter writer)
 	{
-		writer.Append(SyntaxTokens.SyntaxToken10);
+		writer.Append(SyntaxTokens.ParenOpen);
 		SessionState.WriteToken(writer, token);
-		writer.Append(SyntaxTokens.SyntaxToken12);
+		writer.Append(SyntaxTokens.ParenClose);
 		this.Inner.Emit(writer);
 	}
 
@@ -1878,7 +1878,7 @@ class JumpBranch : BranchBase
 	{
 		// The base offset is Start - 1 unless flag 16 or 32768 is set. For example, Start 10 with
 		// target 3 gives index 12, or 13 with either flag set.
-		int index = AppGlobals.CurrentMethod.Start + this.targetOffset - (AppGlobals.CurrentMethod.HasFlag16() || AppGlobals.CurrentMethod.HasFlag32768() ? 0 : 1);
+		int index = AppGlobals.CurrentMethod.Start + this.targetOffset - (AppGlobals.CurrentMethod.IsStatic() || AppGlobals.CurrentMethod.HasFlag32768() ? 0 : 1);
 		FlagRecordCollection.FlagRecord record = ResourceTable.ParamsTable.entries[index] as FlagRecordCollection.FlagRecord;
 		writer.Append(new ResourceName(AppGlobals.NamePool.GetAt(record.Offset)));
 	}

@@ -1,0 +1,12 @@
+/// <summary>
+/// A group of locals of one type (its Token, offset and level as in the tags table) whose
+/// declarations Constants writes together; aag holds the local indexes, relative to
+/// Constants.BaseIndex.
+/// </summary>
+internal class LocalDeclarationGroup
+{
+	internal Token Kind;
+	internal int Offset;
+	internal byte Level;
+	internal ShortList Members = new ShortList();
+}

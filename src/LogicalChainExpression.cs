@@ -1,0 +1,118 @@
+using System;
+
+partial class LogicalChainExpression : DataType
+{
+	internal DataType[] Items;
+	internal bool isParenthesized;
+	internal SeparatorKind Separator;
+	
+	internal LogicalChainExpression () { }
+
+	internal LogicalChainExpression( SeparatorKind separator, DataType[] items )
+	{
+		Items = items;
+		Separator = separator;
+	}
+
+	/// <summary>
+	/// The decoder passes the separator as its number (1 or 8).
+	/// </summary>
+	internal LogicalChainExpression( int separator, DataType[] items )
+		: this( (SeparatorKind) separator, items )
+	{
+	}
+
+	/// <summary>
+	/// Grows the array by one each call, so building n items by appending copies O(n²) elements.
+	/// </summary>
+	internal void Append( DataType item )
+	{
+		DataType[] items = new DataType[Items.Length + 1];
+		for( int n = 0; n < Items.Length; n++ )
+		{
+			items[n] = Items[n];
+		}
+		items[Items.Length] = item;
+		Items = items;
+	}
+
+	/// <summary>
+	/// The separator given last applies to every item.
+	/// </summary>
+	internal void AppendWithSeparator( DataType item, SeparatorKind separator )
+	{
+		Append(item);
+		Separator = separator;
+	}
+
+	internal override NodeKind Type { get { return NodeKind.Sequence; } }
+
+	internal override void Emit(CodeWriter writer)
+	{
+		// A parenthesized sequence is written without its own brackets so they are not doubled.
+		if( !isParenthesized )
+			writer.Write( SyntaxTokens.ParenOpen );
+
+		int last = Items.Length - 1;
+
+		for( int n = 0; n < Items.Length; n++ )
+		{
+			Items[n].Emit( writer );
+			if( n < last )
+			{
+				TernaryExpression.WriteSeparator( writer, Separator );
+			}
+		}
+		if( !isParenthesized )
+			writer.Write( SyntaxTokens.ParenClose );
+	}
+
+	/// <summary>
+	/// The count is written as ushort, so at most 65535 items survive a round trip.
+	/// </summary>
+	internal override void SerializeBody(Writer writer)
+	{
+		writer.Write( ( ushort ) Items.Length );
+		for( int n = 0; n < Items.Length; n++ )
+		{
+			Items[n].Serialize( writer );
+		}
+
+		writer.Write( (byte) Separator );
+		writer.Write( isParenthesized );
+	}
+
+	internal override void DeserializeBody( ByteReader reader )
+	{
+		int number = reader.ReadUInt16();
+		Items = new DataType[number];
+		for( int n = 0; n < number; n++ )
+		{
+			Items[n] = NodeFactory.ReadNode( reader );
+		}
+		Separator = (SeparatorKind) reader.ReadByte();
+		isParenthesized = reader.ReadBool();
+	}
+
+	/// <summary>
+	/// Each item is simplified before it is normalized, and the array is replaced in place.
+	/// </summary>
+	internal override DataType Normalize()
+	{
+		for( int n = 0; n < Items.Length; n++ )
+		{
+			DataType simplified = DecodeState.Simplify( Items[n] );
+			Items[n] = simplified.Normalize();
+		}
+		return this;
+	}
+
+	/// <summary>
+	/// Marks the sequence as parenthesized before normalizing.
+	/// </summary>
+	internal override DataType NormalizeFinal()
+	{
+		isParenthesized = true;
+		return Normalize();
+	}
+}

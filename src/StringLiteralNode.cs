@@ -1,0 +1,36 @@
+using System;
+using System.Diagnostics.SymbolStore;
+
+/// <summary>
+/// Node for a 32-bit integer literal, written between two copies of the same token.
+/// </summary>
+class StringLiteralNode : DataType
+{
+	internal int Value;
+
+	internal StringLiteralNode () { }
+
+	internal StringLiteralNode( int value )
+	{
+		Value = value;
+	}
+
+	internal override NodeKind Type { get { return NodeKind.IntegerLiteral; } }
+ 
+	internal override void Emit( CodeWriter x )
+	{
+		x.Write( SyntaxTokens.StringDelimiter );
+		x.Write( new NumberText( Value ) );
+		x.Write( SyntaxTokens.StringDelimiter );
+	}
+
+	internal override void SerializeBody( Writer x )
+	{
+		x.Write( Value );
+	}
+
+	internal override void DeserializeBody(ByteReader x)
+	{
+		Value = x.ReadInt32();
+	}
+}

@@ -1,8 +1,0 @@
-using System;
-
-/// <summary>
-/// Thrown by ArgumentReader when an argument cannot be read.
-/// </summary>
-internal class _80 : Exception
-{
-}
