@@ -25,15 +25,15 @@ internal class AddressExpression : DataType
 	}
 	internal override void Emit(CodeWriter writer)
 	{
-		writer._1(Keywords.NewOperator);
+		writer.Add(Keywords.NewOperator);
 		SessionState.WriteArrayElementType(writer, this.ElementType);
-		writer._1(SyntaxTokens.BracketOpen);
+		writer.Add(SyntaxTokens.BracketOpen);
 		this.Length.Emit(writer);
-		writer._1(SyntaxTokens.BracketClose);
+		writer.Add(SyntaxTokens.BracketClose);
 		// When the session is locked, an extra flag token follows the expression.
 		if (SessionState.isLocked)
 		{
-			writer._3(Flags.Emitter);
+			writer.AddRange(Flags.Emitter);
 		}
 	}
 	internal override void SerializeBody(Writer writer)

@@ -53,7 +53,7 @@ internal class AppComponents
     /// </summary>
     private static void ApplyDefaultSettings()
     {
-        DefaultFontSetting = PrimitiveNames.Primitive7;
+        DefaultFontSetting = PrimitiveNames.BooleanName;
         DefaultColorSetting = Keywords._5;
         DefaultIconSetting = SyntaxTokens.SyntaxToken01;
         DefaultCursorSetting = KeywordTokens.Keyword02;

@@ -19,20 +19,20 @@ internal class ArrayElementNode : DataType
 
     internal override void Emit(CodeWriter _writer)
     {
-        _writer._1(Keywords.NewOperator);
+        _writer.Add(Keywords.NewOperator);
 
         Flags.WriteElementType(_writer, this.ElementTypeKind, ElementTypeRow);
 
-        _writer._1(SyntaxTokens.BracketOpen);
+        _writer.Add(SyntaxTokens.BracketOpen);
 
         ArrayOperand.Emit(_writer);
 
-        _writer._1(SyntaxTokens.ListSeparatorTrailingSpace);
+        _writer.Add(SyntaxTokens.ListSeparatorTrailingSpace);
         Value.Emit(_writer);
 
-        _writer._1(SyntaxTokens.BracketClose);
+        _writer.Add(SyntaxTokens.BracketClose);
 
-        _writer._3(Flags.Emitter);
+        _writer.AddRange(Flags.Emitter);
     }
 
     internal override void SerializeBody(Writer _writer)

@@ -91,7 +91,7 @@ internal class ArrayInitializer : DataType
         {
             // Each element is rebound to the element type expected for its position before being
             // simplified.
-            int count = DecodeState.GetParameterCount(this.elementTypeToken);
+            int count = DecodeState.DecodeArrayElementType(this.elementTypeToken);
             BlockKind kind = DecodeState.CurrentKind;
             for (int i = 0; i < elements.Length; i++)
             {

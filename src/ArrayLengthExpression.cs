@@ -23,7 +23,7 @@ internal class ArrayLengthExpression : DataType {
 
     internal override void Emit(CodeWriter writer) {
         this.Inner.Emit(writer);
-        writer._1(KnownNames.ProductName);
+        writer.Add(KnownNames.ProductName);
     }
 
     internal override void SerializeBody(Writer writer) {

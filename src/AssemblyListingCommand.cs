@@ -28,9 +28,9 @@ internal class AssemblyListingCommand : AssemblyDataCommand
       sb.Append(" (");
       sb.Append(itm.dos);
       sb.Append(')');
-      text._2(new ResourceName (sb.ToString()));
+      text.BeginLine(new ResourceName (sb.ToString()));
     }
-    text._3();
+    text.LineBreak();
     CommandHub.AddNode(text, (TreeItem) AppGlobals.Project.bookmarks, Strings._242(), Options.Listing);
   }
 }

@@ -61,9 +61,9 @@ internal partial class BindingRegistry
 		for (int i = 0; i < BindingRegistry.scopes.Count; i++)
 		{
 			ScopeInfo scope = BindingRegistry.scopes[i] as ScopeInfo;
-			if (scope.Depth == index)
+			if (scope.StartIndex == index)
 			{
-				scope.Bits2.Add(value);
+				scope.CaseValues.Add(value);
 				return;
 			}
 		}
@@ -110,7 +110,7 @@ internal partial class BindingRegistry
 	}
 	private static void PruneChildren(ScopeInfo scope)
 	{
-		CodeNode node = BindingRegistry.nodes[scope.Depth] as CodeNode;
+		CodeNode node = BindingRegistry.nodes[scope.StartIndex] as CodeNode;
 		ArrayList children = node.children;
 		if (children != null)
 		{
@@ -255,7 +255,7 @@ internal partial class BindingRegistry
 		if (BindingRegistry.finished && !BindingRegistry.IsCaseTarget(defaultIndex))
 		{
 			ScopeInfo fallbackScope = new ScopeInfo();
-			fallbackScope.Depth = defaultIndex;
+			fallbackScope.StartIndex = defaultIndex;
 			BindingRegistry.scopes.Add(fallbackScope);
 		}
 		return true;
@@ -304,9 +304,9 @@ internal partial class BindingRegistry
 		for (int i = 0; i < BindingRegistry.scopes.Count; i++)
 		{
 			ScopeInfo scope = BindingRegistry.scopes[i] as ScopeInfo;
-			int next = i + 1 < BindingRegistry.scopes.Count ? (BindingRegistry.scopes[i + 1] as ScopeInfo).Depth : BindingRegistry.position;
+			int next = i + 1 < BindingRegistry.scopes.Count ? (BindingRegistry.scopes[i + 1] as ScopeInfo).StartIndex : BindingRegistry.position;
 			ArrayList items = new ArrayList();
-			for (int j = scope.Depth; j < next; j++)
+			for (int j = scope.StartIndex; j < next; j++)
 			{
 				items.Add(BindingRegistry.nodes[j]);
 			}
@@ -319,8 +319,8 @@ internal partial class BindingRegistry
 				items.RemoveAt(items.Count - 1);
 				mode = CollectionMode.Break;
 			}
-			CollectionFlags flags = BindingRegistry.finished && scope.Depth == defaultIndex ? CollectionFlags.Default : CollectionFlags.None;
-			sections.Add(new CollectionNode(null, items, scope.Bits2.ToArray(), flags, mode, i));
+			CollectionFlags flags = BindingRegistry.finished && scope.StartIndex == defaultIndex ? CollectionFlags.Default : CollectionFlags.None;
+			sections.Add(new CollectionNode(null, items, scope.CaseValues.ToArray(), flags, mode, i));
 		}
 		SequenceBlock block = new SequenceBlock(BindingRegistry.currentType, sections);
 		if (fallback.inner != null)
@@ -340,7 +340,7 @@ internal partial class BindingRegistry
 	{
 		public int Compare(object x, object y)
 		{
-			return (x as ScopeInfo).Depth - (y as ScopeInfo).Depth;
+			return (x as ScopeInfo).StartIndex - (y as ScopeInfo).StartIndex;
 		}
 	}
 }

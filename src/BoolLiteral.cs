@@ -23,11 +23,11 @@ internal class BoolLiteral : DataType
 	{
 		if (this.Value)
 		{
-			writer._1(Keywords.True);
+			writer.Add(Keywords.True);
 		}
 		else
 		{
-			writer._1(Keywords.False);
+			writer.Add(Keywords.False);
 		}
 	}
 	/// <summary>

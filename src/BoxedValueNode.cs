@@ -20,11 +20,11 @@ internal partial class BoxedValueNode : CodeNode
   }
   internal override void EmitBody(CodeWriter writer)
   {
-    writer._3();
+    writer.LineBreak();
     SessionState.WriteStaticFieldTarget(writer, Flags);
     BinaryNode.WriteOperator(writer, Operator);
     operand.Emit(writer);
-    writer._1(SyntaxTokens.StatementEnd);
+    writer.Add(SyntaxTokens.StatementEnd);
   }
   internal override void SerializeBody(Writer writer)
   {

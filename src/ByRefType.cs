@@ -35,7 +35,7 @@ internal class ByRefType : DataType
     internal override void Emit(CodeWriter x)
     {
         this.Inner.Emit(x);
-        x._1(SyntaxTokens.ReferenceMarker);
+        x.Add(SyntaxTokens.ReferenceMarker);
     }
 
     internal override void SerializeBody(Writer x)

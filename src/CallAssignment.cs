@@ -34,28 +34,28 @@ internal partial class CallAssignment : CodeNode
 	/// </summary>
 	internal override void EmitBody(CodeWriter x)
 	{
-		x._3();
+		x.LineBreak();
 		SessionState.WriteTypeOrStaticMember(x, Id);
-		x._1(SyntaxTokens.BracketOpen);
+		x.Add(SyntaxTokens.BracketOpen);
 
 		if (Arguments != null)
 		{
 			for (int i = 0; i < Arguments.Length - 1; i++)
 			{
 				if (i > 0)
-					x._1(SyntaxTokens.ListSeparatorTrailingSpace);
+					x.Add(SyntaxTokens.ListSeparatorTrailingSpace);
 
 				Arguments[i].Emit(x);
 			}
 		}
 
-		x._1(SyntaxTokens.BracketClose);
+		x.Add(SyntaxTokens.BracketClose);
 		BinaryNode.WriteOperator(x, Operator);
 
 		if (Arguments != null)
 			Arguments[Arguments.Length - 1].Emit(x);
 
-		x._1(SyntaxTokens.StatementEnd);
+		x.Add(SyntaxTokens.StatementEnd);
 	}
 
 	internal override void SerializeBody(Writer x)

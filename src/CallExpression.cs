@@ -12,7 +12,7 @@ class CallExpression : DataType
 	internal CallExpression(DataType expr, uint slot, DataType[] args) : base()
 	{
 		// Owner is looked up through MemberNameCache, while Token keeps the raw slot value.
-		Owner = MemberNameCache._1(expr, slot); Token = slot; Arguments = args;
+		Owner = MemberNameCache.GetMemberTarget(expr, slot); Token = slot; Arguments = args;
 	}
 
 	internal override NodeKind Type

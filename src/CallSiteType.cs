@@ -44,17 +44,17 @@ internal partial class CallSiteType : DataType
     /// </summary>
     internal override void Emit( CodeWriter writer )
     {
-        writer._1(Keywords.NewOperator);
+        writer.Add(Keywords.NewOperator);
         Flags.WriteElementType( writer , this.elementType , methodIndex );
 
-        writer._1( SyntaxTokens.BracketOpen );
-        writer._1( SyntaxTokens.ListSeparator );
-        writer._1( SyntaxTokens.BracketClose );
-        writer._1( KnownNames.NoneValue );
-        writer._1( SyntaxTokens.BlockOpenTrailingSpace );
+        writer.Add( SyntaxTokens.BracketOpen );
+        writer.Add( SyntaxTokens.ListSeparator );
+        writer.Add( SyntaxTokens.BracketClose );
+        writer.Add( KnownNames.NoneValue );
+        writer.Add( SyntaxTokens.BlockOpenTrailingSpace );
 
         // spacing...
-        int prevIndentSpacing = writer._5().TextLength() + 1;
+        int prevIndentSpacing = writer.GetLast().TextLength() + 1;
 
         // for commas
         int max = parameterLists.Count - 1;
@@ -62,30 +62,30 @@ internal partial class CallSiteType : DataType
         // print each param list w/ commas separating
         for (int i=0; i<parameterLists.Count ; i++)
         {
-            writer._4( prevIndentSpacing );       // set indent
+            writer.LineBreak( prevIndentSpacing );       // set indent
 
-            writer._1( SyntaxTokens.BlockOpen );
+            writer.Add( SyntaxTokens.BlockOpen );
             DataType[] parList = parameterLists[i] as DataType[];
 
             // commas separate parms
             for (int p=0; p<parList.Length ; p++)
             {
                 if (p > 0)
-                    writer._1( SyntaxTokens.ListSeparatorTrailingSpace );
+                    writer.Add( SyntaxTokens.ListSeparatorTrailingSpace );
 
                 parList[p].Emit( writer );
             }
 
-            writer._1( SyntaxTokens.BlockClose );
+            writer.Add( SyntaxTokens.BlockClose );
 
             if (i < max)
-                writer._1( SyntaxTokens.ListSeparator );
+                writer.Add( SyntaxTokens.ListSeparator );
         }
 
         // After the lists, indentation returns to two columns less than the list indent, before
         // the closing token.
-        writer._4( prevIndentSpacing - 2 );
-        writer._1( SyntaxTokens.BlockClose );
+        writer.LineBreak( prevIndentSpacing - 2 );
+        writer.Add( SyntaxTokens.BlockClose );
     }
 
     /// <summary>

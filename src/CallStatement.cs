@@ -13,7 +13,7 @@ internal class CallStatement : CodeNode
 	internal CallStatement(DataType target, uint signature, DataType[] arguments)
 	{
 		// The target is resolved through the member name cache using the signature.
-		this.Target = MemberNameCache._1(target, signature);
+		this.Target = MemberNameCache.GetMemberTarget(target, signature);
 		this.Signature = Converter.Resolve(signature);
 		this.Arguments = arguments;
 	}
@@ -26,9 +26,9 @@ internal class CallStatement : CodeNode
 	}
 	internal override void EmitBody(CodeWriter writer)
 	{
-		writer._3();
+		writer.LineBreak();
 		this.Target.Emit(writer);
-		writer._1(SyntaxTokens.BracketOpen);
+		writer.Add(SyntaxTokens.BracketOpen);
 		if (this.Arguments != null)
 		{
 			// Every argument except the last goes inside the parentheses; with one argument, the
@@ -37,19 +37,19 @@ internal class CallStatement : CodeNode
 			{
 				if (i > 0)
 				{
-					writer._1(SyntaxTokens.ListSeparatorTrailingSpace);
+					writer.Add(SyntaxTokens.ListSeparatorTrailingSpace);
 				}
 				this.Arguments[i].Emit(writer);
 			}
 		}
-		writer._1(SyntaxTokens.BracketClose);
-		writer._1(SyntaxTokens.AssignOperatorPadded);
+		writer.Add(SyntaxTokens.BracketClose);
+		writer.Add(SyntaxTokens.AssignOperatorPadded);
 		if (this.Arguments != null)
 		{
 			// Throws for an empty array but not for null, since the null check comes first.
 			this.Arguments[this.Arguments.Length - 1].Emit(writer);
 		}
-		writer._1(SyntaxTokens.StatementEnd);
+		writer.Add(SyntaxTokens.StatementEnd);
 	}
 	internal override void SerializeBody(Writer writer)
 	{

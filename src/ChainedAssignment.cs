@@ -30,18 +30,18 @@ internal class ChainedAssignment : CodeNode
 
     internal override void EmitBody(CodeWriter x)
     {
-        x._3();
+        x.LineBreak();
 
         // Each child is followed by a separator token, and the trailer by a closing token, so an
         // empty Children still emits the trailer.
         for (var y = 0; y < this.Targets.Length; y++)
         {
             this.Targets[y].Emit(x);
-            x._1(SyntaxTokens.AssignOperatorPadded);
+            x.Add(SyntaxTokens.AssignOperatorPadded);
         }
 
         Value.Emit(x);
-        x._1(SyntaxTokens.StatementEnd);
+        x.Add(SyntaxTokens.StatementEnd);
     }
 
     internal override void SerializeBody(Writer x)

@@ -26,7 +26,7 @@ internal class CharConstant : DataType
 	/// </summary>
 	internal override void Emit(CodeWriter x)
 	{
-		x._1(CharHelper.FormatCharLiteral((char)Value));
+		x.Add(CharHelper.FormatCharLiteral((char)Value));
 	}
 
 	internal override void SerializeBody(Writer x)

@@ -1,17 +1,17 @@
 internal class ClassEmitter {
     internal static void Emit(PooledNameSymbol symbol, CodeWriter writer) {
-        writer._1(new ResourceName(AppGlobals.NamePool.GetAt(symbol.NameIndex)));
-        writer._1(SyntaxTokens.SyntaxToken18);
-        IlWriter._1(writer, symbol.Attributes, symbol.Flags, (int)symbol.Modifier);
+        writer.Add(new ResourceName(AppGlobals.NamePool.GetAt(symbol.NameIndex)));
+        writer.Add(SyntaxTokens.SyntaxToken18);
+        IlWriter.WriteDeclarationType(writer, symbol.Attributes, symbol.Flags, (int)symbol.Modifier);
     }
 
     private static void EmitEntry(PooledNameSymbol symbol, CodeWriter writer, EntryTable.EntryRecord entry) {
-        writer._3();
+        writer.LineBreak();
         if (!(symbol.Parent is NullNode) && entry.Category == 0) Guard.WriteEntryModifiers(writer, entry);
         LabelScope.Begin(writer, entry);
-        IlWriter._1(writer, symbol.Attributes, symbol.Flags, (int)symbol.Modifier);
-        if (!(symbol.Parent is NullNode) && entry.Category > 0) OperandWriter._1(writer, entry.Category, symbol.Parent as DefinitionNode);
-        writer._1(new FieldNameSegment(symbol));
+        IlWriter.WriteDeclarationType(writer, symbol.Attributes, symbol.Flags, (int)symbol.Modifier);
+        if (!(symbol.Parent is NullNode) && entry.Category > 0) OperandWriter.WriteExplicitInterface(writer, entry.Category, symbol.Parent as DefinitionNode);
+        writer.Add(new FieldNameSegment(symbol));
     }
 
     /// <summary>
@@ -30,7 +30,7 @@ internal class ClassEmitter {
     /// Member view: the item is registered with the command hub before any text is written.
     /// </summary>
     internal static void EmitExit(PooledNameSymbol symbol, CodeWriter writer) {
-        if (writer.sl != null) CommandHub.AddItem(symbol, writer);
+        if (writer.MarkerList != null) CommandHub.AddItem(symbol, writer);
         EmitMember(symbol, writer, 2);
     }
 

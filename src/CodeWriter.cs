@@ -178,11 +178,11 @@ internal class CodeWriter {
         get { return IndentLevel; }
         set { IndentLevel = value; }
     }
-    internal int sj {
+    internal int NestingLevel {
         get { return IndentLevel; }
         set { IndentLevel = value; }
     }
-    internal System.Collections.ArrayList sl {
+    internal System.Collections.ArrayList MarkerList {
         get { return Markers; }
     }
     internal void AddLine(IEmitItem item) {
@@ -194,10 +194,10 @@ internal class CodeWriter {
     internal int LineCount() {
         return this.Count;
     }
-    internal int _1() {
+    internal int GetLineCount() {
         return this.Count;
     }
-    internal void _1(IEmitItem item) {
+    internal void Add(IEmitItem item) {
         this.Append(item);
     }
     internal void Write(IEmitItem item) {
@@ -209,10 +209,10 @@ internal class CodeWriter {
     internal void WriteItems(TextBuilderList line) {
         this.AppendRange(line);
     }
-    internal void _3(TextBuilderList line) {
+    internal void AddRange(TextBuilderList line) {
         this.AppendRange(line);
     }
-    internal void _2(IEmitItem item) {
+    internal void BeginLine(IEmitItem item) {
         this.StartLine(item);
     }
     internal void AppendLine(IEmitItem item) {
@@ -224,7 +224,7 @@ internal class CodeWriter {
     internal void WriteOnNewLine(IEmitItem item) {
         this.StartLine(item);
     }
-    internal void _3() {
+    internal void LineBreak() {
         this.NewLine();
     }
     internal void Begin() {
@@ -236,19 +236,19 @@ internal class CodeWriter {
     internal void WriteBlankLine() {
         this.NewLine();
     }
-    internal void _4(int indent) {
+    internal void LineBreak(int indent) {
         this.NewLine(indent);
     }
     internal void PrependLine(TextBuilderList line) {
         this.InsertFirst(line);
     }
-    internal void _1(System.IO.StreamWriter output) {
+    internal void SaveTo(System.IO.StreamWriter output) {
         this.WriteTo(output);
     }
-    internal TextBuilderList _4() {
+    internal TextBuilderList GetFirst() {
         return this.First;
     }
-    internal TextBuilderList _5() {
+    internal TextBuilderList GetLast() {
         return this.Last;
     }
     internal TextBuilderList GetOutput() {

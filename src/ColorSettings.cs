@@ -45,7 +45,7 @@ internal class ColorSettings
             case 7:  return Color.Black;             // StringColor
             case 8:  return Color.Black;             // EditableColor
             case 9:  return Color.Beige;             // TextSelectionColor
-            default: throw new _89();
+            default: throw new InvalidColorIdException();
         }
     }
 
@@ -67,7 +67,7 @@ internal class ColorSettings
             case 7:  return stringColor;
             case 8:  return editableColor;
             case 9:  return textSelectionColor;
-            default: throw new _89();
+            default: throw new InvalidColorIdException();
         }
     }
 
@@ -90,7 +90,7 @@ internal class ColorSettings
             case 7:  stringColor  = color; break;
             case 8:  editableColor  = color; break;
             case 9:  textSelectionColor  = color; break;
-            default: throw new _89();
+            default: throw new InvalidColorIdException();
         }
     }
 

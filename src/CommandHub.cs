@@ -30,8 +30,8 @@ internal class CommandHub {
 
     internal static void AddItem(TreeItem item, CodeWriter writer) {
         Group group = factory.Get(item);
-        Item entry = new Item(writer._1(), item, group);
-        writer.sl.Add(entry);
+        Item entry = new Item(writer.GetLineCount(), item, group);
+        writer.MarkerList.Add(entry);
         group.AddHandler(entry);
     }
 
@@ -43,8 +43,8 @@ internal class CommandHub {
         Group group = factory.Get(item);
         CodeTabPage page = Tabs.AddDecompiledPage(writer, item, title, Mode.Code, options);
         Item entry = new Item(0, item, group, page);
-        if (writer.sl != null) {
-            writer.sl.Add(entry);
+        if (writer.MarkerList != null) {
+            writer.MarkerList.Add(entry);
         }
         group.AddHandler(entry);
         page.AddPending(entry);
@@ -57,8 +57,8 @@ internal class CommandHub {
     internal static void AddNodeWithFlags(CodeWriter writer, TreeItem item, string title, Mode mode, Options options) {
         CodeTabPage page = Tabs.AddDecompiledPage(writer, item, title, mode, options);
         if (DisplayOptions.SameWindow || DisplayOptions.AutoDecompile) page.FlushPending();
-        if (writer.sl != null) {
-            ArrayList items = writer.sl;
+        if (writer.MarkerList != null) {
+            ArrayList items = writer.MarkerList;
             for (int i = 0; i < items.Count; i++) {
                 Item entry = items[i] as Item;
                 entry.tabPage = page;

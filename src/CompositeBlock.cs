@@ -35,18 +35,18 @@ internal class CompositeBlock : CodeNode
         // Left must be an IndexNode. Its Value, offset by dbt, selects the TagsTable entry.
         IndexNode index = Left as IndexNode;
         AttributeTable.AttributeEntry entry = ResourceTable.AttributesTable.entries[AppGlobals.CurrentMethod.Extent + index.Value] as AttributeTable.AttributeEntry;
-        _writer._2(Keywords._45);
-        _writer._1(SyntaxTokens.ParenOpen);
+        _writer.BeginLine(Keywords._45);
+        _writer.Add(SyntaxTokens.ParenOpen);
 
-        IlWriter._1(_writer, entry.Kind, entry.Offset, (int)entry.Level);
+        IlWriter.WriteDeclarationType(_writer, entry.Kind, entry.Offset, (int)entry.Level);
 
         Left.Emit(_writer);
-        _writer._1(SyntaxTokens.AssignOperatorPadded);
+        _writer.Add(SyntaxTokens.AssignOperatorPadded);
 
         Right.Emit(_writer);
-        _writer._1(SyntaxTokens.ParenClose);
+        _writer.Add(SyntaxTokens.ParenClose);
 
-        _writer._2(SyntaxTokens.BlockOpen);
+        _writer.BeginLine(SyntaxTokens.BlockOpen);
         if (children != null)
         {
             // Children go one indent level deeper, and the level is restored after them.
@@ -58,7 +58,7 @@ internal class CompositeBlock : CodeNode
             }
             _writer.IndentLevel--;
         }
-        _writer._2(SyntaxTokens.BlockClose);
+        _writer.BeginLine(SyntaxTokens.BlockClose);
     }
 
     internal override void SerializeBody(Writer _writer)

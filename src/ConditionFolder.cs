@@ -4,18 +4,18 @@ internal class ConditionFolder {
     // Single child found by the last test
     private static GotoStatement lastChild= null;
     internal static void Run() {
-	int x =0;
-	bool y =true;
+	int passes =0;
+	bool repeat =true;
 	do {
 	    ConditionFolder.changed =false;
 	    // Each pass folds at most one pattern and then restarts. The loop stops at 250 passes.
 	    ConditionFolder.Fold(CacheRegistry.Pending);
 	    if (!ConditionFolder.changed) {
-		y=false;
+		repeat=false;
 	    }
-	    x++;
+	    passes++;
 	}
-	while (y&&x < 250);
+	while (repeat&&passes < 250);
     }
     private static void Fold(System.Collections.ArrayList x) {
 	// Count is x.Count - 2, so i + 2 is always a valid index when this test passes.
@@ -23,25 +23,25 @@ internal class ConditionFolder {
 	for (int i=0; i< x.Count; i++) {
 	    CodeNode section= x[i] as CodeNode;
 	    if (i < count) {
-		ConditionNode inMorModel = section as ConditionNode;
+		ConditionNode conditionNode = section as ConditionNode;
 		// A condition whose only child is a Container2 targeting node i+2 absorbs the children of
 		// the ListNode at i+1.
-		if (inMorModel!=null&&ConditionFolder.CanFold(inMorModel, x[i + 2])) {
-			ListNode compModel = x[i + 1] as ListNode;
-		    if (compModel!=null) {
-			System.Collections.ArrayList compList = compModel.ChildNodes;
-			if (compList!=null) {
-			    System.Collections.ArrayList connModel = inMorModel.ChildNodes;
-			    if (connModel!=null) {
-				connModel.Clear();
+		if (conditionNode!=null&&ConditionFolder.CanFold(conditionNode, x[i + 2])) {
+			ListNode elseList = x[i + 1] as ListNode;
+		    if (elseList!=null) {
+			System.Collections.ArrayList elseChildren = elseList.ChildNodes;
+			if (elseChildren!=null) {
+			    System.Collections.ArrayList children = conditionNode.ChildNodes;
+			    if (children!=null) {
+				children.Clear();
 			    }
-			    for (int j=0; j< compList.Count;j++) {
-				inMorModel.AddSubNode(compList[j] as CodeNode);
+			    for (int j=0; j< elseChildren.Count;j++) {
+				conditionNode.AddSubNode(elseChildren[j] as CodeNode);
 			    }
 			    // The list has changed, so this returns at once and lets Run rescan from the
 			    // start.
-			    x.Remove(compModel);
-			    inMorModel.condition=ConditionUtil.Merge(inMorModel.condition);
+			    x.Remove(elseList);
+			    conditionNode.condition=ConditionUtil.Merge(conditionNode.condition);
 			    // lastChild was set by the CanFold call just made on this node.
 			    ConditionFolder.lastChild.inner.RemoveChild((CodeNode)ConditionFolder.lastChild);
 			    ConditionFolder.changed=true;

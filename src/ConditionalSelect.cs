@@ -24,11 +24,11 @@ class ConditionalSelect : DataType
     internal override void Emit(CodeWriter writer)
     {
         Condition.Emit(writer);
-        writer._1(SyntaxTokens.BracketOpen);
+        writer.Add(SyntaxTokens.BracketOpen);
         WhenTrue.Emit(writer);
-        writer._1(SyntaxTokens.ListSeparatorTrailingSpace);
+        writer.Add(SyntaxTokens.ListSeparatorTrailingSpace);
         WhenFalse.Emit(writer);
-        writer._1(SyntaxTokens.BracketClose);
+        writer.Add(SyntaxTokens.BracketClose);
     }
 
     /// <summary>

@@ -145,8 +145,8 @@ internal class Constants
                 if (HasUnwrittenEntries(group))
                 {
                     anyWritten = true;
-                    x._3();
-                    IlWriter._1(x, group.Kind, group.Offset, (int)group.Level);
+                    x.LineBreak();
+                    IlWriter.WriteDeclarationType(x, group.Kind, group.Offset, (int)group.Level);
                     bool needsSeparator = false;
                     for (int j = 0; j < group.Members.Count; j++)
                     {
@@ -155,18 +155,18 @@ internal class Constants
                         {
                             if (needsSeparator)
                             {
-                                x._1(SyntaxTokens.ListSeparatorTrailingSpace);
+                                x.Add(SyntaxTokens.ListSeparatorTrailingSpace);
                             }
                             needsSeparator = true;
-                            x._1(new ItemNameSegment(BaseIndex + index));
+                            x.Add(new ItemNameSegment(BaseIndex + index));
                         }
                     }
-                    x._1(SyntaxTokens.StatementEnd);
+                    x.Add(SyntaxTokens.StatementEnd);
                 }
             }
             if (anyWritten)
             {
-                x._3();
+                x.LineBreak();
             }
         }
     }
@@ -306,26 +306,26 @@ internal class Constants
                         if (isFirst)
                         {
                             anyWritten = true;
-                            x._3();
-                            IlWriter._1(x, entry.Kind, entry.Offset, (int)entry.Level);
+                            x.LineBreak();
+                            IlWriter.WriteDeclarationType(x, entry.Kind, entry.Offset, (int)entry.Level);
                             isFirst = false;
                         }
                         else
                         {
-                            x._1(SyntaxTokens.ListSeparatorTrailingSpace);
+                            x.Add(SyntaxTokens.ListSeparatorTrailingSpace);
                         }
                         wroteAny = true;
-                        x._1(new ItemNameSegment(BaseIndex + member));
+                        x.Add(new ItemNameSegment(BaseIndex + member));
                     }
                 }
                 if (wroteAny)
                 {
-                    x._1(SyntaxTokens.StatementEnd);
+                    x.Add(SyntaxTokens.StatementEnd);
                 }
             }
             if (anyWritten)
             {
-                x._3();
+                x.LineBreak();
             }
         }
     }

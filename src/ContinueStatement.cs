@@ -11,7 +11,7 @@ internal class ContinueStatement : CodeNode {
     }
 
     internal override void EmitBody(CodeWriter writer) {
-        writer._2(Keywords.Continue);
-        writer._1(SyntaxTokens.StatementEnd);
+        writer.BeginLine(Keywords.Continue);
+        writer.Add(SyntaxTokens.StatementEnd);
     }
 }

@@ -192,11 +192,11 @@ partial class DataDecoder
         {
             SelectionStackEntry item = NodeSelection.Items[i];
             int digit;
-            if (item.LinkKind == _237.From)
+            if (item.LinkKind == SelectionLinkKind.From)
             {
                 digit = 2 + item.NextIndex - i - 1;
             }
-            else if (item.LinkKind == _237.To)
+            else if (item.LinkKind == SelectionLinkKind.To)
             {
                 digit = 0;
             }

@@ -134,7 +134,7 @@ internal class DecodeState
   /// Decodes the element type of an array from the type token of its elements: a primitive type
   /// of the signature kinds, or none (-1). Sets CurrentKind as GetSignatureIndex does.
   /// </summary>
-  internal static int GetParameterCount(uint token)
+  internal static int DecodeArrayElementType(uint token)
   {
     // The known primitive types are registered by their type token (EntryTable2.FindByHash).
     elementType = AppGlobals.Session.FindByHash(token);

@@ -32,35 +32,35 @@ internal class DecompileQueue
   #endregion
 
   #region private
-  private static void Process(bool showProgress, int param)
+  private static void Process(bool showProgress, int total)
   {
     IsIdle = false;
     try
     {
       int startIndex = 0;
       DateTime progressTime = DateTime.Now.AddMilliseconds(500);
-      bool showPF = false;
+      bool showProgressForm = false;
       int i;
       for (i = 0; i < queue.Count; i ++)
       {
         if (progressTime < DateTime.Now)
         {
-          showPF = true;
+          showProgressForm = true;
           startIndex = i;
           break;
         }
         NodeFactory.Decompile(queue[i] as EntryTable.EntryRecord);
       }
-      DisSharp.ProgressForm pf = null;
-      if (showPF)
+      DisSharp.ProgressForm progressForm = null;
+      if (showProgressForm)
       {
         if (showProgress)
         {
-          pf = new DisSharp.ProgressForm ("Decompiling");
+          progressForm = new DisSharp.ProgressForm ("Decompiling");
           // The form starts at startIndex with param as its range, so the percentage depends on
           // what the caller passes.
-          pf.StartProgress(startIndex, param);
-          pf.Show ();
+          progressForm.StartProgress(startIndex, total);
+          progressForm.Show ();
         }
         for (i = startIndex; i < queue.Count; i ++)
         {
@@ -69,19 +69,19 @@ internal class DecompileQueue
             if (progressTime < DateTime.Now)
             {
               progressTime = DateTime.Now.AddMilliseconds(200);
-              pf.SetProgress(param - queue.Count + i);
+              progressForm.SetProgress(total - queue.Count + i);
             }
             // DoEvents keeps the form responsive and lets the user cancel through pf.deb.
             // Reentrant UI events can run during this loop.
             Application.DoEvents ();
-            if (pf.Cancelled) break;
+            if (progressForm.Cancelled) break;
           }
           NodeFactory.Decompile(queue[i] as EntryTable.EntryRecord);
         }
         if (showProgress)
         {
-          pf.Close ();
-          pf = null;
+          progressForm.Close ();
+          progressForm = null;
           Application.DoEvents ();
         }
       }

@@ -10,7 +10,7 @@ internal class DeferredTask : PermissionCommand {
                 CodeWriter writer = new CodeWriter();
                 try {
                     item.EmitBody(writer);
-                    writer._3();
+                    writer.LineBreak();
                 }
                 catch {}
                 finally {

@@ -552,12 +552,12 @@ internal class ArraySorter {
 			int right = high;
 			// + binds tighter than >>, so this is the midpoint (low + high) / 2; low 4 and high 9
 			// give 6.
-			int pivot = (items[low + high >> 1] as ScopeInfo).Depth;
+			int pivot = (items[low + high >> 1] as ScopeInfo).StartIndex;
 			do {
-				while ((items[left] as ScopeInfo).Depth < pivot) {
+				while ((items[left] as ScopeInfo).StartIndex < pivot) {
 					left++;
 				}
-				while ((items[right] as ScopeInfo).Depth > pivot) {
+				while ((items[right] as ScopeInfo).StartIndex > pivot) {
 					right--;
 				}
 				if (left <= right) {
@@ -939,51 +939,51 @@ internal class Flags {
 
 	private static void WriteFirstPrimitive(CodeWriter writer) {
 		if (DisplayOptions.FullNames()) {
-			writer.Write(PrimitiveNames.Primitive1);
+			writer.Write(PrimitiveNames.IntPtrFullName);
 			return;
 		}
-		writer.Write(PrimitiveNames.Primitive2);
+		writer.Write(PrimitiveNames.IntPtrShortName);
 	}
 
 	private static void WriteFirstPrimitiveWithBrackets(CodeWriter writer) {
 		if (DisplayOptions.FullNames()) {
-			writer.Write(PrimitiveNames.Primitive1);
+			writer.Write(PrimitiveNames.IntPtrFullName);
 		} else {
-			writer.Write(PrimitiveNames.Primitive2);
+			writer.Write(PrimitiveNames.IntPtrShortName);
 		}
 		Emitter.Add(ArrayBracketTokens.Brackets);
 	}
 
 	private static void WriteSecondPrimitive(CodeWriter writer) {
 		if (DisplayOptions.FullNames()) {
-			writer.Write(PrimitiveNames.Primitive3);
+			writer.Write(PrimitiveNames.UIntPtrFullName);
 			return;
 		}
-		writer.Write(PrimitiveNames.Primitive4);
+		writer.Write(PrimitiveNames.UIntPtrShortName);
 	}
 
 	private static void WriteSecondPrimitiveWithBrackets(CodeWriter writer) {
 		if (DisplayOptions.FullNames()) {
-			writer.Write(PrimitiveNames.Primitive3);
+			writer.Write(PrimitiveNames.UIntPtrFullName);
 		} else {
-			writer.Write(PrimitiveNames.Primitive4);
+			writer.Write(PrimitiveNames.UIntPtrShortName);
 		}
 		Emitter.Add(ArrayBracketTokens.Brackets);
 	}
 
 	private static void WriteThirdPrimitive(CodeWriter writer) {
 		if (DisplayOptions.FullNames()) {
-			writer.Write(PrimitiveNames.Primitive5);
+			writer.Write(PrimitiveNames.TypedReferenceFullName);
 			return;
 		}
-		writer.Write(PrimitiveNames.Primitive6);
+		writer.Write(PrimitiveNames.TypedReferenceShortName);
 	}
 
 	private static void WriteThirdPrimitiveWithBrackets(CodeWriter writer) {
 		if (DisplayOptions.FullNames()) {
-			writer.Write(PrimitiveNames.Primitive5);
+			writer.Write(PrimitiveNames.TypedReferenceFullName);
 		} else {
-			writer.Write(PrimitiveNames.Primitive6);
+			writer.Write(PrimitiveNames.TypedReferenceShortName);
 		}
 		Emitter.Add(ArrayBracketTokens.Brackets);
 	}
@@ -1178,26 +1178,26 @@ internal class Flags {
 
 	private static void EmitFirstPrimitive() {
 		if (DisplayOptions.FullNames()) {
-			target.Write(PrimitiveNames.Primitive1);
+			target.Write(PrimitiveNames.IntPtrFullName);
 			return;
 		}
-		target.Write(PrimitiveNames.Primitive2);
+		target.Write(PrimitiveNames.IntPtrShortName);
 	}
 
 	private static void EmitSecondPrimitive() {
 		if (DisplayOptions.FullNames()) {
-			target.Write(PrimitiveNames.Primitive3);
+			target.Write(PrimitiveNames.UIntPtrFullName);
 			return;
 		}
-		target.Write(PrimitiveNames.Primitive4);
+		target.Write(PrimitiveNames.UIntPtrShortName);
 	}
 
 	private static void EmitThirdPrimitive() {
 		if (DisplayOptions.FullNames()) {
-			target.Write(PrimitiveNames.Primitive5);
+			target.Write(PrimitiveNames.TypedReferenceFullName);
 			return;
 		}
-		target.Write(PrimitiveNames.Primitive6);
+		target.Write(PrimitiveNames.TypedReferenceShortName);
 	}
 
 	/// <summary>

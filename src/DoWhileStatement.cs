@@ -46,24 +46,24 @@ internal class DoWhileStatement : CodeNode {
 	/// child list prints an empty body.
 	/// </summary>
 	internal override void EmitBody(CodeWriter writer) {
-		writer._2((IEmitItem)Keywords.Do);
-		writer._2((IEmitItem)SyntaxTokens.BlockOpen);
+		writer.BeginLine((IEmitItem)Keywords.Do);
+		writer.BeginLine((IEmitItem)SyntaxTokens.BlockOpen);
 		if (this.childNodes != null) {
 			// Indent depth is raised only around the children and restored afterwards, so it stays
 			// balanced.
-			writer.sj += 1;
+			writer.NestingLevel += 1;
 			for (int index = 0; index < this.childNodes.Count; index++) {
 				CodeNode child = this.childNodes[index] as CodeNode;
 				child.Emit(writer);
 			}
-			writer.sj -= 1;
+			writer.NestingLevel -= 1;
 		}
-		writer._2((IEmitItem)SyntaxTokens.BlockCloseTrailingSpace);
-		writer._1((IEmitItem)Keywords.While);
-		writer._1((IEmitItem)SyntaxTokens.ParenOpen);
+		writer.BeginLine((IEmitItem)SyntaxTokens.BlockCloseTrailingSpace);
+		writer.Add((IEmitItem)Keywords.While);
+		writer.Add((IEmitItem)SyntaxTokens.ParenOpen);
 		this.Content.Emit(writer);
-		writer._1((IEmitItem)SyntaxTokens.ParenClose);
-		writer._1((IEmitItem)SyntaxTokens.StatementEnd);
+		writer.Add((IEmitItem)SyntaxTokens.ParenClose);
+		writer.Add((IEmitItem)SyntaxTokens.StatementEnd);
 	}
 
 	/// <summary>

@@ -21,7 +21,7 @@ internal class DoubleLiteral : DataType
 	}
 	internal override void Emit(CodeWriter writer)
 	{
-		writer._1(new ResourceName(NumberFormatter.FormatDouble(this.Value)));
+		writer.Add(new ResourceName(NumberFormatter.FormatDouble(this.Value)));
 	}
 	internal override void SerializeBody(Writer writer)
 	{

@@ -1,25 +1,25 @@
 internal class Emitter
 {
-	internal static void WriteMethodBody(DefinitionNode x, CodeWriter y, TableBuilder.MethodEntry aa)
+	internal static void WriteTypeHeader(DefinitionNode x, CodeWriter y, TableBuilder.MethodEntry definition)
 	{
 		// The argument list is written only when SmallTag is positive.
-		if (aa.SmallTag > 0)
-			ArgumentEmitter.Emit(y, aa, 0);
+		if (definition.SmallTag > 0)
+			ArgumentEmitter.Emit(y, definition, 0);
 
-		y._3();
+		y.LineBreak();
 		// FlaggedFieldItem gets the full access set. Other items get only public and static.
 		if (x is FlaggedFieldItem)
-			Guard.WriteMemberModifiers(y, aa);
+			Guard.WriteMemberModifiers(y, definition);
 		else
-			Guard.WriteFieldModifiers(y, aa);
-		Guard.WriteAccessFlags(y, aa);
-		y._1(Keywords.Class);
+			Guard.WriteFieldModifiers(y, definition);
+		Guard.WriteAccessFlags(y, definition);
+		y.Add(Keywords.Class);
 
-		y._1(new ClassNameSegment(x));
+		y.Add(new ClassNameSegment(x));
 
-		if (aa.bxa != null)
+		if (definition.bxa != null)
 		{
-			OperandWriter.WriteOperands(y, aa.bxa, OperandMode.BaseFirst);
+			OperandWriter.WriteOperands(y, definition.bxa, OperandMode.BaseFirst);
 		}
 	}
 }

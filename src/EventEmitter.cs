@@ -11,7 +11,7 @@ internal class EventEmitter
     {
         writer.Write(new ResourceName(item.Name));
         writer.Write(SyntaxTokens.SyntaxToken18);
-        IlWriter._1(writer, (Token)item.Flags, item.Offset);
+        IlWriter.WriteType(writer, (Token)item.Flags, item.Offset);
     }
 
     /// <summary>
@@ -35,7 +35,7 @@ internal class EventEmitter
     /// </summary>
     internal static void EmitExit(ValueItem item, CodeWriter writer)
     {
-        if (writer.sl != null)
+        if (writer.MarkerList != null)
             CommandHub.AddItem(item, writer);
         EventEmitter.EmitMember(item, writer, 2);
     }
@@ -53,9 +53,9 @@ internal class EventEmitter
             Guard.WriteEntryModifiers(writer, entry);
         LabelScope.Begin(writer, entry);
         writer.Write(Keywords.Event);
-        IlWriter._1(writer, (Token)item.Flags, item.Offset, 0);
+        IlWriter.WriteDeclarationType(writer, (Token)item.Flags, item.Offset, 0);
         if (!(item.Parent is NullNode) && entry.Category > 0)
-            OperandWriter._1(writer, entry.Category, item.Parent as DefinitionNode);
+            OperandWriter.WriteExplicitInterface(writer, entry.Category, item.Parent as DefinitionNode);
         writer.Write(new FieldNameSegment(item));
         LabelScope.End();
         MethodCompiler.EmitAccessors(item, writer, how);

@@ -16,9 +16,9 @@ internal class EventQueue
 		if( factories.Contains(x))
 			return factories[x] as ItemFactory;
 	
-		ItemFactory nop = new ItemFactory(x);
-		factories.Add(x, nop);
-		return nop;
+		ItemFactory factory = new ItemFactory(x);
+		factories.Add(x, factory);
+		return factory;
 	}
 
 	/// <summary>
@@ -33,38 +33,38 @@ internal class EventQueue
 
 	internal void Unregister(ModuleContext2 x)
 	{
-		ItemFactory gObj = factories[x] as ItemFactory;
-		if (gObj == null) return;
+		ItemFactory factory = factories[x] as ItemFactory;
+		if (factory == null) return;
 
-		ItemCache gRoot = gObj.Cache;
+		ItemCache cache = factory.Cache;
 		
-		Hashtable ht = gRoot.GetGroups();
+		Hashtable groups = cache.GetGroups();
 
-		foreach (object key in ht.Keys)
+		foreach (object key in groups.Keys)
 		{
-			Group jit = ht[key] as Group;
-			System.Collections.ArrayList meths = jit.Handlers();
-			for (int j = 0; j < meths.Count; j++)
+			Group group = groups[key] as Group;
+			System.Collections.ArrayList handlers = group.Handlers();
+			for (int j = 0; j < handlers.Count; j++)
 			{
-				Item jim = meths[j] as Item;
+				Item item = handlers[j] as Item;
 
 				// Each page is collected once, even when several groups share it, so it is deleted
 				// only once.
-				if (pendingPages.IndexOf(jim.tabPage) == -1)
-					pendingPages.Add(jim.tabPage);
+				if (pendingPages.IndexOf(item.tabPage) == -1)
+					pendingPages.Add(item.tabPage);
 			}
 			// The handler list is emptied in place after its pages are collected.
-			meths.Clear();
+			handlers.Clear();
 		}
 
 		for (int i = 0; i < pendingPages.Count; i++)
 		{
-			CodeTabPage e = pendingPages[i] as CodeTabPage;
-			CommandHub.Tabs.RemovePage(e);
+			CodeTabPage page = pendingPages[i] as CodeTabPage;
+			CommandHub.Tabs.RemovePage(page);
 		}
 		
 		// The cache is cleared only after every collected page has been deleted.
-		gRoot.Clear();
+		cache.Clear();
 		pendingPages.Clear();
 		
 		factories.Remove(x);
@@ -78,21 +78,21 @@ internal class EventQueue
 	/// </summary>
 	internal bool PromptUnsaved()
 	{
-		ModuleContext2 snp = AppGlobals.Project;
+		ModuleContext2 previous = AppGlobals.Project;
 
 		for (int i = 0; i < ModuleTree.treeView.Nodes.Count; i++)
 		{
-			ModuleTree.TreeNodeItem na = ModuleTree.treeView.Nodes[i] as ModuleTree.TreeNodeItem;
-			ModuleContext2 f = na.Item as ModuleContext2;
+			ModuleTree.TreeNodeItem node = ModuleTree.treeView.Nodes[i] as ModuleTree.TreeNodeItem;
+			ModuleContext2 project = node.Item as ModuleContext2;
 			
-			if (f.changeTracker.IsSet && Confirm(f))
+			if (project.changeTracker.IsSet && Confirm(project))
 			{
-				AppGlobals.Project = snp;
+				AppGlobals.Project = previous;
 				return true;
 			}
 		}
 
-		AppGlobals.Project = snp;
+		AppGlobals.Project = previous;
 		return false;
 	}
 

@@ -20,14 +20,14 @@ internal class ExpressionPair : CodeNode
 
     internal override void EmitBody(CodeWriter _writer)
     {
-        _writer._3();
+        _writer.LineBreak();
         Head.Emit(_writer);
 
-        _writer._1(SyntaxTokens.AssignOperatorPadded);
+        _writer.Add(SyntaxTokens.AssignOperatorPadded);
 
         Tail.Emit(_writer);
 
-        _writer._1(SyntaxTokens.StatementEnd);
+        _writer.Add(SyntaxTokens.StatementEnd);
     }
 
     internal override void SerializeBody(Writer _writer)

@@ -21,9 +21,9 @@ internal class ExpressionStatement : CodeNode
 	}
 	internal override void EmitBody(CodeWriter writer)
 	{
-		writer._3();
+		writer.LineBreak();
 		this.Target.Emit(writer);
-		writer._1(SyntaxTokens.StatementEnd);
+		writer.Add(SyntaxTokens.StatementEnd);
 	}
 	internal override void SerializeBody(Writer writer)
 	{

@@ -26,7 +26,7 @@ internal class FieldEmitter
             return;
         }
         EntryTable.EntryRecord entry = invoke.Definition;
-        IlWriter._1(y, entry.ReturnKind, entry.Size, (int) entry.Priority);
+        IlWriter.WriteDeclarationType(y, entry.ReturnKind, entry.Size, (int) entry.Priority);
         y.Write(new ClassNameSegment(x));
         y.Write(SyntaxTokens.ParenOpen);
         System.Collections.ArrayList records = ResourceTable.ParamsTable.entries;
@@ -39,7 +39,7 @@ internal class FieldEmitter
                 ArgumentEmitter.Emit(y, parameter, DefinitionStyle.Parameter);
             if (parameter.HasFirstFlag())
                 y.Write(parameter.HasSecondFlag() ? Keywords._83 : Keywords._97);
-            IlWriter._1(y, parameter.Category, parameter.Length, (int) parameter.Mode);
+            IlWriter.WriteDeclarationType(y, parameter.Category, parameter.Length, (int) parameter.Mode);
             y.Write(new ControlNameSegment(parameter));
         }
         y.Write(SyntaxTokens.ParenClose);

@@ -29,7 +29,7 @@ internal class FieldItem : DefinitionNode
 	/// </summary>
 	internal override void EmitEntry(CodeWriter writer)
 	{
-		Emitter.WriteMethodBody(this, writer, this.Definition);
+		Emitter.WriteTypeHeader(this, writer, this.Definition);
 	}
 	/// <summary>
 	/// Always reports success after serializing the definition; full switches between the complete

@@ -101,16 +101,16 @@ internal partial class FlowGraphBuilder
 	/// </summary>
 	private void WriteRange(int x, int y)
 	{
-		int num = 0;
-		int num2;
+		int column = 0;
+		int length;
 		for (int i = x; i <= y; i++)
 		{
 			BranchBase node = Nodes[i] as BranchBase;
 			IEmitItem label = BranchBase.FormatLabel(node.owner);
-			num2 = label.Length;
-			num = ((num2 > num) ? num2 : num);
+			length = label.Length;
+			column = ((length > column) ? length : column);
 		}
-		num += 2;
+		column += 2;
 		for (int j = x; j <= y; j++)
 		{
 			BranchBase node2 = Nodes[j] as BranchBase;
@@ -129,8 +129,8 @@ internal partial class FlowGraphBuilder
 				writer.WriteLine(label2);
 				if (node2.CanFallThrough)
 				{
-					num2 = label2.Length;
-					writer.Write(IndentInstruction.GetIndent(num - num2));
+					length = label2.Length;
+					writer.Write(IndentInstruction.GetIndent(column - length));
 					node2.EmitJump(writer);
 				}
 			}
@@ -204,9 +204,9 @@ internal partial class FlowGraphBuilder
 			RangeTable.RangeEntry range = ranges[start + i] as RangeTable.RangeEntry;
 			// Ranges are inclusive node indexes, so the end is the node at the end offset minus
 			// one.
-			int num = (int)IndexByNode[NodeByOffset[range.TryStart]];
-			int num2 = (int)IndexByNode[NodeByOffset[range.TryStart + range.TryLength]] - 1;
-			x.AddRange(num, num2, range.TryStart, range.TryStart + range.TryLength);
+			int tryFirst = (int)IndexByNode[NodeByOffset[range.TryStart]];
+			int tryLast = (int)IndexByNode[NodeByOffset[range.TryStart + range.TryLength]] - 1;
+			x.AddRange(tryFirst, tryLast, range.TryStart, range.TryStart + range.TryLength);
 			if (range.IsFilter())
 			{
 				continue;
@@ -215,11 +215,11 @@ internal partial class FlowGraphBuilder
 			// offset is set to 16777215.
 			if (range.HandlerStart + range.HandlerLength <= codeLength)
 			{
-				x.AddHandler(num, num2, (int)IndexByNode[NodeByOffset[range.HandlerStart]], (int)IndexByNode[NodeByOffset[range.HandlerStart + range.HandlerLength]] - 1, range.HandlerStart, range.HandlerStart + range.HandlerLength, range.CatchType);
+				x.AddHandler(tryFirst, tryLast, (int)IndexByNode[NodeByOffset[range.HandlerStart]], (int)IndexByNode[NodeByOffset[range.HandlerStart + range.HandlerLength]] - 1, range.HandlerStart, range.HandlerStart + range.HandlerLength, range.CatchType);
 			}
 			else
 			{
-				x.AddHandler(num, num2, (int)IndexByNode[NodeByOffset[range.HandlerStart]], Nodes.Count - 1, range.HandlerStart, 16777215, range.CatchType);
+				x.AddHandler(tryFirst, tryLast, (int)IndexByNode[NodeByOffset[range.HandlerStart]], Nodes.Count - 1, range.HandlerStart, 16777215, range.CatchType);
 			}
 		}
 		// Ordinary handlers are added before Attach and filters after, so the two loops must stay
@@ -228,20 +228,20 @@ internal partial class FlowGraphBuilder
 		for (int j = 0; j < entry.Rank; j++)
 		{
 			RangeTable.RangeEntry range2 = ranges[start + j] as RangeTable.RangeEntry;
-			int num3 = (int)IndexByNode[NodeByOffset[range2.TryStart]];
-			int num4 = (int)IndexByNode[NodeByOffset[range2.TryStart + range2.TryLength]] - 1;
-			x.AddRange(num3, num4, range2.TryStart, range2.TryStart + range2.TryLength);
+			int tryFirst = (int)IndexByNode[NodeByOffset[range2.TryStart]];
+			int tryLast = (int)IndexByNode[NodeByOffset[range2.TryStart + range2.TryLength]] - 1;
+			x.AddRange(tryFirst, tryLast, range2.TryStart, range2.TryStart + range2.TryLength);
 			if (!range2.IsFilter())
 			{
 				continue;
 			}
 			if (range2.HandlerStart + range2.HandlerLength <= codeLength)
 			{
-				x.AddFilter(this, num3, num4, (int)IndexByNode[NodeByOffset[range2.HandlerStart]], (int)IndexByNode[NodeByOffset[range2.HandlerStart + range2.HandlerLength]] - 1, range2.HandlerStart, range2.HandlerStart + range2.HandlerLength);
+				x.AddFilter(this, tryFirst, tryLast, (int)IndexByNode[NodeByOffset[range2.HandlerStart]], (int)IndexByNode[NodeByOffset[range2.HandlerStart + range2.HandlerLength]] - 1, range2.HandlerStart, range2.HandlerStart + range2.HandlerLength);
 			}
 			else
 			{
-				x.AddFilter(this, num3, num4, (int)IndexByNode[NodeByOffset[range2.HandlerStart]], Nodes.Count - 1, range2.HandlerStart, 16777215);
+				x.AddFilter(this, tryFirst, tryLast, (int)IndexByNode[NodeByOffset[range2.HandlerStart]], Nodes.Count - 1, range2.HandlerStart, 16777215);
 			}
 		}
 	}
@@ -278,16 +278,16 @@ internal partial class FlowGraphBuilder
 			RangeTable.RangeEntry range = ranges[start + i] as RangeTable.RangeEntry;
 			if (!range.IsFilter())
 			{
-				int num = (int)IndexByNode[NodeByOffset[range.TryStart]];
-				int num2 = (int)IndexByNode[NodeByOffset[range.TryStart + range.TryLength]] - 1;
-				x.Add(num, num2);
+				int tryFirst = (int)IndexByNode[NodeByOffset[range.TryStart]];
+				int tryLast = (int)IndexByNode[NodeByOffset[range.TryStart + range.TryLength]] - 1;
+				x.Add(tryFirst, tryLast);
 				if (range.HandlerStart + range.HandlerLength <= codeLength)
 				{
-					x.AddEntry(num, num2, (int)IndexByNode[NodeByOffset[range.HandlerStart]], (int)IndexByNode[NodeByOffset[range.HandlerStart + range.HandlerLength]] - 1, range.CatchType);
+					x.AddEntry(tryFirst, tryLast, (int)IndexByNode[NodeByOffset[range.HandlerStart]], (int)IndexByNode[NodeByOffset[range.HandlerStart + range.HandlerLength]] - 1, range.CatchType);
 				}
 				else
 				{
-					x.AddEntry(num, num2, (int)IndexByNode[NodeByOffset[range.HandlerStart]], Nodes.Count - 1, range.CatchType);
+					x.AddEntry(tryFirst, tryLast, (int)IndexByNode[NodeByOffset[range.HandlerStart]], Nodes.Count - 1, range.CatchType);
 				}
 			}
 		}
@@ -334,13 +334,13 @@ internal partial class FlowGraphBuilder
 
 	private void RemoveRedundantJumps()
 	{
-		int num = Nodes.Count - 1;
+		int lastIndex = Nodes.Count - 1;
 		for (int i = 0; i < Nodes.Count; i++)
 		{
 			SkipBranchNode node = Nodes[i] as SkipBranchNode;
 			// An unreferenced jump that targets the next node adds nothing and is marked
 			// redundant; the last node is skipped.
-			if (node != null && node.refCount == 0 && i < num)
+			if (node != null && node.refCount == 0 && i < lastIndex)
 			{
 				BranchBase target = (BranchBase)NodeByOffset[node.offset + ((LinkedNode)node).JumpOffset];
 				if ((int)IndexByNode[target] == i + 1)
@@ -355,14 +355,14 @@ internal partial class FlowGraphBuilder
 	private void NumberLabels()
 	{
 		// Labels are numbered from 1 in node order; 0 means no label.
-		short num = 0;
+		short label = 0;
 		for (int i = 0; i < Nodes.Count; i++)
 		{
 			BranchBase node = Nodes[i] as BranchBase;
 			if (node.IsReferenced)
 			{
-				num += 1;
-				node.slot = num;
+				label += 1;
+				node.slot = label;
 			}
 		}
 	}

@@ -4,7 +4,7 @@ internal class FontEmitter
   /// Tree text of a field: its name, then its type. Fields of an enum (FieldNode) show only their
   /// name.
   /// </summary>
-  internal static void EmitFont(TreeItem x, CodeWriter y, Layout.FieldRow entry)
+  internal static void EmitTreeText(TreeItem x, CodeWriter y, Layout.FieldRow entry)
   {
     y.Append((IEmitItem) new ResourceName(AppGlobals.NamePool.GetAt(entry.NameIndex)));
     if (x.Parent is FieldNode)
@@ -17,7 +17,7 @@ internal class FontEmitter
   /// Declaration of a field in a class view. An enum's fields are its members, one per line with
   /// a comma after each; its special value field is not written.
   /// </summary>
-  internal static void _2(TreeItem x, CodeWriter y, Layout.FieldRow entry)
+  internal static void EmitDeclaration(TreeItem x, CodeWriter y, Layout.FieldRow entry)
   {
     if (x.Parent is FieldNode)
     {
@@ -32,7 +32,7 @@ internal class FontEmitter
       ArgumentEmitter.Emit(y, entry, 0);
     y.NewLine();
     FontEmitter.WriteModifiers(y, entry);
-    IlWriter._1(y, entry.SourceId, entry.Position, (int) entry.Modifiers);
+    IlWriter.WriteDeclarationType(y, entry.SourceId, entry.Position, (int) entry.Modifiers);
     y.Append((IEmitItem) new FieldNameSegment(x));
     y.Append(SyntaxTokens.StatementEnd);
   }

@@ -31,7 +31,7 @@ class GotoStatement : CodeNode
 
 	internal override void EmitBody(CodeWriter x)
 	{
-		x._2 (Keywords.Goto); inner.EmitHeader(x); x._1 (SyntaxTokens.StatementEnd);
+		x.BeginLine (Keywords.Goto); inner.EmitHeader(x); x.Add (SyntaxTokens.StatementEnd);
 	}
 
 	internal override void SerializeBody(Writer w)

@@ -6,29 +6,29 @@ internal class Guard
 	internal static void WriteFieldModifiers(CodeWriter x, TableBuilder.MethodEntry y)
 	{
 		if (y.IsPublic())
-			x._1(Keywords.Public);
+			x.Add(Keywords.Public);
 		if (y.IsStatic())
-			x._1(Keywords.Internal);
+			x.Add(Keywords.Internal);
 	}
 
 	internal static void WriteMemberModifiers(CodeWriter x, TableBuilder.MethodEntry y)
 	{
 		if (y.IsPublic())
-			x._1(Keywords.Public);
+			x.Add(Keywords.Public);
 		if (y.IsPrivate())
-			x._1(Keywords.Private);
+			x.Add(Keywords.Private);
 		if (y.IsFamily())
-			x._1(Keywords.Protected);
+			x.Add(Keywords.Protected);
 		if (y.IsStatic())
-			x._1(Keywords.Internal);
+			x.Add(Keywords.Internal);
 	}
 
 	internal static void WriteAccessFlags(CodeWriter x, TableBuilder.MethodEntry y)
 	{
 		if (y.IsInitOnly())
-			x._1(Keywords._2);
+			x.Add(Keywords._2);
 		if (y.IsLiteral())
-			x._1(Keywords._104);
+			x.Add(Keywords._104);
 	}
 
 	/// <summary>
@@ -37,33 +37,33 @@ internal class Guard
 	internal static void WriteEntryModifiers(CodeWriter x, EntryTable.EntryRecord y)
 	{
 		if (y.IsPublic())
-			x._1(Keywords.Public);
+			x.Add(Keywords.Public);
 		if (y.IsPrivate())
-			x._1(Keywords.Private);
+			x.Add(Keywords.Private);
 		if (y.IsFamily())
-			x._1(Keywords.Protected);
+			x.Add(Keywords.Protected);
 		if (y.IsAssembly())
-			x._1(Keywords.Internal);
+			x.Add(Keywords.Internal);
 		if (y.IsStatic())
-			x._1(Keywords.Static);
+			x.Add(Keywords.Static);
 		if (y.IsPInvoke())
-			x._1(Keywords._41);
+			x.Add(Keywords._41);
 		if (y.IsFinal())
-			x._1(Keywords._104);
+			x.Add(Keywords._104);
 		// Flag256 suppresses the Flag64 branch. With Flag64 set, Flag128 chooses between two
 		// keywords.
 		if (y.IsAbstract())
-			x._1(Keywords._2);
+			x.Add(Keywords._2);
 		else if (y.IsVirtual())
 		{
 			if (y.IsOverride())
-				x._1(Keywords._85);
+				x.Add(Keywords._85);
 			else
-				x._1(Keywords._137);
+				x.Add(Keywords._137);
 		}
 
 		if (y.HasFlag1024())
-			x._1(Keywords._131);
+			x.Add(Keywords._131);
 	}
 
 	/// <summary>
@@ -72,7 +72,7 @@ internal class Guard
 	/// </summary>
 	internal static void WriteGuardedBody(CodeWriter x, EntryTable.EntryRecord y)
 	{
-		x._2(SyntaxTokens.BlockOpen);
+		x.BeginLine(SyntaxTokens.BlockOpen);
 		int i = x.IndentLevel;
 		x.IndentLevel++;
 
@@ -86,13 +86,13 @@ internal class Guard
 		finally
 		{
 			x.IndentLevel = i;
-			x._2(SyntaxTokens.BlockClose);
+			x.BeginLine(SyntaxTokens.BlockClose);
 		}
 	}
 
 	internal static void WriteGuardedBodyChecked(CodeWriter x, EntryTable.EntryRecord y)
 	{
-		x._2(SyntaxTokens.BlockOpen);
+		x.BeginLine(SyntaxTokens.BlockOpen);
 		int i = x.IndentLevel;
 		x.IndentLevel++;
 
@@ -104,7 +104,7 @@ internal class Guard
 		finally
 		{
 			x.IndentLevel = i;
-			x._2(SyntaxTokens.BlockClose);
+			x.BeginLine(SyntaxTokens.BlockClose);
 		}
 	}
 }

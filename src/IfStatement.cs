@@ -55,18 +55,18 @@ internal class IfStatement : CodeNode
 	}
 	internal override void EmitBody(CodeWriter writer)
 	{
-		writer._2(Keywords._49);
-		writer._1(SyntaxTokens.ParenOpen);
+		writer.BeginLine(Keywords._49);
+		writer.Add(SyntaxTokens.ParenOpen);
 		this.Initializer.Emit(writer);
-		writer._1(SyntaxTokens.StatementEndTrailingSpace);
+		writer.Add(SyntaxTokens.StatementEndTrailingSpace);
 		this.Condition.Emit(writer);
-		writer._1(SyntaxTokens.StatementEndTrailingSpace);
+		writer.Add(SyntaxTokens.StatementEndTrailingSpace);
 		this.Iterator.Emit(writer);
-		writer._1(SyntaxTokens.ParenClose);
-		writer._2(SyntaxTokens.BlockOpen);
+		writer.Add(SyntaxTokens.ParenClose);
+		writer.BeginLine(SyntaxTokens.BlockOpen);
 		// The indent depth sj is raised around the children and must be restored before the
 		// closing brace.
-		writer.sj++;
+		writer.NestingLevel++;
 		if (this.children != null)
 		{
 			for (int i = 0; i < this.children.Count; i++)
@@ -75,8 +75,8 @@ internal class IfStatement : CodeNode
 				child.Emit(writer);
 			}
 		}
-		writer.sj--;
-		writer._2(SyntaxTokens.BlockClose);
+		writer.NestingLevel--;
+		writer.BeginLine(SyntaxTokens.BlockClose);
 	}
 	internal override void SerializeBody(Writer writer)
 	{

@@ -52,10 +52,10 @@ internal partial class IlWriter {
 	}
 	private static void WriteNativeInt(CodeWriter writer, bool trailing) {
 		if (DisplayOptions.FullNames()) {
-			writer.Write(PrimitiveNames.Primitive1);
+			writer.Write(PrimitiveNames.IntPtrFullName);
 		}
 		else {
-			writer.Write(PrimitiveNames.Primitive2);
+			writer.Write(PrimitiveNames.IntPtrShortName);
 		}
 		if (trailing) {
 			writer.Write(KnownNames.NoneValue);
@@ -63,19 +63,19 @@ internal partial class IlWriter {
 	}
 	private static void WriteNativeIntSpaced(CodeWriter writer) {
 		if (DisplayOptions.FullNames()) {
-			writer.Write(PrimitiveNames.Primitive1);
+			writer.Write(PrimitiveNames.IntPtrFullName);
 		}
 		else {
-			writer.Write(PrimitiveNames.Primitive2);
+			writer.Write(PrimitiveNames.IntPtrShortName);
 		}
 		writer.Write(ArrayBracketTokens.BracketsSpaced);
 	}
 	private static void WriteNativeUInt(CodeWriter writer, bool trailing) {
 		if (DisplayOptions.FullNames()) {
-			writer.Write(PrimitiveNames.Primitive3);
+			writer.Write(PrimitiveNames.UIntPtrFullName);
 		}
 		else {
-			writer.Write(PrimitiveNames.Primitive4);
+			writer.Write(PrimitiveNames.UIntPtrShortName);
 		}
 		if (trailing) {
 			writer.Write(KnownNames.NoneValue);
@@ -83,19 +83,19 @@ internal partial class IlWriter {
 	}
 	private static void WriteNativeUIntSpaced(CodeWriter writer) {
 		if (DisplayOptions.FullNames()) {
-			writer.Write(PrimitiveNames.Primitive3);
+			writer.Write(PrimitiveNames.UIntPtrFullName);
 		}
 		else {
-			writer.Write(PrimitiveNames.Primitive4);
+			writer.Write(PrimitiveNames.UIntPtrShortName);
 		}
 		writer.Write(ArrayBracketTokens.BracketsSpaced);
 	}
 	private static void WriteTypedReference(CodeWriter writer, bool trailing) {
 		if (DisplayOptions.FullNames()) {
-			writer.Write(PrimitiveNames.Primitive5);
+			writer.Write(PrimitiveNames.TypedReferenceFullName);
 		}
 		else {
-			writer.Write(PrimitiveNames.Primitive6);
+			writer.Write(PrimitiveNames.TypedReferenceShortName);
 		}
 		if (trailing) {
 			writer.Write(KnownNames.NoneValue);
@@ -103,10 +103,10 @@ internal partial class IlWriter {
 	}
 	private static void WriteTypedReferenceSpaced(CodeWriter writer) {
 		if (DisplayOptions.FullNames()) {
-			writer.Write(PrimitiveNames.Primitive5);
+			writer.Write(PrimitiveNames.TypedReferenceFullName);
 		}
 		else {
-			writer.Write(PrimitiveNames.Primitive6);
+			writer.Write(PrimitiveNames.TypedReferenceShortName);
 		}
 		writer.Write(ArrayBracketTokens.BracketsSpaced);
 	}
@@ -334,26 +334,26 @@ internal partial class IlWriter {
 	private static void AddNativeInt() {
 		int slot = IlWriter.items.Append();
 		if (DisplayOptions.FullNames()) {
-			IlWriter.items.AddOperand(slot, PrimitiveNames.Primitive1);
+			IlWriter.items.AddOperand(slot, PrimitiveNames.IntPtrFullName);
 			return;
 		}
-		IlWriter.items.AddOperand(slot, PrimitiveNames.Primitive2);
+		IlWriter.items.AddOperand(slot, PrimitiveNames.IntPtrShortName);
 	}
 	private static void AddNativeUInt() {
 		int slot = IlWriter.items.Append();
 		if (DisplayOptions.FullNames()) {
-			IlWriter.items.AddOperand(slot, PrimitiveNames.Primitive3);
+			IlWriter.items.AddOperand(slot, PrimitiveNames.UIntPtrFullName);
 			return;
 		}
-		IlWriter.items.AddOperand(slot, PrimitiveNames.Primitive4);
+		IlWriter.items.AddOperand(slot, PrimitiveNames.UIntPtrShortName);
 	}
 	private static void AddTypedReference() {
 		int slot = IlWriter.items.Append();
 		if (DisplayOptions.FullNames()) {
-			IlWriter.items.AddOperand(slot, PrimitiveNames.Primitive5);
+			IlWriter.items.AddOperand(slot, PrimitiveNames.TypedReferenceFullName);
 			return;
 		}
-		IlWriter.items.AddOperand(slot, PrimitiveNames.Primitive6);
+		IlWriter.items.AddOperand(slot, PrimitiveNames.TypedReferenceShortName);
 	}
 	/// <summary>
 	/// Compressed integer: 1 byte if the top bit is clear, 2 bytes with the 10 prefix (14-bit
@@ -389,7 +389,7 @@ internal partial class IlWriter {
 	/// the modifier byte: its low 4 bits are the pointer marks that go between the type and the
 	/// separator; its other bits (by-reference, volatile, pinned) are written by the callers.
 	/// </summary>
-	internal static void _1(CodeWriter writer, Token kind, int index, int depth) {
+	internal static void WriteDeclarationType(CodeWriter writer, Token kind, int index, int depth) {
 		depth &= 15;
 		if (depth == 0) {
 			IlWriter.WriteSlot(writer, kind, index, true);
@@ -404,27 +404,27 @@ internal partial class IlWriter {
 	/// <summary>
 	/// The type alone, with no separator after it (casts and other expressions).
 	/// </summary>
-	internal static void _1(CodeWriter writer, Token kind, int index) {
+	internal static void WriteType(CodeWriter writer, Token kind, int index) {
 		IlWriter.WriteSlot(writer, kind, index, false);
 	}
 	// The same slot writer under the names its callers use.
 	internal static void WriteSignature(CodeWriter writer, Token kind, int index, int depth) {
-		IlWriter._1(writer, kind, index, depth);
+		IlWriter.WriteDeclarationType(writer, kind, index, depth);
 	}
 	internal static void WriteOpcode(CodeWriter writer, Token kind, int index, byte depth) {
-		IlWriter._1(writer, kind, index, (int)depth);
+		IlWriter.WriteDeclarationType(writer, kind, index, (int)depth);
 	}
 	internal static void WriteEntry(CodeWriter writer, Token kind, int index, int depth) {
-		IlWriter._1(writer, kind, index, depth);
+		IlWriter.WriteDeclarationType(writer, kind, index, depth);
 	}
 	internal static void WriteSource(CodeWriter writer, Token kind, int index, int depth) {
-		IlWriter._1(writer, kind, index, depth);
+		IlWriter.WriteDeclarationType(writer, kind, index, depth);
 	}
 	internal static void WriteSpan(CodeWriter writer, Token kind, int index, int depth) {
-		IlWriter._1(writer, kind, index, depth);
+		IlWriter.WriteDeclarationType(writer, kind, index, depth);
 	}
 	internal static void WriteFontArguments(CodeWriter writer, Token kind, int index, int depth) {
-		IlWriter._1(writer, kind, index, depth);
+		IlWriter.WriteDeclarationType(writer, kind, index, depth);
 	}
 	private static void WriteSlot(CodeWriter writer, Token kind, int index, bool trailing) {
 		switch (kind) {

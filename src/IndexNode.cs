@@ -35,7 +35,7 @@ internal class IndexNode : DataType
     internal override void Emit(CodeWriter tmp)
     {
         // Prints a fixed prefix followed by the index number.
-        tmp._1((IEmitItem)new ItemNameSegment(Constants.BaseIndex + this.Value));
+        tmp.Add((IEmitItem)new ItemNameSegment(Constants.BaseIndex + this.Value));
     }
 
     internal override void SerializeBody(Writer tmp)
@@ -53,7 +53,7 @@ internal class IndexNode : DataType
         // The pending flag prevents registering the same index again on a later Normalize.
         if (this.pending && ScopeTracker.IsActive)
         {
-            ScopeTracker._2(this.Value);
+            ScopeTracker.RecordLocalUse(this.Value);
             this.pending = false;
         }
 

@@ -16,20 +16,20 @@ class IndexSorter
             {
                 StringPool.StringEntry entry = entries[indices[i]] as StringPool.StringEntry;
                 string name = strings.GetAt(entry.Offset);
-                _52 item = new _52();
-                item._1 = name;
-                item.hw = indices[i];
+                IndexSortEntry item = new IndexSortEntry();
+                item.Name = name;
+                item.Index = indices[i];
                 // Names starting with the prefix are marked so that they sort ahead of all others.
                 if (name.Length >= 6 && name.StartsWith(prefix))
                 {
-                    item.hx = true;
+                    item.SortsFirst = true;
                 }
                 items.Add(item);
             }
             Sort(0, count - 1);
             for (int i = 0; i < count; ++i)
             {
-                indices[i] = (items[i] as _52).hw;
+                indices[i] = (items[i] as IndexSortEntry).Index;
             }
         }
     }
@@ -37,21 +37,21 @@ class IndexSorter
     /// <summary>
     /// Marked names come before unmarked ones. Within each group, order follows string.Compare.
     /// </summary>
-    static private int Compare(_52 left, _52 right)
+    static private int Compare(IndexSortEntry left, IndexSortEntry right)
     {
-        if (left.hx)
+        if (left.SortsFirst)
         {
-            if (right.hx)
+            if (right.SortsFirst)
             {
-                return string.Compare(left._1, right._1);
+                return string.Compare(left.Name, right.Name);
             }
             return -1;
         }
-        if (right.hx)
+        if (right.SortsFirst)
         {
             return 1;
         }
-        return string.Compare(left._1, right._1);
+        return string.Compare(left.Name, right.Name);
     }
 
     /// <summary>
@@ -66,15 +66,15 @@ class IndexSorter
             i = low;
             int j = high;
             // The middle element is the pivot, for example index 5 for the range 2 to 8.
-            _52 pivot = items[(low + high) >> 1] as _52;
+            IndexSortEntry pivot = items[(low + high) >> 1] as IndexSortEntry;
 
             while (true)
             {
-                while (Compare(items[i] as _52, pivot) < 0)
+                while (Compare(items[i] as IndexSortEntry, pivot) < 0)
                 {
                     ++i;
                 }
-                while (Compare(items[j] as _52, pivot) > 0)
+                while (Compare(items[j] as IndexSortEntry, pivot) > 0)
                 {
                     --j;
                 }

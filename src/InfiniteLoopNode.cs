@@ -36,14 +36,14 @@ internal class InfiniteLoopNode : CodeNode
   }
   internal override void EmitBody(CodeWriter result)
   {
-    result._2(Keywords.While);
-    result._1(SyntaxTokens.ParenOpen);
-    result._1(Keywords.True);
-    result._1(SyntaxTokens.ParenClose);
-    result._2(SyntaxTokens.BlockOpen);
+    result.BeginLine(Keywords.While);
+    result.Add(SyntaxTokens.ParenOpen);
+    result.Add(Keywords.True);
+    result.Add(SyntaxTokens.ParenClose);
+    result.BeginLine(SyntaxTokens.BlockOpen);
     // Indentation goes up for the children and comes back down before the closing token. The
     // closing token is emitted even when the list is empty.
-    result.sj ++;
+    result.NestingLevel ++;
     if (items != null)
     {
       for (int i = 0; i < items.Count; i ++)
@@ -52,8 +52,8 @@ internal class InfiniteLoopNode : CodeNode
         e.Emit(result);
       }
     }
-    result.sj --;
-    result._2(SyntaxTokens.BlockClose);
+    result.NestingLevel --;
+    result.BeginLine(SyntaxTokens.BlockClose);
   }
   internal override void SerializeBody(Writer writer)
   {

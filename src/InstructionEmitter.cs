@@ -15,7 +15,7 @@ internal partial class InstructionEmitter
 		{
 			ArgumentEmitter.Emit(writer, entry, 0);
 		}
-		_2(item, writer, entry);
+		EmitDeclaration(item, writer, entry);
         Guard.WriteGuardedBody(writer , entry);
 		LabelScope.End();
 	}
@@ -29,7 +29,7 @@ internal partial class InstructionEmitter
         CodeWriter               writer , 
         EntryTable.EntryRecord   entry)
 	{
-		_2(item, writer, entry);		
+		EmitDeclaration(item, writer, entry);		
         Guard.WriteGuardedBodyChecked(writer , entry);
 		LabelScope.End();
 	}
@@ -44,11 +44,11 @@ internal partial class InstructionEmitter
         CodeWriter               writer ,   
         EntryTable.EntryRecord   entry)
 	{
-		if (writer.sl != null)
+		if (writer.MarkerList != null)
 		{
 			CommandHub.AddItem((TreeItem)item , writer);
 		}
-		_2(item, writer, entry);
+		EmitDeclaration(item, writer, entry);
         Guard.WriteGuardedBody(writer , entry);
 		LabelScope.End();
 	}	
@@ -68,7 +68,7 @@ internal partial class InstructionEmitter
     /// Declaration of the entry, written like a method's: modifiers, return type, name and
     /// parameters. It opens the label scope that the callers close.
     /// </summary>
-    static internal void _2(
+    static internal void EmitDeclaration(
         EntryItem                item ,
         CodeWriter               writer ,
         EntryTable.EntryRecord   entry)

@@ -12,7 +12,7 @@ internal class IntegerLiteralNode : BranchBase {
     /// FFFFFFFFFFFFFFFF after the prefix.
     /// </summary>
     internal override void EmitJump(CodeWriter writer) {
-        if (DisplayOptions.HexValues) writer._1(new ResourceName(Prefix.Hex + this.Value.ToString("X"))); else
-        writer._1(new ResourceName(this.Value.ToString()));
+        if (DisplayOptions.HexValues) writer.Add(new ResourceName(Prefix.Hex + this.Value.ToString("X"))); else
+        writer.Add(new ResourceName(this.Value.ToString()));
     }
 }

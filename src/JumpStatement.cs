@@ -21,9 +21,9 @@ internal class JumpStatement : CodeNode
 
   internal override void EmitBody(CodeWriter text)
   {
-    text._2(Keywords.Goto);
+    text.BeginLine(Keywords.Goto);
     Child.EmitHeader(text);
-    text._1(SyntaxTokens.StatementEnd);
+    text.Add(SyntaxTokens.StatementEnd);
   }
 
   /// <summary>

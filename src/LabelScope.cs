@@ -17,7 +17,7 @@ internal class LabelScope
 		}
 		LabelScope.active = true;
 		LabelScope.isEmitted = false;
-		LabelScope.builder = writer._5();
+		LabelScope.builder = writer.GetLast();
 		// Remembers the insert position now; End puts the keyword there afterwards.
 		LabelScope.insertIndex = LabelScope.builder.ItemCount();
 	}

@@ -14,7 +14,7 @@ internal class ManagedReferenceExpression : ReferenceExpression
 	/// </summary>
 	internal ManagedReferenceExpression(DataType x, uint y)
 	{
-		Target = MemberNameCache._1(x, y);
+		Target = MemberNameCache.GetMemberTarget(x, y);
 
 		Index = y;
 	}
@@ -30,7 +30,7 @@ internal class ManagedReferenceExpression : ReferenceExpression
 	internal override void Emit(CodeWriter x)
 	{
 		Target.Emit(x);
-		x._1(SyntaxTokens.SyntaxToken13);
+		x.Add(SyntaxTokens.SyntaxToken13);
 		SessionState.WriteObjectMemberName(x, Index);
 	}
 

@@ -26,7 +26,7 @@ internal class MemberAccess : DataType
     {
         // The element passes through MemberNameCache with the token before it is stored. It may
         // not be the same object the caller passed in.
-        Element = MemberNameCache._1( element , token );
+        Element = MemberNameCache.GetMemberTarget( element , token );
         TokenValue = token;
     }
     
@@ -47,7 +47,7 @@ internal class MemberAccess : DataType
 
         // The element is written before the marker and the token, so the reference suffix follows
         // the type text.
-        writer._1( SyntaxTokens.SyntaxToken13 );       
+        writer.Add( SyntaxTokens.SyntaxToken13 );       
         SessionState.WriteMethodName( writer , TokenValue );
     }
 

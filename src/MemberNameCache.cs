@@ -60,13 +60,13 @@ internal class MemberNameCache
     if (x.Attributes == null)
     {
       currentOwner = null;
-      Hashtable ht;
+      Hashtable names;
       TreeItem item = ((RecordItem)x).Node;
       if (item.IsReadOnly || item.IsSelectable)
-        ht = BuildNameTable(item.Children);
+        names = BuildNameTable(item.Children);
       else
-        ht = new Hashtable ();
-      x.Attributes = ht;
+        names = new Hashtable ();
+      x.Attributes = names;
     }
   }
 
@@ -74,14 +74,14 @@ internal class MemberNameCache
   /// The object a member is reached through. The member's owner keeps its names in the cache
   /// (EnsureNames); the target itself is kept as it is.
   /// </summary>
-  internal static DataType _1(DataType x, uint y)
+  internal static DataType GetMemberTarget(DataType x, uint y)
   {
     return x;
   }
 
   internal static DataType ResolveTarget(DataType x, uint y)
   {
-    return _1(x, y);
+    return GetMemberTarget(x, y);
   }
 
   #endregion
@@ -93,25 +93,25 @@ internal class MemberNameCache
   /// </summary>
   private static Hashtable BuildNameTable(TypeList x)
   {
-    Hashtable ht = new Hashtable ();
+    Hashtable names = new Hashtable ();
     for (int i = 0; i < x.Count(); i ++)
     {
       TreeItem obj = x.GetItem(i);
       string name = obj.Name;
-      if (!ht.ContainsKey (name))
-        ht.Add (name, null);
+      if (!names.ContainsKey (name))
+        names.Add (name, null);
       if (obj.Children.Count() > 0)
       {
-        TypeList oc = obj.Children;
-        for (int j = 0; j < oc.Count(); j ++)
+        TypeList children = obj.Children;
+        for (int j = 0; j < children.Count(); j ++)
         {
-          name = oc.GetItem(j).Name;
-          if (!ht.ContainsKey (name))
-            ht.Add (name, null);
+          name = children.GetItem(j).Name;
+          if (!names.ContainsKey (name))
+            names.Add (name, null);
         }
       }
     }
-    return ht;
+    return names;
   }
 
   private static Hashtable currentNames = null;

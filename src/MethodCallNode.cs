@@ -14,7 +14,7 @@ internal class MethodCallNode : DataType
     /// Target and token are converted here. DeserializeBody stores both as read, without these
     /// conversions.
     /// </summary>
-    internal MethodCallNode(DataType target, uint token, DataType[] arguments) { Target = MemberNameCache._1(target, token); Token = Converter.Resolve(token); Arguments = arguments; }
+    internal MethodCallNode(DataType target, uint token, DataType[] arguments) { Target = MemberNameCache.GetMemberTarget(target, token); Token = Converter.Resolve(token); Arguments = arguments; }
 
     internal override NodeKind Type { get { return NodeKind.MethodCall; } }
 
@@ -24,7 +24,7 @@ internal class MethodCallNode : DataType
     {
         Target.Emit(_writer);
 
-        _writer._1(SyntaxTokens.BracketOpen);
+        _writer.Add(SyntaxTokens.BracketOpen);
 
         // A null Arguments prints an empty argument list, just like an empty array.
         if (Arguments != null)
@@ -33,13 +33,13 @@ internal class MethodCallNode : DataType
             {
                 if (index > 0)
                 {
-                    _writer._1(SyntaxTokens.ListSeparatorTrailingSpace);
+                    _writer.Add(SyntaxTokens.ListSeparatorTrailingSpace);
                 }
                 Arguments[index].Emit(_writer);
             }
         }
 
-        _writer._1(SyntaxTokens.BracketClose);
+        _writer.Add(SyntaxTokens.BracketClose);
     }
 
     internal override void SerializeBody(Writer _writer)

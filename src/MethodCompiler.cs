@@ -64,7 +64,7 @@ internal partial class MethodCompiler
   /// Frames are reused from the frames list instead of allocated per push; a new one is made only
   /// when every allocated frame is in use.
   /// </summary>
-  private static void PushFrame(TreeItemKind x, int y, int z, bool bl)
+  private static void PushFrame(TreeItemKind kind, int depth, int index, bool hasChildren)
   {
     if (MethodCompiler.frameCount == MethodCompiler.allocatedCount)
     {
@@ -78,10 +78,10 @@ internal partial class MethodCompiler
       ++MethodCompiler.frameCount;
       MethodCompiler.current = MethodCompiler.frames[MethodCompiler.frameCount - 1] as MethodCompiler.StackFrame;
     }
-    MethodCompiler.current.Node = x;
-    MethodCompiler.current.Depth = y;
-    MethodCompiler.current.Index = z;
-    MethodCompiler.current.IsFlagged = bl;
+    MethodCompiler.current.Node = kind;
+    MethodCompiler.current.Depth = depth;
+    MethodCompiler.current.Index = index;
+    MethodCompiler.current.IsFlagged = hasChildren;
   }
 
   /// <summary>

@@ -1,5 +1,5 @@
 internal class MethodEmitter {
-	internal static void EmitCallInstruction(DefinitionNode definition, CodeWriter writer, TableBuilder.MethodEntry entry) {
+	internal static void EmitInterfaceHeader(DefinitionNode definition, CodeWriter writer, TableBuilder.MethodEntry entry) {
 		// The attributes are written before the header line starts, and only when there are any.
 		if (entry.SmallTag > 0) {
 			ArgumentEmitter.Emit(writer, entry, 0);

@@ -16,17 +16,17 @@ internal class MethodWriter
     {
         // For a proxy node, the parent's name is used. Other items get their name from the
         // resource id.
-        writer._1
+        writer.Add
         (
             new ResourceName
             ( item is ProxyNode ? item.Parent.Name :
                          AppGlobals.NamePool.GetAt(entry.ResourceId) )
         );
-        writer._1( SyntaxTokens.SyntaxToken18 );
+        writer.Add( SyntaxTokens.SyntaxToken18 );
         
         if (!(item is ProxyNode))
         {
-            IlWriter._1
+            IlWriter.WriteDeclarationType
             (
                 writer ,
                 entry.ReturnKind ,
@@ -35,26 +35,26 @@ internal class MethodWriter
             );
         }
 
-        writer._1( SyntaxTokens.ParenOpenTrailingSpace );
+        writer.Add( SyntaxTokens.ParenOpenTrailingSpace );
 
-        ArrayList lvEhl = ResourceTable.ParamsTable.entries;
+        ArrayList parameters = ResourceTable.ParamsTable.entries;
         // finalSeh is the last index that needs a trailing separator. For example, with Layer 3,
         // separators follow entries 0 and 1 only.
-        int finalSeh = entry.Layer - 1;
-        int startSeh = entry.Start;
+        int lastIndex = entry.Layer - 1;
+        int start = entry.Start;
         for (int i=0 ; i<entry.Layer ; i++)
         {
             // Entries are a contiguous run of Layer records starting at Start in the shared table.
             // Start+Layer must not exceed the table size.
-            FlagRecordCollection.FlagRecord ch = lvEhl[startSeh+i] as FlagRecordCollection.FlagRecord;
+            FlagRecordCollection.FlagRecord parameter = parameters[start+i] as FlagRecordCollection.FlagRecord;
 
-            IlWriter._1( writer , ch.Category , ch.Length , (int) ch.Mode );
+            IlWriter.WriteDeclarationType( writer , parameter.Category , parameter.Length , (int) parameter.Mode );
             
             // comma if more are following
-            if (i<finalSeh) writer._1( SyntaxTokens.ListSeparatorTrailingSpace );
+            if (i<lastIndex) writer.Add( SyntaxTokens.ListSeparatorTrailingSpace );
         }
 
-        writer._1( SyntaxTokens.ParenClose );
+        writer.Add( SyntaxTokens.ParenClose );
     }
 
     /// <summary>
@@ -67,9 +67,9 @@ internal class MethodWriter
     )
     {
         // AppGlobals.CurrentLine is captured from the writer before any flag text is written.
-        writer._3();
+        writer.LineBreak();
 
-        AppGlobals.CurrentLine = writer._5();
+        AppGlobals.CurrentLine = writer.GetLast();
 
         #region --- write flags ---
 
@@ -78,9 +78,9 @@ internal class MethodWriter
         if (entry.IsMethodImplBody())
         {
             LabelScope.Begin( writer , entry );
-            writer._1( SyntaxTokens.SyntaxToken21 );
-            writer._1( new ClassNameSegment(item.Parent) );
-            writer._1( KnownNames.AssemblyName );
+            writer.Add( SyntaxTokens.SyntaxToken21 );
+            writer.Add( new ClassNameSegment(item.Parent) );
+            writer.Add( KnownNames.AssemblyName );
             return;
         }
         else
@@ -93,28 +93,28 @@ internal class MethodWriter
                 if (!(item is ProxyNode) ||
                       !entry.IsStatic())
                 {
-                    if (entry.IsPublic()) { writer._1( Keywords.Public ); }
-                    if (entry.IsPrivate()) { writer._1( Keywords.Private ); }
-                    if (entry.IsFamily()) { writer._1( Keywords.Protected ); }
-                    if (entry.IsAssembly()) { writer._1( Keywords.Internal ); }
+                    if (entry.IsPublic()) { writer.Add( Keywords.Public ); }
+                    if (entry.IsPrivate()) { writer.Add( Keywords.Private ); }
+                    if (entry.IsFamily()) { writer.Add( Keywords.Protected ); }
+                    if (entry.IsAssembly()) { writer.Add( Keywords.Internal ); }
                 }
-                if (entry.IsStatic()) { writer._1( Keywords.Static ); }
-                if (entry.IsPInvoke()){ writer._1( Keywords._41 ); }
+                if (entry.IsStatic()) { writer.Add( Keywords.Static ); }
+                if (entry.IsPInvoke()){ writer.Add( Keywords._41 ); }
                 // Flag 32 is ignored when flag 512 is present, so the two keywords never appear
                 // together.
                 if (entry.IsFinal() &&
-                    !entry.IsPInvoke()){ writer._1( Keywords._104 ); }
+                    !entry.IsPInvoke()){ writer.Add( Keywords._104 ); }
 
                 // Flag 256 takes precedence. Flags 64 and 128 are consulted only when flag 256 is
                 // absent.
-                if (entry.IsAbstract()) {  writer._1( Keywords._2 );}
+                if (entry.IsAbstract()) {  writer.Add( Keywords._2 );}
                 else if (entry.IsVirtual ())
                 {
-                    if (entry.IsOverride()) {  writer._1( Keywords._85 );}
-                    else           {  writer._1( Keywords._137 );}
+                    if (entry.IsOverride()) {  writer.Add( Keywords._85 );}
+                    else           {  writer.Add( Keywords._137 );}
                 }
 
-                if (entry.HasFlag1024()){ writer._1( Keywords._131 ); }
+                if (entry.HasFlag1024()){ writer.Add( Keywords._131 ); }
             }
         }
         #endregion
@@ -127,7 +127,7 @@ internal class MethodWriter
 
         if (!(item is ProxyNode))
         {
-            IlWriter._1
+            IlWriter.WriteDeclarationType
             (
                 writer ,
                 entry.ReturnKind ,
@@ -139,49 +139,49 @@ internal class MethodWriter
         // The category operand is written only when a parent exists and the category is nonzero.
         // This is the opposite test from the flag block.
         if (!(item.Parent is NullNode) && entry.Category > 0)
-            OperandWriter._1( writer , entry.Category , item.Parent as DefinitionNode);
+            OperandWriter.WriteExplicitInterface( writer , entry.Category , item.Parent as DefinitionNode);
         #endregion
 
         #region --- write entries ---
 
-        writer._1( new TypeNameSegment(item) );
-        writer._1( SyntaxTokens.ParenOpen );
+        writer.Add( new TypeNameSegment(item) );
+        writer.Add( SyntaxTokens.ParenOpen );
 
-        ArrayList lvEhl = ResourceTable.ParamsTable.entries;
-        int finalSeh = entry.Layer - 1;
+        ArrayList parameters = ResourceTable.ParamsTable.entries;
+        int lastIndex = entry.Layer - 1;
 
-        int startSeh = entry.Start;
+        int start = entry.Start;
         for (int i=0 ; i<entry.Layer ; i++)
         {
-            FlagRecordCollection.FlagRecord  ch = lvEhl[startSeh+i] as FlagRecordCollection.FlagRecord;
+            FlagRecordCollection.FlagRecord  parameter = parameters[start+i] as FlagRecordCollection.FlagRecord;
 
             // Per-entry prologue, written only when the record's priority is above zero.
-            if (ch.Priority > 0) ArgumentEmitter.Emit( writer , ch , DefinitionStyle.Parameter );
+            if (parameter.Priority > 0) ArgumentEmitter.Emit( writer , parameter , DefinitionStyle.Parameter );
 
-            if (ch.HasFirstFlag())
+            if (parameter.HasFirstFlag())
             {
-                if (ch.HasSecondFlag())
-                     writer._1( Keywords._83 );
+                if (parameter.HasSecondFlag())
+                     writer.Add( Keywords._83 );
                 else
-                     writer._1( Keywords._97 );
+                     writer.Add( Keywords._97 );
             }
             
-            IlWriter._1
+            IlWriter.WriteDeclarationType
             (
                 writer ,
-                ch.Category ,
-                ch.Length ,
-                (int) ch.Mode
+                parameter.Category ,
+                parameter.Length ,
+                (int) parameter.Mode
             );
 
-            writer._1( new ControlNameSegment(ch) );
+            writer.Add( new ControlNameSegment(parameter) );
 
 
             // comma if more are following
-            if (i<finalSeh)  writer._1( SyntaxTokens.ListSeparatorTrailingSpace );
+            if (i<lastIndex)  writer.Add( SyntaxTokens.ListSeparatorTrailingSpace );
         }
 
-        writer._1( SyntaxTokens.ParenClose );
+        writer.Add( SyntaxTokens.ParenClose );
 
         #endregion
     }
@@ -205,7 +205,7 @@ internal class MethodWriter
         // They never go through the Guard closing step.
         if (entry.IsAbstract() || entry.IsPInvoke())
         {
-            writer._1( SyntaxTokens.StatementEnd );
+            writer.Add( SyntaxTokens.StatementEnd );
 
             AppGlobals.SetActiveEntry( entry );
         }
@@ -227,7 +227,7 @@ internal class MethodWriter
 
         if (entry.IsAbstract() || entry.IsPInvoke())
         {
-            writer._1( SyntaxTokens.StatementEnd );
+            writer.Add( SyntaxTokens.StatementEnd );
 
             AppGlobals.SetActiveEntry( entry );
         }
@@ -250,7 +250,7 @@ internal class MethodWriter
         CodeWriter              writer , 
         EntryTable.EntryRecord  entry )
 	{		
-		if (writer.sl != null)
+		if (writer.MarkerList != null)
 		{
 			CommandHub.AddItem(item , writer);
 		}
@@ -258,7 +258,7 @@ internal class MethodWriter
 
         if (entry.IsAbstract() || entry.IsPInvoke())
         {
-            writer._1( SyntaxTokens.StatementEnd );
+            writer.Add( SyntaxTokens.StatementEnd );
 
             AppGlobals.SetActiveEntry( entry );
         }

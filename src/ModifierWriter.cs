@@ -34,8 +34,8 @@ internal class ModifierWriter
 
 		if (a != null)
 		{
-			x._1(SyntaxTokens.SyntaxToken18);
-			x._1(a);
+			x.Add(SyntaxTokens.SyntaxToken18);
+			x.Add(a);
 		}
 	}
 }

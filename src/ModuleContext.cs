@@ -95,17 +95,17 @@ internal partial class ModuleContext
     internal ModuleContext(RewriteContext x)
     {
         this.Source = x;
-        this.StringTable = x.ua;
-        this.BlobTable = x.ue;
-        this.TextTable = x.tz;
-        this.heapSize1 = x.ug.SStart;
-        this.heapSize2 = x.ug.SLength;
-        this.heapSize3 = x.ug.UStart;
-        this.heapSize4 = x.ug.ULength;
-        this.heapSize5 = x.ug.BStart;
-        this.heapSize6 = x.ug.BLength;
-        this.heapSize7 = x.ug.GStart;
-        this.heapSize8 = x.ug.GLength;
+        this.StringTable = x.strings;
+        this.BlobTable = x.sections;
+        this.TextTable = x.reader;
+        this.heapSize1 = x.metadataRoot.SStart;
+        this.heapSize2 = x.metadataRoot.SLength;
+        this.heapSize3 = x.metadataRoot.UStart;
+        this.heapSize4 = x.metadataRoot.ULength;
+        this.heapSize5 = x.metadataRoot.BStart;
+        this.heapSize6 = x.metadataRoot.BLength;
+        this.heapSize7 = x.metadataRoot.GStart;
+        this.heapSize8 = x.metadataRoot.GLength;
         this.Section1Reader = new ModuleTable(this);
         this.Section2Reader = new ByteTripleListSerializer(this);
         this.Section3Reader = new RecordSectionReaderA(this);
@@ -190,8 +190,8 @@ internal partial class ModuleContext
     /// </summary>
     internal void ReadSections(ByteReader x)
     {
-        this.HeaderInfo = this.Source.uh;
-        ulong y = this.Source.uh.zv;
+        this.HeaderInfo = this.Source.tableStream;
+        ulong y = this.Source.tableStream.zv;
         for (int @as = 0; @as < 64; @as++)
         {
             // Shift amounts 0 to 63 are valid for a ulong. The mask keeps only bit @as.

@@ -46,7 +46,7 @@ class ModuleContext2 : TreeItem
 	{
 		// Created as unsaved, so the module flags come from the file name. The module is
 		// registered with AppGlobals both before the rewrite and again after blkFrontEnd._1 runs.
-		ModuleContext2 module = new ModuleContext2(path, true); RewriteContext blkFrontEnd = new RewriteContext(path); AppGlobals.SetActiveView(module); ModuleRewriter disasm = new ModuleRewriter(blkFrontEnd, module); ModuleTree.TreeNodeItem result = disasm.Rewrite(); blkFrontEnd._1(); AppGlobals.SetActiveView(module); AppComponents.WorkPump.Enqueue(module); return result;
+		ModuleContext2 module = new ModuleContext2(path, true); RewriteContext blkFrontEnd = new RewriteContext(path); AppGlobals.SetActiveView(module); ModuleRewriter disasm = new ModuleRewriter(blkFrontEnd, module); ModuleTree.TreeNodeItem result = disasm.Rewrite(); blkFrontEnd.Release(); AppGlobals.SetActiveView(module); AppComponents.WorkPump.Enqueue(module); return result;
 	}
 	private static string moduleExtension = Strings._239();
 	private static string systemModuleName = Strings._586();

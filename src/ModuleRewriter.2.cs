@@ -51,28 +51,28 @@ internal partial class ModuleRewriter
     /// FieldItem (Emitter writes its abstract/sealed flags and base type), a struct a
     /// DefinitionEntry (DefinitionEmitter).
     /// </summary>
-    private TreeItem CreateTypeNode(TableBuilder.MethodEntry x, bool y)
+    private TreeItem CreateTypeNode(TableBuilder.MethodEntry x, bool nested)
     {
         DefinitionNode node;
         if ((x.FlagBits & 16) != 0)
         {
-            node = y ? new QuoteBlock() : new NullNode();
+            node = nested ? new QuoteBlock() : new NullNode();
         }
         else if (this.Extends(x, knownTypes.ChildIndex))
         {
-            node = y ? new StaticFieldNode() : new FieldNode();
+            node = nested ? new StaticFieldNode() : new FieldNode();
         }
         else if (this.Extends(x, knownTypes.NextIndex))
         {
-            node = y ? (DefinitionNode)new StaticDefinitionEntry() : new DefinitionEntry();
+            node = nested ? (DefinitionNode)new StaticDefinitionEntry() : new DefinitionEntry();
         }
         else if (this.Extends(x, knownTypes.PrevIndex))
         {
-            node = y ? new HeadingBlock() : new ContentBlock();
+            node = nested ? new HeadingBlock() : new ContentBlock();
         }
         else
         {
-            node = y ? new FlaggedFieldItem() : new FieldItem();
+            node = nested ? new FlaggedFieldItem() : new FieldItem();
         }
         node.Definition = x;
         x.Node = node;
@@ -115,13 +115,13 @@ internal partial class ModuleRewriter
             {
                 continue;
             }
-            TypeList constructors = this.groupA;
-            TypeList others = this.groupB;
+            TypeList constructors = this.constructorList;
+            TypeList others = this.methodList;
             for (int j = start; j < end; j++)
             {
                 EntryTable.EntryRecord method = methods[j] as EntryTable.EntryRecord;
                 string name = names.GetAt(method.ResourceId);
-                if (name == text517 || name == text594)
+                if (name == constructorName || name == staticConstructorName)
                 {
                     ProxyNode node = new ProxyNode();
                     node.Parent = typeNode;
@@ -184,11 +184,11 @@ internal partial class ModuleRewriter
                 }
                 item.Parent = typeNode;
                 propertyNodes[j] = item;
-                this.groupC.Add(item);
+                this.propertyList.Add(item);
             }
-            this.groupC.SortItems();
-            typeNode.Children.AddRange(this.groupC);
-            this.groupC.Clear();
+            this.propertyList.SortItems();
+            typeNode.Children.AddRange(this.propertyList);
+            this.propertyList.Clear();
         }
         ArrayList eventMaps = tables.Table14.Entries;
         ArrayList events = tables.Table15.Entries;
@@ -210,11 +210,11 @@ internal partial class ModuleRewriter
                 item.Offset = row.TypeIndex;
                 item.Parent = typeNode;
                 eventNodes[j] = item;
-                this.groupD.Add(item);
+                this.eventList.Add(item);
             }
-            this.groupD.SortItems();
-            typeNode.Children.AddRange(this.groupD);
-            this.groupD.Clear();
+            this.eventList.SortItems();
+            typeNode.Children.AddRange(this.eventList);
+            this.eventList.Clear();
         }
     }
 
@@ -1252,7 +1252,7 @@ internal partial class ModuleRewriter
         for (int i = x.ExtraB; i < end && i < fields.Count; i++)
         {
             Layout.FieldRow field = fields[i] as Layout.FieldRow;
-            if (names.GetAt(field.NameIndex) == text63)
+            if (names.GetAt(field.NameIndex) == enumValueFieldName)
             {
                 int kind = (int)field.SourceId;
                 node.Modifiers = (byte)(kind >= 15 && kind <= 27 ? kind - 13 : 8);

@@ -18,7 +18,7 @@ internal partial class ModuleRewriter {
     private int fourthHeapStart;
     private ModuleTree.TreeNodeItem rootNode;
     private byte currentTable;
-    private static string text206;
+    private static string systemNamespace;
     private static string text587;
     private static string text848;
     private static string text247;
@@ -26,23 +26,23 @@ internal partial class ModuleRewriter {
     private static string text14;
     private static string text790;
     private static string text209;
-    private static string text777;
-    private static string text371;
-    private static string text297;
-    private static string text773;
+    private static string booleanTypeName;
+    private static string byteTypeName;
+    private static string charTypeName;
+    private static string doubleTypeName;
     private static string text859;
-    private static string text4;
-    private static string text752;
-    private static string text343;
-    private static string text846;
-    private static string text393;
-    private static string text364;
-    private static string text705;
-    private static string text443;
-    private static string text610;
-    private static string text511;
-    private static string text560;
-    private static string text690;
+    private static string enumTypeName;
+    private static string valueTypeName;
+    private static string int16TypeName;
+    private static string int32TypeName;
+    private static string int64TypeName;
+    private static string objectTypeName;
+    private static string stringTypeName;
+    private static string singleTypeName;
+    private static string sbyteTypeName;
+    private static string uint16TypeName;
+    private static string uint32TypeName;
+    private static string uint64TypeName;
     private static string text189;
     private static string text835;
     private static string text315;
@@ -54,15 +54,15 @@ internal partial class ModuleRewriter {
     private static string text764;
     private bool[] isNested;
     private static string text752Copy;
-    private static string text171;
+    private static string delegateBaseTypeName;
     private TypeList literalFields;
     private TypeList staticFields;
     private TypeList specialFields;
     private TypeList plainFields;
-    private TypeList groupA;
-    private TypeList groupB;
-    private TypeList groupC;
-    private TypeList groupD;
+    private TypeList constructorList;
+    private TypeList methodList;
+    private TypeList propertyList;
+    private TypeList eventList;
     private static string text30;
     private TypeList groupE;
     private TypeList groupF;
@@ -71,11 +71,11 @@ internal partial class ModuleRewriter {
     private TypeList groupI;
     private TypeList groupJ;
     private TypeList groupK;
-    private static string text517;
-    private static string text594;
+    private static string constructorName;
+    private static string staticConstructorName;
     private static string text95;
-    private static string text45;
-    private static string text63;
+    private static string unnamedNamespaceName;
+    private static string enumValueFieldName;
     private ModuleRewriter.OperandState operand;
     private int depth;
     private static string text451;
@@ -91,7 +91,7 @@ internal partial class ModuleRewriter {
     private static string text213;
     private static string text470;
     private static string text261;
-    private static string text818;
+    private static string invokeMethodName;
     private static string text27;
     private static string text395;
     private static string text386;
@@ -123,7 +123,7 @@ internal partial class ModuleRewriter {
     private System.Reflection.CallingConventions callingConvention;
     private static string text586;
     private static string text97;
-    private static string text239;
+    private static string assemblyFileExtension;
     private string joinedName;
     private static string text681;
     private static CodeWriter writer;
@@ -134,7 +134,7 @@ internal partial class ModuleRewriter {
 
     static ModuleRewriter()
     {
-        text206 = Strings.Text206();
+        systemNamespace = Strings.Text206();
         text587 = Strings.Text587();
         text848 = Strings.Text848();
         text247 = Strings.Text247();
@@ -142,23 +142,23 @@ internal partial class ModuleRewriter {
         text14 = Strings.Text14();
         text790 = Strings.Text790();
         text209 = Strings.Text209();
-        text777 = Strings.Text777();
-        text371 = Strings.Text371();
-        text297 = Strings.Text297();
-        text773 = Strings.Text773();
+        booleanTypeName = Strings.Text777();
+        byteTypeName = Strings.Text371();
+        charTypeName = Strings.Text297();
+        doubleTypeName = Strings.Text773();
         text859 = Strings.Text859();
-        text4 = Strings.Text4();
-        text752 = Strings.Text752();
-        text343 = Strings.Text343();
-        text846 = Strings.Text846();
-        text393 = Strings.Text393();
-        text364 = Strings.Text364();
-        text705 = Strings.Text705();
-        text443 = Strings.Text443();
-        text610 = Strings.Text610();
-        text511 = Strings.Text511();
-        text560 = Strings.Text560();
-        text690 = Strings.Text690();
+        enumTypeName = Strings.Text4();
+        valueTypeName = Strings.Text752();
+        int16TypeName = Strings.Text343();
+        int32TypeName = Strings.Text846();
+        int64TypeName = Strings.Text393();
+        objectTypeName = Strings.Text364();
+        stringTypeName = Strings.Text705();
+        singleTypeName = Strings.Text443();
+        sbyteTypeName = Strings.Text610();
+        uint16TypeName = Strings.Text511();
+        uint32TypeName = Strings.Text560();
+        uint64TypeName = Strings.Text690();
         text189 = Strings.Text189();
         text835 = Strings.Text835();
         text315 = Strings.Text315();
@@ -169,13 +169,13 @@ internal partial class ModuleRewriter {
         text421 = Strings.Text421();
         text764 = Strings.Text764();
         text752Copy = Strings.Text752();
-        text171 = Strings.Text171();
+        delegateBaseTypeName = Strings.Text171();
         text30 = Strings.Text30();
-        text517 = Strings.Text517();
-        text594 = Strings.Text594();
+        constructorName = Strings.Text517();
+        staticConstructorName = Strings.Text594();
         text95 = Strings.Text95();
-        text45 = Strings.Text45();
-        text63 = Strings.Text63();
+        unnamedNamespaceName = Strings.Text45();
+        enumValueFieldName = Strings.Text63();
         text451 = Strings.Text451();
         text497 = Strings.Text497();
         text106 = Strings.Text106();
@@ -189,7 +189,7 @@ internal partial class ModuleRewriter {
         text213 = Strings.Text213();
         text470 = Strings.Text470();
         text261 = Strings.Text261();
-        text818 = Strings.Text818();
+        invokeMethodName = Strings.Text818();
         text27 = Strings.Text27();
         text395 = Strings.Text395();
         text386 = Strings.Text386();
@@ -202,7 +202,7 @@ internal partial class ModuleRewriter {
         text696 = Strings.Text696();
         text586 = Strings.Text586();
         text97 = Strings.Text97();
-        text239 = Strings.Text239();
+        assemblyFileExtension = Strings.Text239();
         text681 = Strings.Text681();
         items = new ItemCollection();
         blobReader = new ByteReader();
@@ -217,10 +217,10 @@ internal partial class ModuleRewriter {
         staticFields = new TypeList();
         specialFields = new TypeList();
         plainFields = new TypeList();
-        groupA = new TypeList();
-        groupB = new TypeList();
-        groupC = new TypeList();
-        groupD = new TypeList();
+        constructorList = new TypeList();
+        methodList = new TypeList();
+        propertyList = new TypeList();
+        eventList = new TypeList();
         groupE = new TypeList();
         groupF = new TypeList();
         groupG = new TypeList();
@@ -343,38 +343,38 @@ internal partial class ModuleRewriter {
 
     private int InternShortName(ref string x)
     {
-        int num = x.Length - 2;
-        while (num >= 0)
+        int dot = x.Length - 2;
+        while (dot >= 0)
         {
-            if (x[num] == '.')
+            if (x[dot] == '.')
             {
                 break;
             }
-            num--;
+            dot--;
         }
-        if (num > 0)
+        if (dot > 0)
         {
-            x = x.Substring(num + 1, x.Length - num - 1);
+            x = x.Substring(dot + 1, x.Length - dot - 1);
         }
         return names.Intern(x);
     }
 
     private int InternMemberName(ref string x)
     {
-        if (x != text517 && x != text594)
+        if (x != constructorName && x != staticConstructorName)
         {
-            int num = x.Length - 2;
-            while (num >= 0)
+            int dot = x.Length - 2;
+            while (dot >= 0)
             {
-                if (x[num] == '.')
+                if (x[dot] == '.')
                 {
                     break;
                 }
-                num--;
+                dot--;
             }
-            if (num > 0)
+            if (dot > 0)
             {
-                x = x.Substring(num + 1, x.Length - num - 1);
+                x = x.Substring(dot + 1, x.Length - dot - 1);
             }
         }
         return names.Intern(x);
@@ -387,11 +387,11 @@ internal partial class ModuleRewriter {
         for (int i = 1; i < rows.Count; i++)
         {
             TypeRefTable.TypeRefRow typeRef = rows[i] as TypeRefTable.TypeRefRow;
-            string x = this.ReadString(typeRef.NameIndex);
-            string x2 = this.ReadString(typeRef.NamespaceIndex);
-            this.RegisterKnownType(i, x, x2);
-            typeRef.NameIndex = names.Intern(x);
-            typeRef.NamespaceIndex = records.Namespaces.GetOrAddIndex(x2, false);
+            string name = this.ReadString(typeRef.NameIndex);
+            string typeNamespace = this.ReadString(typeRef.NamespaceIndex);
+            this.RegisterKnownType(i, name, typeNamespace);
+            typeRef.NameIndex = names.Intern(name);
+            typeRef.NamespaceIndex = records.Namespaces.GetOrAddIndex(typeNamespace, false);
         }
     }
 
@@ -403,153 +403,153 @@ internal partial class ModuleRewriter {
         for (int i = 1; i < rows.Count; i++)
         {
             TableBuilder.MethodEntry typeRow = rows[i] as TableBuilder.MethodEntry;
-            string x = this.ReadString(typeRow.NameIndex);
-            string x2 = this.ReadString(typeRow.Slot);
+            string name = this.ReadString(typeRow.NameIndex);
+            string typeNamespace = this.ReadString(typeRow.Slot);
             if (isCoreLibrary)
             {
-                this.RegisterKnownType(i, x, x2);
+                this.RegisterKnownType(i, name, typeNamespace);
             }
-            typeRow.NameIndex = names.Intern(x);
-            typeRow.Slot = records.Namespaces.GetOrAddIndex(x2, true);
+            typeRow.NameIndex = names.Intern(name);
+            typeRow.Slot = records.Namespaces.GetOrAddIndex(typeNamespace, true);
         }
     }
 
-    private void RegisterKnownType(int x, string y, string ad)
+    private void RegisterKnownType(int row, string typeName, string typeNamespace)
     {
-        char z = y[0];
-        switch (z)
+        char first = typeName[0];
+        switch (first)
         {
             case 'B':
-                if (y == text777 && ad == text206)
+                if (typeName == booleanTypeName && typeNamespace == systemNamespace)
                 {
-                    knownTypes.Add(this.currentTable, x, (Token)15, Keywords.BoolTypeName);
+                    knownTypes.Add(this.currentTable, row, (Token)15, Keywords.BoolTypeName);
                 }
-                else if (y == text371 && ad == text206)
+                else if (typeName == byteTypeName && typeNamespace == systemNamespace)
                 {
-                    knownTypes.Add(this.currentTable, x, (Token)18, Keywords.ByteTypeName);
+                    knownTypes.Add(this.currentTable, row, (Token)18, Keywords.ByteTypeName);
                 }
                 break;
             case 'C':
-                if (y == text209 && ad == text206)
+                if (typeName == text209 && typeNamespace == systemNamespace)
                 {
-                    knownTypes.EndIndex = x;
+                    knownTypes.EndIndex = row;
                 }
-                else if (y == text297 && ad == text206)
+                else if (typeName == charTypeName && typeNamespace == systemNamespace)
                 {
-                    knownTypes.Add(this.currentTable, x, (Token)16, Keywords.CharTypeName);
+                    knownTypes.Add(this.currentTable, row, (Token)16, Keywords.CharTypeName);
                 }
                 break;
             case 'D':
-                if (y == text790 && ad == text206)
+                if (typeName == text790 && typeNamespace == systemNamespace)
                 {
-                    knownTypes.StartIndex = x;
+                    knownTypes.StartIndex = row;
                 }
-                else if (y == text773 && ad == text206)
+                else if (typeName == doubleTypeName && typeNamespace == systemNamespace)
                 {
-                    knownTypes.Add(this.currentTable, x, (Token)26, Keywords.DoubleTypeName);
+                    knownTypes.Add(this.currentTable, row, (Token)26, Keywords.DoubleTypeName);
                 }
-                else if (y == text859 && ad == text206)
+                else if (typeName == text859 && typeNamespace == systemNamespace)
                 {
-                    knownTypes.Add(this.currentTable, x, (Token)43, Keywords.Keyword024);
-                    knownTypes.ExtraIndex = x;
-                    knownTypes.ExtraSeed = NodeUtil.MakeKey(this.currentTable, x);
+                    knownTypes.Add(this.currentTable, row, (Token)43, Keywords.Keyword024);
+                    knownTypes.ExtraIndex = row;
+                    knownTypes.ExtraSeed = NodeUtil.MakeKey(this.currentTable, row);
                 }
-                else if (y == text365 && ad == text387)
+                else if (typeName == text365 && typeNamespace == text387)
                 {
-                    knownTypes.TailIndex = x;
+                    knownTypes.TailIndex = row;
                 }
                 break;
             case 'E':
-                if (y == text4 && ad == text206)
+                if (typeName == enumTypeName && typeNamespace == systemNamespace)
                 {
-                    knownTypes.ChildIndex = x;
+                    knownTypes.ChildIndex = row;
                 }
                 break;
             case 'I':
-                if (y == text247 && ad == text206)
+                if (typeName == text247 && typeNamespace == systemNamespace)
                 {
-                    knownTypes.FirstIndex = x;
+                    knownTypes.FirstIndex = row;
                 }
-                else if (y == text722 && ad == text587)
+                else if (typeName == text722 && typeNamespace == text587)
                 {
-                    knownTypes.LastIndex = x;
+                    knownTypes.LastIndex = row;
                 }
-                else if (y == text846 && ad == text206)
+                else if (typeName == int32TypeName && typeNamespace == systemNamespace)
                 {
-                    knownTypes.Add(this.currentTable, x, (Token)21, Keywords.IntTypeName);
+                    knownTypes.Add(this.currentTable, row, (Token)21, Keywords.IntTypeName);
                 }
-                else if (y == text343 && ad == text206)
+                else if (typeName == int16TypeName && typeNamespace == systemNamespace)
                 {
-                    knownTypes.Add(this.currentTable, x, (Token)19, Keywords.ShortTypeName);
+                    knownTypes.Add(this.currentTable, row, (Token)19, Keywords.ShortTypeName);
                 }
-                else if (y == text393 && ad == text206)
+                else if (typeName == int64TypeName && typeNamespace == systemNamespace)
                 {
-                    knownTypes.Add(this.currentTable, x, (Token)23, Keywords.LongTypeName);
+                    knownTypes.Add(this.currentTable, row, (Token)23, Keywords.LongTypeName);
                 }
                 break;
             case 'M':
-                if (y == text171 && ad == text206)
+                if (typeName == delegateBaseTypeName && typeNamespace == systemNamespace)
                 {
-                    knownTypes.PrevIndex = x;
+                    knownTypes.PrevIndex = row;
                 }
-                else if (y == text14 && ad == text848)
+                else if (typeName == text14 && typeNamespace == text848)
                 {
-                    knownTypes.RootIndex = x;
+                    knownTypes.RootIndex = row;
                 }
                 break;
             case 'O':
-                if (y == text364 && ad == text206)
+                if (typeName == objectTypeName && typeNamespace == systemNamespace)
                 {
-                    knownTypes.Add(this.currentTable, x, (Token)28, Keywords.ObjectTypeName);
-                    knownTypes.AltIndex = x;
-                    knownTypes.AltSeed = NodeUtil.MakeKey(this.currentTable, x);
+                    knownTypes.Add(this.currentTable, row, (Token)28, Keywords.ObjectTypeName);
+                    knownTypes.AltIndex = row;
+                    knownTypes.AltSeed = NodeUtil.MakeKey(this.currentTable, row);
                 }
                 break;
             case 'R':
-                if (y == text315 && ad == text835)
+                if (typeName == text315 && typeNamespace == text835)
                 {
-                    knownTypes.MidIndex = x;
+                    knownTypes.MidIndex = row;
                 }
                 break;
             case 'S':
-                if (y == text705 && ad == text206)
+                if (typeName == stringTypeName && typeNamespace == systemNamespace)
                 {
-                    knownTypes.Add(this.currentTable, x, (Token)27, Keywords.StringTypeName);
-                    knownTypes.HeaderIndex = x;
+                    knownTypes.Add(this.currentTable, row, (Token)27, Keywords.StringTypeName);
+                    knownTypes.HeaderIndex = row;
                 }
-                else if (y == text443 && ad == text206)
+                else if (typeName == singleTypeName && typeNamespace == systemNamespace)
                 {
-                    knownTypes.Add(this.currentTable, x, (Token)25, Keywords.FloatTypeName);
+                    knownTypes.Add(this.currentTable, row, (Token)25, Keywords.FloatTypeName);
                 }
-                else if (y == text610 && ad == text206)
+                else if (typeName == sbyteTypeName && typeNamespace == systemNamespace)
                 {
-                    knownTypes.Add(this.currentTable, x, (Token)17, Keywords.SByteTypeName);
+                    knownTypes.Add(this.currentTable, row, (Token)17, Keywords.SByteTypeName);
                 }
                 break;
             case 'T':
-                if (y == text189 && ad == text206)
+                if (typeName == text189 && typeNamespace == systemNamespace)
                 {
-                    knownTypes.ParentIndex = x;
+                    knownTypes.ParentIndex = row;
                 }
                 break;
             case 'U':
-                if (y == text560 && ad == text206)
+                if (typeName == uint32TypeName && typeNamespace == systemNamespace)
                 {
-                    knownTypes.Add(this.currentTable, x, (Token)22, Keywords.UIntTypeName);
+                    knownTypes.Add(this.currentTable, row, (Token)22, Keywords.UIntTypeName);
                 }
-                else if (y == text511 && ad == text206)
+                else if (typeName == uint16TypeName && typeNamespace == systemNamespace)
                 {
-                    knownTypes.Add(this.currentTable, x, (Token)20, Keywords.UShortTypeName);
+                    knownTypes.Add(this.currentTable, row, (Token)20, Keywords.UShortTypeName);
                 }
-                else if (y == text690 && ad == text206)
+                else if (typeName == uint64TypeName && typeNamespace == systemNamespace)
                 {
-                    knownTypes.Add(this.currentTable, x, (Token)24, Keywords.ULongTypeName);
+                    knownTypes.Add(this.currentTable, row, (Token)24, Keywords.ULongTypeName);
                 }
                 break;
             case 'V':
-                if (y == text752 && ad == text206)
+                if (typeName == valueTypeName && typeNamespace == systemNamespace)
                 {
-                    knownTypes.NextIndex = x;
+                    knownTypes.NextIndex = row;
                 }
                 break;
         }
@@ -573,7 +573,7 @@ internal partial class ModuleRewriter {
             EntryTable.EntryRecord method = rows[i] as EntryTable.EntryRecord;
             string x = this.ReadString(method.ResourceId);
             char c = x[0];
-            if (c == '.' && x == text517)
+            if (c == '.' && x == constructorName)
             {
                 method.MarkFlag32768();
             }
@@ -616,9 +616,9 @@ internal partial class ModuleRewriter {
         {
             EntryListBlock.EntryItem item = rows[i] as EntryListBlock.EntryItem;
             reader.SetPosition(blobStart + item.Index);
-            int num = this.ReadCompressed();
+            int length = this.ReadCompressed();
             ByteRecordStore.ByteRecord record = new ByteRecordStore.ByteRecord();
-            record.Bytes = reader.ReadBytes(num);
+            record.Bytes = reader.ReadBytes(length);
             signatures.Add(record);
         }
     }
@@ -667,8 +667,8 @@ internal partial class ModuleRewriter {
             {
                 TableBuilder.MethodEntry typeRow = rows[i] as TableBuilder.MethodEntry;
                 StringPool.StringEntry entry = records.Namespaces.entries[typeRow.Slot] as StringPool.StringEntry;
-                TreeItem x = this.CreateTypeNode(typeRow, false);
-                this.AttachNode(entry.Node, x);
+                TreeItem typeNode = this.CreateTypeNode(typeRow, false);
+                this.AttachNode(entry.Node, typeNode);
             }
         }
         this.isNested = null;
@@ -678,38 +678,38 @@ internal partial class ModuleRewriter {
     {
         System.Collections.ArrayList pairs = tables.NestedClassTable.Entries;
         System.Collections.ArrayList rows = records.TypeDefs.entries;
-        bool[] array = new bool[pairs.Count];
-        bool flag;
+        bool[] attached = new bool[pairs.Count];
+        bool pending;
         do
         {
-            flag = false;
+            pending = false;
             for (int i = 1; i < pairs.Count; i++)
             {
-                if (!array[i])
+                if (!attached[i])
                 {
                     PairListReader.Span pair = pairs[i] as PairListReader.Span;
                     TableBuilder.MethodEntry typeRow = rows[pair.End] as TableBuilder.MethodEntry;
-                    TreeItem x = typeRow.Node;
-                    if (x != null)
+                    TreeItem outerNode = typeRow.Node;
+                    if (outerNode != null)
                     {
-                        TreeItem x2 = this.CreateTypeNode(rows[pair.Start] as TableBuilder.MethodEntry, true);
-                        this.AttachNode(x, x2);
-                        array[i] = true;
+                        TreeItem nestedNode = this.CreateTypeNode(rows[pair.Start] as TableBuilder.MethodEntry, true);
+                        this.AttachNode(outerNode, nestedNode);
+                        attached[i] = true;
                     }
                     else
                     {
-                        flag = true;
+                        pending = true;
                     }
                 }
             }
         }
-        while (flag);
+        while (pending);
     }
 
-    private void AttachNode(TreeItem x, TreeItem y)
+    private void AttachNode(TreeItem parent, TreeItem child)
     {
-        y.Parent = x;
-        x.Children.Add(y);
+        child.Parent = parent;
+        parent.Children.Add(child);
     }
 
     private void BuildFieldNodes()
@@ -718,7 +718,7 @@ internal partial class ModuleRewriter {
         TableBuilder.MethodEntry nextRow = null;
         System.Collections.ArrayList rows = records.TypeDefs.entries;
         System.Collections.ArrayList fields = records.Fields.entries;
-        int num = rows.Count - 1;
+        int lastRow = rows.Count - 1;
         for (int i = 1; i < rows.Count; i++)
         {
             if (i == 1)
@@ -726,21 +726,21 @@ internal partial class ModuleRewriter {
                 typeRow = (rows[i] as TableBuilder.MethodEntry);
             }
             int fieldStart = typeRow.ExtraB;
-            int num2;
-            if (i < num)
+            int fieldCount;
+            if (i < lastRow)
             {
                 nextRow = (rows[i + 1] as TableBuilder.MethodEntry);
-                num2 = nextRow.ExtraB - fieldStart;
+                fieldCount = nextRow.ExtraB - fieldStart;
             }
             else
             {
-                num2 = fields.Count - fieldStart;
+                fieldCount = fields.Count - fieldStart;
             }
-            if (num2 > 0)
+            if (fieldCount > 0)
             {
                 TreeItem typeNode = typeRow.Node;
                 TypeList children = typeNode.Children;
-                for (int j = 0; j < num2; j++)
+                for (int j = 0; j < fieldCount; j++)
                 {
                     Layout.FieldRow field = fields[fieldStart + j] as Layout.FieldRow;
                     SymbolElement item;
@@ -796,7 +796,7 @@ internal partial class ModuleRewriter {
                     this.specialFields.Clear();
                 }
             }
-            typeRow.SmallTagB = (short)num2;
+            typeRow.SmallTagB = (short)fieldCount;
             typeRow = nextRow;
         }
     }
@@ -827,10 +827,10 @@ internal partial class ModuleRewriter {
         }
     }
 
-    private void SetImportSlot(int x, TreeItem y, BindingKind ad)
+    private void SetImportSlot(int index, TreeItem node, BindingKind binding)
     {
-        this.importSlots[x].Node = y;
-        this.importSlots[x].Binding = ad;
+        this.importSlots[index].Node = node;
+        this.importSlots[index].Binding = binding;
     }
 
     private void ResolveSpecialMembers()
@@ -926,17 +926,17 @@ internal partial class ModuleRewriter {
 
     private void RemoveEmptyNamespaces()
     {
-        TypeList x = module.Children;
+        TypeList namespaces = module.Children;
         bool flag;
         do
         {
             flag = false;
-            for (int i = 0; i < x.Count(); i++)
+            for (int i = 0; i < namespaces.Count(); i++)
             {
-                TreeItem y = x.GetItem(i);
-                if (y.Children.Count() == 0)
+                TreeItem namespaceNode = namespaces.GetItem(i);
+                if (namespaceNode.Children.Count() == 0)
                 {
-                    x.Remove(y);
+                    namespaces.Remove(namespaceNode);
                     flag = true;
                     break;
                 }
@@ -947,24 +947,24 @@ internal partial class ModuleRewriter {
 
     private void CleanUnnamedNamespace()
     {
-        TypeList x = module.Children;
-        for (int i = 0; i < x.Count(); i++)
+        TypeList namespaces = module.Children;
+        for (int i = 0; i < namespaces.Count(); i++)
         {
-            TreeItem x2 = x.GetItem(i);
-            if (x2.Name == "")
+            TreeItem namespaceNode = namespaces.GetItem(i);
+            if (namespaceNode.Name == "")
             {
-                TypeList children = x2.Children;
+                TypeList children = namespaceNode.Children;
                 bool flag;
                 do
                 {
                     flag = false;
                     for (int j = 0; j < children.Count(); j++)
                     {
-                        TreeItem x3 = children.GetItem(j);
-                        char c = x3.Name[0];
+                        TreeItem child = children.GetItem(j);
+                        char c = child.Name[0];
                         if (!char.IsLetter(c) && c != '_')
                         {
-                            children.Remove(x3);
+                            children.Remove(child);
                             flag = true;
                             break;
                         }
@@ -973,11 +973,11 @@ internal partial class ModuleRewriter {
                 while (flag);
                 if (children.Count() == 0)
                 {
-                    x.Remove(x2);
+                    namespaces.Remove(namespaceNode);
                 }
                 else
                 {
-                    x2.Name = text45;
+                    namespaceNode.Name = unnamedNamespaceName;
                 }
             }
         }
@@ -988,18 +988,18 @@ internal partial class ModuleRewriter {
         this.RemoveValueFields(module, false);
     }
 
-    private void RemoveValueFields(TreeItem x, bool y)
+    private void RemoveValueFields(TreeItem x, bool isEnum)
     {
         TypeList children = x.Children;
         for (int i = 0; i < children.Count(); i++)
         {
-            TreeItem x2 = children.GetItem(i);
-            if (y && x2.Name == text63)
+            TreeItem child = children.GetItem(i);
+            if (isEnum && child.Name == enumValueFieldName)
             {
-                children.Remove(x2);
+                children.Remove(child);
                 return;
             }
-            this.RemoveValueFields(x2, x2 is FieldNode);
+            this.RemoveValueFields(child, child is FieldNode);
         }
     }
 
@@ -1097,29 +1097,29 @@ internal partial class ModuleRewriter {
 
     private void ReadTypeDefOrRef()
     {
-        int num = this.ReadCompressed();
-        int num2 = num & 3;
-        num >>= 2;
-        if (num2 == 0)
+        int index = this.ReadCompressed();
+        int tag = index & 3;
+        index >>= 2;
+        if (tag == 0)
         {
             this.pendingKind = Token.DefinedTypeName;
             this.operand.kind = Token.DefinedType;
-            this.operand.argument = num;
+            this.operand.argument = index;
             return;
         }
-        if (num2 == 1)
+        if (tag == 1)
         {
             this.pendingKind = Token.ReferencedTypeName;
             this.operand.kind = Token.ReferencedType;
-            this.operand.argument = num;
+            this.operand.argument = index;
             return;
         }
-        if (num2 != 2)
+        if (tag != 2)
         {
             throw new SignatureException();
         }
         this.operand.kind = Token.SpecType;
-        this.operand.argument = num;
+        this.operand.argument = index;
     }
 
     private void ReadRepeated()
@@ -1175,13 +1175,13 @@ internal partial class ModuleRewriter {
         this.depth += 2;
         this.ReadElementType();
         this.ReadCompressed();
-        int num = this.ReadCompressed();
-        for (int i = 0; i < num; i++)
+        int sizeCount = this.ReadCompressed();
+        for (int i = 0; i < sizeCount; i++)
         {
             this.ReadCompressed();
         }
-        int num2 = this.ReadCompressed();
-        for (int j = 0; j < num2; j++)
+        int lowBoundCount = this.ReadCompressed();
+        for (int j = 0; j < lowBoundCount; j++)
         {
             this.ReadCompressed();
         }
@@ -1202,14 +1202,14 @@ internal partial class ModuleRewriter {
             EntryTable.EntryRecord method = rows[i] as EntryTable.EntryRecord;
             try
             {
-                int num = segments.Translate(lookups.Offsets[i]);
-                if (num == -1)
+                int bodyOffset = segments.Translate(lookups.Offsets[i]);
+                if (bodyOffset == -1)
                 {
                     method.SetSource(LoadStatus.NoBody);
                 }
                 else
                 {
-                    reader.SetPosition(num);
+                    reader.SetPosition(bodyOffset);
                     byte b = reader.ReadByte();
                     if ((b & 3) == 2)
                     {
@@ -1219,25 +1219,25 @@ internal partial class ModuleRewriter {
                     }
                     else
                     {
-                        bool flag = (b & 8) != 0;
+                        bool hasMoreSections = (b & 8) != 0;
                         reader.Position += 3;
-                        int size2 = reader.ReadInt32();
-                        int num2 = reader.ReadInt32() & 16777215;
-                        method.Payload = reader.ReadBytes(size2);
-                        if (flag)
+                        int codeSize = reader.ReadInt32();
+                        int localsRow = reader.ReadInt32() & 16777215;
+                        method.Payload = reader.ReadBytes(codeSize);
+                        if (hasMoreSections)
                         {
                             try
                             {
-                                this.ReadExceptionClauses(method, size2);
+                                this.ReadExceptionClauses(method, codeSize);
                             }
                             catch (LoadException ex)
                             {
                                 method.SetSource(ex.Status);
                             }
                         }
-                        if (num2 > 0)
+                        if (localsRow > 0)
                         {
-                            this.ReadLocals(method, num2);
+                            this.ReadLocals(method, localsRow);
                         }
                     }
                     try
@@ -1261,28 +1261,28 @@ internal partial class ModuleRewriter {
         }
     }
 
-    private void ReadExceptionClauses(EntryTable.EntryRecord x, int y)
+    private void ReadExceptionClauses(EntryTable.EntryRecord x, int codeSize)
     {
-        int num = y % 4;
-        if (num != 0)
+        int remainder = codeSize % 4;
+        if (remainder != 0)
         {
-            for (int i = 0; i < 4 - num; i++)
+            for (int i = 0; i < 4 - remainder; i++)
             {
                 reader.ReadByte();
             }
         }
-        bool flag = true;
+        bool moreSections = true;
         RangeTable clauseTable = records.Clauses;
         x.Limit = clauseTable.entries.Count;
-        while (flag)
+        while (moreSections)
         {
             byte b = reader.ReadByte();
-            flag = ((b & 128) != 0);
+            moreSections = ((b & 128) != 0);
             if ((b & 64) == 0)
             {
-                int num2 = ((int)reader.ReadByte() - 4) / 12;
+                int clauseCount = ((int)reader.ReadByte() - 4) / 12;
                 reader.ReadInt16();
-                while (num2 > 0)
+                while (clauseCount > 0)
                 {
                     ushort clauseFlags = reader.ReadUInt16();
                     ushort tryOffset = reader.ReadUInt16();
@@ -1291,25 +1291,25 @@ internal partial class ModuleRewriter {
                     byte handlerLength = reader.ReadByte();
                     uint classToken = reader.ReadUInt32();
                     clauseTable.Add(x, clauseFlags, tryOffset, tryLength, handlerOffset, handlerLength, classToken);
-                    num2--;
+                    clauseCount--;
                 }
             }
             else
             {
-                int num2 = (int)reader.ReadByte();
-                num2 += ((int)reader.ReadByte() << 8);
-                num2 += ((int)reader.ReadByte() << 16);
-                num2 = (num2 - 4) / 24;
-                while (num2 > 0)
+                int clauseCount = (int)reader.ReadByte();
+                clauseCount += ((int)reader.ReadByte() << 8);
+                clauseCount += ((int)reader.ReadByte() << 16);
+                clauseCount = (clauseCount - 4) / 24;
+                while (clauseCount > 0)
                 {
                     uint clauseFlags2 = reader.ReadUInt32();
-                    int num3 = reader.ReadInt32();
-                    int num4 = reader.ReadInt32();
-                    int num5 = reader.ReadInt32();
-                    int num6 = reader.ReadInt32();
+                    int tryOffset = reader.ReadInt32();
+                    int tryLength = reader.ReadInt32();
+                    int handlerOffset = reader.ReadInt32();
+                    int handlerLength = reader.ReadInt32();
                     uint classToken = reader.ReadUInt32();
-                    clauseTable.Add(x, clauseFlags2, num3, num4, num5, num6, classToken);
-                    num2--;
+                    clauseTable.Add(x, clauseFlags2, tryOffset, tryLength, handlerOffset, handlerLength, classToken);
+                    clauseCount--;
                 }
             }
         }
@@ -1414,8 +1414,8 @@ internal partial class ModuleRewriter {
         System.Collections.ArrayList rows = records.Params.entries;
         for (int i = 1; i < flagsArray.Length; i++)
         {
-            ushort num = flagsArray[i];
-            if ((num & 1) != 0)
+            ushort paramFlags = flagsArray[i];
+            if ((paramFlags & 1) != 0)
             {
                 AnnotationList.Annotation y = new AnnotationList.Annotation();
                 y.Kind = AnnotationKind.TypeSpec;
@@ -1425,7 +1425,7 @@ internal partial class ModuleRewriter {
                 }
                 this.paramAnnotations[i].Add(y);
             }
-            if ((num & 2) != 0)
+            if ((paramFlags & 2) != 0)
             {
                 FlagRecordCollection.FlagRecord param = rows[i] as FlagRecordCollection.FlagRecord;
                 if (param.HasFirstFlag())
@@ -1448,12 +1448,12 @@ internal partial class ModuleRewriter {
 
     private CharSetKind GetCharSet(uint x)
     {
-        uint num = (x & 196608u) >> 16;
-        if (num == 1u)
+        uint charSet = (x & 196608u) >> 16;
+        if (charSet == 1u)
         {
             return CharSetKind.Unicode;
         }
-        if (num != 2u)
+        if (charSet != 2u)
         {
             return CharSetKind.Ansi;
         }
@@ -1482,12 +1482,12 @@ internal partial class ModuleRewriter {
             entry.Extra = layout.Flags;
             int typeIndex = layout.Value;
             this.hasLayout[typeIndex] = true;
-            uint num = flagsArray[typeIndex];
-            if ((num & 8u) != 0u)
+            uint typeFlags = flagsArray[typeIndex];
+            if ((typeFlags & 8u) != 0u)
             {
                 entry.LayoutKind = 2;
             }
-            else if ((num & 16u) != 0u)
+            else if ((typeFlags & 16u) != 0u)
             {
                 entry.LayoutKind = 1;
             }
@@ -1495,7 +1495,7 @@ internal partial class ModuleRewriter {
             {
                 entry.LayoutKind = 0;
             }
-            entry.CharSet = this.GetCharSet(num);
+            entry.CharSet = this.GetCharSet(typeFlags);
             AnnotationList.Annotation y = this.CreateLayoutAnnotation();
             if (this.typeAnnotations[typeIndex] == null)
             {
@@ -1545,8 +1545,8 @@ internal partial class ModuleRewriter {
             {
                 entry.Extra = names.Intern(text);
             }
-            ushort num = import.Tag;
-            switch (num & 6)
+            ushort importFlags = import.Tag;
+            switch (importFlags & 6)
             {
                 case 2:
                     entry.CharSet = CharSetKind.Ansi;
@@ -1561,7 +1561,7 @@ internal partial class ModuleRewriter {
                     entry.CharSet = CharSetKind.Ansi;
                     break;
             }
-            if ((num & 64) != 0)
+            if ((importFlags & 64) != 0)
             {
                 entry.SetLastError = true;
             }
@@ -1569,7 +1569,7 @@ internal partial class ModuleRewriter {
             {
                 entry.SetLastError = false;
             }
-            switch ((num & 1792) >> 8)
+            switch ((importFlags & 1792) >> 8)
             {
                 case 1:
                     entry.CallingConvention = 4;
@@ -1618,8 +1618,8 @@ internal partial class ModuleRewriter {
                 }
                 blob.Id = names.Intern(x);
                 reader.SetPosition(start + resource.Offset);
-                int num = reader.ReadInt32();
-                blob.Data = reader.ReadBytes(num);
+                int length = reader.ReadInt32();
+                blob.Data = reader.ReadBytes(length);
                 records.Resources.entries.Add(blob);
             }
         }
@@ -1689,7 +1689,7 @@ internal partial class ModuleRewriter {
                     assembly = System.Reflection.Assembly.LoadWithPartialName(text);
                     if (assembly == null)
                     {
-                        assembly = System.Reflection.Assembly.LoadFrom(directoryName + text + text239);
+                        assembly = System.Reflection.Assembly.LoadFrom(directoryName + text + assemblyFileExtension);
                     }
                     if (assembly != null)
                     {
@@ -1747,7 +1747,7 @@ internal partial class ModuleRewriter {
                     {
                         memberRef.Flags |= 2;
                     }
-                    else if (x != text517 && this.IsKnownStaticMember(type, x))
+                    else if (x != constructorName && this.IsKnownStaticMember(type, x))
                     {
                         memberRef.Flags |= 2;
                     }
@@ -1977,9 +1977,9 @@ internal partial class ModuleRewriter {
         {
             this.ReadSzArray();
         }
-        int num = items.GetCount() - 1;
-        writer.Write(items.GetItem(num));
-        for (int i = 0; i < num; i++)
+        int last = items.GetCount() - 1;
+        writer.Write(items.GetItem(last));
+        for (int i = 0; i < last; i++)
         {
             writer.Write(items.GetItem(i));
         }
@@ -1997,22 +1997,22 @@ internal partial class ModuleRewriter {
     {
         int i = items.Append();
         this.ReadElement();
-        int num = this.ReadCompressed();
-        int num2 = num - 1;
-        int num3 = this.ReadCompressed();
-        for (int j = 0; j < num3; j++)
+        int rank = this.ReadCompressed();
+        int lastDimension = rank - 1;
+        int sizeCount = this.ReadCompressed();
+        for (int j = 0; j < sizeCount; j++)
         {
             this.ReadBlobCompressed();
         }
-        int num4 = this.ReadCompressed();
-        for (int k = 0; k < num4; k++)
+        int lowBoundCount = this.ReadCompressed();
+        for (int k = 0; k < lowBoundCount; k++)
         {
             this.ReadBlobCompressed();
         }
         items.AddOperand(i, SyntaxTokens.BracketOpen);
-        for (int l = 0; l < num; l++)
+        for (int l = 0; l < rank; l++)
         {
-            if (l < num2)
+            if (l < lastDimension)
             {
                 items.AddOperand(i, SyntaxTokens.ListSeparator);
             }
@@ -2022,48 +2022,48 @@ internal partial class ModuleRewriter {
 
     private void ReadElement()
     {
-        int num = items.Append();
+        int slot = items.Append();
         byte b = blobReader.ReadByte();
         switch (b)
         {
             case 2:
-                items.AddOperand(num, PrimitiveNames.Primitive7);
+                items.AddOperand(slot, PrimitiveNames.BooleanName);
                 return;
             case 3:
-                items.AddOperand(num, PrimitiveNames.Primitive8);
+                items.AddOperand(slot, PrimitiveNames.CharName);
                 return;
             case 4:
-                items.AddOperand(num, PrimitiveNames.Primitive9);
+                items.AddOperand(slot, PrimitiveNames.SByteName);
                 return;
             case 5:
-                items.AddOperand(num, PrimitiveNames.Primitive10);
+                items.AddOperand(slot, PrimitiveNames.ByteName);
                 return;
             case 6:
-                items.AddOperand(num, PrimitiveNames.Primitive11);
+                items.AddOperand(slot, PrimitiveNames.Int16Name);
                 return;
             case 7:
-                items.AddOperand(num, PrimitiveNames.Primitive12);
+                items.AddOperand(slot, PrimitiveNames.UInt16Name);
                 return;
             case 8:
-                items.AddOperand(num, PrimitiveNames.Primitive13);
+                items.AddOperand(slot, PrimitiveNames.Int32Name);
                 return;
             case 9:
-                items.AddOperand(num, PrimitiveNames.Primitive14);
+                items.AddOperand(slot, PrimitiveNames.UInt32Name);
                 return;
             case 10:
-                items.AddOperand(num, PrimitiveNames.Primitive15);
+                items.AddOperand(slot, PrimitiveNames.Int64Name);
                 return;
             case 11:
-                items.AddOperand(num, PrimitiveNames.Primitive16);
+                items.AddOperand(slot, PrimitiveNames.UInt64Name);
                 return;
             case 12:
-                items.AddOperand(num, PrimitiveNames.Primitive17);
+                items.AddOperand(slot, PrimitiveNames.SingleName);
                 return;
             case 13:
-                items.AddOperand(num, PrimitiveNames.Primitive18);
+                items.AddOperand(slot, PrimitiveNames.DoubleName);
                 return;
             case 14:
-                items.AddOperand(num, PrimitiveNames.Primitive19);
+                items.AddOperand(slot, PrimitiveNames.StringName);
                 return;
             case 15:
             case 16:
@@ -2092,7 +2092,7 @@ internal partial class ModuleRewriter {
                 this.AppendUIntPtr();
                 return;
             case 28:
-                items.AddOperand(num, PrimitiveNames.Primitive20);
+                items.AddOperand(slot, PrimitiveNames.ObjectName);
                 return;
             case 29:
                 this.ReadSzArray();
@@ -2104,43 +2104,43 @@ internal partial class ModuleRewriter {
 
     private void ReadClassRef()
     {
-        int num = items.Append();
-        int num2 = this.ReadBlobCompressed();
-        int num3 = num2 & 3;
-        num2 >>= 2;
-        if (num3 == 0)
+        int slot = items.Append();
+        int index = this.ReadBlobCompressed();
+        int tag = index & 3;
+        index >>= 2;
+        if (tag == 0)
         {
-            TableBuilder.MethodEntry typeRow = records.TypeDefs.entries[num2] as TableBuilder.MethodEntry;
-            items.AddOperand(num, new ResourceName(NameBuilder.FormatTypeName(typeRow)));
+            TableBuilder.MethodEntry typeRow = records.TypeDefs.entries[index] as TableBuilder.MethodEntry;
+            items.AddOperand(slot, new ResourceName(NameBuilder.FormatTypeName(typeRow)));
             resolvedKind = 1;
             return;
         }
-        if (num3 != 1)
+        if (tag != 1)
         {
             return;
         }
-        TypeRefTable.TypeRefRow typeRef = records.TypeRefs.entries[num2] as TypeRefTable.TypeRefRow;
-        items.AddOperand(num, new ResourceName(NameBuilder.FormatMemberName(typeRef)));
+        TypeRefTable.TypeRefRow typeRef = records.TypeRefs.entries[index] as TypeRefTable.TypeRefRow;
+        items.AddOperand(slot, new ResourceName(NameBuilder.FormatMemberName(typeRef)));
         resolvedKind = 2;
-        lastTypeRef = num2;
+        lastTypeRef = index;
     }
 
     private void AppendIntPtr()
     {
-        int num = items.Append();
-        items.AddOperand(num, PrimitiveNames.Primitive1);
+        int slot = items.Append();
+        items.AddOperand(slot, PrimitiveNames.IntPtrFullName);
     }
 
     private void AppendUIntPtr()
     {
-        int num = items.Append();
-        items.AddOperand(num, PrimitiveNames.Primitive3);
+        int slot = items.Append();
+        items.AddOperand(slot, PrimitiveNames.UIntPtrFullName);
     }
 
     private void AppendTypedRef()
     {
-        int num = items.Append();
-        items.AddOperand(num, PrimitiveNames.Primitive5);
+        int slot = items.Append();
+        items.AddOperand(slot, PrimitiveNames.TypedReferenceFullName);
     }
 
     private int ReadBlobCompressed()
@@ -2197,7 +2197,7 @@ internal partial class ModuleRewriter {
         TypeList children = x.Node.Children;
         for (int i = 0; i < children.Count(); i++)
         {
-            if (children.GetItem(i).Name == text818)
+            if (children.GetItem(i).Name == invokeMethodName)
             {
                 (x.Node as DefinitionNode).Modifiers = (byte)i;
                 (children.GetItem(i) as ModelNode).Definition.Category = 3;

@@ -221,7 +221,7 @@ internal partial class NameMapper
         for (int index = 0; index < mappings.Count; index++)
         {
             Mapping mapping = mappings[index] as Mapping;
-            _ret._2(new ResourceName(mapping.Original.PadRight(width) + " " + mapping.Renamed));
+            _ret.BeginLine(new ResourceName(mapping.Original.PadRight(width) + " " + mapping.Renamed));
         }
 
         return _ret;

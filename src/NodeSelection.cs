@@ -40,7 +40,7 @@ internal class NodeSelection
         NodeSelection.Items[top].Next = entry.wrappedParent;
     }
 
-    internal static void PushWithInfo(SelectedEntry entry, _237 linkKind, int nextIndex)
+    internal static void PushWithInfo(SelectedEntry entry, SelectionLinkKind linkKind, int nextIndex)
     {
         NodeSelection.Push(entry);
         int top = NodeSelection.Count - 1;

@@ -11,6 +11,6 @@ class NullConstant : DataType
     /// </summary>
     internal override void Emit(CodeWriter writer)
     {
-        writer._1(Keywords.Null);
+        writer.Add(Keywords.Null);
     }
 }

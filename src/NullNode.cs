@@ -13,7 +13,7 @@ internal class NullNode : DefinitionNode {
         }
     }
     internal override void EmitEntry(CodeWriter writer) {
-        MethodEmitter.EmitCallInstruction(this, writer, this.Definition);
+        MethodEmitter.EmitInterfaceHeader(this, writer, this.Definition);
     }
     public NullNode() {
     }

@@ -16,8 +16,8 @@ internal class NumericLiteral : BranchBase
 	internal override void EmitJump(CodeWriter x)
 	{
 		if (DisplayOptions.HexValues)
-			x._1(new ResourceName(Prefix.Hex + Value.ToString("X")));
+			x.Add(new ResourceName(Prefix.Hex + Value.ToString("X")));
 		else
-			x._1(new ResourceName(Value.ToString()));
+			x.Add(new ResourceName(Value.ToString()));
 	}
 }

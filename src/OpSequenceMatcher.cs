@@ -18,7 +18,7 @@ internal partial class OpSequenceMatcher
 		{
 			// Reset each pass. Only _1 sets it.
 			changed = false;
-			_1(CacheRegistry.Pending);
+			RunPass(CacheRegistry.Pending);
 			if (!changed) found = false;
 			i++;
 		} while (found && i < 125);
@@ -29,22 +29,22 @@ internal partial class OpSequenceMatcher
 	/// IndexNode b, with literals 0, 1, 2 in turn. The tails go into matches. Example: start 4 and
 	/// aaa 3 check items 4, 5 and 6.
 	/// </summary>
-	static bool MatchIndexed(System.Collections.ArrayList zl, int start,
-		int b, int aaa)
+	static bool MatchIndexed(System.Collections.ArrayList nodes, int start,
+		int index, int count)
 	{
 		// The last index checked, start + aaa - 1, must exist.
-		if (start + aaa - 1 >= zl.Count) return false;
+		if (start + count - 1 >= nodes.Count) return false;
 		// matches is shared and cleared on each call. A failed match leaves partial tails in it.
 		matches.Clear();
-		for (int i = 0; i < aaa; i++)
+		for (int i = 0; i < count; i++)
 		{
-			ExpressionPair a = zl[start + i] as ExpressionPair;
+			ExpressionPair a = nodes[start + i] as ExpressionPair;
 			if (a == null) return false;
 			ConcatNode c = a.Head as ConcatNode;
 			if (c == null) return false;
 			IndexNode d = c.Left as IndexNode;
 			if (d == null) return false;
-			if (d.Value != b) return false;
+			if (d.Value != index) return false;
 			IntLiteral e = c.Right as IntLiteral;
 			if (e == null) return false;
 			if (e.Value != i) return false;
@@ -57,19 +57,19 @@ internal partial class OpSequenceMatcher
 	/// <summary>
 	/// The same pattern, keyed on ReferenceExpression.Index.
 	/// </summary>
-	static bool MatchReferenced(System.Collections.ArrayList zl, int start, uint b, int aaa)
+	static bool MatchReferenced(System.Collections.ArrayList nodes, int start, uint index, int count)
 	{
-		if (start + aaa - 1 >= zl.Count) return false;
+		if (start + count - 1 >= nodes.Count) return false;
 		matches.Clear();
-		for (int i = 0; i < aaa; i++)
+		for (int i = 0; i < count; i++)
 		{
-			ExpressionPair a = zl[start + i] as ExpressionPair;
+			ExpressionPair a = nodes[start + i] as ExpressionPair;
 			if (a == null) return false;
 			ConcatNode c = a.Head as ConcatNode;
 			if (c == null) return false;
 			ReferenceExpression d = c.Left as ReferenceExpression;
 			if (d == null) return false;
-			if (d.Index != b) return false;
+			if (d.Index != index) return false;
 			IntLiteral e = c.Right as IntLiteral;
 			if (e == null) return false;
 			if (e.Value != i) return false;
@@ -82,19 +82,19 @@ internal partial class OpSequenceMatcher
 	/// <summary>
 	/// The same pattern, keyed on the UIntLiteral value.
 	/// </summary>
-	static bool MatchUnsigned(System.Collections.ArrayList zl, int start, uint b, int aaa)
+	static bool MatchUnsigned(System.Collections.ArrayList nodes, int start, uint value, int count)
 	{
-		if (start + aaa - 1 >= zl.Count) return false;
+		if (start + count - 1 >= nodes.Count) return false;
 		matches.Clear();
-		for (int i = 0; i < aaa; i++)
+		for (int i = 0; i < count; i++)
 		{
-			ExpressionPair a = zl[start + i] as ExpressionPair;
+			ExpressionPair a = nodes[start + i] as ExpressionPair;
 			if (a == null) return false;
 			ConcatNode c = a.Head as ConcatNode;
 			if (c == null) return false;
 			UIntLiteral d = c.Left as UIntLiteral;
 			if (d == null) return false;
-			if (d.Value != b) return false;
+			if (d.Value != value) return false;
 			IntLiteral e = c.Right as IntLiteral;
 			if (e == null) return false;
 			if (e.Value != i) return false;
@@ -108,7 +108,7 @@ internal partial class OpSequenceMatcher
 	/// (an element's address), which StatementBuilder does not make: an element it stores is a
 	/// BracketedPair. So there is nothing to join, and the statements stay as they are.
 	/// </summary>
-	private static void _1(ArrayList nodes)
+	private static void RunPass(ArrayList nodes)
 	{
 	}
 }

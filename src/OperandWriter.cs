@@ -30,7 +30,7 @@ internal partial class OperandWriter {
 	/// Explicit implementation: a member whose category is n implements a member of the n-th
 	/// interface of its type, whose name and a dot go before the member's name.
 	/// </summary>
-	internal static void _1(CodeWriter writer, byte category, DefinitionNode type) {
+	internal static void WriteExplicitInterface(CodeWriter writer, byte category, DefinitionNode type) {
 		ArrayEntry[] operands = type.Definition.bxa;
 		if (operands == null || category > operands.Length) {
 			return;
@@ -45,13 +45,13 @@ internal partial class OperandWriter {
 	private static void WriteType(CodeWriter writer, ArrayEntry entry) {
 		switch (entry.Table) {
 		case 1:
-			IlWriter._1(writer, Token.ReferencedType, entry.Row);
+			IlWriter.WriteType(writer, Token.ReferencedType, entry.Row);
 			return;
 		case 2:
-			IlWriter._1(writer, Token.DefinedType, entry.Row);
+			IlWriter.WriteType(writer, Token.DefinedType, entry.Row);
 			return;
 		case 27:
-			IlWriter._1(writer, Token.SpecType, entry.Row);
+			IlWriter.WriteType(writer, Token.SpecType, entry.Row);
 			return;
 		}
 	}

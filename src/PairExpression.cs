@@ -32,13 +32,13 @@ internal partial class PairExpression : CodeNode
 	/// </summary>
 	internal override void EmitBody(CodeWriter x)
 	{
-		x._3();
+		x.LineBreak();
 		Left.Emit(x);
-		x._1(SyntaxTokens.SyntaxToken13);
+		x.Add(SyntaxTokens.SyntaxToken13);
 		SessionState.WriteAssignedFieldName(x, Flags);
 		BinaryNode.WriteOperator(x, Operator);
 		Right.Emit(x);
-		x._1(SyntaxTokens.StatementEnd);
+		x.Add(SyntaxTokens.StatementEnd);
 	}
 
 	/// <summary>

@@ -35,7 +35,7 @@ internal class PointerType : DataType
     internal override void Emit(CodeWriter x)
     {
         this.Inner.Emit(x);
-        x._1(SyntaxTokens.PointerMarker);
+        x.Add(SyntaxTokens.PointerMarker);
     }
 
     internal override void SerializeBody(Writer x)

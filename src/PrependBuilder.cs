@@ -29,18 +29,18 @@ internal class PrependBuilder
   static PrependBuilder()
   {
     writer = new CodeWriter ();
-    writer._3 ();
+    writer.LineBreak ();
   }
 
   /// <summary>
   /// Shares one static writer across calls. Each call clears it before use, so calls must not
   /// overlap.
   /// </summary>
-  internal static string FormatNode(Token y, int flags, int level) 
+  internal static string FormatNode(Token kind, int flags, int level) 
   {
-    writer._5().ClearItems ();
-    IlWriter._1(writer, y, flags, level);
-    return writer._5().ToString();
+    writer.GetLast().ClearItems ();
+    IlWriter.WriteDeclarationType(writer, kind, flags, level);
+    return writer.GetLast().ToString();
   }
 
   #region Private fields

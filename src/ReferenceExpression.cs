@@ -12,7 +12,7 @@ internal class ReferenceExpression : DataType
 	internal ReferenceExpression(DataType target, uint token)
 	{
 		// Target is the result of MemberNameCache for x and y, not x itself.
-		Target = MemberNameCache._1(target, token);
+		Target = MemberNameCache.GetMemberTarget(target, token);
 
 		Index = token;
 	}
@@ -39,7 +39,7 @@ internal class ReferenceExpression : DataType
 	internal override void Emit(CodeWriter x)
 	{
 		Target.Emit(x);
-		x._1(SyntaxTokens.SyntaxToken13);
+		x.Add(SyntaxTokens.SyntaxToken13);
 		SessionState.WriteObjectMemberName(x, Index);
 	}
 

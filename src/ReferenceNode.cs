@@ -41,25 +41,25 @@ internal class ReferenceNode : DataType
     {
         if (!this.noParens)
         {
-            tmp._1((IEmitItem) SyntaxTokens.ParenOpen);
+            tmp.Add((IEmitItem) SyntaxTokens.ParenOpen);
         }
 
         this.Child.Emit(tmp);
 
         if (Signed)
         {
-            tmp._1((IEmitItem) Keywords._68);
+            tmp.Add((IEmitItem) Keywords._68);
         }
         else
         {
-            tmp._1((IEmitItem) Keywords._4);
+            tmp.Add((IEmitItem) Keywords._4);
         }
 
         SessionState.WriteTypeOrStaticMember(tmp, this.Id);
 
         if (!this.noParens)
         {
-            tmp._1((IEmitItem) SyntaxTokens.ParenClose);
+            tmp.Add((IEmitItem) SyntaxTokens.ParenClose);
         }
     }
 

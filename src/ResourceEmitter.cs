@@ -17,7 +17,7 @@ internal class ResourceEmitter : CodeNode
     /// </summary>
     internal override void EmitBody(CodeWriter writer)
     {
-        writer._2((IEmitItem) Keywords.Break);
-        writer._1((IEmitItem) SyntaxTokens.StatementEnd);
+        writer.BeginLine((IEmitItem) Keywords.Break);
+        writer.Add((IEmitItem) SyntaxTokens.StatementEnd);
     }
 }

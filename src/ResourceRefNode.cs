@@ -20,11 +20,11 @@ internal class ResourceRefNode : CodeNode {
     }
 
     internal override void EmitBody(CodeWriter writer) {
-        writer._3();
+        writer.LineBreak();
         SessionState.WriteStaticFieldTarget(writer, this.Id);
-        writer._1(SyntaxTokens.AssignOperatorPadded);
+        writer.Add(SyntaxTokens.AssignOperatorPadded);
         Inner.Emit(writer);
-        writer._1(SyntaxTokens.StatementEnd);
+        writer.Add(SyntaxTokens.StatementEnd);
     }
 
     internal override void SerializeBody(Writer writer) {

@@ -30,9 +30,9 @@ internal class ConcatNode : DataType {
   internal override void Emit(CodeWriter writer) {
     this.Left.Emit(writer);
     if (!omitRight) {
-      writer._1((IEmitItem)SyntaxTokens.BracketOpen);
+      writer.Add((IEmitItem)SyntaxTokens.BracketOpen);
       this.Right.Emit(writer);
-      writer._1((IEmitItem)SyntaxTokens.BracketClose);
+      writer.Add((IEmitItem)SyntaxTokens.BracketClose);
     }
   }
   internal override void SerializeBody(Writer writer) {
@@ -91,14 +91,14 @@ internal class NewObjectNode : DataType {
   }
   internal override void Emit(CodeWriter writer) {
     if (parenthesize) {
-      writer._1((IEmitItem)SyntaxTokens.ParenOpen);
+      writer.Add((IEmitItem)SyntaxTokens.ParenOpen);
     }
     if (DecimalFolder.CanFold(this.Id, Items)) {
       DecimalFolder.EmitPending(writer, Items);
     } else {
-      writer._1((IEmitItem)Keywords.NewOperator);
+      writer.Add((IEmitItem)Keywords.NewOperator);
       SessionState.WriteConstructedType(writer, this.Id);
-      writer._1((IEmitItem)SyntaxTokens.ParenOpen);
+      writer.Add((IEmitItem)SyntaxTokens.ParenOpen);
       // When isReady is set, the first item is left out. needsSeparator makes sure no separator
       // comes before the first item that is printed.
       bool skipFirst = SessionState.isReady;
@@ -107,17 +107,17 @@ internal class NewObjectNode : DataType {
         for (int i = 0; i < Items.Length; i++) {
           if (i > 0 || !skipFirst) {
             if (needsSeparator) {
-              writer._1((IEmitItem)SyntaxTokens.ListSeparatorTrailingSpace);
+              writer.Add((IEmitItem)SyntaxTokens.ListSeparatorTrailingSpace);
             }
             needsSeparator = true;
             Items[i].Emit(writer);
           }
         }
       }
-      writer._1((IEmitItem)SyntaxTokens.ParenClose);
+      writer.Add((IEmitItem)SyntaxTokens.ParenClose);
     }
     if (parenthesize) {
-      writer._1((IEmitItem)SyntaxTokens.ParenClose);
+      writer.Add((IEmitItem)SyntaxTokens.ParenClose);
     }
   }
   internal override void SerializeBody(Writer writer) {
@@ -235,9 +235,9 @@ internal partial class SourceHeaderWriter {
       TextInserter.AppendLines(writer, AssemblyInfoTemplates.VersionHeader);
       string version = AppGlobals.Project.resources._1();
       if (DisplayOptions.FullNames()) {
-        writer._1((IEmitItem)new ResourceName(fullVersionPrefix + version + attributeSuffix));
+        writer.Add((IEmitItem)new ResourceName(fullVersionPrefix + version + attributeSuffix));
       } else {
-        writer._1((IEmitItem)new ResourceName(versionPrefix + version + attributeSuffix));
+        writer.Add((IEmitItem)new ResourceName(versionPrefix + version + attributeSuffix));
       }
     }
     if (keyAttributes.Count != 0) {
@@ -293,9 +293,9 @@ internal partial class SourceHeaderWriter {
   /// The attribute's name as TypeNameWriter writes it, without its argument list.
   /// </summary>
   private static string AttributeName(CustomAttributeTable.ResourceEntry entry) {
-    lineWriter._5().ClearItems();
+    lineWriter.GetLast().ClearItems();
     TypeNameWriter.WriteAttribute(lineWriter, entry);
-    string text = lineWriter._5().ToString();
+    string text = lineWriter.GetLast().ToString();
     int end = text.IndexOf('(');
     if (end < 0) {
       return text;
@@ -308,32 +308,32 @@ internal partial class SourceHeaderWriter {
       CustomAttributeTable.ResourceEntry entry = entries[i] as CustomAttributeTable.ResourceEntry;
       // One shared lineWriter is reused for every entry. Its text is read back after each entry
       // and written out as one line.
-      lineWriter._5().ClearItems();
-      lineWriter._1((IEmitItem)SyntaxTokens.BracketOpen);
+      lineWriter.GetLast().ClearItems();
+      lineWriter.Add((IEmitItem)SyntaxTokens.BracketOpen);
       if (assemblyLevel) {
-        lineWriter._1((IEmitItem)KnownNames.ModuleName);
+        lineWriter.Add((IEmitItem)KnownNames.ModuleName);
       } else {
-        lineWriter._1((IEmitItem)KnownNames.NamespaceName);
+        lineWriter.Add((IEmitItem)KnownNames.NamespaceName);
       }
-      lineWriter._1((IEmitItem)SyntaxTokens.SyntaxToken17);
+      lineWriter.Add((IEmitItem)SyntaxTokens.SyntaxToken17);
       TypeNameWriter.WriteAttribute(lineWriter, entry);
-      lineWriter._1((IEmitItem)SyntaxTokens.BracketClose);
-      writer.WriteLine(lineWriter._5().ToString());
+      lineWriter.Add((IEmitItem)SyntaxTokens.BracketClose);
+      writer.WriteLine(lineWriter.GetLast().ToString());
     }
   }
 
   private static void EmitEntries(CodeWriter writer, ArrayList entries, bool assemblyLevel) {
     for (int i = 0; i < entries.Count; i++) {
       CustomAttributeTable.ResourceEntry entry = entries[i] as CustomAttributeTable.ResourceEntry;
-      writer._2((IEmitItem)SyntaxTokens.BracketOpen);
+      writer.BeginLine((IEmitItem)SyntaxTokens.BracketOpen);
       if (assemblyLevel) {
-        writer._1((IEmitItem)KnownNames.ModuleName);
+        writer.Add((IEmitItem)KnownNames.ModuleName);
       } else {
-        writer._1((IEmitItem)KnownNames.NamespaceName);
+        writer.Add((IEmitItem)KnownNames.NamespaceName);
       }
-      writer._1((IEmitItem)SyntaxTokens.SyntaxToken17);
+      writer.Add((IEmitItem)SyntaxTokens.SyntaxToken17);
       TypeNameWriter.WriteAttribute(writer, entry);
-      writer._1((IEmitItem)SyntaxTokens.BracketClose);
+      writer.Add((IEmitItem)SyntaxTokens.BracketClose);
     }
   }
 
@@ -384,7 +384,7 @@ internal partial class SourceHeaderWriter {
   private const byte assemblyOwner = 14;
   static SourceHeaderWriter() {
     lineWriter = new CodeWriter();
-    lineWriter._3();
+    lineWriter.LineBreak();
     generalAttributes = new ArrayList();
     versionAttributes = new ArrayList();
     keyAttributes = new ArrayList();

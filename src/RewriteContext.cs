@@ -5,58 +5,58 @@
 /// </summary>
 internal class RewriteContext
 {
-    internal ByteReader tz;
-    internal StringHeap ua;
-    internal RecordHeader ub;
-    internal TableHeader uc;
-    internal SectionOffsets ud;
-    internal SegmentTable ue;
-    internal SectionHeader uf;
-    internal ProfileTable ug;
-    internal _245 uh;
+    internal ByteReader reader;
+    internal StringHeap strings;
+    internal RecordHeader optionalHeader;
+    internal TableHeader windowsHeader;
+    internal SectionOffsets dataDirectories;
+    internal SegmentTable sections;
+    internal SectionHeader clrHeader;
+    internal ProfileTable metadataRoot;
+    internal _245 tableStream;
     internal ModuleContext Tables;
 
     internal RewriteContext(string path)
     {
-        tz = new ByteReader(path);
-        tz.Load();
+        reader = new ByteReader(path);
+        reader.Load();
 
         // DOS header: "MZ", and the PE signature's offset at 0x3C.
-        if (tz.Length < 64 || tz.ReadUInt16() != 0x5A4D)
+        if (reader.Length < 64 || reader.ReadUInt16() != 0x5A4D)
         {
             throw new ModuleException(path);
         }
-        tz.SetPosition(60);
-        int peOffset = tz.ReadInt32();
-        if (peOffset < 0 || peOffset > tz.Length - 24)
+        reader.SetPosition(60);
+        int peOffset = reader.ReadInt32();
+        if (peOffset < 0 || peOffset > reader.Length - 24)
         {
             throw new ModuleException(path);
         }
-        tz.SetPosition(peOffset);
-        if (tz.ReadUInt32() != 0x4550)
+        reader.SetPosition(peOffset);
+        if (reader.ReadUInt32() != 0x4550)
         {
             throw new ModuleException(path);
         }
         // COFF header: machine, section count, time stamp, symbol table, symbol count, size of
         // the optional header, characteristics.
-        tz.ReadUInt16();
-        int sectionCount = tz.ReadUInt16();
-        tz.Skip(12);
-        int optionalSize = tz.ReadUInt16();
-        tz.ReadUInt16();
-        int optionalStart = tz.Position;
+        reader.ReadUInt16();
+        int sectionCount = reader.ReadUInt16();
+        reader.Skip(12);
+        int optionalSize = reader.ReadUInt16();
+        reader.ReadUInt16();
+        int optionalStart = reader.Position;
 
-        ub = new RecordHeader(optionalStart);
-        ub.Read(tz);
+        optionalHeader = new RecordHeader(optionalStart);
+        optionalHeader.Read(reader);
         int directories;
-        if (ub.IsPe32())
+        if (optionalHeader.IsPe32())
         {
             // PE32: 28 standard bytes, then the 68 bytes TableHeader reads.
-            uc = new TableHeader(optionalStart + 28);
-            uc.Read(tz);
+            windowsHeader = new TableHeader(optionalStart + 28);
+            windowsHeader.Read(reader);
             directories = optionalStart + 96;
         }
-        else if (ub.IsPe32Plus())
+        else if (optionalHeader.IsPe32Plus())
         {
             // PE32+: the Windows part is 88 bytes and has no BaseOfData.
             directories = optionalStart + 112;
@@ -65,73 +65,73 @@ internal class RewriteContext
         {
             throw new ModuleException(path);
         }
-        ud = new SectionOffsets(directories);
-        ud.ReadEntries(tz);
+        dataDirectories = new SectionOffsets(directories);
+        dataDirectories.ReadEntries(reader);
 
-        ue = new SegmentTable(optionalStart + optionalSize, sectionCount);
-        ue.Load(tz);
+        sections = new SegmentTable(optionalStart + optionalSize, sectionCount);
+        sections.Load(reader);
 
         // Data directory 14 is the CLI header.
-        int cliHeader = ue.Translate(ud.Entry29);
+        int cliHeader = sections.Translate(dataDirectories.Entry29);
         if (cliHeader == -1)
         {
             throw new ModuleException(path);
         }
-        uf = new SectionHeader(cliHeader);
-        uf.Read(tz);
+        clrHeader = new SectionHeader(cliHeader);
+        clrHeader.Read(reader);
 
-        int metadata = ue.Translate(uf.MetadataRva);
+        int metadata = sections.Translate(clrHeader.MetadataRva);
         if (metadata == -1)
         {
             throw new ModuleException(path);
         }
-        ug = new ProfileTable(metadata);
-        ug.Read(tz);
+        metadataRoot = new ProfileTable(metadata);
+        metadataRoot.Read(reader);
 
-        ua = new StringHeap(ug.SStart, ug.SLength);
+        strings = new StringHeap(metadataRoot.SStart, metadataRoot.SLength);
 
-        tz.SetPosition(ug.TildeStart);
-        uh = new _245();
-        uh.Read(tz);
+        reader.SetPosition(metadataRoot.TildeStart);
+        tableStream = new _245();
+        tableStream.Read(reader);
 
         Tables = new ModuleContext(this);
-        Tables.ReadSections(tz);
+        Tables.ReadSections(reader);
     }
 
     internal ByteReader Reader
     {
-        get { return tz; }
+        get { return reader; }
     }
 
     internal SegmentTable Segments
     {
-        get { return ue; }
+        get { return sections; }
     }
 
     internal SectionHeader Header
     {
-        get { return uf; }
+        get { return clrHeader; }
     }
 
     internal ProfileTable Heaps
     {
-        get { return ug; }
+        get { return metadataRoot; }
     }
 
     /// <summary>
     /// Drops the file image and the parsed headers once the module has been built.
     /// </summary>
-    internal void _1()
+    internal void Release()
     {
         if (Tables != null)
         {
             Tables.Release();
         }
         Tables = null;
-        tz = null;
-        ua = null;
-        ue = null;
-        ug = null;
-        uh = null;
+        reader = null;
+        strings = null;
+        sections = null;
+        metadataRoot = null;
+        tableStream = null;
     }
 }

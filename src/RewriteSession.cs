@@ -49,13 +49,13 @@ internal partial class RewriteSession
     bool match = false;
     if (n == fromBranch)
     {
-      info = new PendingChange (x, _237.From, d, n);
+      info = new PendingChange (x, SelectionLinkKind.From, d, n);
       match = true;
     }
     // When n equals both targets, the To check runs second and wins.
     if (n == toBranch)
     {
-      info = new PendingChange (x, _237.To, d, n);
+      info = new PendingChange (x, SelectionLinkKind.To, d, n);
       match = true;
     }
     // Nested matches check only changes already recorded, so the order of calls decides what links
@@ -67,7 +67,7 @@ internal partial class RewriteSession
         PendingChange testInfo = (PendingChange) changes[i];
         if (testInfo.matchTarget == n)
         {
-          info = new PendingChange (x, _237.Nested, testInfo, d, n);
+          info = new PendingChange (x, SelectionLinkKind.Nested, testInfo, d, n);
           match = true;
           break;
         }
@@ -86,36 +86,36 @@ internal partial class RewriteSession
 
   internal static DataType EmitMerged()
   {
-    _2();
+    PushChanges();
     // Outside ldr style the value is rewritten before use and the result is post-processed to
     // match.
     if (!styleLdr)
       testValue = TreeNavigator.Negate(testValue, true);
-    NodeSelection.PushWithInfo(new SelectedEntry (testValue, EntryMode.MergedCondition), _237.Nested, 0);
-    LogicalChainExpression rt = StrandMerger.BuildAll(true) as LogicalChainExpression;
+    NodeSelection.PushWithInfo(new SelectedEntry (testValue, EntryMode.MergedCondition), SelectionLinkKind.Nested, 0);
+    LogicalChainExpression sequence = StrandMerger.BuildAll(true) as LogicalChainExpression;
     if (!styleLdr)
-      TreeNavigator.Negate(rt);
-    return rt;
+      TreeNavigator.Negate(sequence);
+    return sequence;
   }
 
   internal static DataType EmitConditional(bool hasLdrAfter)
   {
-    _2();
-    DataType fin;
+    PushChanges();
+    DataType result;
     if (NodeSelection.Count == 1)
     {
       SelectedEntry stmt = NodeSelection.Items[0].Entry;
       TreeNavigator.MarkEntry(stmt, false, true, false);
-      fin = stmt.innerExpression;
+      result = stmt.innerExpression;
     }
     else
     {
-      LogicalChainExpression rt = StrandMerger.BuildAll(true) as LogicalChainExpression;
-      TreeNavigator.Negate(rt);
-      fin = rt;
+      LogicalChainExpression sequence = StrandMerger.BuildAll(true) as LogicalChainExpression;
+      TreeNavigator.Negate(sequence);
+      result = sequence;
     }
     // The third operand is 1 when an ldr follows and 0 otherwise.
-    return new ConditionalSelect (fin, testValue, hasLdrAfter ? (DataType)(new IntLiteral (1)) : new IntLiteral (0));
+    return new ConditionalSelect (result, testValue, hasLdrAfter ? (DataType)(new IntLiteral (1)) : new IntLiteral (0));
   }
 
   private static ArrayList changes = new ArrayList ();
@@ -123,14 +123,14 @@ internal partial class RewriteSession
   private partial class PendingChange
   {
     #region Constructors
-    internal PendingChange (SelectedEntry entry, _237 changeKind, BranchBase matched, BranchBase branch)
+    internal PendingChange (SelectedEntry entry, SelectionLinkKind changeKind, BranchBase matched, BranchBase branch)
     {
       node = entry;
       kind = changeKind;
       matchTarget = matched;
       target = branch;
     }
-    internal PendingChange (SelectedEntry entry, _237 changeKind, RewriteSession.PendingChange parent, BranchBase matched, BranchBase branch)
+    internal PendingChange (SelectedEntry entry, SelectionLinkKind changeKind, RewriteSession.PendingChange parent, BranchBase matched, BranchBase branch)
     {
       node = entry;
       kind = changeKind;
@@ -144,14 +144,14 @@ internal partial class RewriteSession
     internal  RewriteSession.PendingChange      	parentChange;
     internal  BranchBase       	matchTarget;
     internal  BranchBase       	target;
-    internal  _237            	kind;
+    internal  SelectionLinkKind            	kind;
   }
 
   /// <summary>
   /// Puts the matched jumps on the selection, in the order they matched, each with how it relates
   /// to the rewritten range and, when nested, the index of the match it leads to.
   /// </summary>
-  private static void _2()
+  private static void PushChanges()
   {
     NodeSelection.Reset();
     for (int i = 0; i < changes.Count; i ++)

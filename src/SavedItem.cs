@@ -141,20 +141,20 @@ partial class SavedItem : TreeItem
     }
     internal override bool Activate()
     {
-        MethodWriter2.WriteSignature(this, TreeItem.Context);
+        IndexerWriter.WriteSignature(this, TreeItem.Context);
         return true;
     }
     internal override void EmitEntry(CodeWriter writer)
     {
-        MethodWriter2.WriteEntry(this, writer);
+        IndexerWriter.WriteEntry(this, writer);
     }
     internal override void EmitBody(CodeWriter writer)
     {
-        MethodWriter2.WriteBody(this, writer);
+        IndexerWriter.WriteBody(this, writer);
     }
     internal override void EmitExit(CodeWriter writer)
     {
-        MethodWriter2.WriteExit(this, writer);
+        IndexerWriter.WriteExit(this, writer);
     }
     private static string itemName = Strings.MethodItemName();
 }

@@ -3,13 +3,13 @@
 /// </summary>
 internal class ScopeInfo
 {
-    internal int Depth;
+    internal int StartIndex;
     internal int Index2;
     internal bool isRoot;
     internal bool isLeaf;
     internal ScopeInfo Parent;
     internal CodeNode Owner;
-    internal IntList Bits2 = new IntList(2);
+    internal IntList CaseValues = new IntList(2);
 
     internal ScopeInfo()
     {
@@ -18,9 +18,9 @@ internal class ScopeInfo
     /// <summary>
     /// idx is stored as Depth and type is added as the first entry of Bits2.
     /// </summary>
-    internal ScopeInfo(int idx, int type)
+    internal ScopeInfo(int startIndex, int caseValue)
     {
-        this.Depth = idx;
-        Bits2.Add(type);
+        this.StartIndex = startIndex;
+        CaseValues.Add(caseValue);
     }
 }

@@ -124,7 +124,7 @@ partial class ScopeTracker
 	/// (RewriteState). The first use records its scope and statement; a later use outside that scope,
 	/// or before the first use's place in it, marks the local as one declared with the method.
 	/// </summary>
-	internal static void _2( ushort index )
+	internal static void RecordLocalUse( ushort index )
 	{
 		if( index >= Constants.EntryCount || depth == 0 )
 		{
@@ -148,7 +148,7 @@ partial class ScopeTracker
 	/// that assignment (its target becomes a declaration, and the local is marked written); a local
 	/// the statements never use is not declared at all.
 	/// </summary>
-	internal static void _5()
+	internal static void DeclareLocals()
 	{
 		for( int n = 0; n < Constants.EntryCount; n++ )
 		{

@@ -31,9 +31,9 @@ internal partial class ScopedNode : DataType
     /// </summary>
     internal override void Emit(CodeWriter tmp)
     {
-        tmp._1((IEmitItem) SyntaxTokens.ParenOpen);
-        IlWriter._1(tmp, this.Kind, Index);
-        tmp._1((IEmitItem) SyntaxTokens.ParenClose);
+        tmp.Add((IEmitItem) SyntaxTokens.ParenOpen);
+        IlWriter.WriteType(tmp, this.Kind, Index);
+        tmp.Add((IEmitItem) SyntaxTokens.ParenClose);
         Inner.Emit(tmp);
     }
 

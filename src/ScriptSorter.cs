@@ -103,29 +103,29 @@ internal partial class ScriptSorter
 
         if (op == 20)
         {
-            ReadCall();
+            ReadArray();
         }
         if (op == 29)
         {
-            ReadEventCall();
+            ReadSzArray();
         }
     }
 
-    static void ReadEventCall()
+    static void ReadSzArray()
     {
-        ReadValueKind();
+        ReadElementType();
     }
 
-    static void ReadCall()
+    static void ReadArray()
     {
-        ReadValueKind();
+        ReadElementType();
     }
 
     /// <summary>
     /// Maps a value-kind byte to a token kind; 17 and 18 read a variable reference and 20 and 29
     /// recurse into a nested call.
     /// </summary>
-    static void ReadValueKind()
+    static void ReadElementType()
     {
         byte op = reader.ReadByte();
         switch (op)
@@ -197,17 +197,17 @@ internal partial class ScriptSorter
                 break;
             case 17:
                 {
-                    ReadVariable();
+                    ReadTypeDefOrRef();
                 }
                 break;
             case 18:
                 {
-                    ReadVariable();
+                    ReadTypeDefOrRef();
                 }
                 break;
             case 20:
                 {
-                    ReadCall();
+                    ReadArray();
                 }
                 break;
             case 22:
@@ -232,7 +232,7 @@ internal partial class ScriptSorter
                 break;
             case 29:
                 {
-                    ReadEventCall();
+                    ReadSzArray();
                 }
                 break;
             // These bytes and unknown ones leave the current kind as it was.
@@ -248,7 +248,7 @@ internal partial class ScriptSorter
         }
     }
 
-    static void ReadVariable()
+    static void ReadTypeDefOrRef()
     {
         // The low 2 bits pick the table and the rest is the row: 13 gives mode 1, row 3.
         int value = ReadPackedInt();

@@ -53,7 +53,7 @@ class SelectionBuilder
                 if (next == NodeSelection.Items[j].Entry)
                 {
                     NodeSelection.Items[i].NextIndex = j;
-                    NodeSelection.Items[i].LinkKind = _237.From;
+                    NodeSelection.Items[i].LinkKind = SelectionLinkKind.From;
                     unmatched = false;
                     break;
                 }
@@ -62,11 +62,11 @@ class SelectionBuilder
             {
                 if (next == last)
                 {
-                    NodeSelection.Items[i].LinkKind = _237.To;
+                    NodeSelection.Items[i].LinkKind = SelectionLinkKind.To;
                 }
                 else
                 {
-                    NodeSelection.Items[i].LinkKind = _237.Nested;
+                    NodeSelection.Items[i].LinkKind = SelectionLinkKind.Nested;
                 }
             }
         }

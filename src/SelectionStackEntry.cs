@@ -7,5 +7,5 @@ internal struct SelectionStackEntry
 	internal SelectedEntry Entry;
 	internal CodeNode Next;
 	internal int NextIndex;
-	internal _237 LinkKind;
+	internal SelectionLinkKind LinkKind;
 }

@@ -20,13 +20,13 @@ internal class SessionState {
 		int row = (int)(y & 0xFFFFFF);
 		switch (y >> 24) {
 		case 0x01:
-			IlWriter._1(x, Token.ReferencedType, row);
+			IlWriter.WriteType(x, Token.ReferencedType, row);
 			return;
 		case 0x02:
-			IlWriter._1(x, Token.DefinedType, row);
+			IlWriter.WriteType(x, Token.DefinedType, row);
 			return;
 		case 0x1B:
-			IlWriter._1(x, Token.SpecType, row);
+			IlWriter.WriteType(x, Token.SpecType, row);
 			return;
 		case 0x04:
 			CodeEmitter.EmitOperand(x, ResourceTable.FieldsTable.entries[row] as Layout.FieldRow);
@@ -64,7 +64,7 @@ internal class SessionState {
 		}
 		ModifierTable.ModifierEntry reference = SessionState.FindMethodRef(row);
 		if (y >> 24 == 0x0A && reference != null) {
-			IlWriter._1(x, Token.ReferencedType, reference.DefinitionIndex);
+			IlWriter.WriteType(x, Token.ReferencedType, reference.DefinitionIndex);
 			return;
 		}
 		SessionState.WriteToken(x, y);
@@ -128,11 +128,11 @@ internal class SessionState {
 			// The parent of a member reference by its table: 2 a type definition, 1 a type
 			// reference, 27 a type specification (ModuleRewriter.ReadMemberRefSignatures).
 			if (reference.SubFlags == 2)
-				IlWriter._1(x, Token.DefinedType, reference.DefinitionIndex);
+				IlWriter.WriteType(x, Token.DefinedType, reference.DefinitionIndex);
 			else if (reference.SubFlags == 27)
-				IlWriter._1(x, Token.SpecType, reference.DefinitionIndex);
+				IlWriter.WriteType(x, Token.SpecType, reference.DefinitionIndex);
 			else
-				IlWriter._1(x, Token.ReferencedType, reference.DefinitionIndex);
+				IlWriter.WriteType(x, Token.ReferencedType, reference.DefinitionIndex);
 			x.Write(SyntaxTokens.SyntaxToken13);
 			SessionState.WriteMemberName(x, y);
 			return;

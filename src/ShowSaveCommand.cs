@@ -13,7 +13,7 @@ internal class ShowSaveCommand : ProtectedCommand
 		CodeWriter f = new CodeWriter();
 
 		ListingWriter.WriteFailedMethods(f);
-		f._3();
+		f.LineBreak();
 		CommandHub.AddNode(f, (TreeItem)AppGlobals.Project.redoStack, Strings._581(), (Options)1);
 	}
 }

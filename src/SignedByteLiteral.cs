@@ -16,11 +16,11 @@ class SignedByteLiteral : BranchBase
     {
         if (DisplayOptions.HexValues)
         {
-            writer._1(new ResourceName(Prefix.Hex + this.Value.ToString("X")));
+            writer.Add(new ResourceName(Prefix.Hex + this.Value.ToString("X")));
         }
         else
         {
-            writer._1(new ResourceName(this.Value.ToString()));
+            writer.Add(new ResourceName(this.Value.ToString()));
         }
     }
 }

@@ -7,26 +7,26 @@ internal partial class StabilizationPass
     /// </summary>
     internal static void RunUntilStable()
     {
-        int x = 0;
-        bool y = true;
+        int passes = 0;
+        bool repeat = true;
         do
         {
             StabilizationPass.changed = false;
-            StabilizationPass._1(CacheRegistry.Pending, false);
+            StabilizationPass.InvertEmptyIf(CacheRegistry.Pending, false);
             if (!StabilizationPass.changed)
             {
-                y = false;
+                repeat = false;
             }
-            x++;
+            passes++;
         }
-        while (y && x < 125);
+        while (repeat && passes < 125);
     }
 
     /// <summary>
     /// if (c) { } else { S } becomes if (!c) { S }: a condition node whose statements are all
     /// left out, followed by its else part. nested: a list below the pending one.
     /// </summary>
-    private static void _1(System.Collections.ArrayList nodes, bool nested)
+    private static void InvertEmptyIf(System.Collections.ArrayList nodes, bool nested)
     {
         for (int i = 0; i < nodes.Count; i++)
         {
@@ -49,7 +49,7 @@ internal partial class StabilizationPass
             System.Collections.ArrayList list = (nodes[i] as CodeNode).ChildNodes;
             if (list != null)
             {
-                _1(list, true);
+                InvertEmptyIf(list, true);
             }
         }
     }

@@ -15,7 +15,7 @@ internal partial class StackTracker
       for (int i = 0; i < configs.Count; i ++)
       {
         Config config = configs[i] as Config;
-        CodeNode node = _1(config);
+        CodeNode node = BuildScopeNode(config);
         config.Node = node;
         CacheRegistry.Pending.Add(node);
       }
@@ -94,7 +94,7 @@ internal partial class StackTracker
   /// handler's first statement), a finally, or a plain list that RegistryRefresher later puts in
   /// place of the node.
   /// </summary>
-  private static CodeNode _1(Config config)
+  private static CodeNode BuildScopeNode(Config config)
   {
     CodeNode node;
     if (config.Kind == (int)RangeOwner.Try)
@@ -135,7 +135,7 @@ internal partial class StackTracker
       {
         Config child = config.SubScopes[i] as Config;
         if (!child.IsEmpty || child.Kind != (int)RangeOwner.None)
-          node.AddSubNode(_1(child));
+          node.AddSubNode(BuildScopeNode(child));
       }
     }
     if (config.Kind != (int)RangeOwner.None)

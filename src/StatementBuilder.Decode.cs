@@ -247,7 +247,7 @@ internal partial class StatementBuilder
         {
             SelectedEntry entry = pending[i] as SelectedEntry;
             int target = JumpIndex((CacheRegistry.Aliases[entry] as LinkedNode).Target, first);
-            NodeSelection.PushWithInfo(entry, target == -1 ? _237.Nested : _237.From, target == -1 ? 0 : target - first);
+            NodeSelection.PushWithInfo(entry, target == -1 ? SelectionLinkKind.Nested : SelectionLinkKind.From, target == -1 ? 0 : target - first);
         }
         MergeFrame frame = new MergeFrame();
         frame.Inside = inside;

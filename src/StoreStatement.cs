@@ -25,13 +25,13 @@ internal class StoreStatement : CodeNode
 	}
 	internal override void EmitBody(CodeWriter writer)
 	{
-		writer._3();
+		writer.LineBreak();
 		this.Target.Emit(writer);
-		writer._1(SyntaxTokens.AssignOperatorPadded);
-		writer._1(Keywords.NewOperator);
+		writer.Add(SyntaxTokens.AssignOperatorPadded);
+		writer.Add(Keywords.NewOperator);
 		SessionState.WriteTypeOrStaticMember(writer, this.Offset);
-		writer._1(KnownNames.AssemblyName);
-		writer._1(SyntaxTokens.StatementEnd);
+		writer.Add(KnownNames.AssemblyName);
+		writer.Add(SyntaxTokens.StatementEnd);
 	}
 	/// <summary>
 	/// Target comes before Offset; DeserializeBody reads them in the same order.

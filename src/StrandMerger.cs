@@ -81,42 +81,42 @@ internal partial class StrandMerger {
 	return true;
     }
     // Put the first n strands from x on array y
-    private static void CopyStrands(StrandMerger.Strand x, StrandMerger.Strand[] y, int @as) {
-	StrandMerger.Strand by = x;
-	for (int @do = 0; @do < @as; @do++) {
-	    y[@do] = by;
-	    by = by.NextStrand;
+    private static void CopyStrands(StrandMerger.Strand x, StrandMerger.Strand[] y, int count) {
+	StrandMerger.Strand strand = x;
+	for (int i = 0; i < count; i++) {
+	    y[i] = strand;
+	    strand = strand.NextStrand;
 	}
     }
     private static DataType BuildGroup(StrandMerger.Strand[] x, bool y, bool @as) {
-	DataType[] by = new DataType[x.Length];
+	DataType[] parts = new DataType[x.Length];
 	// The last child is built with a final argument of 1 and all the others with 0, so it gets
 	// different handling. An empty array would make this index -1.
-	int @do = x.Length - 1;
-	int @if = 0;
+	int last = x.Length - 1;
+	int i = 0;
 	for (;
-	     @if < @do; @if = @if + 1) {
-	    by[@if] = StrandMerger.BuildStrand(x[@if], y, @as, 0);
+	     i < last; i = i + 1) {
+	    parts[i] = StrandMerger.BuildStrand(x[i], y, @as, 0);
 	}
-	by[@do] = StrandMerger.BuildStrand(x[@do], y, @as, 1);
+	parts[last] = StrandMerger.BuildStrand(x[last], y, @as, 1);
 	if (StrandMerger.isSequence) {
-	    int @in;
+	    int sequenceKind;
 	    // Sequence mode uses kind 1 when y is false and 8 when y is true. Other modes use the
 	    // reverse.
 	    if (!y) {
-		@in = 1;
+		sequenceKind = 1;
 	    } else {
-		@in = 8;
+		sequenceKind = 8;
 	    }
-	    return new LogicalChainExpression(@in, by);
+	    return new LogicalChainExpression(sequenceKind, parts);
 	}
-	int @is;
+	int kind;
 	if (!y) {
-	    @is = 8;
+	    kind = 8;
 	} else {
-	    @is = 1;
+	    kind = 1;
 	}
-	return new LogicalChainExpression(@is, by);
+	return new LogicalChainExpression(kind, parts);
     }
     // Replace leaf strand with activities
     private static DataType BuildLeaf(SelectedEntry x, bool y, bool @as) {
@@ -149,39 +149,39 @@ internal partial class StrandMerger {
 	    return;
 	}
 	StrandMerger.Strand[] y = x.Children;
-	bool @as = x.Polarity;
-	for (int by = 0; by < y.Length; by++) {
-	    StrandMerger.Strand @do = y[by];
-	    if (@do.Children != null) {
+	bool polarity = x.Polarity;
+	for (int i = 0; i < y.Length; i++) {
+	    StrandMerger.Strand child = y[i];
+	    if (child.Children != null) {
 		// A child with the same polarity as its parent is flattened into the parent. The merge
 		// replaces the array being walked, so scanning stops here.
-		if (@do.Polarity == @as) {
-		    StrandMerger.MergeChild(x, by);
+		if (child.Polarity == polarity) {
+		    StrandMerger.MergeChild(x, i);
 		    StrandMerger.changed = true;
 		    return;
 		}
-		StrandMerger.FindDeadlock(@do);
+		StrandMerger.FindDeadlock(child);
 	    }
 	}
     }
     // Merge child y into node x, to eliminate a deadlock
     private static void MergeChild(StrandMerger.Strand x, int y) {
-	StrandMerger.Strand[] @as = x.Children;
-	StrandMerger.Strand by = @as[y];
-	StrandMerger.Strand[] @do = by.Children;
+	StrandMerger.Strand[] children = x.Children;
+	StrandMerger.Strand child = children[y];
+	StrandMerger.Strand[] grandchildren = child.Children;
 	// Example: four children where child 1 has three children gives 4+3-1 = 6 slots, with the
 	// grandchildren placed at 1..3.
-	StrandMerger.Strand[] @if = new StrandMerger.Strand[@as.Length + @do.Length - 1];
-	for (int @in = 0; @in < y; @in++) {
-	    @if[@in] = @as[@in];
+	StrandMerger.Strand[] merged = new StrandMerger.Strand[children.Length + grandchildren.Length - 1];
+	for (int i = 0; i < y; i++) {
+	    merged[i] = children[i];
 	}
-	for (int @is = 0; @is < @do.Length; @is++) {
-	    @if[y + @is] = @do[@is];
+	for (int j = 0; j < grandchildren.Length; j++) {
+	    merged[y + j] = grandchildren[j];
 	}
-	for (int @is = 0; @is < @as.Length - y - 1; @is++) {
-	    @if[y + @do.Length + @is] = @as[y + 1 + @is];
+	for (int j = 0; j < children.Length - y - 1; j++) {
+	    merged[y + grandchildren.Length + j] = children[y + 1 + j];
 	}
-	x.Children = @if;
+	x.Children = merged;
     }
     // Store the removable joints on the scratch pad
     private static void StoreJoints() {
@@ -217,9 +217,9 @@ internal partial class StrandMerger {
 	    SelectionStackEntry info = NodeSelection.Items[i];
 	    strands.Add(new StrandMerger.Strand(info.Entry, info));
 	    heads.Add(info.Entry);
-	    if (info.LinkKind == _237.From) {
+	    if (info.LinkKind == SelectionLinkKind.From) {
 		targets.Add(NodeSelection.Items[info.NextIndex].Entry);
-	    } else if (info.LinkKind == _237.To) {
+	    } else if (info.LinkKind == SelectionLinkKind.To) {
 		targets.Add(StrandMerger.fallThrough);
 	    } else {
 		targets.Add(info.Next);
@@ -293,7 +293,7 @@ internal partial class StrandMerger {
     /// The condition of strand x, negated when y (in the encoding of Encode). by is 1 for the last
     /// child of a group.
     /// </summary>
-    private static DataType BuildStrand(StrandMerger.Strand x, bool y, bool @as, int by) {
+    private static DataType BuildStrand(StrandMerger.Strand x, bool y, bool @as, int last) {
 	bool negate = StrandMerger.Encode(y) != x.Polarity;
 	if (x.Children == null) {
 	    return StrandMerger.BuildLeaf(x.Leaf, StrandMerger.Encode(negate), @as);

@@ -25,9 +25,9 @@ internal class StringBlock
 
         int finish = this.offset + this.length;
         int stringCount = 0;
-        int stringSign;
+        int byteLength;
 
-        int base1 = reader.Position;
+        int blockStart = reader.Position;
 
         // An entry needs the skipped byte and a length byte; the heap's last byte ends it.
         while (reader.Position < finish - 1)
@@ -35,12 +35,12 @@ internal class StringBlock
             reader.ReadByte();
             // The key is the position of the length prefix, relative to the start of the block.
             // GetString expects exactly that offset.
-            int absPos = reader.Position;
+            int prefixPosition = reader.Position;
             byte b1 = reader.ReadByte();
 
             if ((b1 & 128) == 0)
             {
-                stringSign = b1;
+                byteLength = b1;
             }
             else
             {
@@ -49,35 +49,35 @@ internal class StringBlock
                 if ((b1 & 64) == 0)
                 {
                     b1 &= 63;
-                    stringSign = (b1 << 8) + b2;
+                    byteLength = (b1 << 8) + b2;
                 }
                 else
                 {
                     byte b3 = reader.ReadByte();
                     byte b4 = reader.ReadByte();
                     b1 &= 31;
-                    stringSign = (b1 << 24) + (b2 << 16) + (b3 << 8) + b4;
+                    byteLength = (b1 << 24) + (b2 << 16) + (b3 << 8) + b4;
                 }
             }
 
             // An entry with zero length is not stored and takes no index.
-            if (stringSign > 0)
+            if (byteLength > 0)
             {
-                string sString;
+                string text;
 
                 // An odd length means there is one trailing byte after the UTF-16 characters. Only
                 // length-1 bytes are decoded.
-                if ((stringSign % 2) == 0)
+                if ((byteLength % 2) == 0)
                 {
-                    sString = reader.ReadUnicodeString(stringSign);
+                    text = reader.ReadUnicodeString(byteLength);
                 }
                 else
                 {
-                    sString = reader.ReadUnicodeString(stringSign - 1);
+                    text = reader.ReadUnicodeString(byteLength - 1);
                 }
 
-                this.strings.Add(sString);
-                this.indexMap.Add(absPos - base1, stringCount);
+                this.strings.Add(text);
+                this.indexMap.Add(prefixPosition - blockStart, stringCount);
                 ++stringCount;
             }
         }

@@ -42,13 +42,13 @@ internal class SymbolElement : TreeItem
 
     internal override bool Activate()
     {
-        FontEmitter.EmitFont(this, TreeItem.Context, Element);
+        FontEmitter.EmitTreeText(this, TreeItem.Context, Element);
 
         return true;
     }
 
     internal override void EmitEntry(CodeWriter writer)
     {
-        FontEmitter._2(this, writer, Element);
+        FontEmitter.EmitDeclaration(this, writer, Element);
     }
 }

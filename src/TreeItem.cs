@@ -11,7 +11,7 @@ abstract partial class TreeItem
     static TreeItem()
     {
         Context = new CodeWriter();
-        Context._3();
+        Context.LineBreak();
     }
 
     internal virtual string Name { get { return string.Empty; } set { } }
@@ -35,7 +35,7 @@ abstract partial class TreeItem
         if (Activate())
         {
             // Clearing after the copy leaves the shared writer empty for the next item.
-            TextBuilderList text = Context._4();
+            TextBuilderList text = Context.GetFirst();
             // Base for every browser tree item. Defaults describe a plain leaf, and subclasses
             // override only what differs.
             string result = text.ToString();

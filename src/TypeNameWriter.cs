@@ -505,7 +505,7 @@ partial class TypeNameWriter
 			case Token.DefinedType:
 			case Token.ReferencedType:
 				writer.Write( SyntaxTokens.ParenOpen );
-				IlWriter._1( writer, token, index );
+				IlWriter.WriteType( writer, token, index );
 				writer.Write( SyntaxTokens.ParenClose );
 				WriteNumber( writer, reader.ReadInt32(), false );
 				return;

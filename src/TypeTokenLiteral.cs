@@ -30,10 +30,10 @@ internal class TypeTokenLiteral : DataType
 	}
 	internal override void Emit(CodeWriter writer)
 	{
-		writer._1(Keywords.TypeOf);
-		writer._1(SyntaxTokens.ParenOpen);
+		writer.Add(Keywords.TypeOf);
+		writer.Add(SyntaxTokens.ParenOpen);
 		SessionState.WriteTypeOrStaticMember(writer, this.Value);
-		writer._1(SyntaxTokens.ParenClose);
+		writer.Add(SyntaxTokens.ParenClose);
 	}
 	internal override void SerializeBody(Writer writer)
 	{

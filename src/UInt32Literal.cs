@@ -24,11 +24,11 @@ internal class UInt32Literal : DataType
 		// Hex mode writes uppercase digits after the prefix; for example 255 becomes FF.
 		if (DisplayOptions.HexValues)
 		{
-			writer._1(new ResourceName(Prefix.Hex + this.Value.ToString("X")));
+			writer.Add(new ResourceName(Prefix.Hex + this.Value.ToString("X")));
 		}
 		else
 		{
-			writer._1(new ResourceName(this.Value.ToString()));
+			writer.Add(new ResourceName(this.Value.ToString()));
 		}
 	}
 	internal override void SerializeBody(Writer writer)

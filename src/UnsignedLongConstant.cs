@@ -14,9 +14,9 @@ internal class UnsignedLongConstant : DataType
     // In hex mode the value gets the Prefix.Hex prefix and no padding, so 255 shows as the prefix
     // followed by "FF".
     if (DisplayOptions.HexValues)
-      writer._1(new ResourceName(Prefix.Hex + Value.ToString("X")));
+      writer.Add(new ResourceName(Prefix.Hex + Value.ToString("X")));
     else
-      writer._1(new ResourceName(Value.ToString()));
+      writer.Add(new ResourceName(Value.ToString()));
   }
 
   internal override void SerializeBody(Writer writer)

@@ -43,20 +43,20 @@ internal class WhileStatement : CodeNode {
     }
 
     internal override void EmitBody(CodeWriter writer) {
-        writer._2(Keywords.While);
-        writer._1(SyntaxTokens.ParenOpen);
+        writer.BeginLine(Keywords.While);
+        writer.Add(SyntaxTokens.ParenOpen);
         this.Inner.Emit(writer);
-        writer._1(SyntaxTokens.ParenClose);
-        writer._2(SyntaxTokens.BlockOpen);
+        writer.Add(SyntaxTokens.ParenClose);
+        writer.BeginLine(SyntaxTokens.BlockOpen);
         if (children != null) {
-            writer.sj++;
+            writer.NestingLevel++;
             for (int i = 0; i < children.Count; i++) {
                 CodeNode child = children[i] as CodeNode;
                 child.Emit(writer);
             }
-            writer.sj--;
+            writer.NestingLevel--;
         }
-        writer._2(SyntaxTokens.BlockClose);
+        writer.BeginLine(SyntaxTokens.BlockClose);
     }
 
     /// <summary>

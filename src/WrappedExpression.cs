@@ -24,9 +24,9 @@ class WrappedExpression : DataType
         // When IsChecked is set, three tokens go before the operand.
         if (IsChecked)
         {
-            writer._1(SyntaxTokens.ParenOpen);
-            writer._1(Keywords._78);
-            writer._1(SyntaxTokens.ParenClose);
+            writer.Add(SyntaxTokens.ParenOpen);
+            writer.Add(Keywords._78);
+            writer.Add(SyntaxTokens.ParenClose);
         }
         Operand.Emit(writer);
     }

@@ -35,7 +35,7 @@ internal class WrapperExpression : DataType
 	/// </summary>
 	internal override void Emit(CodeWriter x)
 	{
-		x._1(SyntaxTokens.PointerMarker);
+		x.Add(SyntaxTokens.PointerMarker);
 		Inner.Emit(x);
 	}
 

@@ -16,12 +16,12 @@ internal class WrapperNode : CodeNode
 
 	internal override void EmitBody(CodeWriter _writer)
 	{
-		_writer._2(Keywords.Throw);
+		_writer.BeginLine(Keywords.Throw);
 
 		if (Inner != null)
 			Inner.Emit(_writer);
 
-		_writer._1(SyntaxTokens.StatementEnd);
+		_writer.Add(SyntaxTokens.StatementEnd);
 	}
 
 	internal override void SerializeBody(Writer _writer)

@@ -64,7 +64,7 @@ internal partial class ListingWriter {
             using (System.IO.StreamWriter stream = new System.IO.StreamWriter(file, System.Text.Encoding.Unicode)) {
                 CodeWriter writer = new CodeWriter();
                 ListingWriter.WriteFailedMethods(writer);
-                writer._1(stream);
+                writer.SaveTo(stream);
             }
         }
     }
@@ -110,7 +110,7 @@ internal class FloatOperandNode : BranchBase {
         this.Value = value;
     }
     internal override void EmitJump(CodeWriter writer) {
-        writer._1(new ResourceName(NumberFormatter.FormatFloat(this.Value)));
+        writer.Add(new ResourceName(NumberFormatter.FormatFloat(this.Value)));
     }
 
     // Fields
@@ -179,15 +179,15 @@ internal class PairListNode : CodeNode {
             // Each left node must be an IndexNode. Its value is offset by Layout.Extent to find
             // the attribute entry used for that pair.
             AttributeTable.AttributeEntry entry = ResourceTable.AttributesTable.entries[AppGlobals.CurrentMethod.Extent + index.Value] as AttributeTable.AttributeEntry;
-            writer._2(Keywords._135);
-            writer._1(SyntaxTokens.ParenOpen);
-            IlWriter._1(writer, entry.Kind, entry.Offset, entry.Level);
+            writer.BeginLine(Keywords._135);
+            writer.Add(SyntaxTokens.ParenOpen);
+            IlWriter.WriteDeclarationType(writer, entry.Kind, entry.Offset, entry.Level);
             this.LeftNodes[i].Emit(writer);
-            writer._1(SyntaxTokens.AssignOperatorPadded);
+            writer.Add(SyntaxTokens.AssignOperatorPadded);
             this.RightNodes[i].Emit(writer);
-            writer._1(SyntaxTokens.ParenClose);
+            writer.Add(SyntaxTokens.ParenClose);
         }
-        writer._2(SyntaxTokens.BlockOpen);
+        writer.BeginLine(SyntaxTokens.BlockOpen);
         if (children != null) {
             writer.IndentLevel++;
             for (int j = 0; j < children.Count; j++) {
@@ -196,7 +196,7 @@ internal class PairListNode : CodeNode {
             }
             writer.IndentLevel--;
         }
-        writer._2(SyntaxTokens.BlockClose);
+        writer.BeginLine(SyntaxTokens.BlockClose);
     }
     /// <summary>
     /// Format: a ushort pair count, then each left node followed by its right node, then a 1/0 flag
@@ -435,7 +435,7 @@ internal class ShortOperandNode : BranchBase {
     }
     internal override void EmitJump(CodeWriter writer) {
         // The value is emitted as a local variable name, for example 5 becomes V_5.
-        writer._1(LabelInstruction.GetVariableName(this.Value));
+        writer.Add(LabelInstruction.GetVariableName(this.Value));
     }
 
     // Fields
@@ -617,9 +617,9 @@ internal partial class CoercionNode : DataType {
 
     // Methods
     internal override void Emit(CodeWriter writer) {
-        writer._1(SyntaxTokens.ParenOpen);
+        writer.Add(SyntaxTokens.ParenOpen);
         CoercionNode.WriteTypeName(writer, this.TargetType);
-        writer._1(SyntaxTokens.ParenClose);
+        writer.Add(SyntaxTokens.ParenClose);
         this.Operand.Emit(writer);
     }
     internal override void SerializeBody(Writer writer) {

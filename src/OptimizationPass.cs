@@ -43,7 +43,7 @@ internal class OptimizationPass
 
         if (traced)
         {
-            ScopeTracker._5();
+            ScopeTracker.DeclareLocals();
         }
     }
 

@@ -2,9 +2,9 @@
 /// One name while IndexSorter orders the namespace indices: the name, its index and whether it
 /// sorts first.
 /// </summary>
-internal class _52
+internal class IndexSortEntry
 {
-    internal string _1;
-    internal short hw;
-    internal bool hx;
+    internal string Name;
+    internal short Index;
+    internal bool SortsFirst;
 }

@@ -1,4 +1,4 @@
-internal partial class ScopeTracker2 {
+internal partial class NestedBranchTracker {
     /// <summary>
     /// All state is static, so only one tracking runs at a time. A nested Begin saves the running
     /// state on the frame stack.
@@ -34,7 +34,7 @@ internal partial class ScopeTracker2 {
         active = true;
     }
     private static void PushFrame() {
-        ScopeTracker2.Frame frame = new ScopeTracker2.Frame(Root, Current, start, middle, end, matches);
+        NestedBranchTracker.Frame frame = new NestedBranchTracker.Frame(Root, Current, start, middle, end, matches);
         frames.Push((object)frame);
     }
     /// <summary>
@@ -46,7 +46,7 @@ internal partial class ScopeTracker2 {
             active = false;
             return null;
         }
-        ScopeTracker2.Frame frame = frames.Pop() as ScopeTracker2.Frame;
+        NestedBranchTracker.Frame frame = frames.Pop() as NestedBranchTracker.Frame;
         Current = frame.Current;
         Root = frame.Root;
         start = frame.Start;
@@ -75,24 +75,24 @@ internal partial class ScopeTracker2 {
                 }
             }
         }
-        ScopeTracker2.Match match = null;
+        NestedBranchTracker.Match match = null;
         bool found = false;
         if ((object)target == (object)middle) {
-            match = new ScopeTracker2.Match(entry, MatchKind.Middle, defined, target);
+            match = new NestedBranchTracker.Match(entry, MatchKind.Middle, defined, target);
             found = true;
         }
         // Checked after middle, so a target that is both middle and end is recorded as End.
         if ((object)target == (object)end) {
-            match = new ScopeTracker2.Match(entry, MatchKind.End, defined, target);
+            match = new NestedBranchTracker.Match(entry, MatchKind.End, defined, target);
             found = true;
         }
         // Otherwise target must equal the Node of an earlier match. It is then recorded as Inner,
         // with that match as its parent.
         if (!found) {
             for (int i = 0; i < matches.Count; i++) {
-                ScopeTracker2.Match candidate = matches[i] as ScopeTracker2.Match;
+                NestedBranchTracker.Match candidate = matches[i] as NestedBranchTracker.Match;
                 if ((object)candidate.Node == (object)target) {
-                    match = new ScopeTracker2.Match(entry, MatchKind.Inner, candidate, defined, target);
+                    match = new NestedBranchTracker.Match(entry, MatchKind.Inner, candidate, defined, target);
                     found = true;
                     break;
                 }
@@ -109,7 +109,7 @@ internal partial class ScopeTracker2 {
         }
         return false;
     }
-    public ScopeTracker2() {
+    public NestedBranchTracker() {
     }
     private class Frame {
         internal DataType Root;
@@ -129,7 +129,7 @@ internal partial class ScopeTracker2 {
     }
     private partial class Match {
         internal SelectedEntry Target;
-        internal ScopeTracker2.Match Parent;
+        internal NestedBranchTracker.Match Parent;
         internal BranchBase Node;
         internal BranchBase Owner;
         internal MatchKind Kind;
@@ -143,7 +143,7 @@ internal partial class ScopeTracker2 {
         /// <summary>
         /// Used for Inner matches, which keep a link to the match they nest under.
         /// </summary>
-        internal Match(SelectedEntry entry, MatchKind kind, ScopeTracker2.Match parent, BranchBase node, BranchBase owner) {
+        internal Match(SelectedEntry entry, MatchKind kind, NestedBranchTracker.Match parent, BranchBase node, BranchBase owner) {
             this.Target = entry;
             Kind = kind;
             Parent = parent;

@@ -1,9 +1,9 @@
 /// <summary>
 /// Thrown for a colour profile number outside 0 to 9.
 /// </summary>
-internal class _89 : System.Exception
+internal class InvalidColorIdException : System.Exception
 {
-    internal _89()
+    internal InvalidColorIdException()
     {
     }
 }

@@ -1,7 +1,7 @@
 /// <summary>
 /// How a branch found by RewriteSession.TryMatch relates to the rewritten range.
 /// </summary>
-internal enum _237 : byte
+internal enum SelectionLinkKind : byte
 {
 	From,
 	To,

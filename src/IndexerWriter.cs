@@ -1,7 +1,7 @@
 using System;
 using System.Collections;
 
-internal class MethodWriter2
+internal class IndexerWriter
 {
   /// <summary>
   /// Writes the return type, then the parameter types separated by a token and a space, with no
@@ -9,23 +9,23 @@ internal class MethodWriter2
   /// </summary>
   internal static void WriteSignature(SavedItem x, CodeWriter y)
   {
-    y._1(Keywords.IndexerThis);
-    y._1(SyntaxTokens.SyntaxToken18);
-    IlWriter._1(y, (Token)x.Modifier, x.Flags, (int)x.Level);
-    y._1(KnownNames.NoneValue);
-    y._1(SyntaxTokens.BracketOpen);
-    y._1(KnownNames.NoneValue);
-    ItemEntry[] srcp = x.Items;
-    for (int dest = 0; dest < srcp.Length; dest ++)
+    y.Add(Keywords.IndexerThis);
+    y.Add(SyntaxTokens.SyntaxToken18);
+    IlWriter.WriteDeclarationType(y, (Token)x.Modifier, x.Flags, (int)x.Level);
+    y.Add(KnownNames.NoneValue);
+    y.Add(SyntaxTokens.BracketOpen);
+    y.Add(KnownNames.NoneValue);
+    ItemEntry[] parameters = x.Items;
+    for (int i = 0; i < parameters.Length; i ++)
     {
-      IlWriter._1(y, (Token)srcp[dest].Tag, srcp[dest].Value, (int)srcp[dest].Size);
-      if (dest < srcp.Length - 1)
+      IlWriter.WriteDeclarationType(y, (Token)parameters[i].Tag, parameters[i].Value, (int)parameters[i].Size);
+      if (i < parameters.Length - 1)
       {
-        y._1(SyntaxTokens.ListSeparator);
-        y._1(KnownNames.NoneValue);
+        y.Add(SyntaxTokens.ListSeparator);
+        y.Add(KnownNames.NoneValue);
       }
     }
-    y._1(SyntaxTokens.BracketClose);
+    y.Add(SyntaxTokens.BracketClose);
   }
 
   /// <summary>
@@ -34,33 +34,33 @@ internal class MethodWriter2
   /// </summary>
   private static void WriteDeclaration(SavedItem x, CodeWriter text, EntryTable.EntryRecord entry)
   {
-    text._3();
+    text.LineBreak();
     if (!(x.Parent is NullNode))
     {
       Guard.WriteEntryModifiers(text, entry);
     }
-    IlWriter._1(text, (Token)x.Modifier, x.Flags, (int)x.Level);
+    IlWriter.WriteDeclarationType(text, (Token)x.Modifier, x.Flags, (int)x.Level);
     if (!(x.Parent is NullNode) && entry.Category > 0)
     {
-      OperandWriter._1(text, entry.Category, x.Parent as DefinitionNode);
+      OperandWriter.WriteExplicitInterface(text, entry.Category, x.Parent as DefinitionNode);
     }
     ArrayList conditions = ResourceTable.ParamsTable.entries;
     int condIndex = entry.Start;
-    text._1(Keywords.IndexerThis);
-    text._1(SyntaxTokens.BracketOpen);
-    ItemEntry[] srcp = x.Items;
-    int lastSrc = srcp.Length - 1;
-    for (int dest = 0; dest < srcp.Length; dest ++)
+    text.Add(Keywords.IndexerThis);
+    text.Add(SyntaxTokens.BracketOpen);
+    ItemEntry[] parameters = x.Items;
+    int lastIndex = parameters.Length - 1;
+    for (int i = 0; i < parameters.Length; i ++)
     {
-      IlWriter._1(text, (Token)srcp[dest].Tag, srcp[dest].Value, (int)srcp[dest].Size);
-      FlagRecordCollection.FlagRecord record = (FlagRecordCollection.FlagRecord) conditions[condIndex + dest];
-      text._1(new ControlNameSegment (record));
-      if (dest < lastSrc)
+      IlWriter.WriteDeclarationType(text, (Token)parameters[i].Tag, parameters[i].Value, (int)parameters[i].Size);
+      FlagRecordCollection.FlagRecord record = (FlagRecordCollection.FlagRecord) conditions[condIndex + i];
+      text.Add(new ControlNameSegment (record));
+      if (i < lastIndex)
       {
-        text._1(SyntaxTokens.ListSeparatorTrailingSpace);
+        text.Add(SyntaxTokens.ListSeparatorTrailingSpace);
       }
     }
-    text._1(SyntaxTokens.BracketClose);
+    text.Add(SyntaxTokens.BracketClose);
   }
   /// <summary>
   /// Class view: the attributes, the declaration, then the accessors.
@@ -82,7 +82,7 @@ internal class MethodWriter2
   /// </summary>
   internal static void WriteExit(SavedItem x, CodeWriter y)
   {
-    if (y.sl != null)
+    if (y.MarkerList != null)
       CommandHub.AddItem(x, y);
     WriteMember(x, y, 2);
   }
