@@ -27,14 +27,14 @@ internal class GridView : Control
     internal EditorView Model;
     internal CursorNavigator Commands;
     private RtfView searchText;
-    private ModuleContext2 context;
+    private ProjectModule context;
     private Timer gotoTimer;
-    private ModuleContext2 previousContext;
+    private ProjectModule previousContext;
     internal bool needsRebuild = true;
     internal int pendingIndex = -1;
     private bool painting;
 
-    internal GridView(ModuleContext2 context, CodeWriter writer, Options options)
+    internal GridView(ProjectModule context, CodeWriter writer, Options options)
     {
         this.context = context;
         ConfigureStyles();

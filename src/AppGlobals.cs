@@ -1,5 +1,5 @@
 internal class AppGlobals {
-    internal static ModuleContext2 Project;
+    internal static ProjectModule Project;
     internal static StringTable NamePool;
     internal static KnownTypeTable Session;
     internal static FlagHolder ChangeTracker;
@@ -11,7 +11,7 @@ internal class AppGlobals {
     /// Caches the project's tables in statics. Commands that read Options, Session or Workspace
     /// depend on this having run.
     /// </summary>
-    internal static void SetProject(ModuleContext2 project) {
+    internal static void SetProject(ProjectModule project) {
         Project = project;
         // Before the first module is loaded there is no project, and a code view that paints
         // sets that back.
@@ -21,7 +21,7 @@ internal class AppGlobals {
         NamePool = project.stringTable;
         Session = project.options;
         ChangeTracker = project.changeTracker;
-        ResourceTable.LoadTables(project.symbols);
+        ResourceTable.LoadTables(project.records);
         CommandHub.Begin(project);
     }
     internal static void SetActiveView(TreeItem item) {

@@ -17,12 +17,12 @@ internal class AssemblyInfo
     /// <summary>
     /// The version as four numbers joined by dots.
     /// </summary>
-    internal string _1()
+    internal string FormatVersion()
     {
         return string.Concat(MajorVersion.ToString(), ".", MinorVersion.ToString(), ".", BuildNumber.ToString(), ".", RevisionNumber.ToString());
     }
 
-    internal void _1(Writer writer)
+    internal void Write(Writer writer)
     {
         writer.Write(HashAlgorithm);
         writer.Write(MajorVersion);
@@ -35,7 +35,7 @@ internal class AssemblyInfo
     /// <summary>
     /// Reads what _1(Writer) wrote, in the same order.
     /// </summary>
-    internal void _1(InputStream input)
+    internal void Read(InputStream input)
     {
         HashAlgorithm = input.ReadInt32();
         MajorVersion = input.ReadInt32();

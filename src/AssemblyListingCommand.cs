@@ -11,26 +11,26 @@ internal class AssemblyListingCommand : AssemblyDataCommand
     if (CommandHub.IsEmpty()) return;
     CodeWriter text = new CodeWriter ();
     ArrayList entries = new ArrayList ();
-    ArrayList blobs = ResourceTable.ResourcesTable.entries;
+    ArrayList resources = ResourceTable.ResourcesTable.entries;
     // The loop starts at 1, so entry 0 of the table is never listed.
-    for (int i = 1; i < blobs.Count; i ++)
+    for (int i = 1; i < resources.Count; i ++)
     {
-      BinaryBlobCollection.BlobEntry blob = (BinaryBlobCollection.BlobEntry) blobs[i];
-      entries.Add(new _684 (AppGlobals.NamePool.GetAt(blob.Id), blob.Data.Length));
+      BinaryBlobCollection.BlobEntry resource = (BinaryBlobCollection.BlobEntry) resources[i];
+      entries.Add(new ResourceListingLine (AppGlobals.NamePool.GetAt(resource.Id), resource.Data.Length));
     }
-    _685._1(entries);
+    ResourceListingSorter.SortByName(entries);
     StringBuilder sb = new StringBuilder (150);
     for (int i = 0; i < entries.Count; i++)
     {
-      _684 itm = (_684) entries[i];
+      ResourceListingLine line = (ResourceListingLine) entries[i];
       sb.Length = 0;
-      sb.Append(itm.dor);
+      sb.Append(line.Name);
       sb.Append(" (");
-      sb.Append(itm.dos);
+      sb.Append(line.Size);
       sb.Append(')');
       text.BeginLine(new ResourceName (sb.ToString()));
     }
     text.LineBreak();
-    CommandHub.AddNode(text, (TreeItem) AppGlobals.Project.bookmarks, Strings._242(), Options.Listing);
+    CommandHub.AddNode(text, (TreeItem) AppGlobals.Project.resourcesItem, Strings._242(), Options.Listing);
   }
 }

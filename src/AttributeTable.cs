@@ -12,10 +12,10 @@ partial class AttributeTable : ResourceTable
         for (int i = 1; i < this.entries.Count; ++i)
         {
             AttributeTable.AttributeEntry entry = this.entries[i] as AttributeTable.AttributeEntry;
-            writer.Write(entry.Index);
+            writer.Write(entry.NameIndex);
             writer.Write((byte)entry.Kind);
-            writer.Write(entry.Offset);
-            writer.Write(entry.Level);
+            writer.Write(entry.TypeRow);
+            writer.Write(entry.Modifiers);
             writer.Write(entry.IsExported);
         }
     }
@@ -28,10 +28,10 @@ partial class AttributeTable : ResourceTable
         for (int i = 0; i < count; ++i)
         {
             AttributeTable.AttributeEntry entry = new AttributeTable.AttributeEntry();
-            entry.Index = input.ReadInt32();
+            entry.NameIndex = input.ReadInt32();
             entry.Kind = (Token)input.ReadByte();
-            entry.Offset = input.ReadInt32();
-            entry.Level = input.ReadByte();
+            entry.TypeRow = input.ReadInt32();
+            entry.Modifiers = input.ReadByte();
             entry.IsExported = input.ReadBoolean();
             this.entries.Add(entry);
         }
@@ -39,11 +39,11 @@ partial class AttributeTable : ResourceTable
 
     internal partial class AttributeEntry
     {
-        internal int Index;
+        internal int NameIndex;
         // The local's type: kind, row (Offset) and modifiers (Level).
         internal Token Kind;
-        internal int Offset;
-        internal byte Level;
+        internal int TypeRow;
+        internal byte Modifiers;
         internal bool IsExported;
     }
 }

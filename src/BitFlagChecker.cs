@@ -32,9 +32,9 @@ internal class BitFlagChecker
     internal static bool TryReadState(int index)
     {
         TypeRefTable.TypeRefRow entry = ResourceTable.TypeRefsTable.entries[index] as TypeRefTable.TypeRefRow;
-        if (entry._1())
+        if (entry.IsEnum())
         {
-            isFlagSet = entry._3();
+            isFlagSet = entry.IsFlagsEnum();
             return true;
         }
         return false;

@@ -13,55 +13,55 @@ internal class BlobHeap
 
 	internal Hashtable OffsetIndex = new Hashtable();
 
-	internal BlobHeap(int x, int y)
+	internal BlobHeap(int offset, int length)
 	{
-		Offset = x;
-		Length = y;
+		Offset = offset;
+		Length = length;
 	}
 
-	internal void Read(ByteReader x)
+	internal void Read(ByteReader reader)
 	{
-		x.SetPosition(Offset);
-		int num = Offset + Length;
-		int num2 = 0;
-		int num4;
-		int num3 = x.Position;
-		while (x.Position < num)
+		reader.SetPosition(Offset);
+		int end = Offset + Length;
+		int index = 0;
+		int length;
+		int heapStart = reader.Position;
+		while (reader.Position < end)
 		{
-			int num5 = x.Position;
-			byte b = x.ReadByte();
+			int entryStart = reader.Position;
+			byte first = reader.ReadByte();
 			// Compressed length: top bit 0 is one byte; 10 is two bytes with six high bits, e.g.
 			// 0x81 0x02 gives 258; 110 is four bytes with five high bits.
-			if ((b & 128) == 0)
+			if ((first & 128) == 0)
 			{
-				num4 = b;
+				length = first;
 			}
 			else
 			{
-				byte b2 = x.ReadByte();
-				if ((b & 64) == 0)
+				byte second = reader.ReadByte();
+				if ((first & 64) == 0)
 				{
-					b &= 63;
-					num4 = (b << 8) + b2;
+					first &= 63;
+					length = (first << 8) + second;
 				}
 				else
 				{
-					byte b3 = x.ReadByte();
-					byte b4 = x.ReadByte();
-					b &= 31;
-					num4 = (b << 24) + (b2 << 16) + (b3 << 8) + b4;
+					byte third = reader.ReadByte();
+					byte fourth = reader.ReadByte();
+					first &= 31;
+					length = (first << 24) + (second << 16) + (third << 8) + fourth;
 				}
 			}
-			Values.Add(x.ReadBytes(num4));
+			Values.Add(reader.ReadBytes(length));
 			// Keys are heap-relative offsets, so GetBytes must receive an offset that starts an
 			// entry or the lookup fails.
-			OffsetIndex.Add(num5 - num3, num2);
-			num2++;
+			OffsetIndex.Add(entryStart - heapStart, index);
+			index++;
 		}
 	}
 
-	internal byte[] GetBytes(int x)
+	internal byte[] GetBytes(int offset)
 	{
-		return (byte[])Values[(int)OffsetIndex[x]];
+		return (byte[])Values[(int)OffsetIndex[offset]];
 	}
 }

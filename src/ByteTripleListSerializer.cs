@@ -11,41 +11,41 @@ class ByteTripleListSerializer : RecordBase
 
 	internal override BlockKind RecordType { get { return BlockKind.TypeRef; } }
 
-	internal override void ReadEntries( ByteReader x )
+	internal override void ReadEntries( ByteReader reader )
 	{
-		bool narrowName = Options.HeaderInfo._3();
+		bool narrowName = Options.HeaderInfo.SmallStringIndexes();
 		// The scope index is narrow only if every table it can point into fits in 14 bits, because
 		// 2 of the 16 bits hold the tag.
-		bool all = Options.Modules.FitsIn14Bits() && Options.ModuleRefTable.FitsIn14Bits() && Options.AssemblyRefTable.FitsIn14Bits() && Options.TypeRefTable.FitsIn14Bits();
+		bool smallScope = Options.Modules.FitsIn14Bits() && Options.ModuleRefTable.FitsIn14Bits() && Options.AssemblyRefTable.FitsIn14Bits() && Options.TypeRefTable.FitsIn14Bits();
 		for( int n = 0; n < Count; n++ )
 		{
 			var entry = new ByteTripleEntry();
-			int msgPos = x.ReadCount( all );
+			int coded = reader.ReadCount( smallScope );
 			// The low two bits pick the target table; a tag of 3 maps to 1.
-			int tag = msgPos & 3;
+			int tag = coded & 3;
 			switch( tag )
 			{
 				case 0:
-					entry.Scope = 0;
+					entry.ScopeTable = 0;
 					break;
 				case 1:
-					entry.Scope = 26;
+					entry.ScopeTable = 26;
 					break;
 				case 2:
-					entry.Scope = 35;
+					entry.ScopeTable = 35;
 					break;
 				case 3:
-					entry.Scope = 1;
+					entry.ScopeTable = 1;
 					break;
 				default:
-					entry.Scope = 255;
+					entry.ScopeTable = 255;
 					break;
 			}
 			// The remaining bits are the row number, e.g. 0x0009 gives tag 1 and row 2.
-			entry.Extra = msgPos >> 2;
+			entry.ScopeIndex = coded >> 2;
 
-			entry.First = x.ReadCount( narrowName );
-			entry.Second = x.ReadCount( narrowName );				
+			entry.NameIndex = reader.ReadCount( narrowName );
+			entry.NamespaceIndex = reader.ReadCount( narrowName );				
 			Entries.Add( entry );
 		}
 	}
@@ -62,14 +62,14 @@ class ByteTripleListSerializer : RecordBase
 	/// Reads the rows again from the table start using the widths ComputeSize chose, so ComputeSize
 	/// must run first.
 	/// </summary>
-	internal void ReadInto( TypeRefTable table, ByteReader x )
+	internal void ReadInto( TypeRefTable table, ByteReader reader )
 	{
-		x.SetPosition( Offset );
+		reader.SetPosition( Offset );
 		for( int n = 0; n < Count; n++ )
 		{
 			var row = new TypeRefTable.TypeRefRow();
-			int msgPos = x.ReadCount( narrowScope );
-			int tag = msgPos & 3;
+			int coded = reader.ReadCount( narrowScope );
+			int tag = coded & 3;
 			switch( tag )
 			{
 				case 0:
@@ -88,19 +88,19 @@ class ByteTripleListSerializer : RecordBase
 					row.ScopeTable = 255;
 					break;
 			}
-			row.ScopeIndex = msgPos >> 2;
-			row.NameIndex = x.ReadCount( UseLongOffset );
-			row.NamespaceIndex = x.ReadCount( UseLongOffset );
+			row.ScopeIndex = coded >> 2;
+			row.NameIndex = reader.ReadCount( UseLongOffset );
+			row.NamespaceIndex = reader.ReadCount( UseLongOffset );
 			table.entries.Add( row );
 		}
 	}
 
 	internal class ByteTripleEntry
 	{
-		internal int Scope;
-		internal int Extra;
-		internal int First;
-		internal int Second;
+		internal int ScopeTable;
+		internal int ScopeIndex;
+		internal int NameIndex;
+		internal int NamespaceIndex;
 	}
 
 }

@@ -16,15 +16,15 @@ internal class CommandHub {
         Tabs.Initialize();
     }
 
-    internal static void Enqueue(ModuleContext2 context) {
+    internal static void Enqueue(ProjectModule context) {
         Queue.Register(context);
     }
 
-    internal static void Remove(ModuleContext2 context) {
+    internal static void Remove(ProjectModule context) {
         Queue.Unregister(context);
     }
 
-    internal static void Begin(ModuleContext2 context) {
+    internal static void Begin(ProjectModule context) {
         factory = Queue.GetFactory(context);
     }
 
@@ -95,7 +95,7 @@ internal class CommandHub {
     /// <summary>
     /// Offers to save a changed module; true when the user cancels.
     /// </summary>
-    internal static bool PromptSave(ModuleContext2 context) {
+    internal static bool PromptSave(ProjectModule context) {
         return Queue.Confirm(context);
     }
 

@@ -38,7 +38,7 @@ internal class CompositeBlock : CodeNode
         _writer.BeginLine(Keywords._45);
         _writer.Add(SyntaxTokens.ParenOpen);
 
-        IlWriter.WriteDeclarationType(_writer, entry.Kind, entry.Offset, (int)entry.Level);
+        IlWriter.WriteDeclarationType(_writer, entry.Kind, entry.TypeRow, (int)entry.Modifiers);
 
         Left.Emit(_writer);
         _writer.Add(SyntaxTokens.AssignOperatorPadded);

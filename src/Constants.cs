@@ -56,7 +56,7 @@ internal class Constants
         lastIndex = x;
         System.Collections.ArrayList tags = ResourceTable.AttributesTable.entries;
         AttributeTable.AttributeEntry entry = tags[BaseIndex + x] as AttributeTable.AttributeEntry;
-        AppGlobals.NamePool.SetAt(entry.Index, y);
+        AppGlobals.NamePool.SetAt(entry.NameIndex, y);
         Names[x] = y;
         IsWritten[x] = true;
     }
@@ -74,7 +74,7 @@ internal class Constants
             {
                 System.Collections.ArrayList y = ResourceTable.AttributesTable.entries;
                 AttributeTable.AttributeEntry entry = y[BaseIndex + lastIndex] as AttributeTable.AttributeEntry;
-                AppGlobals.NamePool.SetAt(entry.Index, x);
+                AppGlobals.NamePool.SetAt(entry.NameIndex, x);
                 Names[lastIndex] = x;
             }
         }
@@ -240,13 +240,13 @@ internal class Constants
         for (int i = 0; i < EntryCount; i++)
         {
             AttributeTable.AttributeEntry entry = tags[BaseIndex + i] as AttributeTable.AttributeEntry;
-            Names[i] = AppGlobals.NamePool.GetAt(entry.Index);
+            Names[i] = AppGlobals.NamePool.GetAt(entry.NameIndex);
             NameLengths[i] = Names[i] == null ? 0 : Names[i].Length;
             LocalDeclarationGroup group = null;
             for (int j = 0; j < pendingGroups.Count; j++)
             {
                 LocalDeclarationGroup candidate = pendingGroups[j] as LocalDeclarationGroup;
-                if (candidate.Kind == entry.Kind && candidate.Offset == entry.Offset && candidate.Level == entry.Level)
+                if (candidate.Kind == entry.Kind && candidate.Offset == entry.TypeRow && candidate.Level == entry.Modifiers)
                 {
                     group = candidate;
                     break;
@@ -256,8 +256,8 @@ internal class Constants
             {
                 group = new LocalDeclarationGroup();
                 group.Kind = entry.Kind;
-                group.Offset = entry.Offset;
-                group.Level = entry.Level;
+                group.Offset = entry.TypeRow;
+                group.Level = entry.Modifiers;
                 pendingGroups.Add(group);
             }
             group.Members.Add((short)i);
@@ -272,7 +272,7 @@ internal class Constants
         for (int i = 0; i < record.Weight; i++)
         {
             AttributeTable.AttributeEntry entry = tags[BaseIndex + i] as AttributeTable.AttributeEntry;
-            Names[i] = AppGlobals.NamePool.GetAt(entry.Index);
+            Names[i] = AppGlobals.NamePool.GetAt(entry.NameIndex);
         }
         int count = y.ReadInt16();
         bool[] written = new bool[count];
@@ -307,7 +307,7 @@ internal class Constants
                         {
                             anyWritten = true;
                             x.LineBreak();
-                            IlWriter.WriteDeclarationType(x, entry.Kind, entry.Offset, (int)entry.Level);
+                            IlWriter.WriteDeclarationType(x, entry.Kind, entry.TypeRow, (int)entry.Modifiers);
                             isFirst = false;
                         }
                         else

@@ -15,8 +15,8 @@ internal class DataRecordTable : ResourceTable
         {
             DataRecordTable.DataRecord record = entries[i] as DataRecordTable.DataRecord;
             writer.Write(record.Flags);
-            writer.Write((byte)record.SourceId);
-            writer.Write(record.Position);
+            writer.Write((byte)record.TypeKind);
+            writer.Write(record.TypeRow);
         }
     }
 
@@ -27,8 +27,8 @@ internal class DataRecordTable : ResourceTable
         {
             DataRecordTable.DataRecord record = new DataRecordTable.DataRecord();
             record.Flags = input.ReadByte();
-            record.SourceId = (Token)input.ReadByte();
-            record.Position = input.ReadInt32();
+            record.TypeKind = (Token)input.ReadByte();
+            record.TypeRow = input.ReadInt32();
             entries.Add(record);
         }
     }
@@ -37,10 +37,10 @@ internal class DataRecordTable : ResourceTable
     {
         // Bit 0: passed by reference.
         internal byte Flags;
-        internal Token SourceId;
-        internal int Position;
+        internal Token TypeKind;
+        internal int TypeRow;
 
-        internal bool IsNested()
+        internal bool IsByRef()
         {
             return (Flags & 1) != 0;
         }

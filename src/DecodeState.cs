@@ -82,7 +82,7 @@ internal class DecodeState
     }
     if (kind == BlockKind.MemberRef)
     {
-      return (ResourceTable.ParamTypesTable.entries[signature + index] as DataRecordTable.DataRecord).SourceId;
+      return (ResourceTable.ParamTypesTable.entries[signature + index] as DataRecordTable.DataRecord).TypeKind;
     }
     return Token.Unknown;
   }

@@ -16,7 +16,7 @@ internal class DefinitionEmitter
             Guard.WriteFieldModifiers(y, z);
         y.Write(Keywords.Struct);
         y.Write(new ClassNameSegment(x));
-        if (z.bxa != null)
-            OperandWriter.WriteOperands(y, z.bxa, OperandMode.Parameters);
+        if (z.Interfaces != null)
+            OperandWriter.WriteOperands(y, z.Interfaces, OperandMode.Parameters);
     }
 }

@@ -17,9 +17,9 @@ internal class Emitter
 
 		y.Add(new ClassNameSegment(x));
 
-		if (definition.bxa != null)
+		if (definition.Interfaces != null)
 		{
-			OperandWriter.WriteOperands(y, definition.bxa, OperandMode.BaseFirst);
+			OperandWriter.WriteOperands(y, definition.Interfaces, OperandMode.BaseFirst);
 		}
 	}
 }

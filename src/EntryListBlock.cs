@@ -19,11 +19,11 @@ class EntryListBlock : RecordBase
     {
         // The width is checked once before the loop, so every entry in this block is read at the
         // same width.
-        bool fits = Options.HeaderInfo._5();
+        bool smallBlob = Options.HeaderInfo.SmallBlobIndexes();
         for (int i = 0; i < Count; i++)
         {
             EntryListBlock.EntryItem item = new EntryListBlock.EntryItem();
-            item.Index = reader.ReadCount(fits);
+            item.SignatureIndex = reader.ReadCount(smallBlob);
             Entries.Add(item);
         }
     }
@@ -33,6 +33,6 @@ class EntryListBlock : RecordBase
     }
     internal class EntryItem
     {
-        internal int Index;
+        internal int SignatureIndex;
     }
 }

@@ -11,7 +11,7 @@ internal class EventQueue
 	Hashtable factories = new Hashtable();
     static ArrayList pendingPages = new ArrayList();
 
-	internal ItemFactory GetFactory(ModuleContext2 x)
+	internal ItemFactory GetFactory(ProjectModule x)
 	{
 		if( factories.Contains(x))
 			return factories[x] as ItemFactory;
@@ -24,14 +24,14 @@ internal class EventQueue
 	/// <summary>
 	/// Makes sure a factory exists, then runs every command.
 	/// </summary>
-	internal void Register(ModuleContext2 x)
+	internal void Register(ProjectModule x)
 	{
 		GetFactory(x);
 		
 		CommandBase.ExecuteAll();
 	}
 
-	internal void Unregister(ModuleContext2 x)
+	internal void Unregister(ProjectModule x)
 	{
 		ItemFactory factory = factories[x] as ItemFactory;
 		if (factory == null) return;
@@ -78,12 +78,12 @@ internal class EventQueue
 	/// </summary>
 	internal bool PromptUnsaved()
 	{
-		ModuleContext2 previous = AppGlobals.Project;
+		ProjectModule previous = AppGlobals.Project;
 
 		for (int i = 0; i < ModuleTree.treeView.Nodes.Count; i++)
 		{
 			ModuleTree.TreeNodeItem node = ModuleTree.treeView.Nodes[i] as ModuleTree.TreeNodeItem;
-			ModuleContext2 project = node.Item as ModuleContext2;
+			ProjectModule project = node.Item as ProjectModule;
 			
 			if (project.changeTracker.IsSet && Confirm(project))
 			{
@@ -100,7 +100,7 @@ internal class EventQueue
 	/// Yes makes x current and saves it (ItemCommand05). Only Cancel returns true, which stops
 	/// PromptUnsaved.
 	/// </summary>
-	internal bool Confirm(ModuleContext2 x)
+	internal bool Confirm(ProjectModule x)
 	{
 		DialogResult r = MessageBox.Show(Strings._193() + 
 			x.Name + Strings._803(),

@@ -1,8 +1,8 @@
 internal class ExceptionClauseTable : RecordBase
 {
-    private bool useWideIndex;
-    internal ExceptionClauseTable(ModuleContext x) : 
-            base(x)
+    private bool smallParent;
+    internal ExceptionClauseTable(ModuleContext context) : 
+            base(context)
     {
     }
 
@@ -10,58 +10,58 @@ internal class ExceptionClauseTable : RecordBase
     {
         get
         {
-            return BlockKind.ExceptionClause;
+            return BlockKind.DeclSecurity;
         }
     }
 
-    internal override void ReadEntries(ByteReader x)
+    internal override void ReadEntries(ByteReader reader)
     {
         // The combined field is short only if sections 3, 7 and 31 all fit in 14 bits, because 2
         // bits go to the kind tag.
-        bool y = Options.Section3Reader.FitsIn14Bits() && Options.Section7Reader.FitsIn14Bits() && Options.Section31Reader.FitsIn14Bits();
-        bool @as = Options.HeaderInfo._5();
-        for (int by = 0; by < base.Count; by++)
+        bool smallParentIndex = Options.TypeDefReader.FitsIn14Bits() && Options.MethodReader.FitsIn14Bits() && Options.AssemblyReader.FitsIn14Bits();
+        bool smallBlob = Options.HeaderInfo.SmallBlobIndexes();
+        for (int i = 0; i < base.Count; i++)
         {
-            ExceptionClauseTable.ExceptionClauseEntry @do = new ExceptionClauseTable.ExceptionClauseEntry();
-            @do.TryStart = x.ReadUInt16();
-            int @if = x.ReadCount(y);
-            int @in = @if & 3;
-            int @is = @in;
+            ExceptionClauseTable.ExceptionClauseEntry row = new ExceptionClauseTable.ExceptionClauseEntry();
+            row.Action = reader.ReadUInt16();
+            int coded = reader.ReadCount(smallParentIndex);
+            int tag = coded & 3;
+            int selector = tag;
             // The low 2 bits map 0 to 2, 1 to 6, 2 to 32 and 3 to 255.
-            switch (@is)
+            switch (selector)
             {
                 case 0:
-                    @do.ClauseKind = 2;
+                    row.ParentTable = 2;
                     break;
                 case 1:
-                    @do.ClauseKind = 6;
+                    row.ParentTable = 6;
                     break;
                 case 2:
-                    @do.ClauseKind = 32;
+                    row.ParentTable = 32;
                     break;
                 default:
-                    @do.ClauseKind = 255;
+                    row.ParentTable = 255;
                     break;
             }
             // The unsigned shift avoids sign extension. Value 9 gives tag 1, so kind 6, and flags
             // 2.
-            @do.ClauseFlags = (int)((uint)@if >> 2);
-            @do.HandlerOffset = x.ReadCount(@as);
-            base.Entries.Add(@do);
+            row.ParentIndex = (int)((uint)coded >> 2);
+            row.PermissionSetIndex = reader.ReadCount(smallBlob);
+            base.Entries.Add(row);
         }
     }
 
     internal override void ComputeSize()
     {
-        this.useWideIndex = (Options.Section3Reader.FitsIn14Bits() && Options.Section7Reader.FitsIn14Bits() && Options.Section31Reader.FitsIn14Bits());
+        this.smallParent = (Options.TypeDefReader.FitsIn14Bits() && Options.MethodReader.FitsIn14Bits() && Options.AssemblyReader.FitsIn14Bits());
         // 2 bytes for TryStart plus the widths of the two index fields.
-        base.ComputedSize = 2 + this.GetIndexSize(this.useWideIndex) + this.GetIndexSize(base.UseLongSize);
+        base.ComputedSize = 2 + this.GetIndexSize(this.smallParent) + this.GetIndexSize(base.UseLongSize);
     }
     internal class ExceptionClauseEntry
     {
-        internal ushort TryStart;
-        internal int ClauseKind;
-        internal int ClauseFlags;
-        internal int HandlerOffset;
+        internal ushort Action;
+        internal int ParentTable;
+        internal int ParentIndex;
+        internal int PermissionSetIndex;
     }
 }

@@ -13,7 +13,7 @@ internal class ExportListCommand : ProtectedCommand {
         ProjectData.ReferenceInfo reference;
         for (index = 1; index < references.Count; index++) {
             reference = references[index] as ProjectData.ReferenceInfo;
-            names.Add(AppGlobals.NamePool.GetAt(reference.Id));
+            names.Add(AppGlobals.NamePool.GetAt(reference.NameIndex));
         }
         int width = 0;
         for (int i = 1; i < references.Count; i++) {
@@ -32,21 +32,21 @@ internal class ExportListCommand : ProtectedCommand {
                 builder.Append(' ');
             }
             // Writes Row.Column.Width.Height, separated by dots.
-            builder.Append(info.Row);
+            builder.Append(info.MajorVersion);
             builder.Append('.');
-            builder.Append(info.Column);
+            builder.Append(info.MinorVersion);
             builder.Append('.');
-            builder.Append(info.Width);
+            builder.Append(info.BuildNumber);
             builder.Append('.');
-            builder.Append(info.Height);
+            builder.Append(info.RevisionNumber);
             // The suffix is added only to entries that are not hidden.
-            if (!info.IsHidden) {
+            if (!info.IsLoaded) {
                 builder.Append(suffix);
             }
             writer.StartLine((IEmitItem)new ResourceName(builder.ToString()));
         }
         writer.NewLine();
-        CommandHub.AddNode(writer, (TreeItem)AppGlobals.Project.undoStack, Strings.ReferencesTitle(), Options.Listing);
+        CommandHub.AddNode(writer, (TreeItem)AppGlobals.Project.referencesItem, Strings.ReferencesTitle(), Options.Listing);
     }
     /// <summary>
     /// These are shared statics, so every Execute resets them before use.

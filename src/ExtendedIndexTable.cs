@@ -17,21 +17,21 @@ internal class ExtendedIndexTable : RecordBase
 	}
 	internal override void ReadEntries(ByteReader reader)
 	{
-		bool small = base.Options.ListTable.FitsIn16Bits();
+		bool small = base.Options.PropertyTable.FitsIn16Bits();
 		for (int i = 0; i < base.Count; i++)
 		{
 			ExtendedIndexTable.ExtendedIndexEntry entry = new ExtendedIndexTable.ExtendedIndexEntry();
-			entry.Index = reader.ReadCount(small);
+			entry.Property = reader.ReadCount(small);
 			base.Entries.Add(entry);
 		}
 	}
 	internal override void ComputeSize()
 	{
-		this.smallIndex = base.Options.ListTable.FitsIn16Bits();
+		this.smallIndex = base.Options.PropertyTable.FitsIn16Bits();
 		base.ComputedSize = this.GetIndexSize(this.smallIndex);
 	}
 	internal class ExtendedIndexEntry
 	{
-		internal int Index;
+		internal int Property;
 	}
 }

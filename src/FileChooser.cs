@@ -25,11 +25,11 @@ internal class FileChooser
     /// <summary>
     /// With a positive x the folder of the chosen file is remembered for the next time.
     /// </summary>
-    internal DialogResult Show(int x)
+    internal DialogResult Show(int rememberFolder)
     {
         dialog.InitialDirectory = kind == 0 ? ProductInfo.FirstFolder : ProductInfo.SecondFolder;
         DialogResult result = dialog.ShowDialog();
-        if (x > 0 && result == DialogResult.OK)
+        if (rememberFolder > 0 && result == DialogResult.OK)
         {
             string folder = Path.GetDirectoryName(dialog.FileName);
             if (kind == 0)

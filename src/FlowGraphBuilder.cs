@@ -88,7 +88,7 @@ internal partial class FlowGraphBuilder
 			{
 				AttributeTable.AttributeEntry x2 = entries[start + i] as AttributeTable.AttributeEntry;
 				x.WriteLine(LabelInstruction.GetLabelName(i));
-				IlWriter.WriteEntry(x, x2.Kind, x2.Offset, (int)x2.Level);
+				IlWriter.WriteEntry(x, x2.Kind, x2.TypeRow, (int)x2.Modifiers);
 			}
 			x.Indent--;
 			x.WriteBlankLine();

@@ -7,7 +7,7 @@ internal class Guard
 	{
 		if (y.IsPublic())
 			x.Add(Keywords.Public);
-		if (y.IsStatic())
+		if (y.IsAssembly())
 			x.Add(Keywords.Internal);
 	}
 
@@ -19,15 +19,15 @@ internal class Guard
 			x.Add(Keywords.Private);
 		if (y.IsFamily())
 			x.Add(Keywords.Protected);
-		if (y.IsStatic())
+		if (y.IsAssembly())
 			x.Add(Keywords.Internal);
 	}
 
 	internal static void WriteAccessFlags(CodeWriter x, TableBuilder.MethodEntry y)
 	{
-		if (y.IsInitOnly())
+		if (y.IsAbstract())
 			x.Add(Keywords._2);
-		if (y.IsLiteral())
+		if (y.IsSealed())
 			x.Add(Keywords._104);
 	}
 

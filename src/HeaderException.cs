@@ -5,7 +5,7 @@ internal class HeaderException : Exception
     /// <summary>
     /// The message is x followed by one fixed text suffix.
     /// </summary>
-    internal HeaderException(string x) : base(x + Strings._626())
+    internal HeaderException(string fileName) : base(fileName + Strings._626())
     {
     }
 }

@@ -20,7 +20,7 @@ internal abstract class IEmitItem
     /// Marks the change tracker only when ValidateValue accepts y; otherwise shows an error and applies
     /// nothing.
     /// </summary>
-    internal void Apply(ModuleContext2 module, string value)
+    internal void Apply(ProjectModule module, string value)
     {
         if (ValidateValue(value))
         {

@@ -22,7 +22,7 @@ internal class IndexEntryTable : RecordBase
 		for (int i = 0; i < base.Count; i++)
 		{
 			IndexEntryTable.IndexEntry entry = new IndexEntryTable.IndexEntry();
-			entry.Index = reader.ReadCount(small);
+			entry.Param = reader.ReadCount(small);
 			base.Entries.Add(entry);
 		}
 	}
@@ -34,6 +34,6 @@ internal class IndexEntryTable : RecordBase
 	}
 	internal class IndexEntry
 	{
-		internal int Index;
+		internal int Param;
 	}
 }

@@ -12,14 +12,14 @@ class IndexedPairListSerializer : RecordBase
 	/// </summary>
 	internal override BlockKind RecordType { get { return BlockKind.FieldRVA; } }
 
-	internal override void ReadEntries( ByteReader x )
+	internal override void ReadEntries( ByteReader reader )
 	{
 		bool fieldSmall = Options.FieldTable.FitsIn16Bits();
 		for( int n = 0; n < Count; n++ )
 		{
 			var pair = new IndexedPair();
-			pair.Index = x.ReadInt32();
-			pair.Value = x.ReadCount( fieldSmall );
+			pair.Rva = reader.ReadInt32();
+			pair.Field = reader.ReadCount( fieldSmall );
 			Entries.Add( pair );
 		}
 	}
@@ -33,7 +33,7 @@ class IndexedPairListSerializer : RecordBase
 
 	internal class IndexedPair
 	{
-		internal int Index;
-		internal int Value;
+		internal int Rva;
+		internal int Field;
 	}
 }

@@ -6,7 +6,7 @@ using System.Windows.Forms;
 /// </summary>
 internal class Initializer
 {
-    internal static ModuleTree.TreeNodeItem BuildTree(ModuleContext2 module)
+    internal static ModuleTree.TreeNodeItem BuildTree(ProjectModule module)
     {
         return TreeBuilder.Build(module);
     }

@@ -8,7 +8,7 @@ internal partial class InlineEditor
 
 	private KeyAwareTextBox textBox;
 
-	private ModuleContext2 context;
+	private ProjectModule context;
 
 	private GridView grid;
 
@@ -27,7 +27,7 @@ internal partial class InlineEditor
 	/// </summary>
 	private Options options;
 
-	internal InlineEditor(ModuleContext2 module, GridView gridView, Options listing)
+	internal InlineEditor(ProjectModule module, GridView gridView, Options listing)
 	{
 		IsEditing = false;
 		context = module;

@@ -12,7 +12,7 @@ class IntPairListSerializer : RecordBase
 	/// </summary>
 	internal override BlockKind RecordType { get { return BlockKind.EventMap; } }
 
-	internal override void ReadEntries( ByteReader x )
+	internal override void ReadEntries( ByteReader reader )
 	{
 		// Each column has its own width: 2 bytes when its table fits in 16 bits, otherwise 4.
 		bool parentSmall = Options.TypeDefTable.FitsIn16Bits();
@@ -20,8 +20,8 @@ class IntPairListSerializer : RecordBase
 		for( int n = 0; n < Count; n++ )
 		{
 			var pair = new IntPair();
-			pair.First = x.ReadCount( parentSmall );
-			pair.Second = x.ReadCount( eventsSmall );
+			pair.Parent = reader.ReadCount( parentSmall );
+			pair.EventList = reader.ReadCount( eventsSmall );
 			Entries.Add( pair );
 		}
 	}
@@ -35,8 +35,8 @@ class IntPairListSerializer : RecordBase
 
 	internal class IntPair
 	{
-		internal int First;
-		internal int Second;
+		internal int Parent;
+		internal int EventList;
 	}
 
 }

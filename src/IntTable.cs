@@ -1,9 +1,9 @@
 internal class IntTable : RecordBase
 {
-	private bool wideIndex;
+	private bool smallIndex;
 
-	internal IntTable(ModuleContext x)
-		: base(x)
+	internal IntTable(ModuleContext context)
+		: base(context)
 	{
 	}
 
@@ -11,22 +11,22 @@ internal class IntTable : RecordBase
 	{
 		get
 		{
-			return BlockKind.ILDASM_FieldPtr_Block;
+			return BlockKind.FieldPtr;
 		}
 	}
 
 	/// <summary>
 	/// The index width is chosen once per read, and every entry uses it.
 	/// </summary>
-	internal override void ReadEntries(ByteReader x)
+	internal override void ReadEntries(ByteReader reader)
 	{
-		bool wide = Options.Section5Reader.FitsIn16Bits();
+		bool small = Options.FieldReader.FitsIn16Bits();
 
 		for (int i = 0; i < Count; i++)
 		{
-			IntItem a = new IntItem();
-			a.Value = x.ReadCount(wide);
-			Entries.Add(a);
+			IntItem row = new IntItem();
+			row.Field = reader.ReadCount(small);
+			Entries.Add(row);
 		}
 	}
 
@@ -35,12 +35,12 @@ internal class IntTable : RecordBase
 	/// </summary>
 	internal override void ComputeSize()
 	{
-		wideIndex = Options.Section5Reader.FitsIn16Bits();
-		ComputedSize = GetIndexSize(wideIndex);
+		smallIndex = Options.FieldReader.FitsIn16Bits();
+		ComputedSize = GetIndexSize(smallIndex);
 	}
 
 	internal class IntItem
 	{
-		internal int Value;
+		internal int Field;
 	}
 }

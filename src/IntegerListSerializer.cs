@@ -11,16 +11,16 @@ class IntegerListSerializer : RecordBase
 	/// </summary>
 	internal override BlockKind RecordType { get { return BlockKind.EventPtr; } }
 
-	internal override void ReadEntries( ByteReader x )
+	internal override void ReadEntries( ByteReader reader )
 	{
 		// The index is read as 2 bytes when the event count fits in 16 bits, otherwise as 4;
 		// ReadEntries and ComputeSize must use the same test.
 		bool narrow = Options.Events.FitsIn16Bits();
 		for( int n = 0; n < Count; n++ )
 		{
-			var en = new IntegerEntry();
-			en.Value = x.ReadCount( narrow );
-			Entries.Add( en );
+			var row = new IntegerEntry();
+			row.Event = reader.ReadCount( narrow );
+			Entries.Add( row );
 		}
 	}
 
@@ -32,6 +32,6 @@ class IntegerListSerializer : RecordBase
 
 	internal class IntegerEntry
 	{
-		internal int Value;
+		internal int Event;
 	}
 }

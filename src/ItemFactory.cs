@@ -1,7 +1,7 @@
 internal class ItemFactory {
-	private ModuleContext2 context;
+	private ProjectModule context;
 	internal ItemCache Cache = new ItemCache();
-	internal ItemFactory(ModuleContext2 context) {
+	internal ItemFactory(ProjectModule context) {
 		this.context = context;
 	}
 	/// <summary>

@@ -20,17 +20,17 @@ internal class ItemNameSegment : EditableSegment
 	{
 		get
 		{
-			return AppGlobals.NamePool.GetAt(entry.Index).Length;
+			return AppGlobals.NamePool.GetAt(entry.NameIndex).Length;
 		}
 	}
 
 	protected override void ApplyEdit(string x)
 	{
-		AppGlobals.NamePool.SetAt(entry.Index, x);
+		AppGlobals.NamePool.SetAt(entry.NameIndex, x);
 	}
 
 	public override string ToString()
 	{
-		return AppGlobals.NamePool.GetAt(entry.Index);
+		return AppGlobals.NamePool.GetAt(entry.NameIndex);
 	}
 }

@@ -1,7 +1,7 @@
 internal class ListEntryTable : RecordBase
 {
-    internal ListEntryTable(ModuleContext x) : 
-            base(x)
+    internal ListEntryTable(ModuleContext context) : 
+            base(context)
     {
     }
 
@@ -9,21 +9,21 @@ internal class ListEntryTable : RecordBase
     {
         get
         {
-            return BlockKind.ListEntry;
+            return BlockKind.StandAloneSig;
         }
     }
 
     /// <summary>
     /// Each row holds one index value. The flag from HeaderInfo selects how it is read.
     /// </summary>
-    internal override void ReadEntries(ByteReader x)
+    internal override void ReadEntries(ByteReader reader)
     {
-        bool y = Options.HeaderInfo._5();
-        for (int @as = 0; @as < base.Count; @as++)
+        bool smallBlob = Options.HeaderInfo.SmallBlobIndexes();
+        for (int i = 0; i < base.Count; i++)
         {
-            ListEntryTable.ListEntryItem by = new ListEntryTable.ListEntryItem();
-            by.Value = x.ReadCount(y);
-            base.Entries.Add(by);
+            ListEntryTable.ListEntryItem row = new ListEntryTable.ListEntryItem();
+            row.SignatureIndex = reader.ReadCount(smallBlob);
+            base.Entries.Add(row);
         }
     }
 
@@ -36,6 +36,6 @@ internal class ListEntryTable : RecordBase
     }
     internal class ListEntryItem
     {
-        internal int Value;
+        internal int SignatureIndex;
     }
 }

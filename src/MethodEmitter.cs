@@ -14,8 +14,8 @@ internal class MethodEmitter {
 		}
 		writer.Write(Keywords.Keyword64);
 		writer.Write(new ClassNameSegment(definition));
-		if (entry.bxa != null) {
-			OperandWriter.WriteOperands(writer, entry.bxa, OperandMode.Parameters);
+		if (entry.Interfaces != null) {
+			OperandWriter.WriteOperands(writer, entry.Interfaces, OperandMode.Parameters);
 		}
 	}
 }

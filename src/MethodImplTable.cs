@@ -1,58 +1,58 @@
 internal partial class MethodImplTable : RecordBase {
     private bool smallTypeIndex;
     private bool smallMethodIndex;
-    internal MethodImplTable(ModuleContext x) : base(x) {
+    internal MethodImplTable(ModuleContext context) : base(context) {
     }
     internal override BlockKind RecordType {
 	get {
 	    return BlockKind.MethodImpl;
 	}
     }
-    internal override void ReadEntries(ByteReader x) {
-	bool y = Options.TypeDefTable.FitsIn16Bits();
+    internal override void ReadEntries(ByteReader reader) {
+	bool smallClass = Options.TypeDefTable.FitsIn16Bits();
 	// Coded index: the low bit selects the method table
-	bool @as = Options.MethodTable.FitsIn15Bits() && Options.MemberRefTable.FitsIn15Bits();
-	for (int by = 0; by < this.Count; by++) {
-	    MethodImplTable.MethodImplRow @do = new MethodImplTable.MethodImplRow();
-	    @do.Class = x.ReadCount(y);
-	    int @if = x.ReadCount(@as);
+	bool smallMethod = Options.MethodTable.FitsIn15Bits() && Options.MemberRefTable.FitsIn15Bits();
+	for (int i = 0; i < this.Count; i++) {
+	    MethodImplTable.MethodImplRow row = new MethodImplTable.MethodImplRow();
+	    row.Class = reader.ReadCount(smallClass);
+	    int coded = reader.ReadCount(smallMethod);
 	    // The low bit selects the table: 0 picks table 6 and 1 picks table 10. Since x & 1 is
 	    // always 0 or 1, the default case is never reached.
-	    int @in = @if & 1;
-	    int @is = @in;
-	    switch (@is) {
+	    int tag = coded & 1;
+	    int selector = tag;
+	    switch (selector) {
 	    case 0:
-		@do.BodyTable = 6;
+		row.BodyTable = 6;
 		break;
 
 	    case 1:
-		@do.BodyTable = 10;
+		row.BodyTable = 10;
 		break;
 
 	    default:
-		@do.BodyTable = 255;
+		row.BodyTable = 255;
 		break;
 	    }
 	    // Example: a coded value of 7 gives tag 1 (table 10) and row 3.
-	    @do.Body = (int)((uint)@if >> 1);
-	    @if = x.ReadCount(@as);
-	    @in = @if & 1;
-	    @is = @in;
-	    switch (@is) {
+	    row.Body = (int)((uint)coded >> 1);
+	    coded = reader.ReadCount(smallMethod);
+	    tag = coded & 1;
+	    selector = tag;
+	    switch (selector) {
 	    case 0:
-		@do.DeclarationTable = 6;
+		row.DeclarationTable = 6;
 		break;
 
 	    case 1:
-		@do.DeclarationTable = 10;
+		row.DeclarationTable = 10;
 		break;
 
 	    default:
-		@do.DeclarationTable = 255;
+		row.DeclarationTable = 255;
 		break;
 	    }
-	    @do.Declaration = (int)((uint)@if >> 1);
-	    this.Entries.Add(@do);
+	    row.Declaration = (int)((uint)coded >> 1);
+	    this.Entries.Add(row);
 	}
     }
     internal override void ComputeSize() {

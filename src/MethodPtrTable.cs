@@ -3,21 +3,21 @@ internal class MethodPtrTable : RecordBase {
 	internal int Method;
     }
     private bool smallIndex;
-    internal MethodPtrTable(ModuleContext x) : base(x) {
+    internal MethodPtrTable(ModuleContext context) : base(context) {
     }
     internal override BlockKind RecordType {
 	get {
 	    return BlockKind.MethodPtr;
 	}
     }
-    internal override void ReadEntries(ByteReader x) {
+    internal override void ReadEntries(ByteReader reader) {
 	// Each row holds a single index into the method table; it takes 2 bytes when that table fits
 	// in 16 bits.
-	bool y = Options.MethodTable.FitsIn16Bits();
-	for (int @as = 0; @as < this.Count; @as++) {
-	    MethodPtrTable.MethodPtrRow by = new MethodPtrTable.MethodPtrRow();
-	    by.Method = x.ReadCount(y);
-	    this.Entries.Add(by);
+	bool small = Options.MethodTable.FitsIn16Bits();
+	for (int i = 0; i < this.Count; i++) {
+	    MethodPtrTable.MethodPtrRow row = new MethodPtrTable.MethodPtrRow();
+	    row.Method = reader.ReadCount(small);
+	    this.Entries.Add(row);
 	}
     }
     internal override void ComputeSize() {

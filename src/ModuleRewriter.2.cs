@@ -85,7 +85,7 @@ internal partial class ModuleRewriter
     private bool Extends(TableBuilder.MethodEntry x, int knownRow)
     {
         int table = module.isSystemModule ? 2 : 1;
-        return knownRow > 0 && x.bws == table && x.Token == knownRow;
+        return knownRow > 0 && x.ExtendsTable == table && x.ExtendsIndex == knownRow;
     }
 
     /// <summary>
@@ -150,20 +150,20 @@ internal partial class ModuleRewriter
     private void BuildPropertyNodes()
     {
         ArrayList typeRows = records.TypeDefs.entries;
-        ArrayList maps = tables.Table16.Entries;
-        ArrayList properties = tables.Table17.Entries;
+        ArrayList maps = tables.PropertyMapTable.Entries;
+        ArrayList properties = tables.Properties.Entries;
         for (int i = 1; i < maps.Count; i++)
         {
             PairListBlock.PairItem map = maps[i] as PairListBlock.PairItem;
-            int end = i + 1 < maps.Count ? (maps[i + 1] as PairListBlock.PairItem).Second : properties.Count;
-            TreeItem typeNode = (typeRows[map.First] as TableBuilder.MethodEntry).Node;
+            int end = i + 1 < maps.Count ? (maps[i + 1] as PairListBlock.PairItem).PropertyList : properties.Count;
+            TreeItem typeNode = (typeRows[map.Parent] as TableBuilder.MethodEntry).Node;
             if (typeNode == null)
             {
                 continue;
             }
-            for (int j = map.Second; j < end && j < properties.Count; j++)
+            for (int j = map.PropertyList; j < end && j < properties.Count; j++)
             {
-                _232.PropertyRow row = properties[j] as _232.PropertyRow;
+                PropertyTable.PropertyRow row = properties[j] as PropertyTable.PropertyRow;
                 TreeItem item;
                 // A property with parameters is an indexer (SavedItem, MethodWriter2).
                 reader.SetPosition(blobStart + row.SignatureOffset);
@@ -190,24 +190,24 @@ internal partial class ModuleRewriter
             typeNode.Children.AddRange(this.propertyList);
             this.propertyList.Clear();
         }
-        ArrayList eventMaps = tables.Table14.Entries;
-        ArrayList events = tables.Table15.Entries;
+        ArrayList eventMaps = tables.EventMapTable.Entries;
+        ArrayList events = tables.EventTable.Entries;
         for (int i = 1; i < eventMaps.Count; i++)
         {
             IntPairListSerializer.IntPair map = eventMaps[i] as IntPairListSerializer.IntPair;
-            int end = i + 1 < eventMaps.Count ? (eventMaps[i + 1] as IntPairListSerializer.IntPair).Second : events.Count;
-            TreeItem typeNode = (typeRows[map.First] as TableBuilder.MethodEntry).Node;
+            int end = i + 1 < eventMaps.Count ? (eventMaps[i + 1] as IntPairListSerializer.IntPair).EventList : events.Count;
+            TreeItem typeNode = (typeRows[map.Parent] as TableBuilder.MethodEntry).Node;
             if (typeNode == null)
             {
                 continue;
             }
-            for (int j = map.Second; j < end && j < events.Count; j++)
+            for (int j = map.EventList; j < end && j < events.Count; j++)
             {
                 RecordTableBuilder.Record row = events[j] as RecordTableBuilder.Record;
                 ValueItem item = new ValueItem();
                 item.NameId = this.ReadName(row.NameIndex);
-                item.Flags = (byte)this.GetTypeKind(row.TypeTable);
-                item.Offset = row.TypeIndex;
+                item.Flags = (byte)this.GetTypeKind(row.EventTypeTable);
+                item.Offset = row.EventTypeIndex;
                 item.Parent = typeNode;
                 eventNodes[j] = item;
                 this.eventList.Add(item);
@@ -239,22 +239,22 @@ internal partial class ModuleRewriter
     /// </summary>
     private void ResolveImportSlots()
     {
-        ArrayList rows = tables.Table13.Entries;
+        ArrayList rows = tables.MemberRefs.Entries;
         ArrayList typeRows = records.TypeDefs.entries;
         for (int i = 1; i < rows.Count; i++)
         {
             OperandTable.OperandEntry memberRef = rows[i] as OperandTable.OperandEntry;
-            if (memberRef.Table != 2 || memberRef.Tag < 1 || memberRef.Tag >= typeRows.Count)
+            if (memberRef.ClassTable != 2 || memberRef.ClassIndex < 1 || memberRef.ClassIndex >= typeRows.Count)
             {
                 continue;
             }
-            TreeItem typeNode = (typeRows[memberRef.Tag] as TableBuilder.MethodEntry).Node;
+            TreeItem typeNode = (typeRows[memberRef.ClassIndex] as TableBuilder.MethodEntry).Node;
             if (typeNode == null)
             {
                 continue;
             }
-            string name = this.ReadString(memberRef.First);
-            reader.SetPosition(blobStart + memberRef.Second);
+            string name = this.ReadString(memberRef.NameIndex);
+            reader.SetPosition(blobStart + memberRef.SignatureIndex);
             this.ReadCompressed();
             bool isField = (reader.ReadByte() & 15) == 6;
             TypeList children = typeNode.Children;
@@ -278,7 +278,7 @@ internal partial class ModuleRewriter
     /// </summary>
     private void LinkOverrides()
     {
-        ArrayList rows = tables.Table27.Entries;
+        ArrayList rows = tables.MethodImplTable.Entries;
         ArrayList methods = records.Methods.entries;
         for (int i = 1; i < rows.Count; i++)
         {
@@ -312,17 +312,17 @@ internal partial class ModuleRewriter
     /// </summary>
     private void LinkAccessors(int ownerTable, Hashtable owners)
     {
-        ArrayList rows = tables.Table18.Entries;
+        ArrayList rows = tables.MethodSemanticsTable.Entries;
         ArrayList methods = records.Methods.entries;
         for (int i = 1; i < rows.Count; i++)
         {
             SwitchTableSection.SwitchEntry row = rows[i] as SwitchTableSection.SwitchEntry;
-            if (row.Code != ownerTable || row.Flag < 1 || row.Flag >= methods.Count)
+            if (row.AssociationTable != ownerTable || row.Method < 1 || row.Method >= methods.Count)
             {
                 continue;
             }
-            TreeItem owner = owners[row.Extra] as TreeItem;
-            TreeItem accessor = (methods[row.Flag] as EntryTable.EntryRecord).Node;
+            TreeItem owner = owners[row.AssociationIndex] as TreeItem;
+            TreeItem accessor = (methods[row.Method] as EntryTable.EntryRecord).Node;
             if (owner == null || accessor == null)
             {
                 continue;
@@ -334,11 +334,11 @@ internal partial class ModuleRewriter
             ValueItem item = owner as ValueItem;
             if (item != null)
             {
-                if ((row.Key & 8) != 0)
+                if ((row.Semantics & 8) != 0)
                 {
                     item.IsLocked = true;
                 }
-                if ((row.Key & 16) != 0)
+                if ((row.Semantics & 16) != 0)
                 {
                     item.IsHidden = true;
                 }
@@ -354,7 +354,7 @@ internal partial class ModuleRewriter
     /// </summary>
     private void ReadLocals(EntryTable.EntryRecord x, int y)
     {
-        ArrayList signatures = tables.Table12.Entries;
+        ArrayList signatures = tables.StandAloneSigTable.Entries;
         x.Extent = attributes.entries.Count;
         if (y < 1 || y >= signatures.Count)
         {
@@ -362,7 +362,7 @@ internal partial class ModuleRewriter
         }
         ListEntryTable.ListEntryItem signature = signatures[y] as ListEntryTable.ListEntryItem;
         int position = reader.Position;
-        reader.SetPosition(blobStart + signature.Value);
+        reader.SetPosition(blobStart + signature.SignatureIndex);
         this.ReadCompressed();
         if (reader.ReadByte() != 7)
         {
@@ -374,8 +374,8 @@ internal partial class ModuleRewriter
         {
             AttributeTable.AttributeEntry local = new AttributeTable.AttributeEntry();
             // Index is the local's name in the name table (V_0, V_1 ... as the IL listing names it).
-            local.Index = names.Intern(LabelInstruction.GetVariableName(i).ToString());
-            this.ReadTypeInto(out local.Kind, out local.Offset, out local.Level);
+            local.NameIndex = names.Intern(LabelInstruction.GetVariableName(i).ToString());
+            this.ReadTypeInto(out local.Kind, out local.TypeRow, out local.Modifiers);
             attributes.entries.Add(local);
         }
         x.Weight = (short)count;
@@ -467,20 +467,20 @@ internal partial class ModuleRewriter
     /// </summary>
     private void ReadConstants()
     {
-        ArrayList rows = tables.Table07.Entries;
+        ArrayList rows = tables.ConstantTable.Entries;
         ArrayList fields = records.Fields.entries;
         for (int i = 1; i < rows.Count; i++)
         {
             RecordSectionReaderB.Slot row = rows[i] as RecordSectionReaderB.Slot;
-            if (row.Size2 != 4 || row.Offset < 1 || row.Offset >= fields.Count)
+            if (row.ParentTable != 4 || row.ParentIndex < 1 || row.ParentIndex >= fields.Count)
             {
                 continue;
             }
-            Layout.FieldRow field = fields[row.Offset] as Layout.FieldRow;
-            reader.SetPosition(blobStart + row.Extra);
+            Layout.FieldRow field = fields[row.ParentIndex] as Layout.FieldRow;
+            reader.SetPosition(blobStart + row.ValueIndex);
             int length = this.ReadCompressed();
-            field.ConstantKind = this.GetConstantToken(row.Tag);
-            switch (row.Tag)
+            field.ConstantKind = this.GetConstantToken(row.Type);
+            switch (row.Type)
             {
                 case 2:
                 case 4:
@@ -539,7 +539,7 @@ internal partial class ModuleRewriter
     /// </summary>
     private void ReadCustomAttributes()
     {
-        ArrayList rows = tables.Table08.Entries;
+        ArrayList rows = tables.CustomAttributeTable.Entries;
         CustomAttributeTable table = records.Section23;
         // HasCustomAttribute tag of each owner table, by table number.
         int[] tags = new int[] { 7, 2, 3, -1, 1, -1, 0, -1, 4, 5, 6, -1, -1, -1, 8, -1, -1, 11, -1, -1, 10, -1, -1, 9, -1, -1, 12, 13, -1, -1, -1, -1, 14, -1, -1, 15, -1, -1, 16, 17, 18 };
@@ -550,22 +550,22 @@ internal partial class ModuleRewriter
         {
             OperandMappingTable.OperandMapping row = rows[i] as OperandMappingTable.OperandMapping;
             CustomAttributeTable.ResourceEntry entry = new CustomAttributeTable.ResourceEntry();
-            entry.Kind = (byte)(row.primaryKind < tags.Length && tags[row.primaryKind] >= 0 ? tags[row.primaryKind] : 255);
+            entry.Kind = (byte)(row.parentTable < tags.Length && tags[row.parentTable] >= 0 ? tags[row.parentTable] : 255);
             // The constructor's table (6 MethodDef, 10 MemberRef) as its CustomAttributeType tag.
-            entry.Flags = (byte)(row.secondaryKind == 6 ? 2 : 3);
-            entry.Offset = row.secondaryIndex;
-            reader.SetPosition(blobStart + row.tertiaryIndex);
+            entry.Flags = (byte)(row.typeTable == 6 ? 2 : 3);
+            entry.Offset = row.typeIndex;
+            reader.SetPosition(blobStart + row.valueIndex);
             int length = this.ReadCompressed();
             entry.Data = reader.ReadBytes(length);
             table.entries.Add(entry);
             int index = table.entries.Count - 1;
-            if (row.primaryKind != previousKind || row.primaryIndex != previousIndex)
+            if (row.parentTable != previousKind || row.parentIndex != previousIndex)
             {
                 runStart = index;
-                previousKind = row.primaryKind;
-                previousIndex = row.primaryIndex;
+                previousKind = row.parentTable;
+                previousIndex = row.parentIndex;
             }
-            this.SetAttributeRun(row.primaryKind, row.primaryIndex, runStart, index - runStart + 1);
+            this.SetAttributeRun(row.parentTable, row.parentIndex, runStart, index - runStart + 1);
         }
     }
 
@@ -644,11 +644,11 @@ internal partial class ModuleRewriter
         this.methodAnnotations = new ArrayList[records.Methods.entries.Count];
         this.fieldAnnotations = new ArrayList[records.Fields.entries.Count];
         this.paramAnnotations = new ArrayList[records.Params.entries.Count];
-        ArrayList rows = tables.Table10.Entries;
+        ArrayList rows = tables.FieldMarshalTable.Entries;
         for (int i = 1; i < rows.Count; i++)
         {
             SmallRecord.SlotEntry row = rows[i] as SmallRecord.SlotEntry;
-            reader.SetPosition(blobStart + row.Size);
+            reader.SetPosition(blobStart + row.NativeTypeIndex);
             int length = this.ReadCompressed();
             ReferenceTable.Entry descriptor = new ReferenceTable.Entry();
             if (length > 0)
@@ -669,7 +669,7 @@ internal partial class ModuleRewriter
     /// </summary>
     private void ReadFieldMarshal()
     {
-        ArrayList rows = tables.Table10.Entries;
+        ArrayList rows = tables.FieldMarshalTable.Entries;
         for (int i = 1; i < rows.Count; i++)
         {
             SmallRecord.SlotEntry row = rows[i] as SmallRecord.SlotEntry;
@@ -677,14 +677,14 @@ internal partial class ModuleRewriter
             entry.Kind = 2;
             entry.Value = this.descriptors.Count - rows.Count + i;
             AnnotationList.Annotation y = this.CreateLayoutAnnotation();
-            ArrayList[] owners = row.EntrySize == 4 ? this.fieldAnnotations : this.paramAnnotations;
-            if (row.Index > 0 && row.Index < owners.Length)
+            ArrayList[] owners = row.ParentTable == 4 ? this.fieldAnnotations : this.paramAnnotations;
+            if (row.ParentIndex > 0 && row.ParentIndex < owners.Length)
             {
-                if (owners[row.Index] == null)
+                if (owners[row.ParentIndex] == null)
                 {
-                    owners[row.Index] = new ArrayList();
+                    owners[row.ParentIndex] = new ArrayList();
                 }
-                owners[row.Index].Add(y);
+                owners[row.ParentIndex].Add(y);
             }
             records.Layouts.entries.Add(entry);
         }
@@ -696,18 +696,18 @@ internal partial class ModuleRewriter
     /// </summary>
     private void ReadFieldRvas()
     {
-        tables.Section30Reader.WriteTo(reader);
-        ArrayList rows = tables.Section30Reader.Entries;
+        tables.FieldRvaReader.WriteTo(reader);
+        ArrayList rows = tables.FieldRvaReader.Entries;
         ArrayList layouts = tables.ClassLayoutTable.Entries;
         ArrayList fields = records.Fields.entries;
         for (int i = 1; i < rows.Count; i++)
         {
             IndexedPairListSerializer.IndexedPair row = rows[i] as IndexedPairListSerializer.IndexedPair;
-            if (row.Value < 1 || row.Value >= fields.Count)
+            if (row.Field < 1 || row.Field >= fields.Count)
             {
                 continue;
             }
-            Layout.FieldRow field = fields[row.Value] as Layout.FieldRow;
+            Layout.FieldRow field = fields[row.Field] as Layout.FieldRow;
             if (field.SourceId != Token.DefinedType)
             {
                 continue;
@@ -716,13 +716,13 @@ internal partial class ModuleRewriter
             for (int j = 1; j < layouts.Count; j++)
             {
                 RecordTable.RecordEntry layout = layouts[j] as RecordTable.RecordEntry;
-                if (layout.Value == field.Position)
+                if (layout.Parent == field.Position)
                 {
-                    size = layout.Offset;
+                    size = layout.ClassSize;
                     break;
                 }
             }
-            int start = segments.Translate(row.Index);
+            int start = segments.Translate(row.Rva);
             if (size <= 0 || start == -1)
             {
                 continue;
@@ -776,14 +776,14 @@ internal partial class ModuleRewriter
         }
         // A property's type follows its header byte and parameter count; an indexer's parameter
         // types follow its type.
-        ArrayList properties = tables.Table17.Entries;
+        ArrayList properties = tables.Properties.Entries;
         foreach (DictionaryEntry pair in propertyNodes)
         {
             PooledNameSymbol property = pair.Value as PooledNameSymbol;
             SavedItem indexer = pair.Value as SavedItem;
             try
             {
-                reader.SetPosition(blobStart + (properties[(int)pair.Key] as _232.PropertyRow).SignatureOffset);
+                reader.SetPosition(blobStart + (properties[(int)pair.Key] as PropertyTable.PropertyRow).SignatureOffset);
                 this.ReadCompressed();
                 reader.ReadByte();
                 int count = this.ReadCompressed();
@@ -872,20 +872,20 @@ internal partial class ModuleRewriter
 
     private void ReadMemberRefSignatures()
     {
-        ArrayList rows = tables.Table13.Entries;
+        ArrayList rows = tables.MemberRefs.Entries;
         ArrayList memberRefs = records.MemberRefs.entries;
         ArrayList parameterTypes = records.ParamTypes.entries;
         for (int i = 1; i < rows.Count; i++)
         {
             OperandTable.OperandEntry row = rows[i] as OperandTable.OperandEntry;
             ModifierTable.ModifierEntry entry = new ModifierTable.ModifierEntry();
-            entry.SubFlags = (byte)row.Table;
-            entry.DefinitionIndex = row.Tag;
-            entry.NameIndex = this.ReadName(row.First);
+            entry.SubFlags = (byte)row.ClassTable;
+            entry.DefinitionIndex = row.ClassIndex;
+            entry.NameIndex = this.ReadName(row.NameIndex);
             entry.Size = parameterTypes.Count;
             try
             {
-                reader.SetPosition(blobStart + row.Second);
+                reader.SetPosition(blobStart + row.SignatureIndex);
                 this.ReadCompressed();
                 byte convention = reader.ReadByte();
                 if ((convention & 15) == 6)
@@ -907,7 +907,7 @@ internal partial class ModuleRewriter
                     {
                         DataRecordTable.DataRecord parameter = new DataRecordTable.DataRecord();
                         byte mods;
-                        this.ReadTypeInto(out parameter.SourceId, out parameter.Position, out mods);
+                        this.ReadTypeInto(out parameter.TypeKind, out parameter.TypeRow, out mods);
                         if ((mods & 16) != 0)
                         {
                             parameter.Flags |= 1;

@@ -3,7 +3,7 @@ internal partial class ModuleRewriter {
     private ModuleContext tables;
     private ByteReader reader;
     private SegmentTable segments;
-    private ModuleContext2 module;
+    private ProjectModule module;
     private StringTable names;
     private KnownTypeTable knownTypes;
     private RecordContext records;
@@ -211,7 +211,7 @@ internal partial class ModuleRewriter {
         output = writer.GetOutput();
     }
 
-    internal ModuleRewriter(RewriteContext x, ModuleContext2 y)
+    internal ModuleRewriter(RewriteContext x, ProjectModule y)
     {
         literalFields = new TypeList();
         staticFields = new TypeList();
@@ -243,9 +243,9 @@ internal partial class ModuleRewriter {
         module = y;
         names = y.stringTable;
         knownTypes = y.options;
-        records = y.symbols;
+        records = y.records;
         blobs = records.Blobs;
-        attributes = records.Attributes;
+        attributes = records.Locals;
         lookups = new LookupTables();
 
         stringsStart = x.Heaps.SStart;
@@ -288,33 +288,33 @@ internal partial class ModuleRewriter {
         tables.FieldTable.Build(records.Fields, reader, lookups);
         tables.MethodTable.ReadEntries(records.Methods, reader, lookups);
         tables.ParamTable.LoadFlags(records.Params, reader, lookups);
-        tables.AssemblyRefTable.ReadEntries(records.AssemblyRefs, reader);
+        tables.AssemblyRefTable.ReadInto(records.AssemblyRefs, reader);
         tables.NestedClassTable.WriteTo(reader);
-        tables.Table06.WriteTo(reader);
-        tables.Table07.WriteTo(reader);
-        tables.Table08.WriteTo(reader);
+        tables.InterfaceImplTable.WriteTo(reader);
+        tables.ConstantTable.WriteTo(reader);
+        tables.CustomAttributeTable.WriteTo(reader);
         tables.TypeSpecTable.WriteTo(reader);
-        tables.Table10.WriteTo(reader);
-        tables.Table11.WriteTo(reader);
-        tables.Table12.WriteTo(reader);
-        tables.Table13.WriteTo(reader);
-        tables.Table14.WriteTo(reader);
-        tables.Table15.WriteTo(reader);
-        tables.Table16.WriteTo(reader);
-        tables.Table17.WriteTo(reader);
-        tables.Table18.WriteTo(reader);
+        tables.FieldMarshalTable.WriteTo(reader);
+        tables.DeclSecurityTable.WriteTo(reader);
+        tables.StandAloneSigTable.WriteTo(reader);
+        tables.MemberRefs.WriteTo(reader);
+        tables.EventMapTable.WriteTo(reader);
+        tables.EventTable.WriteTo(reader);
+        tables.PropertyMapTable.WriteTo(reader);
+        tables.Properties.WriteTo(reader);
+        tables.MethodSemanticsTable.WriteTo(reader);
         tables.ClassLayoutTable.WriteTo(reader);
         tables.FieldLayoutTable.WriteTo(reader);
         tables.ImplMapTable.WriteTo(reader);
         tables.ModuleRefTable.WriteTo(reader);
         tables.ManifestResourceTable.WriteTo(reader);
         tables.AssemblyTable.WriteTo(reader);
-        tables.Table27.WriteTo(reader);
+        tables.MethodImplTable.WriteTo(reader);
         methodMarks = new bool[records.Methods.entries.Count];
         methodMarks2 = new bool[records.Methods.entries.Count];
         clauses = new ExceptionClause[records.Methods.entries.Count];
-        this.importSlots = new ImportSlot[tables.Table13.Entries.Count];
-        this.exportSlots = new ImportSlot[tables.Table15.Entries.Count];
+        this.importSlots = new ImportSlot[tables.MemberRefs.Entries.Count];
+        this.exportSlots = new ImportSlot[tables.EventTable.Entries.Count];
     }
 
     private void ResolveNames()
@@ -404,13 +404,13 @@ internal partial class ModuleRewriter {
         {
             TableBuilder.MethodEntry typeRow = rows[i] as TableBuilder.MethodEntry;
             string name = this.ReadString(typeRow.NameIndex);
-            string typeNamespace = this.ReadString(typeRow.Slot);
+            string typeNamespace = this.ReadString(typeRow.NamespaceIndex);
             if (isCoreLibrary)
             {
                 this.RegisterKnownType(i, name, typeNamespace);
             }
             typeRow.NameIndex = names.Intern(name);
-            typeRow.Slot = records.Namespaces.GetOrAddIndex(typeNamespace, true);
+            typeRow.NamespaceIndex = records.Namespaces.GetOrAddIndex(typeNamespace, true);
         }
     }
 
@@ -597,7 +597,7 @@ internal partial class ModuleRewriter {
         for (int i = 1; i < rows.Count; i++)
         {
             ProjectData.ReferenceInfo reference = rows[i] as ProjectData.ReferenceInfo;
-            reference.Id = this.ReadName(reference.Id);
+            reference.NameIndex = this.ReadName(reference.NameIndex);
         }
     }
 
@@ -615,7 +615,7 @@ internal partial class ModuleRewriter {
         for (int i = 1; i < rows.Count; i++)
         {
             EntryListBlock.EntryItem item = rows[i] as EntryListBlock.EntryItem;
-            reader.SetPosition(blobStart + item.Index);
+            reader.SetPosition(blobStart + item.SignatureIndex);
             int length = this.ReadCompressed();
             ByteRecordStore.ByteRecord record = new ByteRecordStore.ByteRecord();
             record.Bytes = reader.ReadBytes(length);
@@ -654,7 +654,7 @@ internal partial class ModuleRewriter {
         for (int i = 1; i < rows.Count; i++)
         {
             PairListReader.Span pair = rows[i] as PairListReader.Span;
-            this.isNested[pair.Start] = true;
+            this.isNested[pair.NestedClass] = true;
         }
     }
 
@@ -666,7 +666,7 @@ internal partial class ModuleRewriter {
             if (!this.isNested[i])
             {
                 TableBuilder.MethodEntry typeRow = rows[i] as TableBuilder.MethodEntry;
-                StringPool.StringEntry entry = records.Namespaces.entries[typeRow.Slot] as StringPool.StringEntry;
+                StringPool.StringEntry entry = records.Namespaces.entries[typeRow.NamespaceIndex] as StringPool.StringEntry;
                 TreeItem typeNode = this.CreateTypeNode(typeRow, false);
                 this.AttachNode(entry.Node, typeNode);
             }
@@ -688,11 +688,11 @@ internal partial class ModuleRewriter {
                 if (!attached[i])
                 {
                     PairListReader.Span pair = pairs[i] as PairListReader.Span;
-                    TableBuilder.MethodEntry typeRow = rows[pair.End] as TableBuilder.MethodEntry;
+                    TableBuilder.MethodEntry typeRow = rows[pair.EnclosingClass] as TableBuilder.MethodEntry;
                     TreeItem outerNode = typeRow.Node;
                     if (outerNode != null)
                     {
-                        TreeItem nestedNode = this.CreateTypeNode(rows[pair.Start] as TableBuilder.MethodEntry, true);
+                        TreeItem nestedNode = this.CreateTypeNode(rows[pair.NestedClass] as TableBuilder.MethodEntry, true);
                         this.AttachNode(outerNode, nestedNode);
                         attached[i] = true;
                     }
@@ -1369,7 +1369,7 @@ internal partial class ModuleRewriter {
         if (rows.Count > 1)
         {
             RowTable.RowRecord assembly = rows[1] as RowTable.RowRecord;
-            AssemblyInfo info = module.resources;
+            AssemblyInfo info = module.assemblyInfo;
             info.HashAlgorithm = assembly.HashAlgId;
             info.MajorVersion = assembly.MajorVersion;
             info.MinorVersion = assembly.MinorVersion;
@@ -1478,9 +1478,9 @@ internal partial class ModuleRewriter {
             RecordTable.RecordEntry layout = rows[i] as RecordTable.RecordEntry;
             LocalTable.LocalEntry entry = new LocalTable.LocalEntry();
             entry.Kind = 0;
-            entry.Value = layout.Offset;
-            entry.Extra = layout.Flags;
-            int typeIndex = layout.Value;
+            entry.Value = layout.ClassSize;
+            entry.Extra = layout.PackingSize;
+            int typeIndex = layout.Parent;
             this.hasLayout[typeIndex] = true;
             uint typeFlags = flagsArray[typeIndex];
             if ((typeFlags & 8u) != 0u)
@@ -1514,9 +1514,9 @@ internal partial class ModuleRewriter {
             PairTable.Pair pair = rows[i] as PairTable.Pair;
             LocalTable.LocalEntry entry = new LocalTable.LocalEntry();
             entry.Kind = 1;
-            entry.Value = pair.firstValue;
+            entry.Value = pair.offset;
             AnnotationList.Annotation y = this.CreateLayoutAnnotation();
-            int fieldIndex = pair.secondValue;
+            int fieldIndex = pair.field;
             if (this.fieldAnnotations[fieldIndex] == null)
             {
                 this.fieldAnnotations[fieldIndex] = new System.Collections.ArrayList();
@@ -1536,16 +1536,16 @@ internal partial class ModuleRewriter {
             PackedFlagRecord.FlagEntry import = rows[i] as PackedFlagRecord.FlagEntry;
             LocalTable.LocalEntry entry = new LocalTable.LocalEntry();
             entry.Kind = 3;
-            ModuleRefList.ModuleRefRow moduleRef = moduleRefs[import.Length] as ModuleRefList.ModuleRefRow;
+            ModuleRefList.ModuleRefRow moduleRef = moduleRefs[import.ImportScope] as ModuleRefList.ModuleRefRow;
             entry.Value = this.ReadName(moduleRef.NameOffset);
-            string text = this.ReadString(import.Offset);
-            int methodIndex = import.Index;
+            string text = this.ReadString(import.ImportNameIndex);
+            int methodIndex = import.MemberForwardedIndex;
             EntryTable.EntryRecord method = methods[methodIndex] as EntryTable.EntryRecord;
             if (names.GetAt(method.ResourceId) != text)
             {
                 entry.Extra = names.Intern(text);
             }
-            ushort importFlags = import.Tag;
+            ushort importFlags = import.MappingFlags;
             switch (importFlags & 6)
             {
                 case 2:
@@ -1682,7 +1682,7 @@ internal partial class ModuleRewriter {
             for (int i = 1; i < rows.Count; i++)
             {
                 ProjectData.ReferenceInfo reference = rows[i] as ProjectData.ReferenceInfo;
-                string text = names.GetAt(reference.Id);
+                string text = names.GetAt(reference.NameIndex);
                 try
                 {
                     System.Reflection.Assembly assembly = null;
@@ -1694,13 +1694,13 @@ internal partial class ModuleRewriter {
                     if (assembly != null)
                     {
                         this.references[i] = assembly;
-                        reference.IsHidden = true;
+                        reference.IsLoaded = true;
                     }
                 }
                 catch
                 {
                     this.references[i] = null;
-                    reference.IsHidden = false;
+                    reference.IsLoaded = false;
                 }
                 if (text == text586 || text == text97)
                 {
@@ -1770,13 +1770,13 @@ internal partial class ModuleRewriter {
         {
             DataRecordTable.DataRecord paramType = rows[x + i] as DataRecordTable.DataRecord;
             System.Type type;
-            if (paramType.IsNested())
+            if (paramType.IsByRef())
             {
-                type = this.ResolveSpecType(paramType.SourceId, paramType.Position);
+                type = this.ResolveSpecType(paramType.TypeKind, paramType.TypeRow);
             }
             else
             {
-                type = this.ResolveElementType(paramType.SourceId, paramType.Position);
+                type = this.ResolveElementType(paramType.TypeKind, paramType.TypeRow);
             }
             if (type == null)
             {

@@ -4,7 +4,7 @@
 /// </summary>
 internal class ModuleTable : RecordBase
 {
-	internal ModuleTable(ModuleContext x) : base(x)
+	internal ModuleTable(ModuleContext context) : base(context)
 	{
 	}
 
@@ -16,20 +16,20 @@ internal class ModuleTable : RecordBase
 		}
 	}
 
-	internal override void ReadEntries(ByteReader x)
+	internal override void ReadEntries(ByteReader reader)
 	{
-		bool flag = Options.HeaderInfo._3();
-		bool flag2 = Options.HeaderInfo._4();
+		bool smallStrings = Options.HeaderInfo.SmallStringIndexes();
+		bool smallGuids = Options.HeaderInfo.SmallGuidIndexes();
 		// Each row is a two-byte field followed by four heap indexes, read in this fixed column
 		// order.
 		for (int i = 0; i < Count; i++)
 		{
 			ModuleTable.ModuleRow row = new ModuleTable.ModuleRow();
-			row.Kind = x.ReadInt16();
-			row.Reference = x.ReadCount(flag);
-			row.Index2 = x.ReadCount(flag2);
-			row.Index3 = x.ReadCount(flag2);
-			row.Index4 = x.ReadCount(flag2);
+			row.Generation = reader.ReadInt16();
+			row.NameIndex = reader.ReadCount(smallStrings);
+			row.Mvid = reader.ReadCount(smallGuids);
+			row.EncId = reader.ReadCount(smallGuids);
+			row.EncBaseId = reader.ReadCount(smallGuids);
 			Entries.Add(row);
 		}
 	}
@@ -42,14 +42,14 @@ internal class ModuleTable : RecordBase
 
 	internal class ModuleRow
 	{
-		internal short Kind;
+		internal short Generation;
 
-		internal int Reference;
+		internal int NameIndex;
 
-		internal int Index2;
+		internal int Mvid;
 
-		internal int Index3;
+		internal int EncId;
 
-		internal int Index4;
+		internal int EncBaseId;
 	}
 }

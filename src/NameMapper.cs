@@ -87,7 +87,7 @@ internal partial class NameMapper
     /// kind and a running number, and records each pair for the report. Namespaces may be
     /// lower-case, so only the other items get the lower-case rule.
     /// </summary>
-    internal static void RenameUnreadableNames(ModuleContext2 module)
+    internal static void RenameUnreadableNames(ProjectModule module)
     {
         mappings.Clear();
         counter = 0;

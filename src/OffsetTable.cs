@@ -4,18 +4,18 @@ internal class OffsetTable : RecordBase
     {
     }
 
-    internal override BlockKind RecordType => BlockKind.Offsets;
+    internal override BlockKind RecordType => BlockKind.Param;
 
     internal override void ReadEntries(ByteReader reader)
     {
         // The name is a string heap index, as ComputeSize counts it.
-        bool shortRows = Options.HeaderInfo._3();
+        bool smallName = Options.HeaderInfo.SmallStringIndexes();
         for (int i = 0; i < Count; i++)
         {
-            OffsetTable.Row item = new OffsetTable.Row();
-            item.blockOffset = reader.ReadUInt16();
-            item.tableIndex = reader.ReadInt16();
-            item.rowValue = reader.ReadCount(shortRows);
+            OffsetTable.ParamMetadataRow item = new OffsetTable.ParamMetadataRow();
+            item.flags = reader.ReadUInt16();
+            item.sequence = reader.ReadInt16();
+            item.nameIndex = reader.ReadCount(smallName);
             Entries.Add(item);
         }
     }
@@ -43,13 +43,13 @@ internal class OffsetTable : RecordBase
         }
     }
 
-    internal class Row
+    internal class ParamMetadataRow
     {
-        internal ushort blockOffset;
-        internal short tableIndex;
-        internal int rowValue;
+        internal ushort flags;
+        internal short sequence;
+        internal int nameIndex;
 
-        public Row()
+        public ParamMetadataRow()
         {
         }
     }

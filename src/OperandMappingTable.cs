@@ -3,105 +3,105 @@
 /// </summary>
 internal class OperandMappingTable : RecordBase
 {
-    private bool shortPrimary;
-    private bool shortSecondary;
+    private bool shortParent;
+    private bool shortType;
 
     internal OperandMappingTable(ModuleContext context) : base(context)
     {
     }
 
-    internal override BlockKind RecordType => BlockKind.Operands;
+    internal override BlockKind RecordType => BlockKind.CustomAttribute;
 
     internal override void ReadEntries(ByteReader reader)
     {
         // The primary column is narrow only when every listed table fits in 11 bits, leaving 5
         // bits of the narrow field for the tag.
-        bool primaryNarrow = Options.MethodTable.FitsIn11Bits() && Options.FieldTable.FitsIn11Bits() && Options.TypeRefTable.FitsIn11Bits() && Options.TypeDefTable.FitsIn11Bits() && Options.ParamTable.FitsIn11Bits() && Options.Section10Reader.FitsIn11Bits() && Options.MemberRefTable.FitsIn11Bits() && Options.Modules.FitsIn11Bits() && Options.Section15Reader.FitsIn11Bits() && Options.ListTable.FitsIn11Bits() && Options.Events.FitsIn11Bits() && Options.Section18Reader.FitsIn11Bits() && Options.ModuleRefTable.FitsIn11Bits() && Options.TypeSpecTable.FitsIn11Bits() && Options.AssemblyTable.FitsIn11Bits() && Options.AssemblyRefTable.FitsIn11Bits() && Options.Section37Reader.FitsIn11Bits() && Options.Section38Reader.FitsIn11Bits() && Options.Section39Reader.FitsIn11Bits();
+        bool parentNarrow = Options.MethodTable.FitsIn11Bits() && Options.FieldTable.FitsIn11Bits() && Options.TypeRefTable.FitsIn11Bits() && Options.TypeDefTable.FitsIn11Bits() && Options.ParamTable.FitsIn11Bits() && Options.InterfaceImplReader.FitsIn11Bits() && Options.MemberRefTable.FitsIn11Bits() && Options.Modules.FitsIn11Bits() && Options.DeclSecurityReader.FitsIn11Bits() && Options.PropertyTable.FitsIn11Bits() && Options.Events.FitsIn11Bits() && Options.StandAloneSigReader.FitsIn11Bits() && Options.ModuleRefTable.FitsIn11Bits() && Options.TypeSpecTable.FitsIn11Bits() && Options.AssemblyTable.FitsIn11Bits() && Options.AssemblyRefTable.FitsIn11Bits() && Options.FileReader.FitsIn11Bits() && Options.ExportedTypeReader.FitsIn11Bits() && Options.ManifestResourceReader.FitsIn11Bits();
         // Secondary uses 3 tag bits, so its tables must fit in 13 bits.
-        bool secondaryNarrow = Options.MethodTable.FitsIn13Bits() && Options.MemberRefTable.FitsIn13Bits();
-        bool tertiaryNarrow = Options.HeaderInfo._5();
+        bool typeNarrow = Options.MethodTable.FitsIn13Bits() && Options.MemberRefTable.FitsIn13Bits();
+        bool valueNarrow = Options.HeaderInfo.SmallBlobIndexes();
         for (int i = 0; i < Count; i++)
         {
             OperandMappingTable.OperandMapping mapping = new OperandMappingTable.OperandMapping();
-            int value = reader.ReadCount(primaryNarrow);
+            int value = reader.ReadCount(parentNarrow);
             // Tag values 11 and 19 to 31 have no mapping and give 255.
             switch (value & 31)
             {
                 case 0:
-                    mapping.primaryKind = 6;
+                    mapping.parentTable = 6;
                     break;
                 case 1:
-                    mapping.primaryKind = 4;
+                    mapping.parentTable = 4;
                     break;
                 case 2:
-                    mapping.primaryKind = 1;
+                    mapping.parentTable = 1;
                     break;
                 case 3:
-                    mapping.primaryKind = 2;
+                    mapping.parentTable = 2;
                     break;
                 case 4:
-                    mapping.primaryKind = 8;
+                    mapping.parentTable = 8;
                     break;
                 case 5:
-                    mapping.primaryKind = 9;
+                    mapping.parentTable = 9;
                     break;
                 case 6:
-                    mapping.primaryKind = 10;
+                    mapping.parentTable = 10;
                     break;
                 case 7:
-                    mapping.primaryKind = 0;
+                    mapping.parentTable = 0;
                     break;
                 case 8:
-                    mapping.primaryKind = 14;
+                    mapping.parentTable = 14;
                     break;
                 case 9:
-                    mapping.primaryKind = 23;
+                    mapping.parentTable = 23;
                     break;
                 case 10:
-                    mapping.primaryKind = 20;
+                    mapping.parentTable = 20;
                     break;
                 case 12:
-                    mapping.primaryKind = 26;
+                    mapping.parentTable = 26;
                     break;
                 case 13:
-                    mapping.primaryKind = 27;
+                    mapping.parentTable = 27;
                     break;
                 case 14:
-                    mapping.primaryKind = 32;
+                    mapping.parentTable = 32;
                     break;
                 case 15:
-                    mapping.primaryKind = 35;
+                    mapping.parentTable = 35;
                     break;
                 case 16:
-                    mapping.primaryKind = 38;
+                    mapping.parentTable = 38;
                     break;
                 case 17:
-                    mapping.primaryKind = 39;
+                    mapping.parentTable = 39;
                     break;
                 case 18:
-                    mapping.primaryKind = 40;
+                    mapping.parentTable = 40;
                     break;
                 default:
-                    mapping.primaryKind = 255;
+                    mapping.parentTable = 255;
                     break;
             }
             // Unsigned shift keeps the index non-negative; value 0x43 gives tag 3 and index 2.
-            mapping.primaryIndex = (int)((uint)value >> 5);
-            value = reader.ReadCount(secondaryNarrow);
+            mapping.parentIndex = (int)((uint)value >> 5);
+            value = reader.ReadCount(typeNarrow);
             switch (value & 7)
             {
                 case 2:
-                    mapping.secondaryKind = 6;
+                    mapping.typeTable = 6;
                     break;
                 case 3:
-                    mapping.secondaryKind = 10;
+                    mapping.typeTable = 10;
                     break;
                 default:
-                    mapping.secondaryKind = 255;
+                    mapping.typeTable = 255;
                     break;
             }
-            mapping.secondaryIndex = (int)((uint)value >> 3);
-            mapping.tertiaryIndex = reader.ReadCount(tertiaryNarrow);
+            mapping.typeIndex = (int)((uint)value >> 3);
+            mapping.valueIndex = reader.ReadCount(valueNarrow);
             Entries.Add(mapping);
         }
     }
@@ -110,18 +110,18 @@ internal class OperandMappingTable : RecordBase
     {
         // Must stay identical to the checks in ReadEntries, otherwise the computed row size and
         // the bytes read differ.
-        this.shortPrimary = Options.MethodTable.FitsIn11Bits() && Options.FieldTable.FitsIn11Bits() && Options.TypeRefTable.FitsIn11Bits() && Options.TypeDefTable.FitsIn11Bits() && Options.ParamTable.FitsIn11Bits() && Options.Section10Reader.FitsIn11Bits() && Options.MemberRefTable.FitsIn11Bits() && Options.Modules.FitsIn11Bits() && Options.Section15Reader.FitsIn11Bits() && Options.ListTable.FitsIn11Bits() && Options.Events.FitsIn11Bits() && Options.Section18Reader.FitsIn11Bits() && Options.ModuleRefTable.FitsIn11Bits() && Options.TypeSpecTable.FitsIn11Bits() && Options.AssemblyTable.FitsIn11Bits() && Options.AssemblyRefTable.FitsIn11Bits() && Options.Section37Reader.FitsIn11Bits() && Options.Section38Reader.FitsIn11Bits() && Options.Section39Reader.FitsIn11Bits();
-        this.shortSecondary = Options.MethodTable.FitsIn13Bits() && Options.MemberRefTable.FitsIn13Bits();
-        ComputedSize = this.GetIndexSize(this.shortPrimary) + this.GetIndexSize(this.shortSecondary) + this.GetIndexSize(UseLongSize);
+        this.shortParent = Options.MethodTable.FitsIn11Bits() && Options.FieldTable.FitsIn11Bits() && Options.TypeRefTable.FitsIn11Bits() && Options.TypeDefTable.FitsIn11Bits() && Options.ParamTable.FitsIn11Bits() && Options.InterfaceImplReader.FitsIn11Bits() && Options.MemberRefTable.FitsIn11Bits() && Options.Modules.FitsIn11Bits() && Options.DeclSecurityReader.FitsIn11Bits() && Options.PropertyTable.FitsIn11Bits() && Options.Events.FitsIn11Bits() && Options.StandAloneSigReader.FitsIn11Bits() && Options.ModuleRefTable.FitsIn11Bits() && Options.TypeSpecTable.FitsIn11Bits() && Options.AssemblyTable.FitsIn11Bits() && Options.AssemblyRefTable.FitsIn11Bits() && Options.FileReader.FitsIn11Bits() && Options.ExportedTypeReader.FitsIn11Bits() && Options.ManifestResourceReader.FitsIn11Bits();
+        this.shortType = Options.MethodTable.FitsIn13Bits() && Options.MemberRefTable.FitsIn13Bits();
+        ComputedSize = this.GetIndexSize(this.shortParent) + this.GetIndexSize(this.shortType) + this.GetIndexSize(UseLongSize);
     }
 
     internal class OperandMapping
     {
-        internal int primaryIndex;
-        internal int secondaryIndex;
-        internal int tertiaryIndex;
-        internal int primaryKind;
-        internal int secondaryKind;
+        internal int parentIndex;
+        internal int typeIndex;
+        internal int valueIndex;
+        internal int parentTable;
+        internal int typeTable;
 
         public OperandMapping()
         {

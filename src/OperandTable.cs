@@ -19,8 +19,8 @@ internal class OperandTable : RecordBase
 		// The parent index is two bytes only when all five candidate tables fit in 13 bits,
 		// leaving 3 bits for the tag.
 		bool smallParentIndex = base.Options.TypeDefTable.FitsIn13Bits() && base.Options.TypeRefTable.FitsIn13Bits() && base.Options.MethodTable.FitsIn13Bits() && base.Options.TypeSpecTable.FitsIn13Bits() && base.Options.ModuleRefTable.FitsIn13Bits();
-		bool smallFirst = base.Options.HeaderInfo._3();
-		bool smallSecond = base.Options.HeaderInfo._5();
+		bool smallName = base.Options.HeaderInfo.SmallStringIndexes();
+		bool smallSignature = base.Options.HeaderInfo.SmallBlobIndexes();
 		for (int i = 0; i < base.Count; i++)
 		{
 			OperandTable.OperandEntry entry = new OperandTable.OperandEntry();
@@ -32,27 +32,27 @@ internal class OperandTable : RecordBase
 			switch (kind)
 			{
 			case 0:
-				entry.Table = 2;
+				entry.ClassTable = 2;
 				break;
 			case 1:
-				entry.Table = 1;
+				entry.ClassTable = 1;
 				break;
 			case 2:
-				entry.Table = 26;
+				entry.ClassTable = 26;
 				break;
 			case 3:
-				entry.Table = 6;
+				entry.ClassTable = 6;
 				break;
 			case 4:
-				entry.Table = 27;
+				entry.ClassTable = 27;
 				break;
 			default:
-				entry.Table = 255;
+				entry.ClassTable = 255;
 				break;
 			}
-			entry.Tag = (int)((uint)value >> 3);
-			entry.First = reader.ReadCount(smallFirst);
-			entry.Second = reader.ReadCount(smallSecond);
+			entry.ClassIndex = (int)((uint)value >> 3);
+			entry.NameIndex = reader.ReadCount(smallName);
+			entry.SignatureIndex = reader.ReadCount(smallSignature);
 			base.Entries.Add(entry);
 		}
 	}
@@ -82,9 +82,9 @@ internal class OperandTable : RecordBase
 	}
 	internal class OperandEntry
 	{
-		internal int Table;
-		internal int Tag;
-		internal int First;
-		internal int Second;
+		internal int ClassTable;
+		internal int ClassIndex;
+		internal int NameIndex;
+		internal int SignatureIndex;
 	}
 }

@@ -31,7 +31,7 @@ internal partial class OperandWriter {
 	/// interface of its type, whose name and a dot go before the member's name.
 	/// </summary>
 	internal static void WriteExplicitInterface(CodeWriter writer, byte category, DefinitionNode type) {
-		ArrayEntry[] operands = type.Definition.bxa;
+		ArrayEntry[] operands = type.Definition.Interfaces;
 		if (operands == null || category > operands.Length) {
 			return;
 		}

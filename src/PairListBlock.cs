@@ -4,8 +4,8 @@
 /// </summary>
 class PairListBlock : RecordBase
 {
-    private bool firstFits;
-    private bool secondFits;
+    private bool parentFits;
+    private bool propertyListFits;
     internal PairListBlock(ModuleContext context)
         : base(context)
     {
@@ -23,24 +23,24 @@ class PairListBlock : RecordBase
     internal override void ReadEntries(ByteReader reader)
     {
         bool first = Options.TypeDefTable.FitsIn16Bits();
-        bool second = Options.ListTable.FitsIn16Bits();
+        bool second = Options.PropertyTable.FitsIn16Bits();
         for (int i = 0; i < Count; i++)
         {
             PairListBlock.PairItem item = new PairListBlock.PairItem();
-            item.First = reader.ReadCount(first);
-            item.Second = reader.ReadCount(second);
+            item.Parent = reader.ReadCount(first);
+            item.PropertyList = reader.ReadCount(second);
             Entries.Add(item);
         }
     }
     internal override void ComputeSize()
     {
-        firstFits = Options.TypeDefTable.FitsIn16Bits();
-        secondFits = Options.ListTable.FitsIn16Bits();
-        ComputedSize = GetIndexSize(firstFits) + GetIndexSize(secondFits);
+        parentFits = Options.TypeDefTable.FitsIn16Bits();
+        propertyListFits = Options.PropertyTable.FitsIn16Bits();
+        ComputedSize = GetIndexSize(parentFits) + GetIndexSize(propertyListFits);
     }
     internal class PairItem
     {
-        internal int First;
-        internal int Second;
+        internal int Parent;
+        internal int PropertyList;
     }
 }

@@ -26,8 +26,8 @@ internal class PairListReader : RecordBase
         for (int i = 0; i < Count; i++)
         {
             PairListReader.Span item = new PairListReader.Span();
-            item.Start = reader.ReadCount(flag);
-            item.End = reader.ReadCount(flag);
+            item.NestedClass = reader.ReadCount(flag);
+            item.EnclosingClass = reader.ReadCount(flag);
 
             Entries.Add(item);
         }
@@ -42,7 +42,7 @@ internal class PairListReader : RecordBase
 
     internal class Span
     {
-        internal int Start;
-        internal int End;
+        internal int NestedClass;
+        internal int EnclosingClass;
     }
 }

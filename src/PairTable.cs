@@ -3,13 +3,13 @@
 /// </summary>
 internal class PairTable : RecordBase
 {
-    private bool shortValues;
+    private bool shortFields;
 
     internal PairTable(ModuleContext context) : base(context)
     {
     }
 
-    internal override BlockKind RecordType => BlockKind.Pairs;
+    internal override BlockKind RecordType => BlockKind.FieldLayout;
 
     internal override void ReadEntries(ByteReader reader)
     {
@@ -18,22 +18,22 @@ internal class PairTable : RecordBase
         for (int i = 0; i < Count; i++)
         {
             PairTable.Pair pair = new PairTable.Pair();
-            pair.firstValue = reader.ReadInt32();
-            pair.secondValue = reader.ReadCount(narrow);
+            pair.offset = reader.ReadInt32();
+            pair.field = reader.ReadCount(narrow);
             Entries.Add(pair);
         }
     }
 
     internal override void ComputeSize()
     {
-        this.shortValues = Options.FieldTable.FitsIn16Bits();
-        ComputedSize = 4 + this.GetIndexSize(this.shortValues);
+        this.shortFields = Options.FieldTable.FitsIn16Bits();
+        ComputedSize = 4 + this.GetIndexSize(this.shortFields);
     }
 
     internal class Pair
     {
-        internal int firstValue;
-        internal int secondValue;
+        internal int offset;
+        internal int field;
 
         public Pair()
         {

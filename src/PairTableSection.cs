@@ -12,13 +12,13 @@ internal class PairTableSection : RecordBase {
     }
 
     internal override void ReadEntries(ByteReader reader) {
-        bool longValue = Options.HeaderInfo._3();
-        bool longIndex = Options.HeaderInfo._5();
+        bool smallName = Options.HeaderInfo.SmallStringIndexes();
+        bool smallSignature = Options.HeaderInfo.SmallBlobIndexes();
         for (int i = 0; i < Count; i++) {
             PairEntry entry = new PairEntry();
-            entry.Key = reader.ReadUInt16();
-            entry.Value = reader.ReadCount(longValue);
-            entry.Index = reader.ReadCount(longIndex);
+            entry.Flags = reader.ReadUInt16();
+            entry.NameIndex = reader.ReadCount(smallName);
+            entry.SignatureIndex = reader.ReadCount(smallSignature);
             Entries.Add(entry);
         }
     }
@@ -44,8 +44,8 @@ internal class PairTableSection : RecordBase {
     }
 
     internal class PairEntry {
-        internal ushort Key;
-        internal int Value;
-        internal int Index;
+        internal ushort Flags;
+        internal int NameIndex;
+        internal int SignatureIndex;
     }
 }

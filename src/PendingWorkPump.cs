@@ -12,7 +12,7 @@ class PendingWorkPump
 	Timer timer;
 	ArrayList pending = new ArrayList();
 
-	ModuleContext2 current = null;
+	ProjectModule current = null;
 	ArrayList records;
 	int position;
 
@@ -25,7 +25,7 @@ class PendingWorkPump
 		timer.Tick += this.OnTick;
 	}
 
-	internal void Enqueue( ModuleContext2 module )
+	internal void Enqueue( ProjectModule module )
 	{
 		pending.Add( module );
 	}
@@ -66,9 +66,9 @@ class PendingWorkPump
 		{
 			// Takes the most recently queued module first.
 			int last = pending.Count - 1;
-			current = pending[last] as ModuleContext2;
+			current = pending[last] as ProjectModule;
 			pending.RemoveAt( last );
-			records = current.codeBlocks.Entries.entries;
+			records = current.methodBodies.Entries.entries;
 			// Step increments before it reads, so row 0 is never processed.
 			position = 0;
 		}

@@ -8,44 +8,44 @@ internal class ProjectData : ResourceTable
 {
     StringTable stringTable;
 
-	internal ProjectData(RecordContext x)
-		: base(x)
+	internal ProjectData(RecordContext context)
+		: base(context)
 	{
-		stringTable = x.Source.stringTable;
+		stringTable = context.Source.stringTable;
 	}
 
-	internal override void WriteTable(Writer x)
+	internal override void WriteTable(Writer writer)
 	{
 		// The count excludes entry 0. ReadTable reads this count and then the seven fields in this
 		// exact order.
-		x.Write(entries.Count - 1);
+		writer.Write(entries.Count - 1);
 		for (int i = 1; i < entries.Count; i++)
 		{
-			ReferenceInfo g = entries[i] as ReferenceInfo;
-			x.Write(g.Row);
-			x.Write(g.Column);
-			x.Write(g.Width);
-			x.Write(g.Height);
-			x.Write(g.Offset);
-			x.Write(g.Id);
-			x.Write(g.IsHidden);
+			ReferenceInfo entry = entries[i] as ReferenceInfo;
+			writer.Write(entry.MajorVersion);
+			writer.Write(entry.MinorVersion);
+			writer.Write(entry.BuildNumber);
+			writer.Write(entry.RevisionNumber);
+			writer.Write(entry.Flags);
+			writer.Write(entry.NameIndex);
+			writer.Write(entry.IsLoaded);
 		}
 	}
 
-	internal override void ReadTable(InputStream x)
+	internal override void ReadTable(InputStream input)
 	{
-		int g = x.ReadInt32();
-		for (int i = 0; i < g; i++)
+		int count = input.ReadInt32();
+		for (int i = 0; i < count; i++)
 		{
-			ReferenceInfo h = new ReferenceInfo();
-			h.Row = x.ReadInt16();
-			h.Column = x.ReadInt16();
-			h.Width = x.ReadInt16();
-			h.Height = x.ReadInt16();
-			h.Offset = x.ReadUInt32();
-			h.Id = x.ReadInt32();
-			h.IsHidden = x.ReadBoolean();
-			entries.Add(h);
+			ReferenceInfo entry = new ReferenceInfo();
+			entry.MajorVersion = input.ReadInt16();
+			entry.MinorVersion = input.ReadInt16();
+			entry.BuildNumber = input.ReadInt16();
+			entry.RevisionNumber = input.ReadInt16();
+			entry.Flags = input.ReadUInt32();
+			entry.NameIndex = input.ReadInt32();
+			entry.IsLoaded = input.ReadBoolean();
+			entries.Add(entry);
 		}
 	}
 
@@ -55,13 +55,13 @@ internal class ProjectData : ResourceTable
 	/// </summary>
 	internal int FindIndexByName()
 	{
-		string m = Strings._586().ToLower();
+		string systemName = Strings._586().ToLower();
 
 		for (int i = 1; i < entries.Count; i++)
 		{
-			ReferenceInfo a = entries[i] as ReferenceInfo;
+			ReferenceInfo entry = entries[i] as ReferenceInfo;
 
-			if (stringTable.GetAt(a.Id).ToLower() == m)
+			if (stringTable.GetAt(entry.NameIndex).ToLower() == systemName)
 				return i;
 		}
 
@@ -70,12 +70,12 @@ internal class ProjectData : ResourceTable
 
 	internal class ReferenceInfo : RecordItem
 	{
-		internal short Row;
-		internal short Column;
-		internal short Width;
-		internal short Height;
-		internal uint Offset;
-		internal int Id;
-		internal bool IsHidden;
+		internal short MajorVersion;
+		internal short MinorVersion;
+		internal short BuildNumber;
+		internal short RevisionNumber;
+		internal uint Flags;
+		internal int NameIndex;
+		internal bool IsLoaded;
 	}
 }

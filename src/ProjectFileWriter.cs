@@ -74,8 +74,8 @@ internal class ProjectFileWriter
 			node.Attributes.Append(document.CreateAttribute("Name"));
 			node.Attributes.Append(document.CreateAttribute("AssemblyName"));
 			// Name and AssemblyName get the same resolved text.
-			this.SetAttribute(node, "Name", AppGlobals.NamePool.GetAt(reference.Id));
-			this.SetAttribute(node, "AssemblyName", AppGlobals.NamePool.GetAt(reference.Id));
+			this.SetAttribute(node, "Name", AppGlobals.NamePool.GetAt(reference.NameIndex));
+			this.SetAttribute(node, "AssemblyName", AppGlobals.NamePool.GetAt(reference.NameIndex));
 			references.AppendChild(node);
 		}
 		XmlNode include = files.ChildNodes[0];

@@ -2,62 +2,62 @@
 /// The exception clauses of all method bodies; each method holds a run of them (Limit, Rank).
 /// </summary>
 internal class RangeTable : ResourceTable {
-    internal RangeTable(RecordContext x) : base(x) {
+    internal RangeTable(RecordContext context) : base(context) {
     }
     // Serialize
-    internal override void WriteTable(Writer x) {
+    internal override void WriteTable(Writer writer) {
 	// Slot 0 is not written, matching the other resource tables.
-	x.Write(entries.Count - 1);
-	for (int y=1; y< entries.Count; y++) {
-	    RangeTable.RangeEntry @as = entries[y] as RangeTable.RangeEntry;
+	writer.Write(entries.Count - 1);
+	for (int i=1; i< entries.Count; i++) {
+	    RangeTable.RangeEntry entry = entries[i] as RangeTable.RangeEntry;
 	    // The fields are written in the same order ReadTable reads them: a flags byte, four ints,
 	    // then the catch type token.
-	    x.Write(@as.Flags);
-	    x.Write(@as.TryStart);
-	    x.Write(@as.TryLength);
-	    x.Write(@as.HandlerStart);
-	    x.Write(@as.HandlerLength);
-	    x.Write(@as.CatchType);
+	    writer.Write(entry.Flags);
+	    writer.Write(entry.TryStart);
+	    writer.Write(entry.TryLength);
+	    writer.Write(entry.HandlerStart);
+	    writer.Write(entry.HandlerLength);
+	    writer.Write(entry.CatchType);
 	}
     }
     // Deserialize
-    internal override void ReadTable(InputStream x) {
-	for (int y = x.ReadInt32(), @as = 0; @as < y; @as++) {
-	    RangeTable.RangeEntry by = new RangeTable.RangeEntry();
-	    by.Flags = x.ReadByte();
-	    by.TryStart = x.ReadInt32();
-	    by.TryLength = x.ReadInt32();
-	    by.HandlerStart = x.ReadInt32();
-	    by.HandlerLength = x.ReadInt32();
-	    by.CatchType = x.ReadUInt32();
-	    entries.Add(by);
+    internal override void ReadTable(InputStream input) {
+	for (int count = input.ReadInt32(), i = 0; i < count; i++) {
+	    RangeTable.RangeEntry entry = new RangeTable.RangeEntry();
+	    entry.Flags = input.ReadByte();
+	    entry.TryStart = input.ReadInt32();
+	    entry.TryLength = input.ReadInt32();
+	    entry.HandlerStart = input.ReadInt32();
+	    entry.HandlerLength = input.ReadInt32();
+	    entry.CatchType = input.ReadUInt32();
+	    entries.Add(entry);
 	}
     }
     // Add a record
-    internal void Add(EntryTable.EntryRecord x, uint y, int @as, int by, int @do,
-		     int @if, uint @in) {
-	RangeTable.RangeEntry @is = new RangeTable.RangeEntry();
-	@is.TryStart = @as;
-	@is.TryLength = by;
-	@is.HandlerStart = @do;
-	@is.HandlerLength = @if;
-	@is.CatchType = @in;
+    internal void Add(EntryTable.EntryRecord method, uint clauseFlags, int tryStart, int tryLength, int handlerStart,
+		     int handlerLength, uint catchType) {
+	RangeTable.RangeEntry entry = new RangeTable.RangeEntry();
+	entry.TryStart = tryStart;
+	entry.TryLength = tryLength;
+	entry.HandlerStart = handlerStart;
+	entry.HandlerLength = handlerLength;
+	entry.CatchType = catchType;
 	// Mark up the flags
-	byte on = 0;
+	byte flags = 0;
 	// Only the low three bits of y are kept; other bits are dropped. Bit 4 also changes the kind
 	// of the given record to 5.
-	if ((y & 1U) != 0U) {
-	    on |= 1;
+	if ((clauseFlags & 1U) != 0U) {
+	    flags |= 1;
 	}
-	if ((y & 2U) != 0U) {
-	    on |= 2;
+	if ((clauseFlags & 2U) != 0U) {
+	    flags |= 2;
 	}
-	if ((y & 4U) != 0U) {
-	    on |= 4;
-	    x.SetKind(5);
+	if ((clauseFlags & 4U) != 0U) {
+	    flags |= 4;
+	    method.SetKind(5);
 	}
-	@is.Flags = on;
-	entries.Add(@is);
+	entry.Flags = flags;
+	entries.Add(entry);
     }
 
     internal class RangeEntry {
@@ -71,10 +71,10 @@ internal class RangeTable : ResourceTable {
 	internal bool IsFilter() {
 	    return (Flags & 1) != 0;
 	}
-	internal bool HasFlag2() {
+	internal bool IsFinally() {
 	    return (Flags & 2) != 0;
 	}
-	internal bool HasFlag4() {
+	internal bool IsFault() {
 	    return (Flags & 4) != 0;
 	}
     }

@@ -71,9 +71,9 @@ abstract partial class RecordBase
     internal virtual int Layout(int offset)
     {
         Offset = offset;
-        UseLongOffset = Options.HeaderInfo._3();
-        UseLongSize = Options.HeaderInfo._5();
-        UseLongRef = Options.HeaderInfo._4();
+        UseLongOffset = Options.HeaderInfo.SmallStringIndexes();
+        UseLongSize = Options.HeaderInfo.SmallBlobIndexes();
+        UseLongRef = Options.HeaderInfo.SmallGuidIndexes();
         // ComputeSize reads the size flags, so they have to be set before this call.
         ComputeSize();
         ContentSize = ComputedSize * Count;

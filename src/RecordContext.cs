@@ -3,7 +3,7 @@
 /// </summary>
 internal class RecordContext
 {
-  internal ModuleContext2 Source;
+  internal ProjectModule Source;
   internal StringPool Section1;
   internal TableBuilder Section2;
   internal TypeRefTable Section3;
@@ -49,7 +49,7 @@ internal class RecordContext
   internal DataRecordTable ParamTypes { get { return this.Section13; } }
   internal ReferenceTable Descriptors { get { return this.Section14; } }
   internal ByteBlobTable Blobs { get { return this.Section20; } }
-  internal AttributeTable Attributes { get { return this.Section21; } }
+  internal AttributeTable Locals { get { return this.Section21; } }
   internal RangeTable Clauses { get { return this.Section22; } }
   internal LocalTable Layouts { get { return this.Section24; } }
   internal BinaryBlobCollection Resources { get { return this.Section25; } }
@@ -59,7 +59,7 @@ internal class RecordContext
   /// Fields are assigned in numeric order. A table constructor that reads another section sees only
   /// the sections already assigned; later ones are still null.
   /// </summary>
-  internal RecordContext(ModuleContext2 source)
+  internal RecordContext(ProjectModule source)
   {
     this.Source = source;
     this.Section1 = new StringPool(this);

@@ -24,48 +24,48 @@ internal class RecordSectionReaderA : RecordBase
     {
         // Each flag picks the short or long form of one column, based on the size of the heap or
         // table it refers to.
-        bool flag = Options.HeaderInfo._3();
+        bool smallStrings = Options.HeaderInfo.SmallStringIndexes();
         // This column is a coded index. Its 2-bit tag leaves 14 bits for the row, so every target
         // table must fit in 14 bits for the short form.
-        bool flag2 = ((Options.TypeDefTable.FitsIn14Bits() && Options.TypeRefTable.FitsIn14Bits()) && Options.TypeSpecTable.FitsIn14Bits());
-        bool flag3 = Options.FieldTable.FitsIn16Bits();
-        bool flag4 = Options.MethodTable.FitsIn16Bits();
+        bool smallExtendsIndex = ((Options.TypeDefTable.FitsIn14Bits() && Options.TypeRefTable.FitsIn14Bits()) && Options.TypeSpecTable.FitsIn14Bits());
+        bool smallFieldList = Options.FieldTable.FitsIn16Bits();
+        bool smallMethodList = Options.MethodTable.FitsIn16Bits();
 
         for (int i = 0; i < Count; i++)
         {
             RecordSectionReaderA.Entry item = new RecordSectionReaderA.Entry();
-            item.Id = reader.ReadUInt32();
-            item.Flags = reader.ReadCount(flag);
-            item.Extra = reader.ReadCount(flag);
+            item.Flags = reader.ReadUInt32();
+            item.NameIndex = reader.ReadCount(smallStrings);
+            item.NamespaceIndex = reader.ReadCount(smallStrings);
 
-            int val = reader.ReadCount(flag2);
+            int coded = reader.ReadCount(smallExtendsIndex);
 
             // The low two bits hold the tag and the rest hold the row number. For example, val=9
             // gives tag 1 and row 2.
-            int opt1 = val & 3;
+            int tag = coded & 3;
 
-            switch (opt1)
+            switch (tag)
             {
                 case 0:
-                    item.ByteSize = 2;
+                    item.ExtendsTable = 2;
                     break;
 
                 case 1:
-                    item.ByteSize = 1;
+                    item.ExtendsTable = 1;
                     break;
 
                 case 2:
-                    item.ByteSize = 27;
+                    item.ExtendsTable = 27;
                     break;
 
                 default:
-                    item.ByteSize = 255;
+                    item.ExtendsTable = 255;
                     break;
             }
 
-            item.Position = val >> 2;
-            item.Length = reader.ReadCount(flag3);
-            item.Count = reader.ReadCount(flag4);
+            item.ExtendsIndex = coded >> 2;
+            item.FieldList = reader.ReadCount(smallFieldList);
+            item.MethodList = reader.ReadCount(smallMethodList);
 
             Entries.Add(item);
         }
@@ -92,53 +92,53 @@ internal class RecordSectionReaderA : RecordBase
 
         for (int i = 0; i < Count; i++)
         {
-            TableBuilder.MethodEntry wgroup = new TableBuilder.MethodEntry();
-            wgroup.Number = i + 1;
+            TableBuilder.MethodEntry row = new TableBuilder.MethodEntry();
+            row.Number = i + 1;
             tables.Checksums[i + 1] = reader.ReadUInt32();
-            wgroup.NameIndex = reader.ReadCount(UseLongOffset);
-            wgroup.Slot = reader.ReadCount(UseLongOffset);
+            row.NameIndex = reader.ReadCount(UseLongOffset);
+            row.NamespaceIndex = reader.ReadCount(UseLongOffset);
 
             // Same coded-index split as in ReadEntries: a 2-bit tag, then the row in the remaining
             // bits.
-            int val = reader.ReadCount(this.smallExtends);
+            int coded = reader.ReadCount(this.smallExtends);
 
-            int opt1 = val & 3;
+            int tag = coded & 3;
 
-            switch (opt1)
+            switch (tag)
             {
                 case 0:
-                    wgroup.bws = 2;
+                    row.ExtendsTable = 2;
                     break;
 
                 case 1:
-                    wgroup.bws = 1;
+                    row.ExtendsTable = 1;
                     break;
 
                 case 2:
-                    wgroup.bws = 27;
+                    row.ExtendsTable = 27;
                     break;
 
                 default:
-                    wgroup.bws = 255;
+                    row.ExtendsTable = 255;
                     break;
             }
 
-            wgroup.Token = val >> 2;
-            wgroup.ExtraB = reader.ReadCount(this.smallFields);
-            wgroup.ExtraC = reader.ReadCount(this.smallMethods);
+            row.ExtendsIndex = coded >> 2;
+            row.ExtraB = reader.ReadCount(this.smallFields);
+            row.ExtraC = reader.ReadCount(this.smallMethods);
 
-            builder.entries.Add(wgroup);
+            builder.entries.Add(row);
         }
     }
 
     internal class Entry
     {
-        internal uint Id;
-        internal int Flags;
-        internal int Extra;
-        internal int Position;
-        internal int Length;
-        internal int Count;
-        internal int ByteSize;
+        internal uint Flags;
+        internal int NameIndex;
+        internal int NamespaceIndex;
+        internal int ExtendsIndex;
+        internal int FieldList;
+        internal int MethodList;
+        internal int ExtendsTable;
     }
 }

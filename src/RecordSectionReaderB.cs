@@ -22,44 +22,44 @@ internal class RecordSectionReaderB : RecordBase
     {
         // A coded parent index with a 2-bit tag. All three target tables must fit in 14 bits for
         // the 2-byte form.
-        bool flag = (Options.ParamTable.FitsIn14Bits() && Options.FieldTable.FitsIn14Bits()) && Options.ListTable.FitsIn14Bits();
-        bool flag2 = Options.HeaderInfo._5();
+        bool smallParentIndex = (Options.ParamTable.FitsIn14Bits() && Options.FieldTable.FitsIn14Bits()) && Options.PropertyTable.FitsIn14Bits();
+        bool smallBlob = Options.HeaderInfo.SmallBlobIndexes();
 
         for (int i = 0; i < Count; i++)
         {
             RecordSectionReaderB.Slot item = new RecordSectionReaderB.Slot();
-            item.Tag = reader.ReadByte();
+            item.Type = reader.ReadByte();
             // Skips the padding byte that follows the type byte. ComputedSize counts these two
             // bytes as the 2.
             reader.ReadByte();
 
-            int val = reader.ReadCount(flag);
+            int coded = reader.ReadCount(smallParentIndex);
 
             // The low two bits choose the tag and the rest hold the row. For example, val=6 gives
             // tag 2 and row 1.
-            int opt1 = val & 3;
+            int tag = coded & 3;
 
-            switch (opt1)
+            switch (tag)
             {
                 case 0:
-                    item.Size2 = 4;
+                    item.ParentTable = 4;
                     break;
 
                 case 1:
-                    item.Size2 = 8;
+                    item.ParentTable = 8;
                     break;
 
                 case 2:
-                    item.Size2 = 23;
+                    item.ParentTable = 23;
                     break;
 
                 default:
-                    item.Size2 = 255;
+                    item.ParentTable = 255;
                     break;
             }
 
-            item.Offset = val >> 2;
-            item.Extra = reader.ReadCount(flag2);
+            item.ParentIndex = coded >> 2;
+            item.ValueIndex = reader.ReadCount(smallBlob);
 
             Entries.Add(item);
         }
@@ -67,15 +67,15 @@ internal class RecordSectionReaderB : RecordBase
 
     internal override void ComputeSize()
     {
-        this.smallParent = ((Options.ParamTable.FitsIn14Bits() && Options.FieldTable.FitsIn14Bits()) && Options.ListTable.FitsIn14Bits());
+        this.smallParent = ((Options.ParamTable.FitsIn14Bits() && Options.FieldTable.FitsIn14Bits()) && Options.PropertyTable.FitsIn14Bits());
         ComputedSize = 2 + this.GetIndexSize(this.smallParent) + this.GetIndexSize(UseLongSize);
     }
 
     internal class Slot
     {
-        internal byte Tag;
-        internal int Offset;
-        internal int Extra;
-        internal int Size2;
+        internal byte Type;
+        internal int ParentIndex;
+        internal int ValueIndex;
+        internal int ParentTable;
     }
 }

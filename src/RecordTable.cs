@@ -22,9 +22,9 @@ internal class RecordTable : RecordBase
 		for (int i = 0; i < base.Count; i++)
 		{
 			RecordTable.RecordEntry entry = new RecordTable.RecordEntry();
-			entry.Flags = reader.ReadInt16();
-			entry.Offset = reader.ReadInt32();
-			entry.Value = reader.ReadCount(small);
+			entry.PackingSize = reader.ReadInt16();
+			entry.ClassSize = reader.ReadInt32();
+			entry.Parent = reader.ReadCount(small);
 			base.Entries.Add(entry);
 		}
 	}
@@ -37,8 +37,8 @@ internal class RecordTable : RecordBase
 	}
 	internal class RecordEntry
 	{
-		internal short Flags;
-		internal int Offset;
-		internal int Value;
+		internal short PackingSize;
+		internal int ClassSize;
+		internal int Parent;
 	}
 }

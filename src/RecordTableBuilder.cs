@@ -12,10 +12,10 @@ internal partial class RecordTableBuilder : RecordBase {
     /// pick the table.
     /// </summary>
     internal override void ReadEntries(ByteReader reader) {
-        bool wideNames = Options.HeaderInfo._3();
+        bool wideNames = Options.HeaderInfo.SmallStringIndexes();
         // A coded index gives two bits to the tag, so it fits in 2 bytes only when all three
         // tables fit in 14 bits (16 - 2).
-        bool smallIndex = Options.Section3Reader.FitsIn14Bits() && Options.Section2Reader.FitsIn14Bits() && Options.Section28Reader.FitsIn14Bits();
+        bool smallIndex = Options.TypeDefReader.FitsIn14Bits() && Options.TypeRefReader.FitsIn14Bits() && Options.TypeSpecReader.FitsIn14Bits();
         for (int i = 0; i < Count; i++) {
             RecordTableBuilder.Record record = new RecordTableBuilder.Record();
             record.Flags = reader.ReadUInt16();
@@ -27,34 +27,34 @@ internal partial class RecordTableBuilder : RecordBase {
             int selector = tag;
             switch (selector) {
             case 0:
-                record.TypeTable = BlockKind.TypeDef;
+                record.EventTypeTable = BlockKind.TypeDef;
                 break;
             case 1:
-                record.TypeTable = BlockKind.TypeRef;
+                record.EventTypeTable = BlockKind.TypeRef;
                 break;
             case 2:
-                record.TypeTable = BlockKind.TypeSpec;
+                record.EventTypeTable = BlockKind.TypeSpec;
                 break;
             default:
-                record.TypeTable = BlockKind.Invalid;
+                record.EventTypeTable = BlockKind.Invalid;
                 break;
             }
             // Example: coded 0x0009 gives tag 1 (TypeRef) and TypeIndex 2.
-            record.TypeIndex = (int)((uint)coded >> 2);
+            record.EventTypeIndex = (int)((uint)coded >> 2);
             Entries.Add((object)record);
         }
     }
     internal override void ComputeSize() {
         // This must use the same test as ReadEntries, or the computed row size will not match the
         // bytes read.
-        this.smallTypeIndex = Options.Section3Reader.FitsIn14Bits() && Options.Section2Reader.FitsIn14Bits() && Options.Section28Reader.FitsIn14Bits();
+        this.smallTypeIndex = Options.TypeDefReader.FitsIn14Bits() && Options.TypeRefReader.FitsIn14Bits() && Options.TypeSpecReader.FitsIn14Bits();
         ComputedSize = 2 + this.GetIndexSize(UseLongOffset) + this.GetIndexSize(this.smallTypeIndex);
     }
     internal partial class Record {
-        internal BlockKind TypeTable;
+        internal BlockKind EventTypeTable;
         internal ushort Flags;
         internal int NameIndex;
-        internal int TypeIndex;
+        internal int EventTypeIndex;
         public Record() {
         }
     }

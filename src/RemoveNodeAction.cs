@@ -13,7 +13,7 @@ class RemoveNodeAction : TreeCommand
         System.Windows.Forms.TreeNodeCollection nodes = ModuleTree.treeView.Nodes;
         if (nodes.Count > 0)
         {
-            ModuleContext2 module = AppGlobals.Project;
+            ProjectModule module = AppGlobals.Project;
             // A modified module is offered for saving first; Cancel keeps it.
             if (module.changeTracker.IsSet && CommandHub.PromptSave(module))
             {

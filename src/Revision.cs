@@ -66,13 +66,13 @@ internal class ExecuteCommand : ProtectedCommand {
     NameMapper.RenameUnreadableNames(AppGlobals.Project);
     Initializer.RefreshNames();
     AppGlobals.Project.changeTracker.IsSet = true;
-    AppGlobals.Project.codeBlocks._1();
+    AppGlobals.Project.methodBodies.Requeue();
     // SameWindow is turned off only while the report node is added, and the user's setting is put
     // back afterwards.
     bool sameWindow = DisplayOptions.SameWindow;
     DisplayOptions.SameWindow = false;
     CodeWriter report = NameMapper.BuildMappingReport();
-    CommandHub.AddNode(report, (TreeItem)AppGlobals.Project.history, Strings._72(), (Options)1);
+    CommandHub.AddNode(report, (TreeItem)AppGlobals.Project.nameMappingItem, Strings._72(), (Options)1);
     DisplayOptions.SameWindow = sameWindow;
   }
 }
@@ -194,7 +194,7 @@ internal partial class SourceHeaderWriter {
           WriteEntries(versionAttributes, writer, true);
         } else {
           writer.Write(AssemblyInfoTemplates.VersionHeader);
-          AssemblyInfo info = AppGlobals.Project.resources;
+          AssemblyInfo info = AppGlobals.Project.assemblyInfo;
           string version = string.Concat(info.MajorVersion.ToString(), ".", info.MinorVersion.ToString(), ".", info.BuildNumber.ToString(), ".", info.RevisionNumber.ToString());
           if (DisplayOptions.FullNames()) {
             writer.WriteLine(fullVersionPrefix + version + attributeSuffix);
@@ -233,7 +233,7 @@ internal partial class SourceHeaderWriter {
       EmitEntries(writer, versionAttributes, true);
     } else {
       TextInserter.AppendLines(writer, AssemblyInfoTemplates.VersionHeader);
-      string version = AppGlobals.Project.resources._1();
+      string version = AppGlobals.Project.assemblyInfo.FormatVersion();
       if (DisplayOptions.FullNames()) {
         writer.Add((IEmitItem)new ResourceName(fullVersionPrefix + version + attributeSuffix));
       } else {
@@ -265,7 +265,7 @@ internal partial class SourceHeaderWriter {
     keyAttributes.Clear();
     otherAttributes.Clear();
     moduleAttributes.Clear();
-    if (AppGlobals.Project.resources.NameIndex == 0) {
+    if (AppGlobals.Project.assemblyInfo.NameIndex == 0) {
       return false;
     }
     ArrayList entries = ResourceTable.NamesTable.entries;

@@ -13,7 +13,7 @@ internal class RewriteContext
     internal SegmentTable sections;
     internal SectionHeader clrHeader;
     internal ProfileTable metadataRoot;
-    internal _245 tableStream;
+    internal TableStreamHeader tableStream;
     internal ModuleContext Tables;
 
     internal RewriteContext(string path)
@@ -72,7 +72,7 @@ internal class RewriteContext
         sections.Load(reader);
 
         // Data directory 14 is the CLI header.
-        int cliHeader = sections.Translate(dataDirectories.Entry29);
+        int cliHeader = sections.Translate(dataDirectories.CliHeaderRva);
         if (cliHeader == -1)
         {
             throw new ModuleException(path);
@@ -91,7 +91,7 @@ internal class RewriteContext
         strings = new StringHeap(metadataRoot.SStart, metadataRoot.SLength);
 
         reader.SetPosition(metadataRoot.TildeStart);
-        tableStream = new _245();
+        tableStream = new TableStreamHeader();
         tableStream.Read(reader);
 
         Tables = new ModuleContext(this);

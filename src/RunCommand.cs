@@ -9,7 +9,7 @@ internal class RunCommand : DocumentCommand {
 			return;
 		}
 		try {
-			AppGlobals.Project.GetDisplayName();
+			AppGlobals.Project.SaveInPlace();
 		}
 		catch (System.Exception ex) {
 			System.Windows.Forms.MessageBox.Show(ex.Message, Strings.ErrorCaption(), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);

@@ -30,9 +30,9 @@ internal class SaveDialogHelper
 	internal string Directory()
 	{
 		string s = dialog.FileName;
-		string fn = Path.GetFileName(s);
-		if (fn.Length == 0) return s;
-		return s.Substring(0, s.Length - fn.Length);
+		string name = Path.GetFileName(s);
+		if (name.Length == 0) return s;
+		return s.Substring(0, s.Length - name.Length);
 	}
 
 	internal string ShortName()
@@ -50,13 +50,13 @@ internal class SaveDialogHelper
 	/// The directory is stored even when the dialog is cancelled, and becomes the next
 	/// InitialDirectory.
 	/// </summary>
-	internal System.Windows.Forms.DialogResult ShowDialog(DialogOptions x)
+	internal System.Windows.Forms.DialogResult ShowDialog(DialogOptions folderKind)
 	{
-		dialog.InitialDirectory = ProductInfo.GetFolder(x);
-		System.Windows.Forms.DialogResult nop = dialog.ShowDialog();
+		dialog.InitialDirectory = ProductInfo.GetFolder(folderKind);
+		System.Windows.Forms.DialogResult result = dialog.ShowDialog();
 		
-		ProductInfo.SetFolder(x, Directory());
-		return nop;
+		ProductInfo.SetFolder(folderKind, Directory());
+		return result;
 	}
 
 }

@@ -165,7 +165,7 @@ partial class ScopeTracker
 			if( target != null && target.Value == n )
 			{
 				AttributeTable.AttributeEntry local = ResourceTable.AttributesTable.entries[Constants.BaseIndex + n] as AttributeTable.AttributeEntry;
-				store.Head = new LocalRefNode( local.Kind, local.Offset, local.Level, (ushort)n );
+				store.Head = new LocalRefNode( local.Kind, local.TypeRow, local.Modifiers, (ushort)n );
 				Constants.IsWritten[n] = true;
 			}
 		}

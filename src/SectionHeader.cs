@@ -30,59 +30,59 @@ internal class SectionHeader
 	internal int Offset;
 
 	// Constructor
-	internal SectionHeader(int x)
+	internal SectionHeader(int offset)
 	{
-		Offset = x;
+		Offset = offset;
 	}
 
 	// Reads class contents from a binary source
-	internal void Read(ByteReader stream)
+	internal void Read(ByteReader reader)
 	{
 		// The fields are read strictly in sequence from Offset. Reordering or resizing any read
 		// shifts every field after it.
-		stream.SetPosition(Offset);
+		reader.SetPosition(Offset);
 
 		// Layout is 4+2+2+4+4+4+4, then twelve 4-byte RVA/size pairs. That makes 72 bytes in all.
-		HeaderSize = stream.ReadInt32();
-		MajorRuntimeVersion = stream.ReadInt16();
-		MinorRuntimeVersion = stream.ReadInt16();
-		MetadataRva = stream.ReadInt32();
-		MetadataSize = stream.ReadInt32();
-		Flags = stream.ReadUInt32();
-		EntryPointToken = stream.ReadUInt32();
-		ResourcesRva = stream.ReadInt32();
-		ResourcesSize   = stream.ReadInt32();
-		StrongNameRva   = stream.ReadInt32();
-		StrongNameSize = stream.ReadInt32();
-		CodeManagerRva = stream.ReadInt32();
-		CodeManagerSize   = stream.ReadInt32();
-		VTableFixupsRva   = stream.ReadInt32();
-		VTableFixupsSize = stream.ReadInt32();
-		ExportJumpsRva = stream.ReadInt32();
-		ExportJumpsSize   = stream.ReadInt32();
-		NativeHeaderRva   = stream.ReadInt32();
-		NativeHeaderSize   = stream.ReadInt32();
+		HeaderSize = reader.ReadInt32();
+		MajorRuntimeVersion = reader.ReadInt16();
+		MinorRuntimeVersion = reader.ReadInt16();
+		MetadataRva = reader.ReadInt32();
+		MetadataSize = reader.ReadInt32();
+		Flags = reader.ReadUInt32();
+		EntryPointToken = reader.ReadUInt32();
+		ResourcesRva = reader.ReadInt32();
+		ResourcesSize   = reader.ReadInt32();
+		StrongNameRva   = reader.ReadInt32();
+		StrongNameSize = reader.ReadInt32();
+		CodeManagerRva = reader.ReadInt32();
+		CodeManagerSize   = reader.ReadInt32();
+		VTableFixupsRva   = reader.ReadInt32();
+		VTableFixupsSize = reader.ReadInt32();
+		ExportJumpsRva = reader.ReadInt32();
+		ExportJumpsSize   = reader.ReadInt32();
+		NativeHeaderRva   = reader.ReadInt32();
+		NativeHeaderSize   = reader.ReadInt32();
 	}
 
 	/// <summary>
 	/// Each check tests a single bit of Flags. They are false until Read has run.
 	/// </summary>
-	internal bool HasFlagOne()
+	internal bool IsILOnly()
 	{
 		return ((Flags & 0x00000001) == 0x00000001);
 	}
 
-	internal bool HasFlagTwo()
+	internal bool Requires32Bit()
 	{
 		return ((Flags & 0x00000002) == 0x00000002);
 	}
 
-	internal bool HasFlagEight()
+	internal bool IsStrongNameSigned()
 	{
 		return ((Flags & 0x00000008) == 0x00000008);
 	}
 
-	internal bool HasFlagHighBit()
+	internal bool TracksDebugData()
 	{
 		// The bit tested here is 0x00010000, which is bit 16. It is not a low-order flag.
 		return ((Flags & 0x00010000) == 0x00010000);

@@ -5,12 +5,12 @@
 internal class SegmentTable {
     internal int startOffset;
     internal int Count;
-    private Segment[] segments;
+    private Segment[] sections;
 
     internal SegmentTable(int offset, int count) {
         startOffset = offset;
         this.Count = count;
-        segments = new Segment[count];
+        sections = new Segment[count];
     }
 
     /// <summary>
@@ -20,20 +20,20 @@ internal class SegmentTable {
     internal void Load(ByteReader reader) {
         reader.SetPosition(startOffset);
         for (int i = 0; i < Count; i++) {
-            Segment segment = new Segment();
-            segment.Data = reader.ReadBytes(8);
-            segment.Index = reader.ReadInt32();
-            segment.Begin = reader.ReadInt32();
-            segment.Length = reader.ReadInt32();
+            Segment section = new Segment();
+            section.Name = reader.ReadBytes(8);
+            section.VirtualSize = reader.ReadInt32();
+            section.VirtualAddress = reader.ReadInt32();
+            section.SizeOfRawData = reader.ReadInt32();
             // End is exclusive: a segment covers Begin up to End - 1.
-            segment.End = segment.Begin + segment.Length;
-            segment.Offset = reader.ReadInt32();
-            segment.Step = reader.ReadInt32();
-            segment.Padding = reader.ReadInt32();
-            segment.Left = reader.ReadInt16();
-            segment.Top = reader.ReadInt16();
-            segment.Color = reader.ReadUInt32();
-            segments[i] = segment;
+            section.End = section.VirtualAddress + section.SizeOfRawData;
+            section.PointerToRawData = reader.ReadInt32();
+            section.PointerToRelocations = reader.ReadInt32();
+            section.PointerToLinenumbers = reader.ReadInt32();
+            section.NumberOfRelocations = reader.ReadInt16();
+            section.NumberOfLinenumbers = reader.ReadInt16();
+            section.Characteristics = reader.ReadUInt32();
+            sections[i] = section;
         }
     }
 
@@ -45,24 +45,24 @@ internal class SegmentTable {
     internal int Translate(int address) {
         if (address > 0) {
             for (int i = 0; i < Count; i++) {
-                Segment segment = segments[i];
-                if (address >= segment.Begin && address < segment.End) return (address - segment.Begin + segment.Offset);
+                Segment section = sections[i];
+                if (address >= section.VirtualAddress && address < section.End) return (address - section.VirtualAddress + section.PointerToRawData);
             }
         }
         return -1;
     }
 
     internal class Segment {
-        internal byte[] Data = new byte[8];
-        internal int Index;
-        internal int Begin;
-        internal int Length;
+        internal byte[] Name = new byte[8];
+        internal int VirtualSize;
+        internal int VirtualAddress;
+        internal int SizeOfRawData;
         internal int End;
-        internal int Offset;
-        internal int Step;
-        internal int Padding;
-        internal short Left;
-        internal short Top;
-        internal uint Color;
+        internal int PointerToRawData;
+        internal int PointerToRelocations;
+        internal int PointerToLinenumbers;
+        internal short NumberOfRelocations;
+        internal short NumberOfLinenumbers;
+        internal uint Characteristics;
     }
 }

@@ -10,10 +10,10 @@ internal class ShowSaveCommand : ProtectedCommand
 		// ItemCommand26 runs first. The listing is then built and added as a node.
 		CommandBase.DecompileAll.Execute(null);
 
-		CodeWriter f = new CodeWriter();
+		CodeWriter writer = new CodeWriter();
 
-		ListingWriter.WriteFailedMethods(f);
-		f.LineBreak();
-		CommandHub.AddNode(f, (TreeItem)AppGlobals.Project.redoStack, Strings._581(), (Options)1);
+		ListingWriter.WriteFailedMethods(writer);
+		writer.LineBreak();
+		CommandHub.AddNode(writer, (TreeItem)AppGlobals.Project.failedMethodsItem, Strings._581(), (Options)1);
 	}
 }

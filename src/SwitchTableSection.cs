@@ -3,8 +3,8 @@
 /// 23. The rest of the bits are the row.
 /// </summary>
 internal class SwitchTableSection : RecordBase {
-    private bool useLongMethod;
-    private bool useLongAssociation;
+    private bool smallMethodIndex;
+    private bool smallAssociationIndex;
 
     internal SwitchTableSection(ModuleContext context) : base(context) {
     }
@@ -15,38 +15,38 @@ internal class SwitchTableSection : RecordBase {
     }
 
     internal override void ReadEntries(ByteReader reader) {
-        bool longMethod = Options.MethodTable.FitsIn16Bits();
+        bool smallMethod = Options.MethodTable.FitsIn16Bits();
         // The association index is narrow (true) only when both referenced tables fit in 15 bits,
         // one bit holding the tag.
-        bool longAssociation = Options.Events.FitsIn15Bits() && Options.ListTable.FitsIn15Bits();
+        bool smallAssociation = Options.Events.FitsIn15Bits() && Options.PropertyTable.FitsIn15Bits();
         for (int i = 0; i < Count; i++) {
             SwitchEntry entry = new SwitchEntry();
-            entry.Key = reader.ReadUInt16();
-            entry.Flag = reader.ReadCount(longMethod);
-            int raw = reader.ReadCount(longAssociation);
+            entry.Semantics = reader.ReadUInt16();
+            entry.Method = reader.ReadCount(smallMethod);
+            int raw = reader.ReadCount(smallAssociation);
             int tag = raw & 1;
             int kind = tag;
             switch (kind) {
-                case 0: entry.Code = 20; break;
-                case 1: entry.Code = 23; break;
-                default: entry.Code = 255; break;
+                case 0: entry.AssociationTable = 20; break;
+                case 1: entry.AssociationTable = 23; break;
+                default: entry.AssociationTable = 255; break;
             }
             // Example: raw 7 gives tag 1, so code 23 and Extra 3.
-            entry.Extra = (int)((uint)raw >> 1);
+            entry.AssociationIndex = (int)((uint)raw >> 1);
             Entries.Add(entry);
         }
     }
 
     internal override void ComputeSize() {
-        this.useLongMethod = Options.MethodTable.FitsIn16Bits();
-        this.useLongAssociation = Options.Events.FitsIn15Bits() && Options.ListTable.FitsIn15Bits();
-        ComputedSize = 2 + GetIndexSize(this.useLongMethod) + GetIndexSize(this.useLongAssociation);
+        this.smallMethodIndex = Options.MethodTable.FitsIn16Bits();
+        this.smallAssociationIndex = Options.Events.FitsIn15Bits() && Options.PropertyTable.FitsIn15Bits();
+        ComputedSize = 2 + GetIndexSize(this.smallMethodIndex) + GetIndexSize(this.smallAssociationIndex);
     }
 
     internal class SwitchEntry {
-        internal ushort Key;
-        internal int Flag;
-        internal int Extra;
-        internal byte Code;
+        internal ushort Semantics;
+        internal int Method;
+        internal int AssociationIndex;
+        internal byte AssociationTable;
     }
 }

@@ -4,8 +4,8 @@ using System.Collections;
 internal partial class TableBuilder : ResourceTable
 {
 	
-	internal TableBuilder(RecordContext x)
-		: base(x)
+	internal TableBuilder(RecordContext context)
+		: base(context)
 	{
 	}
 
@@ -13,72 +13,72 @@ internal partial class TableBuilder : ResourceTable
 	/// Entry 0 is skipped. The field order must match ReadTable exactly, and bws is read back as
 	/// one byte.
 	/// </summary>
-	internal override void WriteTable(Writer x)
+	internal override void WriteTable(Writer writer)
 	{
-		x.Write(entries.Count - 1);
+		writer.Write(entries.Count - 1);
 		for (int i = 1; i < entries.Count; i++)
 		{
-			MethodEntry g = entries[i] as MethodEntry;
-			x.Write(g.FlagBits);
-			x.Write(g.NameIndex);
-			x.Write(g.Slot);
-			x.Write(g.bws);
-			x.Write(g.Token);
-			x.Write(g.SmallTag);
-			x.Write(g.Extra);
-			x.Write(g.SmallTagB);
-			x.Write(g.ExtraB);
-			x.Write(g.SmallTagC);
-			x.Write(g.ExtraC);
+			MethodEntry entry = entries[i] as MethodEntry;
+			writer.Write(entry.FlagBits);
+			writer.Write(entry.NameIndex);
+			writer.Write(entry.NamespaceIndex);
+			writer.Write(entry.ExtendsTable);
+			writer.Write(entry.ExtendsIndex);
+			writer.Write(entry.SmallTag);
+			writer.Write(entry.Extra);
+			writer.Write(entry.SmallTagB);
+			writer.Write(entry.ExtraB);
+			writer.Write(entry.SmallTagC);
+			writer.Write(entry.ExtraC);
 			// A null bxa is written as count 0. ReadTable leaves bxa null for 0, so null survives
 			// a round trip.
-			if (g.bxa != null)
+			if (entry.Interfaces != null)
 			{
-				x.Write(g.bxa.Length);
-				for (int j = 0; j < g.bxa.Length; j++)
+				writer.Write(entry.Interfaces.Length);
+				for (int j = 0; j < entry.Interfaces.Length; j++)
 				{
-					x.Write(g.bxa[j].Table);
-					x.Write(g.bxa[j].Row);
+					writer.Write(entry.Interfaces[j].Table);
+					writer.Write(entry.Interfaces[j].Row);
 				}
 			}
 			else
 			{
-				x.Write(0);
+				writer.Write(0);
 			}
 		}
 	}
 
-	internal override void ReadTable(InputStream x)
+	internal override void ReadTable(InputStream input)
 	{
-		int g = x.ReadInt32();
-		for (int i = 0; i < g; i++)
+		int count = input.ReadInt32();
+		for (int i = 0; i < count; i++)
 		{
-			MethodEntry h = new MethodEntry();
+			MethodEntry entry = new MethodEntry();
 			// Number is 1-based: the first row read gets 1.
-			h.Number = i + 1;
-			h.FlagBits = x.ReadUInt16();
-			h.NameIndex = x.ReadInt32();
-			h.Slot = x.ReadInt32();
-			h.bws = x.ReadByte();
-			h.Token = x.ReadInt32();
-			h.SmallTag = x.ReadInt16();
-			h.Extra = x.ReadInt32();
-			h.SmallTagB = x.ReadInt16();
-			h.ExtraB = x.ReadInt32();
-			h.SmallTagC = x.ReadInt16();
-			h.ExtraC = x.ReadInt32();
+			entry.Number = i + 1;
+			entry.FlagBits = input.ReadUInt16();
+			entry.NameIndex = input.ReadInt32();
+			entry.NamespaceIndex = input.ReadInt32();
+			entry.ExtendsTable = input.ReadByte();
+			entry.ExtendsIndex = input.ReadInt32();
+			entry.SmallTag = input.ReadInt16();
+			entry.Extra = input.ReadInt32();
+			entry.SmallTagB = input.ReadInt16();
+			entry.ExtraB = input.ReadInt32();
+			entry.SmallTagC = input.ReadInt16();
+			entry.ExtraC = input.ReadInt32();
 
-			int f = x.ReadInt32();
-			if (f > 0)
+			int interfaceCount = input.ReadInt32();
+			if (interfaceCount > 0)
 			{
-				h.bxa = new ArrayEntry[f];
-				for (int j = 0; j < f; j++)
+				entry.Interfaces = new ArrayEntry[interfaceCount];
+				for (int j = 0; j < interfaceCount; j++)
 				{
-					h.bxa[j].Table = x.ReadByte();
-					h.bxa[j].Row = x.ReadInt32();
+					entry.Interfaces[j].Table = input.ReadByte();
+					entry.Interfaces[j].Row = input.ReadInt32();
 				}
 			}
-			entries.Add(h);
+			entries.Add(entry);
 		}
 	}
 
@@ -88,71 +88,71 @@ internal partial class TableBuilder : ResourceTable
 	/// cleared. Low bits 0 and 5 give 8, 1 and 2 give 1, 3 gives 2, 4 gives 4, 6 and 7 give 12.
 	/// Example: v = 0x23 adds 2|16 = 18.
 	/// </summary>
-	internal void ApplyFlags(LookupTables x)
+	internal void ApplyFlags(LookupTables tables)
 	{
-		uint[] jir = x.Checksums;
+		uint[] flags = tables.Checksums;
 
 		for (int i = 1; i < entries.Count; i++)
 		{
-			MethodEntry a = entries[i] as MethodEntry;
+			MethodEntry entry = entries[i] as MethodEntry;
 			// Checksums must have at least entries.Count elements.
-			uint v = jir[i];
+			uint value = flags[i];
 
-			uint vis = v & 7;
-			if (vis == 0)
+			uint visibility = value & 7;
+			if (visibility == 0)
 			{
-				a.FlagBits |= 8;
+				entry.FlagBits |= 8;
 			}
-			if (vis == 1)
+			if (visibility == 1)
 			{
-				a.FlagBits |= 1;
+				entry.FlagBits |= 1;
 			}
-			if (vis == 2)
+			if (visibility == 2)
 			{
-				a.FlagBits |= 1;
+				entry.FlagBits |= 1;
 			}
-			if (vis == 3)
+			if (visibility == 3)
 			{
-				a.FlagBits |= 2;
+				entry.FlagBits |= 2;
 			}
-			if (vis == 4)
+			if (visibility == 4)
 			{
-				a.FlagBits |= 4;
+				entry.FlagBits |= 4;
 			}
-			if (vis == 5)
+			if (visibility == 5)
 			{
-				a.FlagBits |= 8;
+				entry.FlagBits |= 8;
 			}
-			if (vis == 6 || vis == 7)
+			if (visibility == 6 || visibility == 7)
 			{
-				a.FlagBits |= 4;
-				a.FlagBits |= 8;
+				entry.FlagBits |= 4;
+				entry.FlagBits |= 8;
 			}
 			// The remaining bits map as follows: 32 to 16, 128 to 32, 256 to 64, 8192 to 128, 8 to
 			// 256, 16 to 512.
-			if ((v & 32) != 0)
+			if ((value & 32) != 0)
 			{
-				a.FlagBits |= 16;
+				entry.FlagBits |= 16;
 			}
-			if ((v & 128) != 0)
+			if ((value & 128) != 0)
 			{
-				a.FlagBits |= 32;
+				entry.FlagBits |= 32;
 			}
-			if ((v & 256) != 0)
+			if ((value & 256) != 0)
 			{
-				a.FlagBits |= 64;
+				entry.FlagBits |= 64;
 			}
-			if ((v & 8192) != 0)
+			if ((value & 8192) != 0)
 			{
-				a.FlagBits |= 128;
+				entry.FlagBits |= 128;
 			}
-			if ((v & 8) != 0)
+			if ((value & 8) != 0)
 			{
-				a.FlagBits |= 256;
+				entry.FlagBits |= 256;
 			}
-			if ((v & 16) != 0)
+			if ((value & 16) != 0)
 			{
-				a.FlagBits |= 512;
+				entry.FlagBits |= 512;
 			}
 		}
 	}
@@ -162,13 +162,13 @@ internal partial class TableBuilder : ResourceTable
 	{
 		internal int Number;
 		internal Hashtable Attributes;
-		internal byte bws;
+		internal byte ExtendsTable;
 		// The implemented interfaces.
-		internal ArrayEntry[] bxa;
+		internal ArrayEntry[] Interfaces;
 		internal ushort FlagBits;
 		internal int NameIndex;
-		internal int Slot;
-		internal int Token;
+		internal int NamespaceIndex;
+		internal int ExtendsIndex;
 		internal short SmallTag;
 		internal int Extra;
 		internal short SmallTagB;
@@ -191,7 +191,7 @@ internal partial class TableBuilder : ResourceTable
 			return (FlagBits & 4) != 0;
 		}
 
-		internal bool IsStatic()
+		internal bool IsAssembly()
 		{
 			return (FlagBits & 8) != 0;
 		}
@@ -199,27 +199,27 @@ internal partial class TableBuilder : ResourceTable
 		/// <summary>
 		/// Always the opposite of IsSealed.
 		/// </summary>
-		internal bool IsNotSealed()
+		internal bool IsNotInterface()
 		{
 			return (FlagBits & 16) == 0;
 		}
 
-		internal bool IsSealed()
+		internal bool IsInterface()
 		{
 			return (FlagBits & 16) != 0;
 		}
 
-		internal bool IsInitOnly()
+		internal bool IsAbstract()
 		{
 			return (FlagBits & 32) != 0;
 		}
 
-		internal bool IsLiteral()
+		internal bool IsSealed()
 		{
 			return (FlagBits & 64) != 0;
 		}
 
-		internal bool IsSpecial()
+		internal bool IsSerializable()
 		{
 			return (FlagBits & 128) != 0;
 		}
@@ -232,12 +232,12 @@ internal partial class TableBuilder : ResourceTable
 			return (FlagBits & (256 | 512)) == 0;
 		}
 
-		internal bool IsHideBySig()
+		internal bool IsSequentialLayout()
 		{
 			return (FlagBits & 256) != 0;
 		}
 
-		internal bool IsNewSlot()
+		internal bool IsExplicitLayout()
 		{
 			return (FlagBits & 512) != 0;
 		}
@@ -266,31 +266,31 @@ internal partial class TableBuilder : ResourceTable
 		/// The class segment is always added first. If the parent generates the rest, nothing more
 		/// is added. Otherwise the Slot name is added only when z is set.
 		/// </summary>
-		internal void WriteSegments(CodeWriter x, SegmentList y, bool z)
+		internal void WriteSegments(CodeWriter writer, SegmentList segments, bool withNamespace)
 		{
-			y.Add(new ClassNameSegment(base.Node));
+			segments.Add(new ClassNameSegment(base.Node));
 
-			if (base.Node.Parent.TryGenerate(x, y, z))
+			if (base.Node.Parent.TryGenerate(writer, segments, withNamespace))
 				return;
 
-			StringPool a = ResourceTable.NamespacesTable;
+			StringPool pool = ResourceTable.NamespacesTable;
 
-			if (z)
+			if (withNamespace)
 			{
-				StringPool.StringEntry b = a.entries[Slot] as StringPool.StringEntry;
+				StringPool.StringEntry entry = pool.entries[NamespaceIndex] as StringPool.StringEntry;
 
 				// DefaultNameSegment is used only when the pool has a default and Slot is that
 				// index.
-				if (a.hasDefault && Slot == a.defaultIndex)
-					y.Add(new DefaultNameSegment(b.Offset, a));
+				if (pool.hasDefault && NamespaceIndex == pool.defaultIndex)
+					segments.Add(new DefaultNameSegment(entry.Offset, pool));
 				else
-					y.Add(new IdentifierSegment(b.Offset, b.IsDefault));
+					segments.Add(new IdentifierSegment(entry.Offset, entry.IsDefault));
 
 			}
 
 			// Slot is marked whenever OptionFlag21 is on, even if z was false.
 			if (DisplayOptions.MarkUsedStrings)
-				a.marks[Slot] = true;
+				pool.marks[NamespaceIndex] = true;
 		}
 
 		/// <summary>
@@ -303,26 +303,26 @@ internal partial class TableBuilder : ResourceTable
 		/// The NameIndex text is always pushed. The rest needs a non-null base._1 whose parent does
 		/// not render it.
 		/// </summary>
-		internal void WriteName(NameBuilder x, bool y)
+		internal void WriteName(NameBuilder builder, bool full)
 		{
-			x.Push(AppGlobals.NamePool.GetAt(NameIndex));
+			builder.Push(AppGlobals.NamePool.GetAt(NameIndex));
 
 			if (base.Node != null)
 			{
-				if (false == base.Node.Parent.TryRender(x, y))
+				if (false == base.Node.Parent.TryRender(builder, full))
 				{
-					StringPool a = ResourceTable.NamespacesTable;
+					StringPool pool = ResourceTable.NamespacesTable;
 
-					if (y)
+					if (full)
 					{
-						if (Slot == a.defaultIndex)
-							x.Push(defaultName);
+						if (NamespaceIndex == pool.defaultIndex)
+							builder.Push(defaultName);
 						else
-							x.Push(a[Slot]);
+							builder.Push(pool[NamespaceIndex]);
 					}
 
 					if (DisplayOptions.MarkUsedStrings)
-						a.marks[Slot] = true;
+						pool.marks[NamespaceIndex] = true;
 				}
 
 			}

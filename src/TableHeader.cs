@@ -6,62 +6,62 @@ using System.Windows.Forms;
 internal class TableHeader
 {
 	// Header fields
-	internal int Field01;
-	internal int Field02;
-	internal int Field03;
-	internal short Field04;
-	internal short Field05;
-	internal short Field06;
-	internal short Field07;
-	internal short Field08;
-	internal short Field09;
-	internal int Field10;
-	internal int Field11;
-	internal int Field12;
-	internal int Field13;
-	internal short Field14;
-	internal short Field15;
-	internal int Field16;
-	internal int Field17;
-	internal int Field18;
-	internal int Field19;
-	internal int Field20;
-	internal int Field21;
+	internal int ImageBase;
+	internal int SectionAlignment;
+	internal int FileAlignment;
+	internal short MajorOperatingSystemVersion;
+	internal short MinorOperatingSystemVersion;
+	internal short MajorImageVersion;
+	internal short MinorImageVersion;
+	internal short MajorSubsystemVersion;
+	internal short MinorSubsystemVersion;
+	internal int Win32VersionValue;
+	internal int SizeOfImage;
+	internal int SizeOfHeaders;
+	internal int CheckSum;
+	internal short Subsystem;
+	internal short DllCharacteristics;
+	internal int SizeOfStackReserve;
+	internal int SizeOfStackCommit;
+	internal int SizeOfHeapReserve;
+	internal int SizeOfHeapCommit;
+	internal int LoaderFlags;
+	internal int NumberOfRvaAndSizes;
 	internal int Offset;
 
     // Constructor
-    internal TableHeader(int x) {Offset = x;}
+    internal TableHeader(int offset) {Offset = offset;}
 
     /// <summary>
     /// Reads class contents from a binary source.
     /// </summary>
     internal void Read (
-        ByteReader file)
+        ByteReader reader)
 	{
 		// The layout is three ints, six shorts, four ints, two shorts, then six ints. That is
 		// 12+12+16+4+24 = 68 bytes.
-		file.SetPosition(Offset);
+		reader.SetPosition(Offset);
 
-		Field01 = file.ReadInt32();
-		Field02 = file.ReadInt32();
-		Field03 = file.ReadInt32();
-		Field04 = file.ReadInt16();
-		Field05 = file.ReadInt16();
-		Field06 = file.ReadInt16();
-		Field07 = file.ReadInt16();
-		Field08 = file.ReadInt16();
-		Field09 = file.ReadInt16();
-		Field10 = file.ReadInt32();
-		Field11 = file.ReadInt32();
-		Field12 = file.ReadInt32();
-		Field13 = file.ReadInt32();
-		Field14 = file.ReadInt16();
-		Field15 = file.ReadInt16();
-		Field16 = file.ReadInt32();
-		Field17 = file.ReadInt32();
-		Field18 = file.ReadInt32();
-		Field19 = file.ReadInt32();
-		Field20 = file.ReadInt32();
-		Field21 = file.ReadInt32();
+		ImageBase = reader.ReadInt32();
+		SectionAlignment = reader.ReadInt32();
+		FileAlignment = reader.ReadInt32();
+		MajorOperatingSystemVersion = reader.ReadInt16();
+		MinorOperatingSystemVersion = reader.ReadInt16();
+		MajorImageVersion = reader.ReadInt16();
+		MinorImageVersion = reader.ReadInt16();
+		MajorSubsystemVersion = reader.ReadInt16();
+		MinorSubsystemVersion = reader.ReadInt16();
+		Win32VersionValue = reader.ReadInt32();
+		SizeOfImage = reader.ReadInt32();
+		SizeOfHeaders = reader.ReadInt32();
+		CheckSum = reader.ReadInt32();
+		Subsystem = reader.ReadInt16();
+		DllCharacteristics = reader.ReadInt16();
+		SizeOfStackReserve = reader.ReadInt32();
+		SizeOfStackCommit = reader.ReadInt32();
+		SizeOfHeapReserve = reader.ReadInt32();
+		SizeOfHeapCommit = reader.ReadInt32();
+		LoaderFlags = reader.ReadInt32();
+		NumberOfRvaAndSizes = reader.ReadInt32();
 	}
 }

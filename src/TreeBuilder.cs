@@ -6,7 +6,7 @@ using System.Windows.Forms;
 /// </summary>
 internal class TreeBuilder
 {
-    internal static ModuleTree.TreeNodeItem Build(ModuleContext2 module)
+    internal static ModuleTree.TreeNodeItem Build(ProjectModule module)
     {
         return BuildNode(module);
     }

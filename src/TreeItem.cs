@@ -20,7 +20,7 @@ abstract partial class TreeItem
     /// <summary>
     /// Walks up the Parent chain. An item with no Parent must override this, or the call throws.
     /// </summary>
-    internal virtual ModuleContext2 Scope { get  { return Parent.Scope; } }
+    internal virtual ProjectModule Scope { get  { return Parent.Scope; } }
     internal virtual int ImageIndex { get  { return 0; } }
     internal virtual bool IsExpandable { get  { return true; } }
     internal virtual ItemCategory Category { get  { return ItemCategory.Other; } }

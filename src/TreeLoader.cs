@@ -25,14 +25,14 @@ class TreeLoader
     {
         try
         {
-            ModuleTree.TreeNodeItem node = ModuleContext2._3(path);
+            ModuleTree.TreeNodeItem node = ProjectModule.Open(path);
             if (!hidden)
             {
                 node.Collapse();
                 ModuleTree.treeView.Nodes.Add(node);
                 ModuleTree.treeView.SelectedNode = node;
             }
-            CommandHub.Enqueue((ModuleContext2)node.Item);
+            CommandHub.Enqueue((ProjectModule)node.Item);
             AppGlobals.SetActiveView(node.Item);
             return true;
         }

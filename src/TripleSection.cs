@@ -3,7 +3,7 @@ internal class TripleSection : RecordBase {
 	}
 	internal override BlockKind RecordType {
 		get {
-			return BlockKind.Triples;
+			return BlockKind.AssemblyOS;
 		}
 	}
 	/// <summary>
@@ -12,19 +12,19 @@ internal class TripleSection : RecordBase {
 	/// </summary>
 	internal override void ReadEntries(ByteReader reader) {
 		for (int i = 0; i < this.Count; i++) {
-			TripleSection.Triple triple = new TripleSection.Triple();
-			triple.Start = reader.ReadUInt32();
-			triple.End = reader.ReadUInt32();
-			triple.Target = reader.ReadUInt32();
-			this.Entries.Add(triple);
+			TripleSection.Triple row = new TripleSection.Triple();
+			row.PlatformId = reader.ReadUInt32();
+			row.MajorVersion = reader.ReadUInt32();
+			row.MinorVersion = reader.ReadUInt32();
+			this.Entries.Add(row);
 		}
 	}
 	internal override void ComputeSize() {
 		this.ComputedSize = 12;
 	}
 	internal class Triple {
-		internal uint Start;
-		internal uint End;
-		internal uint Target;
+		internal uint PlatformId;
+		internal uint MajorVersion;
+		internal uint MinorVersion;
 	}
 }

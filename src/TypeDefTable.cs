@@ -3,7 +3,7 @@
 /// </summary>
 internal class TypeDefTable : RecordBase
 {
-	internal TypeDefTable(ModuleContext x) : base(x)
+	internal TypeDefTable(ModuleContext context) : base(context)
 	{
 	}
 
@@ -15,23 +15,23 @@ internal class TypeDefTable : RecordBase
 		}
 	}
 
-	internal override void ReadEntries(ByteReader x)
+	internal override void ReadEntries(ByteReader reader)
 	{
-		bool flag = Options.HeaderInfo._3();
+		bool smallStrings = Options.HeaderInfo.SmallStringIndexes();
 		// Index1 and Index4 use the blob width, Index2 and Index3 the string width.
-		bool flag2 = Options.HeaderInfo._5();
+		bool smallBlobs = Options.HeaderInfo.SmallBlobIndexes();
 		for (int i = 0; i < Count; i++)
 		{
 			TypeDefTable.TypeDefRow row = new TypeDefTable.TypeDefRow();
-			row.Value1 = x.ReadInt16();
-			row.Value2 = x.ReadInt16();
-			row.Value3 = x.ReadInt16();
-			row.Value4 = x.ReadInt16();
-			row.Token = x.ReadUInt32();
-			row.Index1 = x.ReadCount(flag2);
-			row.Index2 = x.ReadCount(flag);
-			row.Index3 = x.ReadCount(flag);
-			row.Index4 = x.ReadCount(flag2);
+			row.MajorVersion = reader.ReadInt16();
+			row.MinorVersion = reader.ReadInt16();
+			row.BuildNumber = reader.ReadInt16();
+			row.RevisionNumber = reader.ReadInt16();
+			row.Flags = reader.ReadUInt32();
+			row.PublicKeyOrTokenIndex = reader.ReadCount(smallBlobs);
+			row.NameIndex = reader.ReadCount(smallStrings);
+			row.CultureIndex = reader.ReadCount(smallStrings);
+			row.HashValueIndex = reader.ReadCount(smallBlobs);
 			Entries.Add(row);
 		}
 	}
@@ -47,44 +47,44 @@ internal class TypeDefTable : RecordBase
 	/// Fills project reference info straight from the table offset, keeping only the version, flags
 	/// and name index.
 	/// </summary>
-	internal void ReadEntries(ProjectData x, ByteReader y)
+	internal void ReadInto(ProjectData list, ByteReader reader)
 	{
-		y.SetPosition(Offset);
+		reader.SetPosition(Offset);
 		for (int i = 0; i < Count; i++)
 		{
 			ProjectData.ReferenceInfo info = new ProjectData.ReferenceInfo();
-			info.Row = y.ReadInt16();
-			info.Column = y.ReadInt16();
-			info.Width = y.ReadInt16();
-			info.Height = y.ReadInt16();
-			info.Offset = y.ReadUInt32();
+			info.MajorVersion = reader.ReadInt16();
+			info.MinorVersion = reader.ReadInt16();
+			info.BuildNumber = reader.ReadInt16();
+			info.RevisionNumber = reader.ReadInt16();
+			info.Flags = reader.ReadUInt32();
 			// Unneeded columns are still read so the reader stays aligned on the next row.
-			y.ReadCount(UseLongSize);
-			info.Id = y.ReadCount(UseLongOffset);
-			y.ReadCount(UseLongOffset);
-			y.ReadCount(UseLongSize);
-			x.entries.Add(info);
+			reader.ReadCount(UseLongSize);
+			info.NameIndex = reader.ReadCount(UseLongOffset);
+			reader.ReadCount(UseLongOffset);
+			reader.ReadCount(UseLongSize);
+			list.entries.Add(info);
 		}
 	}
 
 	internal class TypeDefRow
 	{
-		internal short Value1;
+		internal short MajorVersion;
 
-		internal short Value2;
+		internal short MinorVersion;
 
-		internal short Value3;
+		internal short BuildNumber;
 
-		internal short Value4;
+		internal short RevisionNumber;
 
-		internal uint Token;
+		internal uint Flags;
 
-		internal int Index1;
+		internal int PublicKeyOrTokenIndex;
 
-		internal int Index2;
+		internal int NameIndex;
 
-		internal int Index3;
+		internal int CultureIndex;
 
-		internal int Index4;
+		internal int HashValueIndex;
 	}
 }

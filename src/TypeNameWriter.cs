@@ -144,7 +144,7 @@ partial class TypeNameWriter
 					x.Write( SyntaxTokens.ListSeparatorTrailingSpace );
 				}
 				DataRecordTable.DataRecord parameter = list[z.Size + n2] as DataRecordTable.DataRecord;
-				WriteValue( x, parameter.SourceId, parameter.Position );
+				WriteValue( x, parameter.TypeKind, parameter.TypeRow );
 			}
 		}
 

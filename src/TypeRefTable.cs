@@ -50,12 +50,12 @@ internal class TypeRefTable : ResourceTable
         // 1: the type is an enum; 2: that enum is a set of flags.
         internal byte Flags;
 
-        internal bool _1()
+        internal bool IsEnum()
         {
             return (Flags & 1) != 0;
         }
 
-        internal bool _3()
+        internal bool IsFlagsEnum()
         {
             return (Flags & 2) != 0;
         }

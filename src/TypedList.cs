@@ -1,7 +1,7 @@
 internal class TypedList : RecordBase
 {
-	internal TypedList(ModuleContext x)
-		: base(x)
+	internal TypedList(ModuleContext context)
+		: base(context)
 	{
 	}
 
@@ -9,20 +9,20 @@ internal class TypedList : RecordBase
 	{
 		get
 		{
-			return BlockKind.ILDASM_CustomAttribute_Block;
+			return BlockKind.AssemblyProcessor;
 		}
 	}
 
 	/// <summary>
 	/// Reads Count fixed 4-byte values, matching ComputedSize of 4.
 	/// </summary>
-	internal override void ReadEntries(ByteReader x)
+	internal override void ReadEntries(ByteReader reader)
 	{
 		for (int i = 0; i < Count; i++)
 		{
-			ValueItem a = new ValueItem();
-			a.Value = x.ReadUInt32();
-			Entries.Add(a);
+			ValueItem row = new ValueItem();
+			row.Processor = reader.ReadUInt32();
+			Entries.Add(row);
 		}
 	}
 
@@ -33,6 +33,6 @@ internal class TypedList : RecordBase
 
 	internal class ValueItem
 	{
-		internal uint Value;
+		internal uint Processor;
 	}
 }

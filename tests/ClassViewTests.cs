@@ -133,10 +133,10 @@ public class ClassViewTests
 
         // Read once directly, so that a load failure fails the test instead of waiting on the
         // loader's message box.
-        Assert.NotNull(ModuleContext2._3(path));
+        Assert.NotNull(ProjectModule.Open(path));
         Assert.False(DisplayOptions.FullNames());
         Assert.True(TreeLoader.Open(path));
-        ModuleContext2 module = (ModuleContext2)AppGlobals.SelectedItem;
+        ProjectModule module = (ProjectModule)AppGlobals.SelectedItem;
         string text = RunView(4, 0, Child(Child(module, "Refs"), "Shape"), "Shape");
         Assert.Contains(Join(Keywords.Public, "Shape", KnownNames.NoneValue, "Copy"), text);
         ModuleTree.treeView.Nodes.Remove(module.GuiNode);
@@ -230,7 +230,7 @@ public class ClassViewTests
         string path = typeof(Uri).Assembly.Location;
         // Read once directly, so that a load failure fails the test instead of waiting on the
         // loader's message box.
-        Assert.NotNull(ModuleContext2._3(path));
+        Assert.NotNull(ProjectModule.Open(path));
         Assert.True(TreeLoader.Open(path));
         DisSharp.ProgressForm shown = null;
         Timer timer = new Timer();

@@ -24,7 +24,7 @@ public class ShellSample
 /// </summary>
 internal static class Shell
 {
-    private static ModuleContext2 module;
+    private static ProjectModule module;
 
     internal static TreeItem Item(string name)
     {
@@ -33,7 +33,7 @@ internal static class Shell
         if (module == null || module.GuiNode.TreeView == null)
         {
             Assert.True(TreeLoader.Open(typeof(ShellSample).Assembly.Location));
-            module = (ModuleContext2)AppGlobals.SelectedItem;
+            module = (ProjectModule)AppGlobals.SelectedItem;
         }
         // Names are read from the current project's tables, as for the program's own lookups.
         AppGlobals.SetProject(module);
@@ -276,7 +276,7 @@ public class CommandTests
         type.CreateType();
         assembly.Save(name.Name + ".dll");
         Assert.True(TreeLoader.Open(Path.Combine(folder, name.Name + ".dll")));
-        ModuleContext2 module = (ModuleContext2)AppGlobals.SelectedItem;
+        ProjectModule module = (ProjectModule)AppGlobals.SelectedItem;
         TreeItem renamed = App.Find(module, "a-b");
         TreeItem run = App.Find(module, "1run");
 

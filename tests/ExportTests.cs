@@ -22,7 +22,7 @@ public class ExportTests
     public void ExportWritesSourcePerTypeAndProjectNamingItAndRefusesAnExistingFolder()
     {
         App.Start();
-        ModuleContext2 module = ProjectFileTests.Load(typeof(ExportSample).Assembly.Location);
+        ProjectModule module = ProjectFileTests.Load(typeof(ExportSample).Assembly.Location);
         string folder = ProjectFileTests.NewFolder();
         string target = Path.Combine(folder, "Export");
         bool full = DisplayOptions.Full;
@@ -75,7 +75,7 @@ public class ExportTests
         code.DefineManifestResource("Blobs.note.txt", new MemoryStream(new byte[] { 104, 105 }), ResourceAttributes.Public);
         code.DefineManifestResource("images/pic.txt", new MemoryStream(new byte[] { 104, 105 }), ResourceAttributes.Public);
         builder.Save("Blobs.dll");
-        ModuleContext2 module = ProjectFileTests.Load(Path.Combine(folder, "Blobs.dll"));
+        ProjectModule module = ProjectFileTests.Load(Path.Combine(folder, "Blobs.dll"));
         string target = Path.Combine(folder, "Export");
         bool full = DisplayOptions.Full, shortNames = DisplayOptions.Short;
         DisplayOptions.Full = true;
@@ -112,7 +112,7 @@ public class ExportTests
     {
         App.Start();
         Assembly assembly = typeof(ExportSample).Assembly;
-        ModuleContext2 module = ProjectFileTests.Load(assembly.Location);
+        ProjectModule module = ProjectFileTests.Load(assembly.Location);
         CommandBase.ListReferences.Run();
         string listing = App.TabText();
         foreach (AssemblyName reference in assembly.GetReferencedAssemblies())
@@ -124,7 +124,7 @@ public class ExportTests
     public void UsedByListsTheCallerNotTheMemberAndUsesListsTheCallee()
     {
         App.Start();
-        ModuleContext2 module = ProjectFileTests.Load(typeof(ProjectSample).Assembly.Location);
+        ProjectModule module = ProjectFileTests.Load(typeof(ProjectSample).Assembly.Location);
         TreeItem caller = App.Find(module, "CountPositive");
         TreeItem callee = App.Find(module, "Skip");
 

@@ -108,7 +108,7 @@ public class LoadTests
         AssemblyBuilder assembly = AppDomain.CurrentDomain.DefineDynamicAssembly(name, AssemblyBuilderAccess.Save, folder);
         define(assembly.DefineDynamicModule(name.Name, name.Name + ".dll"));
         assembly.Save(name.Name + ".dll");
-        return ModuleContext2._3(Path.Combine(folder, name.Name + ".dll"));
+        return ProjectModule.Open(Path.Combine(folder, name.Name + ".dll"));
     }
 
     [Fact]
@@ -156,7 +156,7 @@ public class LoadTests
         finally
         {
             ModuleTree.treeView.Nodes.Remove(module);
-            CommandHub.Remove((ModuleContext2)module.Item);
+            CommandHub.Remove((ProjectModule)module.Item);
         }
     }
 
@@ -174,7 +174,7 @@ public class LoadTests
 
         foreach (string path in new string[] { text, native })
         {
-            ModuleException refused = Assert.Throws<ModuleException>(() => ModuleContext2._3(path));
+            ModuleException refused = Assert.Throws<ModuleException>(() => ProjectModule.Open(path));
             Assert.Equal(Strings._740() + path + Strings._90(), refused.Message);
         }
 
@@ -206,8 +206,8 @@ public class LoadTests
         Assert.Equal(count + 1, ModuleTree.treeView.Nodes.Count);
         ModuleTree.TreeNodeItem module = (ModuleTree.TreeNodeItem)ModuleTree.treeView.Nodes[count];
         ModuleTree.treeView.Nodes.Remove(module);
-        CommandHub.Remove((ModuleContext2)module.Item);
-        Assert.Equal(self, ((ModuleContext2)module.Item).filePath);
+        CommandHub.Remove((ProjectModule)module.Item);
+        Assert.Equal(self, ((ProjectModule)module.Item).filePath);
     }
 
     [Fact]
@@ -257,7 +257,7 @@ public class LoadTests
         Assert.NotNull(Child(sample, longName));
         Assert.Equal(2, Child(sample, "Changed").Item.Children.Count());
         string values = "";
-        System.Collections.ArrayList attributes = ((ModuleContext2)root.Item).symbols.Section23.entries;
+        System.Collections.ArrayList attributes = ((ProjectModule)root.Item).records.Section23.entries;
         for (int i = 1; i < attributes.Count; i++)
             values += System.Text.Encoding.UTF8.GetString(((CustomAttributeTable.ResourceEntry)attributes[i]).Data) + "|";
         Assert.Equal(4, attributes.Count);

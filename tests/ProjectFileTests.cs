@@ -44,7 +44,7 @@ public class ProjectFileTests
     /// <summary>
     /// Loads an assembly as File › Load does once its dialog is answered.
     /// </summary>
-    internal static ModuleContext2 Load(string path)
+    internal static ProjectModule Load(string path)
     {
         Assert.True(TreeLoader.Open(path));
         return AppGlobals.Project;
@@ -53,7 +53,7 @@ public class ProjectFileTests
     /// <summary>
     /// File › Unload on the module; it must have no unsaved changes (else a message box asks).
     /// </summary>
-    internal static void Unload(ModuleContext2 module)
+    internal static void Unload(ProjectModule module)
     {
         Assert.False(module.changeTracker.IsSet);
         AppGlobals.Select(module);
@@ -87,7 +87,7 @@ public class ProjectFileTests
         string assembly = Path.Combine(folder, "Sample.dll");
         string project = Path.Combine(folder, "Sample.project");
         File.Copy(typeof(ProjectSample).Assembly.Location, assembly);
-        ModuleContext2 module = Load(assembly);
+        ProjectModule module = Load(assembly);
         string tree = Tree(module.GuiNode);
         string method = View(CommandBase.DecompileMethod, Find(module, "CountPositive"));
         string type = View(CommandBase.DecompileClass, Find(module, "ProjectSample"));
@@ -102,7 +102,7 @@ public class ProjectFileTests
         Dialogs.Choose(project);
         CommandBase.OpenProject.Run();
         Assert.Equal(0, Dialogs.Stop());
-        ModuleContext2 opened = AppGlobals.Project;
+        ProjectModule opened = AppGlobals.Project;
         Assert.NotSame(module, opened);
         Assert.Equal(tree, Tree(opened.GuiNode));
         Assert.Equal(method, View(CommandBase.DecompileMethod, Find(opened, "CountPositive")));
@@ -121,7 +121,7 @@ public class ProjectFileTests
     public void FileWithWrongHeaderIsRefusedWithTheProgramsMessage()
     {
         App.Start();
-        ModuleContext2 module = Load(typeof(ProjectSample).Assembly.Location);
+        ProjectModule module = Load(typeof(ProjectSample).Assembly.Location);
         int nodes = ModuleTree.treeView.Nodes.Count;
         // "Dis$" where a project file starts with "Dis#".
         string folder = NewFolder();
@@ -146,7 +146,7 @@ public class ProjectFileTests
     public void ChangedModuleIsOfferedForSavingBeforeUnloadAndExit()
     {
         DisSharp.MainForm form = App.Start();
-        ModuleContext2 module = Load(typeof(ProjectSample).Assembly.Location);
+        ProjectModule module = Load(typeof(ProjectSample).Assembly.Location);
         // As a rename in the code view marks it.
         module.changeTracker.IsSet = true;
 

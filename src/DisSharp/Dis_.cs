@@ -14,8 +14,8 @@ internal class RowTable : RecordBase {
     // Methods
     internal override void ReadEntries(ByteReader reader) {
         // Name indexes use their own width flag; type and signature indexes share the other.
-        bool wideIndex = Options.HeaderInfo._3();
-        bool wideNameIndex = Options.HeaderInfo._5();
+        bool wideIndex = Options.HeaderInfo.SmallStringIndexes();
+        bool wideNameIndex = Options.HeaderInfo.SmallBlobIndexes();
         for (int i = 0; i < Count; i++) {
             RowTable.RowRecord record = new RowTable.RowRecord();
             record.HashAlgId = reader.ReadInt32();
@@ -181,7 +181,7 @@ internal class PairListNode : CodeNode {
             AttributeTable.AttributeEntry entry = ResourceTable.AttributesTable.entries[AppGlobals.CurrentMethod.Extent + index.Value] as AttributeTable.AttributeEntry;
             writer.BeginLine(Keywords._135);
             writer.Add(SyntaxTokens.ParenOpen);
-            IlWriter.WriteDeclarationType(writer, entry.Kind, entry.Offset, entry.Level);
+            IlWriter.WriteDeclarationType(writer, entry.Kind, entry.TypeRow, entry.Modifiers);
             this.LeftNodes[i].Emit(writer);
             writer.Add(SyntaxTokens.AssignOperatorPadded);
             this.RightNodes[i].Emit(writer);
@@ -367,11 +367,11 @@ internal partial class ManifestResourceTable : RecordBase {
 
     // Methods
     internal override void ReadEntries(ByteReader reader) {
-        bool wideIndex = Options.HeaderInfo._3();
+        bool wideIndex = Options.HeaderInfo.SmallStringIndexes();
         // The implementation index is read wide only when both readers report true. ComputeSize
         // uses the same test, so the row size matches what is read.
-        bool wideImplementation = Options.Section37Reader.FitsIn14Bits() && Options.Section34Reader.FitsIn14Bits();
-        Options.Section38Reader.FitsIn14Bits();
+        bool wideImplementation = Options.FileReader.FitsIn14Bits() && Options.AssemblyRefReader.FitsIn14Bits();
+        Options.ExportedTypeReader.FitsIn14Bits();
         for (int i = 0; i < Count; i++) {
             ManifestResourceTable.ResourceRecord record = new ManifestResourceTable.ResourceRecord();
             record.Offset = reader.ReadInt32();
@@ -404,8 +404,8 @@ internal partial class ManifestResourceTable : RecordBase {
         }
     }
     internal override void ComputeSize() {
-        this.useWideImplementation = Options.Section37Reader.FitsIn14Bits() && Options.Section34Reader.FitsIn14Bits();
-        Options.Section38Reader.FitsIn14Bits();
+        this.useWideImplementation = Options.FileReader.FitsIn14Bits() && Options.AssemblyRefReader.FitsIn14Bits();
+        Options.ExportedTypeReader.FitsIn14Bits();
         // 8 covers the two fixed 4-byte fields, Index and Token.
         ComputedSize = 8 + this.GetIndexSize(UseLongOffset) + this.GetIndexSize(this.useWideImplementation);
     }
@@ -853,9 +853,9 @@ internal class MethodTable : RecordBase {
 
     // Methods
     internal override void ReadEntries(ByteReader reader) {
-        bool wideIndex = Options.HeaderInfo._3();
-        bool wideSizeIndex = Options.HeaderInfo._5();
-        bool wideExtentIndex = Options.Section9Reader.FitsIn16Bits();
+        bool wideIndex = Options.HeaderInfo.SmallStringIndexes();
+        bool wideSizeIndex = Options.HeaderInfo.SmallBlobIndexes();
+        bool wideExtentIndex = Options.ParamReader.FitsIn16Bits();
         for (int i = 0; i < Count; i++) {
             MethodTable.MethodRecord record = new MethodTable.MethodRecord();
             record.Rva = reader.ReadInt32();
@@ -873,7 +873,7 @@ internal class MethodTable : RecordBase {
     internal override void ComputeSize() {
         // useWideExtent is only set here, and the ReadEntries overload that fills LookupTables
         // reads with it, so ComputeSize must run before that overload.
-        this.useWideExtent = Options.Section9Reader.FitsIn16Bits();
+        this.useWideExtent = Options.ParamReader.FitsIn16Bits();
         ComputedSize = 8 + this.GetIndexSize(UseLongSize) + this.GetIndexSize(UseLongOffset) + this.GetIndexSize(this.useWideExtent);
     }
     internal void ReadEntries(EntryTable table, ByteReader reader, LookupTables lookup) {

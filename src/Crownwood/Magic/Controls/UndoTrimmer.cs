@@ -1645,7 +1645,7 @@ class CodeEmitter
 					if (index > 0)
 						writer.Append(SyntaxTokens.ListSeparatorTrailingSpace);
 
-					IlWriter.WriteSpan(writer, record.SourceId, record.Position, 0);
+					IlWriter.WriteSpan(writer, record.TypeKind, record.TypeRow, 0);
 				}
 			}
 

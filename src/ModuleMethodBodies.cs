@@ -2,21 +2,21 @@
 /// The method bodies of one module, as the background decompiler walks them. _1 queues the module
 /// for the background decompiler again.
 /// </summary>
-internal class _698
+internal class ModuleMethodBodies
 {
-    private ModuleContext2 module;
+    private ProjectModule module;
 
-    internal _698(ModuleContext2 module)
+    internal ModuleMethodBodies(ProjectModule module)
     {
         this.module = module;
     }
 
     internal EntryTable Entries
     {
-        get { return module.symbols.Methods; }
+        get { return module.records.Methods; }
     }
 
-    internal void _1()
+    internal void Requeue()
     {
         AppComponents.WorkPump.Enqueue(module);
     }

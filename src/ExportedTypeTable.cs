@@ -12,23 +12,23 @@ internal class ExportedTypeTable : RecordBase
 	{
 		get
 		{
-			return BlockKind.File;
+			return BlockKind.ExportedType;
 		}
 	}
 	internal override void ReadEntries(ByteReader reader)
 	{
 		// The two names are string heap indexes, as ComputeSize counts them.
-		bool small = base.Options.HeaderInfo._3();
+		bool small = base.Options.HeaderInfo.SmallStringIndexes();
 		// The result of this call is not used.
-		base.Options.HeaderInfo._5();
+		base.Options.HeaderInfo.SmallBlobIndexes();
 		for (int i = 0; i < base.Count; i++)
 		{
 			ExportedTypeTable.RangeEntry entry = new ExportedTypeTable.RangeEntry();
-			entry.Key = reader.ReadUInt32();
-			entry.Length = reader.ReadInt32();
-			entry.Offset = reader.ReadCount(small);
-			entry.Size = reader.ReadCount(small);
-			entry.Kind = reader.ReadInt16();
+			entry.Flags = reader.ReadUInt32();
+			entry.TypeDefId = reader.ReadInt32();
+			entry.TypeNameIndex = reader.ReadCount(small);
+			entry.TypeNamespaceIndex = reader.ReadCount(small);
+			entry.Implementation = reader.ReadInt16();
 			base.Entries.Add(entry);
 		}
 	}
@@ -39,10 +39,10 @@ internal class ExportedTypeTable : RecordBase
 	}
 	internal class RangeEntry
 	{
-		internal uint Key;
-		internal int Length;
-		internal int Offset;
-		internal int Size;
-		internal short Kind;
+		internal uint Flags;
+		internal int TypeDefId;
+		internal int TypeNameIndex;
+		internal int TypeNamespaceIndex;
+		internal short Implementation;
 	}
 }

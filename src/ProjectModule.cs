@@ -2,7 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 
-class ModuleContext2 : TreeItem
+class ProjectModule : TreeItem
 {
 
 	/// <summary>
@@ -11,11 +11,11 @@ class ModuleContext2 : TreeItem
 	/// </summary>
 	internal static ModuleTree.TreeNodeItem Load(string path)
 	{
-		ModuleContext2 module = new ModuleContext2(path, false); AppGlobals.SetActiveView(module); using (FileBuffer fs = new FileBuffer(path, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.Read)) { using (InputStream r = new InputStream(fs, System.Text.Encoding.Unicode)) {
+		ProjectModule module = new ProjectModule(path, false); AppGlobals.SetActiveView(module); using (FileBuffer fs = new FileBuffer(path, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.Read)) { using (InputStream r = new InputStream(fs, System.Text.Encoding.Unicode)) {
 			// SaveAs never writes string table entry 0, so n is one less than the saved table's
 			// Count; a table of 5 entries stores 4 strings, appended here after the fresh table's
 			// own entries.
-			module.metadata.ReadHeader(r, path); module.symbols.ReadAll(r); module.LoadChildren(r, module); module.isModule = r.ReadBoolean(); module.isSystemModule = r.ReadBoolean(); module.formatVersion = r.ReadInt32(); module.options.Load(r); module.resources._1(r); int n = r.ReadInt32(); for (int i = 0; i < n; i ++)
+			module.fileHeader.ReadHeader(r, path); module.records.ReadAll(r); module.LoadChildren(r, module); module.isModule = r.ReadBoolean(); module.isSystemModule = r.ReadBoolean(); module.formatVersion = r.ReadInt32(); module.options.Load(r); module.assemblyInfo.Read(r); int n = r.ReadInt32(); for (int i = 0; i < n; i ++)
 			{
 				module.stringTable.Intern(r.ReadString());
 			}
@@ -27,7 +27,7 @@ class ModuleContext2 : TreeItem
 	/// Opens either kind of file: one that starts with the project file's signature is read as a
 	/// project, any other is taken for an assembly and rebuilt from its metadata.
 	/// </summary>
-	internal static ModuleTree.TreeNodeItem _3(string path)
+	internal static ModuleTree.TreeNodeItem Open(string path)
 	{
 		byte[] head = new byte[4];
 		int read;
@@ -46,24 +46,24 @@ class ModuleContext2 : TreeItem
 	{
 		// Created as unsaved, so the module flags come from the file name. The module is
 		// registered with AppGlobals both before the rewrite and again after blkFrontEnd._1 runs.
-		ModuleContext2 module = new ModuleContext2(path, true); RewriteContext blkFrontEnd = new RewriteContext(path); AppGlobals.SetActiveView(module); ModuleRewriter disasm = new ModuleRewriter(blkFrontEnd, module); ModuleTree.TreeNodeItem result = disasm.Rewrite(); blkFrontEnd.Release(); AppGlobals.SetActiveView(module); AppComponents.WorkPump.Enqueue(module); return result;
+		ProjectModule module = new ProjectModule(path, true); RewriteContext blkFrontEnd = new RewriteContext(path); AppGlobals.SetActiveView(module); ModuleRewriter disasm = new ModuleRewriter(blkFrontEnd, module); ModuleTree.TreeNodeItem result = disasm.Rewrite(); blkFrontEnd.Release(); AppGlobals.SetActiveView(module); AppComponents.WorkPump.Enqueue(module); return result;
 	}
 	private static string moduleExtension = Strings._239();
 	private static string systemModuleName = Strings._586();
 	private static string coreModuleName = Strings._97();
 
-	private string name = null; internal string extension = null; internal string filePath = null; internal bool isUnsaved = false; internal bool isModule = false; internal bool isSystemModule = false; internal int formatVersion = 0; internal StringTable stringTable = null; internal KnownTypeTable options = null; internal RecordContext symbols = null; internal FlagHolder changeTracker = null; internal DisFileHeader metadata = null; internal _698 codeBlocks = null; internal AssemblyInfo resources = null; internal ObjectSymbol pendingEdits = new ObjectSymbol(); internal ObjectSymbol undoStack = new ObjectSymbol(); internal ObjectSymbol redoStack = new ObjectSymbol(); internal ObjectSymbol bookmarks = new ObjectSymbol(); internal ObjectSymbol history = new ObjectSymbol();
+	private string name = null; internal string extension = null; internal string filePath = null; internal bool isUnsaved = false; internal bool isModule = false; internal bool isSystemModule = false; internal int formatVersion = 0; internal StringTable stringTable = null; internal KnownTypeTable options = null; internal RecordContext records = null; internal FlagHolder changeTracker = null; internal DisFileHeader fileHeader = null; internal ModuleMethodBodies methodBodies = null; internal AssemblyInfo assemblyInfo = null; internal ObjectSymbol assemblyInfoItem = new ObjectSymbol(); internal ObjectSymbol referencesItem = new ObjectSymbol(); internal ObjectSymbol failedMethodsItem = new ObjectSymbol(); internal ObjectSymbol resourcesItem = new ObjectSymbol(); internal ObjectSymbol nameMappingItem = new ObjectSymbol();
 
-	internal ModuleContext2(string path, bool unsaved) : base()
+	internal ProjectModule(string path, bool unsaved) : base()
 	{
 		// The extension is lower-cased before comparison. Only an unsaved file with the module
 		// extension is marked as a module. Files opened by Load are not marked here; their flags
 		// are read from the stream.
-		stringTable = new StringTable(); options = new KnownTypeTable(); symbols = new RecordContext(this); changeTracker = new FlagHolder(); metadata = new DisFileHeader(); codeBlocks = new _698(this); resources = new AssemblyInfo(); filePath = path; name = System.IO.Path.GetFileNameWithoutExtension(path); extension = System.IO.Path.GetExtension(path).ToLower(); isUnsaved = unsaved; if (unsaved == true && extension == moduleExtension)
+		stringTable = new StringTable(); options = new KnownTypeTable(); records = new RecordContext(this); changeTracker = new FlagHolder(); fileHeader = new DisFileHeader(); methodBodies = new ModuleMethodBodies(this); assemblyInfo = new AssemblyInfo(); filePath = path; name = System.IO.Path.GetFileNameWithoutExtension(path); extension = System.IO.Path.GetExtension(path).ToLower(); isUnsaved = unsaved; if (unsaved == true && extension == moduleExtension)
 		{
 			// The system-module check compares the lower-cased name against two fixed names, so
 			// letter case in the file name does not matter.
-			isModule = true; string stnm = name.ToLower (); if (stnm == systemModuleName || stnm == coreModuleName)
+			isModule = true; string lowerName = name.ToLower (); if (lowerName == systemModuleName || lowerName == coreModuleName)
 			{
 				isSystemModule = true;
 			}
@@ -86,7 +86,7 @@ class ModuleContext2 : TreeItem
 		get { return TreeItemKind.Module; }
 	}
 
-	internal override ModuleContext2 Scope
+	internal override ProjectModule Scope
 	{
 		get { return this; }
 	}
@@ -105,7 +105,7 @@ class ModuleContext2 : TreeItem
 	/// Despite the name, this saves the module to filePath when it is not marked unsaved, and does
 	/// nothing otherwise.
 	/// </summary>
-	internal void GetDisplayName()
+	internal void SaveInPlace()
 	{
 		if (isUnsaved == false)
 		{
@@ -117,7 +117,7 @@ class ModuleContext2 : TreeItem
 	{
 		// FileMode.Create truncates any existing file. The write order must mirror Load exactly.
 		using (FileBuffer fs = new FileBuffer (path, System.IO.FileMode.Create, System.IO.FileAccess.Write, System.IO.FileShare.None)) { using (Writer w = new Writer (fs, System.Text.Encoding.Unicode)) {
-			metadata.WriteHeader(w); symbols.WriteAll(w); this.SaveChildren(w); w.Write (isModule); w.Write (isSystemModule); w.Write (formatVersion); options.Save(w); resources._1(w); w.Write (stringTable.Count() - 1); for (int i = 1; i < stringTable.Count(); ++ i)
+			fileHeader.WriteHeader(w); records.WriteAll(w); this.SaveChildren(w); w.Write (isModule); w.Write (isSystemModule); w.Write (formatVersion); options.Save(w); assemblyInfo.Write(w); w.Write (stringTable.Count() - 1); for (int i = 1; i < stringTable.Count(); ++ i)
 			{
 				w.Write (stringTable.GetAt(i));
 			}

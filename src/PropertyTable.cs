@@ -1,9 +1,9 @@
 /// <summary>
 /// Reads the Property table rows: flags, a name and a signature.
 /// </summary>
-internal class _232 : RecordBase
+internal class PropertyTable : RecordBase
 {
-    internal _232(ModuleContext context) : base(context)
+    internal PropertyTable(ModuleContext context) : base(context)
     {
     }
 
@@ -16,7 +16,7 @@ internal class _232 : RecordBase
     {
         for (int i = 0; i < Count; i++)
         {
-            _232.PropertyRow row = new _232.PropertyRow();
+            PropertyTable.PropertyRow row = new PropertyTable.PropertyRow();
             row.Flags = reader.ReadUInt16();
             row.NameOffset = reader.ReadCount(UseLongOffset);
             row.SignatureOffset = reader.ReadCount(UseLongSize);

@@ -2,9 +2,9 @@
 /// Reads the InterfaceImpl table rows: the implementing type and the interface, a TypeDefOrRef
 /// coded index (tag 0 TypeDef, 1 TypeRef, 2 TypeSpec).
 /// </summary>
-internal class _581 : RecordBase
+internal class InterfaceImplTable : RecordBase
 {
-    internal _581(ModuleContext context) : base(context)
+    internal InterfaceImplTable(ModuleContext context) : base(context)
     {
     }
 
@@ -19,7 +19,7 @@ internal class _581 : RecordBase
         bool smallInterface = Options.TypeDefTable.FitsIn14Bits() && Options.TypeRefTable.FitsIn14Bits() && Options.TypeSpecTable.FitsIn14Bits();
         for (int i = 0; i < Count; i++)
         {
-            _581.InterfaceRow row = new _581.InterfaceRow();
+            InterfaceImplTable.InterfaceRow row = new InterfaceImplTable.InterfaceRow();
             row.Class = reader.ReadCount(smallClass);
             int value = reader.ReadCount(smallInterface);
             switch (value & 3)

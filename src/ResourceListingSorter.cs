@@ -3,11 +3,11 @@ using System.Collections;
 /// <summary>
 /// Sorts an ArrayList of _684 listing lines in place by name.
 /// </summary>
-internal class _685
+internal class ResourceListingSorter
 {
 	private static ArrayList items;
 
-	internal static void _1(ArrayList list)
+	internal static void SortByName(ArrayList list)
 	{
 		if (list.Count > 1)
 		{
@@ -23,14 +23,14 @@ internal class _685
 		{
 			left = low;
 			int right = high;
-			string pivot = (items[(low + high) >> 1] as _684).dor;
+			string pivot = (items[(low + high) >> 1] as ResourceListingLine).Name;
 			do
 			{
-				while (string.Compare((items[left] as _684).dor, pivot) < 0)
+				while (string.Compare((items[left] as ResourceListingLine).Name, pivot) < 0)
 				{
 					left++;
 				}
-				while (string.Compare((items[right] as _684).dor, pivot) > 0)
+				while (string.Compare((items[right] as ResourceListingLine).Name, pivot) > 0)
 				{
 					right--;
 				}

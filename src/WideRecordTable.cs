@@ -6,23 +6,23 @@ internal class WideRecordTable : RecordBase
 
     internal override BlockKind RecordType
     {
-        get { return BlockKind.WideRecords; }
+        get { return BlockKind.File; }
     }
 
     /// <summary>
     /// Index and Tag widths depend on header flags, so both must match how the table was written.
     /// </summary>
-    internal override void ReadEntries(ByteReader _r)
+    internal override void ReadEntries(ByteReader reader)
     {
-        bool longIndex = Options.HeaderInfo._3();
-        bool longTag = Options.HeaderInfo._5();
+        bool smallName = Options.HeaderInfo.SmallStringIndexes();
+        bool smallHash = Options.HeaderInfo.SmallBlobIndexes();
 
         for (int position = 0; position < Count; position++)
         {
             WideRecordTable.Record record = new WideRecordTable.Record();
-            record.Key = _r.ReadUInt32();
-            record.Index = _r.ReadCount(longIndex);
-            record.Tag = _r.ReadCount(longTag);
+            record.Flags = reader.ReadUInt32();
+            record.NameIndex = reader.ReadCount(smallName);
+            record.HashValueIndex = reader.ReadCount(smallHash);
 
             Entries.Add(record);
         }
@@ -39,8 +39,8 @@ internal class WideRecordTable : RecordBase
 
     internal class Record
     {
-        internal uint Key;
-        internal int Index;
-        internal int Tag;
+        internal uint Flags;
+        internal int NameIndex;
+        internal int HashValueIndex;
     }
 }

@@ -2,9 +2,9 @@
 /// Reads the AssemblyRefOS table rows: platform, major and minor version, and the assembly
 /// reference they belong to.
 /// </summary>
-internal class _572 : RecordBase
+internal class AssemblyRefOSTable : RecordBase
 {
-    internal _572(ModuleContext context) : base(context)
+    internal AssemblyRefOSTable(ModuleContext context) : base(context)
     {
     }
 
@@ -18,7 +18,7 @@ internal class _572 : RecordBase
         bool small = Options.AssemblyRefTable.FitsIn16Bits();
         for (int i = 0; i < Count; i++)
         {
-            _572.OsRow row = new _572.OsRow();
+            AssemblyRefOSTable.OsRow row = new AssemblyRefOSTable.OsRow();
             row.Platform = reader.ReadUInt32();
             row.Major = reader.ReadUInt32();
             row.Minor = reader.ReadUInt32();

@@ -2,13 +2,13 @@
 /// Header of the "#~" table stream: versions, heap-size flags and the masks of present and sorted
 /// tables. _3, _4 and _5 are true when the string, GUID and blob heap indexes are 2 bytes wide.
 /// </summary>
-internal class _245
+internal class TableStreamHeader
 {
     internal int Reserved;
     internal byte MajorVersion;
     internal byte MinorVersion;
     internal byte HeapSizes;
-    internal ulong zv;
+    internal ulong Valid;
     internal ulong Sorted;
 
     internal void Read(ByteReader reader)
@@ -18,22 +18,22 @@ internal class _245
         MinorVersion = reader.ReadByte();
         HeapSizes = reader.ReadByte();
         reader.ReadByte();
-        zv = reader.ReadUInt64();
+        Valid = reader.ReadUInt64();
         Sorted = reader.ReadUInt64();
         // Bit 6 of the heap sizes announces 4 extra bytes after the row counts.
     }
 
-    internal bool _3()
+    internal bool SmallStringIndexes()
     {
         return (HeapSizes & 1) == 0;
     }
 
-    internal bool _4()
+    internal bool SmallGuidIndexes()
     {
         return (HeapSizes & 2) == 0;
     }
 
-    internal bool _5()
+    internal bool SmallBlobIndexes()
     {
         return (HeapSizes & 4) == 0;
     }

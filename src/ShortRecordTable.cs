@@ -4,21 +4,21 @@ internal class ShortRecordTable : RecordBase
 
     internal override BlockKind RecordType
     {
-        get { return BlockKind.ShortRecords; }
+        get { return BlockKind.AssemblyRefProcessor; }
     }
 
     /// <summary>
     /// Each record is a 4-byte key plus a signed 16-bit code, 6 bytes in all, matching ComputeSize.
     /// </summary>
-    internal override void ReadEntries(ByteReader _r)
+    internal override void ReadEntries(ByteReader reader)
     {
         for (int position = 0; position < Count; position++)
         {
             ShortRecordTable.ShortRecord record = new ShortRecordTable.ShortRecord();
 
-            record.Key = _r.ReadUInt32();
+            record.Processor = reader.ReadUInt32();
 
-            record.Code = _r.ReadInt16();
+            record.AssemblyRef = reader.ReadInt16();
 
             Entries.Add(record);
         }
@@ -36,7 +36,7 @@ internal class ShortRecordTable : RecordBase
 
     internal class ShortRecord
     {
-        internal uint Key;
-        internal short Code;
+        internal uint Processor;
+        internal short AssemblyRef;
     }
 }
