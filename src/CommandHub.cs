@@ -76,7 +76,7 @@ internal class CommandHub {
     }
 
     /// <summary>
-    /// The cache flag for AppGlobals.ActiveView makes ItemCommand33 run at most once for that item, and
+    /// The cache flag for AppGlobals.SelectedItem makes DecompileClass run at most once for that item, and
     /// never while the tree is empty.
     /// </summary>
     internal static void DecompileActiveOnce() {

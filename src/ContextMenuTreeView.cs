@@ -1,6 +1,6 @@
 /// <summary>
 /// Tree view whose horizontal scroll bar is hidden when its layout is first set up, where Enter
-/// goes to the registered key handler, and where a right click opens the editor menu.
+/// goes to the registered key handler, and where a right click opens the tree node menu.
 /// </summary>
 internal class ContextMenuTreeView : System.Windows.Forms.TreeView {
 	private TreeKeyHandler keyHandler;

@@ -2,7 +2,7 @@ using System;
 using Crownwood.Magic.Menus;
 
 /// <summary>
-/// Builds the tree and editor popup menus once and keeps the items static so other code can enable
+/// Builds the tree node and code view popup menus once and keeps the items static so other code can enable
 /// or disable them.
 /// </summary>
 internal class ContextMenus
@@ -131,8 +131,8 @@ internal class ContextMenus
 	}
 
 	/// <summary>
-	/// When the command hub is empty every editor item is disabled; otherwise options and about
-	/// stay on and the rest follow the active view.
+	/// When the command hub is empty every tree node item is disabled; otherwise save project and
+	/// unload stay on and the rest follow the selected item.
 	/// </summary>
 	internal static void UpdateTreeNodeMenu(bool onNode)
 	{
@@ -147,7 +147,7 @@ internal class ContextMenus
 		}
 		if (onNode)
 		{
-			// Help shares the navigation check with goto.
+			// The method IL listing shares the IsRelevant check with decompile method.
 			decompileClassItem.Enabled = AppGlobals.SelectedItem.IsPersistent;
 			decompileMethodItem.Enabled = AppGlobals.SelectedItem.IsRelevant;
 			methodIlListingItem.Enabled = AppGlobals.SelectedItem.IsRelevant;

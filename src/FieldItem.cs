@@ -1,7 +1,7 @@
 internal class FieldItem : DefinitionNode
 {
 	/// <summary>
-	/// Tree node for a field definition; output and rendering both go to the attached definition.
+	/// Tree node for a class type definition; output and rendering both go to the attached definition.
 	/// </summary>
 	internal override TreeItemKind Kind
 	{
@@ -25,7 +25,7 @@ internal class FieldItem : DefinitionNode
 		}
 	}
 	/// <summary>
-	/// Writes the list entry for this field by way of the emitter together with its definition.
+	/// Writes the list entry for this class by way of the emitter together with its definition.
 	/// </summary>
 	internal override void EmitEntry(CodeWriter writer)
 	{

@@ -406,7 +406,7 @@ internal class GraphicsHelper
 
             System.IntPtr hBmp = patternBmp.GetHbitmap();
             NativeBitmapInfo brushInfo = new NativeBitmapInfo();
-            // Pattern-brush description: style 3, with the bitmap handle stored in _3.
+            // Pattern-brush description: style 3, with the bitmap handle stored in Hatch.
             brushInfo.Style = 3;
             brushInfo.Hatch = (uint)(int)hBmp;
             checkerBrush = NativeGdi.CreateBrushIndirect(ref brushInfo);

@@ -1,7 +1,7 @@
 using System.Collections;
 
 /// <summary>
-/// Per-module table of the Group of each tree item, plus a flag per item that CommandHub.Commit
+/// Per-module table of the Group of each tree item, plus a flag per item that CommandHub.DecompileActiveOnce
 /// sets once the item's code has been shown.
 /// </summary>
 internal class ItemCache

@@ -110,7 +110,7 @@ internal class Keywords
     internal static IdentifierText This = new IdentifierText(Strings.KeywordThis());
 
     /// <summary>
-    /// Rebuilds a keyword item from its saved text (EntryTable2.Load).
+    /// Rebuilds a keyword item from its saved text (KnownTypeTable.Load).
     /// </summary>
     internal static IEmitItem FromText(string text)
     {

@@ -57,7 +57,7 @@ internal class MenuItemState
 	}
 
 	/// <summary>
-	/// With y false the item is a hidden separator; with y true a highlighted non-separator. Either
+	/// With highlighted false the item is a hidden separator; with it true a highlighted non-separator. Either
 	/// way it starts invisible.
 	/// </summary>
 	public MenuItemState(Rectangle bounds, bool highlighted)
@@ -112,7 +112,7 @@ internal class MenuItemState
 		InfrequentValue = command.Infrequent;
 		VisibleValue = false;
 		// Separator state follows the "-" text convention used when building menu entries.
-		SeparatorValue = ((CommandValue.Text == "-") ? true : false);
+		SeparatorValue = (CommandValue.Text == "-");
 		HasChildrenValue = CommandValue.MenuCommands.Count > 0;
 		int ampersand = -1;
 		if (command.Text != null)

@@ -1,5 +1,5 @@
 /// <summary>
-/// Tree item for an EnumTable record. Name reads and writes through the shared string store.
+/// Tree item for a MethodDefsTable record. Name reads and writes through the shared string store.
 /// </summary>
 class ModelNode : TreeItem
 {
@@ -53,14 +53,14 @@ class ModelNode : TreeItem
 
     internal override void Save(Writer writer)
     {
-        // Only the table index is saved. The record itself comes from EnumTable on load.
+        // Only the table index is saved. The record itself comes from MethodDefsTable on load.
         writer.Write(Definition.EntryIndex);
     }
 
     internal override void Load(InputStream input)
     {
         int index = input.ReadInt32();
-        // EnumTable must already be loaded before the tree is. The record is then linked back to
+        // MethodDefsTable must already be loaded before the tree is. The record is then linked back to
         // this node.
         Definition = ResourceTable.MethodDefsTable.entries[index] as EntryTable.EntryRecord;
         ((RecordItem)Definition).Node = this;
@@ -79,7 +79,7 @@ class ModelNode : TreeItem
         get
         {
             // Bound whenever the parent is not a NullNode.
-            return !((object) Parent is NullNode);
+            return !(Parent is NullNode);
         }
     }
 

@@ -20,7 +20,7 @@ internal class NodeSelection
 
     /// <summary>
     /// Grows by doubling when Count reaches capacity, copying the Count - 1 earlier entries. The
-    /// top slot gets x and its wrappedParent.
+    /// top slot gets entry and its wrappedParent.
     /// </summary>
     internal static void Push(SelectedEntry entry)
     {

@@ -42,7 +42,7 @@ class RtfHilite {
     }
     // Append colored text to stream
     internal void Append(int color, string text) {
-	// Writes a color switch only when the color changes. Index x maps to \cfx+1 because color
+	// Writes a color switch only when the color changes. Index color maps to \cf(color+1) because
 	// table entry 0 is the default color.
 	if (color != lastColor) {
 	    output.Append("\\cf");

@@ -3,7 +3,7 @@ internal class SymbolElement : TreeItem
     internal Layout.FieldRow Element;
 
     /// <summary>
-    /// The name is not kept on this item. It is read from and written to AppGlobals.Options keyed
+    /// The name is not kept on this item. It is read from and written to AppGlobals.NamePool keyed
     /// by Element.NameIndex.
     /// </summary>
     internal override string Name
@@ -20,11 +20,11 @@ internal class SymbolElement : TreeItem
 
     internal override TreeItemKind Kind { get { return TreeItemKind.Symbol; } }
 
-    internal override int ImageIndex { get { return (int)Icons.ImageIndex10; } }
+    internal override int ImageIndex { get { return Icons.ImageIndex10; } }
 
     /// <summary>
-    /// Load treats the saved vo as a FieldsTable index and links that element back to this item, so
-    /// vo must be the element's index there.
+    /// Load treats the saved number as a FieldsTable index and links that element back to this item,
+    /// so the number must be the element's index there.
     /// </summary>
     internal override void Save(Writer writer)
     {

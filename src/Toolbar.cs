@@ -6,7 +6,7 @@ internal class Toolbar {
     // The menu bar
     internal static MenuControlHost MainMenu;
     /// <summary>
-    /// SubMenu1 to SubMenu3 are left empty here and are filled through these static references
+    /// LibrariesSubMenu to RecentProjectsSubMenu are left empty here and are filled through these static references
     /// after the bar is built.
     /// </summary>
     internal static MenuEntry LibrariesSubMenu;

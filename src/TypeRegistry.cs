@@ -93,7 +93,7 @@ internal class TypeRegistry
 
         // LoadWithPartialName is marked obsolete in .NET Framework. It loads by simple name only.
         System.Reflection.Assembly asm = System.Reflection.Assembly.LoadWithPartialName(Strings._586());
-        // akt is added as a suffix to many of the lookup names below.
+        // suffix is added to many of the lookup names below.
         string suffix = Strings._681();
 
         DecimalType = asm.GetType(Strings._725() + suffix);
@@ -115,7 +115,7 @@ internal class TypeRegistry
         // Combined suffix used for the second group of nested lookups.
         string combinedSuffix = Strings._674() + Strings._625();
 
-        // Three base names are each looked up alone, then with giss, then with akt, giving nine
+        // Three base names are each looked up alone, then with combinedSuffix, then with suffix, giving nine
         // fields.
         PlainType = asm.GetType(firstName);
         SimpleTypeAlt = asm.GetType(secondName);

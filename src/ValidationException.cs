@@ -3,7 +3,7 @@ using System;
 internal class ValidationException : Exception
 {
     /// <summary>
-    /// The message is x placed between two fixed text pieces.
+    /// The message is text placed between two fixed text pieces.
     /// </summary>
     internal ValidationException(string text) : base(string.Concat(Strings._166(), text, Strings._308()))
     {

@@ -7,13 +7,13 @@ namespace DisSharp
 {
   /// <summary>
   /// Progress window of a long decompile run (DecompileQueue): a caption, a progress bar and a
-  /// Cancel button. The caller polls deb between steps; Cancel sets it.
+  /// Cancel button. The caller polls Cancelled between steps; Cancel sets it.
   /// </summary>
   public class ProgressForm : Form
   {
     private ProgressBar progressBar;
     private Button cancelButton;
-    private Container components = (Container) null;
+    private Container components = null;
     internal bool Cancelled;
 
     internal ProgressForm(string title)
@@ -47,10 +47,10 @@ namespace DisSharp
       this.cancelButton.Text = "Cancel";
       this.cancelButton.Click += new EventHandler(this.OnCancel);
       this.AutoScaleBaseSize = new Size(5, 13);
-      this.CancelButton = (IButtonControl) this.cancelButton;
+      this.CancelButton = this.cancelButton;
       this.ClientSize = new Size(320, 96);
-      this.Controls.Add((Control) this.progressBar);
-      this.Controls.Add((Control) this.cancelButton);
+      this.Controls.Add(this.progressBar);
+      this.Controls.Add(this.cancelButton);
       this.ControlBox = false;
       this.FormBorderStyle = FormBorderStyle.FixedDialog;
       this.MaximizeBox = false;
@@ -63,7 +63,7 @@ namespace DisSharp
     }
 
     /// <summary>
-    /// Starts the bar at x of a range 0..y.
+    /// Starts the bar at value of a range 0..maximum.
     /// </summary>
     internal void StartProgress(int value, int maximum)
     {
