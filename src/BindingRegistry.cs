@@ -53,7 +53,7 @@ internal partial class BindingRegistry
 		BindingRegistry.current = -1;
 	}
 	/// <summary>
-	/// Groups pairs by depth: a value goes into the first scope with a matching depth, otherwise a
+	/// Groups case values by target: a value goes into the scope starting at that index, otherwise a
 	/// new scope starts with it.
 	/// </summary>
 	private static void AddScope(int index, int value)
@@ -144,7 +144,7 @@ internal partial class BindingRegistry
 	}
 
 	/// <summary>
-	/// Finds a raw switch (SequenceNode2) followed by its jump to the default, whose case targets
+	/// Finds a raw switch (RawSwitchNode) followed by its jump to the default, whose case targets
 	/// all follow in the same list, and turns it into a switch statement (Apply); one per pass, as
 	/// the list changes. The case values are gathered per target (scopes), the end of the switch is
 	/// where the cases jump when they break (position), and finished tells whether the default jump

@@ -24,7 +24,7 @@ internal class ContextMenuTreeView : System.Windows.Forms.TreeView {
 	public override bool PreProcessMessage(ref System.Windows.Forms.Message message) {
 		// Message 256 is a key-down and key code 13 is Enter. It is consumed here, so the base
 		// class never sees it; with no handler registered, Invoke throws.
-		if (message.Msg == 256 && (int)message.WParam == 13) {
+		if (message.Msg == 256 && (int)message.WParam == (int)System.Windows.Forms.Keys.Enter) {
 			this.keyHandler.Invoke(this, System.Windows.Forms.Keys.Enter);
 			return true;
 		}

@@ -120,9 +120,9 @@ internal class DisplayOptions
 		CommandBase.ToggleTypeDetail.Reset();
 		CommandBase.ToggleSameWindow.Reset();
 		CommandBase.ToggleAutoDecompile.Reset();
-		((Control)ModuleTree.treeView).Font = new System.Drawing.Font(TreeFontName, TreeFontSize);
-		((Control)ModuleTree.treeView).BackColor = ColorSettings.GetColor(0);
-		((Control)ModuleTree.treeView).ForeColor = ColorSettings.GetColor(1);
+		ModuleTree.treeView.Font = new System.Drawing.Font(TreeFontName, TreeFontSize);
+		ModuleTree.treeView.BackColor = ColorSettings.GetColor(0);
+		ModuleTree.treeView.ForeColor = ColorSettings.GetColor(1);
 	}
 
 	internal static bool IdeMenuStyle = true;

@@ -14,7 +14,7 @@ internal class GraphicsHelper
         // The container limits the transform to this call. EndContainer puts back the caller's
         // transform, so later drawing is not rotated.
         System.Drawing.Drawing2D.GraphicsContainer gc = gr.BeginContainer();
-        gr.TranslateTransform((float)(rect.Left * 2 + rect.Width), (float)(rect.Top * 2 + rect.Height));
+        gr.TranslateTransform(rect.Left * 2 + rect.Width, rect.Top * 2 + rect.Height);
         gr.RotateTransform(180);
         gr.DrawString(text, font, brush, rect, sf);
         gr.EndContainer(gc);
@@ -332,7 +332,7 @@ internal class GraphicsHelper
     }
 
     /// <summary>
-    /// Returns a frame-shaped region that is width pixels thick. If inset is not positive, or the
+    /// Returns a frame-shaped region that is inset pixels thick. If inset is not positive, or the
     /// rectangle is not larger than inset, it returns the whole rectangle instead. The caller owns
     /// the returned handle.
     /// </summary>

@@ -40,12 +40,12 @@ internal class KeyAwareTextBox : TextBox
 		// true so the default action does not run.
 		if (msg.Msg == 256)
 		{
-			if (checked((int)(long)msg.WParam) == 13)
+			if (checked((int)(long)msg.WParam) == (int)Keys.Enter)
 			{
 				enterPressed?.Invoke(this, Keys.Enter);
 				return true;
 			}
-			if (checked((int)(long)msg.WParam) == 27)
+			if (checked((int)(long)msg.WParam) == (int)Keys.Escape)
 			{
 				escapePressed?.Invoke(this, Keys.Escape);
 				return true;

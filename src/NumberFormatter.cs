@@ -60,8 +60,7 @@ internal class NumberFormatter {
         buffer.Length = 0;
         for (int i = 0; i < text.Length; i++) {
             int ch = text[i];
-            int code = ch;
-            switch (code) {
+            switch (ch) {
                 case 34: buffer.Append("\\\""); continue;
                 case 92: buffer.Append("\\\\"); continue;
                 case 0: buffer.Append("\\0"); continue;

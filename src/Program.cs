@@ -7,7 +7,7 @@ internal class Program {
         // loop.
         System.Windows.Forms.Application.DoEvents();
         AppComponents.InitializeApplication();
-        System.Windows.Forms.Application.Run((System.Windows.Forms.Form)AppComponents.MainForm);
+        System.Windows.Forms.Application.Run(AppComponents.MainForm);
     }
     public Program() {
     }

@@ -16,7 +16,7 @@ class ToggleRunAction : PermissionCommand
             item.EmitExit(writer);
             writer.NewLine();
             NodeFactory.Mode = 0;
-            CommandHub.AddNode(writer, item, item.Name, (Options)1);
+            CommandHub.AddNode(writer, item, item.Name, Options.Listing);
         }
     }
 }
