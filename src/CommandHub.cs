@@ -76,8 +76,8 @@ internal class CommandHub {
     }
 
     /// <summary>
-    /// The cache flag for AppGlobals.SelectedItem makes DecompileClass run at most once for that item, and
-    /// never while the tree is empty.
+    /// The cache flag for AppGlobals.SelectedItem makes DecompileClass run at most once for that
+    /// item, and never while the tree is empty.
     /// </summary>
     internal static void DecompileActiveOnce() {
         if (!IsEmpty()) {

@@ -2,8 +2,8 @@ using System;
 using Crownwood.Magic.Menus;
 
 /// <summary>
-/// Builds the tree node and code view popup menus once and keeps the items static so other code can enable
-/// or disable them.
+/// Builds the tree node and code view popup menus once and keeps the items static so other code
+/// can enable or disable them.
 /// </summary>
 internal class ContextMenus
 {

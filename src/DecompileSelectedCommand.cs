@@ -7,8 +7,8 @@ internal partial class DecompileSelectedCommand : LoadedStateGuard
     if (blockClass.IsPersistent)
     {
       TreeItem block = ControlHelper.FindTopParent(blockClass);
-      // Clears the queue before EnqueueMethods fills it for the top-level block, so work left over from an
-      // earlier run is dropped. ProcessRemaining then runs the rest.
+      // Clears the queue before EnqueueMethods fills it for the top-level block, so work left over
+      // from an earlier run is dropped. ProcessRemaining then runs the rest.
       DecompileQueue.ClearQueue();
       EnqueueMethods(block);
       DecompileQueue.ProcessRemaining();

@@ -1,7 +1,7 @@
 internal class FieldItem : DefinitionNode
 {
 	/// <summary>
-	/// Tree node for a class type definition; output and rendering both go to the attached definition.
+	/// Tree node for a class type definition; output and rendering go to the attached definition.
 	/// </summary>
 	internal override TreeItemKind Kind
 	{

@@ -1,8 +1,8 @@
 using System.Collections;
 
 /// <summary>
-/// Per-module table of the Group of each tree item, plus a flag per item that CommandHub.DecompileActiveOnce
-/// sets once the item's code has been shown.
+/// Per-module table of the Group of each tree item, plus a flag per item that
+/// CommandHub.DecompileActiveOnce sets once the item's code has been shown.
 /// </summary>
 internal class ItemCache
 {

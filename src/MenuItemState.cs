@@ -57,8 +57,8 @@ internal class MenuItemState
 	}
 
 	/// <summary>
-	/// With highlighted false the item is a hidden separator; with it true a highlighted non-separator. Either
-	/// way it starts invisible.
+	/// With highlighted false the item is a hidden separator; with it true a highlighted
+	/// non-separator. Either way it starts invisible.
 	/// </summary>
 	public MenuItemState(Rectangle bounds, bool highlighted)
 	{

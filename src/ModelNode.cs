@@ -60,8 +60,8 @@ class ModelNode : TreeItem
     internal override void Load(InputStream input)
     {
         int index = input.ReadInt32();
-        // MethodDefsTable must already be loaded before the tree is. The record is then linked back to
-        // this node.
+        // MethodDefsTable must already be loaded before the tree is. The record is then linked back
+        // to this node.
         Definition = ResourceTable.MethodDefsTable.entries[index] as EntryTable.EntryRecord;
         ((RecordItem)Definition).Node = this;
     }
