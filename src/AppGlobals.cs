@@ -8,8 +8,8 @@ internal class AppGlobals {
     internal static TableBuilder.MethodEntry CurrentType;
     internal static TextBuilderList CurrentLine;
     /// <summary>
-    /// Caches the project's tables in statics. Commands that read Options, Session or Workspace
-    /// depend on this having run.
+    /// Caches the project's tables in statics. Commands that read NamePool, Session or
+    /// ChangeTracker depend on this having run.
     /// </summary>
     internal static void SetProject(ProjectModule project) {
         Project = project;
@@ -34,7 +34,7 @@ internal class AppGlobals {
     }
     internal static void SetActiveEntry(EntryTable.EntryRecord entry) {
         CurrentMethod = entry;
-        // Renderer is the method entry that owns the selected entry.
+        // CurrentType is the method entry that owns the selected entry.
         CurrentType = MemberNameCache.FindOwner(entry);
     }
     /// <summary>

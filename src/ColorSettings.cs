@@ -31,8 +31,8 @@ internal class ColorSettings
     internal static  Color GetDefaultColor (
         int resId  )
     {
-        // Profile numbers outside 0 to 9 throw _89. The same range applies to GetColor and
-        // SetColor.
+        // Profile numbers outside 0 to 9 throw InvalidColorIdException. The same range applies
+        // to GetColor and SetColor.
         switch (resId)
         {
             case 0:  return SystemColors.Window;    // TreeBackColor;

@@ -2,7 +2,7 @@ using System.Collections;
 
 /// <summary>
 /// One scope of the method body: a layout group turned into a range of statement indexes
-/// (ddq first, ddr last, -1 when not known yet) with its sub-scopes in ddt.
+/// (First, Last, -1 when not known yet) with its sub-scopes in SubScopes.
 /// </summary>
 internal class Config
 {
@@ -10,7 +10,7 @@ internal class Config
 	internal int Kind;
 	internal int First;
 	internal int Last;
-	// The range as IndexAssigner2 fixed it, kept when ddq/ddr move on.
+	// The range as ScopeRangeAssigner fixed it, kept when First/Last move on.
 	internal int Low;
 	internal int High;
 	internal ArrayList SubScopes;

@@ -9,7 +9,7 @@ internal class ConfirmAndApplyCommand : ProtectedCommand {
             return;
         }
         SaveDialogHelper dialog = new SaveDialogHelper(0);
-        if (dialog.ShowDialog((DialogOptions)1) == System.Windows.Forms.DialogResult.OK) {
+        if (dialog.ShowDialog(DialogOptions.Second) == System.Windows.Forms.DialogResult.OK) {
             try {
                 AppGlobals.Project.SaveAs(dialog.FullPath());
             } catch (System.Exception ex) {

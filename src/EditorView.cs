@@ -209,7 +209,7 @@ internal class EditorView
 		}
 		else
 		{
-			CaretColumn = FirstColumn + (int)Math.Floor((double)((x - layout.headerRect.Left) / layout.charWidth));
+			CaretColumn = FirstColumn + (int)Math.Floor((x - layout.headerRect.Left) / layout.charWidth);
 			CaretRow = row;
 		}
 		ClampCaret();
@@ -251,7 +251,7 @@ internal class EditorView
 
 	internal Rectangle GetCellRectangle(int column, int row)
 	{
-		return new Rectangle((int)Math.Ceiling((double)((column - FirstColumn) * layout.charWidth)), (row - FirstRow) * layout.rowHeight, (int)Math.Ceiling((double)layout.charWidth), layout.rowHeight);
+		return new Rectangle((int)Math.Ceiling((column - FirstColumn) * layout.charWidth), (row - FirstRow) * layout.rowHeight, (int)Math.Ceiling(layout.charWidth), layout.rowHeight);
 	}
 
 	internal VisualRun GetCaretRun()
@@ -287,7 +287,7 @@ internal class EditorView
 	}
 
 	/// <summary>
-	/// Takes start column x, start row y, end column a, end row b; the end column is exclusive. Any
+	/// Takes startColumn, startRow, endColumn, endRow; the end column is exclusive. Any
 	/// failure, such as a clipboard held by another process, is swallowed.
 	/// </summary>
 	internal void CopySelectionToClipboard(int startColumn, int startRow, int endColumn, int endRow)

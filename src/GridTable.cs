@@ -33,6 +33,6 @@ class GridTable
 	{
 		// The binding context is read after DataSource is set, so the view returned is the one
 		// wrapping this table.
-		grid.DataSource = (object)table; CurrencyManager currencyManager = (CurrencyManager)(form.BindingContext[grid.DataSource, grid.DataMember]); DataView view = (DataView)(currencyManager.List); view.AllowNew = false; view.AllowDelete = false;
+		grid.DataSource = table; CurrencyManager currencyManager = (CurrencyManager)(form.BindingContext[grid.DataSource, grid.DataMember]); DataView view = (DataView)(currencyManager.List); view.AllowNew = false; view.AllowDelete = false;
 	}
 }

@@ -29,7 +29,7 @@ class ObjectLinkNode : TreeItem
 
 	internal override void Save( Writer writer )
 	{
-		// Saved as the entry's position in the strings table, so Load only resolves it if the
+		// Saved as the entry's position in NamespacesTable, so Load only resolves it if the
 		// table is rebuilt in the same order.
 		writer.Write( ResourceTable.NamespacesTable.entries.IndexOf( Target ) );
 	}

@@ -2,7 +2,7 @@ class SelectionBuilder
 {
     private static DataType result;
     /// <summary>
-    /// Wraps every selected entry as one style-8 sequence, marking each entry the same way.
+    /// Wraps every selected entry as one LogicalAnd sequence, marking each entry the same way.
     /// </summary>
     private static void BuildSequence()
     {
@@ -12,10 +12,10 @@ class SelectionBuilder
             TreeNavigator.MarkEntry(NodeSelection.Items[i].Entry, false, true, false);
             parts[i] = NodeSelection.Items[i].Entry.innerExpression;
         }
-        result = new LogicalChainExpression(8, parts);
+        result = new LogicalChainExpression(SeparatorKind.LogicalAnd, parts);
     }
     /// <summary>
-    /// All but the last entry are marked one way and the last another, then joined as a style-1
+    /// All but the last entry are marked one way and the last another, then joined as a LogicalOr
     /// sequence.
     /// </summary>
     private static void BuildChain()
@@ -29,7 +29,7 @@ class SelectionBuilder
         }
         TreeNavigator.MarkEntry(NodeSelection.Items[NodeSelection.Count - 1].Entry, false, true, false);
         parts[NodeSelection.Count - 1] = NodeSelection.Items[NodeSelection.Count - 1].Entry.innerExpression;
-        result = new LogicalChainExpression(1, parts);
+        result = new LogicalChainExpression(SeparatorKind.LogicalOr, parts);
     }
     private static void BuildLinked(CodeNode last)
     {

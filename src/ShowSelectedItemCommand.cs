@@ -13,7 +13,7 @@ class ShowSelectedItemCommand : PermissionCommand
 			var writer = new CodeWriter( true );
 			item.EmitExit( writer );
 			writer.NewLine();
-			CommandHub.AddNodeWithFlags( writer, item, item.Name, 0, 0 );
+			CommandHub.AddNodeWithFlags( writer, item, item.Name, Mode.Code, Options.None );
 		}
 	}
 }

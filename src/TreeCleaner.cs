@@ -1,5 +1,4 @@
 internal partial class TreeCleaner {
-    // Flag
     private static bool changed;
     internal static void Run() {
 	int passes = 0;

@@ -87,7 +87,7 @@ internal class VisualLine
 
 	private int CurrentX()
 	{
-		return (int)Math.Ceiling((double)((column - firstColumn) * charWidth));
+		return (int)Math.Ceiling((column - firstColumn) * charWidth);
 	}
 
 	private VisualRun NextRun()

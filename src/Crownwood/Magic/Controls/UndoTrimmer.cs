@@ -15,7 +15,7 @@ class UndoTrimmer
 {
 	static void TrimToCurrent()
 	{
-		// Needs at least one frame: locals_index must be 1 or more.
+		// Needs at least one frame: queueCount must be 1 or more.
 		CodeNode current = NodeWalker.nodes[NodeWalker.queueCount - 1].Node;
 
 		// Is the element in the parenting tree automatically
@@ -182,7 +182,7 @@ abstract class CommandBase
 
 	internal void Invoke()
 	{
-		this.ExecuteWith((object)null);
+		this.ExecuteWith(null);
 	}
 
 	/// <summary>
@@ -298,7 +298,7 @@ class NullHolder
 {
 	/// <summary>
 	/// Numbers the nodes in the order StatementSerializer writes them (each node, then its
-	/// children), from next on, so a reference written as a stamp (Container2, SelectedEntry...)
+	/// children), from next on, so a reference written as a stamp (GotoStatement, SelectedEntry...)
 	/// is the position the reader gives the node. Returns the next free number.
 	/// </summary>
 	internal static int AssignStamps(ArrayList nodes, int next)
@@ -583,7 +583,7 @@ class StringPool : ResourceTable
 			// Is this the default name
 			if (literal == defaultName)
 			{
-				// The default name is always flagged, whatever worthit says.
+				// The default name is always flagged, whatever isDefault says.
 				defaultIndex = index;
 				hasDefault = true;
 				new_literal.IsDefault = true;
@@ -1134,7 +1134,7 @@ abstract partial class CodeNode
 	internal void Assign()
 	{
 		// Just catching up
-		if ((CodeNode.NodeRegistry.lastId < CodeNode.NodeRegistry.secondaryMap.Count) && (CodeNode.NodeRegistry.secondaryMap[(int)CodeNode.NodeRegistry.lastId] == stamp))
+		if ((CodeNode.NodeRegistry.lastId < CodeNode.NodeRegistry.secondaryMap.Count) && (CodeNode.NodeRegistry.secondaryMap[CodeNode.NodeRegistry.lastId] == stamp))
 		{
 			// Set the handle id
 			handleId = (ushort)(CodeNode.NodeRegistry.lastId + 1);
@@ -1561,7 +1561,7 @@ class CodeEmitter
 		// Write out source information
 		if (DisplayOptions.TypeDetail)
 		{
-			IlWriter.WriteSource(writer, entry.SourceId, entry.Position, (int)entry.Modifiers);
+			IlWriter.WriteSource(writer, entry.SourceId, entry.Position, entry.Modifiers);
 		}
 
 		NameBuilder.EmitLocalName(writer, entry);
@@ -1583,7 +1583,7 @@ class CodeEmitter
 		// Write out source information
 		if (DisplayOptions.TypeDetail && !entry.HasFlag32768())
 		{
-			IlWriter.WriteSource(writer, entry.ReturnKind, entry.Size, (int)entry.Priority);
+			IlWriter.WriteSource(writer, entry.ReturnKind, entry.Size, entry.Priority);
 		}
 
 		NameBuilder.EmitParamName(writer, entry);
@@ -1593,7 +1593,7 @@ class CodeEmitter
 		{
 			writer.Append(SyntaxTokens.ParenOpen);
 
-			// Spans are entries Start to Start + Layer - 1 of the resources table. The brackets
+			// Spans are entries Start to Start + Layer - 1 of ParamsTable. The brackets
 			// are written even when Layer is 0.
 			int count = entry.Layer;
 			if (count > 0)
@@ -1608,7 +1608,7 @@ class CodeEmitter
 					if (index > 0)
 						writer.Append(SyntaxTokens.ListSeparatorTrailingSpace);
 
-					IlWriter.WriteSpan(writer, record.Category, record.Length, (int)record.Mode);
+					IlWriter.WriteSpan(writer, record.Category, record.Length, record.Mode);
 				}
 			}
 
@@ -1631,7 +1631,7 @@ class CodeEmitter
 		{
 			writer.Append(SyntaxTokens.ParenOpen);
 
-			// Here Rank is the span count and Size is the first index into the data table.
+			// Here Rank is the span count and Size is the first index into ParamTypesTable.
 			int count = entry.Rank;
 			if (count > 0)
 			{
@@ -1677,7 +1677,7 @@ class CodeEmitter
 					if (index > 0)
 						writer.Append(SyntaxTokens.ListSeparatorTrailingSpace);
 
-					IlWriter.WriteSpan(writer, record.Category, record.Length, (int)record.Mode);
+					IlWriter.WriteSpan(writer, record.Category, record.Length, record.Mode);
 				}
 			}
 
