@@ -1,6 +1,6 @@
 using System;
 /// <summary>
-/// Node that emits a keyword, the address, and then the inner expression in brackets.
+/// Node that emits a keyword, the element type, and then the length expression in brackets.
 /// </summary>
 internal class AddressExpression : DataType
 {
@@ -11,7 +11,7 @@ internal class AddressExpression : DataType
 	}
 	internal AddressExpression(uint elementType, DataType length)
 	{
-		// The address passes through the converter when the node is built; deserialization stores
+		// The element type passes through the converter when the node is built; deserialization stores
 		// the raw value.
 		this.ElementType = Converter.Resolve(elementType);
 		this.Length = length;
@@ -48,7 +48,7 @@ internal class AddressExpression : DataType
 	}
 	internal override DataType Normalize()
 	{
-		// The inner node is rewritten by the decode state before it is normalized.
+		// The length is rewritten by the decode state before it is normalized.
 		this.Length = DecodeState.Simplify(this.Length);
 		this.Length = this.Length.Normalize();
 		return this;

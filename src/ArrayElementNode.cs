@@ -1,8 +1,8 @@
 using System;
 
 /// <summary>
-/// Array element expression: keyword, flags from the token and Rank, then operand and value between
-/// opening and closing tokens.
+/// Two-dimensional array creation (new T[a, b]): keyword, the element type from ElementTypeKind and
+/// ElementTypeRow, then the two lengths between opening and closing tokens.
 /// </summary>
 internal class ArrayElementNode : DataType
 {

@@ -6,7 +6,7 @@ internal partial class BoxedValueNode : CodeNode
   {
   }
   /// <summary>
-  /// kind is stored in cwr, which is written and read as a single byte.
+  /// kind is stored in Operator, which is written and read as a single byte.
   /// </summary>
   internal BoxedValueNode(uint flags, DataType value, BinaryOperator kind)
   {

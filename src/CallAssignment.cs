@@ -28,9 +28,9 @@ internal partial class CallAssignment : CodeNode
 	}
 
 	/// <summary>
-	/// All arguments but the last sit between SyntaxToken08 and SyntaxToken09, separated by
-	/// SyntaxToken15. The last follows the bxg text. Example: with three arguments, a0 and a1 go
-	/// inside and a2 comes after.
+	/// All arguments but the last sit between BracketOpen and BracketClose, separated by
+	/// ListSeparatorTrailingSpace. The last follows the Operator text. Example: with three
+	/// arguments, a0 and a1 go inside and a2 comes after.
 	/// </summary>
 	internal override void EmitBody(CodeWriter x)
 	{

@@ -2,7 +2,7 @@ using System;
 using Collections = System.Collections;
 
 /// <summary>
-/// Multi-way branch node: child expressions plus one trailing expression, kept in the same order
+/// Chained assignment (a = b = value;): target expressions plus one value, kept in the same order
 /// for emit, serialize and normalize.
 /// </summary>
 internal class ChainedAssignment : CodeNode
@@ -33,7 +33,7 @@ internal class ChainedAssignment : CodeNode
         x.LineBreak();
 
         // Each child is followed by a separator token, and the trailer by a closing token, so an
-        // empty Children still emits the trailer.
+        // empty Targets still emits the trailer.
         for (var y = 0; y < this.Targets.Length; y++)
         {
             this.Targets[y].Emit(x);

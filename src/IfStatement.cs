@@ -64,7 +64,7 @@ internal class IfStatement : CodeNode
 		this.Iterator.Emit(writer);
 		writer.Add(SyntaxTokens.ParenClose);
 		writer.BeginLine(SyntaxTokens.BlockOpen);
-		// The indent depth sj is raised around the children and must be restored before the
+		// The indent depth NestingLevel is raised around the children and must be restored before the
 		// closing brace.
 		writer.NestingLevel++;
 		if (this.children != null)

@@ -1,6 +1,6 @@
 /// <summary>
-/// Value of the record (value type) at Address, one value per field, written as the creation
-/// keyword, the type and the field values in braces.
+/// Array creation with its elements, written as the creation keyword, ElementType and the
+/// elements in braces.
 /// </summary>
 internal class InitializedArrayExpression : DataType
 {
@@ -44,7 +44,7 @@ internal class InitializedArrayExpression : DataType
 	}
 
 	/// <summary>
-	/// Address, a ushort field count, then the field values.
+	/// ElementType, a ushort element count, then the elements.
 	/// </summary>
 	internal override void SerializeBody(Writer writer)
 	{

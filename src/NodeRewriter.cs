@@ -66,8 +66,8 @@ internal class NodeRewriter
 				}
 			}
 
-			// Recurses into the children of the original node a, even after it has been swapped
-			// out of x.
+			// Recurses into the children of the original node, even after it has been swapped
+			// out of nodes.
 			System.Collections.ArrayList children = node.ChildNodes;
 			if (children != null)
 				Rewrite(children);

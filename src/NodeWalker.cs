@@ -1,6 +1,6 @@
 /// <summary>
-/// Depth-first walk over Config nodes through their ddt child lists. It yields leaves, meaning
-/// nodes whose ddt is null, one per call. The stack is static, so only one walk can run at a time.
+/// Depth-first walk over Config nodes through their SubScopes child lists. It yields leaves, meaning
+/// nodes whose SubScopes is null, one per call. The stack is static, so only one walk can run at a time.
 /// top is always queueCount - 1.
 /// </summary>
 internal class NodeWalker
@@ -13,7 +13,7 @@ internal class NodeWalker
     private static Config root;
     private static bool rootPending;
     /// <summary>
-    /// x is a stack level. Returns that level's child at its current cursor.
+    /// level is a stack level. Returns that level's child at its current cursor.
     /// </summary>
     internal static Config GetQueuedType(int level)
     {

@@ -10,8 +10,7 @@ class OpcodeTable
     /// </summary>
     internal static Owner ToLegacyOpcode(byte value)
     {
-        byte code = value;
-        switch (code)
+        switch (value)
         {
             // Bytes 0 to 35 map to value plus two, so byte 0 gives Owner 2 and byte 35 gives Owner
             // 37.
@@ -154,7 +153,7 @@ class OpcodeTable
             case 68:
                 return (Owner)69;
             case 69:
-                return (Owner)70;
+                return Owner.Switch;
             case 70:
                 return (Owner)71;
             case 71:
@@ -414,8 +413,7 @@ class OpcodeTable
     /// </summary>
     internal static Owner ToExtendedOpcode(byte value)
     {
-        byte code = value;
-        switch (code)
+        switch (value)
         {
             case 0:
                 return (Owner)190;

@@ -11,7 +11,7 @@ internal class ReferenceExpression : DataType
 
 	internal ReferenceExpression(DataType target, uint token)
 	{
-		// Target is the result of MemberNameCache for x and y, not x itself.
+		// Target is the result of MemberNameCache for target and token, not target itself.
 		Target = MemberNameCache.GetMemberTarget(target, token);
 
 		Index = token;

@@ -1,5 +1,5 @@
 /// <summary>
-/// Call of the method named by signature token _1 with the arguments si, written as the name and
+/// Call of the method named by signature token MethodToken with the Arguments, written as the name and
 /// the argument list in parentheses. Normalizing binds the arguments to the signature through
 /// ResolveSignature, which subclasses supply.
 /// </summary>

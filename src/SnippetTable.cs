@@ -157,10 +157,6 @@ internal class SnippetTable {
     internal static ResourceName Ldelem_Ref = new ResourceName(Strings._241());
     internal static ResourceName Stelem_I = new ResourceName(Strings._15());
     internal static ResourceName Stelem_I1 = new ResourceName(Strings._24());
-    /// <summary>
-    /// This name stands in slot 155 of the numbered sequence. Callers refer to it by this name, not
-    /// as Snippet155.
-    /// </summary>
     internal static ResourceName Stelem_I2 = new ResourceName(Strings._662());
     internal static ResourceName Stelem_I4 = new ResourceName(Strings._707());
     internal static ResourceName Stelem_I8 = new ResourceName(Strings._772());
@@ -199,9 +195,6 @@ internal class SnippetTable {
     internal static ResourceName Ceq = new ResourceName(Strings._71());
     internal static ResourceName Cgt = new ResourceName(Strings._224());
     internal static ResourceName Cgt_Un = new ResourceName(Strings._363());
-    /// <summary>
-    /// This name stands in slot 193 of the numbered sequence, so there is no Snippet193.
-    /// </summary>
     internal static ResourceName Clt = new ResourceName(Strings._808());
     internal static ResourceName Clt_Un = new ResourceName(Strings._779());
     internal static ResourceName Ldftn = new ResourceName(Strings._253());

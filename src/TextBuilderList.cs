@@ -83,7 +83,7 @@ internal class TextBuilderList
         items.Insert(index , item);
     }
 
-    // removes an item from list at given index
+    // Removes the item at the given index.
     internal void RemoveAt( int index )
     {
         // Out-of-range indexes raise IndexOutOfRangeException with a localized message.
@@ -93,7 +93,7 @@ internal class TextBuilderList
         items.RemoveAt(index);
     }
 
-    // removes item from list thats equal to parameter (first occurence)
+    // Removes the first item equal to obj, if any.
     internal void Remove( IEmitItem obj )
     {
         int index = items.IndexOf(obj);
@@ -121,14 +121,14 @@ internal class TextBuilderList
         }
     }
     
-    // add text to a streamwriter
+    // Writes the text of every item to the writer.
     internal void WriteTo(System.IO.StreamWriter writer)
     {
         for (int i=0; i<items.Count; i++)
             writer.Write( (items[i] as IEmitItem).ToString() );
     }
     
-    // add text to a richtextbox
+    // Appends the text of every item to the rich text box, each in its kind's colour.
     internal void AppendToRichText(ContextRichTextBox richText)
     {
         for (int i=0; i<items.Count; i++)
@@ -141,7 +141,7 @@ internal class TextBuilderList
         }
     }
 
-    // Callers use these short names for Count, GetItem, TotalLength and Clear.
+    // Callers use these second names for Count, GetItem, TotalLength and Clear.
     internal int ItemCount() { return Count(); }
 
     internal IEmitItem ItemAt(int index) { return GetItem(index); }

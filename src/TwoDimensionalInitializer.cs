@@ -1,6 +1,6 @@
 /// <summary>
-/// A two-dimensional initializer read by ArgumentReader: its address, its element size and the
-/// row and column counts (as _235 values).
+/// A two-dimensional initializer read by ArgumentReader: its element type kind (a Token), its
+/// element type row and the row and column counts (as IntLiteral values).
 /// </summary>
 internal class TwoDimensionalInitializer
 {

@@ -14,7 +14,7 @@ internal class TypeSignatureResolver : SignatureCallExpression
 	}
 
     /// <summary>
-    /// This rebinds each parameter using the depth decoded from the signature, then normalizes it.
+    /// This rebinds each parameter using the signature decoded from MethodToken, then normalizes it.
     /// The array is updated in place, and a null array leaves the object unchanged.
     /// </summary>
     internal override DataType ResolveSignature ()
