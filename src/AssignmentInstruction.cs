@@ -21,11 +21,11 @@ internal class AssignmentInstruction : CodeNode {
     internal override void EmitBody(CodeWriter writer) {
         writer.NewLine();
         this.Target.Emit(writer);
-        writer.Append((IEmitItem)SyntaxTokens.SyntaxToken13);
+        writer.Append(SyntaxTokens.SyntaxToken13);
         SessionState.EmitMemberName(writer, Scope);
-        writer.Append((IEmitItem)SyntaxTokens.AssignOperatorPadded);
+        writer.Append(SyntaxTokens.AssignOperatorPadded);
         this.Value.Emit(writer);
-        writer.Append((IEmitItem)SyntaxTokens.StatementEnd);
+        writer.Append(SyntaxTokens.StatementEnd);
     }
     internal override void SerializeBody(Writer writer) {
         this.Target.Serialize(writer);

@@ -52,7 +52,7 @@ class CallExpression : DataType
 		// A flag byte marks whether Arguments exists. DeserializeBody leaves Arguments null unless
 		// the flag is 1, so a null list and an empty list stay distinct. The count is written as a
 		// ushort.
-		Owner.Serialize(w); w.Write (Token); if ((object)Arguments == null)
+		Owner.Serialize(w); w.Write (Token); if (Arguments == null)
 		{
 			w.Write ((byte)0);
 		}

@@ -14,10 +14,6 @@ internal class ExpressionPair : CodeNode
 
     internal override ElementKind Type { get { return ElementKind.ExpressionPair; } }
 
-    //------------------------------------------------------//
-    // Methods
-    //------------------------------------------------------//
-
     internal override void EmitBody(CodeWriter _writer)
     {
         _writer.LineBreak();

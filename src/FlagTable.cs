@@ -1,13 +1,11 @@
 internal partial class FlagTable : ResourceTable {
     internal partial class FlagEntry {
-	// Fields
 	internal byte Flag;
 	internal int First;
 	internal int Second;
     }
     internal FlagTable(RecordContext x) : base(x) {
     }
-    // Serialize
     internal override void WriteTable(Writer x) {
 	// Slot 0 is not written.
 	x.Write(entries.Count - 1);
@@ -19,7 +17,6 @@ internal partial class FlagTable : ResourceTable {
 	    x.Write(entry.Second);
 	}
     }
-    // Deserialize
     internal override void ReadTable(InputStream x) {
 	for (int y=x.ReadInt32(), index = 0; index < y; index++) {
 	    FlagTable.FlagEntry entry = new FlagTable.FlagEntry();

@@ -35,7 +35,7 @@ internal class GroupNode : CodeNode
   {
     if (this.children == null)
       this.children = new ArrayList();
-    this.children.Add((object) x);
+    this.children.Add(x);
   }
 
   internal override void EmitBody(CodeWriter x)
@@ -74,15 +74,15 @@ internal class GroupNode : CodeNode
   /// </summary>
   internal override void DeserializeBody(ByteReader x)
   {
-    int hasChildren = (int) x.ReadByte();
+    int hasChildren = x.ReadByte();
     if (hasChildren != 1)
       return;
     this.children = new ArrayList();
-    int count = (int) x.ReadUInt16();
+    int count = x.ReadUInt16();
     for (int i = 0; i < count; ++i)
     {
       CodeNode node = NodeFactory.ReadStatement(x);
-      this.children.Add((object) node);
+      this.children.Add(node);
     }
   }
 }

@@ -35,7 +35,7 @@ internal class IndexNode : DataType
     internal override void Emit(CodeWriter tmp)
     {
         // Prints a fixed prefix followed by the index number.
-        tmp.Add((IEmitItem)new ItemNameSegment(Constants.BaseIndex + this.Value));
+        tmp.Add(new ItemNameSegment(Constants.BaseIndex + this.Value));
     }
 
     internal override void SerializeBody(Writer tmp)

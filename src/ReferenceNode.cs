@@ -41,25 +41,25 @@ internal class ReferenceNode : DataType
     {
         if (!this.noParens)
         {
-            tmp.Add((IEmitItem) SyntaxTokens.ParenOpen);
+            tmp.Add(SyntaxTokens.ParenOpen);
         }
 
         this.Child.Emit(tmp);
 
         if (Signed)
         {
-            tmp.Add((IEmitItem) Keywords._68);
+            tmp.Add(Keywords._68);
         }
         else
         {
-            tmp.Add((IEmitItem) Keywords._4);
+            tmp.Add(Keywords._4);
         }
 
         SessionState.WriteTypeOrStaticMember(tmp, this.Id);
 
         if (!this.noParens)
         {
-            tmp.Add((IEmitItem) SyntaxTokens.ParenClose);
+            tmp.Add(SyntaxTokens.ParenClose);
         }
     }
 

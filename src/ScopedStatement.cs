@@ -36,7 +36,7 @@ class ScopedStatement : CodeNode
 
 	internal override void AddSubNode(CodeNode s)
 	{
-		if ((object)(subNodes) == null) subNodes = new ArrayList (); subNodes.Add (s);
+		if (subNodes == null) subNodes = new ArrayList (); subNodes.Add (s);
 	}
 
 	internal override void EmitBody(CodeWriter x)
@@ -44,7 +44,7 @@ class ScopedStatement : CodeNode
 		// left must be an IndexNode. Its Value, offset by the layout base dbt, selects the
 		// attribute entry printed in the header. Children are emitted one indent level deeper
 		// between the opening and closing tokens.
-		IndexNode local = left as IndexNode; AttributeTable.AttributeEntry entry = ResourceTable.AttributesTable.entries[AppGlobals.CurrentMethod.Extent + local.Value] as AttributeTable.AttributeEntry; x.BeginLine (Keywords._135); x.Add (SyntaxTokens.ParenOpen); IlWriter.WriteDeclarationType(x, entry.Kind, entry.TypeRow, (int)(entry.Modifiers)); left.Emit(x); x.Add (SyntaxTokens.AssignOperatorPadded); right.Emit(x); x.Add (SyntaxTokens.ParenClose); x.BeginLine (SyntaxTokens.BlockOpen); if ((object)(subNodes) != null)
+		IndexNode local = left as IndexNode; AttributeTable.AttributeEntry entry = ResourceTable.AttributesTable.entries[AppGlobals.CurrentMethod.Extent + local.Value] as AttributeTable.AttributeEntry; x.BeginLine (Keywords._135); x.Add (SyntaxTokens.ParenOpen); IlWriter.WriteDeclarationType(x, entry.Kind, entry.TypeRow, (int)(entry.Modifiers)); left.Emit(x); x.Add (SyntaxTokens.AssignOperatorPadded); right.Emit(x); x.Add (SyntaxTokens.ParenClose); x.BeginLine (SyntaxTokens.BlockOpen); if (subNodes != null)
 		{
 			++ x.IndentLevel; for (int i = 0; i < subNodes.Count; ++ i)
 			{
@@ -60,7 +60,7 @@ class ScopedStatement : CodeNode
 		// A flag byte of 1 followed by a ushort count marks a body, and 0 marks none.
 		// DeserializeBody then leaves subNodes null, keeping a missing body distinct from an empty
 		// one.
-		left.Serialize(w); right.Serialize(w); if ((object)(subNodes) != null)
+		left.Serialize(w); right.Serialize(w); if (subNodes != null)
 		{
 			w.Write ((byte)1); w.Write ((ushort)(subNodes.Count)); for (int i = 0; i < subNodes.Count; ++ i)
 			{

@@ -136,7 +136,7 @@ internal partial class StatementBuilder
     /// </summary>
     static void HandleComparison()
     {
-        uint operand = ((object)current as OpcodeInstruction).Value;
+        uint operand = (current as OpcodeInstruction).Value;
         position++;
         OpcodeInstruction next = instructions[position] as OpcodeInstruction;
         if (next != null)

@@ -83,7 +83,7 @@ internal class TypedBlockNode : CodeNode {
 		byte hasChildren = reader.ReadByte();
 		if (hasChildren == 1) {
 			this.children = new System.Collections.ArrayList();
-			int count = (int)reader.ReadUInt16();
+			int count = reader.ReadUInt16();
 			for (int i = 0; i < count; i++) {
 				CodeNode node = NodeFactory.ReadStatement(reader);
 				this.children.Add(node);
