@@ -38,7 +38,7 @@ internal class DoWhileStatement : CodeNode {
 		if (this.childNodes == null) {
 			this.childNodes = new System.Collections.ArrayList();
 		}
-		this.childNodes.Add((object)node);
+		this.childNodes.Add(node);
 	}
 
 	/// <summary>
@@ -46,8 +46,8 @@ internal class DoWhileStatement : CodeNode {
 	/// child list prints an empty body.
 	/// </summary>
 	internal override void EmitBody(CodeWriter writer) {
-		writer.BeginLine((IEmitItem)Keywords.Do);
-		writer.BeginLine((IEmitItem)SyntaxTokens.BlockOpen);
+		writer.BeginLine(Keywords.Do);
+		writer.BeginLine(SyntaxTokens.BlockOpen);
 		if (this.childNodes != null) {
 			// Indent depth is raised only around the children and restored afterwards, so it stays
 			// balanced.
@@ -58,12 +58,12 @@ internal class DoWhileStatement : CodeNode {
 			}
 			writer.NestingLevel -= 1;
 		}
-		writer.BeginLine((IEmitItem)SyntaxTokens.BlockCloseTrailingSpace);
-		writer.Add((IEmitItem)Keywords.While);
-		writer.Add((IEmitItem)SyntaxTokens.ParenOpen);
+		writer.BeginLine(SyntaxTokens.BlockCloseTrailingSpace);
+		writer.Add(Keywords.While);
+		writer.Add(SyntaxTokens.ParenOpen);
 		this.Content.Emit(writer);
-		writer.Add((IEmitItem)SyntaxTokens.ParenClose);
-		writer.Add((IEmitItem)SyntaxTokens.StatementEnd);
+		writer.Add(SyntaxTokens.ParenClose);
+		writer.Add(SyntaxTokens.StatementEnd);
 	}
 
 	/// <summary>
@@ -92,7 +92,7 @@ internal class DoWhileStatement : CodeNode {
 			this.childNodes = new System.Collections.ArrayList();
 			for (int count = reader.ReadUInt16(), index = 0; index < count; index++) {
 				CodeNode child = NodeFactory.ReadStatement(reader);
-				this.childNodes.Add((object)child);
+				this.childNodes.Add(child);
 			}
 		}
 	}

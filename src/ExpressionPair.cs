@@ -55,7 +55,6 @@ internal class ExpressionPair : CodeNode
 
     internal SeparatedPair Assign()
     {
-        SeparatedPair _ret = new SeparatedPair(Head, Tail);
-        return _ret;
+        return new SeparatedPair(Head, Tail);
     }
 }

@@ -44,7 +44,7 @@ class ScopedStatement : CodeNode
 		// left must be an IndexNode. Its Value, offset by the layout base dbt, selects the
 		// attribute entry printed in the header. Children are emitted one indent level deeper
 		// between the opening and closing tokens.
-		IndexNode local = left as IndexNode; AttributeTable.AttributeEntry entry = ResourceTable.AttributesTable.entries[AppGlobals.CurrentMethod.Extent + local.Value] as AttributeTable.AttributeEntry; x.BeginLine (Keywords._135); x.Add (SyntaxTokens.ParenOpen); IlWriter.WriteDeclarationType(x, entry.Kind, entry.TypeRow, (int)(entry.Modifiers)); left.Emit(x); x.Add (SyntaxTokens.AssignOperatorPadded); right.Emit(x); x.Add (SyntaxTokens.ParenClose); x.BeginLine (SyntaxTokens.BlockOpen); if (subNodes != null)
+		IndexNode local = left as IndexNode; AttributeTable.AttributeEntry entry = ResourceTable.AttributesTable.entries[AppGlobals.CurrentMethod.Extent + local.Value] as AttributeTable.AttributeEntry; x.BeginLine (Keywords._135); x.Add (SyntaxTokens.ParenOpen); IlWriter.WriteDeclarationType(x, entry.Kind, entry.TypeRow, entry.Modifiers); left.Emit(x); x.Add (SyntaxTokens.AssignOperatorPadded); right.Emit(x); x.Add (SyntaxTokens.ParenClose); x.BeginLine (SyntaxTokens.BlockOpen); if (subNodes != null)
 		{
 			++ x.IndentLevel; for (int i = 0; i < subNodes.Count; ++ i)
 			{

@@ -44,7 +44,7 @@ internal class TypedBlockNode : CodeNode {
 		AttributeTable.AttributeEntry entry = ResourceTable.AttributesTable.entries[Constants.BaseIndex + this.Index] as AttributeTable.AttributeEntry;
 		writer.WriteOnNewLine(Keywords.Catch);
 		writer.Write(SyntaxTokens.ParenOpen);
-		IlWriter.WriteSignature(writer, entry.Kind, entry.TypeRow, (int)entry.Modifiers);
+		IlWriter.WriteSignature(writer, entry.Kind, entry.TypeRow, entry.Modifiers);
 		writer.Write(new ItemNameSegment(Constants.BaseIndex + this.Index));
 		writer.Write(Keywords.Keyword60);
 		this.Value.Emit(writer);
