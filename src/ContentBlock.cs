@@ -1,5 +1,5 @@
 /// <summary>
-/// Tree node for a field. It is a leaf that cannot expand and can be dragged, and FieldEmitter
+/// Tree node for a delegate type (kind Field). It is a leaf that cannot expand and can be dragged, and FieldEmitter
 /// writes its entry.
 /// </summary>
 internal class ContentBlock : DefinitionNode {

@@ -2,7 +2,7 @@ using System;
 using System.Collections;
 
 /// <summary>
-/// Block node whose child list is created only when the first child is added.
+/// Finally block node whose child list is created only when the first child is added.
 /// </summary>
 internal class GroupNode : CodeNode
 {

@@ -1,7 +1,7 @@
 using System;
 using System.Collections;
 /// <summary>
-/// Conditional node: the header shows condition, then and else expressions, then a braced, indented
+/// For statement: the header shows the initializer, condition and iterator, then a braced, indented
 /// block of children.
 /// </summary>
 internal class IfStatement : CodeNode

@@ -1,5 +1,5 @@
 /// <summary>
-/// Tree node for a method. MethodEmitter writes its entry as a call.
+/// Tree node for an interface type (kind Method). MethodEmitter writes its header.
 /// </summary>
 internal class NullNode : DefinitionNode {
     internal override TreeItemKind Kind {

@@ -6,21 +6,21 @@ internal enum TreeItemKind : byte
 {
     Module = 0,
     Link = 1,
-    Definition = 2,
-    StaticDefinition = 3,
-    Field = 4,
-    StaticField = 5,
-    Method = 6,
-    StaticMethod = 7,
-    ea = 8,
-    eb = 9,
-    ec = 10,
-    ed = 11,
-    ee = 12,
+    Definition = 2, // struct
+    StaticDefinition = 3, // nested struct
+    Field = 4, // delegate
+    StaticField = 5, // nested delegate
+    Method = 6, // interface
+    StaticMethod = 7, // nested interface
+    ea = 8, // method
+    eb = 9, // constructor
+    ec = 10, // enum
+    ed = 11, // event
+    ee = 12, // nested enum
     // The class items (FieldItem, FlaggedFieldItem), which shared Field/StaticField with the
     // delegate items and so could not be told apart when a project was read back.
-    ef = 23,
-    eg = 24,
+    ef = 23, // class
+    eg = 24, // nested class
     Entry = 13,
     Object = 14,
     PooledName = 15,
@@ -30,7 +30,7 @@ internal enum TreeItemKind : byte
     // 19 is the saved item (SavedItem), which names no member.
     Ref = 20,
     Copied = 21,
-    eh = 22,
+    eh = 22, // unreachable default of TreeItem.Kind
 }
 
 /// <summary>

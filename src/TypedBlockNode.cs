@@ -1,5 +1,5 @@
 /// <summary>
-/// Block header with a typed value and optional children; children are written as an indented body
+/// Catch block header with a typed value and optional children; children are written as an indented body
 /// between braces.
 /// </summary>
 internal class TypedBlockNode : CodeNode {
