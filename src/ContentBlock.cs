@@ -1,6 +1,6 @@
 /// <summary>
-/// Tree node for a delegate type (kind Field). It is a leaf that cannot expand and can be dragged, and FieldEmitter
-/// writes its entry.
+/// Tree node for a delegate type (kind Field). It is a leaf that cannot expand and can be dragged,
+/// and FieldEmitter writes its entry.
 /// </summary>
 internal class ContentBlock : DefinitionNode {
     internal override TreeItemKind Kind {

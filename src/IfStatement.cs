@@ -64,8 +64,8 @@ internal class IfStatement : CodeNode
 		this.Iterator.Emit(writer);
 		writer.Add(SyntaxTokens.ParenClose);
 		writer.BeginLine(SyntaxTokens.BlockOpen);
-		// The indent depth NestingLevel is raised around the children and must be restored before the
-		// closing brace.
+		// The indent depth NestingLevel is raised around the children and must be restored before
+		// the closing brace.
 		writer.NestingLevel++;
 		if (this.children != null)
 		{

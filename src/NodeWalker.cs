@@ -1,7 +1,7 @@
 /// <summary>
-/// Depth-first walk over Config nodes through their SubScopes child lists. It yields leaves, meaning
-/// nodes whose SubScopes is null, one per call. The stack is static, so only one walk can run at a time.
-/// top is always queueCount - 1.
+/// Depth-first walk over Config nodes through their SubScopes child lists. It yields leaves,
+/// meaning nodes whose SubScopes is null, one per call. The stack is static, so only one walk can
+/// run at a time. top is always queueCount - 1.
 /// </summary>
 internal class NodeWalker
 {

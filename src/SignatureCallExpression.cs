@@ -1,6 +1,6 @@
 /// <summary>
-/// Call of the method named by signature token MethodToken with the Arguments, written as the name and
-/// the argument list in parentheses. Normalizing binds the arguments to the signature through
+/// Call of the method named by signature token MethodToken with the Arguments, written as the
+/// name and the argument list in parentheses. Normalizing binds the arguments to the signature through
 /// ResolveSignature, which subclasses supply.
 /// </summary>
 internal class SignatureCallExpression : DataType

@@ -1,6 +1,6 @@
 /// <summary>
-/// Catch block header with a typed value and optional children; children are written as an indented body
-/// between braces.
+/// Catch block header with a typed value and optional children; children are written as an
+/// indented body between braces.
 /// </summary>
 internal class TypedBlockNode : CodeNode {
 	internal ushort Index;
