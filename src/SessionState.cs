@@ -35,7 +35,7 @@ internal class SessionState {
 			CodeEmitter.EmitCall(x, ResourceTable.MethodDefsTable.entries[row] as EntryTable.EntryRecord);
 			return;
 		case 0x0A:
-			// Member references are kept in two tables: methods (ConstantsTable) and fields
+			// Member references are kept in two tables: methods (MemberRefsTable) and fields
 			// (ImportsTable).
 			ModifierTable.ModifierEntry method = SessionState.FindMethodRef(row);
 			if (method != null) {
