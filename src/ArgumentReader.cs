@@ -2,14 +2,10 @@ using System.Collections;
 
 internal partial class ArgumentReader
 {
-  #region internal
-
-  #endregion
-
   #region private
   /// <summary>
-  /// Reads one value per field of the record at the address. The field count must come from a _235,
-  /// otherwise _80 is thrown.
+  /// Reads one value per field of the record at the address. The field count must come from an IntLiteral,
+  /// otherwise ArgumentReadException is thrown.
   /// </summary>
   static DataType ReadFields(AddressExpression x, Layout.FieldRow y)
   {
@@ -94,8 +90,8 @@ internal partial class ArgumentReader
   static Token elementKind;
 
   /// <summary>
-  /// Reads one value of the element type cwt from the field's data (little-endian, as the data
-  /// of a field is kept); _80 for a type that has no constant form.
+  /// Reads one value of the element type elementKind from the field's data (little-endian, as the data
+  /// of a field is kept); ArgumentReadException for a type that has no constant form.
   /// </summary>
   static DataType ReadElementValue()
   {
@@ -130,7 +126,7 @@ internal partial class ArgumentReader
 
   /// <summary>
   /// An array made (value, new T[n]) and filled from the data of a field (token): the array with
-  /// its elements. _80 when the field has no data or the array no constant length.
+  /// its elements. ArgumentReadException when the field has no data or the array no constant length.
   /// </summary>
   internal static DataType Combine(DataType value, uint token)
   {

@@ -7,5 +7,5 @@ internal class ArrayElement : SymbolElement
 {
     internal override TreeItemKind Kind { get { return TreeItemKind.Array; } }
 
-    internal override int ImageIndex { get { return (int)Icons.ImageIndex3; } }
+    internal override int ImageIndex { get { return Icons.ImageIndex3; } }
 }

@@ -5,7 +5,7 @@ abstract partial class BranchBase
 {
 	/// <summary>
 	/// Mnemonic of the instruction kind. SnippetTable holds them in Owner order, Owner 2 first
-	/// (Snippet1); slots 155 and 193 are named Context and NodeReader.
+	/// (Nop); slots 155 and 193 are Stelem_I2 and Clt.
 	/// </summary>
 	internal static IEmitItem FormatLabel(Owner label)
 	{

@@ -65,7 +65,7 @@ internal partial class CallNode : CodeNode {
 		// A flag byte of 1 means an argument array follows; otherwise Arguments stays null.
 		byte hasArguments = reader.ReadByte();
 		if (hasArguments == 1) {
-			int count = (int)reader.ReadUInt16();
+			int count = reader.ReadUInt16();
 			this.Arguments = new DataType[count];
 			for (int i = 0; i < count; i++) {
 				this.Arguments[i] = NodeFactory.ReadExpression(reader);

@@ -28,7 +28,7 @@ internal partial class CallSiteType : DataType
         int          index  ,
         ArrayList    parameters )
     {
-        // _1 holds the token. It is written and read back as a single byte.
+        // elementType holds the token. It is written and read back as a single byte.
         this.elementType  = token;
         methodIndex = index;
         parameterLists = parameters;

@@ -15,13 +15,11 @@ internal class CollapsedNode : CodeNode {
 	    return ElementKind.Collapsed;
 	}
     }
-    // Return a list of all child nodes
     internal override System.Collections.ArrayList ChildNodes {
 	get {
 	    return this.subNodes;
 	}
     }
-    // Add a child
     internal override void AddSubNode(CodeNode x) {
 	if (this.subNodes == null) {
 	    this.subNodes = new System.Collections.ArrayList();
@@ -50,7 +48,6 @@ internal class CollapsedNode : CodeNode {
 	    x.WriteLine(SyntaxTokens.BlockClose);
 	}
     }
-    // Serialize
     internal override void SerializeBody(Writer x) {
 	this.expression.Serialize(x);
 	x.Write(this.hasBraces);
@@ -69,7 +66,6 @@ internal class CollapsedNode : CodeNode {
 	    x.Write((byte)0);
 	}
     }
-    // Deserialize
     internal override void DeserializeBody(ByteReader x) {
 	this.expression = NodeFactory.ReadDataType(x);
 	this.hasBraces = x.ReadBool();
@@ -85,7 +81,7 @@ internal class CollapsedNode : CodeNode {
     }
     internal override CodeNode Normalize() {
 	// The expression is rebound, then simplified, then finalized, in that order.
-	this.expression = this.expression.Rebind((Token)15);
+	this.expression = this.expression.Rebind(Token.Bool);
 	this.expression = DecodeState.Simplify(this.expression);
 	this.expression = this.expression.NormalizeFinal();
 	return this;

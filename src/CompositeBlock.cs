@@ -32,13 +32,13 @@ internal class CompositeBlock : CodeNode
 
     internal override void EmitBody(CodeWriter _writer)
     {
-        // Left must be an IndexNode. Its Value, offset by dbt, selects the TagsTable entry.
+        // Left must be an IndexNode. Its Value, offset by CurrentMethod.Extent, selects the AttributesTable entry.
         IndexNode index = Left as IndexNode;
         AttributeTable.AttributeEntry entry = ResourceTable.AttributesTable.entries[AppGlobals.CurrentMethod.Extent + index.Value] as AttributeTable.AttributeEntry;
         _writer.BeginLine(Keywords._45);
         _writer.Add(SyntaxTokens.ParenOpen);
 
-        IlWriter.WriteDeclarationType(_writer, entry.Kind, entry.TypeRow, (int)entry.Modifiers);
+        IlWriter.WriteDeclarationType(_writer, entry.Kind, entry.TypeRow, entry.Modifiers);
 
         Left.Emit(_writer);
         _writer.Add(SyntaxTokens.AssignOperatorPadded);

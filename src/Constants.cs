@@ -1,5 +1,5 @@
 /// <summary>
-/// Static name table for one block of entries that starts at BaseIndex in the tags table. Names,
+/// Static name table for one block of entries that starts at BaseIndex in AttributesTable. Names,
 /// NameLengths, IsPending and IsWritten are indexed relative to BaseIndex.
 /// </summary>
 internal class Constants
@@ -34,7 +34,7 @@ internal class Constants
     /// <summary>
     /// Gives entry x the first name, prefix plus counter, that is neither reserved nor already in
     /// Names. With prefix P and counter 3 it tries P3, then P4 and so on. The name is stored
-    /// through Options and in Names, and the entry is marked written.
+    /// through NamePool and in Names, and the entry is marked written.
     /// </summary>
     internal static void AssignUniqueName(int x)
     {
@@ -131,7 +131,7 @@ internal class Constants
 
     /// <summary>
     /// For each group with at least one unwritten member, writes a blank line, the group header and
-    /// the unwritten member names separated by token 15, ending with token 19. One more blank line
+    /// the unwritten member names separated by ListSeparatorTrailingSpace, ending with StatementEnd. One more blank line
     /// follows the last group only if some group was written.
     /// </summary>
     internal static void EmitPendingRenames(CodeWriter x)
@@ -146,7 +146,7 @@ internal class Constants
                 {
                     anyWritten = true;
                     x.LineBreak();
-                    IlWriter.WriteDeclarationType(x, group.Kind, group.Offset, (int)group.Level);
+                    IlWriter.WriteDeclarationType(x, group.Kind, group.Offset, group.Level);
                     bool needsSeparator = false;
                     for (int j = 0; j < group.Members.Count; j++)
                     {
@@ -297,7 +297,7 @@ internal class Constants
                 for (int j = 0; j < memberCount; j++)
                 {
                     int member = y.ReadInt16();
-                    // dqg must be below the saved entry count, or this lookup throws.
+                    // member must be below the saved entry count, or this lookup throws.
                     if (!written[member])
                     {
                         AttributeTable.AttributeEntry entry = ResourceTable.AttributesTable.entries[BaseIndex + member] as AttributeTable.AttributeEntry;
@@ -307,7 +307,7 @@ internal class Constants
                         {
                             anyWritten = true;
                             x.LineBreak();
-                            IlWriter.WriteDeclarationType(x, entry.Kind, entry.TypeRow, (int)entry.Modifiers);
+                            IlWriter.WriteDeclarationType(x, entry.Kind, entry.TypeRow, entry.Modifiers);
                             isFirst = false;
                         }
                         else

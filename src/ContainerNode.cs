@@ -77,8 +77,7 @@ internal class ContainerNode : CodeNode
 		x.Write(Position);
 		// Layout: position, extra flag byte, extra value, a byte saying whether children follow,
 		// then a 16-bit count and the children. The reader must use this same order.
-		byte value = (byte)(HasExtra ? 1 : 0);
-		x.Write(value);
+		x.Write((byte)(HasExtra ? 1 : 0));
 		x.Write(ExtraValue);
 		if (children != null)
 		{

@@ -44,10 +44,10 @@ internal partial class CustomAttributeTable : ResourceTable
       entry.Kind = input.ReadByte();
       entry.Flags = input.ReadByte();
       entry.Offset = input.ReadInt32();
-      int count = (int) input.ReadUInt16();
+      int count = input.ReadUInt16();
       if (count > 0)
         entry.Data = input.ReadBytes(count);
-      this.entries.Add((object) entry);
+      this.entries.Add(entry);
     }
   }
 

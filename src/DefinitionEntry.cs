@@ -1,5 +1,5 @@
 /// <summary>
-/// Read-only definition node shown with Icon2.
+/// Read-only definition node shown with Icons.ImageIndex2.
 /// </summary>
 internal class DefinitionEntry : DefinitionNode
 {

@@ -78,7 +78,7 @@ internal partial class EntryTable : ResourceTable {
 				record.Tail = input.ReadBytes(blockLength);
 			}
 			record.FailureStatus = input.ReadByte();
-			this.entries.Add((object)record);
+			this.entries.Add(record);
 		}
 	}
 
@@ -168,7 +168,7 @@ internal partial class EntryTable : ResourceTable {
 		// Calling convention byte of the signature.
 		internal byte CallingConvention;
 
-		// The return type: its kind (dbn), its row (Size) and its modifiers (Priority).
+		// The return type: its kind (ReturnKind), its row (Size) and its modifiers (Priority).
 		internal Token ReturnKind;
 
 		// 0, or the LoadStatus of a body that could not be read or decoded.
@@ -363,7 +363,7 @@ internal partial class EntryTable : ResourceTable {
 		}
 
 		internal void Serialize(CodeWriter writer, SegmentList segments, bool flag) {
-			segments.Add((IEmitItem)new TypeNameSegment(base.Node));
+			segments.Add(new TypeNameSegment(base.Node));
 			TreeItem parent = base.Node.Parent;
 			// When the parent has children, generation starts from the grandparent instead of the
 			// parent.

@@ -33,8 +33,7 @@ internal partial class ExpressionOptimizer
         // node.
         for (int index = 0; index < nodes.Count - 1; index++)
         {
-            var node = nodes[index] as CodeNode;
-            var owner = node as OwnerNode;
+            var owner = nodes[index] as OwnerNode;
             if (owner == null)
                 continue;
 

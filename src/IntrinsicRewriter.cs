@@ -1,5 +1,5 @@
 /// <summary>
-/// Turns a pair whose Tail is a call on a two-element composite tagged jm or jn into Head += or -=
+/// Turns a pair whose Tail is a call on a two-element composite tagged HeaderSeed or ParentSeed into Head += or -=
 /// that composite's second element.
 /// </summary>
 internal class IntrinsicRewriter

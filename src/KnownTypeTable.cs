@@ -23,16 +23,14 @@ internal partial class KnownTypeTable
     }
 
     /// <summary>
-    /// On a hit, copies the entry's target and token into CurrentTarget and jt. On a miss, both
+    /// On a hit, copies the entry's target and token into CurrentTarget and FoundKind. On a miss, both
     /// keep their earlier values.
     /// </summary>
     internal bool TryGetEntry(int x)
     {
-        var key = x;
-
-        if (entries.ContainsKey(key))
+        if (entries.ContainsKey(x))
         {
-            var entry = entries[key] as HandlerEntry;
+            var entry = entries[x] as HandlerEntry;
 
             CurrentTarget = entry.Target;
             FoundKind = entry.Kind;
@@ -44,7 +42,7 @@ internal partial class KnownTypeTable
 
     /// <summary>
     /// Linear scan. If several entries share a hash, Hashtable enumeration order decides which one
-    /// is returned. Token.id is returned when none match.
+    /// is returned. Token.NoMatch is returned when none match.
     /// </summary>
     internal Token FindByHash(uint hash)
     {

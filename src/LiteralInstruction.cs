@@ -11,7 +11,7 @@ internal class LiteralInstruction {
             return (ResourceName)textCache[key];
         }
         ResourceName text = new ResourceName(value.ToString());
-        textCache.Add(key, (object)text);
+        textCache.Add(key, text);
         return text;
     }
     internal static LiteralText GetLabel(int value) {
@@ -20,7 +20,7 @@ internal class LiteralInstruction {
             return (LiteralText)labelCache[key];
         }
         LiteralText label = new LiteralText(value.ToString());
-        labelCache.Add(key, (object)label);
+        labelCache.Add(key, label);
         return label;
     }
     public LiteralInstruction() {

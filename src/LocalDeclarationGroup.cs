@@ -1,6 +1,6 @@
 /// <summary>
-/// A group of locals of one type (its Token, offset and level as in the tags table) whose
-/// declarations Constants writes together; aag holds the local indexes, relative to
+/// A group of locals of one type (its Token, offset and level as in AttributesTable) whose
+/// declarations Constants writes together; Members holds the local indexes, relative to
 /// Constants.BaseIndex.
 /// </summary>
 internal class LocalDeclarationGroup

@@ -1,7 +1,6 @@
 internal class LongValueTable : ResourceTable {
     internal LongValueTable(RecordContext x) : base(x) {
     }
-    // Serialize
     internal override void WriteTable(Writer x) {
 	// Slot 0 of entries is never written, so the count excludes it and a table holding only that
 	// slot writes a count of zero.
@@ -11,7 +10,6 @@ internal class LongValueTable : ResourceTable {
 	    x.Write(entry.Value);
 	}
     }
-    // Deserialize
     internal override void ReadTable(InputStream x) {
 	// Read entries are appended after whatever is already present, so slot 0 is expected to exist
 	// before reading.

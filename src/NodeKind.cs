@@ -1,6 +1,6 @@
 /// <summary>
 /// Type tag of a DataType node. DataType.Serialize writes it as the first byte and
-/// NodeFactory._2 reads it back to pick the class, so every serialized class needs its own value.
+/// NodeFactory.ReadExpressionNode reads it back to pick the class, so every serialized class needs its own value.
 /// </summary>
 internal enum NodeKind : byte
 {
@@ -66,7 +66,7 @@ internal enum NodeKind : byte
 }
 
 /// <summary>
-/// Type tag of a CodeNode (statement). CodeNode.Serialize writes it first and NodeFactory._1
+/// Type tag of a CodeNode (statement). CodeNode.Serialize writes it first and NodeFactory.ReadStatement
 /// reads it back to pick the class.
 /// </summary>
 internal enum ElementKind : byte
@@ -180,7 +180,7 @@ internal enum WrapOperator : byte
 }
 
 /// <summary>
-/// Joins the items of a SequenceNode3. The decoder uses 1 for a chain whose entries branch
+/// Joins the items of a LogicalChainExpression. The decoder uses 1 for a chain whose entries branch
 /// differently (or) and 8 for entries that all branch the same way (and).
 /// </summary>
 internal enum SeparatorKind : byte

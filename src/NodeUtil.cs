@@ -9,7 +9,7 @@ internal class NodeUtil {
     }
     internal static void RemoveRange(System.Collections.ArrayList x, int y, int count) {
 	for (int i =0; i < count; i++) {
-	    // Removing at the same index each time takes out @as consecutive items starting at y.
+	    // Removing at the same index each time takes out count consecutive items starting at y.
 	    x.RemoveAt(y);
 	}
     }

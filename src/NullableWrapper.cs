@@ -27,8 +27,7 @@ partial class NullableWrapper
 	/// </summary>
 	static DataType ConvertOperand( DataType operand )
 	{
-		DataType result = operand.Rebind( targetType );
-		return DecodeState.Simplify( result );
+		return DecodeState.Simplify( operand.Rebind( targetType ) );
 	}
 
 	/// <summary>

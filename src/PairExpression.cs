@@ -28,7 +28,7 @@ internal partial class PairExpression : CodeNode
 	}
 
 	/// <summary>
-	/// Writes Left, SyntaxToken13, the Flags text and the bvr text, then Right, then SyntaxToken19.
+	/// Writes Left, SyntaxToken13, the Flags text and the Operator text, then Right, then StatementEnd.
 	/// </summary>
 	internal override void EmitBody(CodeWriter x)
 	{
@@ -42,7 +42,7 @@ internal partial class PairExpression : CodeNode
 	}
 
 	/// <summary>
-	/// The order Left, Flags, Right, bvr must match DeserializeBody, which reads bvr back as a
+	/// The order Left, Flags, Right, Operator must match DeserializeBody, which reads Operator back as a
 	/// single byte.
 	/// </summary>
 	internal override void SerializeBody(Writer x)

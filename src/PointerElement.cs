@@ -5,5 +5,5 @@ internal class PointerElement : SymbolElement
 {
     internal override TreeItemKind Kind { get { return TreeItemKind.Pointer; } }
 
-    internal override int ImageIndex { get { return (int)Icons.ImageIndex23; } }
+    internal override int ImageIndex { get { return Icons.ImageIndex23; } }
 }

@@ -32,7 +32,7 @@ internal class RawSwitchNode : CodeNode
   /// </summary>
   internal override void OnDetach(CodeNode x)
   {
-    this.items.Add((object) x);
+    this.items.Add(x);
   }
 
   /// <summary>
@@ -41,10 +41,10 @@ internal class RawSwitchNode : CodeNode
   /// </summary>
   internal override void OnReplace(CodeNode x, CodeNode y)
   {
-    int index = this.items.IndexOf((object) x);
+    int index = this.items.IndexOf(x);
     if (index == -1)
       return;
-    this.items[index] = (object) y;
+    this.items[index] = y;
   }
 
   internal override void EmitBody(CodeWriter x)
@@ -79,13 +79,13 @@ internal class RawSwitchNode : CodeNode
   internal override void DeserializeBody(ByteReader x)
   {
     this.Owner = NodeFactory.ReadType(x);
-    int count = (int) x.ReadUInt16();
+    int count = x.ReadUInt16();
     for (int index = 0; index < count; ++index)
     {
       ushort id = x.ReadUInt16();
       // One entry is added to orphans per id, so orphans and primaryMap stay the same length and
       // pair up by position.
-      CodeNode.NodeRegistry.orphans.Add((object) this);
+      CodeNode.NodeRegistry.orphans.Add(this);
       CodeNode.NodeRegistry.primaryMap.Add(id);
     }
   }
@@ -93,6 +93,6 @@ internal class RawSwitchNode : CodeNode
   internal override CodeNode Normalize()
   {
     this.Owner = this.Owner.NormalizeFinal();
-    return (CodeNode) this;
+    return this;
   }
 }

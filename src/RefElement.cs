@@ -5,5 +5,5 @@ internal class RefElement : SymbolElement
 {
     internal override TreeItemKind Kind { get { return TreeItemKind.Ref; } }
 
-    internal override int ImageIndex { get { return (int)Icons.ImageIndex26; } }
+    internal override int ImageIndex { get { return Icons.ImageIndex26; } }
 }

@@ -9,7 +9,7 @@ internal partial class ScopedNode : DataType
     }
 
     /// <summary>
-    /// flags is stored in Index and ext becomes the inner type.
+    /// flags is stored in Index and inner becomes the inner type.
     /// </summary>
     internal ScopedNode(Token type, int flags, DataType inner)
     {
@@ -31,9 +31,9 @@ internal partial class ScopedNode : DataType
     /// </summary>
     internal override void Emit(CodeWriter tmp)
     {
-        tmp.Add((IEmitItem) SyntaxTokens.ParenOpen);
+        tmp.Add(SyntaxTokens.ParenOpen);
         IlWriter.WriteType(tmp, this.Kind, Index);
-        tmp.Add((IEmitItem) SyntaxTokens.ParenClose);
+        tmp.Add(SyntaxTokens.ParenClose);
         Inner.Emit(tmp);
     }
 

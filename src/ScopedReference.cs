@@ -24,7 +24,7 @@ internal class ScopedReference : DataType {
     }
     internal override void Emit(CodeWriter writer) {
         this.Inner.Emit(writer);
-        writer.Append((IEmitItem)SyntaxTokens.SyntaxToken13);
+        writer.Append(SyntaxTokens.SyntaxToken13);
         SessionState.EmitMemberName(writer, Scope);
     }
     internal override void SerializeBody(Writer writer) {

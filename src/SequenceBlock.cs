@@ -48,11 +48,11 @@ internal partial class SequenceBlock : CodeNode
 
   internal override void EmitBody(CodeWriter writer)
   {
-    writer.StartLine((IEmitItem) Keywords.Switch);
-    writer.Append((IEmitItem) SyntaxTokens.ParenOpen);
+    writer.StartLine(Keywords.Switch);
+    writer.Append(SyntaxTokens.ParenOpen);
     this.Condition.Emit(writer);
-    writer.Append((IEmitItem) SyntaxTokens.ParenClose);
-    writer.StartLine((IEmitItem) SyntaxTokens.BlockOpen);
+    writer.Append(SyntaxTokens.ParenClose);
+    writer.StartLine(SyntaxTokens.BlockOpen);
     // Cases are indented one level, with a blank line between consecutive cases.
     ++writer.IndentLevel;
     for (int index = 0; index < this.cases.Count; ++index)
@@ -62,7 +62,7 @@ internal partial class SequenceBlock : CodeNode
       ((CodeNode) this.cases[index]).Emit(writer);
     }
     --writer.IndentLevel;
-    writer.StartLine((IEmitItem) SyntaxTokens.BlockClose);
+    writer.StartLine(SyntaxTokens.BlockClose);
   }
 
   internal override void SerializeBody(Writer writer)
@@ -81,18 +81,18 @@ internal partial class SequenceBlock : CodeNode
   internal override void DeserializeBody(ByteReader reader)
   {
     this.Condition = NodeFactory.ReadDataType(reader);
-    int count = (int) reader.ReadUInt16();
+    int count = reader.ReadUInt16();
     this.cases = new ArrayList();
     for (int index = 0; index < count; ++index)
     {
       // Every case must be a CollectionNode.
       CollectionNode node = NodeFactory.ReadStatement(reader) as CollectionNode;
       // Each case's Target is set back to this switch after reading.
-      node.Target = (CodeNode) this;
-      this.cases.Add((object) node);
+      node.Target = this;
+      this.cases.Add(node);
     }
     this.Flags = reader.ReadByte();
-    this.Index = (int) reader.ReadInt32();
+    this.Index = reader.ReadInt32();
     this.IsLoop = reader.ReadBool();
   }
 
@@ -100,6 +100,6 @@ internal partial class SequenceBlock : CodeNode
   {
     this.Condition = DecodeState.Simplify(this.Condition);
     this.Condition = this.Condition.NormalizeFinal();
-    return (CodeNode) this;
+    return this;
   }
 }

@@ -1,6 +1,6 @@
 /// <summary>
 /// Statement that leaves a value for the statement after it (a branch arm that only produces a
-/// value). _1 hands the value over; _2 gives the statement that stays in its place.
+/// value). GetValue hands the value over; LeavePlaceholder gives the statement that stays in its place.
 /// </summary>
 internal class StackValueStatement : CodeNode
 {

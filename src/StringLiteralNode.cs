@@ -2,7 +2,8 @@ using System;
 using System.Diagnostics.SymbolStore;
 
 /// <summary>
-/// Node for a 32-bit integer literal, written between two copies of the same token.
+/// String literal (ldstr): Value is the string's index in the name table; the text is written
+/// escaped between two string delimiters.
 /// </summary>
 class StringLiteralNode : DataType
 {
