@@ -2,7 +2,7 @@ using System;
 using System.Collections;
 
 /// <summary>
-/// Statement list node that holds its children in order. It is always a locked branch.
+/// Endless loop: written as while (true) with its children in braces. It is always a locked branch.
 /// </summary>
 internal class InfiniteLoopNode : CodeNode
 {

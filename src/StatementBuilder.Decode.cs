@@ -20,7 +20,7 @@ internal partial class StatementBuilder
 
     /// <summary>
     /// The exception a catch or filter handler starts with; the statement that stores or drops it
-    /// is kept as a StackValue (_196) for StackTracker to take.
+    /// is kept as a StackValueStatement for StackTracker to take.
     /// </summary>
     static DataType caught;
 
@@ -971,7 +971,7 @@ internal partial class StatementBuilder
                 Compare(PairOperator.NotEqual);
                 return;
             // switch
-            case 70:
+            case (int)Owner.Switch:
                 value = PopValue();
                 if (valueStack.Count > 0)
                 {

@@ -26,7 +26,7 @@ partial class StatementSerializer
 		// linked to the node at the index primaryMap stores for i.
 		CodeNode.NodeRegistry.secondaryMap.ReadFrom(r); for (int i = 0; i < CodeNode.NodeRegistry.orphans.Count; ++ i)
 		{
-			CodeNode holder = CodeNode.NodeRegistry.orphans[i] as CodeNode; CodeNode target = CodeNode.NodeRegistry.nodes[(int)CodeNode.NodeRegistry.primaryMap[i]] as CodeNode; holder.OnDetach(target);
+			CodeNode holder = CodeNode.NodeRegistry.orphans[i] as CodeNode; CodeNode target = CodeNode.NodeRegistry.nodes[CodeNode.NodeRegistry.primaryMap[i]] as CodeNode; holder.OnDetach(target);
 		}
 		if (CodeNode.NodeRegistry.secondaryMap.Count > 0)
 		{

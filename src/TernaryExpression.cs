@@ -54,7 +54,7 @@ internal partial class TernaryExpression : DataType {
 		return this.Normalize();
 	}
 	/// <summary>
-	/// Writes the connective that joins the items of a SequenceNode3.
+	/// Writes the connective that joins the items of a LogicalChainExpression.
 	/// </summary>
 	internal static void WriteSeparator(CodeWriter writer, SeparatorKind separator) {
 		if (separator == SeparatorKind.LogicalAnd) {

@@ -1,6 +1,6 @@
 /// <summary>
-/// Kind of a value or type slot. Kind15..Kind30 are the primitive types in signature order
-/// (bool = 15 … object = 28); the same numbers are the codes KnownTypes.Register records.
+/// Kind of a value or type slot. Kind15..Kind27, Object, NativeInt and NativeUInt are the primitive
+/// types in signature order (bool = 15 … object = 28); the same numbers are the codes KnownTypeTable.Add records.
 /// Stored as a byte in the project file.
 /// </summary>
 internal enum Token : byte

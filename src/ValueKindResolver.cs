@@ -13,11 +13,11 @@ internal class ValueKindResolver
         ByteBlobTable.ByteBlobEntry entry = ResourceTable.BlobsTable.entries[index] as ByteBlobTable.ByteBlobEntry;
         reader.Buffer = entry.Data;
         byte op = reader.ReadByte();
-        if (op == 20)
+        if ((ElementType)op == ElementType.Array)
         {
             ReadCall();
         }
-        else if (op == 29)
+        else if ((ElementType)op == ElementType.SzArray)
         {
             ReadEventCall();
         }
@@ -50,70 +50,70 @@ internal class ValueKindResolver
     static void ReadValueKind()
     {
         byte op = reader.ReadByte();
-        switch (op)
+        switch ((ElementType)op)
         {
-            case 2:
+            case ElementType.Boolean:
                 result = Token.Kind15;
                 break;
-            case 3:
+            case ElementType.Char:
                 result = Token.Kind16;
                 break;
-            case 4:
+            case ElementType.Int8:
                 result = Token.Kind17;
                 break;
-            case 5:
+            case ElementType.UInt8:
                 result = Token.Kind18;
                 break;
-            case 6:
+            case ElementType.Int16:
                 result = Token.Kind19;
                 break;
-            case 7:
+            case ElementType.UInt16:
                 result = Token.Kind20;
                 break;
-            case 8:
+            case ElementType.Int32:
                 result = Token.Kind21;
                 break;
-            case 9:
+            case ElementType.UInt32:
                 result = Token.Kind22;
                 break;
-            case 10:
+            case ElementType.Int64:
                 result = Token.Kind23;
                 break;
-            case 11:
+            case ElementType.UInt64:
                 result = Token.Kind24;
                 break;
-            case 12:
+            case ElementType.Single:
                 result = Token.Kind25;
                 break;
-            case 13:
+            case ElementType.Double:
                 result = Token.Kind26;
                 break;
-            case 14:
+            case ElementType.String:
                 result = Token.Kind27;
                 break;
-            case 17:
+            case ElementType.ValueType:
                 ReadVariable();
                 break;
-            case 18:
+            case ElementType.Class:
                 ReadVariable();
                 break;
-            case 20:
+            case ElementType.Array:
                 ReadCall();
                 break;
-            case 22:
+            case ElementType.TypedByRef:
                 result = Token.TypedReference;
                 break;
-            case 24:
+            case ElementType.IntPtr:
                 result = Token.NativeInt;
                 break;
-            // Here 25 yields Kind30, while ScriptSorter maps 25 to Kind29.
-            case 25:
+            // Here UIntPtr yields NativeUInt, while ScriptSorter maps it to NativeInt.
+            case ElementType.UIntPtr:
                 result = Token.NativeUInt;
                 break;
-            case 28:
+            case ElementType.Object:
                 result = Token.Object;
                 break;
-            case 29:
+            case ElementType.SzArray:
                 ReadEventCall();
                 break;
             default:
