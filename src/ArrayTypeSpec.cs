@@ -41,8 +41,7 @@ internal partial class ArrayTypeSpec : DataType
     {
         for (int i=0; i<this.Elements.Length; i++)
         {
-            DataType expTemp = DecodeState.Simplify( this.Elements[i] );
-            this.Elements[i] = expTemp.Normalize();
+            this.Elements[i] = DecodeState.Simplify( this.Elements[i] ).Normalize();
         }
         return this;
     }

@@ -4,8 +4,7 @@ internal class NodeUtil {
 	new System.Collections.ArrayList();
     internal static uint MakeKey(byte x, int y) {
 	// Puts x in the top 8 bits. y should fit in 24 bits, or it overflows into the x bits.
-	int high = x << 24;
-	return (uint)(high + y);
+	return (uint)((x << 24) + y);
     }
     internal static void RemoveRange(System.Collections.ArrayList x, int y, int count) {
 	for (int i =0; i < count; i++) {
