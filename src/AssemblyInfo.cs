@@ -33,7 +33,7 @@ internal class AssemblyInfo
     }
 
     /// <summary>
-    /// Reads what _1(Writer) wrote, in the same order.
+    /// Reads what Write(Writer) wrote, in the same order.
     /// </summary>
     internal void Read(InputStream input)
     {

@@ -1,6 +1,6 @@
 /// <summary>
-/// Block of single-index entries; the index width depends on whether the target table fits in 13
-/// bits.
+/// TypeSpec rows, each holding one blob heap index; its width (2 or 4 bytes) follows the blob
+/// heap-size flag.
 /// </summary>
 class EntryListBlock : RecordBase
 {
@@ -12,7 +12,7 @@ class EntryListBlock : RecordBase
     {
         get
         {
-            return (BlockKind)27;
+            return BlockKind.TypeSpec;
         }
     }
     internal override void ReadEntries(ByteReader reader)

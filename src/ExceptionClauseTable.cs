@@ -16,8 +16,8 @@ internal class ExceptionClauseTable : RecordBase
 
     internal override void ReadEntries(ByteReader reader)
     {
-        // The combined field is short only if sections 3, 7 and 31 all fit in 14 bits, because 2
-        // bits go to the kind tag.
+        // The parent index is short only if the TypeDef, MethodDef and Assembly tables all fit in
+        // 14 bits, because 2 bits go to the tag.
         bool smallParentIndex = Options.TypeDefReader.FitsIn14Bits() && Options.MethodReader.FitsIn14Bits() && Options.AssemblyReader.FitsIn14Bits();
         bool smallBlob = Options.HeaderInfo.SmallBlobIndexes();
         for (int i = 0; i < base.Count; i++)
@@ -26,9 +26,8 @@ internal class ExceptionClauseTable : RecordBase
             row.Action = reader.ReadUInt16();
             int coded = reader.ReadCount(smallParentIndex);
             int tag = coded & 3;
-            int selector = tag;
             // The low 2 bits map 0 to 2, 1 to 6, 2 to 32 and 3 to 255.
-            switch (selector)
+            switch (tag)
             {
                 case 0:
                     row.ParentTable = 2;
@@ -43,8 +42,8 @@ internal class ExceptionClauseTable : RecordBase
                     row.ParentTable = 255;
                     break;
             }
-            // The unsigned shift avoids sign extension. Value 9 gives tag 1, so kind 6, and flags
-            // 2.
+            // The unsigned shift avoids sign extension. Value 9 gives tag 1, so table 6, and
+            // ParentIndex 2.
             row.ParentIndex = (int)((uint)coded >> 2);
             row.PermissionSetIndex = reader.ReadCount(smallBlob);
             base.Entries.Add(row);
@@ -54,7 +53,7 @@ internal class ExceptionClauseTable : RecordBase
     internal override void ComputeSize()
     {
         this.smallParent = (Options.TypeDefReader.FitsIn14Bits() && Options.MethodReader.FitsIn14Bits() && Options.AssemblyReader.FitsIn14Bits());
-        // 2 bytes for TryStart plus the widths of the two index fields.
+        // 2 bytes for Action plus the widths of the two index fields.
         base.ComputedSize = 2 + this.GetIndexSize(this.smallParent) + this.GetIndexSize(base.UseLongSize);
     }
     internal class ExceptionClauseEntry

@@ -7,7 +7,7 @@ internal partial class ExportCommand : ProjectCommand {
 	    return;
 	}
 	SaveDialogHelper dialog = new SaveDialogHelper(3);
-	if (dialog.ShowDialog((DialogOptions)0) == System.Windows.Forms.DialogResult.OK) {
+	if (dialog.ShowDialog(DialogOptions.First) == System.Windows.Forms.DialogResult.OK) {
 	    string folderName = dialog.FileName();
 	    // Exporting into a folder that already exists is refused.
 	    if (PathUtil.Exists(dialog.Directory(), folderName)) {
@@ -100,7 +100,7 @@ internal partial class ExportCommand : ProjectCommand {
     private void WriteItem(TreeItem item, string folder) {
 	string path = null;
 	try {
-	    // y is joined to the name by plain concatenation, so it must already end with a path
+	    // folder is joined to the name by plain concatenation, so it must already end with a path
 	    // separator if one is needed.
 	    path = folder+ item.Name + Strings.Text259();
 	    using (FileBuffer stream = new FileBuffer(path, System.IO.FileMode.Create, System.IO.FileAccess.Write, System.IO.FileShare.None, 36863)) {

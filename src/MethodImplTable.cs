@@ -16,11 +16,10 @@ internal partial class MethodImplTable : RecordBase {
 	    MethodImplTable.MethodImplRow row = new MethodImplTable.MethodImplRow();
 	    row.Class = reader.ReadCount(smallClass);
 	    int coded = reader.ReadCount(smallMethod);
-	    // The low bit selects the table: 0 picks table 6 and 1 picks table 10. Since x & 1 is
+	    // The low bit selects the table: 0 picks table 6 and 1 picks table 10. Since coded & 1 is
 	    // always 0 or 1, the default case is never reached.
 	    int tag = coded & 1;
-	    int selector = tag;
-	    switch (selector) {
+	    switch (tag) {
 	    case 0:
 		row.BodyTable = 6;
 		break;
@@ -37,8 +36,7 @@ internal partial class MethodImplTable : RecordBase {
 	    row.Body = (int)((uint)coded >> 1);
 	    coded = reader.ReadCount(smallMethod);
 	    tag = coded & 1;
-	    selector = tag;
-	    switch (selector) {
+	    switch (tag) {
 	    case 0:
 		row.DeclarationTable = 6;
 		break;

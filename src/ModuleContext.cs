@@ -161,7 +161,7 @@ internal partial class ModuleContext
     }
 
     /// <summary>
-    /// Gives table number x its row count y and queues it for Layout. Tables are laid out in
+    /// Gives table tableNumber its row count rowCount and queues it for Layout. Tables are laid out in
     /// number order; the edit-and-continue tables (30, 31) and those above 41 are not read, so
     /// they only matter when they come before a table that is.
     /// </summary>
@@ -194,7 +194,7 @@ internal partial class ModuleContext
         ulong presentMask = this.Source.tableStream.Valid;
         for (int tableNumber = 0; tableNumber < 64; tableNumber++)
         {
-            // Shift amounts 0 to 63 are valid for a ulong. The mask keeps only bit @as.
+            // Shift amounts 0 to 63 are valid for a ulong. The mask keeps only bit tableNumber.
             int present = (int)(presentMask >> tableNumber) & 1;
             if (present == 1)
             {

@@ -1,5 +1,5 @@
 /// <summary>
-/// The method bodies of one module, as the background decompiler walks them. _1 queues the module
+/// The method bodies of one module, as the background decompiler walks them. Requeue queues the module
 /// for the background decompiler again.
 /// </summary>
 internal class ModuleMethodBodies

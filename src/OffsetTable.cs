@@ -36,7 +36,7 @@ internal class OffsetTable : RecordBase
         {
             FlagRecordCollection.FlagRecord record = new FlagRecordCollection.FlagRecord();
             tables.Weights[index + 1] = reader.ReadUInt16();
-            // Skips the signed 16-bit field that ReadEntries keeps as tableIndex.
+            // Skips the signed 16-bit field that ReadEntries keeps as sequence.
             reader.ReadInt16();
             record.Offset = reader.ReadCount(UseLongOffset);
             records.entries.Add(record);

@@ -12,7 +12,7 @@ internal class OpenFileCommand : ProtectedCommand
         var dialog = new SaveDialogHelper(1);
 
         // Saves only on OK; any exception is shown in a message box, not rethrown.
-        if (dialog.ShowDialog((DialogOptions)1) == DialogResult.OK)
+        if (dialog.ShowDialog(DialogOptions.Second) == DialogResult.OK)
             try
             {
                 // If SaveAs throws, the catch below does the reset.

@@ -1,5 +1,5 @@
 /// <summary>
-/// Each row packs a kind tag with an index: primary uses 5 tag bits, secondary uses 3.
+/// Each row packs a kind tag with an index: the parent uses 5 tag bits, the type 3.
 /// </summary>
 internal class OperandMappingTable : RecordBase
 {
@@ -14,10 +14,10 @@ internal class OperandMappingTable : RecordBase
 
     internal override void ReadEntries(ByteReader reader)
     {
-        // The primary column is narrow only when every listed table fits in 11 bits, leaving 5
+        // The parent column is narrow only when every listed table fits in 11 bits, leaving 5
         // bits of the narrow field for the tag.
         bool parentNarrow = Options.MethodTable.FitsIn11Bits() && Options.FieldTable.FitsIn11Bits() && Options.TypeRefTable.FitsIn11Bits() && Options.TypeDefTable.FitsIn11Bits() && Options.ParamTable.FitsIn11Bits() && Options.InterfaceImplReader.FitsIn11Bits() && Options.MemberRefTable.FitsIn11Bits() && Options.Modules.FitsIn11Bits() && Options.DeclSecurityReader.FitsIn11Bits() && Options.PropertyTable.FitsIn11Bits() && Options.Events.FitsIn11Bits() && Options.StandAloneSigReader.FitsIn11Bits() && Options.ModuleRefTable.FitsIn11Bits() && Options.TypeSpecTable.FitsIn11Bits() && Options.AssemblyTable.FitsIn11Bits() && Options.AssemblyRefTable.FitsIn11Bits() && Options.FileReader.FitsIn11Bits() && Options.ExportedTypeReader.FitsIn11Bits() && Options.ManifestResourceReader.FitsIn11Bits();
-        // Secondary uses 3 tag bits, so its tables must fit in 13 bits.
+        // The type column uses 3 tag bits, so its tables must fit in 13 bits.
         bool typeNarrow = Options.MethodTable.FitsIn13Bits() && Options.MemberRefTable.FitsIn13Bits();
         bool valueNarrow = Options.HeaderInfo.SmallBlobIndexes();
         for (int i = 0; i < Count; i++)

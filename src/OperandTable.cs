@@ -28,8 +28,7 @@ internal class OperandTable : RecordBase
 			// The low 3 bits pick the table, and tags 5 to 7 map to 255; the remaining bits are
 			// the row, so value 0x1A gives tag 2, table 26, row 3.
 			int tag = value & 7;
-			int kind = tag;
-			switch (kind)
+			switch (tag)
 			{
 			case 0:
 				entry.ClassTable = 2;

@@ -45,7 +45,7 @@ class ProjectModule : TreeItem
 	internal static ModuleTree.TreeNodeItem LoadWithRebuild(string path)
 	{
 		// Created as unsaved, so the module flags come from the file name. The module is
-		// registered with AppGlobals both before the rewrite and again after blkFrontEnd._1 runs.
+		// registered with AppGlobals both before the rewrite and again after blkFrontEnd.Release runs.
 		ProjectModule module = new ProjectModule(path, true); RewriteContext blkFrontEnd = new RewriteContext(path); AppGlobals.SetActiveView(module); ModuleRewriter disasm = new ModuleRewriter(blkFrontEnd, module); ModuleTree.TreeNodeItem result = disasm.Rewrite(); blkFrontEnd.Release(); AppGlobals.SetActiveView(module); AppComponents.WorkPump.Enqueue(module); return result;
 	}
 	private static string moduleExtension = Strings._239();
@@ -102,8 +102,8 @@ class ProjectModule : TreeItem
 	}
 
 	/// <summary>
-	/// Despite the name, this saves the module to filePath when it is not marked unsaved, and does
-	/// nothing otherwise.
+	/// Saves the module to filePath when it is not marked unsaved, and does nothing
+	/// otherwise.
 	/// </summary>
 	internal void SaveInPlace()
 	{

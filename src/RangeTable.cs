@@ -4,7 +4,6 @@
 internal class RangeTable : ResourceTable {
     internal RangeTable(RecordContext context) : base(context) {
     }
-    // Serialize
     internal override void WriteTable(Writer writer) {
 	// Slot 0 is not written, matching the other resource tables.
 	writer.Write(entries.Count - 1);
@@ -20,7 +19,6 @@ internal class RangeTable : ResourceTable {
 	    writer.Write(entry.CatchType);
 	}
     }
-    // Deserialize
     internal override void ReadTable(InputStream input) {
 	for (int count = input.ReadInt32(), i = 0; i < count; i++) {
 	    RangeTable.RangeEntry entry = new RangeTable.RangeEntry();
@@ -33,7 +31,6 @@ internal class RangeTable : ResourceTable {
 	    entries.Add(entry);
 	}
     }
-    // Add a record
     internal void Add(EntryTable.EntryRecord method, uint clauseFlags, int tryStart, int tryLength, int handlerStart,
 		     int handlerLength, uint catchType) {
 	RangeTable.RangeEntry entry = new RangeTable.RangeEntry();
@@ -42,10 +39,9 @@ internal class RangeTable : ResourceTable {
 	entry.HandlerStart = handlerStart;
 	entry.HandlerLength = handlerLength;
 	entry.CatchType = catchType;
-	// Mark up the flags
 	byte flags = 0;
-	// Only the low three bits of y are kept; other bits are dropped. Bit 4 also changes the kind
-	// of the given record to 5.
+	// Only the low three bits of clauseFlags are kept; other bits are dropped. Flag 4 also sets
+	// the kind of method to 5.
 	if ((clauseFlags & 1U) != 0U) {
 	    flags |= 1;
 	}
@@ -61,7 +57,6 @@ internal class RangeTable : ResourceTable {
     }
 
     internal class RangeEntry {
-	// Fields
 	internal byte Flags;
 	internal int TryStart;
 	internal int TryLength;

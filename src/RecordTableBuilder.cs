@@ -24,8 +24,7 @@ internal partial class RecordTableBuilder : RecordBase {
             // Tag 0 is TypeDef, 1 is TypeRef and 2 is TypeSpec. Tag 3 becomes Invalid, and the row
             // is still added.
             int tag = coded & 3;
-            int selector = tag;
-            switch (selector) {
+            switch (tag) {
             case 0:
                 record.EventTypeTable = BlockKind.TypeDef;
                 break;
@@ -39,9 +38,9 @@ internal partial class RecordTableBuilder : RecordBase {
                 record.EventTypeTable = BlockKind.Invalid;
                 break;
             }
-            // Example: coded 0x0009 gives tag 1 (TypeRef) and TypeIndex 2.
+            // Example: coded 0x0009 gives tag 1 (TypeRef) and EventTypeIndex 2.
             record.EventTypeIndex = (int)((uint)coded >> 2);
-            Entries.Add((object)record);
+            Entries.Add(record);
         }
     }
     internal override void ComputeSize() {

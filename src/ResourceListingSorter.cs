@@ -1,7 +1,7 @@
 using System.Collections;
 
 /// <summary>
-/// Sorts an ArrayList of _684 listing lines in place by name.
+/// Sorts an ArrayList of ResourceListingLine listing lines in place by name.
 /// </summary>
 internal class ResourceListingSorter
 {

@@ -8,7 +8,7 @@ class SaveTextCommand : ConfigurableCommand
             return;
         }
         SaveDialogHelper dialog = new SaveDialogHelper(2);
-        if (dialog.ShowDialog((DialogOptions)0) == System.Windows.Forms.DialogResult.OK)
+        if (dialog.ShowDialog(DialogOptions.First) == System.Windows.Forms.DialogResult.OK)
         {
             try
             {

@@ -7,13 +7,13 @@ internal class ShowSaveCommand : ProtectedCommand
 		if (CommandHub.IsEmpty())
 			return;
 
-		// ItemCommand26 runs first. The listing is then built and added as a node.
+		// DecompileAll runs first. The listing is then built and added as a node.
 		CommandBase.DecompileAll.Execute(null);
 
 		CodeWriter writer = new CodeWriter();
 
 		ListingWriter.WriteFailedMethods(writer);
 		writer.LineBreak();
-		CommandHub.AddNode(writer, (TreeItem)AppGlobals.Project.failedMethodsItem, Strings._581(), (Options)1);
+		CommandHub.AddNode(writer, (TreeItem)AppGlobals.Project.failedMethodsItem, Strings._581(), Options.Listing);
 	}
 }

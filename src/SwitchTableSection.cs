@@ -1,6 +1,6 @@
 /// <summary>
-/// The association index carries a tag in its low bit. Tag 0 yields code 20 and tag 1 yields code
-/// 23. The rest of the bits are the row.
+/// The association index carries a tag in its low bit. Tag 0 yields table 20 (Event) and tag 1
+/// table 23 (Property). The rest of the bits are the row.
 /// </summary>
 internal class SwitchTableSection : RecordBase {
     private bool smallMethodIndex;
@@ -25,13 +25,12 @@ internal class SwitchTableSection : RecordBase {
             entry.Method = reader.ReadCount(smallMethod);
             int raw = reader.ReadCount(smallAssociation);
             int tag = raw & 1;
-            int kind = tag;
-            switch (kind) {
+            switch (tag) {
                 case 0: entry.AssociationTable = 20; break;
                 case 1: entry.AssociationTable = 23; break;
                 default: entry.AssociationTable = 255; break;
             }
-            // Example: raw 7 gives tag 1, so code 23 and Extra 3.
+            // Example: raw 7 gives tag 1, so table 23 and AssociationIndex 3.
             entry.AssociationIndex = (int)((uint)raw >> 1);
             Entries.Add(entry);
         }

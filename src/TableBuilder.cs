@@ -10,7 +10,7 @@ internal partial class TableBuilder : ResourceTable
 	}
 
 	/// <summary>
-	/// Entry 0 is skipped. The field order must match ReadTable exactly, and bws is read back as
+	/// Entry 0 is skipped. The field order must match ReadTable exactly, and ExtendsTable is read back as
 	/// one byte.
 	/// </summary>
 	internal override void WriteTable(Writer writer)
@@ -30,7 +30,7 @@ internal partial class TableBuilder : ResourceTable
 			writer.Write(entry.ExtraB);
 			writer.Write(entry.SmallTagC);
 			writer.Write(entry.ExtraC);
-			// A null bxa is written as count 0. ReadTable leaves bxa null for 0, so null survives
+			// A null Interfaces is written as count 0. ReadTable leaves Interfaces null for 0, so null survives
 			// a round trip.
 			if (entry.Interfaces != null)
 			{
@@ -86,7 +86,7 @@ internal partial class TableBuilder : ResourceTable
 	/// <summary>
 	/// Sets FlagBits from Checksums by row index, starting at 1. Bits are only added, never
 	/// cleared. Low bits 0 and 5 give 8, 1 and 2 give 1, 3 gives 2, 4 gives 4, 6 and 7 give 12.
-	/// Example: v = 0x23 adds 2|16 = 18.
+	/// Example: value = 0x23 adds 2|16 = 18.
 	/// </summary>
 	internal void ApplyFlags(LookupTables tables)
 	{
@@ -197,7 +197,7 @@ internal partial class TableBuilder : ResourceTable
 		}
 
 		/// <summary>
-		/// Always the opposite of IsSealed.
+		/// Always the opposite of IsInterface.
 		/// </summary>
 		internal bool IsNotInterface()
 		{
@@ -264,7 +264,7 @@ internal partial class TableBuilder : ResourceTable
 
 		/// <summary>
 		/// The class segment is always added first. If the parent generates the rest, nothing more
-		/// is added. Otherwise the Slot name is added only when z is set.
+		/// is added. Otherwise the namespace name is added only when withNamespace is set.
 		/// </summary>
 		internal void WriteSegments(CodeWriter writer, SegmentList segments, bool withNamespace)
 		{
@@ -279,7 +279,7 @@ internal partial class TableBuilder : ResourceTable
 			{
 				StringPool.StringEntry entry = pool.entries[NamespaceIndex] as StringPool.StringEntry;
 
-				// DefaultNameSegment is used only when the pool has a default and Slot is that
+				// DefaultNameSegment is used only when the pool has a default and NamespaceIndex is that
 				// index.
 				if (pool.hasDefault && NamespaceIndex == pool.defaultIndex)
 					segments.Add(new DefaultNameSegment(entry.Offset, pool));
@@ -288,7 +288,7 @@ internal partial class TableBuilder : ResourceTable
 
 			}
 
-			// Slot is marked whenever OptionFlag21 is on, even if z was false.
+			// NamespaceIndex is marked whenever MarkUsedStrings is on, even if withNamespace was false.
 			if (DisplayOptions.MarkUsedStrings)
 				pool.marks[NamespaceIndex] = true;
 		}
@@ -300,7 +300,7 @@ internal partial class TableBuilder : ResourceTable
 		private static string alternateName = Strings._1();
 
 		/// <summary>
-		/// The NameIndex text is always pushed. The rest needs a non-null base._1 whose parent does
+		/// The NameIndex text is always pushed. The rest needs a non-null base.Node whose parent does
 		/// not render it.
 		/// </summary>
 		internal void WriteName(NameBuilder builder, bool full)

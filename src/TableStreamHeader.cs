@@ -1,6 +1,6 @@
 /// <summary>
 /// Header of the "#~" table stream: versions, heap-size flags and the masks of present and sorted
-/// tables. _3, _4 and _5 are true when the string, GUID and blob heap indexes are 2 bytes wide.
+/// tables. SmallStringIndexes, SmallGuidIndexes and SmallBlobIndexes tell that those heap indexes are 2 bytes wide.
 /// </summary>
 internal class TableStreamHeader
 {

@@ -18,7 +18,8 @@ internal class TypeDefTable : RecordBase
 	internal override void ReadEntries(ByteReader reader)
 	{
 		bool smallStrings = Options.HeaderInfo.SmallStringIndexes();
-		// Index1 and Index4 use the blob width, Index2 and Index3 the string width.
+		// PublicKeyOrTokenIndex and HashValueIndex use the blob width, NameIndex and CultureIndex the
+		// string width.
 		bool smallBlobs = Options.HeaderInfo.SmallBlobIndexes();
 		for (int i = 0; i < Count; i++)
 		{
