@@ -8,6 +8,6 @@ internal class AssemblyInfoCommand : DocumentCommand {
 		SourceHeaderWriter.EmitTo(writer);
 		writer.StartLine();
 		// The assembly attributes are added as a text node, keyed to one of the project's own items.
-		CommandHub.AddNode(writer, (TreeItem)AppGlobals.Project.assemblyInfoItem, Strings.ExportTitle(), Options.Text);
+		CommandHub.AddNode(writer, AppGlobals.Project.assemblyInfoItem, Strings.ExportTitle(), Options.Text);
 	}
 }

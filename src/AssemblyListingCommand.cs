@@ -2,7 +2,7 @@ using System.Text;
 using System.Collections;
 
 /// <summary>
-/// Lists every blob with its data size as "name (size)".
+/// Lists every resource with its data size as "name (size)".
 /// </summary>
 internal class AssemblyListingCommand : AssemblyDataCommand
 {
@@ -31,6 +31,6 @@ internal class AssemblyListingCommand : AssemblyDataCommand
       text.BeginLine(new ResourceName (sb.ToString()));
     }
     text.LineBreak();
-    CommandHub.AddNode(text, (TreeItem) AppGlobals.Project.resourcesItem, Strings._242(), Options.Listing);
+    CommandHub.AddNode(text, AppGlobals.Project.resourcesItem, Strings._242(), Options.Listing);
   }
 }

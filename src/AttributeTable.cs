@@ -40,7 +40,7 @@ partial class AttributeTable : ResourceTable
     internal partial class AttributeEntry
     {
         internal int NameIndex;
-        // The local's type: kind, row (Offset) and modifiers (Level).
+        // The local's type: Kind, TypeRow and Modifiers.
         internal Token Kind;
         internal int TypeRow;
         internal byte Modifiers;

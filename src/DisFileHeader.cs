@@ -7,10 +7,10 @@ internal class DisFileHeader
 	internal short Version;
 	internal void WriteHeader(Writer writer)
 	{
-		writer.Write((byte)((char)68));
-		writer.Write((byte)((char)105));
-		writer.Write((byte)((char)115));
-		writer.Write((byte)((char)35));
+		writer.Write((byte)68);
+		writer.Write((byte)105);
+		writer.Write((byte)115);
+		writer.Write((byte)35);
 		// Always writes version 1, whatever the Version field holds.
 		writer.Write((short)1);
 	}

@@ -31,7 +31,7 @@ internal class ExportListCommand : ProtectedCommand {
             for (int pad = 0; pad < width - names[i].Length; pad++) {
                 builder.Append(' ');
             }
-            // Writes Row.Column.Width.Height, separated by dots.
+            // Writes MajorVersion.MinorVersion.BuildNumber.RevisionNumber, separated by dots.
             builder.Append(info.MajorVersion);
             builder.Append('.');
             builder.Append(info.MinorVersion);
@@ -39,14 +39,14 @@ internal class ExportListCommand : ProtectedCommand {
             builder.Append(info.BuildNumber);
             builder.Append('.');
             builder.Append(info.RevisionNumber);
-            // The suffix is added only to entries that are not hidden.
+            // The suffix is added only to entries that are not loaded.
             if (!info.IsLoaded) {
                 builder.Append(suffix);
             }
-            writer.StartLine((IEmitItem)new ResourceName(builder.ToString()));
+            writer.StartLine(new ResourceName(builder.ToString()));
         }
         writer.NewLine();
-        CommandHub.AddNode(writer, (TreeItem)AppGlobals.Project.referencesItem, Strings.ReferencesTitle(), Options.Listing);
+        CommandHub.AddNode(writer, AppGlobals.Project.referencesItem, Strings.ReferencesTitle(), Options.Listing);
     }
     /// <summary>
     /// These are shared statics, so every Execute resets them before use.

@@ -23,7 +23,7 @@ internal class FileChooser
     }
 
     /// <summary>
-    /// With a positive x the folder of the chosen file is remembered for the next time.
+    /// With a positive rememberFolder the folder of the chosen file is remembered for the next time.
     /// </summary>
     internal DialogResult Show(int rememberFolder)
     {

@@ -3,7 +3,7 @@ using System;
 internal class HeaderException : Exception
 {
     /// <summary>
-    /// The message is x followed by one fixed text suffix.
+    /// The message is fileName followed by one fixed text suffix.
     /// </summary>
     internal HeaderException(string fileName) : base(fileName + Strings._626())
     {

@@ -31,7 +31,7 @@ internal class IntTable : RecordBase
 	}
 
 	/// <summary>
-	/// Caches the width and sizes the entry by the same switch ReadEntries uses.
+	/// Caches the width and sizes the entry by the same test ReadEntries uses.
 	/// </summary>
 	internal override void ComputeSize()
 	{

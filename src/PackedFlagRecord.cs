@@ -16,8 +16,8 @@ partial class PackedFlagRecord : RecordBase
         {
             PackedFlagRecord.FlagEntry entry = new PackedFlagRecord.FlagEntry();
             entry.MappingFlags = reader.ReadUInt16();
-            // Bit 0 selects the entry size, 4 for kind 0 and 6 for kind 1. The remaining bits are
-            // the index. For example, 7 gives kind 1, size 6 and index 3.
+            // Bit 0 selects the table, 4 (Field) for tag 0 and 6 (MethodDef) for tag 1. The remaining
+            // bits are the index. For example, 7 gives tag 1, table 6 and index 3.
             int value = reader.ReadCount(memberIsShort);
             int kind = value & 1;
             switch (kind)
@@ -44,7 +44,7 @@ partial class PackedFlagRecord : RecordBase
     {
         shortIndex = Options.FieldTable.FitsIn15Bits() && Options.MethodTable.FitsIn15Bits();
         shortImportScope = Options.ModuleRefTable.FitsIn16Bits();
-        // A 2-byte tag plus three fields of 2 or 4 bytes each, so a row is 8 to 14 bytes.
+        // 2-byte MappingFlags plus three fields of 2 or 4 bytes each, so a row is 8 to 14 bytes.
         ComputedSize = 2 + GetIndexSize(shortIndex) +
              GetIndexSize(UseLongOffset) +
              GetIndexSize(shortImportScope);

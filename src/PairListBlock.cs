@@ -18,7 +18,7 @@ class PairListBlock : RecordBase
         }
     }
     /// <summary>
-    /// Widths are chosen per column, so First may be short while Second is long.
+    /// Widths are chosen per column, so Parent may be short while PropertyList is long.
     /// </summary>
     internal override void ReadEntries(ByteReader reader)
     {

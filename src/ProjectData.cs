@@ -50,8 +50,8 @@ internal class ProjectData : ResourceTable
 	}
 
 	/// <summary>
-	/// Returns the first row index (1 or more) whose Id string matches, compared case-insensitively
-	/// through ToLower, or -1 if none does.
+	/// Returns the first row index (1 or more) whose name (NameIndex) matches the system module
+	/// name, compared case-insensitively through ToLower, or -1 if none does.
 	/// </summary>
 	internal int FindIndexByName()
 	{

@@ -37,8 +37,7 @@ internal class ProjectFileWriter
 	/// </summary>
 	internal void Create(string folder)
 	{
-		Guid projectGuid = Guid.NewGuid();
-		this.WriteProject(folder, folder.Length, projectGuid);
+		this.WriteProject(folder, folder.Length, Guid.NewGuid());
 	}
 	/// <summary>
 	/// The template's node layout is fixed: project holds build and files, build holds settings and

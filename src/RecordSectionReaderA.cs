@@ -40,7 +40,7 @@ internal class RecordSectionReaderA : RecordBase
 
             int coded = reader.ReadCount(smallExtendsIndex);
 
-            // The low two bits hold the tag and the rest hold the row number. For example, val=9
+            // The low two bits hold the tag and the rest hold the row number. For example, coded=9
             // gives tag 1 and row 2.
             int tag = coded & 3;
 

@@ -35,7 +35,7 @@ internal class RecordSectionReaderB : RecordBase
 
             int coded = reader.ReadCount(smallParentIndex);
 
-            // The low two bits choose the tag and the rest hold the row. For example, val=6 gives
+            // The low two bits choose the tag and the rest hold the row. For example, coded=6 gives
             // tag 2 and row 1.
             int tag = coded & 3;
 

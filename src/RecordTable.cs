@@ -1,6 +1,6 @@
 using System;
 /// <summary>
-/// Class layout rows: a 16-bit flags field, a 32-bit offset and an index into another table.
+/// Class layout rows: a 16-bit PackingSize, a 32-bit ClassSize and a TypeDef index (Parent).
 /// </summary>
 internal class RecordTable : RecordBase
 {

@@ -7,7 +7,6 @@ using System.Windows.Forms;
 /// </summary>
 internal class SectionHeader
 {
-	// Header fields
 	internal int HeaderSize;
 	internal short MajorRuntimeVersion;
 	internal short MinorRuntimeVersion;
@@ -29,20 +28,18 @@ internal class SectionHeader
 	internal int NativeHeaderSize;
 	internal int Offset;
 
-	// Constructor
 	internal SectionHeader(int offset)
 	{
 		Offset = offset;
 	}
 
-	// Reads class contents from a binary source
 	internal void Read(ByteReader reader)
 	{
 		// The fields are read strictly in sequence from Offset. Reordering or resizing any read
 		// shifts every field after it.
 		reader.SetPosition(Offset);
 
-		// Layout is 4+2+2+4+4+4+4, then twelve 4-byte RVA/size pairs. That makes 72 bytes in all.
+		// Layout is 4+2+2+4+4+4+4, then six RVA/size pairs of 4-byte values. That makes 72 bytes in all.
 		HeaderSize = reader.ReadInt32();
 		MajorRuntimeVersion = reader.ReadInt16();
 		MinorRuntimeVersion = reader.ReadInt16();

@@ -1,6 +1,6 @@
 /// <summary>
-/// Table of 32 consecutive Int32 entries starting at the offset given to the constructor. It spans
-/// 128 bytes.
+/// The 16 PE data directories, an RVA and a size each (32 Int32 values), starting at the offset
+/// given to the constructor. They span 128 bytes.
 /// </summary>
 internal class SectionOffsets
 {

@@ -25,7 +25,7 @@ internal class SegmentTable {
             section.VirtualSize = reader.ReadInt32();
             section.VirtualAddress = reader.ReadInt32();
             section.SizeOfRawData = reader.ReadInt32();
-            // End is exclusive: a segment covers Begin up to End - 1.
+            // End is exclusive: a section covers VirtualAddress up to End - 1.
             section.End = section.VirtualAddress + section.SizeOfRawData;
             section.PointerToRawData = reader.ReadInt32();
             section.PointerToRelocations = reader.ReadInt32();
@@ -39,8 +39,8 @@ internal class SegmentTable {
 
     /// <summary>
     /// Returns -1 when the address is zero or negative, or when no segment covers it. When ranges
-    /// overlap, the lower index wins. Example: Begin 0x1000, Length 0x200, Offset 0x400 maps 0x1010
-    /// to 0x410.
+    /// overlap, the lower index wins. Example: VirtualAddress 0x1000, SizeOfRawData 0x200 and
+    /// PointerToRawData 0x400 map 0x1010 to 0x410.
     /// </summary>
     internal int Translate(int address) {
         if (address > 0) {

@@ -8,7 +8,7 @@ internal class ShortRecordTable : RecordBase
     }
 
     /// <summary>
-    /// Each record is a 4-byte key plus a signed 16-bit code, 6 bytes in all, matching ComputeSize.
+    /// Each record is a 4-byte Processor and a signed 16-bit AssemblyRef: 6 bytes, as ComputeSize.
     /// </summary>
     internal override void ReadEntries(ByteReader reader)
     {
@@ -27,10 +27,10 @@ internal class ShortRecordTable : RecordBase
     internal override void ComputeSize()
     {
         ComputedSize =
-            // unsigned payload size
+            // Processor
         4 +
 
-                // short
+                // AssemblyRef
             2;
     }
 

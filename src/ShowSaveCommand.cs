@@ -14,6 +14,6 @@ internal class ShowSaveCommand : ProtectedCommand
 
 		ListingWriter.WriteFailedMethods(writer);
 		writer.LineBreak();
-		CommandHub.AddNode(writer, (TreeItem)AppGlobals.Project.failedMethodsItem, Strings._581(), Options.Listing);
+		CommandHub.AddNode(writer, AppGlobals.Project.failedMethodsItem, Strings._581(), Options.Listing);
 	}
 }

@@ -13,8 +13,8 @@ partial class SmallRecord : RecordBase
         for (int i = 0; i < Count; ++i)
         {
             SmallRecord.SlotEntry entry = new SmallRecord.SlotEntry();
-            // Bit 0 selects entry size 4 or 8, and the rest is the index. For example, 4 gives
-            // kind 0, size 4 and index 2.
+            // Bit 0 selects the table, 4 (Field) or 8 (Param), and the rest is the index. For example,
+            // 4 gives tag 0, table 4 and index 2.
             int value = reader.ReadCount(parentIsShort);
             int kind = value & 1;
             switch (kind)

@@ -1,11 +1,10 @@
 using System.Windows.Forms;
 
 /// <summary>
-/// Header fields, read sequentially from Offset. Field order and widths must match the file layout.
+/// The PE optional header's Windows fields, read in order from Offset; order and widths matter.
 /// </summary>
 internal class TableHeader
 {
-	// Header fields
 	internal int ImageBase;
 	internal int SectionAlignment;
 	internal int FileAlignment;
@@ -29,7 +28,6 @@ internal class TableHeader
 	internal int NumberOfRvaAndSizes;
 	internal int Offset;
 
-    // Constructor
     internal TableHeader(int offset) {Offset = offset;}
 
     /// <summary>

@@ -37,21 +37,17 @@ internal class TokenIdentifierTable
     Add(Strings._439(), IdentifierToken.Token25);
   }
 
-  #region internal
-
-  #endregion
-
   #region private
-  private static void Add(string x, IdentifierToken y)
+  private static void Add(string name, IdentifierToken token)
   {
-    hash.Add(prefix + x, y);
+    hash.Add(prefix + name, token);
   }
 
   /// <summary>
   /// There are 26 entries and a load factor of 0.5. A capacity of 54 holds them all without
   /// rehashing.
   /// </summary>
-  private static Hashtable hash = new Hashtable (54, (float)0.5);
+  private static Hashtable hash = new Hashtable (54, 0.5f);
   private static string prefix;
 
   #endregion

@@ -7,8 +7,8 @@ internal class TripleSection : RecordBase {
 		}
 	}
 	/// <summary>
-	/// Each entry is three unsigned 32-bit values read in the order start, end, target, which is 12
-	/// bytes and matches ComputeSize.
+	/// Each entry is three unsigned 32-bit values, PlatformId, MajorVersion and MinorVersion: 12
+	/// bytes, matching ComputeSize.
 	/// </summary>
 	internal override void ReadEntries(ByteReader reader) {
 		for (int i = 0; i < this.Count; i++) {

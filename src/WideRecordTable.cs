@@ -10,7 +10,7 @@ internal class WideRecordTable : RecordBase
     }
 
     /// <summary>
-    /// Index and Tag widths depend on header flags, so both must match how the table was written.
+    /// The name and hash index widths follow the heap-size flags, as when the table was written.
     /// </summary>
     internal override void ReadEntries(ByteReader reader)
     {
@@ -33,7 +33,7 @@ internal class WideRecordTable : RecordBase
     /// </summary>
     internal override void ComputeSize()
     {
-        // 4 unsigned payload size + 2 * sizes
+        // 4-byte Flags plus the two index sizes
         ComputedSize = 4 + GetIndexSize(UseLongOffset) + GetIndexSize(UseLongSize);
     }
 
