@@ -26,19 +26,19 @@ class ByteTripleListSerializer : RecordBase
 			switch( tag )
 			{
 				case 0:
-					entry.ScopeTable = 0;
+					entry.ScopeTable = (int)BlockKind.Module;
 					break;
 				case 1:
-					entry.ScopeTable = 26;
+					entry.ScopeTable = (int)BlockKind.ModuleRef;
 					break;
 				case 2:
-					entry.ScopeTable = 35;
+					entry.ScopeTable = (int)BlockKind.AssemblyRef;
 					break;
 				case 3:
-					entry.ScopeTable = 1;
+					entry.ScopeTable = (int)BlockKind.TypeRef;
 					break;
 				default:
-					entry.ScopeTable = 255;
+					entry.ScopeTable = (int)BlockKind.Invalid;
 					break;
 			}
 			// The remaining bits are the row number, e.g. 0x0009 gives tag 1 and row 2.
@@ -73,19 +73,19 @@ class ByteTripleListSerializer : RecordBase
 			switch( tag )
 			{
 				case 0:
-					row.ScopeTable = 0;
+					row.ScopeTable = (int)BlockKind.Module;
 					break;
 				case 1:
-					row.ScopeTable = 26;
+					row.ScopeTable = (int)BlockKind.ModuleRef;
 					break;
 				case 2:
-					row.ScopeTable = 35;
+					row.ScopeTable = (int)BlockKind.AssemblyRef;
 					break;
 				case 3:
-					row.ScopeTable = 1;
+					row.ScopeTable = (int)BlockKind.TypeRef;
 					break;
 				default:
-					row.ScopeTable = 255;
+					row.ScopeTable = (int)BlockKind.Invalid;
 					break;
 			}
 			row.ScopeIndex = coded >> 2;

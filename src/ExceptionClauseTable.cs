@@ -30,16 +30,16 @@ internal class ExceptionClauseTable : RecordBase
             switch (tag)
             {
                 case 0:
-                    row.ParentTable = 2;
+                    row.ParentTable = (int)BlockKind.TypeDef;
                     break;
                 case 1:
-                    row.ParentTable = 6;
+                    row.ParentTable = (int)BlockKind.MethodDef;
                     break;
                 case 2:
-                    row.ParentTable = 32;
+                    row.ParentTable = (int)BlockKind.Assembly;
                     break;
                 default:
-                    row.ParentTable = 255;
+                    row.ParentTable = (int)BlockKind.Invalid;
                     break;
             }
             // The unsigned shift avoids sign extension. Value 9 gives tag 1, so table 6, and

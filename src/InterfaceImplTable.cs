@@ -25,16 +25,16 @@ internal class InterfaceImplTable : RecordBase
             switch (value & 3)
             {
                 case 0:
-                    row.InterfaceTable = 2;
+                    row.InterfaceTable = (int)BlockKind.TypeDef;
                     break;
                 case 1:
-                    row.InterfaceTable = 1;
+                    row.InterfaceTable = (int)BlockKind.TypeRef;
                     break;
                 case 2:
-                    row.InterfaceTable = 27;
+                    row.InterfaceTable = (int)BlockKind.TypeSpec;
                     break;
                 default:
-                    row.InterfaceTable = 255;
+                    row.InterfaceTable = (int)BlockKind.Invalid;
                     break;
             }
             row.Interface = (int)((uint)value >> 2);

@@ -21,15 +21,15 @@ internal partial class MethodImplTable : RecordBase {
 	    int tag = coded & 1;
 	    switch (tag) {
 	    case 0:
-		row.BodyTable = 6;
+		row.BodyTable = (int)BlockKind.MethodDef;
 		break;
 
 	    case 1:
-		row.BodyTable = 10;
+		row.BodyTable = (int)BlockKind.MemberRef;
 		break;
 
 	    default:
-		row.BodyTable = 255;
+		row.BodyTable = (int)BlockKind.Invalid;
 		break;
 	    }
 	    // Example: a coded value of 7 gives tag 1 (table 10) and row 3.
@@ -38,15 +38,15 @@ internal partial class MethodImplTable : RecordBase {
 	    tag = coded & 1;
 	    switch (tag) {
 	    case 0:
-		row.DeclarationTable = 6;
+		row.DeclarationTable = (int)BlockKind.MethodDef;
 		break;
 
 	    case 1:
-		row.DeclarationTable = 10;
+		row.DeclarationTable = (int)BlockKind.MemberRef;
 		break;
 
 	    default:
-		row.DeclarationTable = 255;
+		row.DeclarationTable = (int)BlockKind.Invalid;
 		break;
 	    }
 	    row.Declaration = (int)((uint)coded >> 1);

@@ -28,61 +28,61 @@ internal class OperandMappingTable : RecordBase
             switch (value & 31)
             {
                 case 0:
-                    mapping.parentTable = 6;
+                    mapping.parentTable = (int)BlockKind.MethodDef;
                     break;
                 case 1:
-                    mapping.parentTable = 4;
+                    mapping.parentTable = (int)BlockKind.Field;
                     break;
                 case 2:
-                    mapping.parentTable = 1;
+                    mapping.parentTable = (int)BlockKind.TypeRef;
                     break;
                 case 3:
-                    mapping.parentTable = 2;
+                    mapping.parentTable = (int)BlockKind.TypeDef;
                     break;
                 case 4:
-                    mapping.parentTable = 8;
+                    mapping.parentTable = (int)BlockKind.Param;
                     break;
                 case 5:
-                    mapping.parentTable = 9;
+                    mapping.parentTable = (int)BlockKind.InterfaceImpl;
                     break;
                 case 6:
-                    mapping.parentTable = 10;
+                    mapping.parentTable = (int)BlockKind.MemberRef;
                     break;
                 case 7:
-                    mapping.parentTable = 0;
+                    mapping.parentTable = (int)BlockKind.Module;
                     break;
                 case 8:
-                    mapping.parentTable = 14;
+                    mapping.parentTable = (int)BlockKind.DeclSecurity;
                     break;
                 case 9:
-                    mapping.parentTable = 23;
+                    mapping.parentTable = (int)BlockKind.Property;
                     break;
                 case 10:
-                    mapping.parentTable = 20;
+                    mapping.parentTable = (int)BlockKind.Event;
                     break;
                 case 12:
-                    mapping.parentTable = 26;
+                    mapping.parentTable = (int)BlockKind.ModuleRef;
                     break;
                 case 13:
-                    mapping.parentTable = 27;
+                    mapping.parentTable = (int)BlockKind.TypeSpec;
                     break;
                 case 14:
-                    mapping.parentTable = 32;
+                    mapping.parentTable = (int)BlockKind.Assembly;
                     break;
                 case 15:
-                    mapping.parentTable = 35;
+                    mapping.parentTable = (int)BlockKind.AssemblyRef;
                     break;
                 case 16:
-                    mapping.parentTable = 38;
+                    mapping.parentTable = (int)BlockKind.File;
                     break;
                 case 17:
-                    mapping.parentTable = 39;
+                    mapping.parentTable = (int)BlockKind.ExportedType;
                     break;
                 case 18:
-                    mapping.parentTable = 40;
+                    mapping.parentTable = (int)BlockKind.ManifestResource;
                     break;
                 default:
-                    mapping.parentTable = 255;
+                    mapping.parentTable = (int)BlockKind.Invalid;
                     break;
             }
             // Unsigned shift keeps the index non-negative; value 0x43 gives tag 3 and index 2.
@@ -91,13 +91,13 @@ internal class OperandMappingTable : RecordBase
             switch (value & 7)
             {
                 case 2:
-                    mapping.typeTable = 6;
+                    mapping.typeTable = (int)BlockKind.MethodDef;
                     break;
                 case 3:
-                    mapping.typeTable = 10;
+                    mapping.typeTable = (int)BlockKind.MemberRef;
                     break;
                 default:
-                    mapping.typeTable = 255;
+                    mapping.typeTable = (int)BlockKind.Invalid;
                     break;
             }
             mapping.typeIndex = (int)((uint)value >> 3);

@@ -31,22 +31,22 @@ internal class OperandTable : RecordBase
 			switch (tag)
 			{
 			case 0:
-				entry.ClassTable = 2;
+				entry.ClassTable = (int)BlockKind.TypeDef;
 				break;
 			case 1:
-				entry.ClassTable = 1;
+				entry.ClassTable = (int)BlockKind.TypeRef;
 				break;
 			case 2:
-				entry.ClassTable = 26;
+				entry.ClassTable = (int)BlockKind.ModuleRef;
 				break;
 			case 3:
-				entry.ClassTable = 6;
+				entry.ClassTable = (int)BlockKind.MethodDef;
 				break;
 			case 4:
-				entry.ClassTable = 27;
+				entry.ClassTable = (int)BlockKind.TypeSpec;
 				break;
 			default:
-				entry.ClassTable = 255;
+				entry.ClassTable = (int)BlockKind.Invalid;
 				break;
 			}
 			entry.ClassIndex = (int)((uint)value >> 3);

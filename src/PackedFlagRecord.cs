@@ -23,13 +23,13 @@ partial class PackedFlagRecord : RecordBase
             switch (kind)
             {
                 case 0:
-                    entry.MemberForwardedTable = 4;
+                    entry.MemberForwardedTable = (int)BlockKind.Field;
                     break;
                 case 1:
-                    entry.MemberForwardedTable = 6;
+                    entry.MemberForwardedTable = (int)BlockKind.MethodDef;
                     break;
                 default:
-                    entry.MemberForwardedTable = 255;
+                    entry.MemberForwardedTable = (int)BlockKind.Invalid;
                     break;
             }
             // The unsigned shift keeps a set top bit from spreading into the index.

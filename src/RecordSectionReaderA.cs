@@ -47,19 +47,19 @@ internal class RecordSectionReaderA : RecordBase
             switch (tag)
             {
                 case 0:
-                    item.ExtendsTable = 2;
+                    item.ExtendsTable = (int)BlockKind.TypeDef;
                     break;
 
                 case 1:
-                    item.ExtendsTable = 1;
+                    item.ExtendsTable = (int)BlockKind.TypeRef;
                     break;
 
                 case 2:
-                    item.ExtendsTable = 27;
+                    item.ExtendsTable = (int)BlockKind.TypeSpec;
                     break;
 
                 default:
-                    item.ExtendsTable = 255;
+                    item.ExtendsTable = (int)BlockKind.Invalid;
                     break;
             }
 
@@ -107,19 +107,19 @@ internal class RecordSectionReaderA : RecordBase
             switch (tag)
             {
                 case 0:
-                    row.ExtendsTable = 2;
+                    row.ExtendsTable = (byte)BlockKind.TypeDef;
                     break;
 
                 case 1:
-                    row.ExtendsTable = 1;
+                    row.ExtendsTable = (byte)BlockKind.TypeRef;
                     break;
 
                 case 2:
-                    row.ExtendsTable = 27;
+                    row.ExtendsTable = (byte)BlockKind.TypeSpec;
                     break;
 
                 default:
-                    row.ExtendsTable = 255;
+                    row.ExtendsTable = (byte)BlockKind.Invalid;
                     break;
             }
 

@@ -42,19 +42,19 @@ internal class RecordSectionReaderB : RecordBase
             switch (tag)
             {
                 case 0:
-                    item.ParentTable = 4;
+                    item.ParentTable = (int)BlockKind.Field;
                     break;
 
                 case 1:
-                    item.ParentTable = 8;
+                    item.ParentTable = (int)BlockKind.Param;
                     break;
 
                 case 2:
-                    item.ParentTable = 23;
+                    item.ParentTable = (int)BlockKind.Property;
                     break;
 
                 default:
-                    item.ParentTable = 255;
+                    item.ParentTable = (int)BlockKind.Invalid;
                     break;
             }
 

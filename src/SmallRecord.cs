@@ -20,13 +20,13 @@ partial class SmallRecord : RecordBase
             switch (kind)
             {
                 case 0:
-                    entry.ParentTable = 4;
+                    entry.ParentTable = (int)BlockKind.Field;
                     break;
                 case 1:
-                    entry.ParentTable = 8;
+                    entry.ParentTable = (int)BlockKind.Param;
                     break;
                 default:
-                    entry.ParentTable = 255;
+                    entry.ParentTable = (int)BlockKind.Invalid;
                     break;
             }
             entry.ParentIndex = (int)((uint)value >> 1);

@@ -26,9 +26,9 @@ internal class SwitchTableSection : RecordBase {
             int raw = reader.ReadCount(smallAssociation);
             int tag = raw & 1;
             switch (tag) {
-                case 0: entry.AssociationTable = 20; break;
-                case 1: entry.AssociationTable = 23; break;
-                default: entry.AssociationTable = 255; break;
+                case 0: entry.AssociationTable = (byte)BlockKind.Event; break;
+                case 1: entry.AssociationTable = (byte)BlockKind.Property; break;
+                default: entry.AssociationTable = (byte)BlockKind.Invalid; break;
             }
             // Example: raw 7 gives tag 1, so table 23 and AssociationIndex 3.
             entry.AssociationIndex = (int)((uint)raw >> 1);

@@ -67,7 +67,7 @@ internal class TypeRefTable : ResourceTable
         internal void WriteName(NameBuilder builder, bool full)
         {
             builder.Push(AppGlobals.NamePool.GetAt(NameIndex));
-            if (ScopeTable == 1)
+            if (ScopeTable == (int)BlockKind.TypeRef)
             {
                 (ResourceTable.TypeRefsTable.entries[ScopeIndex] as TypeRefTable.TypeRefRow).WriteName(builder, full);
                 return;
