@@ -6,7 +6,7 @@ using System.Collections;
 /// </summary>
 internal class AssemblyListingCommand : AssemblyDataCommand
 {
-  internal override void Execute(object x)
+  internal override void Execute(object parameter)
   {
     if (CommandHub.IsEmpty()) return;
     CodeWriter text = new CodeWriter ();

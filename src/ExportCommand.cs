@@ -1,7 +1,7 @@
 internal partial class ExportCommand : ProjectCommand {
     // Records each written file
     private ProjectFileWriter projectWriter=null;
-    internal override void Execute(object x) {
+    internal override void Execute(object parameter) {
 	// There is nothing to export when the command hub is empty.
 	if (CommandHub.IsEmpty()) {
 	    return;

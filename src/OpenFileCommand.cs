@@ -4,7 +4,7 @@ using Collections = System.Collections;
 
 internal class OpenFileCommand : ProtectedCommand
 {
-    internal override void Execute(object x)
+    internal override void Execute(object parameter)
     {
         // With an empty hub, returns before any dialog is shown.
         if (CommandHub.IsEmpty()) return;

@@ -2,7 +2,7 @@ using System.Windows.Forms;
 
 internal class ShowSaveCommand : ProtectedCommand
 {
-	internal override void Execute(object x)
+	internal override void Execute(object parameter)
 	{
 		if (CommandHub.IsEmpty())
 			return;
