@@ -1,5 +1,5 @@
 /// <summary>
-/// Compiles the selection with OptionFlag19 set only for this call, even if Compile throws.
+/// Compiles the selection with SkipMethodBodies set only for this call, even if Compile throws.
 /// </summary>
 internal class DecompileWithFlagCommand : LoadedStateGuard
 {

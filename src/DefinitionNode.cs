@@ -1,5 +1,5 @@
 /// <summary>
-/// Base for items backed by a SectionsTable entry. Saves the table index and a modifier byte.
+/// Base for items backed by a TypeDefsTable entry. Saves the table index and a modifier byte.
 /// </summary>
 abstract class DefinitionNode : TreeItem
 {
@@ -17,7 +17,7 @@ abstract class DefinitionNode : TreeItem
     internal override void Load(InputStream input)
     {
         int index = input.ReadInt32();
-        // SectionsTable must already be loaded. The record is then linked back to this node.
+        // TypeDefsTable must already be loaded. The record is then linked back to this node.
         Definition = ResourceTable.TypeDefsTable.entries[index] as TableBuilder.MethodEntry;
         ((RecordItem)Definition).Node = this;
         Modifiers = input.ReadByte();

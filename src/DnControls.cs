@@ -775,7 +775,7 @@ internal partial class DecimalFolder {
 	}
 
 	/// <summary>
-	/// The value kept by _1 for a one-argument constructor, with the decimal suffix.
+	/// The value kept by CanFold for a one-argument constructor, with the decimal suffix.
 	/// </summary>
 	internal static void EmitSingleValue(CodeWriter writer) {
 		writer.Write(new ResourceName(NumberFormatter.ToInvariant(decimalValue.ToString() + Symbols.KeyChar11())));
@@ -899,7 +899,7 @@ internal class Flags {
 	}
 
 	/// <summary>
-	/// The WithSeparator variants write what their plain twins write, then append KeywordText to
+	/// The WithSeparator variants write what their plain twins write, then append Brackets to
 	/// Emitter.
 	/// </summary>
 	private static void WriteWithBrackets(CodeWriter writer, IEmitItem item) {
@@ -1154,8 +1154,8 @@ internal class Flags {
 
 	/// <summary>
 	/// The value is a TypeDefOrRef coded index: the low two bits pick the table and the rest is the
-	/// row. For example, 0x49 gives tag 1 and row 18. Tag 0 looks up SectionsTable and tag 1 looks
-	/// up TypesTable; any other tag writes nothing.
+	/// row. For example, 0x49 gives tag 1 and row 18. Tag 0 looks up TypeDefsTable and tag 1 looks
+	/// up TypeRefsTable; any other tag writes nothing.
 	/// </summary>
 	private static void EmitTypeToken() {
 		int token = ReadCompressed();

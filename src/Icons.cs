@@ -69,8 +69,8 @@ internal class Icons
     internal static int ImageIndex62;
     internal static int CloseModuleImage;
     /// <summary>
-    /// Each name is a base name plus the shared suffix x. There is no ImageIndex1, so ImageIndex0
-    /// is 0 and ImageIndexN is N-1 for N from 2 to 63. Reordering these lines changes which picture
+    /// Each name is a base name plus the shared suffix. Registration order gives the index:
+    /// NamespaceImage is 0, and a field still named ImageIndexN gets N-1. Reordering these lines changes which picture
     /// every later field points to.
     /// </summary>
     static Icons()

@@ -83,7 +83,7 @@ internal partial class NameMapper
     }
 
     /// <summary>
-    /// Gives every item of the module whose name IsValidIdentifier flags a new name made of its
+    /// Gives every item of the module whose name IsUnreadableName flags a new name made of its
     /// kind and a running number, and records each pair for the report. Namespaces may be
     /// lower-case, so only the other items get the lower-case rule.
     /// </summary>
@@ -229,7 +229,7 @@ internal partial class NameMapper
 
 
     /// <summary>
-    /// Sets the symbol's name to item.Name, which writes it through Options. If parent lists that
+    /// Sets the symbol's name to item.Name, which writes it through NamePool. If parent lists that
     /// symbol, the entry is replaced by a CopiedNode, and -1 means it is not listed.
     /// </summary>
     private static void ReplaceSymbol(TreeItem parent, ValueItem item)

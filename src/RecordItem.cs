@@ -1,5 +1,5 @@
 /// <summary>
-/// Base of every record that a browser tree item stands for; _1 is that item.
+/// Base of every record that a browser tree item stands for; Node is that item.
 /// </summary>
 internal class RecordItem
 {

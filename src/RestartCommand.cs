@@ -1,5 +1,5 @@
 /// <summary>
-/// Runs ValidationHelper.Validate with arguments 2 and 1.
+/// Runs ValidationHelper.ListReferences with scope 2 and kind 1.
 /// </summary>
 internal class RestartCommand : PermissionCommand
 {

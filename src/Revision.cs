@@ -30,9 +30,9 @@ internal class ConcatNode : DataType {
   internal override void Emit(CodeWriter writer) {
     this.Left.Emit(writer);
     if (!omitRight) {
-      writer.Add((IEmitItem)SyntaxTokens.BracketOpen);
+      writer.Add(SyntaxTokens.BracketOpen);
       this.Right.Emit(writer);
-      writer.Add((IEmitItem)SyntaxTokens.BracketClose);
+      writer.Add(SyntaxTokens.BracketClose);
     }
   }
   internal override void SerializeBody(Writer writer) {
@@ -72,7 +72,7 @@ internal class ExecuteCommand : ProtectedCommand {
     bool sameWindow = DisplayOptions.SameWindow;
     DisplayOptions.SameWindow = false;
     CodeWriter report = NameMapper.BuildMappingReport();
-    CommandHub.AddNode(report, (TreeItem)AppGlobals.Project.nameMappingItem, Strings._72(), (Options)1);
+    CommandHub.AddNode(report, AppGlobals.Project.nameMappingItem, Strings._72(), Options.Listing);
     DisplayOptions.SameWindow = sameWindow;
   }
 }
@@ -91,14 +91,14 @@ internal class NewObjectNode : DataType {
   }
   internal override void Emit(CodeWriter writer) {
     if (parenthesize) {
-      writer.Add((IEmitItem)SyntaxTokens.ParenOpen);
+      writer.Add(SyntaxTokens.ParenOpen);
     }
     if (DecimalFolder.CanFold(this.Id, Items)) {
       DecimalFolder.EmitPending(writer, Items);
     } else {
-      writer.Add((IEmitItem)Keywords.NewOperator);
+      writer.Add(Keywords.NewOperator);
       SessionState.WriteConstructedType(writer, this.Id);
-      writer.Add((IEmitItem)SyntaxTokens.ParenOpen);
+      writer.Add(SyntaxTokens.ParenOpen);
       // When isReady is set, the first item is left out. needsSeparator makes sure no separator
       // comes before the first item that is printed.
       bool skipFirst = SessionState.isReady;
@@ -107,17 +107,17 @@ internal class NewObjectNode : DataType {
         for (int i = 0; i < Items.Length; i++) {
           if (i > 0 || !skipFirst) {
             if (needsSeparator) {
-              writer.Add((IEmitItem)SyntaxTokens.ListSeparatorTrailingSpace);
+              writer.Add(SyntaxTokens.ListSeparatorTrailingSpace);
             }
             needsSeparator = true;
             Items[i].Emit(writer);
           }
         }
       }
-      writer.Add((IEmitItem)SyntaxTokens.ParenClose);
+      writer.Add(SyntaxTokens.ParenClose);
     }
     if (parenthesize) {
-      writer.Add((IEmitItem)SyntaxTokens.ParenClose);
+      writer.Add(SyntaxTokens.ParenClose);
     }
   }
   internal override void SerializeBody(Writer writer) {
@@ -183,7 +183,7 @@ internal partial class SourceHeaderWriter {
       using (StreamWriter writer = new StreamWriter((Stream)buffer, Encoding.Unicode))
       {
         writer.Write(AssemblyInfoTemplates.UsingDirectives);
-        // The sections are written in this order: general, version, key, other, module. Write2 has
+        // The sections are written in this order: general, version, key, other, module. EmitTo has
         // to keep the same order.
         if (generalAttributes.Count != 0) {
           writer.Write(AssemblyInfoTemplates.GeneralHeader);
@@ -235,9 +235,9 @@ internal partial class SourceHeaderWriter {
       TextInserter.AppendLines(writer, AssemblyInfoTemplates.VersionHeader);
       string version = AppGlobals.Project.assemblyInfo.FormatVersion();
       if (DisplayOptions.FullNames()) {
-        writer.Add((IEmitItem)new ResourceName(fullVersionPrefix + version + attributeSuffix));
+        writer.Add(new ResourceName(fullVersionPrefix + version + attributeSuffix));
       } else {
-        writer.Add((IEmitItem)new ResourceName(versionPrefix + version + attributeSuffix));
+        writer.Add(new ResourceName(versionPrefix + version + attributeSuffix));
       }
     }
     if (keyAttributes.Count != 0) {
@@ -309,15 +309,15 @@ internal partial class SourceHeaderWriter {
       // One shared lineWriter is reused for every entry. Its text is read back after each entry
       // and written out as one line.
       lineWriter.GetLast().ClearItems();
-      lineWriter.Add((IEmitItem)SyntaxTokens.BracketOpen);
+      lineWriter.Add(SyntaxTokens.BracketOpen);
       if (assemblyLevel) {
-        lineWriter.Add((IEmitItem)KnownNames.ModuleName);
+        lineWriter.Add(KnownNames.ModuleName);
       } else {
-        lineWriter.Add((IEmitItem)KnownNames.NamespaceName);
+        lineWriter.Add(KnownNames.NamespaceName);
       }
-      lineWriter.Add((IEmitItem)SyntaxTokens.SyntaxToken17);
+      lineWriter.Add(SyntaxTokens.SyntaxToken17);
       TypeNameWriter.WriteAttribute(lineWriter, entry);
-      lineWriter.Add((IEmitItem)SyntaxTokens.BracketClose);
+      lineWriter.Add(SyntaxTokens.BracketClose);
       writer.WriteLine(lineWriter.GetLast().ToString());
     }
   }
@@ -325,15 +325,15 @@ internal partial class SourceHeaderWriter {
   private static void EmitEntries(CodeWriter writer, ArrayList entries, bool assemblyLevel) {
     for (int i = 0; i < entries.Count; i++) {
       CustomAttributeTable.ResourceEntry entry = entries[i] as CustomAttributeTable.ResourceEntry;
-      writer.BeginLine((IEmitItem)SyntaxTokens.BracketOpen);
+      writer.BeginLine(SyntaxTokens.BracketOpen);
       if (assemblyLevel) {
-        writer.Add((IEmitItem)KnownNames.ModuleName);
+        writer.Add(KnownNames.ModuleName);
       } else {
-        writer.Add((IEmitItem)KnownNames.NamespaceName);
+        writer.Add(KnownNames.NamespaceName);
       }
-      writer.Add((IEmitItem)SyntaxTokens.SyntaxToken17);
+      writer.Add(SyntaxTokens.SyntaxToken17);
       TypeNameWriter.WriteAttribute(writer, entry);
-      writer.Add((IEmitItem)SyntaxTokens.BracketClose);
+      writer.Add(SyntaxTokens.BracketClose);
     }
   }
 

@@ -21,8 +21,8 @@ class SearchCommands
 			// place.
 			lastFindWhat = findForm.findWhatBox.Text; if (! findForm.findWhatBox.Items.Contains (lastFindWhat)) findForm.findWhatBox.Items.Insert (0, lastFindWhat); UpdateFindOptions (); int start = currentRichTextBox.SelectionStart; int end = currentRichTextBox.SelectionStart + currentRichTextBox.SelectionLength; int pos = 0; if (findForm.wholeText.Checked)
 			{
-				// With cyp checked, the search runs from the selection start to the end of the
-				// text, or from the start of the text when _5 is checked.
+				// With wholeText checked, the search runs from the selection start to the end of the
+				// text, or from the start of the text when fromStart is checked.
 				if (findForm.fromStart.Checked)
 				{
 					pos = currentRichTextBox.Find (lastFindWhat, 0, lastFindOptions);

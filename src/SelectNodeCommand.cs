@@ -7,7 +7,7 @@ internal class SelectNodeCommand : ProtectedCommand
 		if (CommandHub.IsEmpty())
 			return;
 
-		// A formatVersion of 0 means nothing to select. Otherwise it indexes EnumTable entries.
+		// A formatVersion of 0 means nothing to select. Otherwise it indexes MethodDefsTable entries.
 		if (AppGlobals.Project.formatVersion != 0)
 		{
 			EntryTable.EntryRecord entryPoint = ResourceTable.MethodDefsTable.entries[AppGlobals.Project.formatVersion] as EntryTable.EntryRecord;

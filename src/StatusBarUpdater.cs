@@ -77,7 +77,7 @@ internal partial class StatusBarUpdater
             statusText.Append(item.Scope.Name);
 
             String kindLabel = KindLabel(item);
-            // An empty result from _2 leaves only the scope part. The separator and the item name
+            // An empty result from KindLabel leaves only the scope part. The separator and the item name
             // are then skipped too.
             if (kindLabel != "")
             {

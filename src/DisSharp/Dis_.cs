@@ -283,8 +283,8 @@ internal partial class TreeInitializer {
     /// <summary>
     /// Gives the scope one sub-scope per child of the layout group: a group without children
     /// becomes a leaf over the statements that begin inside its instruction range, a group with
-    /// children gets its range later from its sub-scopes (IndexAssigner2). A leaf without any
-    /// statement is marked ddv so that it is left out.
+    /// children gets its range later from its sub-scopes (ScopeRangeAssigner). A leaf without any
+    /// statement is marked IsEmpty so that it is left out.
     /// </summary>
     private static void AddSubScopes(Config config, LayoutGroup group) {
         if (group.Segments == null) {
@@ -806,7 +806,7 @@ internal class ScopeRangeAssigner {
     private static Config FirstVisible(System.Collections.ArrayList groups) {
         for (int i = 0; i < groups.Count; i++) {
             Config group = groups[i] as Config;
-            // Groups with ddv set are skipped. If every child is skipped, or there are none, the
+            // Groups with IsEmpty set are skipped. If every child is skipped, or there are none, the
             // result is -1.
             if (!group.IsEmpty) {
                 return group;

@@ -9,7 +9,7 @@ namespace DisSharp
   {
     private Button okButton;
     internal ListBox listBox;
-    private Container components = (Container) null;
+    private Container components = null;
 
     internal ListForm()
     {
@@ -42,8 +42,8 @@ namespace DisSharp
       this.listBox.TabIndex = 4;
       this.AutoScaleBaseSize = new Size(6, 16);
       this.ClientSize = new Size(256, 184);
-      this.Controls.Add((Control) this.listBox);
-      this.Controls.Add((Control) this.okButton);
+      this.Controls.Add(this.listBox);
+      this.Controls.Add(this.okButton);
       this.Font = new Font("Microsoft Sans Serif", 10f, FontStyle.Regular, GraphicsUnit.Point, (byte) 204);
       this.FormBorderStyle = FormBorderStyle.FixedDialog;
       this.MaximizeBox = false;
@@ -64,7 +64,7 @@ namespace DisSharp
       this.Text = y;
       this.listBox.Items.Clear();
       for (int index = 0; index < x.Count; ++index)
-        this.listBox.Items.Add((object) (string) x[index]);
+        this.listBox.Items.Add((string) x[index]);
       // Preselects the first entry so pressing Ok always returns a choice when the list is not
       // empty.
       if (this.listBox.Items.Count > 0)

@@ -26,7 +26,7 @@ namespace DisSharp
     private GroupBox directionBox;
     private Button okButton;
     private Button cancelButton;
-    private Container components = (Container) null;
+    private Container components = null;
 
     internal SearchForm()
     {
@@ -38,7 +38,7 @@ namespace DisSharp
     {
       base.OnVisibleChanged(e);
       if (this.Visible)
-        this.ActiveControl = (Control) this.findWhatBox;
+        this.ActiveControl = this.findWhatBox;
     }
 
     protected override void Dispose(bool x)
@@ -72,29 +72,29 @@ namespace DisSharp
       this.findWhatLabel.Size = new Size(72, 20);
       this.findWhatLabel.Text = "Find what:";
       this.findWhatBox.Location = new Point(88, 12);
-      this.findWhatBox.Name = "cyk";
+      this.findWhatBox.Name = "findWhatBox";
       this.findWhatBox.Size = new Size(280, 21);
       this.findWhatBox.TabIndex = 0;
       this.matchWholeWord.Location = new Point(12, 44);
-      this.matchWholeWord.Name = "cyn";
+      this.matchWholeWord.Name = "matchWholeWord";
       this.matchWholeWord.Size = new Size(160, 20);
       this.matchWholeWord.TabIndex = 1;
       this.matchWholeWord.Text = "Match whole word";
       this.matchWholeWord.Checked = true;
       this.matchCase.Location = new Point(12, 66);
-      this.matchCase.Name = "cym";
+      this.matchCase.Name = "matchCase";
       this.matchCase.Size = new Size(160, 20);
       this.matchCase.TabIndex = 2;
       this.matchCase.Text = "Match case";
       this.matchCase.Checked = true;
       this.reverse.Location = new Point(12, 88);
-      this.reverse.Name = "cyr";
+      this.reverse.Name = "reverse";
       this.reverse.Size = new Size(160, 20);
       this.reverse.TabIndex = 3;
       this.reverse.Text = "Reverse";
       this.wholeText.Checked = true;
       this.wholeText.Location = new Point(8, 16);
-      this.wholeText.Name = "cyp";
+      this.wholeText.Name = "wholeText";
       this.wholeText.Size = new Size(170, 20);
       this.wholeText.TabIndex = 0;
       this.wholeText.Text = "Whole text";
@@ -104,13 +104,13 @@ namespace DisSharp
       this.selectionOnly.TabIndex = 1;
       this.selectionOnly.Text = "Selection only";
       this.fromStart.Location = new Point(8, 58);
-      this.fromStart.Name = "_5";
+      this.fromStart.Name = "fromStart";
       this.fromStart.Size = new Size(170, 20);
       this.fromStart.TabIndex = 2;
       this.fromStart.Text = "From the start";
-      this.scopeBox.Controls.Add((Control) this.wholeText);
-      this.scopeBox.Controls.Add((Control) this.selectionOnly);
-      this.scopeBox.Controls.Add((Control) this.fromStart);
+      this.scopeBox.Controls.Add(this.wholeText);
+      this.scopeBox.Controls.Add(this.selectionOnly);
+      this.scopeBox.Controls.Add(this.fromStart);
       this.scopeBox.Location = new Point(184, 40);
       this.scopeBox.Name = "scopeBox";
       this.scopeBox.Size = new Size(184, 84);
@@ -119,7 +119,7 @@ namespace DisSharp
       this.scopeBox.Text = "Search";
       this.searchDown.Checked = true;
       this.searchDown.Location = new Point(8, 16);
-      this.searchDown.Name = "_4";
+      this.searchDown.Name = "searchDown";
       this.searchDown.Size = new Size(80, 20);
       this.searchDown.TabIndex = 0;
       this.searchDown.Text = "Down";
@@ -128,8 +128,8 @@ namespace DisSharp
       this.searchUp.Size = new Size(80, 20);
       this.searchUp.TabIndex = 1;
       this.searchUp.Text = "Up";
-      this.directionBox.Controls.Add((Control) this.searchDown);
-      this.directionBox.Controls.Add((Control) this.searchUp);
+      this.directionBox.Controls.Add(this.searchDown);
+      this.directionBox.Controls.Add(this.searchUp);
       this.directionBox.Location = new Point(184, 128);
       this.directionBox.Name = "directionBox";
       this.directionBox.Size = new Size(184, 44);
@@ -150,18 +150,18 @@ namespace DisSharp
       this.cancelButton.Size = new Size(80, 26);
       this.cancelButton.TabIndex = 7;
       this.cancelButton.Text = "Cancel";
-      this.AcceptButton = (IButtonControl) this.okButton;
-      this.CancelButton = (IButtonControl) this.cancelButton;
+      this.AcceptButton = this.okButton;
+      this.CancelButton = this.cancelButton;
       this.ClientSize = new Size(380, 222);
-      this.Controls.Add((Control) this.findWhatLabel);
-      this.Controls.Add((Control) this.findWhatBox);
-      this.Controls.Add((Control) this.matchWholeWord);
-      this.Controls.Add((Control) this.matchCase);
-      this.Controls.Add((Control) this.reverse);
-      this.Controls.Add((Control) this.scopeBox);
-      this.Controls.Add((Control) this.directionBox);
-      this.Controls.Add((Control) this.okButton);
-      this.Controls.Add((Control) this.cancelButton);
+      this.Controls.Add(this.findWhatLabel);
+      this.Controls.Add(this.findWhatBox);
+      this.Controls.Add(this.matchWholeWord);
+      this.Controls.Add(this.matchCase);
+      this.Controls.Add(this.reverse);
+      this.Controls.Add(this.scopeBox);
+      this.Controls.Add(this.directionBox);
+      this.Controls.Add(this.okButton);
+      this.Controls.Add(this.cancelButton);
       this.FormBorderStyle = FormBorderStyle.FixedDialog;
       this.MaximizeBox = false;
       this.MinimizeBox = false;
