@@ -12,7 +12,7 @@ internal class BitFlagChecker
         TableBuilder.MethodEntry entry = ResourceTable.TypeDefsTable.entries[index] as TableBuilder.MethodEntry;
         if (entry.HasSecurity())
         {
-            DefinitionNode definition = ((RecordItem)entry).Node as DefinitionNode;
+            DefinitionNode definition = entry.Node as DefinitionNode;
             if ((definition.Modifiers & 0x1) != 0)
             {
                 isFlagSet = true;

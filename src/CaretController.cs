@@ -56,7 +56,7 @@ internal class CaretController
 			using (System.Drawing.Graphics graphics = grid.CreateGraphics())
 				metrics.MeasureFont(graphics);
 			// Width is one character and height 2 pixels, giving an underline caret.
-			caretCreated = CreateCaret(handle, 0, (int)Math.Round((double)layout.charWidth), 2);
+			caretCreated = CreateCaret(handle, 0, (int)Math.Round(layout.charWidth), 2);
 			ShowNative();
 		}
 	}
@@ -101,7 +101,7 @@ internal class CaretController
 				int visibleRow = row - view.FirstRow;
 				// Converts cell to pixels: 5 pixels of inset minus 1, and the bottom of the row
 				// minus the caret height.
-				int left = layout.headerRect.Left + (int)Math.Round((double)((float)visibleColumn * layout.charWidth)) + 5 - 1;
+				int left = layout.headerRect.Left + (int)Math.Round(visibleColumn * layout.charWidth) + 5 - 1;
 				int top = layout.headerRect.Top + (visibleRow + 1) * layout.rowHeight - 2;
 				bool placed = SetCaretPos(left, top);
 				// If positioning fails the caret is dropped, so the next call creates it again.

@@ -19,7 +19,7 @@ abstract class DefinitionNode : TreeItem
         int index = input.ReadInt32();
         // TypeDefsTable must already be loaded. The record is then linked back to this node.
         Definition = ResourceTable.TypeDefsTable.entries[index] as TableBuilder.MethodEntry;
-        ((RecordItem)Definition).Node = this;
+        Definition.Node = this;
         Modifiers = input.ReadByte();
     }
 

@@ -39,7 +39,7 @@ internal class EntryItem : TreeItem
         // Restores the link both ways: the item holds the record and the record names the item as
         // owner.
         this.symbol = ResourceTable.MethodDefsTable.entries[n] as EntryTable.EntryRecord;
-        ((RecordItem)this.symbol).Node = this;
+        this.symbol.Node = this;
         state = reader.ReadByte();
     }
 

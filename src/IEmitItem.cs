@@ -17,7 +17,7 @@ internal abstract class IEmitItem
     internal virtual int SegmentKind => 3;
 
     /// <summary>
-    /// Marks the change tracker only when ValidateValue accepts y; otherwise shows an error and applies
+    /// Marks the change tracker only when ValidateValue accepts value; otherwise shows an error and applies
     /// nothing.
     /// </summary>
     internal void Apply(ProjectModule module, string value)

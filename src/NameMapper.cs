@@ -237,7 +237,7 @@ internal partial class NameMapper
         ModelNode model = item.Children.GetItem(0) as ModelNode;
         System.Collections.ArrayList nodes = NodeFactory.DecompileStatements(model.Definition);
         Layout.FieldRow element = FindElement(nodes, model.Definition.IsStatic());
-        SymbolElement symbol = ((RecordItem)element).Node as SymbolElement;
+        SymbolElement symbol = element.Node as SymbolElement;
         if (symbol != null)
         {
             symbol.Name = item.Name;

@@ -180,7 +180,7 @@ internal partial class SourceHeaderWriter {
     }
     using (FileBuffer buffer = new FileBuffer(path, FileMode.Create, FileAccess.Write, FileShare.None, 4095)) {
       // Encoding.Unicode writes the file as UTF-16 little-endian with a byte-order mark.
-      using (StreamWriter writer = new StreamWriter((Stream)buffer, Encoding.Unicode))
+      using (StreamWriter writer = new StreamWriter(buffer, Encoding.Unicode))
       {
         writer.Write(AssemblyInfoTemplates.UsingDirectives);
         // The sections are written in this order: general, version, key, other, module. EmitTo has

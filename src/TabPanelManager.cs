@@ -44,9 +44,9 @@ internal class TabPanelManager
   }	// AddDecompiledPage
 
   /// <param name="control">The control to add.</param>
-  /// <param name="hintBox">The block whose shape best represents it.</param>
+  /// <param name="hintBox">The tree item the page shows.</param>
   /// <param name="title">The text for the label.</param>
-  /// <param name="hintIndex">The index to the best block form bitmap.</param>
+  /// <param name="hintIndex">What the page holds.</param>
   internal CodeTabPage AddControlPage(System.Windows.Forms.Control control, TreeItem hintBox, string title, Mode hintIndex)
   {
     CodeTabPage page;

@@ -7,7 +7,7 @@ internal partial class TreeItemSorter {
 	do {
 	    left = low;
 	    int right = high;
-	    // x + y >> 1 parses as (x + y) >> 1, the midpoint. The pivot is a reference held by value,
+	    // low + high >> 1 parses as (low + high) >> 1, the midpoint. The pivot is a reference held by value,
 	    // so swaps do not change it.
 	    TreeItem pivot = list[low + high >> 1] as TreeItem;
 	    do {
@@ -53,7 +53,7 @@ internal partial class TreeItemSorter {
     // Sort from element n onwards
     internal void Sort(System.Collections.ArrayList items, int start) {
 	int count = items.Count;
-	// A start index at or past the end does nothing. Items before y are left where they are.
+	// A start index at or past the end does nothing. Items before start are left where they are.
 	if (count > 1 && start < count) {
 	    this.list = items;
 	    this.QuickSort(start, items.Count - 1);

@@ -35,7 +35,7 @@ internal class ValidationHelper
 			for (int i = 1; i < entries.Count; i++)
 			{
 				EntryTable.EntryRecord entry = entries[i] as EntryTable.EntryRecord;
-				TreeItem item = ((RecordItem)entry).Node;
+				TreeItem item = entry.Node;
 				// The member's own code names it in its declaration, so it is left out.
 				if (item != null && item != target && IsUnder(item, root) && References(item, entry).Contains(target))
 				{
@@ -49,7 +49,7 @@ internal class ValidationHelper
 			for (int i = 1; i < entries.Count; i++)
 			{
 				EntryTable.EntryRecord entry = entries[i] as EntryTable.EntryRecord;
-				if (((RecordItem)entry).Node == target)
+				if (entry.Node == target)
 				{
 					targetEntry = entry;
 					break;

@@ -58,7 +58,7 @@ partial class ValueItem : TreeItem
     /// <summary>
     /// Never bound under a NullNode parent. Otherwise bound only when locked or hidden.
     /// </summary>
-    internal override bool IsBound { get  { return !((object) Parent is NullNode) && (IsLocked || IsHidden); } }
+    internal override bool IsBound { get  { return !(Parent is NullNode) && (IsLocked || IsHidden); } }
     internal override bool IsRelevant { get  { return IsBound; } }
     internal override bool IsModifiable { get  { return false; } }
 
