@@ -9,8 +9,7 @@ internal class ArrayBracketTokens
 	static ArrayBracketTokens()
 	{
 		ArrayBracketTokens.BracketText = Strings._674() + Strings._625();
-		string padded = ArrayBracketTokens.BracketText + " ";
 		ArrayBracketTokens.Brackets = new ResourceName(ArrayBracketTokens.BracketText);
-		ArrayBracketTokens.BracketsSpaced = new ResourceName(padded);
+		ArrayBracketTokens.BracketsSpaced = new ResourceName(ArrayBracketTokens.BracketText + " ");
 	}
 }

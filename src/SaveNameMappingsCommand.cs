@@ -4,7 +4,7 @@ internal class SaveNameMappingsCommand : ProtectedCommand
 	{
 		// Acts only when the dialog returns OK. Any other result does nothing.
 		SaveDialogHelper dialog = new SaveDialogHelper(2);
-		if (dialog.ShowDialog((DialogOptions)1) == System.Windows.Forms.DialogResult.OK)
+		if (dialog.ShowDialog(DialogOptions.Second) == System.Windows.Forms.DialogResult.OK)
 		{
 			NameMapper.WriteMappings(dialog.FullPath());
 		}

@@ -28,8 +28,7 @@ partial class TreeOptimizer
         // The last node is never a candidate because a run needs at least two entries.
         for (int i = 0; i < nodes.Count - 1; i++)
         {
-            CodeNode node = nodes[i] as CodeNode;
-            ExpressionPair assign = node as ExpressionPair;
+            ExpressionPair assign = nodes[i] as ExpressionPair;
             if (assign != null)
             {
                 LocalRefNode target = assign.Head as LocalRefNode;

@@ -238,8 +238,7 @@ internal class PairListNode : CodeNode {
             children = new System.Collections.ArrayList();
             int childCount = reader.ReadUInt16();
             for (int j = 0; j < childCount; j++) {
-                CodeNode child = NodeFactory.ReadStatement(reader);
-                children.Add(child);
+                children.Add(NodeFactory.ReadStatement(reader));
             }
         }
     }
