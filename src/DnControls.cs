@@ -362,9 +362,9 @@ internal class ProfileTable : ByteLineWriter {
 	}
 
 	/// <summary>
-	/// The layout is an int32 kept in Version, two int16 versions, a reserved int32, the version
+	/// The layout is an int32 kept in Signature, two int16 versions, a reserved int32, the version
 	/// string length, the string, flags, the stream count, and then one header per stream.
-	/// DataLength counts the string's padding, so Data may end in zero bytes.
+	/// VersionLength counts the string's padding, so VersionString may end in zero bytes.
 	/// </summary>
 	internal void Read(ByteReader reader) {
 		reader.SetPosition(BaseOffset);
@@ -542,7 +542,7 @@ internal class ArraySorter {
 	private static ArrayList items;
 
 	/// <summary>
-	/// Hoare-partition quicksort on Depth, ascending and not stable. It recurses on the left part
+	/// Hoare-partition quicksort on StartIndex, ascending and not stable. It recurses on the left part
 	/// and loops on the right part.
 	/// </summary>
 	private static void SortRange(int low, int high) {

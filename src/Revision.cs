@@ -653,7 +653,7 @@ internal class ProductInfo {
     }
   }
   /// <summary>
-  /// The folder a file dialog of that kind last used: Name holds the first, Version the second.
+  /// The folder a file dialog of that kind last used, kept in FirstFolder or SecondFolder.
   /// </summary>
   internal static string GetFolder(DialogOptions kind) {
     if (kind == DialogOptions.Second) {

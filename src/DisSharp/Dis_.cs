@@ -13,7 +13,7 @@ internal class RowTable : RecordBase {
 
     // Methods
     internal override void ReadEntries(ByteReader reader) {
-        // Name indexes use their own width flag; type and signature indexes share the other.
+        // PublicKey is a blob index; Name and Culture are string indexes and share the other width.
         bool wideIndex = Options.HeaderInfo.SmallStringIndexes();
         bool wideNameIndex = Options.HeaderInfo.SmallBlobIndexes();
         for (int i = 0; i < Count; i++) {
@@ -31,7 +31,7 @@ internal class RowTable : RecordBase {
         }
     }
     internal override void ComputeSize() {
-        // 16 covers the fixed fields: 4 for Ordinal, 4 × 2 for the four ushorts and 4 for Mask.
+        // 16 covers the fixed fields: 4 for HashAlgId, 4 × 2 for the four ushorts and 4 for Flags.
         // Three variable-width indexes follow.
         ComputedSize = 16 + this.GetIndexSize(UseLongSize) + this.GetIndexSize(UseLongOffset) * 2;
     }
@@ -176,7 +176,7 @@ internal class PairListNode : CodeNode {
     internal override void EmitBody(CodeWriter writer) {
         for (int i = 0; i < this.LeftNodes.Length; i++) {
             IndexNode index = this.LeftNodes[i] as IndexNode;
-            // Each left node must be an IndexNode. Its value is offset by Layout.Extent to find
+            // Each left node must be an IndexNode. Its value is offset by CurrentMethod.Extent to find
             // the attribute entry used for that pair.
             AttributeTable.AttributeEntry entry = ResourceTable.AttributesTable.entries[AppGlobals.CurrentMethod.Extent + index.Value] as AttributeTable.AttributeEntry;
             writer.BeginLine(Keywords._135);
@@ -405,7 +405,7 @@ internal partial class ManifestResourceTable : RecordBase {
     internal override void ComputeSize() {
         this.useWideImplementation = Options.FileReader.FitsIn14Bits() && Options.AssemblyRefReader.FitsIn14Bits();
         Options.ExportedTypeReader.FitsIn14Bits();
-        // 8 covers the two fixed 4-byte fields, Index and Token.
+        // 8 covers the two fixed 4-byte fields, Offset and Flags.
         ComputedSize = 8 + this.GetIndexSize(UseLongOffset) + this.GetIndexSize(this.useWideImplementation);
     }
 
@@ -867,7 +867,7 @@ internal class MethodTable : RecordBase {
         }
     }
     /// <summary>
-    /// 8 covers Index (4), Sequence (2) and Flags (2), followed by three variable-width indexes.
+    /// 8 covers Rva (4), ImplFlags (2) and Flags (2), followed by three variable-width indexes.
     /// </summary>
     internal override void ComputeSize() {
         // useWideExtent is only set here, and the ReadEntries overload that fills LookupTables
