@@ -899,7 +899,7 @@ internal class Flags {
 	}
 
 	/// <summary>
-	/// The WithSeparator variants write what their plain twins write, then append Brackets to
+	/// The WithBrackets variants write what their plain twins write, then append Brackets to
 	/// Emitter.
 	/// </summary>
 	private static void WriteWithBrackets(CodeWriter writer, IEmitItem item) {

@@ -45,7 +45,7 @@ internal class ItemCollection
     }
 
     /// <summary>
-    /// reg must be an index that Append returned. Other values hit a missing slot or a cleared list
+    /// index must be one that Append returned. Other values hit a missing slot or a cleared list
     /// that is not in use.
     /// </summary>
     internal void AddOperand(int index, IEmitItem item)

@@ -20,7 +20,7 @@ partial class TreeOptimizer
         } while (again && passes < 25);
     }
     /// <summary>
-    /// Merges a run of assignments to locals, starting at the first AssignNode, into one
+    /// Merges a run of assignments to locals, starting at the first ExpressionPair, into one
     /// ArrayValueNode, then returns after that single change.
     /// </summary>
     private static void Optimize(System.Collections.ArrayList nodes)
