@@ -9,8 +9,8 @@ internal class ContextRichTextBox : System.Windows.Forms.RichTextBox
     }
 
     /// <summary>
-    /// On right-click, enables Open only when the click lands inside the current selection, then
-    /// shows the tree menu at that screen point.
+    /// On right-click, enables Copy only when the click lands inside the current selection, then
+    /// shows the code view menu at that screen point.
     /// </summary>
     private void HandleMouseUp(object sender, System.Windows.Forms.MouseEventArgs e)
     {

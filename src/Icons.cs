@@ -70,8 +70,8 @@ internal class Icons
     internal static int CloseModuleImage;
     /// <summary>
     /// Each name is a base name plus the shared suffix. Registration order gives the index:
-    /// NamespaceImage is 0, and a field still named ImageIndexN gets N-1. Reordering these lines changes which picture
-    /// every later field points to.
+    /// NamespaceImage is 0, and a field still named ImageIndexN gets N-1. Reordering these
+    /// lines changes which picture every later field points to.
     /// </summary>
     static Icons()
     {
@@ -140,7 +140,7 @@ internal class Icons
         Icons.ImageIndex60 = Icons.Register(Strings._9() + suffix);
         Icons.EntryPointImage = Icons.Register(Strings._260() + suffix);
         Icons.ImageIndex62 = Icons.Register(Strings._796() + suffix);
-        // Registered last, index 61, making 62 names in all.
+        // Registered last, index 62, making 63 names in all.
         Icons.CloseModuleImage = Icons.Register(Strings._237() + suffix);
     }
 
