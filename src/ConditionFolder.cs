@@ -24,7 +24,7 @@ internal class ConditionFolder {
 	    CodeNode section= x[i] as CodeNode;
 	    if (i < count) {
 		ConditionNode conditionNode = section as ConditionNode;
-		// A condition whose only child is a Container2 targeting node i+2 absorbs the children of
+		// A condition whose only child is a GotoStatement targeting node i+2 absorbs the children of
 		// the ListNode at i+1.
 		if (conditionNode!=null&&ConditionFolder.CanFold(conditionNode, x[i + 2])) {
 			ListNode elseList = x[i + 1] as ListNode;

@@ -118,7 +118,7 @@ internal class DecodeState
   }
 
   /// <summary>
-  /// The type of element index of an array whose element type a token names (GetParameterCount
+  /// The type of element index of an array whose element type a token names (DecodeArrayElementType
   /// decoded it): every element has that type.
   /// </summary>
   internal static Token GetElementToken(BlockKind kind, int signature, int index)
@@ -136,7 +136,7 @@ internal class DecodeState
   /// </summary>
   internal static int DecodeArrayElementType(uint token)
   {
-    // The known primitive types are registered by their type token (EntryTable2.FindByHash).
+    // The known primitive types are registered by their type token (KnownTypeTable.FindByHash).
     elementType = AppGlobals.Session.FindByHash(token);
     if (elementType == Token.NoMatch)
     {
@@ -260,7 +260,7 @@ internal class DecodeState
 
   /// <summary>
   /// The step between rebinding an expression to the type it is used as and normalizing it: a
-  /// negation is pushed into what it negates (TreeNavigator._1), and a boolean compared with a
+  /// negation is pushed into what it negates (TreeNavigator.Negate), and a boolean compared with a
   /// constant becomes the boolean or its negation.
   /// </summary>
   internal static DataType Simplify(DataType value)
@@ -315,7 +315,7 @@ internal class DecodeState
   private static DataType current;
   // Parameter count of the signature decoded last.
   private static int parameterCount;
-  // Element type of the array decoded last (GetParameterCount).
+  // Element type of the array decoded last (DecodeArrayElementType).
   private static Token elementType;
   #endregion
 }

@@ -71,7 +71,7 @@ internal class DecompileQueue
               progressTime = DateTime.Now.AddMilliseconds(200);
               progressForm.SetProgress(total - queue.Count + i);
             }
-            // DoEvents keeps the form responsive and lets the user cancel through pf.deb.
+            // DoEvents keeps the form responsive and lets the user cancel through progressForm.Cancelled.
             // Reentrant UI events can run during this loop.
             Application.DoEvents ();
             if (progressForm.Cancelled) break;

@@ -1,5 +1,5 @@
 /// <summary>
-/// Empty subclass. It keeps all behaviour of _69 unchanged.
+/// Empty subclass. It keeps all behaviour of AssemblyDataCommand unchanged.
 /// </summary>
 internal class DefaultWalker : AssemblyDataCommand
 {

@@ -3,7 +3,7 @@ using System.Collections;
 using System.Windows.Forms;
 
 /// <summary>
-/// Keeps one ItemFactory per ModuleContext2, created on first request. pendingPages is static and
+/// Keeps one ItemFactory per ProjectModule, created on first request. pendingPages is static and
 /// emptied at the end of each Unregister.
 /// </summary>
 internal class EventQueue
@@ -97,7 +97,7 @@ internal class EventQueue
 	}
 
 	/// <summary>
-	/// Yes makes x current and saves it (ItemCommand05). Only Cancel returns true, which stops
+	/// Yes makes x current and saves it (CommandBase.SaveProject). Only Cancel returns true, which stops
 	/// PromptUnsaved.
 	/// </summary>
 	internal bool Confirm(ProjectModule x)

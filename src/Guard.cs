@@ -78,8 +78,8 @@ internal class Guard
 
 		try
 		{
-			// The body is skipped when flag 524288 is set or OptionFlag19 is on. The checked
-			// variant ignores OptionFlag19 and passes true.
+			// The body is skipped when flag 524288 is set or SkipMethodBodies is on. The checked
+			// variant ignores SkipMethodBodies and passes true.
 			if (false == y.IsInternalCall() && false == DisplayOptions.SkipMethodBodies)
 				NodeFactory.WriteEntryBody(y, x, false);
 		}

@@ -476,7 +476,7 @@ internal partial class IlWriter {
 		}
 	}
 	/// <summary>
-	/// The keyword of a primitive slot kind (Kind15 bool … Kind28 object, Other void), or null.
+	/// The keyword of a primitive slot kind (Kind15 bool … Object object, Other void), or null.
 	/// </summary>
 	internal static IEmitItem GetPrimitive(Token kind) {
 		switch (kind) {

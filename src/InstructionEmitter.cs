@@ -36,7 +36,7 @@ internal partial class InstructionEmitter
 	
 	
     /// <summary>
-    /// The item is registered with the command hub only when the writer's sl is set. This happens
+    /// The item is registered with the command hub only when the writer's MarkerList is set. This happens
     /// before any body text is written.
     /// </summary>
     static internal void EmitWithSync(

@@ -1,5 +1,5 @@
 /// <summary>
-/// How a branch found by ScopeTracker2.TryMatch relates to the tracked scope.
+/// How a branch found by NestedBranchTracker.TryMatch relates to the tracked scope.
 /// </summary>
 internal enum MatchKind : byte
 {

@@ -38,7 +38,7 @@ internal class MethodWriter
         writer.Add( SyntaxTokens.ParenOpenTrailingSpace );
 
         ArrayList parameters = ResourceTable.ParamsTable.entries;
-        // finalSeh is the last index that needs a trailing separator. For example, with Layer 3,
+        // lastIndex is the last index that needs a trailing separator. For example, with Layer 3,
         // separators follow entries 0 and 1 only.
         int lastIndex = entry.Layer - 1;
         int start = entry.Start;
@@ -242,7 +242,7 @@ internal class MethodWriter
 
 	
 	/// <summary>
-	/// Registering with the command hub, when sl is set, must happen before EmitCommon writes any
+	/// Registering with the command hub, when MarkerList is set, must happen before EmitCommon writes any
 	/// text.
 	/// </summary>
 	internal static void EmitSynced(

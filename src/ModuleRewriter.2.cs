@@ -5,7 +5,7 @@ using System.Collections;
 /// the records with names, signatures, constants, attributes and method bodies.
 ///
 /// A type is kept as three values: its kind (a Token), a row in the table of that kind and a
-/// modifier byte. Kind15..Kind30 and Kind33 are the primitive types (no row); DefinedType and
+/// modifier byte. Kind15..NativeUInt and TypedReference are the primitive types (no row); DefinedType and
 /// ReferencedType a TypeDef or TypeRef row; SpecType a TypeSpec row (Signatures);
 /// DefinedTypeName and ReferencedTypeName a one-dimensional array of such a type; RawSignature a
 /// row of Blobs that holds the signature of any other array. The modifier byte holds the pointer
@@ -165,7 +165,7 @@ internal partial class ModuleRewriter
             {
                 PropertyTable.PropertyRow row = properties[j] as PropertyTable.PropertyRow;
                 TreeItem item;
-                // A property with parameters is an indexer (SavedItem, MethodWriter2).
+                // A property with parameters is an indexer (SavedItem, IndexerWriter).
                 reader.SetPosition(blobStart + row.SignatureOffset);
                 this.ReadCompressed();
                 reader.ReadByte();

@@ -16,7 +16,7 @@ internal partial class OpSequenceMatcher
 		bool found = true;
 		do
 		{
-			// Reset each pass. Only _1 sets it.
+			// Reset each pass. Only RunPass sets it.
 			changed = false;
 			RunPass(CacheRegistry.Pending);
 			if (!changed) found = false;
@@ -25,14 +25,14 @@ internal partial class OpSequenceMatcher
 	}
 
 	/// <summary>
-	/// True when aaa consecutive items from start are pairs whose head is a SequenceInstruction on
-	/// IndexNode b, with literals 0, 1, 2 in turn. The tails go into matches. Example: start 4 and
-	/// aaa 3 check items 4, 5 and 6.
+	/// True when count consecutive items from start are pairs whose head is a SequenceInstruction on
+	/// IndexNode index, with literals 0, 1, 2 in turn. The tails go into matches. Example: start 4 and
+	/// count 3 check items 4, 5 and 6.
 	/// </summary>
 	static bool MatchIndexed(System.Collections.ArrayList nodes, int start,
 		int index, int count)
 	{
-		// The last index checked, start + aaa - 1, must exist.
+		// The last index checked, start + count - 1, must exist.
 		if (start + count - 1 >= nodes.Count) return false;
 		// matches is shared and cleared on each call. A failed match leaves partial tails in it.
 		matches.Clear();

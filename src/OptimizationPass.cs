@@ -23,7 +23,7 @@ internal class OptimizationPass
             RewriteState.Changed = false;
             RunPasses(CacheRegistry.Pending);
             // Tracing covers only the first pass. It is switched off after that and finished with
-            // _5 once the loop ends.
+            // DeclareLocals once the loop ends.
             if (ScopeTracker.IsActive)
             {
                 traced = true;

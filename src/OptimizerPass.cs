@@ -150,7 +150,7 @@ internal partial class OptimizerPass
   }
 
   /// <summary>
-  /// Nodes from startIndex to currentIndex - count that are Container2 with Parent equal to
+  /// Nodes from startIndex to currentIndex - count that are GotoStatement with Parent equal to
   /// previous are replaced by their Assign result.
   /// </summary>
   private static void AssignRange(int count)

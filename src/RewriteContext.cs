@@ -1,7 +1,7 @@
 /// <summary>
 /// Opens a .NET PE file and parses what the rewrite needs: the PE headers, the section table,
 /// the CLI header, the metadata root with its heaps, and the "#~" table stream with its row counts.
-/// _1 releases everything once the rewrite is done.
+/// Release releases everything once the rewrite is done.
 /// </summary>
 internal class RewriteContext
 {

@@ -1,5 +1,5 @@
 /// <summary>
-/// Scope record. Bits2 starts with capacity 2.
+/// Scope record. CaseValues starts with capacity 2.
 /// </summary>
 internal class ScopeInfo
 {
@@ -16,7 +16,7 @@ internal class ScopeInfo
     }
 
     /// <summary>
-    /// idx is stored as Depth and type is added as the first entry of Bits2.
+    /// startIndex is stored as StartIndex and caseValue is added as the first entry of CaseValues.
     /// </summary>
     internal ScopeInfo(int startIndex, int caseValue)
     {

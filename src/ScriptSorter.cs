@@ -92,8 +92,8 @@ internal partial class ScriptSorter
     }
 
     /// <summary>
-    /// Only a call (20) or event call (29) prefix sets the kind of the current entry; other
-    /// prefixes leave it unchanged.
+    /// Only an array (20) or szarray (29) signature sets the kind of the current entry; other
+    /// signatures leave it unchanged.
     /// </summary>
     static void AnalyzeLabel(int index)
     {
@@ -122,8 +122,8 @@ internal partial class ScriptSorter
     }
 
     /// <summary>
-    /// Maps a value-kind byte to a token kind; 17 and 18 read a variable reference and 20 and 29
-    /// recurse into a nested call.
+    /// Maps a value-kind byte to a token kind; 17 and 18 read a TypeDefOrRef index and 20 and 29
+    /// recurse into the element type.
     /// </summary>
     static void ReadElementType()
     {

@@ -22,7 +22,7 @@ internal partial class StackTracker
     }
   }
   /// <summary>
-  /// Follows first children down to a leaf, marks its ddq item empty, and advances ddq.
+  /// Follows first children down to a leaf, marks its First item empty, and advances First.
   /// </summary>
   private static void MarkFirst(Config config)
   {
@@ -43,7 +43,7 @@ internal partial class StackTracker
   }
   /// <summary>
   /// Takes the value of the leftmost leaf's front item and consumes that item by marking it empty
-  /// and advancing ddq.
+  /// and advancing First.
   /// </summary>
   private static DataType TakeFirst(Config config)
   {
@@ -56,7 +56,7 @@ internal partial class StackTracker
     return value;
   }
   /// <summary>
-  /// Reads the item just before ddr from the rightmost leaf and replaces it with its _2 result.
+  /// Reads the item just before Last from the rightmost leaf and replaces it with its LeavePlaceholder result.
   /// count is not used here.
   /// </summary>
   private static DataType TakeLast(Config config, int count)
@@ -70,7 +70,7 @@ internal partial class StackTracker
   }
   /// <summary>
   /// Removes count-1 items from the top of the rightmost leaf, migrates the item below them, and
-  /// lowers ddr to match. With ddr 10 and count 3 it removes 10 and 9, migrates 8, and ddr becomes
+  /// lowers Last to match. With Last 10 and count 3 it removes 10 and 9, migrates 8, and Last becomes
   /// 8.
   /// </summary>
   private static DataType MergeLast(Config config, int count)

@@ -290,7 +290,7 @@ internal partial class StrandMerger {
 	return StrandMerger.isSequence ? !negate : negate;
     }
     /// <summary>
-    /// The condition of strand x, negated when y (in the encoding of Encode). by is 1 for the last
+    /// The condition of strand x, negated when y (in the encoding of Encode). last is 1 for the last
     /// child of a group.
     /// </summary>
     private static DataType BuildStrand(StrandMerger.Strand x, bool y, bool @as, int last) {
