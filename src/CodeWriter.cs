@@ -23,7 +23,7 @@ internal class CodeWriter {
             return lines[index] as TextBuilderList;
         }
         set {
-            lines[index] = (object)value;
+            lines[index] = value;
         }
     }
     /// <summary>
@@ -31,7 +31,7 @@ internal class CodeWriter {
     /// </summary>
     internal int this[TextBuilderList line] {
         get {
-            return lines.IndexOf((object)line);
+            return lines.IndexOf(line);
         }
     }
     internal int Count {
@@ -40,7 +40,7 @@ internal class CodeWriter {
         }
     }
     internal void AddLine(TextBuilderList line) {
-        lines.Add((object)line);
+        lines.Add(line);
     }
     internal void AppendRange(TextBuilderList line) {
         for (int i = 0; i < line.Count(); i++) {
@@ -48,7 +48,7 @@ internal class CodeWriter {
         }
     }
     internal void InsertFirst(TextBuilderList line) {
-        lines.Insert(0, (object)line);
+        lines.Insert(0, line);
     }
     internal void RemoveAt(int index) {
         // Checks both bounds before touching the list.
@@ -58,7 +58,7 @@ internal class CodeWriter {
         lines.RemoveAt(index);
     }
     internal void RemoveLine(TextBuilderList line) {
-        int index = lines.IndexOf((object)line);
+        int index = lines.IndexOf(line);
         if (index != -1) {
             this.RemoveAt(index);
         }
@@ -67,7 +67,7 @@ internal class CodeWriter {
         lines.Clear();
     }
     internal int IndexOfLine(TextBuilderList line) {
-        return lines.IndexOf((object)line);
+        return lines.IndexOf(line);
     }
     private void AppendIndent(int width) {
         int remainder;
@@ -120,13 +120,13 @@ internal class CodeWriter {
     internal void WriteTo(System.IO.StreamWriter output) {
         for (int i = 0; i < lines.Count; i++) {
             (lines[i] as TextBuilderList).WriteTo(output);
-            ((System.IO.TextWriter)output).WriteLine();
+            output.WriteLine();
         }
     }
     internal void CopyTo(RtfHilite buffer) {
         // Markers must be sorted by ascending line index. Each marker's slot receives the
         // character offset at which its line starts.
-        bool hasMarkers = !((object)Markers == null);
+        bool hasMarkers = Markers != null;
         int nextMarkedLine = -1;
         int markerCount = 0;
         if (hasMarkers) {
@@ -159,7 +159,7 @@ internal class CodeWriter {
         // Each line ends with "\r\n" in the rich text box.
         for (int i = 0; i < lines.Count; i++) {
             (lines[i] as TextBuilderList).AppendToRichText(box);
-            ((System.Windows.Forms.TextBoxBase)box).AppendText("\r\n");
+            box.AppendText("\r\n");
         }
     }
     internal TextBuilderList First {

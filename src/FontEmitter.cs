@@ -6,7 +6,7 @@ internal class FontEmitter
   /// </summary>
   internal static void EmitTreeText(TreeItem x, CodeWriter y, Layout.FieldRow entry)
   {
-    y.Append((IEmitItem) new ResourceName(AppGlobals.NamePool.GetAt(entry.NameIndex)));
+    y.Append(new ResourceName(AppGlobals.NamePool.GetAt(entry.NameIndex)));
     if (x.Parent is FieldNode)
       return;
     y.Append(SyntaxTokens.SyntaxToken18);
@@ -24,7 +24,7 @@ internal class FontEmitter
       if (entry.IsSpecial())
         return;
       y.NewLine();
-      y.Append((IEmitItem) new FieldNameSegment(x));
+      y.Append(new FieldNameSegment(x));
       y.Append(SyntaxTokens.ListSeparator);
       return;
     }
@@ -33,7 +33,7 @@ internal class FontEmitter
     y.NewLine();
     FontEmitter.WriteModifiers(y, entry);
     IlWriter.WriteDeclarationType(y, entry.SourceId, entry.Position, (int) entry.Modifiers);
-    y.Append((IEmitItem) new FieldNameSegment(x));
+    y.Append(new FieldNameSegment(x));
     y.Append(SyntaxTokens.StatementEnd);
   }
 

@@ -46,7 +46,7 @@ internal partial class InstructionEmitter
 	{
 		if (writer.MarkerList != null)
 		{
-			CommandHub.AddItem((TreeItem)item , writer);
+			CommandHub.AddItem(item , writer);
 		}
 		EmitDeclaration(item, writer, entry);
         Guard.WriteGuardedBody(writer , entry);

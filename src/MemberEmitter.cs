@@ -14,7 +14,7 @@ internal class MemberEmitter
     else
       Guard.WriteFieldModifiers(y, args);
     y.Append(Keywords.Keyword35);
-    y.Append((IEmitItem) new ClassNameSegment(x));
+    y.Append(new ClassNameSegment(x));
     ModifierEmitter.Emit(y, x.Modifiers);
   }
 }

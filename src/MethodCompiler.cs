@@ -57,7 +57,7 @@ internal partial class MethodCompiler
     MethodCompiler.allocatedCount = 0;
     MethodCompiler.frameCount = 0;
     MethodCompiler.frames = new System.Collections.ArrayList();
-    MethodCompiler.current = (MethodCompiler.StackFrame) null;
+    MethodCompiler.current = null;
   }
 
   /// <summary>
@@ -69,7 +69,7 @@ internal partial class MethodCompiler
     if (MethodCompiler.frameCount == MethodCompiler.allocatedCount)
     {
       MethodCompiler.current = new MethodCompiler.StackFrame();
-      MethodCompiler.frames.Add((object) MethodCompiler.current);
+      MethodCompiler.frames.Add(MethodCompiler.current);
       ++MethodCompiler.allocatedCount;
       ++MethodCompiler.frameCount;
     }
@@ -100,7 +100,7 @@ internal partial class MethodCompiler
   {
     y.NewLine();
     y.Append(Keywords.Namespace);
-    y.Append((IEmitItem) new AssemblyNameSegment(x.Parent));
+    y.Append(new AssemblyNameSegment(x.Parent));
     y.NewLine();
     y.Append(SyntaxTokens.BlockOpen);
   }
@@ -214,7 +214,7 @@ internal partial class MethodCompiler
         if (entry.IsDefault)
           line.Add(new IdentifierSegment(entry.Offset, entry.IsDefault));
         else
-          line.Add((IEmitItem) new ResourceName(s));
+          line.Add(new ResourceName(s));
         line.Add(SyntaxTokens.StatementEnd);
         y.PrependLine(line);
         ++num1;

@@ -35,7 +35,7 @@ internal partial class NestedBranchTracker {
     }
     private static void PushFrame() {
         NestedBranchTracker.Frame frame = new NestedBranchTracker.Frame(Root, Current, start, middle, end, matches);
-        frames.Push((object)frame);
+        frames.Push(frame);
     }
     /// <summary>
     /// Restores the previous frame and returns its start branch. With no frame left, tracking is
@@ -61,15 +61,15 @@ internal partial class NestedBranchTracker {
         }
         // Link is used without a null check, so entry must have an alias registered in
         // CacheRegistry.Aliases.
-        LinkedNode link = CacheRegistry.Aliases[(object)entry] as LinkedNode;
+        LinkedNode link = CacheRegistry.Aliases[entry] as LinkedNode;
         BranchBase target = link.Target;
-        BranchBase defined = CacheRegistry.Defined[(object)entry] as BranchBase;
+        BranchBase defined = CacheRegistry.Defined[entry] as BranchBase;
         int index;
         // The middle branch is the element that follows link in the sequence. This requires link
         // not to be the last element.
         if (middle == null) {
             for (index = 0; index < sequence.Count; index++) {
-                if (sequence[index] == (object)link) {
+                if (sequence[index] == link) {
                     middle = sequence[index + 1] as BranchBase;
                     break;
                 }
@@ -77,12 +77,12 @@ internal partial class NestedBranchTracker {
         }
         NestedBranchTracker.Match match = null;
         bool found = false;
-        if ((object)target == (object)middle) {
+        if (target == middle) {
             match = new NestedBranchTracker.Match(entry, MatchKind.Middle, defined, target);
             found = true;
         }
         // Checked after middle, so a target that is both middle and end is recorded as End.
-        if ((object)target == (object)end) {
+        if (target == end) {
             match = new NestedBranchTracker.Match(entry, MatchKind.End, defined, target);
             found = true;
         }
@@ -91,7 +91,7 @@ internal partial class NestedBranchTracker {
         if (!found) {
             for (int i = 0; i < matches.Count; i++) {
                 NestedBranchTracker.Match candidate = matches[i] as NestedBranchTracker.Match;
-                if ((object)candidate.Node == (object)target) {
+                if (candidate.Node == target) {
                     match = new NestedBranchTracker.Match(entry, MatchKind.Inner, candidate, defined, target);
                     found = true;
                     break;
@@ -101,9 +101,9 @@ internal partial class NestedBranchTracker {
         // On success, the entry's pending records are removed from Resolved and Defined, and the
         // defined branch becomes Current.
         if (found) {
-            CacheRegistry.Resolved.Remove((object)defined);
-            CacheRegistry.Defined.Remove((object)entry);
-            matches.Add((object)match);
+            CacheRegistry.Resolved.Remove(defined);
+            CacheRegistry.Defined.Remove(entry);
+            matches.Add(match);
             Current = defined;
             return true;
         }

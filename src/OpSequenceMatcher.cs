@@ -25,8 +25,8 @@ internal partial class OpSequenceMatcher
 	}
 
 	/// <summary>
-	/// True when count consecutive items from start are pairs whose head is a SequenceInstruction on
-	/// IndexNode index, with literals 0, 1, 2 in turn. The tails go into matches. Example: start 4 and
+	/// True when count consecutive items from start are pairs whose head is a ConcatNode of an
+	/// IndexNode of value index and the literals 0, 1, 2 in turn. The tails go into matches. Example: start 4 and
 	/// count 3 check items 4, 5 and 6.
 	/// </summary>
 	static bool MatchIndexed(System.Collections.ArrayList nodes, int start,

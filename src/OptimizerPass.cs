@@ -23,7 +23,7 @@ internal partial class OptimizerPass
     do
     {
       OptimizerPass.changed = false;
-      OptimizerPass.previous = (CodeNode) null;
+      OptimizerPass.previous = null;
       OptimizerPass.ProcessList(CacheRegistry.Pending);
       if (!OptimizerPass.changed)
         again = false;
@@ -50,7 +50,7 @@ internal partial class OptimizerPass
         // The parent is searched only among nodes placed before this one.
         for (int index = 0; index < stamp; ++index)
         {
-          if (OptimizerPass.nodes[index] == (object) OptimizerPass.parent)
+          if (OptimizerPass.nodes[index] == OptimizerPass.parent)
           {
             found = true;
             break;
@@ -110,15 +110,15 @@ internal partial class OptimizerPass
       conditional.Initializer = first.Assign();
       conditional.Condition = OptimizerPass.CollectCondition(true);
       conditional.Iterator = second.Assign();
-      OptimizerPass.nodes[OptimizerPass.currentIndex - OptimizerPass.span] = (object) second.Migrate();
+      OptimizerPass.nodes[OptimizerPass.currentIndex - OptimizerPass.span] = second.Migrate();
       // Offset 2 lets the replaced span start at the first pair, two nodes before startIndex.
-      OptimizerPass.Replace((CodeNode) conditional, 2, 1);
+      OptimizerPass.Replace(conditional, 2, 1);
     }
     else
     {
       WhileStatement group = new WhileStatement();
       group.Inner = OptimizerPass.CollectCondition(false);
-      OptimizerPass.Replace((CodeNode) group, 1, 0);
+      OptimizerPass.Replace(group, 1, 0);
     }
   }
 
@@ -127,8 +127,8 @@ internal partial class OptimizerPass
     OptimizerPass.span = 1;
     OptimizerPass.AssignRange(1);
     InfiniteLoopNode block = new InfiniteLoopNode();
-    OptimizerPass.nodes[OptimizerPass.currentIndex] = (object) (OptimizerPass.nodes[OptimizerPass.currentIndex] as GotoStatement).Migrate();
-    OptimizerPass.Replace((CodeNode) block, 1, 0);
+    OptimizerPass.nodes[OptimizerPass.currentIndex] = (OptimizerPass.nodes[OptimizerPass.currentIndex] as GotoStatement).Migrate();
+    OptimizerPass.Replace(block, 1, 0);
   }
 
   private static void ReduceContainer()
@@ -137,7 +137,7 @@ internal partial class OptimizerPass
     OptimizerPass.AssignRange(OptimizerPass.span);
     DoWhileStatement container = new DoWhileStatement();
     container.Content = OptimizerPass.CollectCondition(false);
-    OptimizerPass.Replace((CodeNode) container, 0, 0);
+    OptimizerPass.Replace(container, 0, 0);
   }
 
   private static void ReduceTrailingLoop()
@@ -145,8 +145,8 @@ internal partial class OptimizerPass
     OptimizerPass.span = 1;
     OptimizerPass.AssignRange(1);
     InfiniteLoopNode block = new InfiniteLoopNode();
-    OptimizerPass.nodes[OptimizerPass.currentIndex] = (object) (OptimizerPass.nodes[OptimizerPass.currentIndex] as GotoStatement).Migrate();
-    OptimizerPass.Replace((CodeNode) block, 0, 0);
+    OptimizerPass.nodes[OptimizerPass.currentIndex] = (OptimizerPass.nodes[OptimizerPass.currentIndex] as GotoStatement).Migrate();
+    OptimizerPass.Replace(block, 0, 0);
   }
 
   /// <summary>
@@ -160,10 +160,9 @@ internal partial class OptimizerPass
       GotoStatement container = OptimizerPass.nodes[index] as GotoStatement;
       if (container != null)
       {
-        int position = index;
         CodeNode owner = container.Parent;
-        if ((object) owner == (object) OptimizerPass.previous)
-          OptimizerPass.nodes[position] = (object) container.Assign();
+        if (owner == OptimizerPass.previous)
+          OptimizerPass.nodes[index] = container.Assign();
       }
     }
   }
@@ -191,7 +190,7 @@ internal partial class OptimizerPass
         CodeNode node = OptimizerPass.nodes[OptimizerPass.currentIndex - index] as CodeNode;
         node.Parent.RemoveChild(node);
       }
-      OptimizerPass.nodes[first] = (object) (OptimizerPass.nodes[first] as SelectedEntry).Migrate();
+      OptimizerPass.nodes[first] = (OptimizerPass.nodes[first] as SelectedEntry).Migrate();
     }
     return condition;
   }
@@ -207,9 +206,8 @@ internal partial class OptimizerPass
       int index = first;
       while (true)
       {
-        CodeNode target = replacement;
         CodeNode child = OptimizerPass.nodes[index] as CodeNode;
-        ((CodeNode) target).AddSubNode(child);
+        replacement.AddSubNode(child);
         if (index != last)
           ++index;
         else
@@ -223,7 +221,7 @@ internal partial class OptimizerPass
     // Removes everything from position through currentIndex and puts the single replacement in its
     // place.
     NodeUtil.RemoveRange(OptimizerPass.nodes, position, OptimizerPass.currentIndex - position + 1);
-    OptimizerPass.nodes.Insert(position, (object) replacement);
+    OptimizerPass.nodes.Insert(position, replacement);
   }
 
   public OptimizerPass()
@@ -258,7 +256,7 @@ internal partial class OptimizerPass
       return true;
     for (int index = OptimizerPass.currentIndex - OptimizerPass.span + 1; index <= OptimizerPass.currentIndex; ++index)
     {
-      if (OptimizerPass.nodes[index] == (object) target)
+      if (OptimizerPass.nodes[index] == target)
         return true;
     }
     return false;
@@ -297,7 +295,7 @@ internal partial class OptimizerPass
       {
         OptimizerPass.ReduceConditional(0);
         // The jump into the condition went with it; it still hangs on the condition's place.
-        entry.inner.RemoveChild((CodeNode) entry);
+        entry.inner.RemoveChild(entry);
       }
       else
         OptimizerPass.ReduceContainer();
@@ -315,7 +313,7 @@ internal partial class OptimizerPass
     if (before != null && before.inner == node)
     {
       OptimizerPass.ReduceLoop(0);
-      before.inner.RemoveChild((CodeNode) before);
+      before.inner.RemoveChild(before);
       --position;
     }
     else

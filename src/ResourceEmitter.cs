@@ -17,7 +17,7 @@ internal class ResourceEmitter : CodeNode
     /// </summary>
     internal override void EmitBody(CodeWriter writer)
     {
-        writer.BeginLine((IEmitItem) Keywords.Break);
-        writer.Add((IEmitItem) SyntaxTokens.StatementEnd);
+        writer.BeginLine(Keywords.Break);
+        writer.Add(SyntaxTokens.StatementEnd);
     }
 }

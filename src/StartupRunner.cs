@@ -44,7 +44,7 @@ internal class StartupRunner {
 					if (entry.Tail == null) {
 						GroupNumbering.AssignNumbers();
 						System.IO.MemoryStream stream = new System.IO.MemoryStream();
-						Writer writer = new Writer((System.IO.Stream)stream);
+						Writer writer = new Writer(stream);
 						Constants.SaveNameTable(writer);
 						StatementSerializer.WriteAll(writer);
 						entry.Tail = stream.ToArray();
