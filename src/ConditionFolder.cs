@@ -19,7 +19,7 @@ internal class ConditionFolder {
     }
     private static void Fold(System.Collections.ArrayList x) {
 	// Count is x.Count - 2, so i + 2 is always a valid index when this test passes.
-	int count = (x.Count - 1) - 1;
+	int count = x.Count - 2;
 	for (int i=0; i< x.Count; i++) {
 	    CodeNode section= x[i] as CodeNode;
 	    if (i < count) {

@@ -117,10 +117,10 @@ partial class DataDecoder
                     Append(current, inner);
                     break;
                 case 3:
-                    current.Separator = (SeparatorKind)8;
+                    current.Separator = SeparatorKind.LogicalAnd;
                     break;
                 case 4:
-                    current.Separator = (SeparatorKind)1;
+                    current.Separator = SeparatorKind.LogicalOr;
                     break;
                 case 5:
                     entry = NodeSelection.Items[index].Entry;

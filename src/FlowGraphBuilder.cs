@@ -315,19 +315,19 @@ internal partial class FlowGraphBuilder
 		for (int i = 0; i < x.Count; i++)
 		{
 			OutlineEntry outline = x[i];
-			RootGroup.Insert(new LayoutGroup((RangeOwner)1, outline.Group, outline.FirstLine), true);
+			RootGroup.Insert(new LayoutGroup(RangeOwner.Try, outline.Group, outline.FirstLine), true);
 			ArrayList children = outline.Entries;
 			if (children != null)
 			{
 				for (int j = 0; j < children.Count; j++)
 				{
 					OutlineChild child = children[j] as OutlineChild;
-					RootGroup.Insert(new LayoutGroup((RangeOwner)2, child.Flags, child.Start, child.End), false);
+					RootGroup.Insert(new LayoutGroup(RangeOwner.Handler, child.Flags, child.Start, child.End), false);
 				}
 			}
 			if (outline.HasTail)
 			{
-				RootGroup.Insert(new LayoutGroup((RangeOwner)3, outline.TailStart, outline.TailEnd), false);
+				RootGroup.Insert(new LayoutGroup(RangeOwner.Finally, outline.TailStart, outline.TailEnd), false);
 			}
 		}
 	}

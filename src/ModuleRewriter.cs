@@ -422,11 +422,11 @@ internal partial class ModuleRewriter {
             case 'B':
                 if (typeName == booleanTypeName && typeNamespace == systemNamespace)
                 {
-                    knownTypes.Add(this.currentTable, row, (Token)15, Keywords.BoolTypeName);
+                    knownTypes.Add(this.currentTable, row, Token.Bool, Keywords.BoolTypeName);
                 }
                 else if (typeName == byteTypeName && typeNamespace == systemNamespace)
                 {
-                    knownTypes.Add(this.currentTable, row, (Token)18, Keywords.ByteTypeName);
+                    knownTypes.Add(this.currentTable, row, Token.Byte, Keywords.ByteTypeName);
                 }
                 break;
             case 'C':
@@ -436,7 +436,7 @@ internal partial class ModuleRewriter {
                 }
                 else if (typeName == charTypeName && typeNamespace == systemNamespace)
                 {
-                    knownTypes.Add(this.currentTable, row, (Token)16, Keywords.CharTypeName);
+                    knownTypes.Add(this.currentTable, row, Token.Char, Keywords.CharTypeName);
                 }
                 break;
             case 'D':
@@ -446,7 +446,7 @@ internal partial class ModuleRewriter {
                 }
                 else if (typeName == doubleTypeName && typeNamespace == systemNamespace)
                 {
-                    knownTypes.Add(this.currentTable, row, (Token)26, Keywords.DoubleTypeName);
+                    knownTypes.Add(this.currentTable, row, Token.Double, Keywords.DoubleTypeName);
                 }
                 else if (typeName == text859 && typeNamespace == systemNamespace)
                 {
@@ -476,15 +476,15 @@ internal partial class ModuleRewriter {
                 }
                 else if (typeName == int32TypeName && typeNamespace == systemNamespace)
                 {
-                    knownTypes.Add(this.currentTable, row, (Token)21, Keywords.IntTypeName);
+                    knownTypes.Add(this.currentTable, row, Token.Int, Keywords.IntTypeName);
                 }
                 else if (typeName == int16TypeName && typeNamespace == systemNamespace)
                 {
-                    knownTypes.Add(this.currentTable, row, (Token)19, Keywords.ShortTypeName);
+                    knownTypes.Add(this.currentTable, row, Token.Short, Keywords.ShortTypeName);
                 }
                 else if (typeName == int64TypeName && typeNamespace == systemNamespace)
                 {
-                    knownTypes.Add(this.currentTable, row, (Token)23, Keywords.LongTypeName);
+                    knownTypes.Add(this.currentTable, row, Token.Long, Keywords.LongTypeName);
                 }
                 break;
             case 'M':
@@ -500,7 +500,7 @@ internal partial class ModuleRewriter {
             case 'O':
                 if (typeName == objectTypeName && typeNamespace == systemNamespace)
                 {
-                    knownTypes.Add(this.currentTable, row, (Token)28, Keywords.ObjectTypeName);
+                    knownTypes.Add(this.currentTable, row, Token.Object, Keywords.ObjectTypeName);
                     knownTypes.AltIndex = row;
                     knownTypes.AltSeed = NodeUtil.MakeKey(this.currentTable, row);
                 }
@@ -514,16 +514,16 @@ internal partial class ModuleRewriter {
             case 'S':
                 if (typeName == stringTypeName && typeNamespace == systemNamespace)
                 {
-                    knownTypes.Add(this.currentTable, row, (Token)27, Keywords.StringTypeName);
+                    knownTypes.Add(this.currentTable, row, Token.String, Keywords.StringTypeName);
                     knownTypes.HeaderIndex = row;
                 }
                 else if (typeName == singleTypeName && typeNamespace == systemNamespace)
                 {
-                    knownTypes.Add(this.currentTable, row, (Token)25, Keywords.FloatTypeName);
+                    knownTypes.Add(this.currentTable, row, Token.Float, Keywords.FloatTypeName);
                 }
                 else if (typeName == sbyteTypeName && typeNamespace == systemNamespace)
                 {
-                    knownTypes.Add(this.currentTable, row, (Token)17, Keywords.SByteTypeName);
+                    knownTypes.Add(this.currentTable, row, Token.SByte, Keywords.SByteTypeName);
                 }
                 break;
             case 'T':
@@ -535,15 +535,15 @@ internal partial class ModuleRewriter {
             case 'U':
                 if (typeName == uint32TypeName && typeNamespace == systemNamespace)
                 {
-                    knownTypes.Add(this.currentTable, row, (Token)22, Keywords.UIntTypeName);
+                    knownTypes.Add(this.currentTable, row, Token.UInt, Keywords.UIntTypeName);
                 }
                 else if (typeName == uint16TypeName && typeNamespace == systemNamespace)
                 {
-                    knownTypes.Add(this.currentTable, row, (Token)20, Keywords.UShortTypeName);
+                    knownTypes.Add(this.currentTable, row, Token.UShort, Keywords.UShortTypeName);
                 }
                 else if (typeName == uint64TypeName && typeNamespace == systemNamespace)
                 {
-                    knownTypes.Add(this.currentTable, row, (Token)24, Keywords.ULongTypeName);
+                    knownTypes.Add(this.currentTable, row, Token.ULong, Keywords.ULongTypeName);
                 }
                 break;
             case 'V':
@@ -1685,8 +1685,7 @@ internal partial class ModuleRewriter {
                 string text = names.GetAt(reference.NameIndex);
                 try
                 {
-                    System.Reflection.Assembly assembly = null;
-                    assembly = System.Reflection.Assembly.LoadWithPartialName(text);
+                    System.Reflection.Assembly assembly = System.Reflection.Assembly.LoadWithPartialName(text);
                     if (assembly == null)
                     {
                         assembly = System.Reflection.Assembly.LoadFrom(directoryName + text + assemblyFileExtension);
