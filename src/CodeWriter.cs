@@ -75,9 +75,9 @@ internal class CodeWriter {
         // TabSpace 4 and width 10 give 2 tabs plus remainder 2.
         int tabs = System.Math.DivRem(width, DisplayOptions.TabSpace, out remainder);
         TextBuilderList line = lines[lines.Count - 1] as TextBuilderList;
-        line.Add((IEmitItem)new IndentSegment(tabs));
+        line.Add(new IndentSegment(tabs));
         if (remainder > 0) {
-            line.Add((IEmitItem)IndentInstruction.GetIndent(remainder));
+            line.Add(IndentInstruction.GetIndent(remainder));
         }
     }
     internal void NewLine() {
@@ -96,7 +96,7 @@ internal class CodeWriter {
         // IndentLevel is applied only when the first item goes onto an empty line, so a line that
         // already has an explicit indent is not indented twice.
         if (IndentLevel > 0 && line.Count() == 0) {
-            line.Add((IEmitItem)new IndentSegment(IndentLevel));
+            line.Add(new IndentSegment(IndentLevel));
         }
         line.Add(item);
     }

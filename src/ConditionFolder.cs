@@ -43,7 +43,7 @@ internal class ConditionFolder {
 			    x.Remove(elseList);
 			    conditionNode.condition=ConditionUtil.Merge(conditionNode.condition);
 			    // lastChild was set by the CanFold call just made on this node.
-			    ConditionFolder.lastChild.inner.RemoveChild((CodeNode)ConditionFolder.lastChild);
+			    ConditionFolder.lastChild.inner.RemoveChild(ConditionFolder.lastChild);
 			    ConditionFolder.changed=true;
 			    return;
 			}

@@ -1,5 +1,5 @@
 /// <summary>
-/// Static-field variant of ContentBlock, marked static and not modifiable.
+/// Nested form of ContentBlock (a nested delegate): Kind StaticField, static and not modifiable.
 /// </summary>
 internal class HeadingBlock : ContentBlock {
     internal override TreeItemKind Kind {

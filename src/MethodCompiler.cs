@@ -197,9 +197,9 @@ internal partial class MethodCompiler
     for (int index = array.Length - 1; index >= 0; --index)
     {
       short num2 = array[index];
-      StringPool.StringEntry entry = arrayList[(int) num2] as StringPool.StringEntry;
+      StringPool.StringEntry entry = arrayList[num2] as StringPool.StringEntry;
       string s = AppGlobals.NamePool.GetAt(entry.Offset);
-      if (flagArray[(int) num2] && s != "" && s != name)
+      if (flagArray[num2] && s != "" && s != name)
       {
         // The first import also inserts a blank line, which ends up between the imports and the
         // header.

@@ -1008,18 +1008,18 @@ internal partial class ModuleRewriter {
         byte v = reader.ReadByte();
         if ((v & 128) == 0)
         {
-            return (int)v;
+            return v;
         }
         byte b = reader.ReadByte();
         if ((v & 64) == 0)
         {
             v &= 63;
-            return (int)(v << 8) + (int)b;
+            return (v << 8) + b;
         }
         byte b2 = reader.ReadByte();
         byte b3 = reader.ReadByte();
         v &= 31;
-        return (int)(v << 24) + (int)(b << 16) + (int)(b2 << 8) + (int)b3;
+        return (v << 24) + (b << 16) + (b2 << 8) + b3;
     }
 
     private ElementType GetElementType(byte x)
@@ -1213,7 +1213,7 @@ internal partial class ModuleRewriter {
                     byte b = reader.ReadByte();
                     if ((b & 3) == 2)
                     {
-                        int size = (int)(b >> 2);
+                        int size = b >> 2;
                         method.Payload = reader.ReadBytes(size);
                         method.Extent = attributes.entries.Count;
                     }
@@ -2147,18 +2147,18 @@ internal partial class ModuleRewriter {
         byte v = blobReader.ReadByte();
         if ((v & 128) == 0)
         {
-            return (int)v;
+            return v;
         }
         byte b = blobReader.ReadByte();
         if ((v & 64) == 0)
         {
             v &= 63;
-            return (int)(v << 8) + (int)b;
+            return (v << 8) + b;
         }
         byte b2 = blobReader.ReadByte();
         byte b3 = blobReader.ReadByte();
         v &= 31;
-        return (int)(v << 24) + (int)(b << 16) + (int)(b2 << 8) + (int)b3;
+        return (v << 24) + (b << 16) + (b2 << 8) + b3;
     }
 
     private void FinishTypes()
