@@ -57,7 +57,7 @@ internal class DecompileQueue
         if (showProgress)
         {
           progressForm = new DisSharp.ProgressForm ("Decompiling");
-          // The form starts at startIndex with param as its range, so the percentage depends on
+          // The form starts at startIndex with total as its range, so the percentage depends on
           // what the caller passes.
           progressForm.StartProgress(startIndex, total);
           progressForm.Show ();

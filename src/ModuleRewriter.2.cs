@@ -307,8 +307,8 @@ internal partial class ModuleRewriter
     }
 
     /// <summary>
-    /// MethodSemantics rows: Key 1 setter, 2 getter, 8 adder, 16 remover, 32 raiser; Code the
-    /// owner's table (20 Event, 23 Property) and Extra its row.
+    /// MethodSemantics rows: Semantics 1 setter, 2 getter, 8 adder, 16 remover, 32 raiser;
+    /// AssociationTable the owner's table (20 Event, 23 Property) and AssociationIndex its row.
     /// </summary>
     private void LinkAccessors(int ownerTable, Hashtable owners)
     {
@@ -373,7 +373,7 @@ internal partial class ModuleRewriter
         for (int i = 0; i < count; i++)
         {
             AttributeTable.AttributeEntry local = new AttributeTable.AttributeEntry();
-            // Index is the local's name in the name table (V_0, V_1 ... as the IL listing names it).
+            // NameIndex is the local's name in the name table (V_0, V_1 ... as the IL listing names it).
             local.NameIndex = names.Intern(LabelInstruction.GetVariableName(i).ToString());
             this.ReadTypeInto(out local.Kind, out local.TypeRow, out local.Modifiers);
             attributes.entries.Add(local);
