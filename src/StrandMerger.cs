@@ -100,21 +100,21 @@ internal partial class StrandMerger {
 	}
 	parts[last] = StrandMerger.BuildStrand(x[last], y, @as, 1);
 	if (StrandMerger.isSequence) {
-	    int sequenceKind;
-	    // Sequence mode uses kind 1 when y is false and 8 when y is true. Other modes use the
+	    SeparatorKind sequenceKind;
+	    // Sequence mode uses LogicalOr when y is false and LogicalAnd when y is true. Other modes use the
 	    // reverse.
 	    if (!y) {
-		sequenceKind = 1;
+		sequenceKind = SeparatorKind.LogicalOr;
 	    } else {
-		sequenceKind = 8;
+		sequenceKind = SeparatorKind.LogicalAnd;
 	    }
 	    return new LogicalChainExpression(sequenceKind, parts);
 	}
-	int kind;
+	SeparatorKind kind;
 	if (!y) {
-	    kind = 8;
+	    kind = SeparatorKind.LogicalAnd;
 	} else {
-	    kind = 1;
+	    kind = SeparatorKind.LogicalOr;
 	}
 	return new LogicalChainExpression(kind, parts);
     }
