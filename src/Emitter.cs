@@ -7,7 +7,7 @@ internal class Emitter
 			ArgumentEmitter.Emit(y, definition, 0);
 
 		y.LineBreak();
-		// FlaggedFieldItem gets the full access set. Other items get only public and static.
+		// FlaggedFieldItem gets the full access set. Other items get only public and internal.
 		if (x is FlaggedFieldItem)
 			Guard.WriteMemberModifiers(y, definition);
 		else

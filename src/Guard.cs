@@ -1,7 +1,7 @@
 internal class Guard
 {
 	/// <summary>
-	/// Only the public and static bits are checked. Private and family bits are ignored here.
+	/// Only the public and assembly bits are checked. Private and family bits are ignored here.
 	/// </summary>
 	internal static void WriteFieldModifiers(CodeWriter x, TableBuilder.MethodEntry y)
 	{

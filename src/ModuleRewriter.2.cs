@@ -48,7 +48,7 @@ internal partial class ModuleRewriter
     /// <summary>
     /// Makes the tree item of a type: interface, enum, struct, delegate or class, each in a plain
     /// and a nested form. Enum, struct and delegate are told by the type they extend. A class is a
-    /// FieldItem (Emitter writes its abstract/sealed flags and base type), a struct a
+    /// FieldItem (Emitter.WriteTypeHeader writes its abstract/sealed flags and base type), a struct a
     /// DefinitionEntry (DefinitionEmitter).
     /// </summary>
     private TreeItem CreateTypeNode(TableBuilder.MethodEntry x, bool nested)
