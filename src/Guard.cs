@@ -50,7 +50,7 @@ internal class Guard
 			x.Add(Keywords._41);
 		if (y.IsFinal())
 			x.Add(Keywords._104);
-		// Flag256 suppresses the Flag64 branch. With Flag64 set, Flag128 chooses between two
+		// IsAbstract suppresses the IsVirtual branch. With IsVirtual set, IsOverride chooses between two
 		// keywords.
 		if (y.IsAbstract())
 			x.Add(Keywords._2);

@@ -72,7 +72,7 @@ partial class ScopeTracker
 
 	static void ResetSlots()
 	{
-		// The array only grows, and only the first MaxSlots entries are cleared.
+		// The array only grows, and only the first Constants.EntryCount entries are cleared.
 		int count = Constants.EntryCount;
 		if( count > slotCapacity )
 		{
