@@ -23,7 +23,7 @@ internal partial class BindingRegistry
 		try
 		{
 			int passes = 0;
-			bool flag = true;
+			bool rescan = true;
 			do
 			{
 				// Scan is expected to set this when it alters anything, and the loop stops once it
@@ -32,11 +32,11 @@ internal partial class BindingRegistry
 				BindingRegistry.Scan(CacheRegistry.Pending);
 				if (!BindingRegistry.changed)
 				{
-					flag = false;
+					rescan = false;
 				}
 				passes++;
 			}
-			while (flag && passes < 125);
+			while (rescan && passes < 125);
 		}
 		catch
 		{
@@ -83,14 +83,14 @@ internal partial class BindingRegistry
 	}
 	private static bool HasOwner(ScopeInfo scope)
 	{
-		object obj = scope.Owner;
-		if (obj == null)
+		object owner = scope.Owner;
+		if (owner == null)
 		{
 			return false;
 		}
 		for (int i = 0; i < BindingRegistry.nodes.Count; i++)
 		{
-			if (BindingRegistry.nodes[i] == obj)
+			if (BindingRegistry.nodes[i] == owner)
 			{
 				return true;
 			}
@@ -114,10 +114,10 @@ internal partial class BindingRegistry
 		ArrayList children = node.children;
 		if (children != null)
 		{
-			bool flag;
+			bool removed;
 			do
 			{
-				flag = false;
+				removed = false;
 				for (int i = 0; i < children.Count; i++)
 				{
 					CodeNode child = children[i] as CodeNode;
@@ -127,14 +127,14 @@ internal partial class BindingRegistry
 					if (stamp >= 0 && stamp < BindingRegistry.nodes.Count && child == BindingRegistry.nodes[stamp])
 					{
 						children.Remove(child);
-						flag = true;
+						removed = true;
 						// Removing while indexing shifts the list, so the scan restarts after each
 						// removal.
 						break;
 					}
 				}
 			}
-			while (flag);
+			while (removed);
 			if (children.Count == 0)
 			{
 				// An emptied child list becomes null, so an empty list never stays behind.

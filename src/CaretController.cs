@@ -36,10 +36,10 @@ internal class CaretController
 
 	private bool firstResume = true;
 
-	internal CaretController(GridView x)
+	internal CaretController(GridView gridView)
 	{
-		grid = x;
-		handle = x.Handle;
+		grid = gridView;
+		handle = gridView.Handle;
 	}
 
 	internal void Attach()

@@ -3,7 +3,7 @@
 /// </summary>
 internal class CloseLogCommand : AlwaysEnabledCommand
 {
-  internal override void Execute(object x)
+  internal override void Execute(object parameter)
   {
     AppComponents.MainForm.Close();
   }

@@ -98,18 +98,18 @@ internal class ColorSettings
     /// Copies the current colors into the options.
     /// </summary>
     internal static  void ApplyColorsToOptions (
-        DisSharp.OptionsObject to)
+        DisSharp.OptionsObject options)
     {
-        to.TreeBackColor = GetColor(0);
-        to.TreeForeColor = GetColor(1);
-        to.TextBackColor = GetColor(2);
-        to.DefaultColor = GetColor(3);
-        to.KeywordColor = GetColor(4);
-        to.LabelColor = GetColor(5);
-        to.CommentColor = GetColor(6);
-        to.StringColor = GetColor(7);
-        to.EditableColor = GetColor(8);
-        to.TextSelectionColor = GetColor(9);
+        options.TreeBackColor = GetColor(0);
+        options.TreeForeColor = GetColor(1);
+        options.TextBackColor = GetColor(2);
+        options.DefaultColor = GetColor(3);
+        options.KeywordColor = GetColor(4);
+        options.LabelColor = GetColor(5);
+        options.CommentColor = GetColor(6);
+        options.StringColor = GetColor(7);
+        options.EditableColor = GetColor(8);
+        options.TextSelectionColor = GetColor(9);
     }
 
 
@@ -117,18 +117,18 @@ internal class ColorSettings
     /// Copies the default colors into the options.
     /// </summary>
     internal static  void LoadColorsFromOptions (
-        DisSharp.OptionsObject to)
+        DisSharp.OptionsObject options)
     {
-        to.TreeBackColor = GetDefaultColor(0);
-        to.TreeForeColor = GetDefaultColor(1);
-        to.TextBackColor = GetDefaultColor(2);
-        to.DefaultColor = GetDefaultColor(3);
-        to.KeywordColor = GetDefaultColor(4);
-        to.LabelColor = GetDefaultColor(5);
-        to.CommentColor = GetDefaultColor(6);
-        to.StringColor = GetDefaultColor(7);
-        to.EditableColor = GetDefaultColor(8);
-        to.TextSelectionColor = GetDefaultColor(9);
+        options.TreeBackColor = GetDefaultColor(0);
+        options.TreeForeColor = GetDefaultColor(1);
+        options.TextBackColor = GetDefaultColor(2);
+        options.DefaultColor = GetDefaultColor(3);
+        options.KeywordColor = GetDefaultColor(4);
+        options.LabelColor = GetDefaultColor(5);
+        options.CommentColor = GetDefaultColor(6);
+        options.StringColor = GetDefaultColor(7);
+        options.EditableColor = GetDefaultColor(8);
+        options.TextSelectionColor = GetDefaultColor(9);
     }
 
     /// <summary>
@@ -159,13 +159,13 @@ internal class ColorSettings
         Microsoft.Win32.RegistryKey hkey =
                 reg.CreateSubKey(Strings._167() + Symbols.KeyChar7());
 
-        for (int c=0 ; c < 10 ; c++)
+        for (int index=0 ; index < 10 ; index++)
         {
             // Value names are numbered from 1, so profile 0 is stored under suffix "1".
-            string attr = (c+1).ToString();
+            string attr = (index+1).ToString();
             
             // When no stored value exists, the current ARGB is the fallback.
-            int argb = (int) hkey.GetValue( colorValuePrefix + attr , GetColor(c).ToArgb() );
+            int argb = (int) hkey.GetValue( colorValuePrefix + attr , GetColor(index).ToArgb() );
 
             // cant use fromknowncolor because it fails on ints outside the range (1-167)
             int knownColorValue = (int) hkey.GetValue( knownColorPrefix + attr , 14540253 );
@@ -177,9 +177,9 @@ internal class ColorSettings
                 // Zero, or anything above 167, falls back to the stored ARGB value. The ARGB value
                 // is always written for exactly this case.
                 if (knownColorValue == 0 || knownColorValue > 167)
-                     SetColor(c, Color.FromArgb(argb));
+                     SetColor(index, Color.FromArgb(argb));
                 else
-                     SetColor(c, Color.FromKnownColor((KnownColor) knownColorValue));
+                     SetColor(index, Color.FromKnownColor((KnownColor) knownColorValue));
             }
         }
         hkey.Close();
@@ -194,11 +194,11 @@ internal class ColorSettings
         Microsoft.Win32.RegistryKey hkey =
                 reg.CreateSubKey(Strings._167() + Symbols.KeyChar7());
 
-        for (int c=0 ; c < 10 ; c++)
+        for (int index=0 ; index < 10 ; index++)
         {
-            string attr = (c+1).ToString();
+            string attr = (index+1).ToString();
 
-            Color color = GetColor(c);
+            Color color = GetColor(index);
 
             // Known colours are stored by enum value so they follow system theme changes. Other
             // colours get 0, which forces the ARGB fallback on load.

@@ -1,18 +1,18 @@
 internal partial class DecompileSelectedCommand : LoadedStateGuard
 {
-  internal override void Execute(object x)
+  internal override void Execute(object parameter)
   {
     if (CommandHub.IsEmpty()) return;
-    TreeItem blockClass = AppGlobals.SelectedItem;
-    if (blockClass.IsPersistent)
+    TreeItem selected = AppGlobals.SelectedItem;
+    if (selected.IsPersistent)
     {
-      TreeItem block = ControlHelper.FindTopParent(blockClass);
+      TreeItem topItem = ControlHelper.FindTopParent(selected);
       // Clears the queue before EnqueueMethods fills it for the top-level block, so work left over
       // from an earlier run is dropped. ProcessRemaining then runs the rest.
       DecompileQueue.ClearQueue();
-      EnqueueMethods(block);
+      EnqueueMethods(topItem);
       DecompileQueue.ProcessRemaining();
-      ShowDecompiled(blockClass);
+      ShowDecompiled(selected);
     }
   }
   #region private
@@ -20,23 +20,23 @@ internal partial class DecompileSelectedCommand : LoadedStateGuard
   /// Queues the method records of the item and of everything below it: its methods, the accessors
   /// of its properties and events, and its nested types.
   /// </summary>
-  private void EnqueueMethods(TreeItem block)
+  private void EnqueueMethods(TreeItem item)
   {
-    ModelNode method = block as ModelNode;
+    ModelNode method = item as ModelNode;
     if (method != null)
       DecompileQueue.Enqueue(method.Definition);
-    EntryItem entry = block as EntryItem;
+    EntryItem entry = item as EntryItem;
     if (entry != null)
       DecompileQueue.Enqueue(entry.symbol);
-    TypeList children = block.Children;
+    TypeList children = item.Children;
     for (int i = 0; i < children.Count(); i++)
       EnqueueMethods(children.GetItem(i));
   }
 
-  private void ShowDecompiled(TreeItem blockClass)
+  private void ShowDecompiled(TreeItem item)
   {
-    CodeWriter text = MethodCompiler.Compile(blockClass, true);
-    CommandHub.AddNodeWithFlags(text, blockClass, MethodCompiler.root.Name, Mode.ClassCode, Options.None);
+    CodeWriter text = MethodCompiler.Compile(item, true);
+    CommandHub.AddNodeWithFlags(text, item, MethodCompiler.root.Name, Mode.ClassCode, Options.None);
   }
   #endregion
 }

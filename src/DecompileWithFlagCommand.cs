@@ -3,7 +3,7 @@
 /// </summary>
 internal class DecompileWithFlagCommand : LoadedStateGuard
 {
-  internal override void Execute(object x)
+  internal override void Execute(object parameter)
   {
     if (CommandHub.IsEmpty()) return;
     TreeItem selected = AppGlobals.SelectedItem;

@@ -528,7 +528,7 @@ internal class ToggleFlagCommand : AlwaysEnabledCommand {
 		this.SetChecked(DisplayOptions.TypeDetail);
 	}
 
-	internal override void Execute(object sender) {
+	internal override void Execute(object parameter) {
 		DisplayOptions.TypeDetail = !DisplayOptions.TypeDetail;
 		this.SetChecked(DisplayOptions.TypeDetail);
 	}
@@ -616,7 +616,7 @@ internal class IntConstant : DataType {
 
 internal class ReindexCommand : ProtectedCommand {
 
-	internal override void Execute(object sender) {
+	internal override void Execute(object parameter) {
 		if (CommandHub.IsEmpty()) {
 			return;
 		}

@@ -36,36 +36,36 @@ internal class DocumentTabHost
         this.selectionTimer.Tick += new System.EventHandler(this.OnTimerTick);
     }
 
-    private void OnClosePressed(object x, System.EventArgs y)
+    private void OnClosePressed(object sender, System.EventArgs e)
     {
         CommandHub.Tabs.ClosePage(DocumentTabHost.DocumentTabs.SelectedIndex);
     }
 
-    private void OnSelectionChanging(object x, System.EventArgs y)
+    private void OnSelectionChanging(object sender, System.EventArgs e)
     {
     }
 
-    private void OnSelectionChanged(object x, System.EventArgs y)
+    private void OnSelectionChanged(object sender, System.EventArgs e)
     {
         this.selectionTimer.Start();
     }
 
-    private void OnTimerTick(object x, System.EventArgs y)
+    private void OnTimerTick(object sender, System.EventArgs e)
     {
         // Stops first, so each Start gives one call.
         this.selectionTimer.Stop();
         CommandHub.Tabs.DeactivateAndFocus();
     }
 
-    private void OnPageGotFocus(object x, System.EventArgs y)
+    private void OnPageGotFocus(object sender, System.EventArgs e)
     {
     }
 
-    private void OnPageLostFocus(object x, System.EventArgs y)
+    private void OnPageLostFocus(object sender, System.EventArgs e)
     {
     }
 
-    private void OnDoubleClickTab(Crownwood.Magic.Controls.TabControl x, Crownwood.Magic.Controls.TabPage y)
+    private void OnDoubleClickTab(Crownwood.Magic.Controls.TabControl tabControl, Crownwood.Magic.Controls.TabPage page)
     {
     }
 }

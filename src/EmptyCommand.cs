@@ -2,6 +2,6 @@ internal class EmptyCommand : ConfigurableCommand {
     /// <summary>
     /// Does nothing when executed.
     /// </summary>
-    internal override void Execute(object x) {
+    internal override void Execute(object parameter) {
     }
 }

@@ -35,10 +35,10 @@ internal class EntryItem : TreeItem
 
     internal override void Load(InputStream reader)
     {
-        int n = reader.ReadInt32();
+        int entryIndex = reader.ReadInt32();
         // Restores the link both ways: the item holds the record and the record names the item as
         // owner.
-        this.symbol = ResourceTable.MethodDefsTable.entries[n] as EntryTable.EntryRecord;
+        this.symbol = ResourceTable.MethodDefsTable.entries[entryIndex] as EntryTable.EntryRecord;
         this.symbol.Node = this;
         state = reader.ReadByte();
     }

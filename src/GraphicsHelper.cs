@@ -26,15 +26,15 @@ internal class GraphicsHelper
     /// </summary>
     public static void DrawRaisedBorder(Graphics gr, Rectangle rect, System.Drawing.Color color)
     {
-        using (System.Drawing.Pen pen1 = new System.Drawing.Pen(System.Windows.Forms.ControlPaint.LightLight(color)))
+        using (System.Drawing.Pen lightPen = new System.Drawing.Pen(System.Windows.Forms.ControlPaint.LightLight(color)))
         {
-            using (System.Drawing.Pen pen2 = new System.Drawing.Pen(System.Windows.Forms.ControlPaint.DarkDark(color)))
+            using (System.Drawing.Pen darkPen = new System.Drawing.Pen(System.Windows.Forms.ControlPaint.DarkDark(color)))
             {
                 // Draw outer rectangle
-                gr.DrawLine(pen1, rect.Left, rect.Bottom, rect.Left, rect.Top);
-                gr.DrawLine(pen1, rect.Left, rect.Top, rect.Right, rect.Top);
-                gr.DrawLine(pen2, rect.Right, rect.Top, rect.Right, rect.Bottom);
-                gr.DrawLine(pen2, rect.Right, rect.Bottom, rect.Left, rect.Bottom);
+                gr.DrawLine(lightPen, rect.Left, rect.Bottom, rect.Left, rect.Top);
+                gr.DrawLine(lightPen, rect.Left, rect.Top, rect.Right, rect.Top);
+                gr.DrawLine(darkPen, rect.Right, rect.Top, rect.Right, rect.Bottom);
+                gr.DrawLine(darkPen, rect.Right, rect.Bottom, rect.Left, rect.Bottom);
             }
         }
     }
@@ -45,15 +45,15 @@ internal class GraphicsHelper
     /// </summary>
     public static void DrawSunkenBorder(Graphics gr, Rectangle rect, System.Drawing.Color color)
     {
-        using (System.Drawing.Pen pen1 = new System.Drawing.Pen(System.Windows.Forms.ControlPaint.LightLight(color)))
+        using (System.Drawing.Pen lightPen = new System.Drawing.Pen(System.Windows.Forms.ControlPaint.LightLight(color)))
         {
-            using (System.Drawing.Pen pen2 = new System.Drawing.Pen(System.Windows.Forms.ControlPaint.DarkDark(color)))
+            using (System.Drawing.Pen darkPen = new System.Drawing.Pen(System.Windows.Forms.ControlPaint.DarkDark(color)))
             {
                 // Draw outer rectangle
-                gr.DrawLine(pen2, rect.Left, rect.Bottom, rect.Left, rect.Top);
-                gr.DrawLine(pen2, rect.Left, rect.Top, rect.Right, rect.Top);
-                gr.DrawLine(pen1, rect.Right, rect.Top, rect.Right, rect.Bottom);
-                gr.DrawLine(pen1, rect.Right, rect.Bottom, rect.Left, rect.Bottom);
+                gr.DrawLine(darkPen, rect.Left, rect.Bottom, rect.Left, rect.Top);
+                gr.DrawLine(darkPen, rect.Left, rect.Top, rect.Right, rect.Top);
+                gr.DrawLine(lightPen, rect.Right, rect.Top, rect.Right, rect.Bottom);
+                gr.DrawLine(lightPen, rect.Right, rect.Bottom, rect.Left, rect.Bottom);
             }
         }
     }
@@ -67,13 +67,13 @@ internal class GraphicsHelper
         // Ensure we we have a real rectangle to draw
         if ((rect.Width > 2) && (rect.Height > 2))
         {
-            using (System.Drawing.Pen pen1 = new System.Drawing.Pen(gradientTopTabColor))
+            using (System.Drawing.Pen topTabPen = new System.Drawing.Pen(gradientTopTabColor))
             {
-                using (System.Drawing.Pen pen2 = new System.Drawing.Pen(colorTopLight))
+                using (System.Drawing.Pen topLightPen = new System.Drawing.Pen(colorTopLight))
                 {
-                    using (System.Drawing.Pen pen3 = new System.Drawing.Pen(colorBottomDark))
+                    using (System.Drawing.Pen bottomDarkPen = new System.Drawing.Pen(colorBottomDark))
                     {
-                        using (System.Drawing.Pen pen4 = new System.Drawing.Pen(gradientBottomTabColor))
+                        using (System.Drawing.Pen bottomTabPen = new System.Drawing.Pen(gradientBottomTabColor))
                         {
                             int LeftX = rect.Left;
                             int TopY = rect.Top;
@@ -81,24 +81,24 @@ internal class GraphicsHelper
                             int BottomY = rect.Bottom;
 
                             // Top side
-                            gr.DrawLine(pen2, RightX - 1, TopY, LeftX, TopY);
-                            gr.DrawLine(pen1, RightX - 2, TopY + 1, LeftX + 1, TopY + 1);
-                            gr.DrawLine(pen2, RightX - 3, TopY + 2, LeftX + 2, TopY + 2);
+                            gr.DrawLine(topLightPen, RightX - 1, TopY, LeftX, TopY);
+                            gr.DrawLine(topTabPen, RightX - 2, TopY + 1, LeftX + 1, TopY + 1);
+                            gr.DrawLine(topLightPen, RightX - 3, TopY + 2, LeftX + 2, TopY + 2);
                             
                             // Left side
-                            gr.DrawLine(pen2, LeftX, TopY, LeftX, BottomY - 1);
-                            gr.DrawLine(pen1, LeftX + 1, TopY + 1, LeftX + 1, BottomY - 2);
-                            gr.DrawLine(pen2, LeftX + 2, TopY + 2, LeftX + 2, BottomY - 3);
+                            gr.DrawLine(topLightPen, LeftX, TopY, LeftX, BottomY - 1);
+                            gr.DrawLine(topTabPen, LeftX + 1, TopY + 1, LeftX + 1, BottomY - 2);
+                            gr.DrawLine(topLightPen, LeftX + 2, TopY + 2, LeftX + 2, BottomY - 3);
 
                             // Right side
-                            gr.DrawLine(pen4, RightX - 1, TopY + 1, RightX - 1, BottomY - 1);
-                            gr.DrawLine(pen3, RightX - 2, TopY + 2, RightX - 2, BottomY - 2);
-                            gr.DrawLine(pen2, RightX - 3, TopY + 3, RightX - 3, BottomY - 3);
+                            gr.DrawLine(bottomTabPen, RightX - 1, TopY + 1, RightX - 1, BottomY - 1);
+                            gr.DrawLine(bottomDarkPen, RightX - 2, TopY + 2, RightX - 2, BottomY - 2);
+                            gr.DrawLine(topLightPen, RightX - 3, TopY + 3, RightX - 3, BottomY - 3);
 
                             // Bottom side
-                            gr.DrawLine(pen4, RightX - 1, BottomY - 1, LeftX, BottomY - 1);
-                            gr.DrawLine(pen3, RightX - 2, BottomY - 2, LeftX + 1, BottomY - 2);
-                            gr.DrawLine(pen2, RightX - 3, BottomY - 3, LeftX + 2, BottomY - 3);
+                            gr.DrawLine(bottomTabPen, RightX - 1, BottomY - 1, LeftX, BottomY - 1);
+                            gr.DrawLine(bottomDarkPen, RightX - 2, BottomY - 2, LeftX + 1, BottomY - 2);
+                            gr.DrawLine(topLightPen, RightX - 3, BottomY - 3, LeftX + 2, BottomY - 3);
                         }
                     }
                 }
@@ -115,13 +115,13 @@ internal class GraphicsHelper
         // Ensure we we have a real rectangle to draw
         if ((rect.Width > 2) && (rect.Height > 2))
         {
-            using (System.Drawing.Pen pen1 = new System.Drawing.Pen(gradientTopTabColor))
+            using (System.Drawing.Pen topTabPen = new System.Drawing.Pen(gradientTopTabColor))
             {
-                using (System.Drawing.Pen pen2 = new System.Drawing.Pen(colorTopLight))
+                using (System.Drawing.Pen topLightPen = new System.Drawing.Pen(colorTopLight))
                 {
-                    using (System.Drawing.Pen pen3 = new System.Drawing.Pen(colorBottomDark))
+                    using (System.Drawing.Pen bottomDarkPen = new System.Drawing.Pen(colorBottomDark))
                     {
-                        using (System.Drawing.Pen pen4 = new System.Drawing.Pen(gradientBottomTabColor))
+                        using (System.Drawing.Pen bottomTabPen = new System.Drawing.Pen(gradientBottomTabColor))
                         {
                             int LeftX = rect.Left;
                             int TopY = rect.Top;
@@ -130,15 +130,15 @@ internal class GraphicsHelper
 
                             if (first)
                             {
-                                gr.DrawLine(pen2, RightX - 1, TopY, LeftX, TopY);
-                                gr.DrawLine(pen1, RightX - 1, TopY + 1, LeftX, TopY + 1);
-                                gr.DrawLine(pen2, RightX - 1, TopY + 2, LeftX, TopY + 2);
+                                gr.DrawLine(topLightPen, RightX - 1, TopY, LeftX, TopY);
+                                gr.DrawLine(topTabPen, RightX - 1, TopY + 1, LeftX, TopY + 1);
+                                gr.DrawLine(topLightPen, RightX - 1, TopY + 2, LeftX, TopY + 2);
                             }
                             else
                             {
-                                gr.DrawLine(pen4, RightX - 1, BottomY - 1, LeftX, BottomY - 1);
-                                gr.DrawLine(pen3, RightX - 1, BottomY - 2, LeftX, BottomY - 2);
-                                gr.DrawLine(pen2, RightX - 1, BottomY - 3, LeftX, BottomY - 3);
+                                gr.DrawLine(bottomTabPen, RightX - 1, BottomY - 1, LeftX, BottomY - 1);
+                                gr.DrawLine(bottomDarkPen, RightX - 1, BottomY - 2, LeftX, BottomY - 2);
+                                gr.DrawLine(topLightPen, RightX - 1, BottomY - 3, LeftX, BottomY - 3);
                             }
                         }
                     }
@@ -156,13 +156,13 @@ internal class GraphicsHelper
         // Ensure we we have a real rectangle to draw
         if ((rect.Width > 2) && (rect.Height > 2))
         {
-            using (System.Drawing.Pen pen1 = new System.Drawing.Pen(gradientTopTabColor))
+            using (System.Drawing.Pen topTabPen = new System.Drawing.Pen(gradientTopTabColor))
             {
-                using (System.Drawing.Pen pen2 = new System.Drawing.Pen(colorTopLight))
+                using (System.Drawing.Pen topLightPen = new System.Drawing.Pen(colorTopLight))
                 {
-                    using (System.Drawing.Pen pen3 = new System.Drawing.Pen(colorBottomDark))
+                    using (System.Drawing.Pen bottomDarkPen = new System.Drawing.Pen(colorBottomDark))
                     {
-                        using (System.Drawing.Pen pen4 = new System.Drawing.Pen(gradientBottomTabColor))
+                        using (System.Drawing.Pen bottomTabPen = new System.Drawing.Pen(gradientBottomTabColor))
                         {
                             int LeftX = rect.Left;
                             int TopY = rect.Top;
@@ -170,24 +170,24 @@ internal class GraphicsHelper
                             int BottomY = rect.Bottom;
 
                             // Top side
-                            gr.DrawLine(pen3, RightX - 1, TopY, LeftX, TopY);
-                            gr.DrawLine(pen4, RightX - 2, TopY + 1, LeftX + 1, TopY + 1);
-                            gr.DrawLine(pen2, RightX - 3, TopY + 2, LeftX + 2, TopY + 2);
+                            gr.DrawLine(bottomDarkPen, RightX - 1, TopY, LeftX, TopY);
+                            gr.DrawLine(bottomTabPen, RightX - 2, TopY + 1, LeftX + 1, TopY + 1);
+                            gr.DrawLine(topLightPen, RightX - 3, TopY + 2, LeftX + 2, TopY + 2);
 
                             // Left side
-                            gr.DrawLine(pen3, LeftX, TopY, LeftX, BottomY - 1);
-                            gr.DrawLine(pen4, LeftX + 1, TopY + 1, LeftX + 1, BottomY - 2);
-                            gr.DrawLine(pen2, LeftX + 2, TopY + 2, LeftX + 2, BottomY - 3);
+                            gr.DrawLine(bottomDarkPen, LeftX, TopY, LeftX, BottomY - 1);
+                            gr.DrawLine(bottomTabPen, LeftX + 1, TopY + 1, LeftX + 1, BottomY - 2);
+                            gr.DrawLine(topLightPen, LeftX + 2, TopY + 2, LeftX + 2, BottomY - 3);
 
                             // Right side
-                            gr.DrawLine(pen1, RightX - 1, TopY + 1, RightX - 1, BottomY - 1);
-                            gr.DrawLine(pen2, RightX - 2, TopY + 2, RightX - 2, BottomY - 2);
-                            gr.DrawLine(pen2, RightX - 3, TopY + 3, RightX - 3, BottomY - 3);
+                            gr.DrawLine(topTabPen, RightX - 1, TopY + 1, RightX - 1, BottomY - 1);
+                            gr.DrawLine(topLightPen, RightX - 2, TopY + 2, RightX - 2, BottomY - 2);
+                            gr.DrawLine(topLightPen, RightX - 3, TopY + 3, RightX - 3, BottomY - 3);
 
                             // Bottom side
-                            gr.DrawLine(pen1, RightX - 1, BottomY - 1, LeftX, BottomY - 1);
-                            gr.DrawLine(pen2, RightX - 2, BottomY - 2, LeftX + 1, BottomY - 2);
-                            gr.DrawLine(pen2, RightX - 3, BottomY - 3, LeftX + 2, BottomY - 3);
+                            gr.DrawLine(topTabPen, RightX - 1, BottomY - 1, LeftX, BottomY - 1);
+                            gr.DrawLine(topLightPen, RightX - 2, BottomY - 2, LeftX + 1, BottomY - 2);
+                            gr.DrawLine(topLightPen, RightX - 3, BottomY - 3, LeftX + 2, BottomY - 3);
                         }
                     }
                 }
@@ -204,13 +204,13 @@ internal class GraphicsHelper
         // Ensure we we have a real rectangle to draw
         if ((rect.Width > 2) && (rect.Height > 2))
         {
-            using (System.Drawing.Pen pen1 = new System.Drawing.Pen(gradientTopTabColor))
+            using (System.Drawing.Pen topTabPen = new System.Drawing.Pen(gradientTopTabColor))
             {
-                using (System.Drawing.Pen pen2 = new System.Drawing.Pen(colorTopLight))
+                using (System.Drawing.Pen topLightPen = new System.Drawing.Pen(colorTopLight))
                 {
-                    using (System.Drawing.Pen pen3 = new System.Drawing.Pen(colorBottomDark))
+                    using (System.Drawing.Pen bottomDarkPen = new System.Drawing.Pen(colorBottomDark))
                     {
-                        using (System.Drawing.Pen pen4 = new System.Drawing.Pen(gradientBottomTabColor))
+                        using (System.Drawing.Pen bottomTabPen = new System.Drawing.Pen(gradientBottomTabColor))
                         {
                             int LeftX = rect.Left;
                             int TopY = rect.Top;
@@ -219,15 +219,15 @@ internal class GraphicsHelper
 
                             if (first)
                             {
-                                gr.DrawLine(pen3, RightX - 1, TopY, LeftX, TopY);
-                                gr.DrawLine(pen4, RightX - 1, TopY + 1, LeftX, TopY + 1);
-                                gr.DrawLine(pen2, RightX - 1, TopY + 2, LeftX, TopY + 2);
+                                gr.DrawLine(bottomDarkPen, RightX - 1, TopY, LeftX, TopY);
+                                gr.DrawLine(bottomTabPen, RightX - 1, TopY + 1, LeftX, TopY + 1);
+                                gr.DrawLine(topLightPen, RightX - 1, TopY + 2, LeftX, TopY + 2);
                             }
                             else
                             {
-                                gr.DrawLine(pen1, RightX - 1, BottomY - 1, LeftX, BottomY - 1);
-                                gr.DrawLine(pen2, RightX - 1, BottomY - 2, LeftX, BottomY - 2);
-                                gr.DrawLine(pen2, RightX - 1, BottomY - 3, LeftX, BottomY - 3);
+                                gr.DrawLine(topTabPen, RightX - 1, BottomY - 1, LeftX, BottomY - 1);
+                                gr.DrawLine(topLightPen, RightX - 1, BottomY - 2, LeftX, BottomY - 2);
+                                gr.DrawLine(topLightPen, RightX - 1, BottomY - 3, LeftX, BottomY - 3);
                             }
                         }
                     }
@@ -241,38 +241,38 @@ internal class GraphicsHelper
     /// look. Horizontal draws a vertical line at rect.Left, and Vertical draws a horizontal line at
     /// rect.Top.
     /// </summary>
-    public static void DrawSeparator(Graphics gr, Crownwood.Magic.Common.VisualStyle _style, Crownwood.Magic.Common.Direction _dir, Rectangle rect, System.Drawing.Color c1)
+    public static void DrawSeparator(Graphics gr, Crownwood.Magic.Common.VisualStyle style, Crownwood.Magic.Common.Direction direction, Rectangle rect, System.Drawing.Color baseColor)
     {
-        if (_style == Crownwood.Magic.Common.VisualStyle.IDE)
+        if (style == Crownwood.Magic.Common.VisualStyle.IDE)
         {
-            using (System.Drawing.Pen pen2 = new System.Drawing.Pen(System.Windows.Forms.ControlPaint.Dark(c1)))
+            using (System.Drawing.Pen darkPen = new System.Drawing.Pen(System.Windows.Forms.ControlPaint.Dark(baseColor)))
             {
-                switch (_dir)
+                switch (direction)
                 {
                     case Crownwood.Magic.Common.Direction.Horizontal:
-                        gr.DrawLine(pen2, rect.Left, rect.Top, rect.Left, rect.Bottom - 1);
+                        gr.DrawLine(darkPen, rect.Left, rect.Top, rect.Left, rect.Bottom - 1);
                         break;
                     case Crownwood.Magic.Common.Direction.Vertical:
-                        gr.DrawLine(pen2, rect.Left, rect.Top, rect.Right - 1, rect.Top);
+                        gr.DrawLine(darkPen, rect.Left, rect.Top, rect.Right - 1, rect.Top);
                         break;
                 }
             }
         }
         else
         {
-            using (System.Drawing.Pen pen2 = new System.Drawing.Pen(System.Windows.Forms.ControlPaint.Dark(c1)))
+            using (System.Drawing.Pen darkPen = new System.Drawing.Pen(System.Windows.Forms.ControlPaint.Dark(baseColor)))
             {
-                using (System.Drawing.Pen pen3 = new System.Drawing.Pen(System.Windows.Forms.ControlPaint.LightLight(c1)))
+                using (System.Drawing.Pen lightPen = new System.Drawing.Pen(System.Windows.Forms.ControlPaint.LightLight(baseColor)))
                 {
-                    switch (_dir)
+                    switch (direction)
                     {
                         case Crownwood.Magic.Common.Direction.Horizontal:
-                            gr.DrawLine(pen2, rect.Left, rect.Top, rect.Left, rect.Bottom - 1);
-                            gr.DrawLine(pen3, rect.Left + 1, rect.Top, rect.Left + 1, rect.Bottom - 1);
+                            gr.DrawLine(darkPen, rect.Left, rect.Top, rect.Left, rect.Bottom - 1);
+                            gr.DrawLine(lightPen, rect.Left + 1, rect.Top, rect.Left + 1, rect.Bottom - 1);
                             break;
                         case Crownwood.Magic.Common.Direction.Vertical:
-                            gr.DrawLine(pen2, rect.Left, rect.Top, rect.Right - 1, rect.Top);
-                            gr.DrawLine(pen3, rect.Left, rect.Top + 1, rect.Right - 1, rect.Top + 1);
+                            gr.DrawLine(darkPen, rect.Left, rect.Top, rect.Right - 1, rect.Top);
+                            gr.DrawLine(lightPen, rect.Left, rect.Top + 1, rect.Right - 1, rect.Top + 1);
                             break;
                     }
                 }
@@ -314,17 +314,17 @@ internal class GraphicsHelper
             System.IntPtr hDC = NativeMethods.GetDC(System.IntPtr.Zero);
 
             NativeGdi.SelectClipRgn(hDC, complexRgn);
-            NativeRect clipRect3 = new NativeRect();
-            NativeGdi.GetClipBox(hDC, ref clipRect3);
+            NativeRect clipRect = new NativeRect();
+            NativeGdi.GetClipBox(hDC, ref clipRect);
 
             System.IntPtr hEvenBrush = CreateCheckerBrush();
-            System.IntPtr oldBrush3 = NativeGdi.SelectObject(hDC, hEvenBrush);
+            System.IntPtr oldBrush = NativeGdi.SelectObject(hDC, hEvenBrush);
             // Fills the clip box of the region using the checker brush and the raster operation
             // 5898313.
-            NativeGdi.PatBlt(hDC, clipRect3.Left, clipRect3.Top, clipRect3.Right - clipRect3.Left, clipRect3.Bottom - clipRect3.Top, 5898313);
+            NativeGdi.PatBlt(hDC, clipRect.Left, clipRect.Top, clipRect.Right - clipRect.Left, clipRect.Bottom - clipRect.Top, 5898313);
             // Restores the previous brush and clears the clip region before deleting complexRgn,
             // so the DC is left as it was found.
-            NativeGdi.SelectObject(hDC, oldBrush3);
+            NativeGdi.SelectObject(hDC, oldBrush);
             NativeGdi.SelectClipRgn(hDC, System.IntPtr.Zero);
             NativeGdi.DeleteObject(complexRgn);
             NativeMethods.ReleaseDC(System.IntPtr.Zero, hDC);
@@ -386,8 +386,8 @@ internal class GraphicsHelper
         {
             System.Drawing.Bitmap patternBmp = new System.Drawing.Bitmap(8, 8, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
 
-            System.Drawing.Color c1 = System.Drawing.Color.FromArgb(255, 255, 255, 255);
-            System.Drawing.Color c2 = System.Drawing.Color.FromArgb(255, 0, 0, 0);
+            System.Drawing.Color white = System.Drawing.Color.FromArgb(255, 255, 255, 255);
+            System.Drawing.Color black = System.Drawing.Color.FromArgb(255, 0, 0, 0);
 
             bool first = true;
 
@@ -397,7 +397,7 @@ internal class GraphicsHelper
             {
                 for (int inner = 0; inner < 8; inner++)
                 {
-                    patternBmp.SetPixel(outer, inner, first ? c1 : c2);
+                    patternBmp.SetPixel(outer, inner, first ? white : black);
                     first = !first;
                 }
 

@@ -13,10 +13,10 @@ class GridTable
 		grid = dataGrid; dataGrid.CaptionVisible = false; dataGrid.ReadOnly = false;
 	}
 
-	internal object this[int x, int y]
+	internal object this[int column, int row]
 	{
 		// The column comes first: this[x, y] reads row y, column x.
-		get { return table.Rows[y][x]; }
+		get { return table.Rows[row][column]; }
 	}
 
 	internal void AddColumn(string name, System.Type type)

@@ -33,15 +33,15 @@ internal abstract class IEmitItem
         }
     }
 
-    protected virtual void ApplyEdit(string x)
+    protected virtual void ApplyEdit(string value)
     {
     }
 
     /// <summary>
     /// By default accepts only identifiers; subclasses can override the rule.
     /// </summary>
-    protected virtual bool ValidateValue(string x)
+    protected virtual bool ValidateValue(string value)
     {
-        return IdentifierValidator.IsIdentifier(x);
+        return IdentifierValidator.IsIdentifier(value);
     }
 }

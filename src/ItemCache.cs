@@ -32,10 +32,10 @@ internal class ItemCache
     /// <summary>
     /// Returns whether the item's flag was set; passing true sets it.
     /// </summary>
-    internal bool WasShown(TreeItem item, bool set)
+    internal bool WasShown(TreeItem item, bool markShown)
     {
         bool wasSet = shown.Contains(item);
-        if (set && !wasSet)
+        if (markShown && !wasSet)
         {
             shown.Add(item, true);
         }

@@ -11,41 +11,41 @@ internal class LineRowCollection
 
 	private ArrayList rows = new ArrayList();
 
-	internal LineRowCollection(CodeWriter x)
+	internal LineRowCollection(CodeWriter codeWriter)
 	{
-		writer = x;
+		writer = codeWriter;
 	}
 
-	internal VisualLine this[int x]
+	internal VisualLine this[int index]
 	{
 		get
 		{
-			return rows[x] as VisualLine;
+			return rows[index] as VisualLine;
 		}
 		set
 		{
-			rows[x] = value;
+			rows[index] = value;
 		}
 	}
 
-	internal int this[VisualLine x]
+	internal int this[VisualLine row]
 	{
 		get
 		{
-			return rows.IndexOf(x);
+			return rows.IndexOf(row);
 		}
 	}
 
-	internal void AddRow(VisualLine x)
+	internal void AddRow(VisualLine row)
 	{
-		rows.Add(x);
+		rows.Add(row);
 	}
 
-	private void EnsureRows(int x)
+	private void EnsureRows(int count)
 	{
-		if (rows.Count < x)
+		if (rows.Count < count)
 		{
-			for (int i = rows.Count; i < x; i++)
+			for (int i = rows.Count; i < count; i++)
 			{
 				AddRow(new VisualLine());
 			}
@@ -68,9 +68,9 @@ internal class LineRowCollection
 		RowCount = visibleRows;
 	}
 
-	internal VisualRun GetRunAt(int x, int y)
+	internal VisualRun GetRunAt(int column, int rowIndex)
 	{
-		VisualLine row = rows[y] as VisualLine;
-		return row.FindRunAt(x);
+		VisualLine row = rows[rowIndex] as VisualLine;
+		return row.FindRunAt(column);
 	}
 }

@@ -201,7 +201,7 @@ internal partial class NameMapper
     internal static CodeWriter BuildMappingReport()
     {
         // Same padded layout as WriteMappings, one ResourceName per mapping.
-        CodeWriter _ret = new CodeWriter();
+        CodeWriter report = new CodeWriter();
 
         int width = 0;
 
@@ -221,10 +221,10 @@ internal partial class NameMapper
         for (int index = 0; index < mappings.Count; index++)
         {
             Mapping mapping = mappings[index] as Mapping;
-            _ret.BeginLine(new ResourceName(mapping.Original.PadRight(width) + " " + mapping.Renamed));
+            report.BeginLine(new ResourceName(mapping.Original.PadRight(width) + " " + mapping.Renamed));
         }
 
-        return _ret;
+        return report;
     }
 
 

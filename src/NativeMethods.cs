@@ -103,16 +103,16 @@ class NativeMethods
 	static internal extern bool UpdateLayeredWindow( IntPtr hWnd, IntPtr hdcDst, ref POINT pptDst, ref NativeSize psize, IntPtr hdcSrc, ref POINT pptSrc, int crKey, ref BlendFunction pblend, int dwFlags );
 
 	[DllImport("User32.dll", CharSet = CharSet.Auto)]
-	static internal extern bool GetWindowRect( IntPtr hWnd, ref NativeRect r );
+	static internal extern bool GetWindowRect( IntPtr hWnd, ref NativeRect rect );
 
 	[DllImport("User32.dll", CharSet = CharSet.Auto)]
-	static internal extern bool ClientToScreen( IntPtr hWnd, ref POINT p );
+	static internal extern bool ClientToScreen( IntPtr hWnd, ref POINT point );
 
 	[DllImport("User32.dll", CharSet = CharSet.Auto)]
-	static internal extern bool ScreenToClient( IntPtr hWnd, ref POINT p );
+	static internal extern bool ScreenToClient( IntPtr hWnd, ref POINT point );
 
 	[DllImport("User32.dll", CharSet = CharSet.Auto)]
-	static internal extern bool TrackMouseEvent( ref TrackMouseEventInfo t );
+	static internal extern bool TrackMouseEvent( ref TrackMouseEventInfo eventTrack );
 
 	[DllImport("User32.dll", CharSet = CharSet.Auto)]
 	static internal extern bool SetWindowRgn( IntPtr hWnd, IntPtr hRgn, bool bRedraw );
@@ -127,7 +127,7 @@ class NativeMethods
 	static internal extern IntPtr GetParent( IntPtr hWnd );
 
 	[DllImport("User32.dll", CharSet = CharSet.Auto)]
-	static internal extern bool DrawFocusRect( IntPtr hWnd, ref NativeRect r );
+	static internal extern bool DrawFocusRect( IntPtr hWnd, ref NativeRect rect );
 
 	[DllImport("User32.dll", CharSet = CharSet.Auto)]
 	static internal extern bool HideCaret( IntPtr hWnd );

@@ -6,8 +6,8 @@ internal class NodeSelector
 	/// </summary>
 	internal static void ShowSelectedNode()
 	{
-		SelectedEntry x = NodeSelection.Items[0].Entry;
-		TreeNavigator.Select(x, true);
-		NodeReplacer.SetCurrentNode(x.innerExpression);
+		SelectedEntry entry = NodeSelection.Items[0].Entry;
+		TreeNavigator.Select(entry, true);
+		NodeReplacer.SetCurrentNode(entry.innerExpression);
 	}
 }

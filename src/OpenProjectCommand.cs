@@ -3,7 +3,7 @@
 /// </summary>
 internal class OpenProjectCommand : AlwaysEnabledCommand
 {
-    internal override void Execute(object sender)
+    internal override void Execute(object parameter)
     {
         FileChooser dialog = new FileChooser(1);
         if ((dialog.Show(1) == System.Windows.Forms.DialogResult.OK) &&

@@ -8,7 +8,7 @@ internal partial class RegistryRefresher
     /// </summary>
     internal static void RunUntilStable()
     {
-        bool flag = true;
+        bool repeat = true;
 
         do
         {
@@ -17,9 +17,9 @@ internal partial class RegistryRefresher
 
             if (!changed)
             {
-                flag = false;
+                repeat = false;
             }
-        } while (flag);
+        } while (repeat);
     }
 
     /// <summary>

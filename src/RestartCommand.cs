@@ -3,7 +3,7 @@
 /// </summary>
 internal class RestartCommand : PermissionCommand
 {
-  internal override void Execute(object x)
+  internal override void Execute(object parameter)
   {
     ValidationHelper.ListReferences(2, 1);
   }

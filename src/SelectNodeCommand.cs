@@ -2,7 +2,7 @@ using System.Windows.Forms;
 
 internal class SelectNodeCommand : ProtectedCommand
 {
-	internal override void Execute(object g)
+	internal override void Execute(object parameter)
 	{
 		if (CommandHub.IsEmpty())
 			return;

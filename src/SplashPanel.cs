@@ -60,20 +60,20 @@ internal class SplashPanel : Control
 
 	protected override void OnResize (EventArgs e)
 	{
-		int rem;
+		int remainder;
 
 		// If the panel is narrower than the logo, Left is pinned to 0 instead of going negative.
 		// Example: width 500 and logo 300 give Left 100.
 		int span = Width - m_logo.Width;
 		if (span <= 0) m_logo.Left = 0;
-		else m_logo.Left = Math.DivRem(span, 2, out rem);
+		else m_logo.Left = Math.DivRem(span, 2, out remainder);
 		span = Height - m_logo.Height;
 		if (span <= 0) m_logo.Top = 0;
-		else m_logo.Top = Math.DivRem(span, 2, out rem);
+		else m_logo.Top = Math.DivRem(span, 2, out remainder);
 		// span is negative when the label is wider than the logo, so the label then starts left of
 		// the logo. Example: logo 300 and label 100 give an offset of 100.
 		span = m_logo.Width - m_label.Width;
-		m_label.Left = m_logo.Left + Math.DivRem(span, 2, out rem);
+		m_label.Left = m_logo.Left + Math.DivRem(span, 2, out remainder);
 		// The label sits 10 pixels below the logo's bottom edge.
 		m_label.Top = m_logo.Bottom + 10;
 		base.OnResize(e);

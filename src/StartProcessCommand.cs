@@ -4,12 +4,12 @@ internal class StartProcessCommand : AlwaysEnabledCommand
     /// Starts the process and returns without waiting. Process.Start throws if the file cannot be
     /// started.
     /// </summary>
-    internal override void Execute(object x)
+    internal override void Execute(object parameter)
     {
-        using (System.Diagnostics.Process y = new System.Diagnostics.Process())
+        using (System.Diagnostics.Process process = new System.Diagnostics.Process())
         {
-            y.StartInfo.FileName = Strings._805();
-            y.Start();
+            process.StartInfo.FileName = Strings._805();
+            process.Start();
         }
     }
 }

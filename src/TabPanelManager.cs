@@ -17,14 +17,14 @@ internal class TabPanelManager
   /// Shows code in a new tab. With the same-window option on and a tab open, it reuses the selected
   /// tab instead and clears its controls.
   /// </summary>
-  internal CodeTabPage AddDecompiledPage(CodeWriter text, TreeItem hintBox, string title, Mode hintIndex, Options userType)
+  internal CodeTabPage AddDecompiledPage(CodeWriter code, TreeItem item, string title, Mode mode, Options options)
   {
     CodeTabPage page;
     // The placeholder is removed first so that it never sits beside a real tab.
     UpdatePlaceholder(false);
     if (!DisplayOptions.SameWindow || pages.Count == 0)
     {
-      page = new CodeTabPage(hintBox, hintIndex);
+      page = new CodeTabPage(item, mode);
       AddPage(page);
     }
     else
@@ -33,7 +33,7 @@ internal class TabPanelManager
       page.Controls.Clear();
     }
 
-    GridView view = new GridView (AppGlobals.Project, text, userType);
+    GridView view = new GridView (AppGlobals.Project, code, options);
     page.Controls.Add(view);
     page.Title = title;
     page.Selected = true;
@@ -44,16 +44,16 @@ internal class TabPanelManager
   }	// AddDecompiledPage
 
   /// <param name="control">The control to add.</param>
-  /// <param name="hintBox">The tree item the page shows.</param>
+  /// <param name="item">The tree item the page shows.</param>
   /// <param name="title">The text for the label.</param>
-  /// <param name="hintIndex">What the page holds.</param>
-  internal CodeTabPage AddControlPage(System.Windows.Forms.Control control, TreeItem hintBox, string title, Mode hintIndex)
+  /// <param name="mode">What the page holds.</param>
+  internal CodeTabPage AddControlPage(System.Windows.Forms.Control control, TreeItem item, string title, Mode mode)
   {
     CodeTabPage page;
     UpdatePlaceholder(false);
     if (!DisplayOptions.SameWindow || pages.Count == 0)
     {
-      page = new CodeTabPage(hintBox, hintIndex);
+      page = new CodeTabPage(item, mode);
       AddPage(page);
     }
     else

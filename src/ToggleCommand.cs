@@ -5,7 +5,7 @@ internal class ToggleCommand : AlwaysEnabledCommand
 		SetChecked(DisplayOptions.AutoDecompile);
 	}
 
-	internal override void Execute(object x)
+	internal override void Execute(object parameter)
 	{
 		DisplayOptions.AutoDecompile = !DisplayOptions.AutoDecompile;
 		SetChecked(DisplayOptions.AutoDecompile);

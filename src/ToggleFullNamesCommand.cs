@@ -8,7 +8,7 @@ internal class ToggleFullNamesCommand : AlwaysEnabledCommand
     /// <summary>
     /// Flips the option, then re-reads it so the check mark shows the stored value.
     /// </summary>
-    internal override void Execute(object x)
+    internal override void Execute(object parameter)
     {
         DisplayOptions.FullNames(!DisplayOptions.FullNames());
         this.SetChecked(DisplayOptions.FullNames());

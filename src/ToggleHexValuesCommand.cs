@@ -8,7 +8,7 @@ internal class ToggleHexValuesCommand : AlwaysEnabledCommand
     /// <summary>
     /// Flips the option, then re-reads it so the check mark matches.
     /// </summary>
-    internal override void Execute(object x)
+    internal override void Execute(object parameter)
     {
         DisplayOptions.HexValues = !DisplayOptions.HexValues;
         this.SetChecked(DisplayOptions.HexValues);

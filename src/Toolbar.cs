@@ -53,14 +53,14 @@ internal class Toolbar {
     // Makes the specified item
     private MenuEntry AddItem(string text, int imageIndex, System.Windows.Forms.Shortcut shortcut, CommandBase command) {
 	// An image index of -1 means the item has no icon.
-	MenuEntry res = new MenuEntry(text, imageList, imageIndex, shortcut, clickHandler);
-	res.Tag = command;
+	MenuEntry entry = new MenuEntry(text, imageList, imageIndex, shortcut, clickHandler);
+	entry.Tag = command;
 	// Each command is told which entry shows it, and Reset is called so the entry starts in the
 	// command's initial state.
-	currentMenu.MenuCommands.Add(res);
-	command.CheckItem = res;
+	currentMenu.MenuCommands.Add(entry);
+	command.CheckItem = entry;
 	command.Reset();
-	return res;
+	return entry;
     }
     private MenuEntry AddItem(string text, int imageIndex, CommandBase command) {
 	return this.AddItem(text, imageIndex, System.Windows.Forms.Shortcut.None, command);

@@ -5,14 +5,14 @@ internal partial class TreeNavigator
 	/// <summary>
 	/// Both overloads pass true as the last argument. This one passes false for the third.
 	/// </summary>
-	internal static void Navigate(SelectedEntry x, bool y)
+	internal static void Navigate(SelectedEntry entry, bool asIs)
 	{
-		MarkEntry(x, y, false, true);
+		MarkEntry(entry, asIs, false, true);
 	}
 
-	internal static void Navigate(SelectedEntry x, bool y, bool d)
+	internal static void Navigate(SelectedEntry entry, bool asIs, bool negated)
 	{
-		MarkEntry(x, y, d, true);
+		MarkEntry(entry, asIs, negated, true);
 	}
 
 
@@ -50,20 +50,20 @@ internal partial class TreeNavigator
 	/// is the term as it is. e marks an entry taken by the strand builders (Navigate), whose links
 	/// Refresh then cuts; the loop builders cut their own.
 	/// </summary>
-	internal static void MarkEntry(SelectedEntry x, bool y, bool d, bool e)
+	internal static void MarkEntry(SelectedEntry entry, bool asIs, bool negated, bool fromStrand)
 	{
-		if (d)
+		if (negated)
 		{
-			x.innerExpression = Negate(x.innerExpression, true);
+			entry.innerExpression = Negate(entry.innerExpression, true);
 		}
 	}
 
 	/// <summary>
 	/// A single selected jump: y when the statements after it are the ones it guards.
 	/// </summary>
-	internal static void Select(SelectedEntry x, bool y)
+	internal static void Select(SelectedEntry entry, bool guardsFollowing)
 	{
-		MarkEntry(x, !y, y, true);
+		MarkEntry(entry, !guardsFollowing, guardsFollowing, true);
 	}
 
 	/// <summary>
@@ -86,13 +86,13 @@ internal partial class TreeNavigator
 	/// negation is dropped, a chain of conditions is negated term by term; anything else is negated
 	/// with the not operator.
 	/// </summary>
-	internal static DataType Negate(DataType x, bool y)
+	internal static DataType Negate(DataType condition, bool negate)
 	{
-		if (!y)
+		if (!negate)
 		{
-			return x;
+			return condition;
 		}
-		PairType pair = x as PairType;
+		PairType pair = condition as PairType;
 		if (pair != null)
 		{
 			PairOperator op;
@@ -104,22 +104,22 @@ internal partial class TreeNavigator
 				case PairOperator.LessOrEqual: op = PairOperator.Greater; break;
 				case PairOperator.Greater: op = PairOperator.LessOrEqual; break;
 				case PairOperator.GreaterOrEqual: op = PairOperator.Less; break;
-				default: return new WrappedType(x, WrapOperator.Not);
+				default: return new WrappedType(condition, WrapOperator.Not);
 			}
 			// PairType takes its operands the other way round.
 			return new PairType(pair.second, pair.first, op);
 		}
-		WrappedType unary = x as WrappedType;
+		WrappedType unary = condition as WrappedType;
 		if (unary != null && unary.opCode == WrapOperator.Not)
 		{
 			return unary.inner;
 		}
-		BoolLiteral flag = x as BoolLiteral;
+		BoolLiteral flag = condition as BoolLiteral;
 		if (flag != null)
 		{
 			return new BoolLiteral(!flag.Value);
 		}
-		LogicalChainExpression sequence = x as LogicalChainExpression;
+		LogicalChainExpression sequence = condition as LogicalChainExpression;
 		if (sequence != null)
 		{
 			DataType[] items = new DataType[sequence.Items.Length];
@@ -131,18 +131,18 @@ internal partial class TreeNavigator
 			Negate(negated);
 			return negated;
 		}
-		return new WrappedType(x, WrapOperator.Not);
+		return new WrappedType(condition, WrapOperator.Not);
 	}
 
 	/// <summary>
 	/// Negates a chain of conditions in place: each term is negated and and/or swap.
 	/// </summary>
-	internal static void Negate(LogicalChainExpression x)
+	internal static void Negate(LogicalChainExpression chain)
 	{
-		for (int i = 0; i < x.Items.Length; i++)
+		for (int i = 0; i < chain.Items.Length; i++)
 		{
-			x.Items[i] = Negate(x.Items[i], true);
+			chain.Items[i] = Negate(chain.Items[i], true);
 		}
-		x.Separator = x.Separator == SeparatorKind.LogicalAnd ? SeparatorKind.LogicalOr : SeparatorKind.LogicalAnd;
+		chain.Separator = chain.Separator == SeparatorKind.LogicalAnd ? SeparatorKind.LogicalOr : SeparatorKind.LogicalAnd;
 	}
 }

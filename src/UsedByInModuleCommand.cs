@@ -3,7 +3,7 @@
 /// </summary>
 internal class UsedByInModuleCommand : PermissionCommand
 {
-    internal override void Execute(object x)
+    internal override void Execute(object parameter)
     {
         ValidationHelper.ListReferences(2, 0);
     }

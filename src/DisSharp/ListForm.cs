@@ -16,11 +16,11 @@ namespace DisSharp
       this.InitializeComponent();
     }
 
-    protected override void Dispose(bool x)
+    protected override void Dispose(bool disposing)
     {
-      if (x && this.components != null)
+      if (disposing && this.components != null)
         this.components.Dispose();
-      base.Dispose(x);
+      base.Dispose(disposing);
     }
 
     private void InitializeComponent()
@@ -59,12 +59,12 @@ namespace DisSharp
     /// Replaces the list contents with the given entries and sets the window title; every entry
     /// must be a string or the cast throws.
     /// </summary>
-    internal void Populate(ArrayList x, string y)
+    internal void Populate(ArrayList entries, string title)
     {
-      this.Text = y;
+      this.Text = title;
       this.listBox.Items.Clear();
-      for (int index = 0; index < x.Count; ++index)
-        this.listBox.Items.Add((string) x[index]);
+      for (int index = 0; index < entries.Count; ++index)
+        this.listBox.Items.Add((string) entries[index]);
       // Preselects the first entry so pressing Ok always returns a choice when the list is not
       // empty.
       if (this.listBox.Items.Count > 0)

@@ -41,11 +41,11 @@ namespace DisSharp
         this.ActiveControl = this.findWhatBox;
     }
 
-    protected override void Dispose(bool x)
+    protected override void Dispose(bool disposing)
     {
-      if (x && this.components != null)
+      if (disposing && this.components != null)
         this.components.Dispose();
-      base.Dispose(x);
+      base.Dispose(disposing);
     }
 
     private void InitializeComponent()

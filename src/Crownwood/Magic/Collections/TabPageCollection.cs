@@ -5,55 +5,55 @@ namespace Crownwood.Magic.Collections
         /// <summary>
         /// Returns the page it was given.
         /// </summary>
-        public Controls.TabPage Add(Controls.TabPage x)
+        public Controls.TabPage Add(Controls.TabPage value)
         {
-            List.Add(x);
-            return x;
+            List.Add(value);
+            return value;
         }
 
-        public void AddRange(Controls.TabPage[] x)
+        public void AddRange(Controls.TabPage[] values)
         {
             // Pages are added in array order; a null array throws NullReferenceException.
-            foreach (var y in x) Add(y);
+            foreach (var page in values) Add(page);
         }
 
-        public void Remove(Controls.TabPage x)
+        public void Remove(Controls.TabPage value)
         {
-            List.Remove(x);
+            List.Remove(value);
         }
 
-        public void Insert(int x, Controls.TabPage y)
+        public void Insert(int index, Controls.TabPage value)
         {
-            List.Insert(x, y);
+            List.Insert(index, value);
         }
 
-        public bool Contains(Controls.TabPage x)
+        public bool Contains(Controls.TabPage value)
         {
-            return List.Contains(x);
+            return List.Contains(value);
         }
 
         /// <summary>
         /// Uses 'as', so an item that isn't a TabPage yields null instead of throwing.
         /// </summary>
-        public Controls.TabPage this[int x] => List[x] as Controls.TabPage;
+        public Controls.TabPage this[int index] => List[index] as Controls.TabPage;
 
-        public Controls.TabPage this[string x]
+        public Controls.TabPage this[string title]
         {
             get
             {
                 // Titles are compared with ==, which is case-sensitive. Returns the first match,
                 // or null.
-                foreach (Controls.TabPage y in List)
-                    if (y.Title == x)
-                        return y;
+                foreach (Controls.TabPage page in List)
+                    if (page.Title == title)
+                        return page;
 
                 return null;
             }
         }
 
-        public int IndexOf(Controls.TabPage x)
+        public int IndexOf(Controls.TabPage value)
         {
-            return List.IndexOf(x);
+            return List.IndexOf(value);
         }
     }
 }

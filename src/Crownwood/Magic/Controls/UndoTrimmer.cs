@@ -423,11 +423,11 @@ class BindingPatcher
 		if (index.Value != value)
 			return false;
 
-		CallExpression list = statement.Tail as CallExpression;
-		if (list == null)
+		CallExpression call = statement.Tail as CallExpression;
+		if (call == null)
 			return false;
 
-		arguments = list.Arguments;
+		arguments = call.Arguments;
 		return true;
 	}
 
@@ -565,14 +565,14 @@ class StringPool : ResourceTable
 		else
 		{
 			// Intern the value
-			StringPool.StringEntry new_literal = new StringPool.StringEntry();
-			new_literal.Offset = literal_set.Intern(literal);
+			StringPool.StringEntry entry = new StringPool.StringEntry();
+			entry.Offset = literal_set.Intern(literal);
 			// The flag is taken only on first insertion; later calls with a different flag do not
 			// change it.
-			new_literal.IsDefault = isDefault;
+			entry.IsDefault = isDefault;
 
 			// Add this instance to the collection
-			entries.Add(new_literal);
+			entries.Add(entry);
 
 			// Record this index for this literal
 			index = entries.Count - 1;
@@ -586,7 +586,7 @@ class StringPool : ResourceTable
 				// The default name is always flagged, whatever isDefault says.
 				defaultIndex = index;
 				hasDefault = true;
-				new_literal.IsDefault = true;
+				entry.IsDefault = true;
 			}
 		}
 
@@ -806,11 +806,11 @@ partial class PairType : DataType
 	/// <summary>
 	/// The argument order is swapped: expressions becomes first and existing becomes second.
 	/// </summary>
-	internal PairType(DataType existing, DataType expressions, PairOperator op_code)
+	internal PairType(DataType existing, DataType expressions, PairOperator opCode)
 	{
 		first = expressions;
 		this.second = existing;
-		this.opCode = op_code;
+		this.opCode = opCode;
 	}
 
 	internal override NodeKind Type
@@ -1158,7 +1158,7 @@ abstract partial class CodeNode
 	/// <summary>
 	/// Hands the dependencies over to a new node.
 	/// </summary>
-	internal void Detach(CodeNode new_dep)
+	internal void Detach(CodeNode newNode)
 	{
 		// Any children to migrate?
 		if (children != null)
@@ -1168,7 +1168,7 @@ abstract partial class CodeNode
 			{
 				// Each dependee is told about the new node before the list is dropped.
 				CodeNode dependee = children[index] as CodeNode;
-				dependee.OnReplace(this, new_dep);
+				dependee.OnReplace(this, newNode);
 			}
 
 			// Remove all old children
@@ -1380,10 +1380,10 @@ partial class WrappedType : DataType
 	{
 	}
 
-	internal WrappedType(DataType existing, WrapOperator op_code)
+	internal WrappedType(DataType existing, WrapOperator opCode)
 	{
 		inner = existing;
-		this.opCode = op_code;
+		this.opCode = opCode;
 	}
 
 	internal override NodeKind Type
