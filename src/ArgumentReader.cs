@@ -7,24 +7,24 @@ internal partial class ArgumentReader
   /// Reads one value per field of the record at the address. The field count must come from an IntLiteral,
   /// otherwise ArgumentReadException is thrown.
   /// </summary>
-  static DataType ReadFields(AddressExpression x, Layout.FieldRow y)
+  static DataType ReadFields(AddressExpression address, Layout.FieldRow fieldRow)
   {
-    elementKind = AppGlobals.Session.FindByHash(x.ElementType);
-    IntLiteral fieldInfo = x.Length as IntLiteral;
+    elementKind = AppGlobals.Session.FindByHash(address.ElementType);
+    IntLiteral fieldInfo = address.Length as IntLiteral;
     if (fieldInfo == null)
       throw new ArgumentReadException();
     int cFields = fieldInfo.Value;
     DataType[] fields = new DataType [cFields];
     for (int fieldNum = 0; fieldNum < cFields; fieldNum ++)
       fields[fieldNum] = ReadElementValue();
-    return new InitializedArrayExpression(x.ElementType, fields);
+    return new InitializedArrayExpression(address.ElementType, fields);
   }
 
   /// <summary>
   /// Reads rowCount times columnCount values in row-major order. For 2 rows of 3 columns that is 6
   /// reads, with each row stored as its own array.
   /// </summary>
-  static DataType ReadRows(TwoDimensionalInitializer source, Layout.FieldRow y)
+  static DataType ReadRows(TwoDimensionalInitializer source, Layout.FieldRow fieldRow)
   {
     elementKind = (Token)source.ElementTypeKind;
     IntLiteral rowInfo = source.RowCount as IntLiteral;

@@ -17,43 +17,43 @@ internal class ArrayElementNode : DataType
 
     internal override NodeKind Type { get { return NodeKind.ArrayElement; } }
 
-    internal override void Emit(CodeWriter _writer)
+    internal override void Emit(CodeWriter writer)
     {
-        _writer.Add(Keywords.NewOperator);
+        writer.Add(Keywords.NewOperator);
 
-        Flags.WriteElementType(_writer, this.ElementTypeKind, ElementTypeRow);
+        Flags.WriteElementType(writer, this.ElementTypeKind, ElementTypeRow);
 
-        _writer.Add(SyntaxTokens.BracketOpen);
+        writer.Add(SyntaxTokens.BracketOpen);
 
-        ArrayOperand.Emit(_writer);
+        ArrayOperand.Emit(writer);
 
-        _writer.Add(SyntaxTokens.ListSeparatorTrailingSpace);
-        Value.Emit(_writer);
+        writer.Add(SyntaxTokens.ListSeparatorTrailingSpace);
+        Value.Emit(writer);
 
-        _writer.Add(SyntaxTokens.BracketClose);
+        writer.Add(SyntaxTokens.BracketClose);
 
-        _writer.AddRange(Flags.Emitter);
+        writer.AddRange(Flags.Emitter);
     }
 
-    internal override void SerializeBody(Writer _writer)
+    internal override void SerializeBody(Writer writer)
     {
         // The token is stored as one byte, so its value must fit in 0 to 255 to round-trip.
-        _writer.Write((byte)this.ElementTypeKind);
+        writer.Write((byte)this.ElementTypeKind);
 
-        _writer.Write(ElementTypeRow);
+        writer.Write(ElementTypeRow);
 
-        ArrayOperand.Serialize(_writer);
-        Value.Serialize(_writer);
+        ArrayOperand.Serialize(writer);
+        Value.Serialize(writer);
     }
 
-    internal override void DeserializeBody(ByteReader _reader)
+    internal override void DeserializeBody(ByteReader reader)
     {
-        this.ElementTypeKind = (Token)_reader.ReadByte();
+        this.ElementTypeKind = (Token)reader.ReadByte();
 
-        ElementTypeRow = _reader.ReadInt32();
+        ElementTypeRow = reader.ReadInt32();
 
-        ArrayOperand = NodeFactory.ReadExpressionNode(_reader);
-        Value = NodeFactory.ReadExpressionNode(_reader);
+        ArrayOperand = NodeFactory.ReadExpressionNode(reader);
+        Value = NodeFactory.ReadExpressionNode(reader);
     }
 
     internal override DataType Normalize()

@@ -36,11 +36,11 @@ internal partial class BoxedValueNode : CodeNode
   /// Fields are read in the order SerializeBody writes them: flags, operand, then the kind byte.
   /// Both methods must change together.
   /// </summary>
-  internal override void DeserializeBody(ByteReader r)
+  internal override void DeserializeBody(ByteReader reader)
   {
-    Flags = r.ReadUInt32();
-    operand = NodeFactory.ReadExpressionNode(r);
-    Operator = (BinaryOperator)r.ReadByte();
+    Flags = reader.ReadUInt32();
+    operand = NodeFactory.ReadExpressionNode(reader);
+    Operator = (BinaryOperator)reader.ReadByte();
   }
 
 

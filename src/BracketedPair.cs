@@ -20,20 +20,20 @@ internal class BracketedPair : DataType {
 	    return true;
 	}
     }
-    internal override void Emit(CodeWriter x) {
+    internal override void Emit(CodeWriter writer) {
 	// Emitted as left, an opening token, right, then a closing token.
-	this.left.Emit(x);
-	x.Write(SyntaxTokens.BracketOpen);
-	this.right.Emit(x);
-	x.Write(SyntaxTokens.BracketClose);
+	this.left.Emit(writer);
+	writer.Write(SyntaxTokens.BracketOpen);
+	this.right.Emit(writer);
+	writer.Write(SyntaxTokens.BracketClose);
     }
-    internal override void SerializeBody(Writer x) {
-	this.left.Serialize(x);
-	this.right.Serialize(x);
+    internal override void SerializeBody(Writer writer) {
+	this.left.Serialize(writer);
+	this.right.Serialize(writer);
     }
-    internal override void DeserializeBody(ByteReader x) {
-	this.left = NodeFactory.ReadDataType(x);
-	this.right = NodeFactory.ReadDataType(x);
+    internal override void DeserializeBody(ByteReader reader) {
+	this.left = NodeFactory.ReadDataType(reader);
+	this.right = NodeFactory.ReadDataType(reader);
     }
     internal override DataType Normalize() {
 	// Right is simplified before normalizing. Left and right go through different normalize steps.

@@ -8,9 +8,9 @@ internal class ByRefType : DataType
     {
     }
 
-    internal ByRefType(DataType x)
+    internal ByRefType(DataType inner)
     {
-        this.Inner = x;
+        this.Inner = inner;
     }
 
     internal override NodeKind Type
@@ -32,20 +32,20 @@ internal class ByRefType : DataType
     /// <summary>
     /// Inner must be set. The parameterless constructor leaves it null until DeserializeBody runs.
     /// </summary>
-    internal override void Emit(CodeWriter x)
+    internal override void Emit(CodeWriter writer)
     {
-        this.Inner.Emit(x);
-        x.Add(SyntaxTokens.ReferenceMarker);
+        this.Inner.Emit(writer);
+        writer.Add(SyntaxTokens.ReferenceMarker);
     }
 
-    internal override void SerializeBody(Writer x)
+    internal override void SerializeBody(Writer writer)
     {
-        this.Inner.Serialize(x);
+        this.Inner.Serialize(writer);
     }
 
-    internal override void DeserializeBody(ByteReader x)
+    internal override void DeserializeBody(ByteReader reader)
     {
-        this.Inner = NodeFactory.ReadExpressionNode(x);
+        this.Inner = NodeFactory.ReadExpressionNode(reader);
     }
 
     /// <summary>

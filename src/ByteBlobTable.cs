@@ -5,40 +5,40 @@ class ByteBlobTable : ResourceTable
 {
 	internal ByteBlobTable( RecordContext context ) : base( context ) { }
 
-	internal int Add( byte[] y )
+	internal int Add( byte[] data )
 	{
 		var entry = new ByteBlobTable.ByteBlobEntry();
-		entry.Data = y;
+		entry.Data = data;
 		entries.Add( entry );
 		return entries.Count - 1;
 	}
 
-	internal override void WriteTable( Writer x )
+	internal override void WriteTable( Writer writer )
 	{
 		// ReadTable adds no placeholder, so the caller must put entry 0 in first for indexes to
 		// line up.
-		x.Write( entries.Count - 1 );
+		writer.Write( entries.Count - 1 );
 		for( int n = 1; n < entries.Count; n++ )
 		{
 			ByteBlobTable.ByteBlobEntry entry = entries[n] as ByteBlobTable.ByteBlobEntry;
 			// Lengths are written as ushort; from 65535 up, 0xFFFF is followed by the length as an int.
-			x.Write( ( ushort ) System.Math.Min( entry.Data.Length, 0xFFFF ) );
+			writer.Write( ( ushort ) System.Math.Min( entry.Data.Length, 0xFFFF ) );
 			if( entry.Data.Length >= 0xFFFF )
-				x.Write( entry.Data.Length );
-			x.Write( entry.Data );
+				writer.Write( entry.Data.Length );
+			writer.Write( entry.Data );
 		}
 	}
 
-	internal override void ReadTable( InputStream x )
+	internal override void ReadTable( InputStream input )
 	{
-		int count = x.ReadInt32();
+		int count = input.ReadInt32();
 		for( int n = 0; n < count; n++ )
 		{
 			var entry = new ByteBlobTable.ByteBlobEntry();
-			int length = x.ReadUInt16();
+			int length = input.ReadUInt16();
 			if( length == 0xFFFF )
-				length = x.ReadInt32();
-			entry.Data = x.ReadBytes( length );
+				length = input.ReadInt32();
+			entry.Data = input.ReadBytes( length );
 			entries.Add( entry );
 		}
 	}

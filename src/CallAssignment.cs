@@ -32,73 +32,73 @@ internal partial class CallAssignment : CodeNode
 	/// ListSeparatorTrailingSpace. The last follows the Operator text. Example: with three
 	/// arguments, a0 and a1 go inside and a2 comes after.
 	/// </summary>
-	internal override void EmitBody(CodeWriter x)
+	internal override void EmitBody(CodeWriter writer)
 	{
-		x.LineBreak();
-		SessionState.WriteTypeOrStaticMember(x, Id);
-		x.Add(SyntaxTokens.BracketOpen);
+		writer.LineBreak();
+		SessionState.WriteTypeOrStaticMember(writer, Id);
+		writer.Add(SyntaxTokens.BracketOpen);
 
 		if (Arguments != null)
 		{
 			for (int i = 0; i < Arguments.Length - 1; i++)
 			{
 				if (i > 0)
-					x.Add(SyntaxTokens.ListSeparatorTrailingSpace);
+					writer.Add(SyntaxTokens.ListSeparatorTrailingSpace);
 
-				Arguments[i].Emit(x);
+				Arguments[i].Emit(writer);
 			}
 		}
 
-		x.Add(SyntaxTokens.BracketClose);
-		BinaryNode.WriteOperator(x, Operator);
+		writer.Add(SyntaxTokens.BracketClose);
+		BinaryNode.WriteOperator(writer, Operator);
 
 		if (Arguments != null)
-			Arguments[Arguments.Length - 1].Emit(x);
+			Arguments[Arguments.Length - 1].Emit(writer);
 
-		x.Add(SyntaxTokens.StatementEnd);
+		writer.Add(SyntaxTokens.StatementEnd);
 	}
 
-	internal override void SerializeBody(Writer x)
+	internal override void SerializeBody(Writer writer)
 	{
-		x.Write(Id);
+		writer.Write(Id);
 
 		// A flag byte tells null apart from a present array. The length is a ushort, so at most
 		// 65535 arguments round-trip.
 		if (Arguments == null)
 		{
-			x.Write((byte)0);
+			writer.Write((byte)0);
 		}
 		else
 		{
-			x.Write((byte)1);
-			x.Write((ushort)Arguments.Length);
+			writer.Write((byte)1);
+			writer.Write((ushort)Arguments.Length);
 			for (int i = 0; i < Arguments.Length; i++)
-				Arguments[i].Serialize(x);
+				Arguments[i].Serialize(writer);
 		}
 
-		x.Write((byte)Operator);
+		writer.Write((byte)Operator);
 	}
 
-	internal override void DeserializeBody(ByteReader x)
+	internal override void DeserializeBody(ByteReader reader)
 	{
-		Id = x.ReadUInt32();
+		Id = reader.ReadUInt32();
 
-		byte hasArguments = x.ReadByte();
+		byte hasArguments = reader.ReadByte();
 
 		// Any flag other than 1 leaves Arguments null.
 		if (hasArguments == 1)
 		{
-			int n = x.ReadUInt16();
+			int count = reader.ReadUInt16();
 
-			Arguments = new DataType[n];
+			Arguments = new DataType[count];
 
-			for (int i = 0; i < n; i++)
+			for (int i = 0; i < count; i++)
 			{
-				Arguments[i] = NodeFactory.ReadExpressionNode(x);
+				Arguments[i] = NodeFactory.ReadExpressionNode(reader);
 			}
 		}
 
-		Operator = (BinaryOperator)x.ReadByte();
+		Operator = (BinaryOperator)reader.ReadByte();
 	}
 
 	/// <summary>

@@ -29,44 +29,44 @@ class CallExpression : DataType
 	/// Written as the owner, the member separator, the method named by Token and the arguments in
 	/// parentheses.
 	/// </summary>
-	internal override void Emit(CodeWriter w)
+	internal override void Emit(CodeWriter writer)
 	{
-		Owner.Emit(w);
-		w.Write(SyntaxTokens.SyntaxToken13);
-		SessionState.WriteMethodName(w, Token);
-		w.Write(SyntaxTokens.ParenOpen);
+		Owner.Emit(writer);
+		writer.Write(SyntaxTokens.SyntaxToken13);
+		SessionState.WriteMethodName(writer, Token);
+		writer.Write(SyntaxTokens.ParenOpen);
 		if (Arguments != null)
 		{
 			for (int i = 0; i < Arguments.Length; ++ i)
 			{
 				if (i > 0)
-					w.Write(SyntaxTokens.ListSeparatorTrailingSpace);
-				Arguments[i].Emit(w);
+					writer.Write(SyntaxTokens.ListSeparatorTrailingSpace);
+				Arguments[i].Emit(writer);
 			}
 		}
-		w.Write(SyntaxTokens.ParenClose);
+		writer.Write(SyntaxTokens.ParenClose);
 	}
 
-	internal override void SerializeBody(Writer w)
+	internal override void SerializeBody(Writer writer)
 	{
 		// A flag byte marks whether Arguments exists. DeserializeBody leaves Arguments null unless
 		// the flag is 1, so a null list and an empty list stay distinct. The count is written as a
 		// ushort.
-		Owner.Serialize(w); w.Write (Token); if (Arguments == null)
+		Owner.Serialize(writer); writer.Write (Token); if (Arguments == null)
 		{
-			w.Write ((byte)0);
+			writer.Write ((byte)0);
 		}
 		else
 		{
-			w.Write ((byte)1); w.Write ((ushort)Arguments.Length); for (int i = 0; i < Arguments.Length; ++ i) Arguments[i].Serialize(w);
+			writer.Write ((byte)1); writer.Write ((ushort)Arguments.Length); for (int i = 0; i < Arguments.Length; ++ i) Arguments[i].Serialize(writer);
 		}
 	}
 
-	internal override void DeserializeBody(ByteReader r)
+	internal override void DeserializeBody(ByteReader reader)
 	{
-		Owner = NodeFactory.ReadExpressionNode(r); Token = r.ReadUInt32(); byte flag = r.ReadByte(); if (flag == 1)
+		Owner = NodeFactory.ReadExpressionNode(reader); Token = reader.ReadUInt32(); byte hasArguments = reader.ReadByte(); if (hasArguments == 1)
 		{
-			int n = r.ReadUInt16(); Arguments = new DataType[n]; for (int i = 0; i < n; ++ i) Arguments[i] = NodeFactory.ReadExpressionNode(r);
+			int count = reader.ReadUInt16(); Arguments = new DataType[count]; for (int i = 0; i < count; ++ i) Arguments[i] = NodeFactory.ReadExpressionNode(reader);
 		}
 	}
 

@@ -28,48 +28,48 @@ internal class ChainedAssignment : CodeNode
         }
     }
 
-    internal override void EmitBody(CodeWriter x)
+    internal override void EmitBody(CodeWriter writer)
     {
-        x.LineBreak();
+        writer.LineBreak();
 
         // Each child is followed by a separator token, and the trailer by a closing token, so an
         // empty Targets still emits the trailer.
-        for (var y = 0; y < this.Targets.Length; y++)
+        for (var i = 0; i < this.Targets.Length; i++)
         {
-            this.Targets[y].Emit(x);
-            x.Add(SyntaxTokens.AssignOperatorPadded);
+            this.Targets[i].Emit(writer);
+            writer.Add(SyntaxTokens.AssignOperatorPadded);
         }
 
-        Value.Emit(x);
-        x.Add(SyntaxTokens.StatementEnd);
+        Value.Emit(writer);
+        writer.Add(SyntaxTokens.StatementEnd);
     }
 
-    internal override void SerializeBody(Writer x)
+    internal override void SerializeBody(Writer writer)
     {
         // The count is written as a ushort, matching ReadUInt16 below; the cast truncates counts
         // above 65535.
-        x.Write((ushort) this.Targets.Length);
+        writer.Write((ushort) this.Targets.Length);
 
-        for (var y = 0; y < this.Targets.Length; y++) this.Targets[y].Serialize(x);
+        for (var i = 0; i < this.Targets.Length; i++) this.Targets[i].Serialize(writer);
 
-        Value.Serialize(x);
+        Value.Serialize(writer);
     }
 
-    internal override void DeserializeBody(ByteReader x)
+    internal override void DeserializeBody(ByteReader reader)
     {
-        var count = x.ReadUInt16();
+        var count = reader.ReadUInt16();
 
         this.Targets = new DataType[count];
-        for (var y = 0; y < count; y++) this.Targets[y] = NodeFactory.ReadExpressionNode(x);
+        for (var i = 0; i < count; i++) this.Targets[i] = NodeFactory.ReadExpressionNode(reader);
 
-        Value = NodeFactory.ReadExpressionNode(x);
+        Value = NodeFactory.ReadExpressionNode(reader);
     }
 
     internal override CodeNode Normalize()
     {
         // Each child is replaced in place by its normalized form, and the same node is returned.
-        for (var x = 0; x < this.Targets.Length; x++)
-            this.Targets[x] = this.Targets[x].NormalizeFinal();
+        for (var i = 0; i < this.Targets.Length; i++)
+            this.Targets[i] = this.Targets[i].NormalizeFinal();
 
         Value = Value.NormalizeFinal();
         return this;

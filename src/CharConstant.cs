@@ -8,9 +8,9 @@ internal class CharConstant : DataType
 	{
 	}
 
-	internal CharConstant(int x)
+	internal CharConstant(int value)
 	{
-		Value = x;
+		Value = value;
 	}
 
 	internal override NodeKind Type
@@ -24,18 +24,18 @@ internal class CharConstant : DataType
 	/// <summary>
 	/// The char cast keeps only the low 16 bits, so 0x10041 renders the same as 0x41.
 	/// </summary>
-	internal override void Emit(CodeWriter x)
+	internal override void Emit(CodeWriter writer)
 	{
-		x.Add(CharHelper.FormatCharLiteral((char)Value));
+		writer.Add(CharHelper.FormatCharLiteral((char)Value));
 	}
 
-	internal override void SerializeBody(Writer x)
+	internal override void SerializeBody(Writer writer)
 	{
-		x.Write(Value);
+		writer.Write(Value);
 	}
 
-	internal override void DeserializeBody(ByteReader x)
+	internal override void DeserializeBody(ByteReader reader)
 	{
-		Value = x.ReadInt32();
+		Value = reader.ReadInt32();
 	}
 }

@@ -7,8 +7,8 @@ internal class CollapsedNode : CodeNode {
     internal bool hasBraces= true;
     internal CollapsedNode() {
     }
-    internal CollapsedNode(DataType x) {
-	this.expression = x;
+    internal CollapsedNode(DataType condition) {
+	this.expression = condition;
     }
     internal override ElementKind Type {
 	get {
@@ -20,61 +20,61 @@ internal class CollapsedNode : CodeNode {
 	    return this.subNodes;
 	}
     }
-    internal override void AddSubNode(CodeNode x) {
+    internal override void AddSubNode(CodeNode node) {
 	if (this.subNodes == null) {
 	    this.subNodes = new System.Collections.ArrayList();
 	}
-	this.subNodes.Add(x);
+	this.subNodes.Add(node);
     }
-    internal override void EmitBody(CodeWriter x) {
-	x.WriteLine(Keywords.Else);
-	x.Write(Keywords.If);
-	x.Write(SyntaxTokens.ParenOpen);
-	this.expression.Emit(x);
-	x.Write(SyntaxTokens.ParenClose);
+    internal override void EmitBody(CodeWriter writer) {
+	writer.WriteLine(Keywords.Else);
+	writer.Write(Keywords.If);
+	writer.Write(SyntaxTokens.ParenOpen);
+	this.expression.Emit(writer);
+	writer.Write(SyntaxTokens.ParenClose);
 	// With hasBraces false, the child nodes are still indented but are not wrapped in braces.
 	if (this.hasBraces) {
-	    x.WriteLine(SyntaxTokens.BlockOpen);
+	    writer.WriteLine(SyntaxTokens.BlockOpen);
 	}
 	if (this.subNodes != null) {
-	    x.Indent++;
-	    for (int y=0; y< this.subNodes.Count; y++) {
-		CodeNode child = this.subNodes[y] as CodeNode;
-		child.Emit(x);
+	    writer.Indent++;
+	    for (int i=0; i< this.subNodes.Count; i++) {
+		CodeNode child = this.subNodes[i] as CodeNode;
+		child.Emit(writer);
 	    }
-	    x.Indent--;
+	    writer.Indent--;
 	}
 	if (this.hasBraces) {
-	    x.WriteLine(SyntaxTokens.BlockClose);
+	    writer.WriteLine(SyntaxTokens.BlockClose);
 	}
     }
-    internal override void SerializeBody(Writer x) {
-	this.expression.Serialize(x);
-	x.Write(this.hasBraces);
+    internal override void SerializeBody(Writer writer) {
+	this.expression.Serialize(writer);
+	writer.Write(this.hasBraces);
 	if (this.subNodes != null) {
 	    // The byte 1 or 0 marks whether a child list exists, so a null list and an empty list stay
 	    // different after a round trip.
-	    x.Write((byte)1);
+	    writer.Write((byte)1);
 	    // The child count is written as 16 bits, so lists longer than 65535 would not read back
 	    // correctly.
-	    x.Write((ushort)this.subNodes.Count);
-	    for (int y=0; y< this.subNodes.Count; y++) {
-		CodeNode child = this.subNodes[y] as CodeNode;
-		child.Serialize(x);
+	    writer.Write((ushort)this.subNodes.Count);
+	    for (int i=0; i< this.subNodes.Count; i++) {
+		CodeNode child = this.subNodes[i] as CodeNode;
+		child.Serialize(writer);
 	    }
 	} else {
-	    x.Write((byte)0);
+	    writer.Write((byte)0);
 	}
     }
-    internal override void DeserializeBody(ByteReader x) {
-	this.expression = NodeFactory.ReadDataType(x);
-	this.hasBraces = x.ReadBool();
-	byte y = x.ReadByte();
+    internal override void DeserializeBody(ByteReader reader) {
+	this.expression = NodeFactory.ReadDataType(reader);
+	this.hasBraces = reader.ReadBool();
+	byte listMarker = reader.ReadByte();
 	// Any byte other than 1 leaves subNodes null.
-	if (y == 1) {
+	if (listMarker == 1) {
 	    this.subNodes = new System.Collections.ArrayList();
-	    for (int count = x.ReadUInt16(), i = 0; i < count; i++) {
-		CodeNode child = NodeFactory.ReadStatement(x);
+	    for (int count = reader.ReadUInt16(), i = 0; i < count; i++) {
+		CodeNode child = NodeFactory.ReadStatement(reader);
 		this.subNodes.Add(child);
 	    }
 	}

@@ -18,30 +18,30 @@ partial class CommaExpressionPass
 	}
 	private static bool optCommaExpressions = false;
 
-	private static bool TryFoldCondition(ArrayList l1, ArrayList l2, GroupNode cond, int p)
+	private static bool TryFoldCondition(ArrayList statements, ArrayList exitStatements, GroupNode cond, int index)
 	{
 		// Tries to merge an assignment pattern around a condition into one LockStatement that
 		// carries the condition's child statements. It returns false when any shape or tag check
 		// fails.
-		if (p < 0) return false; ExpressionStatement es1 = l2[0] as ExpressionStatement; if (es1 == null) return false; CompositeValue as1 = es1.Target as CompositeValue; if (as1 == null) return false; if (as1.Tag != (AppGlobals.Session.EndSeed)) return false; DataType o1 = as1.Elements[0]; ExpressionStatement es2 = l1[p] as ExpressionStatement; if (es2 == null) return false; CompositeValue as2 = es2.Target as CompositeValue; if (as2 == null) return false; if (as2.Tag != (AppGlobals.Session.StartSeed)) return false; DataType o2 = as2.Elements[0]; if (o1.Matches(o2))
+		if (index < 0) return false; ExpressionStatement exitStatement = exitStatements[0] as ExpressionStatement; if (exitStatement == null) return false; CompositeValue exitCall = exitStatement.Target as CompositeValue; if (exitCall == null) return false; if (exitCall.Tag != (AppGlobals.Session.EndSeed)) return false; DataType exitArgument = exitCall.Elements[0]; ExpressionStatement enterStatement = statements[index] as ExpressionStatement; if (enterStatement == null) return false; CompositeValue enterCall = enterStatement.Target as CompositeValue; if (enterCall == null) return false; if (enterCall.Tag != (AppGlobals.Session.StartSeed)) return false; DataType enterArgument = enterCall.Elements[0]; if (exitArgument.Matches(enterArgument))
 		{
-			LockStatement newExprSt = new LockStatement (o2); ArrayList body = cond.ChildNodes; if (body != null)
+			LockStatement lockStatement = new LockStatement (enterArgument); ArrayList body = cond.ChildNodes; if (body != null)
 			{
-				for (int i = 0; i < body.Count; ++ i) newExprSt.AddSubNode(body[i] as CodeNode);
+				for (int i = 0; i < body.Count; ++ i) lockStatement.AddSubNode(body[i] as CodeNode);
 			}
 			// The new statement is inserted at p, where es2 stood.
-			NodeUtil.MoveChildren(es2, newExprSt); NodeUtil.RemoveRange(l1, p, 3); l1.Insert (p, newExprSt);
+			NodeUtil.MoveChildren(enterStatement, lockStatement); NodeUtil.RemoveRange(statements, index, 3); statements.Insert (index, lockStatement);
 		}
 		else
 		{
 			// Fallback path: it needs the ExpressionPair just before p, whose head matches o1 and
 			// whose tail matches o2; p of 0 has no such entry. A matching variable head is marked
 			// as written.
-			if (p == 0) return false; ExpressionPair pair = l1[p - 1] as ExpressionPair; if (pair == null) return false; DataType o3 = pair.Head; if (! o1.Matches(o3)) return false; DataType o4 = pair.Tail; if (! o2.Matches(o4)) return false; IndexNode variable = o3 as IndexNode; if (variable != null) Constants.IsWritten[variable.Value] = true; LockStatement newExprSt = new LockStatement (o2); ArrayList body = cond.ChildNodes; if (body != null)
+			if (index == 0) return false; ExpressionPair pair = statements[index - 1] as ExpressionPair; if (pair == null) return false; DataType head = pair.Head; if (! exitArgument.Matches(head)) return false; DataType tail = pair.Tail; if (! enterArgument.Matches(tail)) return false; IndexNode variable = head as IndexNode; if (variable != null) Constants.IsWritten[variable.Value] = true; LockStatement lockStatement = new LockStatement (enterArgument); ArrayList body = cond.ChildNodes; if (body != null)
 			{
-				for (int i = 0; i < body.Count; ++ i) newExprSt.AddSubNode(body[i] as CodeNode);
+				for (int i = 0; i < body.Count; ++ i) lockStatement.AddSubNode(body[i] as CodeNode);
 			}
-			NodeUtil.MoveChildren(pair, newExprSt); NodeUtil.RemoveRange(l1, p - 1, 4); l1.Insert (p - 1, newExprSt);
+			NodeUtil.MoveChildren(pair, lockStatement); NodeUtil.RemoveRange(statements, index - 1, 4); statements.Insert (index - 1, lockStatement);
 		}
 		return true;
 	}

@@ -30,75 +30,75 @@ internal class CompositeBlock : CodeNode
         children.Add(node);
     }
 
-    internal override void EmitBody(CodeWriter _writer)
+    internal override void EmitBody(CodeWriter writer)
     {
         // Left must be an IndexNode. Its Value, offset by CurrentMethod.Extent, selects the AttributesTable entry.
         IndexNode index = Left as IndexNode;
         AttributeTable.AttributeEntry entry = ResourceTable.AttributesTable.entries[AppGlobals.CurrentMethod.Extent + index.Value] as AttributeTable.AttributeEntry;
-        _writer.BeginLine(Keywords._45);
-        _writer.Add(SyntaxTokens.ParenOpen);
+        writer.BeginLine(Keywords._45);
+        writer.Add(SyntaxTokens.ParenOpen);
 
-        IlWriter.WriteDeclarationType(_writer, entry.Kind, entry.TypeRow, entry.Modifiers);
+        IlWriter.WriteDeclarationType(writer, entry.Kind, entry.TypeRow, entry.Modifiers);
 
-        Left.Emit(_writer);
-        _writer.Add(SyntaxTokens.AssignOperatorPadded);
+        Left.Emit(writer);
+        writer.Add(SyntaxTokens.AssignOperatorPadded);
 
-        Right.Emit(_writer);
-        _writer.Add(SyntaxTokens.ParenClose);
+        Right.Emit(writer);
+        writer.Add(SyntaxTokens.ParenClose);
 
-        _writer.BeginLine(SyntaxTokens.BlockOpen);
+        writer.BeginLine(SyntaxTokens.BlockOpen);
         if (children != null)
         {
             // Children go one indent level deeper, and the level is restored after them.
-            _writer.IndentLevel++;
+            writer.IndentLevel++;
             for (int position = 0; position < children.Count; position++)
             {
                 CodeNode child = children[position] as CodeNode;
-                child.Emit(_writer);
+                child.Emit(writer);
             }
-            _writer.IndentLevel--;
+            writer.IndentLevel--;
         }
-        _writer.BeginLine(SyntaxTokens.BlockClose);
+        writer.BeginLine(SyntaxTokens.BlockClose);
     }
 
-    internal override void SerializeBody(Writer _writer)
+    internal override void SerializeBody(Writer writer)
     {
-        Left.Serialize(_writer);
-        Right.Serialize(_writer);
+        Left.Serialize(writer);
+        Right.Serialize(writer);
 
         // Layout is Left, Right, a marker byte (1 = children follow, 0 = none), a ushort count,
         // then each child. The count must stay below 65536 to round-trip.
         if (children != null)
         {
-            _writer.Write((byte)1);
-            _writer.Write((ushort)children.Count);
+            writer.Write((byte)1);
+            writer.Write((ushort)children.Count);
             for (int position = 0; position < children.Count; position++)
             {
                 CodeNode child = children[position] as CodeNode;
-                child.Serialize(_writer);
+                child.Serialize(writer);
             }
         }
         else
         {
-            _writer.Write((byte)0);
+            writer.Write((byte)0);
         }
     }
 
-    internal override void DeserializeBody(ByteReader _reader)
+    internal override void DeserializeBody(ByteReader reader)
     {
-        Left = NodeFactory.ReadExpressionNode(_reader);
-        Right = NodeFactory.ReadExpressionNode(_reader);
+        Left = NodeFactory.ReadExpressionNode(reader);
+        Right = NodeFactory.ReadExpressionNode(reader);
 
         // Any marker other than 1 leaves children null. An empty list written with marker 1 and
         // count 0 reads back as empty, not null.
-        byte marker = _reader.ReadByte();
+        byte marker = reader.ReadByte();
         if (marker == 1)
         {
             children = new System.Collections.ArrayList();
-            int count = _reader.ReadUInt16();
+            int count = reader.ReadUInt16();
             for (int position = 0; position < count; position++)
             {
-                CodeNode child = NodeFactory.ReadStatement(_reader);
+                CodeNode child = NodeFactory.ReadStatement(reader);
                 children.Add(child);
             }
         }

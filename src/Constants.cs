@@ -23,11 +23,11 @@ internal class Constants
     private static int nameCounter;
     private static int lastIndex;
     private static int renameCount;
-    private static void RegisterName(string x)
+    private static void RegisterName(string name)
     {
-        if (!RegisteredNames.ContainsKey(x))
+        if (!RegisteredNames.ContainsKey(name))
         {
-            RegisteredNames.Add(x, null);
+            RegisteredNames.Add(name, null);
         }
     }
 
@@ -36,14 +36,14 @@ internal class Constants
     /// Names. With prefix P and counter 3 it tries P3, then P4 and so on. The name is stored
     /// through NamePool and in Names, and the entry is marked written.
     /// </summary>
-    internal static void AssignUniqueName(int x)
+    internal static void AssignUniqueName(int index)
     {
-        string y;
+        string name;
         bool searching = true;
         do
         {
-            y = namePrefix + nameCounter.ToString();
-            if (IsNameFree(y))
+            name = namePrefix + nameCounter.ToString();
+            if (IsNameFree(name))
             {
                 searching = false;
             }
@@ -53,12 +53,12 @@ internal class Constants
         }
         while (searching);
         renameCount++;
-        lastIndex = x;
+        lastIndex = index;
         System.Collections.ArrayList tags = ResourceTable.AttributesTable.entries;
-        AttributeTable.AttributeEntry entry = tags[BaseIndex + x] as AttributeTable.AttributeEntry;
-        AppGlobals.NamePool.SetAt(entry.NameIndex, y);
-        Names[x] = y;
-        IsWritten[x] = true;
+        AttributeTable.AttributeEntry entry = tags[BaseIndex + index] as AttributeTable.AttributeEntry;
+        AppGlobals.NamePool.SetAt(entry.NameIndex, name);
+        Names[index] = name;
+        IsWritten[index] = true;
     }
 
     /// <summary>
@@ -69,13 +69,13 @@ internal class Constants
     {
         if (renameCount == 1)
         {
-            string x = namePrefix;
-            if (IsNameFree(x))
+            string name = namePrefix;
+            if (IsNameFree(name))
             {
-                System.Collections.ArrayList y = ResourceTable.AttributesTable.entries;
-                AttributeTable.AttributeEntry entry = y[BaseIndex + lastIndex] as AttributeTable.AttributeEntry;
-                AppGlobals.NamePool.SetAt(entry.NameIndex, x);
-                Names[lastIndex] = x;
+                System.Collections.ArrayList tags = ResourceTable.AttributesTable.entries;
+                AttributeTable.AttributeEntry entry = tags[BaseIndex + lastIndex] as AttributeTable.AttributeEntry;
+                AppGlobals.NamePool.SetAt(entry.NameIndex, name);
+                Names[lastIndex] = name;
             }
         }
         return;
@@ -85,13 +85,13 @@ internal class Constants
     /// Checks the reserved names first, then every assigned name. Null slots are skipped. Each
     /// check is linear in EntryCount.
     /// </summary>
-    internal static bool IsNameFree(string x)
+    internal static bool IsNameFree(string name)
     {
         if (reservedCount > 0)
         {
-            for (int y = 0; y < reservedCount; y++)
+            for (int i = 0; i < reservedCount; i++)
             {
-                if (reservedNames[y] == x)
+                if (reservedNames[i] == name)
                 {
                     return false;
                 }
@@ -99,7 +99,7 @@ internal class Constants
         }
         for (int i = 0; i < EntryCount; i++)
         {
-            if (Names[i] != null && Names[i] == x)
+            if (Names[i] != null && Names[i] == name)
             {
                 return false;
             }
@@ -112,19 +112,19 @@ internal class Constants
     /// "a1_2" rather than "a12". x must not be empty, because the last-character test throws on it.
     /// The builder is shared static state.
     /// </summary>
-    internal static string BuildNameWithSuffix(string x, int y)
+    internal static string BuildNameWithSuffix(string name, int suffix)
     {
         nameBuilder.Length = 0;
-        if (char.IsDigit(x, x.Length - 1))
+        if (char.IsDigit(name, name.Length - 1))
         {
-            nameBuilder.Append(x);
+            nameBuilder.Append(name);
             nameBuilder.Append('_');
-            nameBuilder.Append(y);
+            nameBuilder.Append(suffix);
         }
         else
         {
-            nameBuilder.Append(x);
-            nameBuilder.Append(y);
+            nameBuilder.Append(name);
+            nameBuilder.Append(suffix);
         }
         return nameBuilder.ToString();
     }
@@ -134,7 +134,7 @@ internal class Constants
     /// the unwritten member names separated by ListSeparatorTrailingSpace, ending with StatementEnd. One more blank line
     /// follows the last group only if some group was written.
     /// </summary>
-    internal static void EmitPendingRenames(CodeWriter x)
+    internal static void EmitPendingRenames(CodeWriter writer)
     {
         if (pendingGroups.Count > 0)
         {
@@ -145,8 +145,8 @@ internal class Constants
                 if (HasUnwrittenEntries(group))
                 {
                     anyWritten = true;
-                    x.LineBreak();
-                    IlWriter.WriteDeclarationType(x, group.Kind, group.Offset, group.Level);
+                    writer.LineBreak();
+                    IlWriter.WriteDeclarationType(writer, group.Kind, group.Offset, group.Level);
                     bool needsSeparator = false;
                     for (int j = 0; j < group.Members.Count; j++)
                     {
@@ -155,18 +155,18 @@ internal class Constants
                         {
                             if (needsSeparator)
                             {
-                                x.Add(SyntaxTokens.ListSeparatorTrailingSpace);
+                                writer.Add(SyntaxTokens.ListSeparatorTrailingSpace);
                             }
                             needsSeparator = true;
-                            x.Add(new ItemNameSegment(BaseIndex + index));
+                            writer.Add(new ItemNameSegment(BaseIndex + index));
                         }
                     }
-                    x.Add(SyntaxTokens.StatementEnd);
+                    writer.Add(SyntaxTokens.StatementEnd);
                 }
             }
             if (anyWritten)
             {
-                x.LineBreak();
+                writer.LineBreak();
             }
         }
     }
@@ -174,12 +174,12 @@ internal class Constants
     /// <summary>
     /// Stops at the first member that is not yet written.
     /// </summary>
-    private static bool HasUnwrittenEntries(LocalDeclarationGroup x)
+    private static bool HasUnwrittenEntries(LocalDeclarationGroup group)
     {
         bool found = false;
-        for (int i = 0; i < x.Members.Count; i++)
+        for (int i = 0; i < group.Members.Count; i++)
         {
-            if (!IsWritten[x.Members[i]])
+            if (!IsWritten[group.Members[i]])
             {
                 found = true;
                 break;
@@ -192,28 +192,28 @@ internal class Constants
     /// Layout: Int16 entry count, one byte per entry (1 written, 0 not), Int16 group count, then
     /// each group's member count and member indices. Counts above 32767 do not fit the short casts.
     /// </summary>
-    internal static void SaveNameTable(Writer x)
+    internal static void SaveNameTable(Writer writer)
     {
-        x.Write((short)EntryCount);
-        for (int y = 0; y < EntryCount; y++)
+        writer.Write((short)EntryCount);
+        for (int i = 0; i < EntryCount; i++)
         {
-            if (IsWritten[y])
+            if (IsWritten[i])
             {
-                x.Write((byte)1);
+                writer.Write((byte)1);
             }
             else
             {
-                x.Write((byte)0);
+                writer.Write((byte)0);
             }
         }
-        x.Write((short)pendingGroups.Count);
+        writer.Write((short)pendingGroups.Count);
         for (int i = 0; i < pendingGroups.Count; i++)
         {
             LocalDeclarationGroup group = pendingGroups[i] as LocalDeclarationGroup;
-            x.Write(group.Members.Count);
+            writer.Write(group.Members.Count);
             for (int j = 0; j < group.Members.Count; j++)
             {
-                x.Write(group.Members[j]);
+                writer.Write(group.Members[j]);
             }
         }
     }
@@ -223,10 +223,10 @@ internal class Constants
     /// nothing written yet, and one group per local type, in the order SaveNameTable and
     /// EmitPendingRenames expect.
     /// </summary>
-    internal static void Prepare(EntryTable.EntryRecord x)
+    internal static void Prepare(EntryTable.EntryRecord record)
     {
-        BaseIndex = x.Extent;
-        EntryCount = x.Weight;
+        BaseIndex = record.Extent;
+        EntryCount = record.Weight;
         Names = new string[EntryCount];
         NameLengths = new int[EntryCount];
         NameFlagBytes = new byte[EntryCount];
@@ -264,7 +264,7 @@ internal class Constants
         }
     }
 
-    internal static void LoadNameTable(CodeWriter x, ByteReader y, EntryTable.EntryRecord record)
+    internal static void LoadNameTable(CodeWriter writer, ByteReader reader, EntryTable.EntryRecord record)
     {
         Names = new string[record.Weight];
         System.Collections.ArrayList tags = ResourceTable.AttributesTable.entries;
@@ -274,29 +274,29 @@ internal class Constants
             AttributeTable.AttributeEntry entry = tags[BaseIndex + i] as AttributeTable.AttributeEntry;
             Names[i] = AppGlobals.NamePool.GetAt(entry.NameIndex);
         }
-        int count = y.ReadInt16();
+        int count = reader.ReadInt16();
         bool[] written = new bool[count];
         for (int i = 0; i < count; i++)
         {
-            int flag = y.ReadByte();
+            int marker = reader.ReadByte();
             // Any byte other than 1 counts as not written.
-            if (flag == 1)
+            if (marker == 1)
             {
                 written[i] = true;
             }
         }
-        count = y.ReadInt16();
+        count = reader.ReadInt16();
         if (count > 0)
         {
             bool anyWritten = false;
-            for (int g = 0; g < count; g++)
+            for (int groupIndex = 0; groupIndex < count; groupIndex++)
             {
                 bool wroteAny = false;
                 bool isFirst = true;
-                int memberCount = y.ReadInt16();
+                int memberCount = reader.ReadInt16();
                 for (int j = 0; j < memberCount; j++)
                 {
-                    int member = y.ReadInt16();
+                    int member = reader.ReadInt16();
                     // member must be below the saved entry count, or this lookup throws.
                     if (!written[member])
                     {
@@ -306,26 +306,26 @@ internal class Constants
                         if (isFirst)
                         {
                             anyWritten = true;
-                            x.LineBreak();
-                            IlWriter.WriteDeclarationType(x, entry.Kind, entry.TypeRow, entry.Modifiers);
+                            writer.LineBreak();
+                            IlWriter.WriteDeclarationType(writer, entry.Kind, entry.TypeRow, entry.Modifiers);
                             isFirst = false;
                         }
                         else
                         {
-                            x.Add(SyntaxTokens.ListSeparatorTrailingSpace);
+                            writer.Add(SyntaxTokens.ListSeparatorTrailingSpace);
                         }
                         wroteAny = true;
-                        x.Add(new ItemNameSegment(BaseIndex + member));
+                        writer.Add(new ItemNameSegment(BaseIndex + member));
                     }
                 }
                 if (wroteAny)
                 {
-                    x.Add(SyntaxTokens.StatementEnd);
+                    writer.Add(SyntaxTokens.StatementEnd);
                 }
             }
             if (anyWritten)
             {
-                x.LineBreak();
+                writer.LineBreak();
             }
         }
     }

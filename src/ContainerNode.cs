@@ -35,82 +35,82 @@ internal class ContainerNode : CodeNode
 		}
 	}
 
-	internal override void AddSubNode(CodeNode x)
+	internal override void AddSubNode(CodeNode node)
 	{
 		if (children == null)
 		{
 			children = new ArrayList();
 		}
-		children.Add(x);
+		children.Add(node);
 	}
 
-	internal override void EmitBody(CodeWriter x)
+	internal override void EmitBody(CodeWriter writer)
 	{
-		x.WriteLine(Keywords.Scope);
+		writer.WriteLine(Keywords.Scope);
 		if (Position != AppGlobals.Session.AltSeed)
 		{
-			x.Write(SyntaxTokens.ParenOpen);
-			SessionState.WritePosition(x, Position);
+			writer.Write(SyntaxTokens.ParenOpen);
+			SessionState.WritePosition(writer, Position);
 			if (HasExtra)
 			{
-				x.Write(KnownNames.NoneValue);
-				x.Write(new ItemNameSegment(Constants.BaseIndex + ExtraValue));
+				writer.Write(KnownNames.NoneValue);
+				writer.Write(new ItemNameSegment(Constants.BaseIndex + ExtraValue));
 			}
-			x.Write(SyntaxTokens.ParenClose);
+			writer.Write(SyntaxTokens.ParenClose);
 		}
-		x.WriteLine(SyntaxTokens.BlockOpen);
+		writer.WriteLine(SyntaxTokens.BlockOpen);
 		if (children != null)
 		{
-			x.Indent++;
+			writer.Indent++;
 			for (int i = 0; i < children.Count; i++)
 			{
 				CodeNode node = children[i] as CodeNode;
-				node.Emit(x);
+				node.Emit(writer);
 			}
-			x.Indent--;
+			writer.Indent--;
 		}
-		x.WriteLine(SyntaxTokens.BlockClose);
+		writer.WriteLine(SyntaxTokens.BlockClose);
 	}
 
-	internal override void SerializeBody(Writer x)
+	internal override void SerializeBody(Writer writer)
 	{
-		x.Write(Position);
+		writer.Write(Position);
 		// Layout: position, extra flag byte, extra value, a byte saying whether children follow,
 		// then a 16-bit count and the children. The reader must use this same order.
-		x.Write((byte)(HasExtra ? 1 : 0));
-		x.Write(ExtraValue);
+		writer.Write((byte)(HasExtra ? 1 : 0));
+		writer.Write(ExtraValue);
 		if (children != null)
 		{
-			x.Write((byte)1);
+			writer.Write((byte)1);
 			// The count is written as 16 bits, so more than 65535 children would be cut short on
 			// reload.
-			x.Write((ushort)children.Count);
+			writer.Write((ushort)children.Count);
 			for (int i = 0; i < children.Count; i++)
 			{
 				CodeNode child = children[i] as CodeNode;
-				child.Serialize(x);
+				child.Serialize(writer);
 			}
 			return;
 		}
 		// A zero byte means no children, and the list stays null after reading, distinct from an
 		// empty list.
-		x.Write((byte)0);
+		writer.Write((byte)0);
 	}
 
-	internal override void DeserializeBody(ByteReader x)
+	internal override void DeserializeBody(ByteReader reader)
 	{
-		Position = x.ReadUInt32();
-		byte b = x.ReadByte();
-		HasExtra = (b == 1);
-		ExtraValue = x.ReadUInt16();
-		b = x.ReadByte();
-		if (b == 1)
+		Position = reader.ReadUInt32();
+		byte marker = reader.ReadByte();
+		HasExtra = (marker == 1);
+		ExtraValue = reader.ReadUInt16();
+		marker = reader.ReadByte();
+		if (marker == 1)
 		{
 			children = new ArrayList();
-			ushort count = x.ReadUInt16();
+			ushort count = reader.ReadUInt16();
 			for (int i = 0; i < count; i++)
 			{
-				CodeNode child = NodeFactory.ReadStatement(x);
+				CodeNode child = NodeFactory.ReadStatement(reader);
 				children.Add(child);
 			}
 		}

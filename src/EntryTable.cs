@@ -362,26 +362,26 @@ internal partial class EntryTable : ResourceTable {
 			this.Flags &= 4294758399u;
 		}
 
-		internal void Serialize(CodeWriter writer, SegmentList segments, bool flag) {
+		internal void Serialize(CodeWriter writer, SegmentList segments, bool full) {
 			segments.Add(new TypeNameSegment(base.Node));
 			TreeItem parent = base.Node.Parent;
 			// When the parent has children, generation starts from the grandparent instead of the
 			// parent.
 			if (parent.HasChildren) {
-				parent.Parent.TryGenerate(writer, segments, flag);
+				parent.Parent.TryGenerate(writer, segments, full);
 				return;
 			}
-			parent.TryGenerate(writer, segments, flag);
+			parent.TryGenerate(writer, segments, full);
 		}
 
-		internal void SerializeTo(NameBuilder builder, bool flag) {
+		internal void SerializeTo(NameBuilder builder, bool full) {
 			builder.Push(AppGlobals.NamePool.GetAt(this.ResourceId));
 			TreeItem parent = base.Node.Parent;
 			if (parent.HasChildren) {
-				parent.Parent.TryRender(builder, flag);
+				parent.Parent.TryRender(builder, full);
 				return;
 			}
-			parent.TryRender(builder, flag);
+			parent.TryRender(builder, full);
 		}
 	}
 }

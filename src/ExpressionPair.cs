@@ -14,31 +14,31 @@ internal class ExpressionPair : CodeNode
 
     internal override ElementKind Type { get { return ElementKind.ExpressionPair; } }
 
-    internal override void EmitBody(CodeWriter _writer)
+    internal override void EmitBody(CodeWriter writer)
     {
-        _writer.LineBreak();
-        Head.Emit(_writer);
+        writer.LineBreak();
+        Head.Emit(writer);
 
-        _writer.Add(SyntaxTokens.AssignOperatorPadded);
+        writer.Add(SyntaxTokens.AssignOperatorPadded);
 
-        Tail.Emit(_writer);
+        Tail.Emit(writer);
 
-        _writer.Add(SyntaxTokens.StatementEnd);
+        writer.Add(SyntaxTokens.StatementEnd);
     }
 
-    internal override void SerializeBody(Writer _writer)
+    internal override void SerializeBody(Writer writer)
     {
         // DeserializeBody reads Head before Tail, so this order must stay the same.
-        Head.Serialize(_writer);
+        Head.Serialize(writer);
 
-        Tail.Serialize(_writer);
+        Tail.Serialize(writer);
     }
 
-    internal override void DeserializeBody(ByteReader _reader)
+    internal override void DeserializeBody(ByteReader reader)
     {
-        Head = NodeFactory.ReadExpressionNode(_reader);
+        Head = NodeFactory.ReadExpressionNode(reader);
 
-        Tail = NodeFactory.ReadExpressionNode(_reader);
+        Tail = NodeFactory.ReadExpressionNode(reader);
     }
 
     /// <summary>

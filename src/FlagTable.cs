@@ -4,25 +4,25 @@ internal partial class FlagTable : ResourceTable {
 	internal int First;
 	internal int Second;
     }
-    internal FlagTable(RecordContext x) : base(x) {
+    internal FlagTable(RecordContext context) : base(context) {
     }
-    internal override void WriteTable(Writer x) {
+    internal override void WriteTable(Writer writer) {
 	// Slot 0 is not written.
-	x.Write(entries.Count - 1);
-	for (int y=1; y< entries.Count; y++) {
-	    FlagTable.FlagEntry entry = entries[y] as FlagTable.FlagEntry;
-	    x.Write(entry.First);
+	writer.Write(entries.Count - 1);
+	for (int i=1; i< entries.Count; i++) {
+	    FlagTable.FlagEntry entry = entries[i] as FlagTable.FlagEntry;
+	    writer.Write(entry.First);
 	    // The flag byte sits between the two ints, and ReadTable must read them in the same order.
-	    x.Write(entry.Flag);
-	    x.Write(entry.Second);
+	    writer.Write(entry.Flag);
+	    writer.Write(entry.Second);
 	}
     }
-    internal override void ReadTable(InputStream x) {
-	for (int y=x.ReadInt32(), index = 0; index < y; index++) {
+    internal override void ReadTable(InputStream reader) {
+	for (int count=reader.ReadInt32(), index = 0; index < count; index++) {
 	    FlagTable.FlagEntry entry = new FlagTable.FlagEntry();
-	    entry.First = x.ReadInt32();
-	    entry.Flag = x.ReadByte();
-	    entry.Second = x.ReadInt32();
+	    entry.First = reader.ReadInt32();
+	    entry.Flag = reader.ReadByte();
+	    entry.Second = reader.ReadInt32();
 	    entries.Add(entry);
 	}
     }

@@ -9,9 +9,9 @@ internal class ForwardingNode : DataType
 	{
 	}
 
-	internal ForwardingNode(DataType x)
+	internal ForwardingNode(DataType inner)
 	{
-		Inner = x;
+		Inner = inner;
 	}
 
 	internal override NodeKind Type
@@ -30,22 +30,22 @@ internal class ForwardingNode : DataType
 		}
 	}
 
-	internal override void Emit(CodeWriter x)
+	internal override void Emit(CodeWriter writer)
 	{
-		x.Write(SyntaxTokens.ReferenceMarker);
-		Inner.Emit(x);
+		writer.Write(SyntaxTokens.ReferenceMarker);
+		Inner.Emit(writer);
 	}
 
-	internal override void SerializeBody(Writer x)
+	internal override void SerializeBody(Writer writer)
 	{
-		Inner.Serialize(x);
+		Inner.Serialize(writer);
 	}
 
-	internal override void DeserializeBody(ByteReader x)
+	internal override void DeserializeBody(ByteReader reader)
 	{
 		// Reading replaces the inner type, so the default constructor is only valid before
 		// deserializing.
-		Inner = NodeFactory.ReadDataType(x);
+		Inner = NodeFactory.ReadDataType(reader);
 	}
 
 	internal override DataType Normalize()

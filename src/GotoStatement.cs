@@ -19,31 +19,31 @@ class GotoStatement : CodeNode
 		get { return inner; }
 	}
 
-	internal override void OnDetach(CodeNode s)
+	internal override void OnDetach(CodeNode node)
 	{
-		inner = s;
+		inner = node;
 	}
 
-	internal override void OnReplace(CodeNode s1, CodeNode s2)
+	internal override void OnReplace(CodeNode oldNode, CodeNode newNode)
 	{
-		inner = s2;
+		inner = newNode;
 	}
 
-	internal override void EmitBody(CodeWriter x)
+	internal override void EmitBody(CodeWriter writer)
 	{
-		x.BeginLine (Keywords.Goto); inner.EmitHeader(x); x.Add (SyntaxTokens.StatementEnd);
+		writer.BeginLine (Keywords.Goto); inner.EmitHeader(writer); writer.Add (SyntaxTokens.StatementEnd);
 	}
 
-	internal override void SerializeBody(Writer w)
+	internal override void SerializeBody(Writer writer)
 	{
-		w.Write (inner.stamp);
+		writer.Write (inner.stamp);
 	}
 
-	internal override void DeserializeBody(ByteReader r)
+	internal override void DeserializeBody(ByteReader reader)
 	{
 		// The target may not be read yet, so this node joins the orphan list and the offset goes
 		// into primaryMap; ReadAll later sets inner through OnDetach.
-		ushort targetStamp = r.ReadUInt16(); CodeNode.NodeRegistry.orphans.Add (this); CodeNode.NodeRegistry.primaryMap.Add(targetStamp);
+		ushort targetStamp = reader.ReadUInt16(); CodeNode.NodeRegistry.orphans.Add (this); CodeNode.NodeRegistry.primaryMap.Add(targetStamp);
 	}
 
 	internal ResourceEmitter Assign()

@@ -31,57 +31,57 @@ internal class GroupNode : CodeNode
     }
   }
 
-  internal override void AddSubNode(CodeNode x)
+  internal override void AddSubNode(CodeNode node)
   {
     if (this.children == null)
       this.children = new ArrayList();
-    this.children.Add(x);
+    this.children.Add(node);
   }
 
-  internal override void EmitBody(CodeWriter x)
+  internal override void EmitBody(CodeWriter writer)
   {
-    x.StartLine(Keywords.Finally);
-    x.StartLine(SyntaxTokens.BlockOpen);
+    writer.StartLine(Keywords.Finally);
+    writer.StartLine(SyntaxTokens.BlockOpen);
     if (this.children != null)
     {
-      ++x.IndentLevel;
+      ++writer.IndentLevel;
       for (int index = 0; index < this.children.Count; ++index)
-        (this.children[index] as CodeNode).Emit(x);
-      --x.IndentLevel;
+        (this.children[index] as CodeNode).Emit(writer);
+      --writer.IndentLevel;
     }
-    x.StartLine(SyntaxTokens.BlockClose);
+    writer.StartLine(SyntaxTokens.BlockClose);
   }
 
   /// <summary>
   /// The byte 1 or 0 tells whether a child list follows, so an empty but allocated list still saves
   /// as 1 with a count of 0.
   /// </summary>
-  internal override void SerializeBody(Writer x)
+  internal override void SerializeBody(Writer writer)
   {
     if (this.children != null)
     {
-      x.Write((byte) 1);
-      x.Write((ushort) this.children.Count);
+      writer.Write((byte) 1);
+      writer.Write((ushort) this.children.Count);
       for (int index = 0; index < this.children.Count; ++index)
-        (this.children[index] as CodeNode).Serialize(x);
+        (this.children[index] as CodeNode).Serialize(writer);
     }
     else
-      x.Write((byte) 0);
+      writer.Write((byte) 0);
   }
 
   /// <summary>
   /// Any byte other than 1 leaves children null, matching a node saved without a list.
   /// </summary>
-  internal override void DeserializeBody(ByteReader x)
+  internal override void DeserializeBody(ByteReader reader)
   {
-    int hasChildren = x.ReadByte();
+    int hasChildren = reader.ReadByte();
     if (hasChildren != 1)
       return;
     this.children = new ArrayList();
-    int count = x.ReadUInt16();
+    int count = reader.ReadUInt16();
     for (int i = 0; i < count; ++i)
     {
-      CodeNode node = NodeFactory.ReadStatement(x);
+      CodeNode node = NodeFactory.ReadStatement(reader);
       this.children.Add(node);
     }
   }

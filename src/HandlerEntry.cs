@@ -8,12 +8,12 @@ internal partial class HandlerEntry
     internal IEmitItem Target;
     internal Token Kind;
 
-    internal HandlerEntry(byte x, int y, Token kind, IEmitItem keyword)
+    internal HandlerEntry(byte flags, int offset, Token kind, IEmitItem keyword)
     {
-        this.Flags = x;
-        Offset = y;
+        this.Flags = flags;
+        Offset = offset;
         // Hash is computed only here; later changes to Flags or Offset leave it unchanged.
-        Hash = NodeUtil.MakeKey(x, y);
+        Hash = NodeUtil.MakeKey(flags, offset);
         Kind = kind;
         Target = keyword;
     }

@@ -3,9 +3,9 @@
 /// </summary>
 internal class IdentifierText : ResourceName
 {
-	internal IdentifierText(string x)
+	internal IdentifierText(string value)
 	{
-		text = x;
+		text = value;
 	}
 
 	internal override int SegmentKind

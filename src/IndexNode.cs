@@ -32,15 +32,15 @@ internal class IndexNode : DataType
         }
     }
 
-    internal override void Emit(CodeWriter tmp)
+    internal override void Emit(CodeWriter writer)
     {
         // Prints a fixed prefix followed by the index number.
-        tmp.Add(new ItemNameSegment(Constants.BaseIndex + this.Value));
+        writer.Add(new ItemNameSegment(Constants.BaseIndex + this.Value));
     }
 
-    internal override void SerializeBody(Writer tmp)
+    internal override void SerializeBody(Writer writer)
     {
-        tmp.Write(this.Value);
+        writer.Write(this.Value);
     }
 
     internal override void DeserializeBody(ByteReader reader)

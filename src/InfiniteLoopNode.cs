@@ -34,26 +34,26 @@ internal class InfiniteLoopNode : CodeNode
       items = new ArrayList ();
     items.Add(element);
   }
-  internal override void EmitBody(CodeWriter result)
+  internal override void EmitBody(CodeWriter writer)
   {
-    result.BeginLine(Keywords.While);
-    result.Add(SyntaxTokens.ParenOpen);
-    result.Add(Keywords.True);
-    result.Add(SyntaxTokens.ParenClose);
-    result.BeginLine(SyntaxTokens.BlockOpen);
+    writer.BeginLine(Keywords.While);
+    writer.Add(SyntaxTokens.ParenOpen);
+    writer.Add(Keywords.True);
+    writer.Add(SyntaxTokens.ParenClose);
+    writer.BeginLine(SyntaxTokens.BlockOpen);
     // Indentation goes up for the children and comes back down before the closing token. The
     // closing token is emitted even when the list is empty.
-    result.NestingLevel ++;
+    writer.NestingLevel ++;
     if (items != null)
     {
       for (int i = 0; i < items.Count; i ++)
       {
-        CodeNode e = (CodeNode) items[i];
-        e.Emit(result);
+        CodeNode child = (CodeNode) items[i];
+        child.Emit(writer);
       }
     }
-    result.NestingLevel --;
-    result.BeginLine(SyntaxTokens.BlockClose);
+    writer.NestingLevel --;
+    writer.BeginLine(SyntaxTokens.BlockClose);
   }
   internal override void SerializeBody(Writer writer)
   {
@@ -65,26 +65,26 @@ internal class InfiniteLoopNode : CodeNode
       writer.Write((ushort)items.Count);
       for (int i = 0; i < items.Count; i ++)
       {
-        CodeNode e = (CodeNode) items[i];
-        e.Serialize(writer);
+        CodeNode child = (CodeNode) items[i];
+        child.Serialize(writer);
       }
     }
     else
       writer.Write(((byte)0));
   }
-  internal override void DeserializeBody(ByteReader r)
+  internal override void DeserializeBody(ByteReader reader)
   {
-    byte flag;
-    flag = r.ReadByte();
+    byte marker;
+    marker = reader.ReadByte();
     // Any flag other than 1 leaves items null, which matches the 0 written for an empty node.
-    if (flag == 1)
+    if (marker == 1)
     {
       items = new ArrayList ();
-      int count = r.ReadUInt16();
+      int count = reader.ReadUInt16();
       for (int i = 0; i < count; i ++)
       {
-        CodeNode e = NodeFactory.ReadStatement(r);
-        items.Add(e);
+        CodeNode child = NodeFactory.ReadStatement(reader);
+        items.Add(child);
       }
     }
   }

@@ -35,9 +35,9 @@ internal class JumpStatement : CodeNode
     writer.Write(Child.stamp);
   }
 
-  internal override void DeserializeBody(ByteReader r)
+  internal override void DeserializeBody(ByteReader reader)
   {
-    ushort stamp = r.ReadUInt16();
+    ushort stamp = reader.ReadUInt16();
     CodeNode.NodeRegistry.orphans.Add (this);
     CodeNode.NodeRegistry.primaryMap.Add(stamp);
   }

@@ -10,27 +10,27 @@ internal partial class KnownTypeTable
     /// </summary>
     private Hashtable entries = new Hashtable();
 
-    internal void Add(byte x, int y, Token kind, IEmitItem keyword)
+    internal void Add(byte flags, int offset, Token kind, IEmitItem keyword)
     {
-        var value = new HandlerEntry(x, y, kind, keyword);
+        var value = new HandlerEntry(flags, offset, kind, keyword);
 
-        entries.Add(y, value);
+        entries.Add(offset, value);
     }
 
-    private void AddEntry(int x, HandlerEntry y)
+    private void AddEntry(int key, HandlerEntry entry)
     {
-        entries.Add(x, y);
+        entries.Add(key, entry);
     }
 
     /// <summary>
     /// On a hit, copies the entry's target and token into CurrentTarget and FoundKind. On a miss, both
     /// keep their earlier values.
     /// </summary>
-    internal bool TryGetEntry(int x)
+    internal bool TryGetEntry(int key)
     {
-        if (entries.ContainsKey(x))
+        if (entries.ContainsKey(key))
         {
-            var entry = entries[x] as HandlerEntry;
+            var entry = entries[key] as HandlerEntry;
 
             CurrentTarget = entry.Target;
             FoundKind = entry.Kind;
@@ -61,84 +61,84 @@ internal partial class KnownTypeTable
     /// The write order must match Load exactly. It differs from declaration order, so change both
     /// methods together.
     /// </summary>
-    internal void Save(Writer x)
+    internal void Save(Writer writer)
     {
-        x.Write(HeaderIndex);
-        x.Write(HeaderSeed);
-        x.Write(ParentIndex);
-        x.Write(ParentSeed);
-        x.Write(this.ChildIndex);
-        x.Write(this.NextIndex);
-        x.Write(this.PrevIndex);
-        x.Write(this.FirstIndex);
-        x.Write(this.LastIndex);
-        x.Write(this.RootIndex);
-        x.Write(this.StartIndex);
-        x.Write(this.EndIndex);
-        x.Write(StartSeed);
-        x.Write(EndSeed);
-        x.Write(this.MidIndex);
-        x.Write(MidSeed);
-        x.Write(TailSeed);
-        x.Write(this.TailIndex);
-        x.Write(this.ExtraIndex);
-        x.Write(ExtraSeed);
-        x.Write(AltSeed);
-        x.Write(this.AltIndex);
-        x.Write(FinalSeed);
-        x.Write(entries.Count);
+        writer.Write(HeaderIndex);
+        writer.Write(HeaderSeed);
+        writer.Write(ParentIndex);
+        writer.Write(ParentSeed);
+        writer.Write(this.ChildIndex);
+        writer.Write(this.NextIndex);
+        writer.Write(this.PrevIndex);
+        writer.Write(this.FirstIndex);
+        writer.Write(this.LastIndex);
+        writer.Write(this.RootIndex);
+        writer.Write(this.StartIndex);
+        writer.Write(this.EndIndex);
+        writer.Write(StartSeed);
+        writer.Write(EndSeed);
+        writer.Write(this.MidIndex);
+        writer.Write(MidSeed);
+        writer.Write(TailSeed);
+        writer.Write(this.TailIndex);
+        writer.Write(this.ExtraIndex);
+        writer.Write(ExtraSeed);
+        writer.Write(AltSeed);
+        writer.Write(this.AltIndex);
+        writer.Write(FinalSeed);
+        writer.Write(entries.Count);
 
         foreach (object key in entries.Keys)
         {
             var entry = entries[key] as HandlerEntry;
             // Per entry: key, flags, offset, token byte, then target text. Load rebuilds the
             // target from that text.
-            x.Write((int) key);
-            x.Write(entry.Flags);
-            x.Write(entry.Offset);
+            writer.Write((int) key);
+            writer.Write(entry.Flags);
+            writer.Write(entry.Offset);
             // Only the low byte is kept, so token values must stay below 256 to round-trip.
-            x.Write((byte) entry.Kind);
-            x.Write(entry.Target.ToString());
+            writer.Write((byte) entry.Kind);
+            writer.Write(entry.Target.ToString());
         }
     }
 
-    internal void Load(InputStream x)
+    internal void Load(InputStream input)
     {
-        HeaderIndex = x.ReadInt32();
-        HeaderSeed = x.ReadUInt32();
-        ParentIndex = x.ReadInt32();
-        ParentSeed = x.ReadUInt32();
-        this.ChildIndex = x.ReadInt32();
-        this.NextIndex = x.ReadInt32();
-        this.PrevIndex = x.ReadInt32();
-        this.FirstIndex = x.ReadInt32();
-        this.LastIndex = x.ReadInt32();
-        this.RootIndex = x.ReadInt32();
-        this.StartIndex = x.ReadInt32();
-        this.EndIndex = x.ReadInt32();
-        StartSeed = x.ReadUInt32();
-        EndSeed = x.ReadUInt32();
-        this.MidIndex = x.ReadInt32();
-        MidSeed = x.ReadUInt32();
-        TailSeed = x.ReadUInt32();
-        this.TailIndex = x.ReadInt32();
-        this.ExtraIndex = x.ReadInt32();
-        ExtraSeed = x.ReadUInt32();
-        AltSeed = x.ReadUInt32();
-        this.AltIndex = x.ReadInt32();
-        FinalSeed = x.ReadUInt32();
+        HeaderIndex = input.ReadInt32();
+        HeaderSeed = input.ReadUInt32();
+        ParentIndex = input.ReadInt32();
+        ParentSeed = input.ReadUInt32();
+        this.ChildIndex = input.ReadInt32();
+        this.NextIndex = input.ReadInt32();
+        this.PrevIndex = input.ReadInt32();
+        this.FirstIndex = input.ReadInt32();
+        this.LastIndex = input.ReadInt32();
+        this.RootIndex = input.ReadInt32();
+        this.StartIndex = input.ReadInt32();
+        this.EndIndex = input.ReadInt32();
+        StartSeed = input.ReadUInt32();
+        EndSeed = input.ReadUInt32();
+        this.MidIndex = input.ReadInt32();
+        MidSeed = input.ReadUInt32();
+        TailSeed = input.ReadUInt32();
+        this.TailIndex = input.ReadInt32();
+        this.ExtraIndex = input.ReadInt32();
+        ExtraSeed = input.ReadUInt32();
+        AltSeed = input.ReadUInt32();
+        this.AltIndex = input.ReadInt32();
+        FinalSeed = input.ReadUInt32();
 
         // Loaded entries are added to whatever the table already holds, so a key already present
         // makes AddEntry throw.
-        var count = x.ReadInt32();
+        var count = input.ReadInt32();
 
         for (var i = 0; i < count; i++)
         {
-            var key = x.ReadInt32();
-            var flags = x.ReadByte();
-            var offset = x.ReadInt32();
-            Token kind = (Token) x.ReadByte();
-            var keywordText = x.ReadString();
+            var key = input.ReadInt32();
+            var flags = input.ReadByte();
+            var offset = input.ReadInt32();
+            Token kind = (Token) input.ReadByte();
+            var keywordText = input.ReadString();
             var entry = new HandlerEntry(flags, offset, kind, Keywords.FromText(keywordText));
 
             AddEntry(key, entry);

@@ -15,69 +15,69 @@ internal class ListNode : CodeNode
 
     internal override System.Collections.ArrayList ChildNodes { get { return statements; } }
 
-    internal override void AddSubNode(CodeNode val)
+    internal override void AddSubNode(CodeNode node)
     {
         if (statements == null)
         {
             statements = new System.Collections.ArrayList();
         }
-        statements.Add(val);
+        statements.Add(node);
     }
 
-    internal override void EmitBody(CodeWriter _writer)
+    internal override void EmitBody(CodeWriter writer)
     {
-        _writer.WriteLine(Keywords.Else);
-        _writer.WriteLine(SyntaxTokens.BlockOpen);
+        writer.WriteLine(Keywords.Else);
+        writer.WriteLine(SyntaxTokens.BlockOpen);
         if (statements != null)
         {
-            _writer.Indent++;
+            writer.Indent++;
             for (int index = 0; index < statements.Count; index++)
             {
                 CodeNode statement = statements[index] as CodeNode;
-                statement.Emit(_writer);
+                statement.Emit(writer);
             }
-            _writer.Indent--;
+            writer.Indent--;
         }
-        _writer.WriteLine(SyntaxTokens.BlockClose);
+        writer.WriteLine(SyntaxTokens.BlockClose);
     }
 
     /// <summary>
     /// Marker byte, ushort count, then the statements. Null writes only marker 0, while an empty
     /// list writes 1 and count 0, so null and empty stay distinct.
     /// </summary>
-    internal override void SerializeBody(Writer _writer)
+    internal override void SerializeBody(Writer writer)
     {
         if (statements != null)
         {
-            _writer.Write((byte)1);
+            writer.Write((byte)1);
 
             // write out the statement count
-            _writer.Write((ushort)statements.Count);
+            writer.Write((ushort)statements.Count);
 
             // write out the statements
             for (int index = 0; index < statements.Count; index++)
             {
                 CodeNode statement = statements[index] as CodeNode;
-                statement.Serialize(_writer);
+                statement.Serialize(writer);
             }
         }
         else
         {
-            _writer.Write((byte)0);
+            writer.Write((byte)0);
         }
     }
 
-    internal override void DeserializeBody(ByteReader _reader)
+    internal override void DeserializeBody(ByteReader reader)
     {
-        byte marker = _reader.ReadByte();
+        byte marker = reader.ReadByte();
         if (marker == 1)
         {
             statements = new System.Collections.ArrayList();
 
-            int count = _reader.ReadUInt16();
+            int count = reader.ReadUInt16();
             for (int index = 0; index < count; index++)
             {
-                CodeNode statement = NodeFactory.ReadStatement(_reader);
+                CodeNode statement = NodeFactory.ReadStatement(reader);
                 statements.Add(statement);
             }
         }

@@ -28,9 +28,9 @@ partial class LogicalChainExpression : DataType
 	internal void Append( DataType item )
 	{
 		DataType[] items = new DataType[Items.Length + 1];
-		for( int n = 0; n < Items.Length; n++ )
+		for( int i = 0; i < Items.Length; i++ )
 		{
-			items[n] = Items[n];
+			items[i] = Items[i];
 		}
 		items[Items.Length] = item;
 		Items = items;
@@ -55,10 +55,10 @@ partial class LogicalChainExpression : DataType
 
 		int last = Items.Length - 1;
 
-		for( int n = 0; n < Items.Length; n++ )
+		for( int i = 0; i < Items.Length; i++ )
 		{
-			Items[n].Emit( writer );
-			if( n < last )
+			Items[i].Emit( writer );
+			if( i < last )
 			{
 				TernaryExpression.WriteSeparator( writer, Separator );
 			}
@@ -73,9 +73,9 @@ partial class LogicalChainExpression : DataType
 	internal override void SerializeBody(Writer writer)
 	{
 		writer.Write( ( ushort ) Items.Length );
-		for( int n = 0; n < Items.Length; n++ )
+		for( int i = 0; i < Items.Length; i++ )
 		{
-			Items[n].Serialize( writer );
+			Items[i].Serialize( writer );
 		}
 
 		writer.Write( (byte) Separator );
@@ -86,9 +86,9 @@ partial class LogicalChainExpression : DataType
 	{
 		int number = reader.ReadUInt16();
 		Items = new DataType[number];
-		for( int n = 0; n < number; n++ )
+		for( int i = 0; i < number; i++ )
 		{
-			Items[n] = NodeFactory.ReadNode( reader );
+			Items[i] = NodeFactory.ReadNode( reader );
 		}
 		Separator = (SeparatorKind) reader.ReadByte();
 		isParenthesized = reader.ReadBool();
@@ -99,10 +99,10 @@ partial class LogicalChainExpression : DataType
 	/// </summary>
 	internal override DataType Normalize()
 	{
-		for( int n = 0; n < Items.Length; n++ )
+		for( int i = 0; i < Items.Length; i++ )
 		{
-			DataType simplified = DecodeState.Simplify( Items[n] );
-			Items[n] = simplified.Normalize();
+			DataType simplified = DecodeState.Simplify( Items[i] );
+			Items[i] = simplified.Normalize();
 		}
 		return this;
 	}

@@ -17,26 +17,26 @@ class LongLiteralNode : DataType
 	/// </summary>
 	internal override NodeKind Type { get { return NodeKind.LongLiteral; } }
  
-	internal override void Emit( CodeWriter x )
+	internal override void Emit( CodeWriter writer )
 	{
 		if( DisplayOptions.HexValues ) // hexa cisla
 		{
 			// Negative values come out as their two's-complement hex, e.g. -1 gives 16 F digits.
-			x.Write( new ResourceName( Prefix.Hex + Value.ToString( "X" ) ) );
+			writer.Write( new ResourceName( Prefix.Hex + Value.ToString( "X" ) ) );
 		}
 		else
 		{
-			x.Write( new ResourceName( Value.ToString() ) );
+			writer.Write( new ResourceName( Value.ToString() ) );
 		}
 	}
 
-	internal override void SerializeBody( Writer x )
+	internal override void SerializeBody( Writer writer )
 	{
-		x.Write( Value );
+		writer.Write( Value );
 	}
 
-	internal override void DeserializeBody(ByteReader x)
+	internal override void DeserializeBody(ByteReader reader)
 	{
-		Value = x.ReadInt64();
+		Value = reader.ReadInt64();
 	}
 }

@@ -12,11 +12,11 @@ internal class ManagedReferenceExpression : ReferenceExpression
 	/// <summary>
 	/// The base constructor with no arguments runs first, so the fields are set here.
 	/// </summary>
-	internal ManagedReferenceExpression(DataType x, uint y)
+	internal ManagedReferenceExpression(DataType target, uint index)
 	{
-		Target = MemberNameCache.GetMemberTarget(x, y);
+		Target = MemberNameCache.GetMemberTarget(target, index);
 
-		Index = y;
+		Index = index;
 	}
 
 	internal override NodeKind Type
@@ -27,11 +27,11 @@ internal class ManagedReferenceExpression : ReferenceExpression
 		}
 	}
 
-	internal override void Emit(CodeWriter x)
+	internal override void Emit(CodeWriter writer)
 	{
-		Target.Emit(x);
-		x.Add(SyntaxTokens.SyntaxToken13);
-		SessionState.WriteObjectMemberName(x, Index);
+		Target.Emit(writer);
+		writer.Add(SyntaxTokens.SyntaxToken13);
+		SessionState.WriteObjectMemberName(writer, Index);
 	}
 
 	internal override DataType Normalize()

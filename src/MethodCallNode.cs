@@ -20,11 +20,11 @@ internal class MethodCallNode : DataType
 
     internal override bool IsReference { get { return true; } }
 
-    internal override void Emit(CodeWriter _writer)
+    internal override void Emit(CodeWriter writer)
     {
-        Target.Emit(_writer);
+        Target.Emit(writer);
 
-        _writer.Add(SyntaxTokens.BracketOpen);
+        writer.Add(SyntaxTokens.BracketOpen);
 
         // A null Arguments prints an empty argument list, just like an empty array.
         if (Arguments != null)
@@ -33,56 +33,56 @@ internal class MethodCallNode : DataType
             {
                 if (index > 0)
                 {
-                    _writer.Add(SyntaxTokens.ListSeparatorTrailingSpace);
+                    writer.Add(SyntaxTokens.ListSeparatorTrailingSpace);
                 }
-                Arguments[index].Emit(_writer);
+                Arguments[index].Emit(writer);
             }
         }
 
-        _writer.Add(SyntaxTokens.BracketClose);
+        writer.Add(SyntaxTokens.BracketClose);
     }
 
-    internal override void SerializeBody(Writer _writer)
+    internal override void SerializeBody(Writer writer)
     {
         // call target
-        Target.Serialize(_writer);
+        Target.Serialize(writer);
 
         // call point
-        _writer.Write(Token);
+        writer.Write(Token);
 
         // The marker keeps null (0) apart from a present array (1), so an empty array reads back
         // empty. The count is a ushort and must stay below 65536.
         if (Arguments == null)
         {
             // no parameters
-            _writer.Write((byte)0);
+            writer.Write((byte)0);
         }
         else
         {
             // have parameters
-            _writer.Write((byte)1);
-            _writer.Write((ushort)Arguments.Length);
+            writer.Write((byte)1);
+            writer.Write((ushort)Arguments.Length);
             for (int index = 0; index < Arguments.Length; index++)
             {
-                Arguments[index].Serialize(_writer);
+                Arguments[index].Serialize(writer);
             }
         }
     }
 
-    internal override void DeserializeBody(ByteReader _reader)
+    internal override void DeserializeBody(ByteReader reader)
     {
-        Target = NodeFactory.ReadExpressionNode(_reader);
-        Token = _reader.ReadUInt32();
+        Target = NodeFactory.ReadExpressionNode(reader);
+        Token = reader.ReadUInt32();
 
-        byte marker = _reader.ReadByte();
+        byte marker = reader.ReadByte();
         // Any marker other than 1 leaves Arguments null.
         if (marker == 1)
         {
-            int count = _reader.ReadUInt16();
+            int count = reader.ReadUInt16();
             Arguments = new DataType[count];
             for (int index = 0; index < count; index++)
             {
-                Arguments[index] = NodeFactory.ReadExpressionNode(_reader);
+                Arguments[index] = NodeFactory.ReadExpressionNode(reader);
             }
         }
     }

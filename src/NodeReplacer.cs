@@ -8,10 +8,10 @@ internal partial class NodeReplacer
 	/// Wraps the statements that follow the selection into a new condition node and puts it where
 	/// the selection starts.
 	/// </summary>
-	internal static void SetCurrentNode(DataType x)
+	internal static void SetCurrentNode(DataType condition)
 	{
 		TreeNavigator.Refresh();
-		conditionNode = new ConditionNode(x);
+		conditionNode = new ConditionNode(condition);
 		SelectedEntry selected = NodeSelection.Items[NodeSelection.Count - 1].Entry;
 		if (TreeNavigator.IsQueued(selected.wrappedParent))
 		{
@@ -40,31 +40,31 @@ internal partial class NodeReplacer
 		}
 	}
 
-	private static void InsertUpTo(int x)
+	private static void InsertUpTo(int stamp)
 	{
 		ArrayList items = SharedState.Items;
 		// Starts after the selected items, which are replaced rather than moved in.
-		for (int i = SharedState.Counter + NodeSelection.Count; i < x; i++)
+		for (int i = SharedState.Counter + NodeSelection.Count; i < stamp; i++)
 		{
 			conditionNode.AddSubNode(items[i] as CodeNode);
 		}
 		NodeUtil.MoveChildren(NodeSelection.Items[0].Entry, conditionNode);
 		// Removes the selection and the gathered items before the new node is inserted at the same
 		// start index, keeping later indexes consistent.
-		NodeUtil.RemoveRange(items, SharedState.Counter, x - SharedState.Counter);
+		NodeUtil.RemoveRange(items, SharedState.Counter, stamp - SharedState.Counter);
 		SharedState.Items.Insert(SharedState.Counter, conditionNode);
 	}
 
 	private static void InsertAll()
 	{
-		ArrayList x = SharedState.Items;
-		int count = x.Count;
+		ArrayList items = SharedState.Items;
+		int count = items.Count;
 		for (int i = SharedState.Counter + NodeSelection.Count; i < count; i++)
 		{
-			conditionNode.AddSubNode(x[i] as CodeNode);
+			conditionNode.AddSubNode(items[i] as CodeNode);
 		}
 		NodeUtil.MoveChildren(NodeSelection.Items[0].Entry, conditionNode);
-		NodeUtil.RemoveRange(x, SharedState.Counter, count - SharedState.Counter);
+		NodeUtil.RemoveRange(items, SharedState.Counter, count - SharedState.Counter);
 		SharedState.Items.Insert(SharedState.Counter, conditionNode);
 	}
 
@@ -73,15 +73,15 @@ internal partial class NodeReplacer
 	/// target, which become the else part (a ListNode after the condition node). The jump goes,
 	/// and what jumped to it jumps to its target.
 	/// </summary>
-	private static void MoveIntoContainer(int x, GotoStatement y)
+	private static void MoveIntoContainer(int stamp, GotoStatement jump)
 	{
-		int end = y.Parent.stamp;
-		if (end < x)
+		int end = jump.Parent.stamp;
+		if (end < stamp)
 		{
-			MoveBeforeContainer(x, y);
+			MoveBeforeContainer(stamp, jump);
 			return;
 		}
-		MoveElse(x, y, end);
+		MoveElse(stamp, jump, end);
 	}
 
 	/// <summary>
@@ -90,39 +90,39 @@ internal partial class NodeReplacer
 	/// else part; otherwise (a jump elsewhere, or back) it stays the last guarded statement and the
 	/// statements from x on follow the condition node.
 	/// </summary>
-	private static void MoveBeforeContainer(int x, GotoStatement y)
+	private static void MoveBeforeContainer(int stamp, GotoStatement jump)
 	{
 		ArrayList items = SharedState.Items;
-		if (y.Parent == null || y.Parent != PendingNodes.Follow || x >= items.Count)
+		if (jump.Parent == null || jump.Parent != PendingNodes.Follow || stamp >= items.Count)
 		{
-			InsertUpTo(x);
+			InsertUpTo(stamp);
 			return;
 		}
-		MoveElse(x, y, items.Count);
+		MoveElse(stamp, jump, items.Count);
 	}
 
 	/// <summary>
 	/// The statements up to x are guarded and those from x to end (if any) are the else part; the
 	/// jump y goes, and what jumped to it jumps to its target.
 	/// </summary>
-	private static void MoveElse(int x, GotoStatement y, int end)
+	private static void MoveElse(int stamp, GotoStatement jump, int end)
 	{
 		ArrayList items = SharedState.Items;
-		for (int i = SharedState.Counter + NodeSelection.Count; i < x - 1; i++)
+		for (int i = SharedState.Counter + NodeSelection.Count; i < stamp - 1; i++)
 		{
 			conditionNode.AddSubNode(items[i] as CodeNode);
 		}
 		ListNode other = null;
-		if (end > x)
+		if (end > stamp)
 		{
 			other = new ListNode();
-			for (int i = x; i < end; i++)
+			for (int i = stamp; i < end; i++)
 			{
 				other.AddSubNode(items[i] as CodeNode);
 			}
 		}
-		NodeUtil.MoveChildren(y, y.Parent);
-		y.Parent.RemoveChild(y);
+		NodeUtil.MoveChildren(jump, jump.Parent);
+		jump.Parent.RemoveChild(jump);
 		NodeUtil.MoveChildren(NodeSelection.Items[0].Entry, conditionNode);
 		NodeUtil.RemoveRange(items, SharedState.Counter, end - SharedState.Counter);
 		if (other != null)

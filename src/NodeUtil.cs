@@ -2,19 +2,19 @@ internal class NodeUtil {
     // Temporary buffer
     private static System.Collections.ArrayList scratch=
 	new System.Collections.ArrayList();
-    internal static uint MakeKey(byte x, int y) {
+    internal static uint MakeKey(byte flags, int offset) {
 	// Puts x in the top 8 bits. y should fit in 24 bits, or it overflows into the x bits.
-	return (uint)((x << 24) + y);
+	return (uint)((flags << 24) + offset);
     }
-    internal static void RemoveRange(System.Collections.ArrayList x, int y, int count) {
+    internal static void RemoveRange(System.Collections.ArrayList list, int start, int count) {
 	for (int i =0; i < count; i++) {
 	    // Removing at the same index each time takes out count consecutive items starting at y.
-	    x.RemoveAt(y);
+	    list.RemoveAt(start);
 	}
     }
-    internal static void RemoveFrom(System.Collections.ArrayList x, int y) {
-	for (int count = x.Count - y, i = 0; i < count; i++) {
-	    x.RemoveAt(y);
+    internal static void RemoveFrom(System.Collections.ArrayList list, int start) {
+	for (int count = list.Count - start, i = 0; i < count; i++) {
+	    list.RemoveAt(start);
 	}
     }
     internal static void MoveNode(CodeNode node, CodeNode oldParent, CodeNode newParent) {
@@ -23,32 +23,32 @@ internal class NodeUtil {
 	node.OnReplace(oldParent, newParent);
 	newParent.AddChild(node);
     }
-    internal static void MoveChildren(CodeNode x, CodeNode y) {
-	if (x.children != null) {
-	    System.Collections.ArrayList children= x.children;
+    internal static void MoveChildren(CodeNode source, CodeNode target) {
+	if (source.children != null) {
+	    System.Collections.ArrayList children= source.children;
 	    // Removal is deferred to a second loop because removing children while iterating over them
 	    // would shift the indices.
 	    NodeUtil.scratch.Clear();
 	    for (int i =0; i <children.Count; i++) {
 		CodeNode child = children[i] as CodeNode;
 		NodeUtil.scratch.Add(child);
-		child.OnReplace(x, y);
-		y.AddChild(child);
+		child.OnReplace(source, target);
+		target.AddChild(child);
 	    }
 	    for (int i =0; i < NodeUtil.scratch.Count;i++) {
 		CodeNode child =NodeUtil.scratch[i] as CodeNode;
-		x.RemoveChild(child);
+		source.RemoveChild(child);
 	    }
 	}
     }
     // If every node in the list is a dead end return true
-    internal static bool AllDeadEnds(System.Collections.ArrayList x) {
+    internal static bool AllDeadEnds(System.Collections.ArrayList nodes) {
 	// A null list counts as all dead ends.
-	if (x== null) {
+	if (nodes== null) {
 	    return true;
 	}
-	for (int y=0; y< x.Count; y++) {
-	    CodeNode node = x[y] as CodeNode;
+	for (int i=0; i< nodes.Count; i++) {
+	    CodeNode node = nodes[i] as CodeNode;
 	    if (!node.IsDeadEnd) {
 		return false;
 	    }

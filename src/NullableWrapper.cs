@@ -38,24 +38,24 @@ partial class NullableWrapper
 		return resultType is Token && IsConvertible( (Token) resultType );
 	}
 	
-	internal static void WrapOperands( TernaryExpression x, Token y ) 
+	internal static void WrapOperands( TernaryExpression ternary, Token type ) 
 	{
 		// For convertible targets both branches are converted to the target type and no nullable
 		// wrapper is added.
-		if( IsConvertible( y ) )
+		if( IsConvertible( type ) )
 		{
-			targetType = y;
-			x.Consequent = ConvertOperand( x.Consequent );
-			x.Alternative = ConvertOperand( x.Alternative );
+			targetType = type;
+			ternary.Consequent = ConvertOperand( ternary.Consequent );
+			ternary.Alternative = ConvertOperand( ternary.Alternative );
 			return;
 		}
 
 		// Each branch is tested separately, so only the branch that needs it is wrapped.
-		bool wrapConsequent = NeedsConversion( DecodeState.GetResultType( x.Consequent ) );
-		bool wrapAlternative = NeedsConversion( DecodeState.GetResultType( x.Alternative ) );
+		bool wrapConsequent = NeedsConversion( DecodeState.GetResultType( ternary.Consequent ) );
+		bool wrapAlternative = NeedsConversion( DecodeState.GetResultType( ternary.Alternative ) );
 
-		if( wrapConsequent ) x.Consequent = new CoercionNode( x.Consequent, PrimitiveType.Nullable );
-		if( wrapAlternative ) x.Alternative = new CoercionNode( x.Alternative, PrimitiveType.Nullable );
+		if( wrapConsequent ) ternary.Consequent = new CoercionNode( ternary.Consequent, PrimitiveType.Nullable );
+		if( wrapAlternative ) ternary.Alternative = new CoercionNode( ternary.Alternative, PrimitiveType.Nullable );
 	}
 
 }

@@ -2,22 +2,22 @@ internal class NumericLiteral : BranchBase
 {
 	internal int Value;
 
-	internal NumericLiteral(int x, Owner y, int z)
+	internal NumericLiteral(int position, Owner opcode, int value)
 	{
-		offset = x;
-		owner = y;
-		Value = z;
+		offset = position;
+		owner = opcode;
+		Value = value;
 	}
 
 	/// <summary>
 	/// Hex is uppercase with Prefix.Hex in front. Negative values show as two's complement: -1
 	/// gives FFFFFFFF.
 	/// </summary>
-	internal override void EmitJump(CodeWriter x)
+	internal override void EmitJump(CodeWriter writer)
 	{
 		if (DisplayOptions.HexValues)
-			x.Add(new ResourceName(Prefix.Hex + Value.ToString("X")));
+			writer.Add(new ResourceName(Prefix.Hex + Value.ToString("X")));
 		else
-			x.Add(new ResourceName(Value.ToString()));
+			writer.Add(new ResourceName(Value.ToString()));
 	}
 }

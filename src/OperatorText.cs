@@ -3,9 +3,9 @@
 /// </summary>
 internal class OperatorText : ResourceName
 {
-	internal OperatorText(string x)
+	internal OperatorText(string value)
 	{
-		text = x;
+		text = value;
 	}
 
 	internal override int SegmentKind

@@ -11,11 +11,11 @@ internal partial class PairExpression : CodeNode
 	{
 	}
 
-	internal PairExpression(DataType x, uint y, DataType z, BinaryOperator op)
+	internal PairExpression(DataType left, uint flags, DataType right, BinaryOperator op)
 	{
-		Left = x;
-		Flags = y;
-		Right = z;
+		Left = left;
+		Flags = flags;
+		Right = right;
 		Operator = op;
 	}
 
@@ -30,36 +30,36 @@ internal partial class PairExpression : CodeNode
 	/// <summary>
 	/// Writes Left, SyntaxToken13, the Flags text and the Operator text, then Right, then StatementEnd.
 	/// </summary>
-	internal override void EmitBody(CodeWriter x)
+	internal override void EmitBody(CodeWriter writer)
 	{
-		x.LineBreak();
-		Left.Emit(x);
-		x.Add(SyntaxTokens.SyntaxToken13);
-		SessionState.WriteAssignedFieldName(x, Flags);
-		BinaryNode.WriteOperator(x, Operator);
-		Right.Emit(x);
-		x.Add(SyntaxTokens.StatementEnd);
+		writer.LineBreak();
+		Left.Emit(writer);
+		writer.Add(SyntaxTokens.SyntaxToken13);
+		SessionState.WriteAssignedFieldName(writer, Flags);
+		BinaryNode.WriteOperator(writer, Operator);
+		Right.Emit(writer);
+		writer.Add(SyntaxTokens.StatementEnd);
 	}
 
 	/// <summary>
 	/// The order Left, Flags, Right, Operator must match DeserializeBody, which reads Operator back as a
 	/// single byte.
 	/// </summary>
-	internal override void SerializeBody(Writer x)
+	internal override void SerializeBody(Writer writer)
 	{
-		Left.Serialize(x);
-		x.Write(Flags);
+		Left.Serialize(writer);
+		writer.Write(Flags);
 
-		Right.Serialize(x);
-		x.Write((byte)Operator);
+		Right.Serialize(writer);
+		writer.Write((byte)Operator);
 	}
 
-	internal override void DeserializeBody(ByteReader x)
+	internal override void DeserializeBody(ByteReader reader)
 	{
-		Left = NodeFactory.ReadExpressionNode(x);
-		Flags = x.ReadUInt32();
-		Right = NodeFactory.ReadExpressionNode(x);
-		Operator = (BinaryOperator)x.ReadByte();
+		Left = NodeFactory.ReadExpressionNode(reader);
+		Flags = reader.ReadUInt32();
+		Right = NodeFactory.ReadExpressionNode(reader);
+		Operator = (BinaryOperator)reader.ReadByte();
 	}
 
 	/// <summary>

@@ -21,24 +21,24 @@ class PairNode : DataType
 
 	internal override bool IsReference { get { return true; } }
 
-	internal override void Emit( CodeWriter x )
+	internal override void Emit( CodeWriter writer )
 	{
-		First.Emit( x );
-		x.Write( SyntaxTokens.BracketOpen );
-		Second.Emit( x );
-		x.Write( SyntaxTokens.BracketClose );
+		First.Emit( writer );
+		writer.Write( SyntaxTokens.BracketOpen );
+		Second.Emit( writer );
+		writer.Write( SyntaxTokens.BracketClose );
 	}
 
-	internal override void SerializeBody( Writer x )
+	internal override void SerializeBody( Writer writer )
 	{
-		First.Serialize( x );
-		Second.Serialize( x );
+		First.Serialize( writer );
+		Second.Serialize( writer );
 	}
 
-	internal override void DeserializeBody( ByteReader x )
+	internal override void DeserializeBody( ByteReader reader )
 	{
-		First = NodeFactory.ReadNode( x );
-		Second = NodeFactory.ReadNode( x );
+		First = NodeFactory.ReadNode( reader );
+		Second = NodeFactory.ReadNode( reader );
 	}
 
 	internal override DataType Normalize()

@@ -32,20 +32,20 @@ internal class PointerType : DataType
     /// <summary>
     /// Inner must be set. The parameterless constructor leaves it null until DeserializeBody runs.
     /// </summary>
-    internal override void Emit(CodeWriter x)
+    internal override void Emit(CodeWriter writer)
     {
-        this.Inner.Emit(x);
-        x.Add(SyntaxTokens.PointerMarker);
+        this.Inner.Emit(writer);
+        writer.Add(SyntaxTokens.PointerMarker);
     }
 
-    internal override void SerializeBody(Writer x)
+    internal override void SerializeBody(Writer writer)
     {
-        this.Inner.Serialize(x);
+        this.Inner.Serialize(writer);
     }
 
-    internal override void DeserializeBody(ByteReader x)
+    internal override void DeserializeBody(ByteReader reader)
     {
-        this.Inner = NodeFactory.ReadExpressionNode(x);
+        this.Inner = NodeFactory.ReadExpressionNode(reader);
     }
 
     /// <summary>

@@ -14,9 +14,9 @@ internal class RawSwitchNode : CodeNode
   {
   }
 
-  internal RawSwitchNode(DataType x)
+  internal RawSwitchNode(DataType value)
   {
-    this.Owner = x;
+    this.Owner = value;
   }
 
   internal override ElementKind Type
@@ -30,59 +30,59 @@ internal class RawSwitchNode : CodeNode
   /// <summary>
   /// Each node detached from the tree is recorded here as an item of this sequence.
   /// </summary>
-  internal override void OnDetach(CodeNode x)
+  internal override void OnDetach(CodeNode node)
   {
-    this.items.Add(x);
+    this.items.Add(node);
   }
 
   /// <summary>
   /// Swaps a replaced node in place so item order stays the same; a node not in the list is
   /// ignored.
   /// </summary>
-  internal override void OnReplace(CodeNode x, CodeNode y)
+  internal override void OnReplace(CodeNode oldNode, CodeNode newNode)
   {
-    int index = this.items.IndexOf(x);
+    int index = this.items.IndexOf(oldNode);
     if (index == -1)
       return;
-    this.items[index] = y;
+    this.items[index] = newNode;
   }
 
-  internal override void EmitBody(CodeWriter x)
+  internal override void EmitBody(CodeWriter writer)
   {
-    x.StartLine(Keywords.RawSwitch);
-    x.Append(SyntaxTokens.ParenOpen);
-    this.Owner.Emit(x);
-    x.Append(SyntaxTokens.ParenClose);
-    x.Append(SyntaxTokens.ParenOpen);
+    writer.StartLine(Keywords.RawSwitch);
+    writer.Append(SyntaxTokens.ParenOpen);
+    this.Owner.Emit(writer);
+    writer.Append(SyntaxTokens.ParenClose);
+    writer.Append(SyntaxTokens.ParenOpen);
     for (int index = 0; index < this.items.Count; ++index)
     {
       if (index > 0)
-        x.Append(SyntaxTokens.ListSeparator);
-      (this.items[index] as CodeNode).EmitHeader(x);
+        writer.Append(SyntaxTokens.ListSeparator);
+      (this.items[index] as CodeNode).EmitHeader(writer);
     }
-    x.Append(SyntaxTokens.ParenClose);
+    writer.Append(SyntaxTokens.ParenClose);
   }
 
-  internal override void SerializeBody(Writer x)
+  internal override void SerializeBody(Writer writer)
   {
-    this.Owner.Serialize(x);
+    this.Owner.Serialize(writer);
     // The count is cast to ushort, so more than 65535 items would wrap on save.
-    x.Write((ushort) this.items.Count);
+    writer.Write((ushort) this.items.Count);
     for (int index = 0; index < this.items.Count; ++index)
-      x.Write((this.items[index] as CodeNode).stamp);
+      writer.Write((this.items[index] as CodeNode).stamp);
   }
 
   /// <summary>
   /// Items are not rebuilt here: each saved id is queued in the registry together with this node,
   /// to be matched up later.
   /// </summary>
-  internal override void DeserializeBody(ByteReader x)
+  internal override void DeserializeBody(ByteReader reader)
   {
-    this.Owner = NodeFactory.ReadType(x);
-    int count = x.ReadUInt16();
+    this.Owner = NodeFactory.ReadType(reader);
+    int count = reader.ReadUInt16();
     for (int index = 0; index < count; ++index)
     {
-      ushort id = x.ReadUInt16();
+      ushort id = reader.ReadUInt16();
       // One entry is added to orphans per id, so orphans and primaryMap stay the same length and
       // pair up by position.
       CodeNode.NodeRegistry.orphans.Add(this);

@@ -36,26 +36,26 @@ internal class ReferenceExpression : DataType
 		}
 	}
 
-	internal override void Emit(CodeWriter x)
+	internal override void Emit(CodeWriter writer)
 	{
-		Target.Emit(x);
-		x.Add(SyntaxTokens.SyntaxToken13);
-		SessionState.WriteObjectMemberName(x, Index);
+		Target.Emit(writer);
+		writer.Add(SyntaxTokens.SyntaxToken13);
+		SessionState.WriteObjectMemberName(writer, Index);
 	}
 
 	/// <summary>
 	/// Target is written before Index, and DeserializeBody reads them in that order.
 	/// </summary>
-	internal override void SerializeBody(Writer x)
+	internal override void SerializeBody(Writer writer)
 	{
-		Target.Serialize(x);
-		x.Write(Index);
+		Target.Serialize(writer);
+		writer.Write(Index);
 	}
 
-	internal override void DeserializeBody(ByteReader x)
+	internal override void DeserializeBody(ByteReader reader)
 	{
-		Target = NodeFactory.ReadExpressionNode(x);
-		Index = x.ReadUInt32();
+		Target = NodeFactory.ReadExpressionNode(reader);
+		Index = reader.ReadUInt32();
 	}
 
 	internal override DataType Normalize()

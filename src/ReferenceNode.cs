@@ -37,29 +37,29 @@ internal class ReferenceNode : DataType
     /// Parentheses surround the output unless noParens is set. NormalizeFinal sets it, so only the
     /// outermost form drops them.
     /// </summary>
-    internal override void Emit(CodeWriter tmp)
+    internal override void Emit(CodeWriter writer)
     {
         if (!this.noParens)
         {
-            tmp.Add(SyntaxTokens.ParenOpen);
+            writer.Add(SyntaxTokens.ParenOpen);
         }
 
-        this.Child.Emit(tmp);
+        this.Child.Emit(writer);
 
         if (Signed)
         {
-            tmp.Add(Keywords._68);
+            writer.Add(Keywords._68);
         }
         else
         {
-            tmp.Add(Keywords._4);
+            writer.Add(Keywords._4);
         }
 
-        SessionState.WriteTypeOrStaticMember(tmp, this.Id);
+        SessionState.WriteTypeOrStaticMember(writer, this.Id);
 
         if (!this.noParens)
         {
-            tmp.Add(SyntaxTokens.ParenClose);
+            writer.Add(SyntaxTokens.ParenClose);
         }
     }
 
@@ -67,12 +67,12 @@ internal class ReferenceNode : DataType
     /// Serialization order is Child, Id, noParens, Signed, and DeserializeBody must match it.
     /// Enabled is not saved.
     /// </summary>
-    internal override void SerializeBody(Writer tmp)
+    internal override void SerializeBody(Writer writer)
     {
-        this.Child.Serialize(tmp);
-        tmp.Write(this.Id);
-        tmp.Write(this.noParens);
-        tmp.Write(this.Signed);
+        this.Child.Serialize(writer);
+        writer.Write(this.Id);
+        writer.Write(this.noParens);
+        writer.Write(this.Signed);
     }
 
     internal override void DeserializeBody(ByteReader reader)

@@ -29,22 +29,22 @@ internal partial class ScopedNode : DataType
     /// <summary>
     /// Output order is token, the token with its index, token, then the inner type.
     /// </summary>
-    internal override void Emit(CodeWriter tmp)
+    internal override void Emit(CodeWriter writer)
     {
-        tmp.Add(SyntaxTokens.ParenOpen);
-        IlWriter.WriteType(tmp, this.Kind, Index);
-        tmp.Add(SyntaxTokens.ParenClose);
-        Inner.Emit(tmp);
+        writer.Add(SyntaxTokens.ParenOpen);
+        IlWriter.WriteType(writer, this.Kind, Index);
+        writer.Add(SyntaxTokens.ParenClose);
+        Inner.Emit(writer);
     }
 
     /// <summary>
     /// Write order is the byte, Index, then Inner. DeserializeBody must read in exactly this order.
     /// </summary>
-    internal override void SerializeBody(Writer tmp)
+    internal override void SerializeBody(Writer writer)
     {
-        tmp.Write((byte)this.Kind);
-        tmp.Write(Index);
-        Inner.Serialize(tmp);
+        writer.Write((byte)this.Kind);
+        writer.Write(Index);
+        Inner.Serialize(writer);
     }
 
     internal override void DeserializeBody(ByteReader reader)

@@ -14,9 +14,9 @@ class ScopedStatement : CodeNode
 
 	internal ScopedStatement() : base() {}
 
-	internal ScopedStatement(DataType expr1, DataType expr2) : base()
+	internal ScopedStatement(DataType variable, DataType initializer) : base()
 	{
-		left = expr1; right = expr2;
+		left = variable; right = initializer;
 	}
 
 	internal override ElementKind Type
@@ -34,52 +34,52 @@ class ScopedStatement : CodeNode
 		get { return subNodes; }
 	}
 
-	internal override void AddSubNode(CodeNode s)
+	internal override void AddSubNode(CodeNode node)
 	{
-		if (subNodes == null) subNodes = new ArrayList (); subNodes.Add (s);
+		if (subNodes == null) subNodes = new ArrayList (); subNodes.Add (node);
 	}
 
-	internal override void EmitBody(CodeWriter x)
+	internal override void EmitBody(CodeWriter writer)
 	{
 		// left must be an IndexNode. Its Value, offset by the layout base dbt, selects the
 		// attribute entry printed in the header. Children are emitted one indent level deeper
 		// between the opening and closing tokens.
-		IndexNode local = left as IndexNode; AttributeTable.AttributeEntry entry = ResourceTable.AttributesTable.entries[AppGlobals.CurrentMethod.Extent + local.Value] as AttributeTable.AttributeEntry; x.BeginLine (Keywords._135); x.Add (SyntaxTokens.ParenOpen); IlWriter.WriteDeclarationType(x, entry.Kind, entry.TypeRow, entry.Modifiers); left.Emit(x); x.Add (SyntaxTokens.AssignOperatorPadded); right.Emit(x); x.Add (SyntaxTokens.ParenClose); x.BeginLine (SyntaxTokens.BlockOpen); if (subNodes != null)
+		IndexNode local = left as IndexNode; AttributeTable.AttributeEntry entry = ResourceTable.AttributesTable.entries[AppGlobals.CurrentMethod.Extent + local.Value] as AttributeTable.AttributeEntry; writer.BeginLine (Keywords._135); writer.Add (SyntaxTokens.ParenOpen); IlWriter.WriteDeclarationType(writer, entry.Kind, entry.TypeRow, entry.Modifiers); left.Emit(writer); writer.Add (SyntaxTokens.AssignOperatorPadded); right.Emit(writer); writer.Add (SyntaxTokens.ParenClose); writer.BeginLine (SyntaxTokens.BlockOpen); if (subNodes != null)
 		{
-			++ x.IndentLevel; for (int i = 0; i < subNodes.Count; ++ i)
+			++ writer.IndentLevel; for (int i = 0; i < subNodes.Count; ++ i)
 			{
-				CodeNode stmt = subNodes[i] as CodeNode; stmt.Emit(x);
+				CodeNode stmt = subNodes[i] as CodeNode; stmt.Emit(writer);
 			}
-			-- x.IndentLevel;
+			-- writer.IndentLevel;
 		}
-		x.BeginLine (SyntaxTokens.BlockClose);
+		writer.BeginLine (SyntaxTokens.BlockClose);
 	}
 
-	internal override void SerializeBody(Writer w)
+	internal override void SerializeBody(Writer writer)
 	{
 		// A flag byte of 1 followed by a ushort count marks a body, and 0 marks none.
 		// DeserializeBody then leaves subNodes null, keeping a missing body distinct from an empty
 		// one.
-		left.Serialize(w); right.Serialize(w); if (subNodes != null)
+		left.Serialize(writer); right.Serialize(writer); if (subNodes != null)
 		{
-			w.Write ((byte)1); w.Write ((ushort)(subNodes.Count)); for (int i = 0; i < subNodes.Count; ++ i)
+			writer.Write ((byte)1); writer.Write ((ushort)(subNodes.Count)); for (int i = 0; i < subNodes.Count; ++ i)
 			{
-				CodeNode stmt = subNodes[i] as CodeNode; stmt.Serialize(w);
+				CodeNode stmt = subNodes[i] as CodeNode; stmt.Serialize(writer);
 			}
 		}
 		else
 		{
-			w.Write ((byte)0);
+			writer.Write ((byte)0);
 		}
 	}
 
-	internal override void DeserializeBody(ByteReader r)
+	internal override void DeserializeBody(ByteReader reader)
 	{
-		left = NodeFactory.ReadExpressionNode(r); right = NodeFactory.ReadExpressionNode(r); byte flag = r.ReadByte(); if (flag == 1)
+		left = NodeFactory.ReadExpressionNode(reader); right = NodeFactory.ReadExpressionNode(reader); byte hasBody = reader.ReadByte(); if (hasBody == 1)
 		{
-			subNodes = new ArrayList (); int n = r.ReadUInt16(); for (int i = 0; i < n; ++ i)
+			subNodes = new ArrayList (); int count = reader.ReadUInt16(); for (int i = 0; i < count; ++ i)
 			{
-				CodeNode stmt = NodeFactory.ReadStatement(r); subNodes.Add (stmt);
+				CodeNode stmt = NodeFactory.ReadStatement(reader); subNodes.Add (stmt);
 			}
 		}
 	}

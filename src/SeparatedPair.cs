@@ -3,9 +3,9 @@ internal class SeparatedPair : DataType {
     internal DataType right;
     internal SeparatedPair() {
     }
-    internal SeparatedPair(DataType x, DataType y) {
-	this.left = x;
-	this.right = y;
+    internal SeparatedPair(DataType left, DataType right) {
+	this.left = left;
+	this.right = right;
     }
     internal override NodeKind Type {
 	get {
@@ -15,18 +15,18 @@ internal class SeparatedPair : DataType {
     /// <summary>
     /// Emitted as left, a separator token, right, with nothing closing the pair.
     /// </summary>
-    internal override void Emit(CodeWriter x) {
-	this.left.Emit(x);
-	x.Write(SyntaxTokens.AssignOperatorPadded);
-	this.right.Emit(x);
+    internal override void Emit(CodeWriter writer) {
+	this.left.Emit(writer);
+	writer.Write(SyntaxTokens.AssignOperatorPadded);
+	this.right.Emit(writer);
     }
-    internal override void SerializeBody(Writer x) {
-	this.left.Serialize(x);
-	this.right.Serialize(x);
+    internal override void SerializeBody(Writer writer) {
+	this.left.Serialize(writer);
+	this.right.Serialize(writer);
     }
-    internal override void DeserializeBody(ByteReader x) {
-	this.left = NodeFactory.ReadDataType(x);
-	this.right = NodeFactory.ReadDataType(x);
+    internal override void DeserializeBody(ByteReader reader) {
+	this.left = NodeFactory.ReadDataType(reader);
+	this.right = NodeFactory.ReadDataType(reader);
     }
 
     internal override DataType Normalize() {

@@ -18,20 +18,20 @@ class StringLiteralNode : DataType
 
 	internal override NodeKind Type { get { return NodeKind.IntegerLiteral; } }
  
-	internal override void Emit( CodeWriter x )
+	internal override void Emit( CodeWriter writer )
 	{
-		x.Write( SyntaxTokens.StringDelimiter );
-		x.Write( new NumberText( Value ) );
-		x.Write( SyntaxTokens.StringDelimiter );
+		writer.Write( SyntaxTokens.StringDelimiter );
+		writer.Write( new NumberText( Value ) );
+		writer.Write( SyntaxTokens.StringDelimiter );
 	}
 
-	internal override void SerializeBody( Writer x )
+	internal override void SerializeBody( Writer writer )
 	{
-		x.Write( Value );
+		writer.Write( Value );
 	}
 
-	internal override void DeserializeBody(ByteReader x)
+	internal override void DeserializeBody(ByteReader reader)
 	{
-		Value = x.ReadInt32();
+		Value = reader.ReadInt32();
 	}
 }

@@ -94,9 +94,9 @@ internal class TextBuilderList
     }
 
     // Removes the first item equal to obj, if any.
-    internal void Remove( IEmitItem obj )
+    internal void Remove( IEmitItem item )
     {
-        int index = items.IndexOf(obj);
+        int index = items.IndexOf(item);
         if (index != -1)
         {
             items.RemoveAt(index);

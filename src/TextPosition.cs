@@ -19,70 +19,70 @@ internal class TextPosition
 	/// <summary>
 	/// Comparisons read row first, then column; a null argument throws.
 	/// </summary>
-	public static bool Equal(TextPosition x, TextPosition y)
+	public static bool Equal(TextPosition left, TextPosition right)
 	{
-		return x.Column == y.Column && x.Row == y.Row;
+		return left.Column == right.Column && left.Row == right.Row;
 	}
 
-	public static bool NotEqual(TextPosition x, TextPosition y)
+	public static bool NotEqual(TextPosition left, TextPosition right)
 	{
-		if (x.Column == y.Column)
+		if (left.Column == right.Column)
 		{
-			return x.Row != y.Row;
+			return left.Row != right.Row;
 		}
 		return true;
 	}
 
-	public static bool Less(TextPosition x, TextPosition y)
+	public static bool Less(TextPosition left, TextPosition right)
 	{
-		if (x.Row < y.Row)
+		if (left.Row < right.Row)
 		{
 			return true;
 		}
-		if (x.Row > y.Row)
+		if (left.Row > right.Row)
 		{
 			return false;
 		}
-		if (x.Column < y.Column)
+		if (left.Column < right.Column)
 		{
 			return true;
 		}
 		return false;
 	}
 
-	public static bool Greater(TextPosition x, TextPosition y)
+	public static bool Greater(TextPosition left, TextPosition right)
 	{
-		if (x.Row > y.Row)
+		if (left.Row > right.Row)
 		{
 			return true;
 		}
-		if (x.Row < y.Row)
+		if (left.Row < right.Row)
 		{
 			return false;
 		}
-		if (x.Column > y.Column)
+		if (left.Column > right.Column)
 		{
 			return true;
 		}
 		return false;
 	}
 
-	internal static void Swap(TextPosition x, TextPosition y)
+	internal static void Swap(TextPosition first, TextPosition second)
 	{
-		int column = x.Column;
-		int row = x.Row;
-		x.Column = y.Column;
-		x.Row = y.Row;
-		y.Column = column;
-		y.Row = row;
+		int column = first.Column;
+		int row = first.Row;
+		first.Column = second.Column;
+		first.Row = second.Row;
+		second.Column = column;
+		second.Row = row;
 	}
 
-	public override bool Equals(object x)
+	public override bool Equals(object obj)
 	{
-		TextPosition x2 = x as TextPosition;
-		if (x2 != null)
+		TextPosition other = obj as TextPosition;
+		if (other != null)
 		{
-			return Equal(this, x2);
+			return Equal(this, other);
 		}
 		return false;
 	}

@@ -68,9 +68,9 @@ internal class TypeList
     }
 
     // removes item from list thats equal to parameter (first occurence)
-    internal void Remove( TreeItem obj )
+    internal void Remove( TreeItem item )
     {
-        int index = items.IndexOf(obj);
+        int index = items.IndexOf(item);
         if (index != -1)
         {
             items.RemoveAt(index);

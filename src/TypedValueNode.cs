@@ -21,32 +21,32 @@ class TypedValueNode : DataType
 
 	internal override bool IsReference { get { return true; } }
 
-	internal override void Emit( CodeWriter x )
+	internal override void Emit( CodeWriter writer )
 	{
 		// Two opening tokens are written and then two closing ones: one pair wraps the checked
 		// body and the other the type, with the operand placed between them.
-		x.Write( Keywords.Checked );
-		x.Write( SyntaxTokens.ParenOpen );
-		x.Write( SyntaxTokens.ParenOpen );
-		CoercionNode.WriteTypeName( x, ConversionType );
-		x.Write( SyntaxTokens.ParenClose );
-		Inner.Emit( x );
-		x.Write( SyntaxTokens.ParenClose );
+		writer.Write( Keywords.Checked );
+		writer.Write( SyntaxTokens.ParenOpen );
+		writer.Write( SyntaxTokens.ParenOpen );
+		CoercionNode.WriteTypeName( writer, ConversionType );
+		writer.Write( SyntaxTokens.ParenClose );
+		Inner.Emit( writer );
+		writer.Write( SyntaxTokens.ParenClose );
 	}
 
-	internal override void SerializeBody( Writer x )
+	internal override void SerializeBody( Writer writer )
 	{
 		// The type is written first and then the inner node; DeserializeBody reads them back in
 		// this order.
-		x.Write( (byte) ConversionType );
-		Inner.Serialize( x );
+		writer.Write( (byte) ConversionType );
+		Inner.Serialize( writer );
 	}
 
-	internal override void DeserializeBody( ByteReader x )
+	internal override void DeserializeBody( ByteReader reader )
 	{
 		// The conversion type is held in a single byte.
-		ConversionType = (PrimitiveType) x.ReadByte();
-		Inner = NodeFactory.ReadNode( x );
+		ConversionType = (PrimitiveType) reader.ReadByte();
+		Inner = NodeFactory.ReadNode( reader );
 	}
 
 

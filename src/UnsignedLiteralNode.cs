@@ -20,17 +20,17 @@ class UnsignedLiteralNode : DataType
 
 	internal override bool IsReference { get { return true; } }
  
-	internal override void Emit( CodeWriter x )
+	internal override void Emit( CodeWriter writer )
 	{
-		SessionState.WriteUnsigned( x, Value );
+		SessionState.WriteUnsigned( writer, Value );
 	}
 
-	internal override void SerializeBody( Writer x )
+	internal override void SerializeBody( Writer writer )
 	{
-		x.Write( Value );
+		writer.Write( Value );
 	}
-	internal override void DeserializeBody(ByteReader x)
+	internal override void DeserializeBody(ByteReader reader)
 	{
-		Value = x.ReadUInt32();
+		Value = reader.ReadUInt32();
 	}
 }

@@ -33,23 +33,23 @@ internal class WrapperExpression : DataType
 	/// <summary>
 	/// The token comes before the inner expression.
 	/// </summary>
-	internal override void Emit(CodeWriter x)
+	internal override void Emit(CodeWriter writer)
 	{
-		x.Add(SyntaxTokens.PointerMarker);
-		Inner.Emit(x);
+		writer.Add(SyntaxTokens.PointerMarker);
+		Inner.Emit(writer);
 	}
 
 	/// <summary>
 	/// Only Inner is stored. The token is implied by the node type.
 	/// </summary>
-	internal override void SerializeBody(Writer x)
+	internal override void SerializeBody(Writer writer)
 	{
-		Inner.Serialize(x);
+		Inner.Serialize(writer);
 	}
 
-	internal override void DeserializeBody(ByteReader x)
+	internal override void DeserializeBody(ByteReader reader)
 	{
-		Inner = NodeFactory.ReadExpressionNode(x);
+		Inner = NodeFactory.ReadExpressionNode(reader);
 	}
 
 	/// <summary>

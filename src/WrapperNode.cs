@@ -14,28 +14,28 @@ internal class WrapperNode : CodeNode
 
 	internal override ElementKind Type { get { return ElementKind.Wrapper; } }
 
-	internal override void EmitBody(CodeWriter _writer)
+	internal override void EmitBody(CodeWriter writer)
 	{
-		_writer.BeginLine(Keywords.Throw);
+		writer.BeginLine(Keywords.Throw);
 
 		if (Inner != null)
-			Inner.Emit(_writer);
+			Inner.Emit(writer);
 
-		_writer.Add(SyntaxTokens.StatementEnd);
+		writer.Add(SyntaxTokens.StatementEnd);
 	}
 
-	internal override void SerializeBody(Writer _writer)
+	internal override void SerializeBody(Writer writer)
 	{
 		// A flag byte says whether the expression follows (as BoxNode).
-		_writer.Write((byte)(Inner == null ? 0 : 1));
+		writer.Write((byte)(Inner == null ? 0 : 1));
 		if (Inner != null)
-			Inner.Serialize(_writer);
+			Inner.Serialize(writer);
 	}
 
-	internal override void DeserializeBody(ByteReader _reader)
+	internal override void DeserializeBody(ByteReader reader)
 	{
-		if (_reader.ReadByte() == 1)
-			Inner = NodeFactory.ReadExpressionNode(_reader);
+		if (reader.ReadByte() == 1)
+			Inner = NodeFactory.ReadExpressionNode(reader);
 	}
 
 	/// <summary>
