@@ -3,19 +3,19 @@
 /// </summary>
 internal class AssemblyNameSegment : NamedSegment
 {
-	internal AssemblyNameSegment(TreeItem x)
-		: base(x)
+	internal AssemblyNameSegment(TreeItem item)
+		: base(item)
 	{
 	}
 
-	protected override void ApplyEdit(string x)
+	protected override void ApplyEdit(string name)
 	{
-		base.ApplyEdit(x);
+		base.ApplyEdit(name);
 		ResourceTable.NamespacesTable.hasDefault = false;
 	}
 
-	protected override bool ValidateValue(string x)
+	protected override bool ValidateValue(string name)
 	{
-		return IdentifierValidator.IsQualifiedName(x);
+		return IdentifierValidator.IsQualifiedName(name);
 	}
 }

@@ -3,8 +3,8 @@
 /// </summary>
 internal class ClassNameSegment : NamedSegment
 {
-	internal ClassNameSegment(TreeItem x)
-		: base(x)
+	internal ClassNameSegment(TreeItem item)
+		: base(item)
 	{
 	}
 }

@@ -17,17 +17,17 @@ internal class ConditionFolder {
 	}
 	while (repeat&&passes < 250);
     }
-    private static void Fold(System.Collections.ArrayList x) {
+    private static void Fold(System.Collections.ArrayList nodes) {
 	// Count is x.Count - 2, so i + 2 is always a valid index when this test passes.
-	int count = x.Count - 2;
-	for (int i=0; i< x.Count; i++) {
-	    CodeNode section= x[i] as CodeNode;
+	int count = nodes.Count - 2;
+	for (int i=0; i< nodes.Count; i++) {
+	    CodeNode section= nodes[i] as CodeNode;
 	    if (i < count) {
 		ConditionNode conditionNode = section as ConditionNode;
 		// A condition whose only child is a GotoStatement targeting node i+2 absorbs the children of
 		// the ListNode at i+1.
-		if (conditionNode!=null&&ConditionFolder.CanFold(conditionNode, x[i + 2])) {
-			ListNode elseList = x[i + 1] as ListNode;
+		if (conditionNode!=null&&ConditionFolder.CanFold(conditionNode, nodes[i + 2])) {
+			ListNode elseList = nodes[i + 1] as ListNode;
 		    if (elseList!=null) {
 			System.Collections.ArrayList elseChildren = elseList.ChildNodes;
 			if (elseChildren!=null) {
@@ -40,7 +40,7 @@ internal class ConditionFolder {
 			    }
 			    // The list has changed, so this returns at once and lets Run rescan from the
 			    // start.
-			    x.Remove(elseList);
+			    nodes.Remove(elseList);
 			    conditionNode.condition=ConditionUtil.Merge(conditionNode.condition);
 			    // lastChild was set by the CanFold call just made on this node.
 			    ConditionFolder.lastChild.inner.RemoveChild(ConditionFolder.lastChild);
@@ -51,14 +51,14 @@ internal class ConditionFolder {
 		}
 	    }
 	    // Recursive search
-	    System.Collections.ArrayList y= section.ChildNodes;
-	    if (y!=null) {
-		ConditionFolder.Fold(y);
+	    System.Collections.ArrayList childNodes= section.ChildNodes;
+	    if (childNodes!=null) {
+		ConditionFolder.Fold(childNodes);
 	    }
 	}
     }
-    private static bool CanFold(ConditionNode x, object y) {
-	System.Collections.ArrayList list =x.ChildNodes;
+    private static bool CanFold(ConditionNode node, object target) {
+	System.Collections.ArrayList list =node.ChildNodes;
 	if (list== null) {
 	    return false;
 	}
@@ -70,7 +70,7 @@ internal class ConditionFolder {
 	if (ConditionFolder.lastChild== null) {
 	    return false;
 	}
-	if (ConditionFolder.lastChild.inner== y) {
+	if (ConditionFolder.lastChild.inner== target) {
 	    return true;
 	}
 	return false;

@@ -6,14 +6,14 @@ internal class ControlNameSegment : EditableSegment
 {
 	private FlagRecordCollection.FlagRecord record;
 
-	internal ControlNameSegment(FlagRecordCollection.FlagRecord x)
+	internal ControlNameSegment(FlagRecordCollection.FlagRecord flagRecord)
 	{
-		record = x;
+		record = flagRecord;
 	}
 
-	internal ControlNameSegment(int x)
+	internal ControlNameSegment(int index)
 	{
-		record = ResourceTable.ParamsTable.entries[x] as FlagRecordCollection.FlagRecord;
+		record = ResourceTable.ParamsTable.entries[index] as FlagRecordCollection.FlagRecord;
 	}
 
 	internal override int Length
@@ -24,9 +24,9 @@ internal class ControlNameSegment : EditableSegment
 		}
 	}
 
-	protected override void ApplyEdit(string x)
+	protected override void ApplyEdit(string name)
 	{
-		AppGlobals.NamePool.SetAt(record.Offset, x);
+		AppGlobals.NamePool.SetAt(record.Offset, name);
 	}
 
 	public override string ToString()

@@ -276,15 +276,15 @@ internal class DecodeState
     if (pair != null && (pair.opCode == PairOperator.Equal || pair.opCode == PairOperator.NotEqual) && GetToken(pair.first) == Token.Bool)
     {
       IntLiteral constant = pair.second as IntLiteral;
-      BoolLiteral flag = pair.second as BoolLiteral;
+      BoolLiteral boolConstant = pair.second as BoolLiteral;
       if (constant != null && (constant.Value == 0 || constant.Value == 1))
       {
-        flag = new BoolLiteral(constant.Value == 1);
+        boolConstant = new BoolLiteral(constant.Value == 1);
       }
-      if (flag != null)
+      if (boolConstant != null)
       {
         // b == true and b != false are b; b == false and b != true are !b.
-        bool keep = flag.Value == (pair.opCode == PairOperator.Equal);
+        bool keep = boolConstant.Value == (pair.opCode == PairOperator.Equal);
         return keep ? pair.first : TreeNavigator.Negate(pair.first, true);
       }
     }

@@ -10,10 +10,10 @@ internal class DecompileQueue
   /// <summary>
   /// Records with flag 8192 set are never queued.
   /// </summary>
-  internal static void Enqueue(EntryTable.EntryRecord x)
+  internal static void Enqueue(EntryTable.EntryRecord entry)
   {
-    if (!x.IsDeferred())
-      queue.Add(x);
+    if (!entry.IsDeferred())
+      queue.Add(entry);
   }
   
   internal static void ClearQueue()

@@ -12,10 +12,10 @@ internal class DefaultNameSegment : EditableSegment
 
 	private static int defaultLength;
 
-	internal DefaultNameSegment(int x, StringPool y)
+	internal DefaultNameSegment(int index, StringPool stringPool)
 	{
-		nameIndex = x;
-		pool = y;
+		nameIndex = index;
+		pool = stringPool;
 	}
 
 	internal override int Length
@@ -30,18 +30,18 @@ internal class DefaultNameSegment : EditableSegment
 		}
 	}
 
-	protected override void ApplyEdit(string x)
+	protected override void ApplyEdit(string name)
 	{
 		// The old name is looked up before it is overwritten, so renaming by name sees the
 		// previous value.
-		ControlHelper.SetTextByName(AppGlobals.NamePool.GetAt(nameIndex), x);
-		AppGlobals.NamePool.SetAt(nameIndex, x);
+		ControlHelper.SetTextByName(AppGlobals.NamePool.GetAt(nameIndex), name);
+		AppGlobals.NamePool.SetAt(nameIndex, name);
 		pool.hasDefault = false;
 	}
 
-	protected override bool ValidateValue(string x)
+	protected override bool ValidateValue(string name)
 	{
-		return IdentifierValidator.IsQualifiedName(x);
+		return IdentifierValidator.IsQualifiedName(name);
 	}
 
 	public override string ToString()

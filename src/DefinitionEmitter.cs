@@ -4,19 +4,19 @@
 /// </summary>
 internal class DefinitionEmitter
 {
-    internal static void Emit(DefinitionEntry x, CodeWriter y, TableBuilder.MethodEntry z)
+    internal static void Emit(DefinitionEntry definition, CodeWriter writer, TableBuilder.MethodEntry type)
     {
-        if (z.SmallTag > 0)
-            ArgumentEmitter.Emit(y, z, 0);
-        y.NewLine();
+        if (type.SmallTag > 0)
+            ArgumentEmitter.Emit(writer, type, 0);
+        writer.NewLine();
         // Nested structs (StaticDefinitionEntry) get the full access set.
-        if (x is StaticDefinitionEntry)
-            Guard.WriteMemberModifiers(y, z);
+        if (definition is StaticDefinitionEntry)
+            Guard.WriteMemberModifiers(writer, type);
         else
-            Guard.WriteFieldModifiers(y, z);
-        y.Write(Keywords.Struct);
-        y.Write(new ClassNameSegment(x));
-        if (z.Interfaces != null)
-            OperandWriter.WriteOperands(y, z.Interfaces, OperandMode.Parameters);
+            Guard.WriteFieldModifiers(writer, type);
+        writer.Write(Keywords.Struct);
+        writer.Write(new ClassNameSegment(definition));
+        if (type.Interfaces != null)
+            OperandWriter.WriteOperands(writer, type.Interfaces, OperandMode.Parameters);
     }
 }

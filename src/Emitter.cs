@@ -1,25 +1,25 @@
 internal class Emitter
 {
-	internal static void WriteTypeHeader(DefinitionNode x, CodeWriter y, TableBuilder.MethodEntry definition)
+	internal static void WriteTypeHeader(DefinitionNode node, CodeWriter writer, TableBuilder.MethodEntry definition)
 	{
 		// The argument list is written only when SmallTag is positive.
 		if (definition.SmallTag > 0)
-			ArgumentEmitter.Emit(y, definition, 0);
+			ArgumentEmitter.Emit(writer, definition, 0);
 
-		y.LineBreak();
+		writer.LineBreak();
 		// FlaggedFieldItem gets the full access set. Other items get only public and internal.
-		if (x is FlaggedFieldItem)
-			Guard.WriteMemberModifiers(y, definition);
+		if (node is FlaggedFieldItem)
+			Guard.WriteMemberModifiers(writer, definition);
 		else
-			Guard.WriteFieldModifiers(y, definition);
-		Guard.WriteAccessFlags(y, definition);
-		y.Add(Keywords.Class);
+			Guard.WriteFieldModifiers(writer, definition);
+		Guard.WriteAccessFlags(writer, definition);
+		writer.Add(Keywords.Class);
 
-		y.Add(new ClassNameSegment(x));
+		writer.Add(new ClassNameSegment(node));
 
 		if (definition.Interfaces != null)
 		{
-			OperandWriter.WriteOperands(y, definition.Interfaces, OperandMode.BaseFirst);
+			OperandWriter.WriteOperands(writer, definition.Interfaces, OperandMode.BaseFirst);
 		}
 	}
 }

@@ -11,29 +11,29 @@ internal class EventQueue
 	Hashtable factories = new Hashtable();
     static ArrayList pendingPages = new ArrayList();
 
-	internal ItemFactory GetFactory(ProjectModule x)
+	internal ItemFactory GetFactory(ProjectModule project)
 	{
-		if( factories.Contains(x))
-			return factories[x] as ItemFactory;
+		if( factories.Contains(project))
+			return factories[project] as ItemFactory;
 	
-		ItemFactory factory = new ItemFactory(x);
-		factories.Add(x, factory);
+		ItemFactory factory = new ItemFactory(project);
+		factories.Add(project, factory);
 		return factory;
 	}
 
 	/// <summary>
 	/// Makes sure a factory exists, then runs every command.
 	/// </summary>
-	internal void Register(ProjectModule x)
+	internal void Register(ProjectModule project)
 	{
-		GetFactory(x);
+		GetFactory(project);
 		
 		CommandBase.ExecuteAll();
 	}
 
-	internal void Unregister(ProjectModule x)
+	internal void Unregister(ProjectModule project)
 	{
-		ItemFactory factory = factories[x] as ItemFactory;
+		ItemFactory factory = factories[project] as ItemFactory;
 		if (factory == null) return;
 
 		ItemCache cache = factory.Cache;
@@ -67,7 +67,7 @@ internal class EventQueue
 		cache.Clear();
 		pendingPages.Clear();
 		
-		factories.Remove(x);
+		factories.Remove(project);
 
 		CommandBase.ExecuteAll();
 	}
@@ -100,18 +100,18 @@ internal class EventQueue
 	/// Yes makes x current and saves it (CommandBase.SaveProject). Only Cancel returns true, which stops
 	/// PromptUnsaved.
 	/// </summary>
-	internal bool Confirm(ProjectModule x)
+	internal bool Confirm(ProjectModule project)
 	{
-		DialogResult r = MessageBox.Show(Strings._193() + 
-			x.Name + Strings._803(),
+		DialogResult result = MessageBox.Show(Strings._193() + 
+			project.Name + Strings._803(),
 			Strings._622(), MessageBoxButtons.YesNoCancel, 
 			MessageBoxIcon.Warning);
 
 
-		switch(r)
+		switch(result)
 		{
 			case DialogResult.Yes:
-				AppGlobals.Project = x;
+				AppGlobals.Project = project;
 				CommandBase.SaveProject.Run();
 				return false;
 

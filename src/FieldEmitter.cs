@@ -5,44 +5,44 @@
 /// </summary>
 internal class FieldEmitter
 {
-    internal static void Emit(ContentBlock x, CodeWriter y, TableBuilder.MethodEntry z)
+    internal static void Emit(ContentBlock block, CodeWriter writer, TableBuilder.MethodEntry type)
     {
-        if (z.SmallTag > 0)
-            ArgumentEmitter.Emit(y, z, 0);
-        y.NewLine();
+        if (type.SmallTag > 0)
+            ArgumentEmitter.Emit(writer, type, 0);
+        writer.NewLine();
         // Nested delegates (HeadingBlock) get the full access set.
-        if (x is HeadingBlock)
-            Guard.WriteMemberModifiers(y, z);
+        if (block is HeadingBlock)
+            Guard.WriteMemberModifiers(writer, type);
         else
-            Guard.WriteFieldModifiers(y, z);
-        y.Write(Keywords.Delegate);
+            Guard.WriteFieldModifiers(writer, type);
+        writer.Write(Keywords.Delegate);
         ModelNode invoke = null;
-        if (x.Modifiers < x.Children.Count())
-            invoke = x.Children.GetItem(x.Modifiers) as ModelNode;
+        if (block.Modifiers < block.Children.Count())
+            invoke = block.Children.GetItem(block.Modifiers) as ModelNode;
         if (invoke == null)
         {
-            y.Write(new ClassNameSegment(x));
-            y.Write(SyntaxTokens.StatementEnd);
+            writer.Write(new ClassNameSegment(block));
+            writer.Write(SyntaxTokens.StatementEnd);
             return;
         }
         EntryTable.EntryRecord entry = invoke.Definition;
-        IlWriter.WriteDeclarationType(y, entry.ReturnKind, entry.Size, (int) entry.Priority);
-        y.Write(new ClassNameSegment(x));
-        y.Write(SyntaxTokens.ParenOpen);
+        IlWriter.WriteDeclarationType(writer, entry.ReturnKind, entry.Size, (int) entry.Priority);
+        writer.Write(new ClassNameSegment(block));
+        writer.Write(SyntaxTokens.ParenOpen);
         System.Collections.ArrayList records = ResourceTable.ParamsTable.entries;
         for (int i = 0; i < entry.Layer; i++)
         {
             FlagRecordCollection.FlagRecord parameter = records[entry.Start + i] as FlagRecordCollection.FlagRecord;
             if (i > 0)
-                y.Write(SyntaxTokens.ListSeparatorTrailingSpace);
+                writer.Write(SyntaxTokens.ListSeparatorTrailingSpace);
             if (parameter.Priority > 0)
-                ArgumentEmitter.Emit(y, parameter, DefinitionStyle.Parameter);
+                ArgumentEmitter.Emit(writer, parameter, DefinitionStyle.Parameter);
             if (parameter.HasFirstFlag())
-                y.Write(parameter.HasSecondFlag() ? Keywords._83 : Keywords._97);
-            IlWriter.WriteDeclarationType(y, parameter.Category, parameter.Length, (int) parameter.Mode);
-            y.Write(new ControlNameSegment(parameter));
+                writer.Write(parameter.HasSecondFlag() ? Keywords._83 : Keywords._97);
+            IlWriter.WriteDeclarationType(writer, parameter.Category, parameter.Length, (int) parameter.Mode);
+            writer.Write(new ControlNameSegment(parameter));
         }
-        y.Write(SyntaxTokens.ParenClose);
-        y.Write(SyntaxTokens.StatementEnd);
+        writer.Write(SyntaxTokens.ParenClose);
+        writer.Write(SyntaxTokens.StatementEnd);
     }
 }

@@ -3,8 +3,8 @@
 /// </summary>
 internal class FieldNameSegment : NamedSegment
 {
-	internal FieldNameSegment(TreeItem x)
-		: base(x)
+	internal FieldNameSegment(TreeItem item)
+		: base(item)
 	{
 	}
 }

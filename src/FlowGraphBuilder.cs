@@ -27,20 +27,20 @@ internal partial class FlowGraphBuilder
 	/// Builds a labelled listing of one method body; any failure is recorded on the entry as its
 	/// load error instead of being thrown.
 	/// </summary>
-	internal FlowGraphBuilder(EntryTable.EntryRecord x)
+	internal FlowGraphBuilder(EntryTable.EntryRecord method)
 	{
 		Nodes = new ArrayList();
 		NodeByOffset = new Hashtable();
 		IndexByNode = new Hashtable();
 		builtState = new FlowGraphBuilder.StateKey();
 		groupState = new FlowGraphBuilder.StateKey();
-		entry = x;
-		AppGlobals.CurrentMethod = x;
+		entry = method;
+		AppGlobals.CurrentMethod = method;
 		try
 		{
 			// Order matters: branches need every node parsed, layout needs offsets mapped, and
 			// label numbering must follow jump removal so skipped jumps take no label.
-			ParseInstructions(x.Payload);
+			ParseInstructions(method.Payload);
 			LinkBranches();
 			BuildLayout();
 			RemoveRedundantJumps();
@@ -49,19 +49,19 @@ internal partial class FlowGraphBuilder
 		catch (LoadException ex)
 		{
 			Failed = true;
-			x.SetSource(ex.Status);
+			method.SetSource(ex.Status);
 		}
 		catch
 		{
 			Failed = true;
-			x.SetSource(LoadStatus.Unexpected);
+			method.SetSource(LoadStatus.Unexpected);
 		}
 	}
 
-	internal void Write(CodeWriter x)
+	internal void Write(CodeWriter codeWriter)
 	{
-		writer = x;
-		WriteHandlers(x);
+		writer = codeWriter;
+		WriteHandlers(codeWriter);
 		// The dirty flag is set only while the body is being written.
 		SessionState.isDirty = true;
 		if (RootGroup == null)
@@ -75,23 +75,23 @@ internal partial class FlowGraphBuilder
 		SessionState.isDirty = false;
 	}
 
-	private void WriteHandlers(CodeWriter x)
+	private void WriteHandlers(CodeWriter codeWriter)
 	{
 		// Weight is the count of handler entries beginning at Extent in the tags table.
 		if (entry.Weight > 0)
 		{
-			x.WriteLine(new LiteralText(headerText));
-			x.Indent++;
+			codeWriter.WriteLine(new LiteralText(headerText));
+			codeWriter.Indent++;
 			ArrayList entries = ResourceTable.AttributesTable.entries;
 			int start = entry.Extent;
 			for (int i = 0; i < entry.Weight; i++)
 			{
-				AttributeTable.AttributeEntry x2 = entries[start + i] as AttributeTable.AttributeEntry;
-				x.WriteLine(LabelInstruction.GetLabelName(i));
-				IlWriter.WriteEntry(x, x2.Kind, x2.TypeRow, (int)x2.Modifiers);
+				AttributeTable.AttributeEntry handler = entries[start + i] as AttributeTable.AttributeEntry;
+				codeWriter.WriteLine(LabelInstruction.GetLabelName(i));
+				IlWriter.WriteEntry(codeWriter, handler.Kind, handler.TypeRow, (int)handler.Modifiers);
 			}
-			x.Indent--;
-			x.WriteBlankLine();
+			codeWriter.Indent--;
+			codeWriter.WriteBlankLine();
 		}
 	}
 
@@ -99,11 +99,11 @@ internal partial class FlowGraphBuilder
 	/// First pass finds the widest label so jumps can be aligned; the +2 gap means labels of
 	/// lengths 3 and 5 put every jump at column 7.
 	/// </summary>
-	private void WriteRange(int x, int y)
+	private void WriteRange(int first, int last)
 	{
 		int column = 0;
 		int length;
-		for (int i = x; i <= y; i++)
+		for (int i = first; i <= last; i++)
 		{
 			BranchBase node = Nodes[i] as BranchBase;
 			IEmitItem label = BranchBase.FormatLabel(node.owner);
@@ -111,27 +111,27 @@ internal partial class FlowGraphBuilder
 			column = ((length > column) ? length : column);
 		}
 		column += 2;
-		for (int j = x; j <= y; j++)
+		for (int j = first; j <= last; j++)
 		{
-			BranchBase node2 = Nodes[j] as BranchBase;
+			BranchBase node = Nodes[j] as BranchBase;
 			// Numbered nodes get a heading written one indent level out.
-			if (node2.slot > 0)
+			if (node.slot > 0)
 			{
 				writer.Indent--;
 				writer.WriteLine(KnownNames.ToolName);
-				writer.Write(LiteralInstruction.GetLabel(node2.slot));
+				writer.Write(LiteralInstruction.GetLabel(node.slot));
 				writer.Write(SyntaxTokens.SyntaxToken16);
 				writer.Indent++;
 			}
-			if (node2.CanBreak)
+			if (node.CanBreak)
 			{
-				IEmitItem label2 = BranchBase.FormatLabel(node2.owner);
-				writer.WriteLine(label2);
-				if (node2.CanFallThrough)
+				IEmitItem label = BranchBase.FormatLabel(node.owner);
+				writer.WriteLine(label);
+				if (node.CanFallThrough)
 				{
-					length = label2.Length;
+					length = label.Length;
 					writer.Write(IndentInstruction.GetIndent(column - length));
-					node2.EmitJump(writer);
+					node.EmitJump(writer);
 				}
 			}
 		}
@@ -145,17 +145,17 @@ internal partial class FlowGraphBuilder
 	{
 		for (int i = 0; i < Nodes.Count; i++)
 		{
-			LinkedNode x = Nodes[i] as LinkedNode;
-			if (x != null)
+			LinkedNode jump = Nodes[i] as LinkedNode;
+			if (jump != null)
 			{
-				int key = x.offset + x.JumpOffset;
+				int key = jump.offset + jump.JumpOffset;
 				BranchBase target = (BranchBase)NodeByOffset[key];
-				x.Target = target;
+				jump.Target = target;
 				if (target.sources == null)
 				{
 					target.sources = new ArrayList();
 				}
-				target.sources.Add(x);
+				target.sources.Add(jump);
 				target.refCount++;
 				continue;
 			}
@@ -166,15 +166,15 @@ internal partial class FlowGraphBuilder
 			}
 			for (int j = 0; j < switchNode.Offsets.Length; j++)
 			{
-				int key2 = switchNode.offset + switchNode.Offsets[j];
-				BranchBase target2 = (BranchBase)NodeByOffset[key2];
-				switchNode.Cases.Add(target2);
-				if (target2.sources == null)
+				int caseKey = switchNode.offset + switchNode.Offsets[j];
+				BranchBase caseTarget = (BranchBase)NodeByOffset[caseKey];
+				switchNode.Cases.Add(caseTarget);
+				if (caseTarget.sources == null)
 				{
-					target2.sources = new ArrayList();
+					caseTarget.sources = new ArrayList();
 				}
-				target2.sources.Add(switchNode);
-				target2.refCount++;
+				caseTarget.sources.Add(switchNode);
+				caseTarget.refCount++;
 			}
 		}
 	}
@@ -195,7 +195,7 @@ internal partial class FlowGraphBuilder
 		}
 	}
 
-	private void AddRanges(LayoutBuilder x)
+	private void AddRanges(LayoutBuilder builder)
 	{
 		ArrayList ranges = ResourceTable.ClausesTable.entries;
 		int start = entry.Limit;
@@ -206,7 +206,7 @@ internal partial class FlowGraphBuilder
 			// one.
 			int tryFirst = (int)IndexByNode[NodeByOffset[range.TryStart]];
 			int tryLast = (int)IndexByNode[NodeByOffset[range.TryStart + range.TryLength]] - 1;
-			x.AddRange(tryFirst, tryLast, range.TryStart, range.TryStart + range.TryLength);
+			builder.AddRange(tryFirst, tryLast, range.TryStart, range.TryStart + range.TryLength);
 			if (range.IsFilter())
 			{
 				continue;
@@ -215,33 +215,33 @@ internal partial class FlowGraphBuilder
 			// offset is set to 16777215.
 			if (range.HandlerStart + range.HandlerLength <= codeLength)
 			{
-				x.AddHandler(tryFirst, tryLast, (int)IndexByNode[NodeByOffset[range.HandlerStart]], (int)IndexByNode[NodeByOffset[range.HandlerStart + range.HandlerLength]] - 1, range.HandlerStart, range.HandlerStart + range.HandlerLength, range.CatchType);
+				builder.AddHandler(tryFirst, tryLast, (int)IndexByNode[NodeByOffset[range.HandlerStart]], (int)IndexByNode[NodeByOffset[range.HandlerStart + range.HandlerLength]] - 1, range.HandlerStart, range.HandlerStart + range.HandlerLength, range.CatchType);
 			}
 			else
 			{
-				x.AddHandler(tryFirst, tryLast, (int)IndexByNode[NodeByOffset[range.HandlerStart]], Nodes.Count - 1, range.HandlerStart, 16777215, range.CatchType);
+				builder.AddHandler(tryFirst, tryLast, (int)IndexByNode[NodeByOffset[range.HandlerStart]], Nodes.Count - 1, range.HandlerStart, 16777215, range.CatchType);
 			}
 		}
 		// Ordinary handlers are added before Attach and filters after, so the two loops must stay
 		// in order.
-		x.Attach(this);
+		builder.Attach(this);
 		for (int j = 0; j < entry.Rank; j++)
 		{
-			RangeTable.RangeEntry range2 = ranges[start + j] as RangeTable.RangeEntry;
-			int tryFirst = (int)IndexByNode[NodeByOffset[range2.TryStart]];
-			int tryLast = (int)IndexByNode[NodeByOffset[range2.TryStart + range2.TryLength]] - 1;
-			x.AddRange(tryFirst, tryLast, range2.TryStart, range2.TryStart + range2.TryLength);
-			if (!range2.IsFilter())
+			RangeTable.RangeEntry range = ranges[start + j] as RangeTable.RangeEntry;
+			int tryFirst = (int)IndexByNode[NodeByOffset[range.TryStart]];
+			int tryLast = (int)IndexByNode[NodeByOffset[range.TryStart + range.TryLength]] - 1;
+			builder.AddRange(tryFirst, tryLast, range.TryStart, range.TryStart + range.TryLength);
+			if (!range.IsFilter())
 			{
 				continue;
 			}
-			if (range2.HandlerStart + range2.HandlerLength <= codeLength)
+			if (range.HandlerStart + range.HandlerLength <= codeLength)
 			{
-				x.AddFilter(this, tryFirst, tryLast, (int)IndexByNode[NodeByOffset[range2.HandlerStart]], (int)IndexByNode[NodeByOffset[range2.HandlerStart + range2.HandlerLength]] - 1, range2.HandlerStart, range2.HandlerStart + range2.HandlerLength);
+				builder.AddFilter(this, tryFirst, tryLast, (int)IndexByNode[NodeByOffset[range.HandlerStart]], (int)IndexByNode[NodeByOffset[range.HandlerStart + range.HandlerLength]] - 1, range.HandlerStart, range.HandlerStart + range.HandlerLength);
 			}
 			else
 			{
-				x.AddFilter(this, tryFirst, tryLast, (int)IndexByNode[NodeByOffset[range2.HandlerStart]], Nodes.Count - 1, range2.HandlerStart, 16777215);
+				builder.AddFilter(this, tryFirst, tryLast, (int)IndexByNode[NodeByOffset[range.HandlerStart]], Nodes.Count - 1, range.HandlerStart, 16777215);
 			}
 		}
 	}
@@ -269,7 +269,7 @@ internal partial class FlowGraphBuilder
 		}
 	}
 
-	private void AddOutlineRanges(TreeWriter x)
+	private void AddOutlineRanges(TreeWriter tree)
 	{
 		ArrayList ranges = ResourceTable.ClausesTable.entries;
 		int start = entry.Limit;
@@ -280,41 +280,41 @@ internal partial class FlowGraphBuilder
 			{
 				int tryFirst = (int)IndexByNode[NodeByOffset[range.TryStart]];
 				int tryLast = (int)IndexByNode[NodeByOffset[range.TryStart + range.TryLength]] - 1;
-				x.Add(tryFirst, tryLast);
+				tree.Add(tryFirst, tryLast);
 				if (range.HandlerStart + range.HandlerLength <= codeLength)
 				{
-					x.AddEntry(tryFirst, tryLast, (int)IndexByNode[NodeByOffset[range.HandlerStart]], (int)IndexByNode[NodeByOffset[range.HandlerStart + range.HandlerLength]] - 1, range.CatchType);
+					tree.AddEntry(tryFirst, tryLast, (int)IndexByNode[NodeByOffset[range.HandlerStart]], (int)IndexByNode[NodeByOffset[range.HandlerStart + range.HandlerLength]] - 1, range.CatchType);
 				}
 				else
 				{
-					x.AddEntry(tryFirst, tryLast, (int)IndexByNode[NodeByOffset[range.HandlerStart]], Nodes.Count - 1, range.CatchType);
+					tree.AddEntry(tryFirst, tryLast, (int)IndexByNode[NodeByOffset[range.HandlerStart]], Nodes.Count - 1, range.CatchType);
 				}
 			}
 		}
 		for (int j = 0; j < entry.Rank; j++)
 		{
-			RangeTable.RangeEntry range2 = ranges[start + j] as RangeTable.RangeEntry;
-			if (range2.IsFilter())
+			RangeTable.RangeEntry range = ranges[start + j] as RangeTable.RangeEntry;
+			if (range.IsFilter())
 			{
-				if (range2.HandlerStart + range2.HandlerLength <= codeLength)
+				if (range.HandlerStart + range.HandlerLength <= codeLength)
 				{
-					x.AddOrExtend((int)IndexByNode[NodeByOffset[range2.TryStart]], (int)IndexByNode[NodeByOffset[range2.TryStart + range2.TryLength]] - 1, (int)IndexByNode[NodeByOffset[range2.HandlerStart]], (int)IndexByNode[NodeByOffset[range2.HandlerStart + range2.HandlerLength]] - 1);
+					tree.AddOrExtend((int)IndexByNode[NodeByOffset[range.TryStart]], (int)IndexByNode[NodeByOffset[range.TryStart + range.TryLength]] - 1, (int)IndexByNode[NodeByOffset[range.HandlerStart]], (int)IndexByNode[NodeByOffset[range.HandlerStart + range.HandlerLength]] - 1);
 				}
 				else
 				{
-					x.AddOrExtend((int)IndexByNode[NodeByOffset[range2.TryStart]], (int)IndexByNode[NodeByOffset[range2.TryStart + range2.TryLength]] - 1, (int)IndexByNode[NodeByOffset[range2.HandlerStart]], Nodes.Count - 1);
+					tree.AddOrExtend((int)IndexByNode[NodeByOffset[range.TryStart]], (int)IndexByNode[NodeByOffset[range.TryStart + range.TryLength]] - 1, (int)IndexByNode[NodeByOffset[range.HandlerStart]], Nodes.Count - 1);
 				}
 			}
 		}
 	}
 
-	private void BuildGroups(TreeWriter x)
+	private void BuildGroups(TreeWriter tree)
 	{
 		// Levels used: 1 for try, 2 for handler, 3 for finally.
 		RootGroup = new LayoutGroup(0, Nodes.Count - 1);
-		for (int i = 0; i < x.Count; i++)
+		for (int i = 0; i < tree.Count; i++)
 		{
-			OutlineEntry outline = x[i];
+			OutlineEntry outline = tree[i];
 			RootGroup.Insert(new LayoutGroup(RangeOwner.Try, outline.Group, outline.FirstLine), true);
 			ArrayList children = outline.Entries;
 			if (children != null)
@@ -539,19 +539,19 @@ internal partial class FlowGraphBuilder
 	/// Writes the groups of the exception layout: a try or handler group as its keyword, then its
 	/// nodes between braces; plain groups just their nodes.
 	/// </summary>
-	private void WriteGroup(LayoutGroup x)
+	private void WriteGroup(LayoutGroup parent)
 	{
-		if (x.Segments == null)
+		if (parent.Segments == null)
 		{
-			if (x.End >= x.Start)
+			if (parent.End >= parent.Start)
 			{
-				WriteRange(x.Start, x.End);
+				WriteRange(parent.Start, parent.End);
 			}
 			return;
 		}
-		for (int i = 0; i < x.Segments.Count; i++)
+		for (int i = 0; i < parent.Segments.Count; i++)
 		{
-			LayoutGroup group = x.Segments[i] as LayoutGroup;
+			LayoutGroup group = parent.Segments[i] as LayoutGroup;
 			if (group.OwnerKind == RangeOwner.None)
 			{
 				WriteGroup(group);
@@ -601,9 +601,9 @@ internal partial class FlowGraphBuilder
 			Column = 0;
 		}
 
-		internal bool IsSameAs(StateKey x)
+		internal bool IsSameAs(StateKey other)
 		{
-			return Level == x.Level && Line == x.Line && Column == x.Column;
+			return Level == other.Level && Line == other.Line && Column == other.Column;
 		}
 	}
 }

@@ -3,108 +3,108 @@ internal class Guard
 	/// <summary>
 	/// Only the public and assembly bits are checked. Private and family bits are ignored here.
 	/// </summary>
-	internal static void WriteFieldModifiers(CodeWriter x, TableBuilder.MethodEntry y)
+	internal static void WriteFieldModifiers(CodeWriter writer, TableBuilder.MethodEntry type)
 	{
-		if (y.IsPublic())
-			x.Add(Keywords.Public);
-		if (y.IsAssembly())
-			x.Add(Keywords.Internal);
+		if (type.IsPublic())
+			writer.Add(Keywords.Public);
+		if (type.IsAssembly())
+			writer.Add(Keywords.Internal);
 	}
 
-	internal static void WriteMemberModifiers(CodeWriter x, TableBuilder.MethodEntry y)
+	internal static void WriteMemberModifiers(CodeWriter writer, TableBuilder.MethodEntry type)
 	{
-		if (y.IsPublic())
-			x.Add(Keywords.Public);
-		if (y.IsPrivate())
-			x.Add(Keywords.Private);
-		if (y.IsFamily())
-			x.Add(Keywords.Protected);
-		if (y.IsAssembly())
-			x.Add(Keywords.Internal);
+		if (type.IsPublic())
+			writer.Add(Keywords.Public);
+		if (type.IsPrivate())
+			writer.Add(Keywords.Private);
+		if (type.IsFamily())
+			writer.Add(Keywords.Protected);
+		if (type.IsAssembly())
+			writer.Add(Keywords.Internal);
 	}
 
-	internal static void WriteAccessFlags(CodeWriter x, TableBuilder.MethodEntry y)
+	internal static void WriteAccessFlags(CodeWriter writer, TableBuilder.MethodEntry type)
 	{
-		if (y.IsAbstract())
-			x.Add(Keywords._2);
-		if (y.IsSealed())
-			x.Add(Keywords._104);
+		if (type.IsAbstract())
+			writer.Add(Keywords._2);
+		if (type.IsSealed())
+			writer.Add(Keywords._104);
 	}
 
 	/// <summary>
 	/// Keywords come out in this fixed bit order, whatever order the flags were set in.
 	/// </summary>
-	internal static void WriteEntryModifiers(CodeWriter x, EntryTable.EntryRecord y)
+	internal static void WriteEntryModifiers(CodeWriter writer, EntryTable.EntryRecord method)
 	{
-		if (y.IsPublic())
-			x.Add(Keywords.Public);
-		if (y.IsPrivate())
-			x.Add(Keywords.Private);
-		if (y.IsFamily())
-			x.Add(Keywords.Protected);
-		if (y.IsAssembly())
-			x.Add(Keywords.Internal);
-		if (y.IsStatic())
-			x.Add(Keywords.Static);
-		if (y.IsPInvoke())
-			x.Add(Keywords._41);
-		if (y.IsFinal())
-			x.Add(Keywords._104);
+		if (method.IsPublic())
+			writer.Add(Keywords.Public);
+		if (method.IsPrivate())
+			writer.Add(Keywords.Private);
+		if (method.IsFamily())
+			writer.Add(Keywords.Protected);
+		if (method.IsAssembly())
+			writer.Add(Keywords.Internal);
+		if (method.IsStatic())
+			writer.Add(Keywords.Static);
+		if (method.IsPInvoke())
+			writer.Add(Keywords._41);
+		if (method.IsFinal())
+			writer.Add(Keywords._104);
 		// IsAbstract suppresses the IsVirtual branch. With IsVirtual set, IsOverride chooses between two
 		// keywords.
-		if (y.IsAbstract())
-			x.Add(Keywords._2);
-		else if (y.IsVirtual())
+		if (method.IsAbstract())
+			writer.Add(Keywords._2);
+		else if (method.IsVirtual())
 		{
-			if (y.IsOverride())
-				x.Add(Keywords._85);
+			if (method.IsOverride())
+				writer.Add(Keywords._85);
 			else
-				x.Add(Keywords._137);
+				writer.Add(Keywords._137);
 		}
 
-		if (y.HasFlag1024())
-			x.Add(Keywords._131);
+		if (method.HasFlag1024())
+			writer.Add(Keywords._131);
 	}
 
 	/// <summary>
 	/// The finally block restores the indent and writes the closing token even if NodeFactory
 	/// throws, so the opening and closing tokens stay paired.
 	/// </summary>
-	internal static void WriteGuardedBody(CodeWriter x, EntryTable.EntryRecord y)
+	internal static void WriteGuardedBody(CodeWriter writer, EntryTable.EntryRecord method)
 	{
-		x.BeginLine(SyntaxTokens.BlockOpen);
-		int i = x.IndentLevel;
-		x.IndentLevel++;
+		writer.BeginLine(SyntaxTokens.BlockOpen);
+		int i = writer.IndentLevel;
+		writer.IndentLevel++;
 
 		try
 		{
 			// The body is skipped when flag 524288 is set or SkipMethodBodies is on. The checked
 			// variant ignores SkipMethodBodies and passes true.
-			if (false == y.IsInternalCall() && false == DisplayOptions.SkipMethodBodies)
-				NodeFactory.WriteEntryBody(y, x, false);
+			if (false == method.IsInternalCall() && false == DisplayOptions.SkipMethodBodies)
+				NodeFactory.WriteEntryBody(method, writer, false);
 		}
 		finally
 		{
-			x.IndentLevel = i;
-			x.BeginLine(SyntaxTokens.BlockClose);
+			writer.IndentLevel = i;
+			writer.BeginLine(SyntaxTokens.BlockClose);
 		}
 	}
 
-	internal static void WriteGuardedBodyChecked(CodeWriter x, EntryTable.EntryRecord y)
+	internal static void WriteGuardedBodyChecked(CodeWriter writer, EntryTable.EntryRecord method)
 	{
-		x.BeginLine(SyntaxTokens.BlockOpen);
-		int i = x.IndentLevel;
-		x.IndentLevel++;
+		writer.BeginLine(SyntaxTokens.BlockOpen);
+		int i = writer.IndentLevel;
+		writer.IndentLevel++;
 
 		try
 		{
-			if (false == y.IsInternalCall())
-				NodeFactory.WriteEntryBody(y, x, true);
+			if (false == method.IsInternalCall())
+				NodeFactory.WriteEntryBody(method, writer, true);
 		}
 		finally
 		{
-			x.IndentLevel = i;
-			x.BeginLine(SyntaxTokens.BlockClose);
+			writer.IndentLevel = i;
+			writer.BeginLine(SyntaxTokens.BlockClose);
 		}
 	}
 }

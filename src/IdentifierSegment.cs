@@ -5,10 +5,10 @@ internal class IdentifierSegment : IndexedSegment
 {
 	private bool editable;
 
-	internal IdentifierSegment(int x, bool y)
-		: base(x)
+	internal IdentifierSegment(int index, bool isEditable)
+		: base(index)
 	{
-		editable = y;
+		editable = isEditable;
 	}
 
 	internal override bool IsEditable
@@ -19,16 +19,16 @@ internal class IdentifierSegment : IndexedSegment
 		}
 	}
 
-	protected override void ApplyEdit(string x)
+	protected override void ApplyEdit(string name)
 	{
 		// Reads the old name before replacing it, so other places holding that name are renamed as
 		// well.
-		ControlHelper.SetTextByName(AppGlobals.NamePool.GetAt(itemIndex), x);
-		AppGlobals.NamePool.SetAt(itemIndex, x);
+		ControlHelper.SetTextByName(AppGlobals.NamePool.GetAt(itemIndex), name);
+		AppGlobals.NamePool.SetAt(itemIndex, name);
 	}
 
-	protected override bool ValidateValue(string x)
+	protected override bool ValidateValue(string name)
 	{
-		return IdentifierValidator.IsQualifiedName(x);
+		return IdentifierValidator.IsQualifiedName(name);
 	}
 }

@@ -2,19 +2,19 @@ using System.Windows.Forms;
 
 internal class IdentifierValidator
 {
-	internal static bool IsIdentifier(string x)
+	internal static bool IsIdentifier(string name)
 	{
-		if (x.Length == 0)
+		if (name.Length == 0)
 		{
 			return false;
 		}
-		if (!char.IsLetter(x[0]) && x[0] != '_')
+		if (!char.IsLetter(name[0]) && name[0] != '_')
 		{
 			return false;
 		}
-		for (int i = 1; i < x.Length; i++)
+		for (int i = 1; i < name.Length; i++)
 		{
-			if (!char.IsLetterOrDigit(x[i]) && x[i] != '_')
+			if (!char.IsLetterOrDigit(name[i]) && name[i] != '_')
 			{
 				return false;
 			}
@@ -25,19 +25,19 @@ internal class IdentifierValidator
 	/// <summary>
 	/// Like IsIdentifier but also accepts dots after the first character, so "a..b" and "a." pass.
 	/// </summary>
-	internal static bool IsQualifiedName(string x)
+	internal static bool IsQualifiedName(string name)
 	{
-		if (x.Length == 0)
+		if (name.Length == 0)
 		{
 			return false;
 		}
-		if (!char.IsLetter(x[0]) && x[0] != '_')
+		if (!char.IsLetter(name[0]) && name[0] != '_')
 		{
 			return false;
 		}
-		for (int i = 1; i < x.Length; i++)
+		for (int i = 1; i < name.Length; i++)
 		{
-			if (!char.IsLetterOrDigit(x[i]) && x[i] != '_' && x[i] != '.')
+			if (!char.IsLetterOrDigit(name[i]) && name[i] != '_' && name[i] != '.')
 			{
 				return false;
 			}
@@ -45,11 +45,11 @@ internal class IdentifierValidator
 		return true;
 	}
 
-	internal static void ShowError(string x)
+	internal static void ShowError(string name)
 	{
 		// The message text starts after the quote and name, so the string resource must close the
 		// quote.
-		MessageBox.Show("\"" + x + invalidNameMessage, invalidNameCaption, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+		MessageBox.Show("\"" + name + invalidNameMessage, invalidNameCaption, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 	}
 
 	private static string invalidNameMessage = Strings.InvalidNameMessage();

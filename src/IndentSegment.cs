@@ -5,15 +5,15 @@ internal class IndentSegment : IEmitItem
 	/// <summary>
 	/// Builds x levels of indent, tabs or TabSpace spaces each depending on the display option.
 	/// </summary>
-	internal IndentSegment(int x)
+	internal IndentSegment(int level)
 	{
 		if (DisplayOptions.IndentWithTabs)
 		{
-			text = new string('\t', x);
+			text = new string('\t', level);
 		}
 		else
 		{
-			text = new string(' ', x * DisplayOptions.TabSpace);
+			text = new string(' ', level * DisplayOptions.TabSpace);
 		}
 	}
 

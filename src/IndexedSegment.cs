@@ -6,9 +6,9 @@ internal abstract class IndexedSegment : EditableSegment
 {
 	protected int itemIndex;
 
-	internal IndexedSegment(int x)
+	internal IndexedSegment(int index)
 	{
-		itemIndex = x;
+		itemIndex = index;
 	}
 
 	internal override int Length
@@ -19,9 +19,9 @@ internal abstract class IndexedSegment : EditableSegment
 		}
 	}
 
-	protected override void ApplyEdit(string x)
+	protected override void ApplyEdit(string name)
 	{
-		AppGlobals.NamePool.SetAt(itemIndex, x);
+		AppGlobals.NamePool.SetAt(itemIndex, name);
 	}
 
 	public override string ToString()

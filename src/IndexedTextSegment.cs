@@ -3,8 +3,8 @@
 /// </summary>
 internal class IndexedTextSegment : IndexedSegment
 {
-	internal IndexedTextSegment(int x)
-		: base(x)
+	internal IndexedTextSegment(int index)
+		: base(index)
 	{
 	}
 }

@@ -6,14 +6,14 @@ internal class ItemNameSegment : EditableSegment
 {
 	private AttributeTable.AttributeEntry entry;
 
-	internal ItemNameSegment(AttributeTable.AttributeEntry x)
+	internal ItemNameSegment(AttributeTable.AttributeEntry attributeEntry)
 	{
-		entry = x;
+		entry = attributeEntry;
 	}
 
-	internal ItemNameSegment(int x)
+	internal ItemNameSegment(int index)
 	{
-		entry = ResourceTable.AttributesTable.entries[x] as AttributeTable.AttributeEntry;
+		entry = ResourceTable.AttributesTable.entries[index] as AttributeTable.AttributeEntry;
 	}
 
 	internal override int Length
@@ -24,9 +24,9 @@ internal class ItemNameSegment : EditableSegment
 		}
 	}
 
-	protected override void ApplyEdit(string x)
+	protected override void ApplyEdit(string name)
 	{
-		AppGlobals.NamePool.SetAt(entry.NameIndex, x);
+		AppGlobals.NamePool.SetAt(entry.NameIndex, name);
 	}
 
 	public override string ToString()

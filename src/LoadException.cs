@@ -8,14 +8,14 @@ internal partial class LoadException : Exception
     /// <summary>
     /// x is the LoadStatus value the body reader gives up with.
     /// </summary>
-    internal LoadException(int x)
+    internal LoadException(int status)
     {
-        this.Status = (LoadStatus)x;
+        this.Status = (LoadStatus)status;
     }
 
-    internal LoadException(ErrorInfo x)
+    internal LoadException(ErrorInfo detail)
     {
         // Keeps x in Detail; the base message stays at its default.
-        this.Detail = x;
+        this.Detail = detail;
     }
 }

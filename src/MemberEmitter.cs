@@ -3,18 +3,18 @@ internal class MemberEmitter
   /// <summary>
   /// Arguments are emitted before the member only when there is at least one.
   /// </summary>
-  internal static void EmitMember(DefinitionNode x, CodeWriter y, TableBuilder.MethodEntry args)
+  internal static void EmitMember(DefinitionNode node, CodeWriter writer, TableBuilder.MethodEntry type)
   {
-    if (args.SmallTag > 0)
-      ArgumentEmitter.Emit(y, args, 0);
-    y.NewLine();
+    if (type.SmallTag > 0)
+      ArgumentEmitter.Emit(writer, type, 0);
+    writer.NewLine();
     // Static fields get a different guard from all other members.
-    if (x is StaticFieldNode)
-      Guard.WriteMemberModifiers(y, args);
+    if (node is StaticFieldNode)
+      Guard.WriteMemberModifiers(writer, type);
     else
-      Guard.WriteFieldModifiers(y, args);
-    y.Append(Keywords.Keyword35);
-    y.Append(new ClassNameSegment(x));
-    ModifierEmitter.Emit(y, x.Modifiers);
+      Guard.WriteFieldModifiers(writer, type);
+    writer.Append(Keywords.Keyword35);
+    writer.Append(new ClassNameSegment(node));
+    ModifierEmitter.Emit(writer, node.Modifiers);
   }
 }

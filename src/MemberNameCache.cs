@@ -10,9 +10,9 @@ internal class MemberNameCache
   /// the loop before the root, so a record with no such ancestor ends with parent null at the
   /// return.
   /// </summary>
-  internal static TableBuilder.MethodEntry FindOwner(EntryTable.EntryRecord x)
+  internal static TableBuilder.MethodEntry FindOwner(EntryTable.EntryRecord record)
   {
-    TreeItem parent = ((RecordItem)x).Node.Parent;
+    TreeItem parent = ((RecordItem)record).Node.Parent;
     while (parent != null)
     {
       if (parent is DefinitionNode && !parent.IsStatic) break;
@@ -25,9 +25,9 @@ internal class MemberNameCache
   /// Points currentNames at the name table of the record's enclosing definition. The table is built
   /// only once per owner and stored on it in bwo, so later calls reuse it.
   /// </summary>
-  internal static void UpdateCache(EntryTable.EntryRecord x)
+  internal static void UpdateCache(EntryTable.EntryRecord record)
   {
-    TreeItem parent = ((RecordItem)x).Node.Parent;
+    TreeItem parent = ((RecordItem)record).Node.Parent;
     while (!(parent is DefinitionNode))
       parent = parent.Parent;
     TableBuilder.MethodEntry owner = (parent as DefinitionNode).Definition;
@@ -55,18 +55,18 @@ internal class MemberNameCache
   /// Builds the name table for a definition that has none yet. It clears currentOwner so the next
   /// UpdateCache call reselects the table and does not keep a stale one.
   /// </summary>
-  internal static void EnsureNames(TableBuilder.MethodEntry x)
+  internal static void EnsureNames(TableBuilder.MethodEntry definition)
   {
-    if (x.Attributes == null)
+    if (definition.Attributes == null)
     {
       currentOwner = null;
       Hashtable names;
-      TreeItem item = ((RecordItem)x).Node;
+      TreeItem item = ((RecordItem)definition).Node;
       if (item.IsReadOnly || item.IsSelectable)
         names = BuildNameTable(item.Children);
       else
         names = new Hashtable ();
-      x.Attributes = names;
+      definition.Attributes = names;
     }
   }
 
@@ -74,14 +74,14 @@ internal class MemberNameCache
   /// The object a member is reached through. The member's owner keeps its names in the cache
   /// (EnsureNames); the target itself is kept as it is.
   /// </summary>
-  internal static DataType GetMemberTarget(DataType x, uint y)
+  internal static DataType GetMemberTarget(DataType target, uint y)
   {
-    return x;
+    return target;
   }
 
-  internal static DataType ResolveTarget(DataType x, uint y)
+  internal static DataType ResolveTarget(DataType target, uint y)
   {
-    return GetMemberTarget(x, y);
+    return GetMemberTarget(target, y);
   }
 
   #endregion
@@ -91,18 +91,18 @@ internal class MemberNameCache
   /// Collects the names of the items and of their direct children as keys with null values.
   /// Duplicates are skipped, so the same name can occur at both levels.
   /// </summary>
-  private static Hashtable BuildNameTable(TypeList x)
+  private static Hashtable BuildNameTable(TypeList items)
   {
     Hashtable names = new Hashtable ();
-    for (int i = 0; i < x.Count(); i ++)
+    for (int i = 0; i < items.Count(); i ++)
     {
-      TreeItem obj = x.GetItem(i);
-      string name = obj.Name;
+      TreeItem item = items.GetItem(i);
+      string name = item.Name;
       if (!names.ContainsKey (name))
         names.Add (name, null);
-      if (obj.Children.Count() > 0)
+      if (item.Children.Count() > 0)
       {
-        TypeList children = obj.Children;
+        TypeList children = item.Children;
         for (int j = 0; j < children.Count(); j ++)
         {
           name = children.GetItem(j).Name;

@@ -12,14 +12,14 @@ internal partial class MethodCompiler
   /// Builds the full text for the item's top-level parent: header, body, closing brace, then import
   /// lines added at the top.
   /// </summary>
-  internal static CodeWriter Compile(TreeItem x, bool y)
+  internal static CodeWriter Compile(TreeItem item, bool withMarkers)
   {
     // The flag is on only while the text is built; an exception before the end leaves it set.
     DisplayOptions.MarkUsedStrings = true;
     // Marks are cleared first so only strings used by this item produce import lines.
     ResourceTable.NamespacesTable.ClearMarks();
-    CodeWriter writer = new CodeWriter(y);
-    TreeItem top = ControlHelper.FindTopParent(x);
+    CodeWriter writer = new CodeWriter(withMarkers);
+    TreeItem top = ControlHelper.FindTopParent(item);
     MethodCompiler.root = top;
     MethodCompiler.EmitHeader(top, writer);
     MethodCompiler.PushFrame(top.Kind, 1, 1, true);
@@ -96,13 +96,13 @@ internal partial class MethodCompiler
     MethodCompiler.current = MethodCompiler.frames[MethodCompiler.frameCount - 1] as MethodCompiler.StackFrame;
   }
 
-  private static void EmitHeader(TreeItem x, CodeWriter y)
+  private static void EmitHeader(TreeItem item, CodeWriter writer)
   {
-    y.NewLine();
-    y.Append(Keywords.Namespace);
-    y.Append(new AssemblyNameSegment(x.Parent));
-    y.NewLine();
-    y.Append(SyntaxTokens.BlockOpen);
+    writer.NewLine();
+    writer.Append(Keywords.Namespace);
+    writer.Append(new AssemblyNameSegment(item.Parent));
+    writer.NewLine();
+    writer.Append(SyntaxTokens.BlockOpen);
   }
 
   /// <summary>
@@ -110,33 +110,33 @@ internal partial class MethodCompiler
   /// types, fields, methods, properties and events, each through its own EmitEntry. A delegate
   /// (ContentBlock) does not open; its declaration line holds all of it.
   /// </summary>
-  internal static void EmitTree(TreeItem x, CodeWriter y)
+  internal static void EmitTree(TreeItem item, CodeWriter writer)
   {
-    x.EmitEntry(y);
-    if (!(x is DefinitionNode) || !x.IsExpandable)
+    item.EmitEntry(writer);
+    if (!(item is DefinitionNode) || !item.IsExpandable)
       return;
-    y.StartLine(SyntaxTokens.BlockOpen);
-    ++y.IndentLevel;
-    TypeList children = x.Children;
+    writer.StartLine(SyntaxTokens.BlockOpen);
+    ++writer.IndentLevel;
+    TypeList children = item.Children;
     int depth = MethodCompiler.CurrentDepth() + 1;
     for (int index = 0; index < children.Count(); ++index)
     {
       TreeItem child = children.GetItem(index);
       MethodCompiler.PushFrame(child.Kind, depth, index + 1, child.HasChildren);
-      MethodCompiler.EmitTree(child, y);
+      MethodCompiler.EmitTree(child, writer);
       MethodCompiler.PopFrame();
     }
-    --y.IndentLevel;
-    y.StartLine(SyntaxTokens.BlockClose);
+    --writer.IndentLevel;
+    writer.StartLine(SyntaxTokens.BlockClose);
   }
 
   /// <summary>
   /// The record of the first accessor of a property, event or indexer; its flags give the member's
   /// modifiers. Null when the member has no accessor.
   /// </summary>
-  internal static EntryTable.EntryRecord FirstAccessor(TreeItem x)
+  internal static EntryTable.EntryRecord FirstAccessor(TreeItem item)
   {
-    TypeList children = x.Children;
+    TypeList children = item.Children;
     for (int index = 0; index < children.Count(); ++index)
     {
       ModelNode accessor = children.GetItem(index) as ModelNode;
@@ -154,79 +154,79 @@ internal partial class MethodCompiler
   /// picks the form each accessor is written in: 0 as in a class view (EmitEntry), 1 EmitBody, 2
   /// EmitExit.
   /// </summary>
-  internal static void EmitAccessors(TreeItem x, CodeWriter y, int how)
+  internal static void EmitAccessors(TreeItem item, CodeWriter writer, int how)
   {
-    y.StartLine(SyntaxTokens.BlockOpen);
-    ++y.IndentLevel;
-    TypeList children = x.Children;
+    writer.StartLine(SyntaxTokens.BlockOpen);
+    ++writer.IndentLevel;
+    TypeList children = item.Children;
     for (int index = 0; index < children.Count(); ++index)
     {
       TreeItem accessor = children.GetItem(index);
       if (how == 1)
-        accessor.EmitBody(y);
+        accessor.EmitBody(writer);
       else if (how == 2)
-        accessor.EmitExit(y);
+        accessor.EmitExit(writer);
       else
-        accessor.EmitEntry(y);
+        accessor.EmitEntry(writer);
     }
-    --y.IndentLevel;
-    y.StartLine(SyntaxTokens.BlockClose);
+    --writer.IndentLevel;
+    writer.StartLine(SyntaxTokens.BlockClose);
   }
 
-  private static void EmitFooter(CodeWriter x)
+  private static void EmitFooter(CodeWriter writer)
   {
-    x.StartLine(SyntaxTokens.BlockClose);
-    x.NewLine();
+    writer.StartLine(SyntaxTokens.BlockClose);
+    writer.NewLine();
   }
 
   /// <summary>
   /// Every marked, non-empty string other than the parent's own name becomes an import line.
   /// </summary>
-  private static void EmitImports(TreeItem x, CodeWriter y)
+  private static void EmitImports(TreeItem item, CodeWriter writer)
   {
-    string name = x.Parent.Name;
-    bool flag = true;
+    string name = item.Parent.Name;
+    bool firstImport = true;
     if (!ResourceTable.NamespacesTable.HasMarks)
       return;
-    int num1 = 0;
-    short[] array = ResourceTable.NamespacesTable.indices;
-    bool[] flagArray = ResourceTable.NamespacesTable.marks;
-    System.Collections.ArrayList arrayList = ResourceTable.NamespacesTable.entries;
+    int prependedCount = 0;
+    short[] indices = ResourceTable.NamespacesTable.indices;
+    bool[] marks = ResourceTable.NamespacesTable.marks;
+    System.Collections.ArrayList entries = ResourceTable.NamespacesTable.entries;
     // Walks the indices backwards because each line is prepended, so the final order matches the
     // forward index order.
-    for (int index = array.Length - 1; index >= 0; --index)
+    for (int index = indices.Length - 1; index >= 0; --index)
     {
-      short num2 = array[index];
-      StringPool.StringEntry entry = arrayList[num2] as StringPool.StringEntry;
-      string s = AppGlobals.NamePool.GetAt(entry.Offset);
-      if (flagArray[num2] && s != "" && s != name)
+      short entryIndex = indices[index];
+      StringPool.StringEntry entry = entries[entryIndex] as StringPool.StringEntry;
+      string importName = AppGlobals.NamePool.GetAt(entry.Offset);
+      if (marks[entryIndex] && importName != "" && importName != name)
       {
         // The first import also inserts a blank line, which ends up between the imports and the
         // header.
-        if (flag)
+        if (firstImport)
         {
-          y.PrependLine(new TextBuilderList());
-          ++num1;
-          flag = false;
+          writer.PrependLine(new TextBuilderList());
+          ++prependedCount;
+          firstImport = false;
         }
         TextBuilderList line = new TextBuilderList();
         line.Add(Keywords.Using);
         if (entry.IsDefault)
           line.Add(new IdentifierSegment(entry.Offset, entry.IsDefault));
         else
-          line.Add(new ResourceName(s));
+          line.Add(new ResourceName(importName));
         line.Add(SyntaxTokens.StatementEnd);
-        y.PrependLine(line);
-        ++num1;
+        writer.PrependLine(line);
+        ++prependedCount;
       }
     }
     // Every prepended line shifts existing markers down; for example a blank line plus two imports
     // moves each marker index by 3.
-    System.Collections.ArrayList arrayList1 = y.Markers;
-    if (arrayList1 == null)
+    System.Collections.ArrayList markers = writer.Markers;
+    if (markers == null)
       return;
-    for (int index = 0; index < arrayList1.Count; ++index)
-      (arrayList1[index] as Item).index += num1;
+    for (int index = 0; index < markers.Count; ++index)
+      (markers[index] as Item).index += prependedCount;
   }
 
   private class StackFrame

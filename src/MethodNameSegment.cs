@@ -3,8 +3,8 @@
 /// </summary>
 internal class MethodNameSegment : NamedSegment
 {
-	internal MethodNameSegment(TreeItem x)
-		: base(x)
+	internal MethodNameSegment(TreeItem item)
+		: base(item)
 	{
 	}
 }

@@ -5,26 +5,26 @@
 /// </summary>
 internal class ModifierEmitter
 {
-    internal static void Emit(CodeWriter x, byte y)
+    internal static void Emit(CodeWriter writer, byte modifiers)
     {
         IEmitItem keyword = null;
-        if ((y & 2) != 0)
+        if ((modifiers & 2) != 0)
             keyword = Keywords.Byte;
-        else if ((y & 4) != 0)
+        else if ((modifiers & 4) != 0)
             keyword = Keywords.SByte;
-        else if ((y & 8) != 0)
+        else if ((modifiers & 8) != 0)
             keyword = Keywords.Short;
-        else if ((y & 16) != 0)
+        else if ((modifiers & 16) != 0)
             keyword = Keywords.UShort;
-        else if ((y & 32) != 0)
+        else if ((modifiers & 32) != 0)
             keyword = Keywords.UInt;
-        else if ((y & 64) != 0)
+        else if ((modifiers & 64) != 0)
             keyword = Keywords.Long;
-        else if ((y & 128) != 0)
+        else if ((modifiers & 128) != 0)
             keyword = Keywords.ULong;
         if (keyword == null)
             return;
-        x.Write(SyntaxTokens.SyntaxToken18);
-        x.Write(keyword);
+        writer.Write(SyntaxTokens.SyntaxToken18);
+        writer.Write(keyword);
     }
 }

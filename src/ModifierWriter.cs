@@ -4,38 +4,38 @@ internal class ModifierWriter
 	/// Writes at most one keyword: the lowest set bit among 2 to 0x80 wins. A value of 1 or 0
 	/// writes nothing. Example: 6 writes Keywords._10.
 	/// </summary>
-	internal static void WriteModifiers(CodeWriter x, byte y)
+	internal static void WriteModifiers(CodeWriter writer, byte modifiers)
 	{
-		ResourceName a = null;
+		ResourceName keyword = null;
 
-		if ((y & (~1)) != 0)
+		if ((modifiers & (~1)) != 0)
 		{
-			if ((y & 2) != 0)
-				a = Keywords._10;
+			if ((modifiers & 2) != 0)
+				keyword = Keywords._10;
 
-			else if ((y & 4) != 0)
-				a = Keywords._101;
+			else if ((modifiers & 4) != 0)
+				keyword = Keywords._101;
 
-			else if ((y & 8) != 0)
-				a = Keywords._106;
+			else if ((modifiers & 8) != 0)
+				keyword = Keywords._106;
 
-			else if ((y & 0x10) != 0)
-				a = Keywords._132;
+			else if ((modifiers & 0x10) != 0)
+				keyword = Keywords._132;
 
-			else if ((y & 0x20) != 0)
-				a = Keywords._125;
+			else if ((modifiers & 0x20) != 0)
+				keyword = Keywords._125;
 
-			else if ((y & 0x40) != 0)
-				a = Keywords._71;
+			else if ((modifiers & 0x40) != 0)
+				keyword = Keywords._71;
 
-			else if ((y & 0x80) != 0)
-				a = Keywords._127;
+			else if ((modifiers & 0x80) != 0)
+				keyword = Keywords._127;
 		}
 
-		if (a != null)
+		if (keyword != null)
 		{
-			x.Add(SyntaxTokens.SyntaxToken18);
-			x.Add(a);
+			writer.Add(SyntaxTokens.SyntaxToken18);
+			writer.Add(keyword);
 		}
 	}
 }

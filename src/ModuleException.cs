@@ -5,7 +5,7 @@ internal class ModuleException : Exception
     /// <summary>
     /// The message is x placed between a fixed prefix and suffix.
     /// </summary>
-    internal ModuleException(string x) : base(string.Concat(Strings._740(), x, Strings._90()))
+    internal ModuleException(string text) : base(string.Concat(Strings._740(), text, Strings._90()))
     {
     }
 }

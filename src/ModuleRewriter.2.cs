@@ -51,22 +51,22 @@ internal partial class ModuleRewriter
     /// FieldItem (Emitter.WriteTypeHeader writes its abstract/sealed flags and base type), a struct a
     /// DefinitionEntry (DefinitionEmitter).
     /// </summary>
-    private TreeItem CreateTypeNode(TableBuilder.MethodEntry x, bool nested)
+    private TreeItem CreateTypeNode(TableBuilder.MethodEntry type, bool nested)
     {
         DefinitionNode node;
-        if ((x.FlagBits & 16) != 0)
+        if ((type.FlagBits & 16) != 0)
         {
             node = nested ? new QuoteBlock() : new NullNode();
         }
-        else if (this.Extends(x, knownTypes.ChildIndex))
+        else if (this.Extends(type, knownTypes.ChildIndex))
         {
             node = nested ? new StaticFieldNode() : new FieldNode();
         }
-        else if (this.Extends(x, knownTypes.NextIndex))
+        else if (this.Extends(type, knownTypes.NextIndex))
         {
             node = nested ? (DefinitionNode)new StaticDefinitionEntry() : new DefinitionEntry();
         }
-        else if (this.Extends(x, knownTypes.PrevIndex))
+        else if (this.Extends(type, knownTypes.PrevIndex))
         {
             node = nested ? new HeadingBlock() : new ContentBlock();
         }
@@ -74,18 +74,18 @@ internal partial class ModuleRewriter
         {
             node = nested ? new FlaggedFieldItem() : new FieldItem();
         }
-        node.Definition = x;
-        x.Node = node;
+        node.Definition = type;
+        type.Node = node;
         return node;
     }
 
     /// <summary>
     /// The known types are TypeRef rows, or TypeDef rows in the core library.
     /// </summary>
-    private bool Extends(TableBuilder.MethodEntry x, int knownRow)
+    private bool Extends(TableBuilder.MethodEntry type, int knownRow)
     {
         int table = module.isSystemModule ? 2 : 1;
-        return knownRow > 0 && x.ExtendsTable == table && x.ExtendsIndex == knownRow;
+        return knownRow > 0 && type.ExtendsTable == table && type.ExtendsIndex == knownRow;
     }
 
     /// <summary>
@@ -352,15 +352,15 @@ internal partial class ModuleRewriter
     /// The locals of a fat body: a StandAloneSig row whose blob lists their types. They go to the
     /// attributes table; Extent is the first and Weight the count.
     /// </summary>
-    private void ReadLocals(EntryTable.EntryRecord x, int y)
+    private void ReadLocals(EntryTable.EntryRecord method, int signatureRow)
     {
         ArrayList signatures = tables.StandAloneSigTable.Entries;
-        x.Extent = attributes.entries.Count;
-        if (y < 1 || y >= signatures.Count)
+        method.Extent = attributes.entries.Count;
+        if (signatureRow < 1 || signatureRow >= signatures.Count)
         {
             return;
         }
-        ListEntryTable.ListEntryItem signature = signatures[y] as ListEntryTable.ListEntryItem;
+        ListEntryTable.ListEntryItem signature = signatures[signatureRow] as ListEntryTable.ListEntryItem;
         int position = reader.Position;
         reader.SetPosition(blobStart + signature.SignatureIndex);
         this.ReadCompressed();
@@ -378,7 +378,7 @@ internal partial class ModuleRewriter
             this.ReadTypeInto(out local.Kind, out local.TypeRow, out local.Modifiers);
             attributes.entries.Add(local);
         }
-        x.Weight = (short)count;
+        method.Weight = (short)count;
         reader.SetPosition(position);
     }
 
@@ -387,23 +387,23 @@ internal partial class ModuleRewriter
     /// kept, so it is replaced by 0x70000000 plus the string's index in the name table. An unknown
     /// opcode or an operand running past the body ends the walk with DecodeFailed.
     /// </summary>
-    private void DecodeBody(byte[] x)
+    private void DecodeBody(byte[] body)
     {
-        if (x == null)
+        if (body == null)
         {
             return;
         }
         int position = 0;
-        while (position < x.Length)
+        while (position < body.Length)
         {
-            int code = x[position++];
+            int code = body[position++];
             if (code == 254)
             {
-                if (position >= x.Length)
+                if (position >= body.Length)
                 {
                     throw new LoadException((int)LoadStatus.DecodeFailed);
                 }
-                code = 65024 | x[position++];
+                code = 65024 | body[position++];
             }
             object found = FlowGraphBuilder.OperandTypes[code];
             if (found == null)
@@ -414,19 +414,19 @@ internal partial class ModuleRewriter
             if (size == -1)
             {
                 // switch: a count, then that many 4-byte targets.
-                int count = System.BitConverter.ToInt32(x, position);
+                int count = System.BitConverter.ToInt32(body, position);
                 size = 4 + count * 4;
             }
-            if (position + size > x.Length)
+            if (position + size > body.Length)
             {
                 throw new LoadException((int)LoadStatus.DecodeFailed);
             }
             if (code == 114)
             {
-                int offset = System.BitConverter.ToInt32(x, position) & 16777215;
+                int offset = System.BitConverter.ToInt32(body, position) & 16777215;
                 int index = names.Intern(userStrings.GetString(offset));
                 byte[] token = System.BitConverter.GetBytes(1879048192 | index);
-                System.Array.Copy(token, 0, x, position, 4);
+                System.Array.Copy(token, 0, body, position, 4);
             }
             position += size;
         }
@@ -525,10 +525,10 @@ internal partial class ModuleRewriter
         }
     }
 
-    private int AddUInt(uint x)
+    private int AddUInt(uint value)
     {
         UintTable.UintEntry entry = new UintTable.UintEntry();
-        entry.Value = x;
+        entry.Value = value;
         records.Section17.entries.Add(entry);
         return records.Section17.entries.Count - 1;
     }
@@ -676,7 +676,7 @@ internal partial class ModuleRewriter
             LocalTable.LocalEntry entry = new LocalTable.LocalEntry();
             entry.Kind = 2;
             entry.Value = this.descriptors.Count - rows.Count + i;
-            AnnotationList.Annotation y = this.CreateLayoutAnnotation();
+            AnnotationList.Annotation annotation = this.CreateLayoutAnnotation();
             ArrayList[] owners = row.ParentTable == 4 ? this.fieldAnnotations : this.paramAnnotations;
             if (row.ParentIndex > 0 && row.ParentIndex < owners.Length)
             {
@@ -684,7 +684,7 @@ internal partial class ModuleRewriter
                 {
                     owners[row.ParentIndex] = new ArrayList();
                 }
-                owners[row.ParentIndex].Add(y);
+                owners[row.ParentIndex].Add(annotation);
             }
             records.Layouts.entries.Add(entry);
         }
@@ -962,8 +962,8 @@ internal partial class ModuleRewriter
     /// </summary>
     private void ReadElementType()
     {
-        byte b = reader.ReadByte();
-        switch (this.GetElementType(b))
+        byte code = reader.ReadByte();
+        switch (this.GetElementType(code))
         {
             case ElementType.Void:
                 this.SetPrimitive(Token.Other);
@@ -1012,7 +1012,7 @@ internal partial class ModuleRewriter
                 break;
             case ElementType.IntPtr:
             case ElementType.FnPtr:
-                if (b == 27)
+                if (code == 27)
                 {
                     this.SkipMethodSignature();
                 }
@@ -1055,7 +1055,7 @@ internal partial class ModuleRewriter
             case ElementType.SzArray:
                 if (this.depth > 0 || this.inArray)
                 {
-                    if (b == 20)
+                    if (code == 20)
                     {
                         this.ReadArrayShape();
                     }
@@ -1089,9 +1089,9 @@ internal partial class ModuleRewriter
         this.ReadElementType();
     }
 
-    private void SetPrimitive(Token x)
+    private void SetPrimitive(Token kind)
     {
-        this.operand.kind = x;
+        this.operand.kind = kind;
         this.operand.argument = 0;
         this.depth++;
     }
@@ -1180,9 +1180,9 @@ internal partial class ModuleRewriter
     /// <summary>
     /// The runtime type of a kind and row, or null when it cannot be had.
     /// </summary>
-    private System.Type ResolveElementType(Token x, int y)
+    private System.Type ResolveElementType(Token kind, int row)
     {
-        switch (x)
+        switch (kind)
         {
             case Token.Bool:
                 return typeof(bool);
@@ -1217,12 +1217,12 @@ internal partial class ModuleRewriter
             case Token.NativeUInt:
                 return typeof(System.UIntPtr);
             case Token.DefinedType:
-                return this.GetDefinedType(y);
+                return this.GetDefinedType(row);
             case Token.ReferencedType:
-                return this.refTypes[y];
+                return this.refTypes[row];
             case Token.DefinedTypeName:
             case Token.ReferencedTypeName:
-                System.Type element = this.ResolveElementType(x == Token.DefinedTypeName ? Token.DefinedType : Token.ReferencedType, y);
+                System.Type element = this.ResolveElementType(kind == Token.DefinedTypeName ? Token.DefinedType : Token.ReferencedType, row);
                 return element == null ? null : element.MakeArrayType();
             default:
                 return null;
@@ -1232,9 +1232,9 @@ internal partial class ModuleRewriter
     /// <summary>
     /// The runtime type of a by-reference parameter.
     /// </summary>
-    private System.Type ResolveSpecType(Token x, int y)
+    private System.Type ResolveSpecType(Token kind, int row)
     {
-        System.Type type = this.ResolveElementType(x, y);
+        System.Type type = this.ResolveElementType(kind, row);
         return type == null ? null : type.MakeByRefType();
     }
 
@@ -1244,12 +1244,12 @@ internal partial class ModuleRewriter
     /// An enum keeps the element type of its value field in Modifiers (ModifierEmitter writes it
     /// as the underlying type).
     /// </summary>
-    private void MarkEditableType(TableBuilder.MethodEntry x)
+    private void MarkEditableType(TableBuilder.MethodEntry type)
     {
         ArrayList fields = records.Fields.entries;
-        DefinitionNode node = x.Node as DefinitionNode;
-        int end = x.ExtraB + x.SmallTagB;
-        for (int i = x.ExtraB; i < end && i < fields.Count; i++)
+        DefinitionNode node = type.Node as DefinitionNode;
+        int end = type.ExtraB + type.SmallTagB;
+        for (int i = type.ExtraB; i < end && i < fields.Count; i++)
         {
             Layout.FieldRow field = fields[i] as Layout.FieldRow;
             if (names.GetAt(field.NameIndex) == enumValueFieldName)

@@ -211,7 +211,7 @@ internal partial class ModuleRewriter {
         output = writer.GetOutput();
     }
 
-    internal ModuleRewriter(RewriteContext x, ProjectModule y)
+    internal ModuleRewriter(RewriteContext rewriteContext, ProjectModule projectModule)
     {
         literalFields = new TypeList();
         staticFields = new TypeList();
@@ -236,22 +236,22 @@ internal partial class ModuleRewriter {
         callingConvention = System.Reflection.CallingConventions.Standard;
         joinedName = Strings.Text206() + SyntaxTokens.SyntaxToken13 + Strings.Text171();
 
-        context = x;
-        tables = x.Tables;
-        reader = x.Reader;
-        segments = x.Segments;
-        module = y;
-        names = y.stringTable;
-        knownTypes = y.options;
-        records = y.records;
+        context = rewriteContext;
+        tables = rewriteContext.Tables;
+        reader = rewriteContext.Reader;
+        segments = rewriteContext.Segments;
+        module = projectModule;
+        names = projectModule.stringTable;
+        knownTypes = projectModule.options;
+        records = projectModule.records;
         blobs = records.Blobs;
         attributes = records.Locals;
         lookups = new LookupTables();
 
-        stringsStart = x.Heaps.SStart;
-        secondHeapStart = x.Heaps.UStart;
-        blobStart = x.Heaps.BStart;
-        fourthHeapStart = x.Heaps.GStart;
+        stringsStart = rewriteContext.Heaps.SStart;
+        secondHeapStart = rewriteContext.Heaps.UStart;
+        blobStart = rewriteContext.Heaps.BStart;
+        fourthHeapStart = rewriteContext.Heaps.GStart;
     }
 
     internal ModuleTree.TreeNodeItem Rewrite()
@@ -329,24 +329,24 @@ internal partial class ModuleRewriter {
         records.Namespaces.AllocateMarks();
     }
 
-    private string ReadString(int x)
+    private string ReadString(int offset)
     {
-        reader.SetPosition(stringsStart + x);
+        reader.SetPosition(stringsStart + offset);
         return reader.ReadCString();
     }
 
-    private int ReadName(int x)
+    private int ReadName(int offset)
     {
-        reader.SetPosition(stringsStart + x);
+        reader.SetPosition(stringsStart + offset);
         return names.Intern(reader.ReadCString());
     }
 
-    private int InternShortName(ref string x)
+    private int InternShortName(ref string name)
     {
-        int dot = x.Length - 2;
+        int dot = name.Length - 2;
         while (dot >= 0)
         {
-            if (x[dot] == '.')
+            if (name[dot] == '.')
             {
                 break;
             }
@@ -354,19 +354,19 @@ internal partial class ModuleRewriter {
         }
         if (dot > 0)
         {
-            x = x.Substring(dot + 1, x.Length - dot - 1);
+            name = name.Substring(dot + 1, name.Length - dot - 1);
         }
-        return names.Intern(x);
+        return names.Intern(name);
     }
 
-    private int InternMemberName(ref string x)
+    private int InternMemberName(ref string name)
     {
-        if (x != constructorName && x != staticConstructorName)
+        if (name != constructorName && name != staticConstructorName)
         {
-            int dot = x.Length - 2;
+            int dot = name.Length - 2;
             while (dot >= 0)
             {
-                if (x[dot] == '.')
+                if (name[dot] == '.')
                 {
                     break;
                 }
@@ -374,10 +374,10 @@ internal partial class ModuleRewriter {
             }
             if (dot > 0)
             {
-                x = x.Substring(dot + 1, x.Length - dot - 1);
+                name = name.Substring(dot + 1, name.Length - dot - 1);
             }
         }
-        return names.Intern(x);
+        return names.Intern(name);
     }
 
     private void ResolveTypeRefNames()
@@ -571,13 +571,13 @@ internal partial class ModuleRewriter {
         for (int i = 1; i < rows.Count; i++)
         {
             EntryTable.EntryRecord method = rows[i] as EntryTable.EntryRecord;
-            string x = this.ReadString(method.ResourceId);
-            char c = x[0];
-            if (c == '.' && x == constructorName)
+            string name = this.ReadString(method.ResourceId);
+            char firstChar = name[0];
+            if (firstChar == '.' && name == constructorName)
             {
                 method.MarkFlag32768();
             }
-            method.ResourceId = this.InternMemberName(ref x);
+            method.ResourceId = this.InternMemberName(ref name);
         }
     }
 
@@ -639,11 +639,11 @@ internal partial class ModuleRewriter {
         for (int i = 1; i < rows.Count; i++)
         {
             StringPool.StringEntry entry = rows[i] as StringPool.StringEntry;
-            ObjectLinkNode temp = new ObjectLinkNode();
-            temp.Parent = module;
-            temp.Target = entry;
-            module.Children.Add(temp);
-            entry.Node = temp;
+            ObjectLinkNode node = new ObjectLinkNode();
+            node.Parent = module;
+            node.Target = entry;
+            module.Children.Add(node);
+            entry.Node = node;
         }
     }
 
@@ -801,18 +801,18 @@ internal partial class ModuleRewriter {
         }
     }
 
-    private ModelNode CreateMethodNode(EntryTable.EntryRecord x, TreeItem y)
+    private ModelNode CreateMethodNode(EntryTable.EntryRecord method, TreeItem parent)
     {
-        ModelNode temp = new ModelNode();
-        temp.Parent = y;
-        temp.Definition = x;
-        x.Node = temp;
-        return temp;
+        ModelNode node = new ModelNode();
+        node.Parent = parent;
+        node.Definition = method;
+        method.Node = node;
+        return node;
     }
 
-    private SizeKind GetSizeKind(ushort x)
+    private SizeKind GetSizeKind(ushort size)
     {
-        switch (x)
+        switch (size)
         {
             case 1:
                 return SizeKind.Size1;
@@ -856,16 +856,16 @@ internal partial class ModuleRewriter {
                 {
                     int index = methodStart + j;
                     EntryTable.EntryRecord method = methods[index] as EntryTable.EntryRecord;
-                    string text = names.GetAt(method.ResourceId);
-                    char c = text[0];
-                    switch (c)
+                    string name = names.GetAt(method.ResourceId);
+                    char firstChar = name[0];
+                    switch (firstChar)
                     {
                         case 'D':
                         case 'F':
                         case 'H':
                             continue;
                         case 'C':
-                            if (i != knownTypes.StartIndex || !(text == text27))
+                            if (i != knownTypes.StartIndex || !(name == text27))
                             {
                                 continue;
                             }
@@ -876,39 +876,39 @@ internal partial class ModuleRewriter {
                             {
                                 continue;
                             }
-                            if (text == text382)
+                            if (name == text382)
                             {
                                 knownTypes.StartSeed = NodeUtil.MakeKey(6, index);
                                 continue;
                             }
-                            if (!(text == text558))
+                            if (!(name == text558))
                             {
                                 continue;
                             }
                             knownTypes.EndSeed = NodeUtil.MakeKey(6, index);
                             continue;
                         case 'G':
-                            if (i != knownTypes.ParentIndex || !(text == text91))
+                            if (i != knownTypes.ParentIndex || !(name == text91))
                             {
                                 continue;
                             }
                             knownTypes.FinalSeed = NodeUtil.MakeKey(6, index);
                             continue;
                         case 'I':
-                            if (i != knownTypes.MidIndex || !(text == text680))
+                            if (i != knownTypes.MidIndex || !(name == text680))
                             {
                                 continue;
                             }
                             knownTypes.MidSeed = NodeUtil.MakeKey(6, index);
                             continue;
                         case 'R':
-                            if (i == knownTypes.StartIndex && text == text395)
+                            if (i == knownTypes.StartIndex && name == text395)
                             {
                                 knownTypes.ParentSeed = NodeUtil.MakeKey(6, index);
                             }
                             continue;
                     }
-                    if (c == 'g' && text.Length > 4 && text.Substring(0, 4) == text13 && i == knownTypes.HeaderIndex && text == text672)
+                    if (firstChar == 'g' && name.Length > 4 && name.Substring(0, 4) == text13 && i == knownTypes.HeaderIndex && name == text672)
                     {
                         knownTypes.TailSeed = NodeUtil.MakeKey(6, index);
                     }
@@ -927,22 +927,22 @@ internal partial class ModuleRewriter {
     private void RemoveEmptyNamespaces()
     {
         TypeList namespaces = module.Children;
-        bool flag;
+        bool removed;
         do
         {
-            flag = false;
+            removed = false;
             for (int i = 0; i < namespaces.Count(); i++)
             {
                 TreeItem namespaceNode = namespaces.GetItem(i);
                 if (namespaceNode.Children.Count() == 0)
                 {
                     namespaces.Remove(namespaceNode);
-                    flag = true;
+                    removed = true;
                     break;
                 }
             }
         }
-        while (flag);
+        while (removed);
     }
 
     private void CleanUnnamedNamespace()
@@ -954,23 +954,23 @@ internal partial class ModuleRewriter {
             if (namespaceNode.Name == "")
             {
                 TypeList children = namespaceNode.Children;
-                bool flag;
+                bool removed;
                 do
                 {
-                    flag = false;
+                    removed = false;
                     for (int j = 0; j < children.Count(); j++)
                     {
                         TreeItem child = children.GetItem(j);
-                        char c = child.Name[0];
-                        if (!char.IsLetter(c) && c != '_')
+                        char firstChar = child.Name[0];
+                        if (!char.IsLetter(firstChar) && firstChar != '_')
                         {
                             children.Remove(child);
-                            flag = true;
+                            removed = true;
                             break;
                         }
                     }
                 }
-                while (flag);
+                while (removed);
                 if (children.Count() == 0)
                 {
                     namespaces.Remove(namespaceNode);
@@ -988,9 +988,9 @@ internal partial class ModuleRewriter {
         this.RemoveValueFields(module, false);
     }
 
-    private void RemoveValueFields(TreeItem x, bool isEnum)
+    private void RemoveValueFields(TreeItem item, bool isEnum)
     {
-        TypeList children = x.Children;
+        TypeList children = item.Children;
         for (int i = 0; i < children.Count(); i++)
         {
             TreeItem child = children.GetItem(i);
@@ -1005,26 +1005,26 @@ internal partial class ModuleRewriter {
 
     private int ReadCompressed()
     {
-        byte v = reader.ReadByte();
-        if ((v & 128) == 0)
+        byte firstByte = reader.ReadByte();
+        if ((firstByte & 128) == 0)
         {
-            return v;
+            return firstByte;
         }
-        byte b = reader.ReadByte();
-        if ((v & 64) == 0)
+        byte secondByte = reader.ReadByte();
+        if ((firstByte & 64) == 0)
         {
-            v &= 63;
-            return (v << 8) + b;
+            firstByte &= 63;
+            return (firstByte << 8) + secondByte;
         }
-        byte b2 = reader.ReadByte();
-        byte b3 = reader.ReadByte();
-        v &= 31;
-        return (v << 24) + (b << 16) + (b2 << 8) + b3;
+        byte thirdByte = reader.ReadByte();
+        byte fourthByte = reader.ReadByte();
+        firstByte &= 31;
+        return (firstByte << 24) + (secondByte << 16) + (thirdByte << 8) + fourthByte;
     }
 
-    private ElementType GetElementType(byte x)
+    private ElementType GetElementType(byte code)
     {
-        switch (x)
+        switch (code)
         {
             case 0:
                 return ElementType.End;
@@ -1146,12 +1146,12 @@ internal partial class ModuleRewriter {
         this.pendingKind = Token.Unknown;
         reader.Skip(-1);
         int start = reader.Position;
-        byte b = reader.ReadByte();
-        if (b == 20)
+        byte elementType = reader.ReadByte();
+        if (elementType == 20)
         {
             this.ReadArrayShape();
         }
-        if (b == 29)
+        if (elementType == 29)
         {
             this.ReadVector();
         }
@@ -1210,16 +1210,16 @@ internal partial class ModuleRewriter {
                 else
                 {
                     reader.SetPosition(bodyOffset);
-                    byte b = reader.ReadByte();
-                    if ((b & 3) == 2)
+                    byte header = reader.ReadByte();
+                    if ((header & 3) == 2)
                     {
-                        int size = b >> 2;
+                        int size = header >> 2;
                         method.Payload = reader.ReadBytes(size);
                         method.Extent = attributes.entries.Count;
                     }
                     else
                     {
-                        bool hasMoreSections = (b & 8) != 0;
+                        bool hasMoreSections = (header & 8) != 0;
                         reader.Position += 3;
                         int codeSize = reader.ReadInt32();
                         int localsRow = reader.ReadInt32() & 16777215;
@@ -1244,9 +1244,9 @@ internal partial class ModuleRewriter {
                     {
                         this.DecodeBody(method.Payload);
                     }
-                    catch (LoadException ex2)
+                    catch (LoadException ex)
                     {
-                        method.SetSource(ex2.Status);
+                        method.SetSource(ex.Status);
                     }
                     catch
                     {
@@ -1261,7 +1261,7 @@ internal partial class ModuleRewriter {
         }
     }
 
-    private void ReadExceptionClauses(EntryTable.EntryRecord x, int codeSize)
+    private void ReadExceptionClauses(EntryTable.EntryRecord method, int codeSize)
     {
         int remainder = codeSize % 4;
         if (remainder != 0)
@@ -1273,12 +1273,12 @@ internal partial class ModuleRewriter {
         }
         bool moreSections = true;
         RangeTable clauseTable = records.Clauses;
-        x.Limit = clauseTable.entries.Count;
+        method.Limit = clauseTable.entries.Count;
         while (moreSections)
         {
-            byte b = reader.ReadByte();
-            moreSections = ((b & 128) != 0);
-            if ((b & 64) == 0)
+            byte sectionFlags = reader.ReadByte();
+            moreSections = ((sectionFlags & 128) != 0);
+            if ((sectionFlags & 64) == 0)
             {
                 int clauseCount = ((int)reader.ReadByte() - 4) / 12;
                 reader.ReadInt16();
@@ -1290,7 +1290,7 @@ internal partial class ModuleRewriter {
                     ushort handlerOffset = reader.ReadUInt16();
                     byte handlerLength = reader.ReadByte();
                     uint classToken = reader.ReadUInt32();
-                    clauseTable.Add(x, clauseFlags, tryOffset, tryLength, handlerOffset, handlerLength, classToken);
+                    clauseTable.Add(method, clauseFlags, tryOffset, tryLength, handlerOffset, handlerLength, classToken);
                     clauseCount--;
                 }
             }
@@ -1302,23 +1302,23 @@ internal partial class ModuleRewriter {
                 clauseCount = (clauseCount - 4) / 24;
                 while (clauseCount > 0)
                 {
-                    uint clauseFlags2 = reader.ReadUInt32();
+                    uint clauseFlags = reader.ReadUInt32();
                     int tryOffset = reader.ReadInt32();
                     int tryLength = reader.ReadInt32();
                     int handlerOffset = reader.ReadInt32();
                     int handlerLength = reader.ReadInt32();
                     uint classToken = reader.ReadUInt32();
-                    clauseTable.Add(x, clauseFlags2, tryOffset, tryLength, handlerOffset, handlerLength, classToken);
+                    clauseTable.Add(method, clauseFlags, tryOffset, tryLength, handlerOffset, handlerLength, classToken);
                     clauseCount--;
                 }
             }
         }
-        x.Rank = (short)(clauseTable.entries.Count - x.Limit);
+        method.Rank = (short)(clauseTable.entries.Count - method.Limit);
     }
 
-    private Token GetConstantToken(byte x)
+    private Token GetConstantToken(byte code)
     {
-        switch (x)
+        switch (code)
         {
             case 2:
                 return Token.BooleanValue;
@@ -1386,13 +1386,13 @@ internal partial class ModuleRewriter {
             EntryTable.EntryRecord method = rows[i] as EntryTable.EntryRecord;
             if (method.IsInternalCall())
             {
-                AnnotationList.Annotation y = new AnnotationList.Annotation();
-                y.Kind = AnnotationKind.Marshal;
+                AnnotationList.Annotation annotation = new AnnotationList.Annotation();
+                annotation.Kind = AnnotationKind.Marshal;
                 if (this.methodAnnotations[i] == null)
                 {
                     this.methodAnnotations[i] = new System.Collections.ArrayList();
                 }
-                this.methodAnnotations[i].Add(y);
+                this.methodAnnotations[i].Add(annotation);
             }
         }
     }
@@ -1417,13 +1417,13 @@ internal partial class ModuleRewriter {
             ushort paramFlags = flagsArray[i];
             if ((paramFlags & 1) != 0)
             {
-                AnnotationList.Annotation y = new AnnotationList.Annotation();
-                y.Kind = AnnotationKind.TypeSpec;
+                AnnotationList.Annotation annotation = new AnnotationList.Annotation();
+                annotation.Kind = AnnotationKind.TypeSpec;
                 if (this.paramAnnotations[i] == null)
                 {
                     this.paramAnnotations[i] = new System.Collections.ArrayList();
                 }
-                this.paramAnnotations[i].Add(y);
+                this.paramAnnotations[i].Add(annotation);
             }
             if ((paramFlags & 2) != 0)
             {
@@ -1434,21 +1434,21 @@ internal partial class ModuleRewriter {
                 }
                 else
                 {
-                    AnnotationList.Annotation y2 = new AnnotationList.Annotation();
-                    y2.Kind = AnnotationKind.MethodSignature;
+                    AnnotationList.Annotation annotation = new AnnotationList.Annotation();
+                    annotation.Kind = AnnotationKind.MethodSignature;
                     if (this.paramAnnotations[i] == null)
                     {
                         this.paramAnnotations[i] = new System.Collections.ArrayList();
                     }
-                    this.paramAnnotations[i].Add(y2);
+                    this.paramAnnotations[i].Add(annotation);
                 }
             }
         }
     }
 
-    private CharSetKind GetCharSet(uint x)
+    private CharSetKind GetCharSet(uint typeFlags)
     {
-        uint charSet = (x & 196608u) >> 16;
+        uint charSet = (typeFlags & 196608u) >> 16;
         if (charSet == 1u)
         {
             return CharSetKind.Unicode;
@@ -1496,12 +1496,12 @@ internal partial class ModuleRewriter {
                 entry.LayoutKind = 0;
             }
             entry.CharSet = this.GetCharSet(typeFlags);
-            AnnotationList.Annotation y = this.CreateLayoutAnnotation();
+            AnnotationList.Annotation annotation = this.CreateLayoutAnnotation();
             if (this.typeAnnotations[typeIndex] == null)
             {
                 this.typeAnnotations[typeIndex] = new System.Collections.ArrayList();
             }
-            this.typeAnnotations[typeIndex].Add(y);
+            this.typeAnnotations[typeIndex].Add(annotation);
             records.Layouts.entries.Add(entry);
         }
     }
@@ -1515,13 +1515,13 @@ internal partial class ModuleRewriter {
             LocalTable.LocalEntry entry = new LocalTable.LocalEntry();
             entry.Kind = 1;
             entry.Value = pair.offset;
-            AnnotationList.Annotation y = this.CreateLayoutAnnotation();
+            AnnotationList.Annotation annotation = this.CreateLayoutAnnotation();
             int fieldIndex = pair.field;
             if (this.fieldAnnotations[fieldIndex] == null)
             {
                 this.fieldAnnotations[fieldIndex] = new System.Collections.ArrayList();
             }
-            this.fieldAnnotations[fieldIndex].Add(y);
+            this.fieldAnnotations[fieldIndex].Add(annotation);
             records.Layouts.entries.Add(entry);
         }
     }
@@ -1538,12 +1538,12 @@ internal partial class ModuleRewriter {
             entry.Kind = 3;
             ModuleRefList.ModuleRefRow moduleRef = moduleRefs[import.ImportScope] as ModuleRefList.ModuleRefRow;
             entry.Value = this.ReadName(moduleRef.NameOffset);
-            string text = this.ReadString(import.ImportNameIndex);
+            string importName = this.ReadString(import.ImportNameIndex);
             int methodIndex = import.MemberForwardedIndex;
             EntryTable.EntryRecord method = methods[methodIndex] as EntryTable.EntryRecord;
-            if (names.GetAt(method.ResourceId) != text)
+            if (names.GetAt(method.ResourceId) != importName)
             {
-                entry.Extra = names.Intern(text);
+                entry.Extra = names.Intern(importName);
             }
             ushort importFlags = import.MappingFlags;
             switch (importFlags & 6)
@@ -1590,12 +1590,12 @@ internal partial class ModuleRewriter {
                     entry.CallingConvention = 0;
                     break;
             }
-            AnnotationList.Annotation y = this.CreateLayoutAnnotation();
+            AnnotationList.Annotation annotation = this.CreateLayoutAnnotation();
             if (this.methodAnnotations[methodIndex] == null)
             {
                 this.methodAnnotations[methodIndex] = new System.Collections.ArrayList();
             }
-            this.methodAnnotations[methodIndex].Add(y);
+            this.methodAnnotations[methodIndex].Add(annotation);
             records.Layouts.entries.Add(entry);
         }
     }
@@ -1603,7 +1603,7 @@ internal partial class ModuleRewriter {
     private void ReadManifestResources()
     {
         int start = segments.Translate(context.Header.ResourcesRva);
-        bool flag = false;
+        bool found = false;
         System.Collections.ArrayList rows = tables.ManifestResourceTable.Entries;
         for (int i = 1; i < rows.Count; i++)
         {
@@ -1611,19 +1611,19 @@ internal partial class ModuleRewriter {
             if (resource.ImplementationRow == 0)
             {
                 BinaryBlobCollection.BlobEntry blob = new BinaryBlobCollection.BlobEntry();
-                string x = this.ReadString(resource.Name);
-                if (!flag && x == text696)
+                string name = this.ReadString(resource.Name);
+                if (!found && name == text696)
                 {
-                    flag = true;
+                    found = true;
                 }
-                blob.Id = names.Intern(x);
+                blob.Id = names.Intern(name);
                 reader.SetPosition(start + resource.Offset);
                 int length = reader.ReadInt32();
                 blob.Data = reader.ReadBytes(length);
                 records.Resources.entries.Add(blob);
             }
         }
-        if (flag)
+        if (found)
         {
             this.ReadResourceTypes();
         }
@@ -1631,14 +1631,14 @@ internal partial class ModuleRewriter {
 
     private void ResolveWithReflection()
     {
-        string text = module.Name.ToLower();
-        if (text == text586 || text == text97)
+        string moduleName = module.Name.ToLower();
+        if (moduleName == text586 || moduleName == text97)
         {
             return;
         }
         this.refTypes = new System.Type[records.TypeRefs.entries.Count];
         this.defTypes = new System.Type[records.TypeDefs.entries.Count];
-        bool flag = DisplayOptions.FullNames();
+        bool fullNames = DisplayOptions.FullNames();
         DisplayOptions.FullNames(true);
         try
         {
@@ -1650,7 +1650,7 @@ internal partial class ModuleRewriter {
         finally
         {
             // The full-name setting is put back even when a step throws.
-            DisplayOptions.FullNames(flag);
+            DisplayOptions.FullNames(fullNames);
         }
         this.references = null;
         this.loadedAssembly = null;
@@ -1682,13 +1682,13 @@ internal partial class ModuleRewriter {
             for (int i = 1; i < rows.Count; i++)
             {
                 ProjectData.ReferenceInfo reference = rows[i] as ProjectData.ReferenceInfo;
-                string text = names.GetAt(reference.NameIndex);
+                string assemblyName = names.GetAt(reference.NameIndex);
                 try
                 {
-                    System.Reflection.Assembly assembly = System.Reflection.Assembly.LoadWithPartialName(text);
+                    System.Reflection.Assembly assembly = System.Reflection.Assembly.LoadWithPartialName(assemblyName);
                     if (assembly == null)
                     {
-                        assembly = System.Reflection.Assembly.LoadFrom(directoryName + text + assemblyFileExtension);
+                        assembly = System.Reflection.Assembly.LoadFrom(directoryName + assemblyName + assemblyFileExtension);
                     }
                     if (assembly != null)
                     {
@@ -1701,7 +1701,7 @@ internal partial class ModuleRewriter {
                     this.references[i] = null;
                     reference.IsLoaded = false;
                 }
-                if (text == text586 || text == text97)
+                if (assemblyName == text586 || assemblyName == text97)
                 {
                     this.helperAssembly = this.references[i];
                 }
@@ -1719,18 +1719,18 @@ internal partial class ModuleRewriter {
         for (int i = 1; i < rows.Count; i++)
         {
             ModifierTable.ModifierEntry memberRef = rows[i] as ModifierTable.ModifierEntry;
-            string x = names.GetAt(memberRef.NameIndex);
+            string name = names.GetAt(memberRef.NameIndex);
             // Only a member of a type reference (parent table 1) has a runtime type here.
             System.Type type = memberRef.SubFlags == 1 ? this.refTypes[memberRef.DefinitionIndex] : null;
             if (type != null)
             {
-                System.Type[] array = this.GetRefParameterTypes(memberRef.Size, (int)memberRef.Rank);
-                if (array != null)
+                System.Type[] parameterTypes = this.GetRefParameterTypes(memberRef.Size, (int)memberRef.Rank);
+                if (parameterTypes != null)
                 {
                     System.Reflection.MethodInfo method = null;
                     try
                     {
-                        method = type.GetMethod(x, this.lookupFlags, null, this.callingConvention, array, null);
+                        method = type.GetMethod(name, this.lookupFlags, null, this.callingConvention, parameterTypes, null);
                     }
                     catch
                     {
@@ -1742,11 +1742,11 @@ internal partial class ModuleRewriter {
                             memberRef.Flags |= 2;
                         }
                     }
-                    else if (x.Length > 3 && x.StartsWith(text699))
+                    else if (name.Length > 3 && name.StartsWith(text699))
                     {
                         memberRef.Flags |= 2;
                     }
-                    else if (x != constructorName && this.IsKnownStaticMember(type, x))
+                    else if (name != constructorName && this.IsKnownStaticMember(type, name))
                     {
                         memberRef.Flags |= 2;
                     }
@@ -1755,19 +1755,19 @@ internal partial class ModuleRewriter {
         }
     }
 
-    private bool IsKnownStaticMember(System.Type x, string y)
+    private bool IsKnownStaticMember(System.Type type, string memberName)
     {
-        string strA = x.Name;
-        return (strA == "CompressedStack" && y == "GetCompressedStack") || (strA == "SecurityManager" && y == "GetZoneAndOrigin");
+        string typeName = type.Name;
+        return (typeName == "CompressedStack" && memberName == "GetCompressedStack") || (typeName == "SecurityManager" && memberName == "GetZoneAndOrigin");
     }
 
-    private System.Type[] GetRefParameterTypes(int x, int y)
+    private System.Type[] GetRefParameterTypes(int start, int count)
     {
-        System.Type[] array = new System.Type[y];
+        System.Type[] parameterTypes = new System.Type[count];
         System.Collections.ArrayList rows = records.ParamTypes.entries;
-        for (int i = 0; i < y; i++)
+        for (int i = 0; i < count; i++)
         {
-            DataRecordTable.DataRecord paramType = rows[x + i] as DataRecordTable.DataRecord;
+            DataRecordTable.DataRecord paramType = rows[start + i] as DataRecordTable.DataRecord;
             System.Type type;
             if (paramType.IsByRef())
             {
@@ -1781,9 +1781,9 @@ internal partial class ModuleRewriter {
             {
                 return null;
             }
-            array[i] = type;
+            parameterTypes[i] = type;
         }
-        return array;
+        return parameterTypes;
     }
 
     private void ResolveOverrides()
@@ -1797,14 +1797,14 @@ internal partial class ModuleRewriter {
             if ((typeRow.FlagBits & 12304) == 0)
             {
                 int methodStart = typeRow.ExtraC;
-                bool flag = true;
+                bool typePending = true;
                 System.Type type = null;
                 for (int j = 0; j < typeRow.SmallTagC; j++)
                 {
                     EntryTable.EntryRecord method = methods[methodStart + j] as EntryTable.EntryRecord;
                     if (!method.IsAbstract() && method.IsVirtual())
                     {
-                        if (flag)
+                        if (typePending)
                         {
                             if (this.defTypes[i] != null)
                             {
@@ -1814,7 +1814,7 @@ internal partial class ModuleRewriter {
                             {
                                 type = this.LoadType(typeRow, i);
                             }
-                            flag = false;
+                            typePending = false;
                         }
                         else
                         {
@@ -1822,13 +1822,13 @@ internal partial class ModuleRewriter {
                         }
                         if (type != null)
                         {
-                            System.Type[] array = this.GetParameterTypes(method.Start, (int)method.Layer);
-                            if (array != null)
+                            System.Type[] parameterTypes = this.GetParameterTypes(method.Start, (int)method.Layer);
+                            if (parameterTypes != null)
                             {
                                 System.Reflection.MethodInfo methodInfo = null;
                                 try
                                 {
-                                    methodInfo = type.GetMethod(names.GetAt(method.ResourceId), this.lookupFlags, null, this.callingConvention, array, null);
+                                    methodInfo = type.GetMethod(names.GetAt(method.ResourceId), this.lookupFlags, null, this.callingConvention, parameterTypes, null);
                                 }
                                 catch
                                 {
@@ -1851,13 +1851,13 @@ internal partial class ModuleRewriter {
         DisplayOptions.RestoreFullNames();
     }
 
-    private System.Type[] GetParameterTypes(int x, int y)
+    private System.Type[] GetParameterTypes(int start, int count)
     {
-        System.Type[] array = new System.Type[y];
+        System.Type[] parameterTypes = new System.Type[count];
         System.Collections.ArrayList rows = records.Params.entries;
-        for (int i = 0; i < y; i++)
+        for (int i = 0; i < count; i++)
         {
-            FlagRecordCollection.FlagRecord param = rows[x + i] as FlagRecordCollection.FlagRecord;
+            FlagRecordCollection.FlagRecord param = rows[start + i] as FlagRecordCollection.FlagRecord;
             System.Type type;
             if (param.HasFirstFlag())
             {
@@ -1871,36 +1871,36 @@ internal partial class ModuleRewriter {
             {
                 return null;
             }
-            array[i] = type;
+            parameterTypes[i] = type;
         }
-        return array;
+        return parameterTypes;
     }
 
-    private System.Type LoadType(TableBuilder.MethodEntry x, int y)
+    private System.Type LoadType(TableBuilder.MethodEntry typeRow, int typeIndex)
     {
         System.Type type = null;
         try
         {
-            if (x.Node.IsStatic)
+            if (typeRow.Node.IsStatic)
             {
-                type = this.loadedAssembly.GetType(NameBuilder.FormatNestedTypeName(x));
+                type = this.loadedAssembly.GetType(NameBuilder.FormatNestedTypeName(typeRow));
             }
             else
             {
-                type = this.loadedAssembly.GetType(NameBuilder.FormatTypeName(x));
+                type = this.loadedAssembly.GetType(NameBuilder.FormatTypeName(typeRow));
             }
         }
         catch
         {
             type = null;
         }
-        this.defTypes[y] = type;
+        this.defTypes[typeIndex] = type;
         return type;
     }
 
-    private System.Type GetProviderType(int x)
+    private System.Type GetProviderType(int typeIndex)
     {
-        TableBuilder.MethodEntry typeRow = records.TypeDefs.entries[x] as TableBuilder.MethodEntry;
+        TableBuilder.MethodEntry typeRow = records.TypeDefs.entries[typeIndex] as TableBuilder.MethodEntry;
         System.Type type = null;
         try
         {
@@ -1920,13 +1920,13 @@ internal partial class ModuleRewriter {
         return type;
     }
 
-    private System.Type GetDefinedType(int x)
+    private System.Type GetDefinedType(int typeIndex)
     {
-        if (this.defTypes[x] != null)
+        if (this.defTypes[typeIndex] != null)
         {
-            return this.defTypes[x];
+            return this.defTypes[typeIndex];
         }
-        TableBuilder.MethodEntry typeRow = records.TypeDefs.entries[x] as TableBuilder.MethodEntry;
+        TableBuilder.MethodEntry typeRow = records.TypeDefs.entries[typeIndex] as TableBuilder.MethodEntry;
         System.Type type = null;
         try
         {
@@ -1943,13 +1943,13 @@ internal partial class ModuleRewriter {
         {
             type = null;
         }
-        this.defTypes[x] = type;
+        this.defTypes[typeIndex] = type;
         return type;
     }
 
-    private System.Type GetSuffixedType(int x)
+    private System.Type GetSuffixedType(int typeIndex)
     {
-        TableBuilder.MethodEntry typeRow = records.TypeDefs.entries[x] as TableBuilder.MethodEntry;
+        TableBuilder.MethodEntry typeRow = records.TypeDefs.entries[typeIndex] as TableBuilder.MethodEntry;
         System.Type type = null;
         try
         {
@@ -1962,17 +1962,17 @@ internal partial class ModuleRewriter {
         return type;
     }
 
-    private void FormatBlob(int x)
+    private void FormatBlob(int blobIndex)
     {
-        ByteBlobTable.ByteBlobEntry blobEntry = records.Blobs.entries[x] as ByteBlobTable.ByteBlobEntry;
+        ByteBlobTable.ByteBlobEntry blobEntry = records.Blobs.entries[blobIndex] as ByteBlobTable.ByteBlobEntry;
         blobReader.Buffer = blobEntry.Data;
         items.Reset();
-        byte b = blobReader.ReadByte();
-        if (b == 20)
+        byte elementType = blobReader.ReadByte();
+        if (elementType == 20)
         {
             this.ReadArray();
         }
-        if (b == 29)
+        if (elementType == 29)
         {
             this.ReadSzArray();
         }
@@ -2009,9 +2009,9 @@ internal partial class ModuleRewriter {
             this.ReadBlobCompressed();
         }
         items.AddOperand(i, SyntaxTokens.BracketOpen);
-        for (int l = 0; l < rank; l++)
+        for (int dimension = 0; dimension < rank; dimension++)
         {
-            if (l < lastDimension)
+            if (dimension < lastDimension)
             {
                 items.AddOperand(i, SyntaxTokens.ListSeparator);
             }
@@ -2022,8 +2022,8 @@ internal partial class ModuleRewriter {
     private void ReadElement()
     {
         int slot = items.Append();
-        byte b = blobReader.ReadByte();
-        switch (b)
+        byte elementType = blobReader.ReadByte();
+        switch (elementType)
         {
             case 2:
                 items.AddOperand(slot, PrimitiveNames.BooleanName);
@@ -2144,21 +2144,21 @@ internal partial class ModuleRewriter {
 
     private int ReadBlobCompressed()
     {
-        byte v = blobReader.ReadByte();
-        if ((v & 128) == 0)
+        byte firstByte = blobReader.ReadByte();
+        if ((firstByte & 128) == 0)
         {
-            return v;
+            return firstByte;
         }
-        byte b = blobReader.ReadByte();
-        if ((v & 64) == 0)
+        byte secondByte = blobReader.ReadByte();
+        if ((firstByte & 64) == 0)
         {
-            v &= 63;
-            return (v << 8) + b;
+            firstByte &= 63;
+            return (firstByte << 8) + secondByte;
         }
-        byte b2 = blobReader.ReadByte();
-        byte b3 = blobReader.ReadByte();
-        v &= 31;
-        return (v << 24) + (b << 16) + (b2 << 8) + b3;
+        byte thirdByte = blobReader.ReadByte();
+        byte fourthByte = blobReader.ReadByte();
+        firstByte &= 31;
+        return (firstByte << 24) + (secondByte << 16) + (thirdByte << 8) + fourthByte;
     }
 
     private void FinishTypes()
@@ -2191,14 +2191,14 @@ internal partial class ModuleRewriter {
         }
     }
 
-    private void MarkDraggableType(TableBuilder.MethodEntry x)
+    private void MarkDraggableType(TableBuilder.MethodEntry type)
     {
-        TypeList children = x.Node.Children;
+        TypeList children = type.Node.Children;
         for (int i = 0; i < children.Count(); i++)
         {
             if (children.GetItem(i).Name == invokeMethodName)
             {
-                (x.Node as DefinitionNode).Modifiers = (byte)i;
+                (type.Node as DefinitionNode).Modifiers = (byte)i;
                 (children.GetItem(i) as ModelNode).Definition.Category = 3;
                 return;
             }

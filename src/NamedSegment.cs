@@ -5,9 +5,9 @@ internal abstract class NamedSegment : EditableSegment
 {
 	protected TreeItem item;
 
-	internal NamedSegment(TreeItem x)
+	internal NamedSegment(TreeItem treeItem)
 	{
-		item = x;
+		item = treeItem;
 	}
 
 	/// <summary>
@@ -29,9 +29,9 @@ internal abstract class NamedSegment : EditableSegment
 		}
 	}
 
-	protected override void ApplyEdit(string x)
+	protected override void ApplyEdit(string name)
 	{
-		item.Name = x;
+		item.Name = name;
 		// Refreshes the tree item so other views show the new name.
 		ControlHelper.RefreshItem(item);
 	}

@@ -38,17 +38,17 @@ internal partial class OpSequenceMatcher
 		matches.Clear();
 		for (int i = 0; i < count; i++)
 		{
-			ExpressionPair a = nodes[start + i] as ExpressionPair;
-			if (a == null) return false;
-			ConcatNode c = a.Head as ConcatNode;
-			if (c == null) return false;
-			IndexNode d = c.Left as IndexNode;
-			if (d == null) return false;
-			if (d.Value != index) return false;
-			IntLiteral e = c.Right as IntLiteral;
-			if (e == null) return false;
-			if (e.Value != i) return false;
-			matches.Add(a.Tail);
+			ExpressionPair pair = nodes[start + i] as ExpressionPair;
+			if (pair == null) return false;
+			ConcatNode address = pair.Head as ConcatNode;
+			if (address == null) return false;
+			IndexNode indexNode = address.Left as IndexNode;
+			if (indexNode == null) return false;
+			if (indexNode.Value != index) return false;
+			IntLiteral position = address.Right as IntLiteral;
+			if (position == null) return false;
+			if (position.Value != i) return false;
+			matches.Add(pair.Tail);
 		}
 		return true;
 
@@ -63,17 +63,17 @@ internal partial class OpSequenceMatcher
 		matches.Clear();
 		for (int i = 0; i < count; i++)
 		{
-			ExpressionPair a = nodes[start + i] as ExpressionPair;
-			if (a == null) return false;
-			ConcatNode c = a.Head as ConcatNode;
-			if (c == null) return false;
-			ReferenceExpression d = c.Left as ReferenceExpression;
-			if (d == null) return false;
-			if (d.Index != index) return false;
-			IntLiteral e = c.Right as IntLiteral;
-			if (e == null) return false;
-			if (e.Value != i) return false;
-			matches.Add(a.Tail);
+			ExpressionPair pair = nodes[start + i] as ExpressionPair;
+			if (pair == null) return false;
+			ConcatNode address = pair.Head as ConcatNode;
+			if (address == null) return false;
+			ReferenceExpression reference = address.Left as ReferenceExpression;
+			if (reference == null) return false;
+			if (reference.Index != index) return false;
+			IntLiteral position = address.Right as IntLiteral;
+			if (position == null) return false;
+			if (position.Value != i) return false;
+			matches.Add(pair.Tail);
 		}
 		return true;
 
@@ -88,17 +88,17 @@ internal partial class OpSequenceMatcher
 		matches.Clear();
 		for (int i = 0; i < count; i++)
 		{
-			ExpressionPair a = nodes[start + i] as ExpressionPair;
-			if (a == null) return false;
-			ConcatNode c = a.Head as ConcatNode;
-			if (c == null) return false;
-			UIntLiteral d = c.Left as UIntLiteral;
-			if (d == null) return false;
-			if (d.Value != value) return false;
-			IntLiteral e = c.Right as IntLiteral;
-			if (e == null) return false;
-			if (e.Value != i) return false;
-			matches.Add(a.Tail);
+			ExpressionPair pair = nodes[start + i] as ExpressionPair;
+			if (pair == null) return false;
+			ConcatNode address = pair.Head as ConcatNode;
+			if (address == null) return false;
+			UIntLiteral literal = address.Left as UIntLiteral;
+			if (literal == null) return false;
+			if (literal.Value != value) return false;
+			IntLiteral position = address.Right as IntLiteral;
+			if (position == null) return false;
+			if (position.Value != i) return false;
+			matches.Add(pair.Tail);
 		}
 		return true;
 	}

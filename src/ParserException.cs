@@ -9,7 +9,7 @@ internal class ParserException : Exception
     {
     }
 
-    internal ParserException(string x) : base(x)
+    internal ParserException(string message) : base(message)
     {
     }
 }

@@ -7,13 +7,13 @@ internal class PrependBuilder
   /// Puts x before the current text. The separator is added only when the text is not empty, so
   /// prepending "b" and then "a" gives "a", separator, "b".
   /// </summary>
-  internal void Prepend(string x)
+  internal void Prepend(string text)
   {
     if (builder.Length > 0) 
     {
       builder.Insert(0, separator);
     }
-    builder.Insert(0, x);
+    builder.Insert(0, text);
   } // Prepend
 
   internal void Clear()

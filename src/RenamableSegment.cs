@@ -3,13 +3,13 @@
 /// </summary>
 internal class RenamableSegment : NamedSegment
 {
-	internal RenamableSegment(TreeItem x)
-		: base(x)
+	internal RenamableSegment(TreeItem item)
+		: base(item)
 	{
 	}
 
-	protected override void ApplyEdit(string x)
+	protected override void ApplyEdit(string name)
 	{
-		ControlHelper.RenameItem(item, x);
+		ControlHelper.RenameItem(item, name);
 	}
 }

@@ -33,29 +33,29 @@ internal partial class RewriteSession
   /// Checks whether an entry branches to the from or to target, or to a target already matched.
   /// Each match is recorded, and the entry is dropped from the Resolved and Defined maps.
   /// </summary>
-  internal static bool TryMatch(SelectedEntry x)
+  internal static bool TryMatch(SelectedEntry entry)
   {
-    if (x == null)
+    if (entry == null)
       return false;
-    BranchBase n = ((LinkedNode) CacheRegistry.Aliases[x]).Target;
-    BranchBase d = CacheRegistry.Defined[x] as BranchBase;
+    BranchBase target = ((LinkedNode) CacheRegistry.Aliases[entry]).Target;
+    BranchBase defined = CacheRegistry.Defined[entry] as BranchBase;
     // The defined branch of the first entry tried is kept whether or not it matches.
     if (firstMatch)
     {
-      firstTarget = d;
+      firstTarget = defined;
       firstMatch = false;
     }
     PendingChange info = null;
     bool match = false;
-    if (n == fromBranch)
+    if (target == fromBranch)
     {
-      info = new PendingChange (x, SelectionLinkKind.From, d, n);
+      info = new PendingChange (entry, SelectionLinkKind.From, defined, target);
       match = true;
     }
     // When n equals both targets, the To check runs second and wins.
-    if (n == toBranch)
+    if (target == toBranch)
     {
-      info = new PendingChange (x, SelectionLinkKind.To, d, n);
+      info = new PendingChange (entry, SelectionLinkKind.To, defined, target);
       match = true;
     }
     // Nested matches check only changes already recorded, so the order of calls decides what links
@@ -65,9 +65,9 @@ internal partial class RewriteSession
       for (int i = 0; i < changes.Count; i ++)
       {
         PendingChange testInfo = (PendingChange) changes[i];
-        if (testInfo.matchTarget == n)
+        if (testInfo.matchTarget == target)
         {
-          info = new PendingChange (x, SelectionLinkKind.Nested, testInfo, d, n);
+          info = new PendingChange (entry, SelectionLinkKind.Nested, testInfo, defined, target);
           match = true;
           break;
         }
@@ -75,10 +75,10 @@ internal partial class RewriteSession
     }
     if (match)
     {
-      CacheRegistry.Resolved.Remove (d);
-      CacheRegistry.Defined.Remove (x);
+      CacheRegistry.Resolved.Remove (defined);
+      CacheRegistry.Defined.Remove (entry);
       changes.Add (info);
-      lastTarget = d;
+      lastTarget = defined;
       return true;
     }
     return false;

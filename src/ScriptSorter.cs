@@ -277,25 +277,25 @@ internal partial class ScriptSorter
     static int ReadPackedInt()
     {
         int value = 0;
-        byte h0 = reader.ReadByte();
-        if ((h0 & 128) == 0)
+        byte firstByte = reader.ReadByte();
+        if ((firstByte & 128) == 0)
         {
-            value = h0;
+            value = firstByte;
         }
         else
         {
-            byte h1 = reader.ReadByte();
-            if ((h0 & 64) == 0)
+            byte secondByte = reader.ReadByte();
+            if ((firstByte & 64) == 0)
             {
-                h0 &= 63;
-                value = (h0 << 8) + h1;
+                firstByte &= 63;
+                value = (firstByte << 8) + secondByte;
             }
             else
             {
-                byte h2 = reader.ReadByte();
-                byte h3 = reader.ReadByte();
-                h0 &= 31;
-                value = (h0 << 24) + (h1 << 16) + (h2 << 8) + h3;
+                byte thirdByte = reader.ReadByte();
+                byte fourthByte = reader.ReadByte();
+                firstByte &= 31;
+                value = (firstByte << 24) + (secondByte << 16) + (thirdByte << 8) + fourthByte;
             }
         }
         return value;

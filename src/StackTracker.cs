@@ -79,9 +79,9 @@ internal partial class StackTracker
       return MergeLast(config.SubScopes[config.SubScopes.Count - 1] as Config, count);
     for (int i = 0; i < count - 1; i ++)
     {
-      CodeNode e = CacheRegistry.Items[config.Last - i];
-      e.Parent.RemoveChild(e);
-      e.isEmpty = true;
+      CodeNode node = CacheRegistry.Items[config.Last - i];
+      node.Parent.RemoveChild(node);
+      node.isEmpty = true;
     }
     CacheRegistry.Items[config.Last - count + 1] = ((SelectedEntry) CacheRegistry.Items[config.Last - count + 1]).Migrate();
     config.Last -= count - 1;

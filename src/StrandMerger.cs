@@ -19,14 +19,14 @@ internal partial class StrandMerger {
 	// Construct a leaf node
 	// The selection entry the leaf was made from.
 	internal SelectionStackEntry Info;
-	internal Strand(SelectedEntry x, SelectionStackEntry y) {
-	    this.Leaf = x;
-	    this.Info = y;
+	internal Strand(SelectedEntry entry, SelectionStackEntry info) {
+	    this.Leaf = entry;
+	    this.Info = info;
 	}
 	// Construct an internal node
-	internal Strand(StrandMerger.Strand[] x, bool y) {
-	    this.Children = x;
-	    this.Polarity = y;
+	internal Strand(StrandMerger.Strand[] children, bool polarity) {
+	    this.Children = children;
+	    this.Polarity = polarity;
 	}
     }
     // Root of all strands
@@ -41,69 +41,69 @@ internal partial class StrandMerger {
     private static bool isAll;
     private static bool changed;
     // Plain "or" statement
-    internal static DataType BuildOr(bool x) {
+    internal static DataType BuildOr(bool whenTaken) {
 	// All three mode flags are reset before each build because they are static and would otherwise
 	// carry over from the previous call.
 	StrandMerger.isSequence = false;
 	StrandMerger.isParallel = false;
 	StrandMerger.isAll = false;
-	return StrandMerger.Build(x);
+	return StrandMerger.Build(whenTaken);
     }
     // Sequence statement
-    internal static DataType BuildSequence(bool x) {
+    internal static DataType BuildSequence(bool whenTaken) {
 	StrandMerger.isSequence = true;
 	StrandMerger.isParallel = false;
 	StrandMerger.isAll = false;
-	return StrandMerger.Build(x);
+	return StrandMerger.Build(whenTaken);
     }
     // Parallel statement
-    internal static DataType BuildParallel(bool x) {
+    internal static DataType BuildParallel(bool whenTaken) {
 	StrandMerger.isSequence = false;
 	StrandMerger.isParallel = true;
 	StrandMerger.isAll = false;
-	return StrandMerger.Build(x);
+	return StrandMerger.Build(whenTaken);
     }
     // All statement
-    internal static DataType BuildAll(bool x) {
+    internal static DataType BuildAll(bool whenTaken) {
 	StrandMerger.isSequence = false;
 	StrandMerger.isParallel = false;
 	StrandMerger.isAll = true;
-	return StrandMerger.Build(x);
+	return StrandMerger.Build(whenTaken);
     }
     // Test if strand x is not on its own joint list
-    private static bool IsNotJoined(StrandMerger.Strand x) {
+    private static bool IsNotJoined(StrandMerger.Strand strand) {
 	// Only the strands after x are scanned; x itself is not checked as its own target.
-	for (StrandMerger.Strand y = x.NextJoint; y != null; y = y.NextJoint) {
-	    if (y.Target == x) {
+	for (StrandMerger.Strand joint = strand.NextJoint; joint != null; joint = joint.NextJoint) {
+	    if (joint.Target == strand) {
 		return false;
 	    }
 	}
 	return true;
     }
     // Put the first n strands from x on array y
-    private static void CopyStrands(StrandMerger.Strand x, StrandMerger.Strand[] y, int count) {
-	StrandMerger.Strand strand = x;
+    private static void CopyStrands(StrandMerger.Strand head, StrandMerger.Strand[] strands, int count) {
+	StrandMerger.Strand strand = head;
 	for (int i = 0; i < count; i++) {
-	    y[i] = strand;
+	    strands[i] = strand;
 	    strand = strand.NextStrand;
 	}
     }
-    private static DataType BuildGroup(StrandMerger.Strand[] x, bool y, bool @as) {
-	DataType[] parts = new DataType[x.Length];
+    private static DataType BuildGroup(StrandMerger.Strand[] children, bool negate, bool @as) {
+	DataType[] parts = new DataType[children.Length];
 	// The last child is built with a final argument of 1 and all the others with 0, so it gets
 	// different handling. An empty array would make this index -1.
-	int last = x.Length - 1;
+	int last = children.Length - 1;
 	int i = 0;
 	for (;
 	     i < last; i = i + 1) {
-	    parts[i] = StrandMerger.BuildStrand(x[i], y, @as, 0);
+	    parts[i] = StrandMerger.BuildStrand(children[i], negate, @as, 0);
 	}
-	parts[last] = StrandMerger.BuildStrand(x[last], y, @as, 1);
+	parts[last] = StrandMerger.BuildStrand(children[last], negate, @as, 1);
 	if (StrandMerger.isSequence) {
 	    SeparatorKind sequenceKind;
 	    // Sequence mode uses LogicalOr when y is false and LogicalAnd when y is true. Other modes use the
 	    // reverse.
-	    if (!y) {
+	    if (!negate) {
 		sequenceKind = SeparatorKind.LogicalOr;
 	    } else {
 		sequenceKind = SeparatorKind.LogicalAnd;
@@ -111,7 +111,7 @@ internal partial class StrandMerger {
 	    return new LogicalChainExpression(sequenceKind, parts);
 	}
 	SeparatorKind kind;
-	if (!y) {
+	if (!negate) {
 	    kind = SeparatorKind.LogicalAnd;
 	} else {
 	    kind = SeparatorKind.LogicalOr;
@@ -119,44 +119,44 @@ internal partial class StrandMerger {
 	return new LogicalChainExpression(kind, parts);
     }
     // Replace leaf strand with activities
-    private static DataType BuildLeaf(SelectedEntry x, bool y, bool @as) {
+    private static DataType BuildLeaf(SelectedEntry entry, bool negate, bool @as) {
 	if (StrandMerger.isSequence) {
 	    // In sequence mode both flags follow !y. Otherwise the second flag follows y.
-	    TreeNavigator.Navigate(x, !y, !y);
+	    TreeNavigator.Navigate(entry, !negate, !negate);
 	} else {
-	    TreeNavigator.Navigate(x, !y, y);
+	    TreeNavigator.Navigate(entry, !negate, negate);
 	}
-	return x.innerExpression;
+	return entry.innerExpression;
     }
     // Repeatedly remove deadlocks
     private static void RemoveDeadlocks() {
-	int x = 0;
-	bool y = true;
+	int passes = 0;
+	bool repeat = true;
 	// Each pass merges at most one child and then rescans from the root. The loop stops at 200
 	// passes even if changes keep happening.
 	do {
 	    StrandMerger.changed = false;
 	    StrandMerger.FindDeadlock(StrandMerger.root);
 	    if (!StrandMerger.changed) {
-		y = false;
+		repeat = false;
 	    }
-	    x++;
-	} while (y && x < 200);
+	    passes++;
+	} while (repeat && passes < 200);
     }
     // Find an s-s p-p deadlock
-    private static void FindDeadlock(StrandMerger.Strand x) {
-	if (x.Children == null) {
+    private static void FindDeadlock(StrandMerger.Strand node) {
+	if (node.Children == null) {
 	    return;
 	}
-	StrandMerger.Strand[] y = x.Children;
-	bool polarity = x.Polarity;
-	for (int i = 0; i < y.Length; i++) {
-	    StrandMerger.Strand child = y[i];
+	StrandMerger.Strand[] children = node.Children;
+	bool polarity = node.Polarity;
+	for (int i = 0; i < children.Length; i++) {
+	    StrandMerger.Strand child = children[i];
 	    if (child.Children != null) {
 		// A child with the same polarity as its parent is flattened into the parent. The merge
 		// replaces the array being walked, so scanning stops here.
 		if (child.Polarity == polarity) {
-		    StrandMerger.MergeChild(x, i);
+		    StrandMerger.MergeChild(node, i);
 		    StrandMerger.changed = true;
 		    return;
 		}
@@ -165,36 +165,36 @@ internal partial class StrandMerger {
 	}
     }
     // Merge child y into node x, to eliminate a deadlock
-    private static void MergeChild(StrandMerger.Strand x, int y) {
-	StrandMerger.Strand[] children = x.Children;
-	StrandMerger.Strand child = children[y];
+    private static void MergeChild(StrandMerger.Strand node, int childIndex) {
+	StrandMerger.Strand[] children = node.Children;
+	StrandMerger.Strand child = children[childIndex];
 	StrandMerger.Strand[] grandchildren = child.Children;
 	// Example: four children where child 1 has three children gives 4+3-1 = 6 slots, with the
 	// grandchildren placed at 1..3.
 	StrandMerger.Strand[] merged = new StrandMerger.Strand[children.Length + grandchildren.Length - 1];
-	for (int i = 0; i < y; i++) {
+	for (int i = 0; i < childIndex; i++) {
 	    merged[i] = children[i];
 	}
 	for (int j = 0; j < grandchildren.Length; j++) {
-	    merged[y + j] = grandchildren[j];
+	    merged[childIndex + j] = grandchildren[j];
 	}
-	for (int j = 0; j < children.Length - y - 1; j++) {
-	    merged[y + grandchildren.Length + j] = children[y + 1 + j];
+	for (int j = 0; j < children.Length - childIndex - 1; j++) {
+	    merged[childIndex + grandchildren.Length + j] = children[childIndex + 1 + j];
 	}
-	x.Children = merged;
+	node.Children = merged;
     }
     // Store the removable joints on the scratch pad
     private static void StoreJoints() {
 	StrandMerger.StoreLastJoint(StrandMerger.root.Children);
     }
-    private static void StoreLastJoint(StrandMerger.Strand[] x) {
+    private static void StoreLastJoint(StrandMerger.Strand[] children) {
 	// Only the last child is followed at each level, down to a single leaf. An empty Children
 	// array would fail here.
-	StrandMerger.Strand y = x[x.Length - 1];
-	if (y.Children != null) {
-	    StrandMerger.StoreLastJoint(y.Children);
+	StrandMerger.Strand lastChild = children[children.Length - 1];
+	if (lastChild.Children != null) {
+	    StrandMerger.StoreLastJoint(lastChild.Children);
 	} else {
-	    TreeNavigator.Navigate(y.Leaf, true, false);
+	    TreeNavigator.Navigate(lastChild.Leaf, true, false);
 	}
     }
     // Jump target of a strand that falls through past the selection.
@@ -208,7 +208,7 @@ internal partial class StrandMerger {
     /// of the final jump being taken; otherwise of falling through past the selection. Null when
     /// the jumps do not make one condition; nothing is marked then.
     /// </summary>
-    private static DataType Build(bool x) {
+    private static DataType Build(bool whenTaken) {
 	int count = NodeSelection.Count;
 	System.Collections.ArrayList strands = new System.Collections.ArrayList();
 	System.Collections.ArrayList heads = new System.Collections.ArrayList();
@@ -262,18 +262,18 @@ internal partial class StrandMerger {
 	}
 	StrandMerger.root = strands[0] as StrandMerger.Strand;
 	// Falling through is the negation of the final jump.
-	return StrandMerger.BuildStrand(StrandMerger.root, StrandMerger.Encode(!x), false, 1);
+	return StrandMerger.BuildStrand(StrandMerger.root, StrandMerger.Encode(!whenTaken), false, 1);
     }
-    private static StrandMerger.Strand Negate(StrandMerger.Strand x) {
-	x.Polarity = !x.Polarity;
-	return x;
+    private static StrandMerger.Strand Negate(StrandMerger.Strand strand) {
+	strand.Polarity = !strand.Polarity;
+	return strand;
     }
     /// <summary>
     /// The and of two strands, negated when y; children that are plain ands are taken in.
     /// </summary>
-    private static StrandMerger.Strand Join(StrandMerger.Strand x, StrandMerger.Strand y, bool polarity) {
+    private static StrandMerger.Strand Join(StrandMerger.Strand first, StrandMerger.Strand second, bool polarity) {
 	System.Collections.ArrayList children = new System.Collections.ArrayList();
-	StrandMerger.Strand[] parts = new StrandMerger.Strand[] { x, y };
+	StrandMerger.Strand[] parts = new StrandMerger.Strand[] { first, second };
 	for (int i = 0; i < parts.Length; i++) {
 	    if (parts[i].Children != null && !parts[i].Polarity) {
 		children.AddRange(parts[i].Children);
@@ -293,11 +293,11 @@ internal partial class StrandMerger {
     /// The condition of strand x, negated when y (in the encoding of Encode). last is 1 for the last
     /// child of a group.
     /// </summary>
-    private static DataType BuildStrand(StrandMerger.Strand x, bool y, bool @as, int last) {
-	bool negate = StrandMerger.Encode(y) != x.Polarity;
-	if (x.Children == null) {
-	    return StrandMerger.BuildLeaf(x.Leaf, StrandMerger.Encode(negate), @as);
+    private static DataType BuildStrand(StrandMerger.Strand strand, bool invert, bool @as, int last) {
+	bool negate = StrandMerger.Encode(invert) != strand.Polarity;
+	if (strand.Children == null) {
+	    return StrandMerger.BuildLeaf(strand.Leaf, StrandMerger.Encode(negate), @as);
 	}
-	return StrandMerger.BuildGroup(x.Children, StrandMerger.Encode(negate), @as);
+	return StrandMerger.BuildGroup(strand.Children, StrandMerger.Encode(negate), @as);
     }
 }

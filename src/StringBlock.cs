@@ -36,27 +36,27 @@ internal class StringBlock
             // The key is the position of the length prefix, relative to the start of the block.
             // GetString expects exactly that offset.
             int prefixPosition = reader.Position;
-            byte b1 = reader.ReadByte();
+            byte firstByte = reader.ReadByte();
 
-            if ((b1 & 128) == 0)
+            if ((firstByte & 128) == 0)
             {
-                byteLength = b1;
+                byteLength = firstByte;
             }
             else
             {
-                byte b2 = reader.ReadByte();
+                byte secondByte = reader.ReadByte();
 
-                if ((b1 & 64) == 0)
+                if ((firstByte & 64) == 0)
                 {
-                    b1 &= 63;
-                    byteLength = (b1 << 8) + b2;
+                    firstByte &= 63;
+                    byteLength = (firstByte << 8) + secondByte;
                 }
                 else
                 {
-                    byte b3 = reader.ReadByte();
-                    byte b4 = reader.ReadByte();
-                    b1 &= 31;
-                    byteLength = (b1 << 24) + (b2 << 16) + (b3 << 8) + b4;
+                    byte thirdByte = reader.ReadByte();
+                    byte fourthByte = reader.ReadByte();
+                    firstByte &= 31;
+                    byteLength = (firstByte << 24) + (secondByte << 16) + (thirdByte << 8) + fourthByte;
                 }
             }
 

@@ -3,8 +3,8 @@
 /// </summary>
 internal class TypeNameSegment : NamedSegment
 {
-	internal TypeNameSegment(TreeItem x)
-		: base(x)
+	internal TypeNameSegment(TreeItem item)
+		: base(item)
 	{
 	}
 }

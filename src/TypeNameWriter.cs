@@ -62,31 +62,31 @@ partial class TypeNameWriter
 
 		bool first = true;
 
-		int n = entry.Layer;
-		if( n > 0 )
+		int genericCount = entry.Layer;
+		if( genericCount > 0 )
 		{
 			ArrayList list = ResourceTable.ParamsTable.entries;
-			for( int n2 = 0; n2 < n; n2++ )
+			for( int i = 0; i < genericCount; i++ )
 			{
 				if( first )
 				{
 					writer.Write( SyntaxTokens.ParenOpen );
 					first = false;
 				}
-				if( n2 > 0 )
+				if( i > 0 )
 				{
 					writer.Write( SyntaxTokens.ListSeparatorTrailingSpace );
 				}
 				// Generic parameter records are stored next to each other, starting at
 				// entry.Start.
-				FlagRecordCollection.FlagRecord record = list[entry.Start + n2] as FlagRecordCollection.FlagRecord;
+				FlagRecordCollection.FlagRecord record = list[entry.Start + i] as FlagRecordCollection.FlagRecord;
 				WriteValue( writer, record.Category, record.Length );
 			}
 		}
 
 		// Named-argument count, read as 2 bytes.
 		int count = reader.ReadUInt16();
-		for( int n2 = 0; n2 < count; n2++ )
+		for( int i = 0; i < count; i++ )
 		{
 			if( first )
 			{
@@ -95,7 +95,7 @@ partial class TypeNameWriter
 			}
 			// A separator is needed before the first named argument when generic arguments were
 			// already written.
-			if( n2 > 0 || n > 0 )
+			if( i > 0 || genericCount > 0 )
 			{
 				writer.Write( SyntaxTokens.ListSeparatorTrailingSpace );
 			}
@@ -121,56 +121,56 @@ partial class TypeNameWriter
 	/// Same layout as the EntryRecord overload, but the generic parameters come from the data table
 	/// starting at Size.
 	/// </summary>
-	static void WriteArguments( CodeWriter x, byte[] y, ModifierTable.ModifierEntry z )
+	static void WriteArguments( CodeWriter writer, byte[] signature, ModifierTable.ModifierEntry memberRef )
 	{
-		reader.Buffer = y;
+		reader.Buffer = signature;
 
 		// generic arguments
 		bool first = true;
 
-		int n = z.Rank;
-		if( n > 0 )
+		int genericCount = memberRef.Rank;
+		if( genericCount > 0 )
 		{
 			ArrayList list = ResourceTable.ParamTypesTable.entries;
-			for( int n2 = 0; n2 < n; n2++ )
+			for( int i = 0; i < genericCount; i++ )
 			{
 				if( first )
 				{
-					x.Write( SyntaxTokens.ParenOpen );
+					writer.Write( SyntaxTokens.ParenOpen );
 					first = false;
 				}
-				if( n2 > 0 )
+				if( i > 0 )
 				{
-					x.Write( SyntaxTokens.ListSeparatorTrailingSpace );
+					writer.Write( SyntaxTokens.ListSeparatorTrailingSpace );
 				}
-				DataRecordTable.DataRecord parameter = list[z.Size + n2] as DataRecordTable.DataRecord;
-				WriteValue( x, parameter.TypeKind, parameter.TypeRow );
+				DataRecordTable.DataRecord parameter = list[memberRef.Size + i] as DataRecordTable.DataRecord;
+				WriteValue( writer, parameter.TypeKind, parameter.TypeRow );
 			}
 		}
 
 		// method arguments
 		int count = reader.ReadUInt16();
-		for( int n2 = 0; n2 < count; n2++ )
+		for( int i = 0; i < count; i++ )
 		{
 			if( first )
 			{
-				x.Write( SyntaxTokens.ParenOpen );
+				writer.Write( SyntaxTokens.ParenOpen );
 				first = false;
 			}
-			if( n2 > 0 || n > 0 )
+			if( i > 0 || genericCount > 0 )
 			{
-				x.Write( SyntaxTokens.ListSeparatorTrailingSpace );
+				writer.Write( SyntaxTokens.ListSeparatorTrailingSpace );
 			}
 			reader.Position++;
 			Token token = ReadElementType( reader );
-			x.Write( new ResourceName( reader.ReadString( ReadCompressedLength() ) ) );
-			x.Write( SyntaxTokens.AssignOperatorPadded );
-			WriteValue( x, token, 0 );
+			writer.Write( new ResourceName( reader.ReadString( ReadCompressedLength() ) ) );
+			writer.Write( SyntaxTokens.AssignOperatorPadded );
+			WriteValue( writer, token, 0 );
 		}
 
 		if( !first )
 		{
-			x.Write( SyntaxTokens.ParenClose );
+			writer.Write( SyntaxTokens.ParenClose );
 		}
 	}
 
@@ -239,39 +239,39 @@ partial class TypeNameWriter
 	/// Width comes from the modifier bits; with none of bits 1 to 7 set, four signed bytes are
 	/// read.
 	/// </summary>
-	static long ReadConstant( FieldNode x )
+	static long ReadConstant( FieldNode enumNode )
 	{
 		long value = 0;
 		// The checks run in bit order, so the lowest set bit decides the width.
-		if( ( x.Modifiers & 0xFE ) == 0 )
+		if( ( enumNode.Modifiers & 0xFE ) == 0 )
 		{
 			value = reader.ReadInt32();
 		}
-		else if( ( x.Modifiers & 2 ) != 0 )
+		else if( ( enumNode.Modifiers & 2 ) != 0 )
 		{
 			value = reader.ReadByte();
 		}
-		else if( ( x.Modifiers & 4 ) != 0 )
+		else if( ( enumNode.Modifiers & 4 ) != 0 )
 		{
 			value = reader.ReadSByte();
 		}
-		else if( ( x.Modifiers & 8 ) != 0 )
+		else if( ( enumNode.Modifiers & 8 ) != 0 )
 		{
 			value = reader.ReadInt16();
 		}
-		else if( ( x.Modifiers & 16 ) != 0 )
+		else if( ( enumNode.Modifiers & 16 ) != 0 )
 		{
 			value = reader.ReadUInt16();
 		}
-		else if( ( x.Modifiers & 0x20 ) != 0 )
+		else if( ( enumNode.Modifiers & 0x20 ) != 0 )
 		{
 			value = reader.ReadUInt32();
 		}
-		else if( ( x.Modifiers & 0x40 ) != 0 )
+		else if( ( enumNode.Modifiers & 0x40 ) != 0 )
 		{
 			value = reader.ReadInt64();
 		}
-		else if( ( x.Modifiers & 0x80 ) != 0 )
+		else if( ( enumNode.Modifiers & 0x80 ) != 0 )
 		{
 			// Values above long.MaxValue wrap to negative.
 			value = ( long ) reader.ReadUInt64();
@@ -279,14 +279,14 @@ partial class TypeNameWriter
 		return value;
 	}
 
-	static void WriteBlobElementType( CodeWriter x, int y )
+	static void WriteBlobElementType( CodeWriter writer, int blobIndex )
 	{
-		ByteBlobTable.ByteBlobEntry entry = ResourceTable.BlobsTable.entries[y] as ByteBlobTable.ByteBlobEntry;
+		ByteBlobTable.ByteBlobEntry entry = ResourceTable.BlobsTable.entries[blobIndex] as ByteBlobTable.ByteBlobEntry;
 		blobReader.Buffer = entry.Data;
 		// Skips the byte ahead of the element type, as in WriteArguments.
 		blobReader.Position++;
 		Token token = ReadElementType( blobReader );
-		WriteElementType( x, token );
+		WriteElementType( writer, token );
 	}
 
 	/// <summary>
