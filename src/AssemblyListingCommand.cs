@@ -9,7 +9,7 @@ internal class AssemblyListingCommand : AssemblyDataCommand
   internal override void Execute(object parameter)
   {
     if (CommandHub.IsEmpty()) return;
-    CodeWriter text = new CodeWriter ();
+    CodeWriter writer = new CodeWriter ();
     ArrayList entries = new ArrayList ();
     ArrayList resources = ResourceTable.ResourcesTable.entries;
     // The loop starts at 1, so entry 0 of the table is never listed.
@@ -28,9 +28,9 @@ internal class AssemblyListingCommand : AssemblyDataCommand
       sb.Append(" (");
       sb.Append(line.Size);
       sb.Append(')');
-      text.BeginLine(new ResourceName (sb.ToString()));
+      writer.BeginLine(new ResourceName (sb.ToString()));
     }
-    text.LineBreak();
-    CommandHub.AddNode(text, AppGlobals.Project.resourcesItem, Strings._242(), Options.Listing);
+    writer.LineBreak();
+    CommandHub.AddNode(writer, AppGlobals.Project.resourcesItem, Strings._242(), Options.Listing);
   }
 }

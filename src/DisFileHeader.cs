@@ -14,26 +14,26 @@ internal class DisFileHeader
 		// Always writes version 1, whatever the Version field holds.
 		writer.Write((short)1);
 	}
-	internal void ReadHeader(InputStream reader, string fileName)
+	internal void ReadHeader(InputStream input, string fileName)
 	{
 		// Each signature byte is checked in order, and the first mismatch throws for the named
 		// file.
-		if (reader.ReadByte() != 68)
+		if (input.ReadByte() != 68)
 		{
 			throw new HeaderException(fileName);
 		}
-		if (reader.ReadByte() != 105)
+		if (input.ReadByte() != 105)
 		{
 			throw new HeaderException(fileName);
 		}
-		if (reader.ReadByte() != 115)
+		if (input.ReadByte() != 115)
 		{
 			throw new HeaderException(fileName);
 		}
-		if (reader.ReadByte() != 35)
+		if (input.ReadByte() != 35)
 		{
 			throw new HeaderException(fileName);
 		}
-		this.Version = reader.ReadInt16();
+		this.Version = input.ReadInt16();
 	}
 }

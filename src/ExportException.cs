@@ -5,7 +5,7 @@ internal class ExportException : Exception
     /// <summary>
     /// The message is x placed between two fixed text pieces.
     /// </summary>
-    internal ExportException(string x) : base(string.Concat(Strings._166(), x, Strings._281()))
+    internal ExportException(string detail) : base(string.Concat(Strings._166(), detail, Strings._281()))
     {
     }
 }

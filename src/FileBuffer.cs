@@ -5,13 +5,13 @@ using System.IO;
 /// </summary>
 internal class FileBuffer : FileStream
 {
-    internal FileBuffer(string path, FileMode FileMode, FileAccess FileAccess, FileShare FileShare) : base(path, FileMode,
-        FileAccess, FileShare)
+    internal FileBuffer(string path, FileMode mode, FileAccess access, FileShare share) : base(path, mode,
+        access, share)
     {
     }
 
-    internal FileBuffer(string path, FileMode FileMode, FileAccess FileAccess, FileShare FileShare, int bufferSize) : base(path,
-        FileMode, FileAccess, FileShare, bufferSize)
+    internal FileBuffer(string path, FileMode mode, FileAccess access, FileShare share, int bufferSize) : base(path,
+        mode, access, share, bufferSize)
     {
     }
 }

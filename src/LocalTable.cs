@@ -20,17 +20,17 @@ internal partial class LocalTable : ResourceTable {
 			writer.Write(entry.SetLastError);
 		}
 	}
-	internal override void ReadTable(InputStream reader) {
-		for (int count = reader.ReadInt32(), i = 0; i < count; i++) {
+	internal override void ReadTable(InputStream input) {
+		for (int count = input.ReadInt32(), i = 0; i < count; i++) {
 			LocalTable.LocalEntry entry = new LocalTable.LocalEntry();
-			entry.LayoutKind = reader.ReadByte();
-			entry.CharSet = (CharSetKind)reader.ReadByte();
-			entry.CallingConvention = reader.ReadByte();
-			entry.Storage = reader.ReadByte();
-			entry.Kind = reader.ReadByte();
-			entry.Value = reader.ReadInt32();
-			entry.Extra = reader.ReadInt32();
-			entry.SetLastError = reader.ReadBoolean();
+			entry.LayoutKind = input.ReadByte();
+			entry.CharSet = (CharSetKind)input.ReadByte();
+			entry.CallingConvention = input.ReadByte();
+			entry.Storage = input.ReadByte();
+			entry.Kind = input.ReadByte();
+			entry.Value = input.ReadInt32();
+			entry.Extra = input.ReadInt32();
+			entry.SetLastError = input.ReadBoolean();
 			this.entries.Add(entry);
 		}
 	}

@@ -3,7 +3,7 @@ partial class PackedFlagRecord : RecordBase
     private bool shortIndex;
     private bool shortImportScope;
 
-    internal PackedFlagRecord(ModuleContext options) : base(options) {}
+    internal PackedFlagRecord(ModuleContext context) : base(context) {}
 
     internal override BlockKind RecordType  { get  { return BlockKind.ImplMap; } }
 

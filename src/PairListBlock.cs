@@ -22,13 +22,13 @@ class PairListBlock : RecordBase
     /// </summary>
     internal override void ReadEntries(ByteReader reader)
     {
-        bool first = Options.TypeDefTable.FitsIn16Bits();
-        bool second = Options.PropertyTable.FitsIn16Bits();
+        bool smallParent = Options.TypeDefTable.FitsIn16Bits();
+        bool smallPropertyList = Options.PropertyTable.FitsIn16Bits();
         for (int i = 0; i < Count; i++)
         {
             PairListBlock.PairItem item = new PairListBlock.PairItem();
-            item.Parent = reader.ReadCount(first);
-            item.PropertyList = reader.ReadCount(second);
+            item.Parent = reader.ReadCount(smallParent);
+            item.PropertyList = reader.ReadCount(smallPropertyList);
             Entries.Add(item);
         }
     }

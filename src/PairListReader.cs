@@ -5,8 +5,8 @@ internal class PairListReader : RecordBase
 {
     private bool smallIndex;
 
-    internal PairListReader(ModuleContext data)
-        : base(data)
+    internal PairListReader(ModuleContext context)
+        : base(context)
     {
     }
 
@@ -21,13 +21,13 @@ internal class PairListReader : RecordBase
     internal override void ReadEntries(ByteReader reader)
     {
         // One flag covers both columns because both point at the same table.
-        bool flag = Options.TypeDefTable.FitsIn16Bits();
+        bool small = Options.TypeDefTable.FitsIn16Bits();
 
         for (int i = 0; i < Count; i++)
         {
             PairListReader.Span item = new PairListReader.Span();
-            item.NestedClass = reader.ReadCount(flag);
-            item.EnclosingClass = reader.ReadCount(flag);
+            item.NestedClass = reader.ReadCount(small);
+            item.EnclosingClass = reader.ReadCount(small);
 
             Entries.Add(item);
         }

@@ -11,13 +11,13 @@ class ProjectModule : TreeItem
 	/// </summary>
 	internal static ModuleTree.TreeNodeItem Load(string path)
 	{
-		ProjectModule module = new ProjectModule(path, false); AppGlobals.SetActiveView(module); using (FileBuffer fs = new FileBuffer(path, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.Read)) { using (InputStream r = new InputStream(fs, System.Text.Encoding.Unicode)) {
+		ProjectModule module = new ProjectModule(path, false); AppGlobals.SetActiveView(module); using (FileBuffer fs = new FileBuffer(path, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.Read)) { using (InputStream input = new InputStream(fs, System.Text.Encoding.Unicode)) {
 			// SaveAs never writes string table entry 0, so n is one less than the saved table's
 			// Count; a table of 5 entries stores 4 strings, appended here after the fresh table's
 			// own entries.
-			module.fileHeader.ReadHeader(r, path); module.records.ReadAll(r); module.LoadChildren(r, module); module.isModule = r.ReadBoolean(); module.isSystemModule = r.ReadBoolean(); module.formatVersion = r.ReadInt32(); module.options.Load(r); module.assemblyInfo.Read(r); int n = r.ReadInt32(); for (int i = 0; i < n; i ++)
+			module.fileHeader.ReadHeader(input, path); module.records.ReadAll(input); module.LoadChildren(input, module); module.isModule = input.ReadBoolean(); module.isSystemModule = input.ReadBoolean(); module.formatVersion = input.ReadInt32(); module.options.Load(input); module.assemblyInfo.Read(input); int count = input.ReadInt32(); for (int i = 0; i < count; i ++)
 			{
-				module.stringTable.Intern(r.ReadString());
+				module.stringTable.Intern(input.ReadString());
 			}
 		}}
 		AppComponents.WorkPump.Enqueue(module); return Initializer.BuildTree(module);
@@ -46,7 +46,7 @@ class ProjectModule : TreeItem
 	{
 		// Created as unsaved, so the module flags come from the file name. The module is
 		// registered with AppGlobals both before the rewrite and again after blkFrontEnd.Release runs.
-		ProjectModule module = new ProjectModule(path, true); RewriteContext blkFrontEnd = new RewriteContext(path); AppGlobals.SetActiveView(module); ModuleRewriter disasm = new ModuleRewriter(blkFrontEnd, module); ModuleTree.TreeNodeItem result = disasm.Rewrite(); blkFrontEnd.Release(); AppGlobals.SetActiveView(module); AppComponents.WorkPump.Enqueue(module); return result;
+		ProjectModule module = new ProjectModule(path, true); RewriteContext rewriteContext = new RewriteContext(path); AppGlobals.SetActiveView(module); ModuleRewriter rewriter = new ModuleRewriter(rewriteContext, module); ModuleTree.TreeNodeItem result = rewriter.Rewrite(); rewriteContext.Release(); AppGlobals.SetActiveView(module); AppComponents.WorkPump.Enqueue(module); return result;
 	}
 	private static string moduleExtension = Strings._239();
 	private static string systemModuleName = Strings._586();
@@ -116,10 +116,10 @@ class ProjectModule : TreeItem
 	internal void SaveAs(string path)
 	{
 		// FileMode.Create truncates any existing file. The write order must mirror Load exactly.
-		using (FileBuffer fs = new FileBuffer (path, System.IO.FileMode.Create, System.IO.FileAccess.Write, System.IO.FileShare.None)) { using (Writer w = new Writer (fs, System.Text.Encoding.Unicode)) {
-			fileHeader.WriteHeader(w); records.WriteAll(w); this.SaveChildren(w); w.Write (isModule); w.Write (isSystemModule); w.Write (formatVersion); options.Save(w); assemblyInfo.Write(w); w.Write (stringTable.Count() - 1); for (int i = 1; i < stringTable.Count(); ++ i)
+		using (FileBuffer fs = new FileBuffer (path, System.IO.FileMode.Create, System.IO.FileAccess.Write, System.IO.FileShare.None)) { using (Writer writer = new Writer (fs, System.Text.Encoding.Unicode)) {
+			fileHeader.WriteHeader(writer); records.WriteAll(writer); this.SaveChildren(writer); writer.Write (isModule); writer.Write (isSystemModule); writer.Write (formatVersion); options.Save(writer); assemblyInfo.Write(writer); writer.Write (stringTable.Count() - 1); for (int i = 1; i < stringTable.Count(); ++ i)
 			{
-				w.Write (stringTable.GetAt(i));
+				writer.Write (stringTable.GetAt(i));
 			}
 		}}
 		// State changes only after a complete write; if an exception occurs, the unsaved flag,

@@ -7,8 +7,8 @@ internal class RecordSectionReaderA : RecordBase
     private bool smallFields;
     private bool smallMethods;
 
-    internal RecordSectionReaderA(ModuleContext data)
-        : base(data)
+    internal RecordSectionReaderA(ModuleContext context)
+        : base(context)
     {
     }
 

@@ -5,8 +5,8 @@ internal class RecordSectionReaderB : RecordBase
 {
     private bool smallParent;
 
-    internal RecordSectionReaderB(ModuleContext data)
-        : base(data)
+    internal RecordSectionReaderB(ModuleContext context)
+        : base(context)
     {
     }
 

@@ -12,14 +12,14 @@ internal partial class RecordTableBuilder : RecordBase {
     /// pick the table.
     /// </summary>
     internal override void ReadEntries(ByteReader reader) {
-        bool wideNames = Options.HeaderInfo.SmallStringIndexes();
+        bool smallName = Options.HeaderInfo.SmallStringIndexes();
         // A coded index gives two bits to the tag, so it fits in 2 bytes only when all three
         // tables fit in 14 bits (16 - 2).
         bool smallIndex = Options.TypeDefReader.FitsIn14Bits() && Options.TypeRefReader.FitsIn14Bits() && Options.TypeSpecReader.FitsIn14Bits();
         for (int i = 0; i < Count; i++) {
             RecordTableBuilder.Record record = new RecordTableBuilder.Record();
             record.Flags = reader.ReadUInt16();
-            record.NameIndex = reader.ReadCount(wideNames);
+            record.NameIndex = reader.ReadCount(smallName);
             int coded = reader.ReadCount(smallIndex);
             // Tag 0 is TypeDef, 1 is TypeRef and 2 is TypeSpec. Tag 3 becomes Invalid, and the row
             // is still added.

@@ -29,10 +29,10 @@ internal class SaveDialogHelper
 	/// </summary>
 	internal string Directory()
 	{
-		string s = dialog.FileName;
-		string name = Path.GetFileName(s);
-		if (name.Length == 0) return s;
-		return s.Substring(0, s.Length - name.Length);
+		string path = dialog.FileName;
+		string name = Path.GetFileName(path);
+		if (name.Length == 0) return path;
+		return path.Substring(0, path.Length - name.Length);
 	}
 
 	internal string ShortName()

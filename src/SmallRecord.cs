@@ -2,7 +2,7 @@ partial class SmallRecord : RecordBase
 {
     private bool shortParent;
 
-    internal SmallRecord(ModuleContext options) : base(options) {}
+    internal SmallRecord(ModuleContext context) : base(context) {}
 
     internal override BlockKind RecordType  { get  { return BlockKind.FieldMarshal; } }
 

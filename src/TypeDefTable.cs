@@ -48,7 +48,7 @@ internal class TypeDefTable : RecordBase
 	/// Fills project reference info straight from the table offset, keeping only the version, flags
 	/// and name index.
 	/// </summary>
-	internal void ReadInto(ProjectData list, ByteReader reader)
+	internal void ReadInto(ProjectData references, ByteReader reader)
 	{
 		reader.SetPosition(Offset);
 		for (int i = 0; i < Count; i++)
@@ -64,7 +64,7 @@ internal class TypeDefTable : RecordBase
 			info.NameIndex = reader.ReadCount(UseLongOffset);
 			reader.ReadCount(UseLongOffset);
 			reader.ReadCount(UseLongSize);
-			list.entries.Add(info);
+			references.entries.Add(info);
 		}
 	}
 

@@ -74,10 +74,10 @@ internal class TypeRefTable : ResourceTable
             }
             if (full)
             {
-                string space = ResourceTable.NamespacesTable[NamespaceIndex];
-                if (space.Length > 0)
+                string namespaceName = ResourceTable.NamespacesTable[NamespaceIndex];
+                if (namespaceName.Length > 0)
                 {
-                    builder.Push(space);
+                    builder.Push(namespaceName);
                 }
             }
         }
