@@ -15,14 +15,6 @@ partial class LogicalChainExpression : DataType
 	}
 
 	/// <summary>
-	/// The decoder passes the separator as its number (1 or 8).
-	/// </summary>
-	internal LogicalChainExpression( int separator, DataType[] items )
-		: this( (SeparatorKind) separator, items )
-	{
-	}
-
-	/// <summary>
 	/// Grows the array by one each call, so building n items by appending copies O(n²) elements.
 	/// </summary>
 	internal void Append( DataType item )
