@@ -29,13 +29,13 @@ partial class CommaExpressionPass
 			{
 				for (int i = 0; i < body.Count; ++ i) lockStatement.AddSubNode(body[i] as CodeNode);
 			}
-			// The new statement is inserted at p, where es2 stood.
+			// The new statement is inserted at index, where enterStatement stood.
 			NodeUtil.MoveChildren(enterStatement, lockStatement); NodeUtil.RemoveRange(statements, index, 3); statements.Insert (index, lockStatement);
 		}
 		else
 		{
-			// Fallback path: it needs the ExpressionPair just before p, whose head matches o1 and
-			// whose tail matches o2; p of 0 has no such entry. A matching variable head is marked
+			// Fallback path: it needs the ExpressionPair just before index, whose head matches exitArgument and
+			// whose tail matches enterArgument; index of 0 has no such entry. A matching variable head is marked
 			// as written.
 			if (index == 0) return false; ExpressionPair pair = statements[index - 1] as ExpressionPair; if (pair == null) return false; DataType head = pair.Head; if (! exitArgument.Matches(head)) return false; DataType tail = pair.Tail; if (! enterArgument.Matches(tail)) return false; IndexNode variable = head as IndexNode; if (variable != null) Constants.IsWritten[variable.Value] = true; LockStatement lockStatement = new LockStatement (enterArgument); ArrayList body = cond.ChildNodes; if (body != null)
 			{

@@ -18,7 +18,7 @@ internal class ConditionFolder {
 	while (repeat&&passes < 250);
     }
     private static void Fold(System.Collections.ArrayList nodes) {
-	// Count is x.Count - 2, so i + 2 is always a valid index when this test passes.
+	// Count is nodes.Count - 2, so i + 2 is always a valid index when this test passes.
 	int count = nodes.Count - 2;
 	for (int i=0; i< nodes.Count; i++) {
 	    CodeNode section= nodes[i] as CodeNode;

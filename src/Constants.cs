@@ -32,7 +32,7 @@ internal class Constants
     }
 
     /// <summary>
-    /// Gives entry x the first name, prefix plus counter, that is neither reserved nor already in
+    /// Gives entry index the first name, prefix plus counter, that is neither reserved nor already in
     /// Names. With prefix P and counter 3 it tries P3, then P4 and so on. The name is stored
     /// through NamePool and in Names, and the entry is marked written.
     /// </summary>
@@ -108,8 +108,8 @@ internal class Constants
     }
 
     /// <summary>
-    /// Appends y to x. An underscore separates them when x ends in a digit, so "a1" with 2 gives
-    /// "a1_2" rather than "a12". x must not be empty, because the last-character test throws on it.
+    /// Appends suffix to name. An underscore separates them when name ends in a digit, so "a1" with 2 gives
+    /// "a1_2" rather than "a12". name must not be empty, because the last-character test throws on it.
     /// The builder is shared static state.
     /// </summary>
     internal static string BuildNameWithSuffix(string name, int suffix)

@@ -97,7 +97,7 @@ internal class EventQueue
 	}
 
 	/// <summary>
-	/// Yes makes x current and saves it (CommandBase.SaveProject). Only Cancel returns true, which stops
+	/// Yes makes project current and saves it (CommandBase.SaveProject). Only Cancel returns true, which stops
 	/// PromptUnsaved.
 	/// </summary>
 	internal bool Confirm(ProjectModule project)

@@ -148,7 +148,7 @@ internal class GraphicsHelper
     }
 
     /// <summary>
-    /// Mirror of DrawRaisedFrame. Top and left use pen3 and pen4, while right and bottom use pen1,
+    /// Mirror of DrawRaisedFrame. Top and left use bottomDarkPen and bottomTabPen, while right and bottom use topTabPen,
     /// so the shading looks pushed in.
     /// </summary>
     public static void DrawSunkenFrame(Graphics gr, Rectangle rect, System.Drawing.Color gradientTopTabColor, System.Drawing.Color colorTopLight, System.Drawing.Color colorBottomDark, System.Drawing.Color gradientBottomTabColor)

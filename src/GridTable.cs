@@ -15,7 +15,7 @@ class GridTable
 
 	internal object this[int column, int row]
 	{
-		// The column comes first: this[x, y] reads row y, column x.
+		// The column comes first: this[column, row] reads row row, column column.
 		get { return table.Rows[row][column]; }
 	}
 

@@ -3,7 +3,7 @@ internal class IndentSegment : IEmitItem
 	private string text;
 
 	/// <summary>
-	/// Builds x levels of indent, tabs or TabSpace spaces each depending on the display option.
+	/// Builds level levels of indent, tabs or TabSpace spaces each depending on the display option.
 	/// </summary>
 	internal IndentSegment(int level)
 	{

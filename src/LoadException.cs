@@ -6,7 +6,7 @@ internal partial class LoadException : Exception
     internal LoadStatus Status;
 
     /// <summary>
-    /// x is the LoadStatus value the body reader gives up with.
+    /// status is the LoadStatus value the body reader gives up with.
     /// </summary>
     internal LoadException(int status)
     {
@@ -15,7 +15,7 @@ internal partial class LoadException : Exception
 
     internal LoadException(ErrorInfo detail)
     {
-        // Keeps x in Detail; the base message stays at its default.
+        // Keeps detail in Detail; the base message stays at its default.
         this.Detail = detail;
     }
 }

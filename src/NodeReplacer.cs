@@ -69,7 +69,7 @@ internal partial class NodeReplacer
 	}
 
 	/// <summary>
-	/// if/else: the guarded statements end at x with a jump y over the statements from x on to y's
+	/// if/else: the guarded statements end at stamp with the goto jump over the statements from stamp on to jump's
 	/// target, which become the else part (a ListNode after the condition node). The jump goes,
 	/// and what jumped to it jumps to its target.
 	/// </summary>
@@ -85,10 +85,10 @@ internal partial class NodeReplacer
 	}
 
 	/// <summary>
-	/// The guarded statements end with a jump y that leaves this list. When it goes to where the
-	/// list runs on to (PendingNodes.Follow), the statements from x to the end of the list are the
+	/// The guarded statements end with the goto jump that leaves this list. When it goes to where the
+	/// list runs on to (PendingNodes.Follow), the statements from stamp to the end of the list are the
 	/// else part; otherwise (a jump elsewhere, or back) it stays the last guarded statement and the
-	/// statements from x on follow the condition node.
+	/// statements from stamp on follow the condition node.
 	/// </summary>
 	private static void MoveBeforeContainer(int stamp, GotoStatement jump)
 	{
@@ -102,8 +102,8 @@ internal partial class NodeReplacer
 	}
 
 	/// <summary>
-	/// The statements up to x are guarded and those from x to end (if any) are the else part; the
-	/// jump y goes, and what jumped to it jumps to its target.
+	/// The statements up to stamp are guarded and those from stamp to end (if any) are the else part; the
+	/// jump goes, and what jumped to it jumps to its target.
 	/// </summary>
 	private static void MoveElse(int stamp, GotoStatement jump, int end)
 	{

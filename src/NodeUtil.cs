@@ -3,12 +3,12 @@ internal class NodeUtil {
     private static System.Collections.ArrayList scratch=
 	new System.Collections.ArrayList();
     internal static uint MakeKey(byte flags, int offset) {
-	// Puts x in the top 8 bits. y should fit in 24 bits, or it overflows into the x bits.
+	// Puts flags in the top 8 bits. offset should fit in 24 bits, or it overflows into the flags bits.
 	return (uint)((flags << 24) + offset);
     }
     internal static void RemoveRange(System.Collections.ArrayList list, int start, int count) {
 	for (int i =0; i < count; i++) {
-	    // Removing at the same index each time takes out count consecutive items starting at y.
+	    // Removing at the same index each time takes out count consecutive items starting at start.
 	    list.RemoveAt(start);
 	}
     }

@@ -1,5 +1,5 @@
 internal class ParentLinker {
-    // Test if y is bounded by scope x
+    // Test if node is bounded by scope
     private static void LinkInScope(Config scope, CodeNode node, CodeNode parent) {
 	int stamp = node.stamp;
 	// Nothing is done if the node's stamp is inside the scope's range.
@@ -8,7 +8,7 @@ internal class ParentLinker {
 	}
 	ParentLinker.LinkUp(node, parent, NodeWalker.queueCount - 1, scope);
     }
-    // Find an enclosing producer of x that can point to y
+    // Find an enclosing producer of node that can point to parent
     private static void LinkToEnclosing(CodeNode node, CodeNode parent) {
 	// Some constituers have no parents so only handle those that do
 	if (NodeWalker.queueCount > 1) {
@@ -20,7 +20,7 @@ internal class ParentLinker {
 	    ParentLinker.LinkUp(node, parent, NodeWalker.queueCount - 2, scope);
 	}
     }
-    // Point x and parents to y
+    // Point node and parents to parent
     private static void LinkUp(CodeNode node, CodeNode parent, int level, Config scope) {
 	// No more levels to go up
 	if (level == 0) {

@@ -3,7 +3,7 @@ using System;
 internal class ParserException : Exception
 {
     /// <summary>
-    /// Default message; the other constructor passes x through unchanged.
+    /// Default message; the other constructor passes message through unchanged.
     /// </summary>
     internal ParserException()
     {

@@ -4,7 +4,7 @@ internal class PrependBuilder
 {
 
   /// <summary>
-  /// Puts x before the current text. The separator is added only when the text is not empty, so
+  /// Puts text before the current text. The separator is added only when the text is not empty, so
   /// prepending "b" and then "a" gives "a", separator, "b".
   /// </summary>
   internal void Prepend(string text)

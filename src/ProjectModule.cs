@@ -12,7 +12,7 @@ class ProjectModule : TreeItem
 	internal static ModuleTree.TreeNodeItem Load(string path)
 	{
 		ProjectModule module = new ProjectModule(path, false); AppGlobals.SetActiveView(module); using (FileBuffer fs = new FileBuffer(path, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.Read)) { using (InputStream input = new InputStream(fs, System.Text.Encoding.Unicode)) {
-			// SaveAs never writes string table entry 0, so n is one less than the saved table's
+			// SaveAs never writes string table entry 0, so count is one less than the saved table's
 			// Count; a table of 5 entries stores 4 strings, appended here after the fresh table's
 			// own entries.
 			module.fileHeader.ReadHeader(input, path); module.records.ReadAll(input); module.LoadChildren(input, module); module.isModule = input.ReadBoolean(); module.isSystemModule = input.ReadBoolean(); module.formatVersion = input.ReadInt32(); module.options.Load(input); module.assemblyInfo.Read(input); int count = input.ReadInt32(); for (int i = 0; i < count; i ++)
@@ -45,7 +45,7 @@ class ProjectModule : TreeItem
 	internal static ModuleTree.TreeNodeItem LoadWithRebuild(string path)
 	{
 		// Created as unsaved, so the module flags come from the file name. The module is
-		// registered with AppGlobals both before the rewrite and again after blkFrontEnd.Release runs.
+		// registered with AppGlobals both before the rewrite and again after rewriteContext.Release runs.
 		ProjectModule module = new ProjectModule(path, true); RewriteContext rewriteContext = new RewriteContext(path); AppGlobals.SetActiveView(module); ModuleRewriter rewriter = new ModuleRewriter(rewriteContext, module); ModuleTree.TreeNodeItem result = rewriter.Rewrite(); rewriteContext.Release(); AppGlobals.SetActiveView(module); AppComponents.WorkPump.Enqueue(module); return result;
 	}
 	private static string moduleExtension = Strings._239();

@@ -52,7 +52,7 @@ internal partial class RewriteSession
       info = new PendingChange (entry, SelectionLinkKind.From, defined, target);
       match = true;
     }
-    // When n equals both targets, the To check runs second and wins.
+    // When target equals both fromBranch and toBranch, the To check runs second and wins.
     if (target == toBranch)
     {
       info = new PendingChange (entry, SelectionLinkKind.To, defined, target);

@@ -70,9 +70,9 @@ internal partial class StrandMerger {
 	StrandMerger.isAll = true;
 	return StrandMerger.Build(whenTaken);
     }
-    // Test if strand x is not on its own joint list
+    // Test if strand is not on its own joint list
     private static bool IsNotJoined(StrandMerger.Strand strand) {
-	// Only the strands after x are scanned; x itself is not checked as its own target.
+	// Only the strands after strand are scanned; strand itself is not checked as its own target.
 	for (StrandMerger.Strand joint = strand.NextJoint; joint != null; joint = joint.NextJoint) {
 	    if (joint.Target == strand) {
 		return false;
@@ -80,7 +80,7 @@ internal partial class StrandMerger {
 	}
 	return true;
     }
-    // Put the first n strands from x on array y
+    // Put the first count strands from head on array strands
     private static void CopyStrands(StrandMerger.Strand head, StrandMerger.Strand[] strands, int count) {
 	StrandMerger.Strand strand = head;
 	for (int i = 0; i < count; i++) {
@@ -101,7 +101,7 @@ internal partial class StrandMerger {
 	parts[last] = StrandMerger.BuildStrand(children[last], negate, @as, 1);
 	if (StrandMerger.isSequence) {
 	    SeparatorKind sequenceKind;
-	    // Sequence mode uses LogicalOr when y is false and LogicalAnd when y is true. Other modes use the
+	    // Sequence mode uses LogicalOr when negate is false and LogicalAnd when negate is true. Other modes use the
 	    // reverse.
 	    if (!negate) {
 		sequenceKind = SeparatorKind.LogicalOr;
@@ -121,7 +121,7 @@ internal partial class StrandMerger {
     // Replace leaf strand with activities
     private static DataType BuildLeaf(SelectedEntry entry, bool negate, bool @as) {
 	if (StrandMerger.isSequence) {
-	    // In sequence mode both flags follow !y. Otherwise the second flag follows y.
+	    // In sequence mode both flags follow !negate. Otherwise the second flag follows negate.
 	    TreeNavigator.Navigate(entry, !negate, !negate);
 	} else {
 	    TreeNavigator.Navigate(entry, !negate, negate);
@@ -164,7 +164,7 @@ internal partial class StrandMerger {
 	    }
 	}
     }
-    // Merge child y into node x, to eliminate a deadlock
+    // Merge the child at childIndex into node, to eliminate a deadlock
     private static void MergeChild(StrandMerger.Strand node, int childIndex) {
 	StrandMerger.Strand[] children = node.Children;
 	StrandMerger.Strand child = children[childIndex];
@@ -204,7 +204,7 @@ internal partial class StrandMerger {
     /// neighbouring strands are joined while the second is reached only from the first: when both
     /// jump to the same place the join jumps when either does (or); when the first jumps just past
     /// the second the join jumps when the first does not and the second does (and). A strand is a
-    /// leaf (an entry) or an and of its children, negated by its Polarity. x asks for the condition
+    /// leaf (an entry) or an and of its children, negated by its Polarity. whenTaken asks for the condition
     /// of the final jump being taken; otherwise of falling through past the selection. Null when
     /// the jumps do not make one condition; nothing is marked then.
     /// </summary>
@@ -269,7 +269,7 @@ internal partial class StrandMerger {
 	return strand;
     }
     /// <summary>
-    /// The and of two strands, negated when y; children that are plain ands are taken in.
+    /// The and of first and second, negated when polarity is true; children that are plain ands are taken in.
     /// </summary>
     private static StrandMerger.Strand Join(StrandMerger.Strand first, StrandMerger.Strand second, bool polarity) {
 	System.Collections.ArrayList children = new System.Collections.ArrayList();
@@ -290,7 +290,7 @@ internal partial class StrandMerger {
 	return StrandMerger.isSequence ? !negate : negate;
     }
     /// <summary>
-    /// The condition of strand x, negated when y (in the encoding of Encode). last is 1 for the last
+    /// The condition of strand, negated when invert (in the encoding of Encode). last is 1 for the last
     /// child of a group.
     /// </summary>
     private static DataType BuildStrand(StrandMerger.Strand strand, bool invert, bool @as, int last) {

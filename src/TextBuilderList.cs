@@ -93,7 +93,7 @@ internal class TextBuilderList
         items.RemoveAt(index);
     }
 
-    // Removes the first item equal to obj, if any.
+    // Removes the first item equal to item, if any.
     internal void Remove( IEmitItem item )
     {
         int index = items.IndexOf(item);

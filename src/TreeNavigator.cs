@@ -45,9 +45,9 @@ internal partial class TreeNavigator
 	}
 
 	/// <summary>
-	/// Takes a selected jump into the condition being built. d: the term is the jump's condition
-	/// negated (the condition holds when the jump is not taken); otherwise (y) the jump's condition
-	/// is the term as it is. e marks an entry taken by the strand builders (Navigate), whose links
+	/// Takes a selected jump into the condition being built. negated: the term is the jump's condition
+	/// negated (the condition holds when the jump is not taken); otherwise (asIs) the jump's condition
+	/// is the term as it is. fromStrand marks an entry taken by the strand builders (Navigate), whose links
 	/// Refresh then cuts; the loop builders cut their own.
 	/// </summary>
 	internal static void MarkEntry(SelectedEntry entry, bool asIs, bool negated, bool fromStrand)
@@ -59,7 +59,7 @@ internal partial class TreeNavigator
 	}
 
 	/// <summary>
-	/// A single selected jump: y when the statements after it are the ones it guards.
+	/// A single selected jump: guardsFollowing when the statements after it are the ones it guards.
 	/// </summary>
 	internal static void Select(SelectedEntry entry, bool guardsFollowing)
 	{
@@ -82,7 +82,7 @@ internal partial class TreeNavigator
 	}
 
 	/// <summary>
-	/// The negation of a condition when y is set: a comparison turns into the opposite one, a
+	/// The negation of a condition when negate is set: a comparison turns into the opposite one, a
 	/// negation is dropped, a chain of conditions is negated term by term; anything else is negated
 	/// with the not operator.
 	/// </summary>
