@@ -19,6 +19,8 @@ class ProjectModule : TreeItem
 			{
 				module.stringTable.Intern(input.ReadString());
 			}
+			// Files written before the left-out types were kept end here.
+			if (fs.Position < fs.Length) new ObjectSymbol().LoadChildren(input, module);
 		}}
 		AppComponents.WorkPump.Enqueue(module); return Initializer.BuildTree(module);
 	}
@@ -121,6 +123,13 @@ class ProjectModule : TreeItem
 			{
 				writer.Write (stringTable.GetAt(i));
 			}
+			// The types the tree leaves out (<Module>, <PrivateImplementationDetails>) keep their
+			// items, which the code that names them or their members needs.
+			ObjectSymbol leftOut = new ObjectSymbol(); System.Collections.ArrayList types = records.TypeDefs.entries; for (int i = 1; i < types.Count; ++ i)
+			{
+				TreeItem node = (types[i] as TableBuilder.MethodEntry).Node; if (node != null && node.Parent.Children.IndexOf(node) < 0) leftOut.Children.Add(node);
+			}
+			leftOut.SaveChildren(writer);
 		}}
 		// State changes only after a complete write; if an exception occurs, the unsaved flag,
 		// path and change flag keep their old values.

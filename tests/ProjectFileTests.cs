@@ -6,11 +6,13 @@ using Xunit;
 using static App;
 
 /// <summary>
-/// Known input: a method with a loop, a condition and a call.
+/// Known input: a method with a loop, a condition and a call, and an array initializer, whose data
+/// the compiler keeps in a type that the tree leaves out.
 /// </summary>
 public class ProjectSample
 {
     internal static int Skipped;
+    static readonly int[] Primes = { 2, 3, 5, 7, 11, 13, 17, 19, 23, 29 };
 
     public static int CountPositive(int[] values)
     {
@@ -22,7 +24,7 @@ public class ProjectSample
             else
                 Skip();
         }
-        return count;
+        return count + Primes[count % Primes.Length];
     }
 
     static void Skip()
@@ -107,12 +109,15 @@ public class ProjectFileTests
         Assert.Equal(tree, Tree(opened.GuiNode));
         Assert.Equal(method, View(CommandBase.DecompileMethod, Find(opened, "CountPositive")));
         Assert.Equal(type, View(CommandBase.DecompileClass, Find(opened, "ProjectSample")));
+        // Saved again from the project file.
+        CommandBase.SaveProject.Run();
         Unload(opened);
 
         // File › recent projects lists it first and opens it again.
         ((MenuEntry)Toolbar.RecentProjectsSubMenu.MenuCommands[0]).Item.PerformClick();
         Assert.Equal(project, AppGlobals.Project.filePath);
         Assert.Equal(tree, Tree(AppGlobals.Project.GuiNode));
+        Assert.Equal(type, View(CommandBase.DecompileClass, Find(AppGlobals.Project, "ProjectSample")));
         Unload(AppGlobals.Project);
         Directory.Delete(folder, true);
     }
